@@ -1,0 +1,9 @@
+namespace Configs
+{
+    public struct FiledData
+    {
+        private string filedName;
+        private string filedType;
+        private string filedDesc;
+    }
+}

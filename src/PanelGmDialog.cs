@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+using LZM5;
+using Assets.Scripts;
+
+/// <summary>
+/// Subclass of PanelBase; all panel behaviour is inherited unchanged.
+/// </summary>
+public class PanelGmDialog : PanelBase
+{
+    public PanelGmDialog()
+    {
+
+    }
+   
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+using System;
+
+namespace RENNOTIA
+{
+    /// <summary>
+    /// petuid goes out as one byte before the 8-byte item guid; 9 bytes in all.
+    /// </summary>
+    public class MsgData_cPetUseExpItem : MsgData
+    {
+        public byte petuid;
+        public UInt64 itemguid;
+
+        public MsgData_cPetUseExpItem() {
+		}
+		
+        public override byte[] pack() {
+			NetWriteBuf netWriteBuf = new NetWriteBuf();
+            return pack(netWriteBuf);
+        }
+        
+		public override byte[] pack(NetWriteBuf buf) {
+            buf.writeUInt8((byte)this.petuid);
+            buf.writeUInt64((UInt64)this.itemguid);
+	        return buf.getBuf();
+        }
+
+    }
+
+}

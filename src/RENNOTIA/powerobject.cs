@@ -1,0 +1,9 @@
+using UnityEngine;
+namespace RENNOTIA {
+    /// <summary>
+    /// Empty component with no data or behaviour of its own.
+    /// </summary>
+    public class PowerObject : MonoBehaviour {
+
+    }
+}

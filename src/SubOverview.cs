@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// No members, so adding it to an object gives no behaviour.
+/// </summary>
+public class SubOverview : MonoBehaviour {
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No members are declared.
+/// </summary>
+public class WorldBossDilyHonorsItem : MonoBehaviour
+{
+}

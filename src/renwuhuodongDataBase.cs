@@ -1,0 +1,45 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Configs;
+using System;
+
+[System.Serializable]
+public class renwuhuodongDataBase : ScriptDataBase {
+	public List<int> mDataKeyGroup = new List<int>();
+	public List<string> mDataStringKeyGroup = new List<string>();
+	public List<Configs.renwuhuodong> mDataGroup = new List<Configs.renwuhuodong>();
+
+	public List<object> mDataObjGroup{
+		set{
+			value.ApplyAllItem(C=>{
+				mDataGroup.Add((Configs.renwuhuodong)C);
+			});
+		}
+	}
+	
+	/// <summary>
+	/// Keys map to mDataGroup by matching index, so mDataGroup must be at least as long as each key
+	/// list or lookup throws. Repeated keys keep the last row.
+	/// </summary>
+	public override CsvTable GetTable(){
+		CsvTable lReturnTable = new CsvTable();
+
+		if(mDataKeyGroup.Count>0){
+			for(int i=0;i<mDataKeyGroup.Count;i++){
+				var lData = mDataGroup[i];
+				lReturnTable.mIntMap[mDataKeyGroup[i]] = lData;
+				lReturnTable.mList.Add(lData);
+			}
+		}
+		// If int and string key lists are both filled, mList holds every row twice.
+		if(mDataStringKeyGroup.Count>0){
+			for(int i=0;i<mDataStringKeyGroup.Count;i++){
+				var lData = mDataGroup[i];
+				lReturnTable.mStringMap[mDataStringKeyGroup[i]] = lData;
+				lReturnTable.mList.Add(lData);
+			}
+		}
+
+		return lReturnTable;
+	}
+}

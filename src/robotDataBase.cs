@@ -1,0 +1,45 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Configs;
+using System;
+
+[System.Serializable]
+public class robotDataBase : ScriptDataBase {
+	public List<int> mDataKeyGroup = new List<int>();
+	public List<string> mDataStringKeyGroup = new List<string>();
+	public List<Configs.robot> mDataGroup = new List<Configs.robot>();
+
+	public List<object> mDataObjGroup{
+		set{
+			value.ApplyAllItem(C=>{
+				mDataGroup.Add((Configs.robot)C);
+			});
+		}
+	}
+	
+	/// <summary>
+	/// Each key list pairs with mDataGroup by index; a shorter mDataGroup throws
+	/// ArgumentOutOfRangeException. For a duplicate key the later row replaces the earlier.
+	/// </summary>
+	public override CsvTable GetTable(){
+		CsvTable lReturnTable = new CsvTable();
+
+		if(mDataKeyGroup.Count>0){
+			for(int i=0;i<mDataKeyGroup.Count;i++){
+				var lData = mDataGroup[i];
+				lReturnTable.mIntMap[mDataKeyGroup[i]] = lData;
+				lReturnTable.mList.Add(lData);
+			}
+		}
+		// When both key lists have entries, each row lands in mList twice.
+		if(mDataStringKeyGroup.Count>0){
+			for(int i=0;i<mDataStringKeyGroup.Count;i++){
+				var lData = mDataGroup[i];
+				lReturnTable.mStringMap[mDataStringKeyGroup[i]] = lData;
+				lReturnTable.mList.Add(lData);
+			}
+		}
+
+		return lReturnTable;
+	}
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Configs;
+using System;
+
+[System.Serializable]
+public class robotsoloDataBase : ScriptDataBase {
+	public List<int> mDataKeyGroup = new List<int>();
+	public List<string> mDataStringKeyGroup = new List<string>();
+	public List<Configs.robotsolo> mDataGroup = new List<Configs.robotsolo>();
+
+	public List<object> mDataObjGroup{
+		set{
+			value.ApplyAllItem(C=>{
+				mDataGroup.Add((Configs.robotsolo)C);
+			});
+		}
+	}
+	
+	/// <summary>
+	/// Key lists and mDataGroup are matched by index, so mDataGroup must not be shorter than either
+	/// key list. Duplicate keys leave the last row in the map.
+	/// </summary>
+	public override CsvTable GetTable(){
+		CsvTable lReturnTable = new CsvTable();
+
+		if(mDataKeyGroup.Count>0){
+			for(int i=0;i<mDataKeyGroup.Count;i++){
+				var lData = mDataGroup[i];
+				lReturnTable.mIntMap[mDataKeyGroup[i]] = lData;
+				lReturnTable.mList.Add(lData);
+			}
+		}
+		// Having both int and string keys puts every row into mList twice.
+		if(mDataStringKeyGroup.Count>0){
+			for(int i=0;i<mDataStringKeyGroup.Count;i++){
+				var lData = mDataGroup[i];
+				lReturnTable.mStringMap[mDataStringKeyGroup[i]] = lData;
+				lReturnTable.mList.Add(lData);
+			}
+		}
+
+		return lReturnTable;
+	}
+}

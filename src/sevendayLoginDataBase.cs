@@ -1,0 +1,45 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Configs;
+using System;
+
+[System.Serializable]
+public class sevendayLoginDataBase : ScriptDataBase {
+	public List<int> mDataKeyGroup = new List<int>();
+	public List<string> mDataStringKeyGroup = new List<string>();
+	public List<Configs.sevendayLogin> mDataGroup = new List<Configs.sevendayLogin>();
+
+	public List<object> mDataObjGroup{
+		set{
+			value.ApplyAllItem(C=>{
+				mDataGroup.Add((Configs.sevendayLogin)C);
+			});
+		}
+	}
+	
+	/// <summary>
+	/// Keys pair with mDataGroup by index; mDataGroup must be at least as long as each key list or
+	/// the loop throws. A duplicate key keeps the later row.
+	/// </summary>
+	public override CsvTable GetTable(){
+		CsvTable lReturnTable = new CsvTable();
+
+		if(mDataKeyGroup.Count>0){
+			for(int i=0;i<mDataKeyGroup.Count;i++){
+				var lData = mDataGroup[i];
+				lReturnTable.mIntMap[mDataKeyGroup[i]] = lData;
+				lReturnTable.mList.Add(lData);
+			}
+		}
+		// If both key lists are filled, each row is appended to mList twice.
+		if(mDataStringKeyGroup.Count>0){
+			for(int i=0;i<mDataStringKeyGroup.Count;i++){
+				var lData = mDataGroup[i];
+				lReturnTable.mStringMap[mDataStringKeyGroup[i]] = lData;
+				lReturnTable.mList.Add(lData);
+			}
+		}
+
+		return lReturnTable;
+	}
+}

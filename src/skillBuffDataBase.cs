@@ -1,0 +1,45 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Configs;
+using System;
+
+[System.Serializable]
+public class skillBuffDataBase : ScriptDataBase {
+	public List<int> mDataKeyGroup = new List<int>();
+	public List<string> mDataStringKeyGroup = new List<string>();
+	public List<Configs.skillBuff> mDataGroup = new List<Configs.skillBuff>();
+
+	public List<object> mDataObjGroup{
+		set{
+			value.ApplyAllItem(C=>{
+				mDataGroup.Add((Configs.skillBuff)C);
+			});
+		}
+	}
+	
+	/// <summary>
+	/// Both key lists index into mDataGroup by position, so a shorter mDataGroup throws
+	/// ArgumentOutOfRangeException. Duplicate keys overwrite earlier rows.
+	/// </summary>
+	public override CsvTable GetTable(){
+		CsvTable lReturnTable = new CsvTable();
+
+		if(mDataKeyGroup.Count>0){
+			for(int i=0;i<mDataKeyGroup.Count;i++){
+				var lData = mDataGroup[i];
+				lReturnTable.mIntMap[mDataKeyGroup[i]] = lData;
+				lReturnTable.mList.Add(lData);
+			}
+		}
+		// Populating both key lists adds every row to mList twice.
+		if(mDataStringKeyGroup.Count>0){
+			for(int i=0;i<mDataStringKeyGroup.Count;i++){
+				var lData = mDataGroup[i];
+				lReturnTable.mStringMap[mDataStringKeyGroup[i]] = lData;
+				lReturnTable.mList.Add(lData);
+			}
+		}
+
+		return lReturnTable;
+	}
+}
