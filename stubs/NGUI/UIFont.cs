@@ -1,0 +1,10 @@
+// Stand-in for NGUI: UIFont, a bitmap font asset; keeps its settings, draws nothing.
+using UnityEngine;
+
+public class UIFont : MonoBehaviour
+{
+    public UIAtlas atlas;
+    public Font dynamicFont;
+    public int defaultSize = 16;
+    public UIFont replacement;
+}

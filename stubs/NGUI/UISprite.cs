@@ -1,0 +1,32 @@
+// Stand-in for NGUI: UISprite, a widget showing one sprite of an atlas; keeps the sprite's name, fill and atlas.
+using UnityEngine;
+
+public class UISprite : UIWidget
+{
+    public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
+    public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+    public enum Flip { Nothing, Horizontally, Vertically, Both }
+
+    [SerializeField] UIAtlas mAtlas;
+    [SerializeField] string mSpriteName = "";
+    [SerializeField] float mFillAmount = 1f;
+
+    public Type type = Type.Simple;
+    public FillDirection fillDirection = FillDirection.Radial360;
+    public bool invert;
+    public Flip flip = Flip.Nothing;
+
+    public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
+    public string spriteName { get { return mSpriteName; } set { mSpriteName = value ?? ""; } }
+    public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
+    public bool isValid { get { return GetAtlasSprite() != null; } }
+
+    public UISpriteData GetAtlasSprite() { return mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null; }
+
+    /// <summary>Takes the sprite's own size where the atlas knows it.</summary>
+    public override void MakePixelPerfect()
+    {
+        UISpriteData sd = GetAtlasSprite();
+        if (sd != null && sd.width > 0 && sd.height > 0) SetDimensions(sd.width, sd.height);
+    }
+}
