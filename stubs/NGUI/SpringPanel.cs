@@ -3,11 +3,8 @@ using UnityEngine;
 
 public class SpringPanel : MonoBehaviour
 {
-    public delegate void OnFinished();
-
     public Vector3 target = Vector3.zero;
     public float strength = 10f;
-    public OnFinished onFinished;
 
     UIScrollView mDrag;
 
@@ -22,7 +19,6 @@ public class SpringPanel : MonoBehaviour
             enabled = false;
         }
         Move(after - before);
-        if (!enabled && onFinished != null) onFinished();
     }
 
     void Move(Vector3 offset)
@@ -39,7 +35,6 @@ public class SpringPanel : MonoBehaviour
         if (sp == null) sp = go.AddComponent<SpringPanel>();
         sp.target = pos;
         sp.strength = strength;
-        sp.onFinished = null;
         sp.enabled = true;
         return sp;
     }

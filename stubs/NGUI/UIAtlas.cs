@@ -10,10 +10,6 @@ public class UISpriteData
     public int y;
     public int width;
     public int height;
-    public int borderLeft;
-    public int borderRight;
-    public int borderTop;
-    public int borderBottom;
 }
 
 public class UIAtlas : MonoBehaviour
@@ -30,12 +26,4 @@ public class UIAtlas : MonoBehaviour
         if (string.IsNullOrEmpty(name)) return null;
         foreach (UISpriteData sd in spriteList) if (sd.name == name) return sd;
         return null;
-    }
-
-    public BetterList<string> GetListOfSprites()
-    {
-        BetterList<string> names = new BetterList<string>();
-        foreach (UISpriteData sd in spriteList) names.Add(sd.name);
-        return names;
-    }
-}
+    }}

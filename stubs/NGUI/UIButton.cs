@@ -68,7 +68,6 @@ public class UIButton : UIButtonColor
 {
     public static UIButton current;
 
-    public bool dragHighlight;
     public string hoverSprite;
     public string pressedSprite;
     public string disabledSprite;

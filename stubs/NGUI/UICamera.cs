@@ -8,36 +8,25 @@ public class UICamera : MonoBehaviour
     public class MouseOrTouch
     {
         public Vector2 pos;
-        public Vector2 lastPos;
         public Vector2 delta;
-        public Vector2 totalDelta;
         public GameObject current;
         public GameObject pressed;
         public GameObject dragged;
-        public float clickTime;
     }
 
     public delegate void OnScreenResize();
 
     public static OnScreenResize onScreenResize;
-    public static List<UICamera> list = new List<UICamera>();
+    static List<UICamera> list = new List<UICamera>();
     public static MouseOrTouch currentTouch;
-    public static int currentTouchID = -1;
     public static RaycastHit lastHit;
-    public static Vector2 lastTouchPosition = Vector2.zero;
     public static Camera currentCamera;
-    public static UICamera current;
     public static GameObject hoveredObject;
-    public static GameObject selectedObject;
-    public static bool isDragging;
 
-    public bool useMouse = true;
-    public bool useTouch = true;
-    public LayerMask eventReceiverMask = -1;
 
     Camera mCam;
 
-    public Camera cachedCamera { get { if (mCam == null) mCam = GetComponent<Camera>(); return mCam; } }
+    Camera cachedCamera { get { if (mCam == null) mCam = GetComponent<Camera>(); return mCam; } }
 
     void Awake() { list.Add(this); }
     void OnDestroy() { list.Remove(this); }
@@ -54,7 +43,6 @@ public class UICamera : MonoBehaviour
         if (col != null && !col.enabled) return;
 
         if (currentTouch == null) currentTouch = new MouseOrTouch();
-        currentTouchID = -1;
         currentTouch.current = go;
         hoveredObject = go;
         if (funcName == "OnPress")
@@ -64,7 +52,6 @@ public class UICamera : MonoBehaviour
             if (pressed) currentTouch.dragged = go;
         }
         if (currentCamera == null && list.Count > 0) currentCamera = list[0].cachedCamera;
-        if (current == null && list.Count > 0) current = list[0];
         lastHit = new RaycastHit();
         go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
     }

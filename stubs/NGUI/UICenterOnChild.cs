@@ -3,19 +3,11 @@ using UnityEngine;
 
 public class UICenterOnChild : MonoBehaviour
 {
-    public delegate void OnCenterCallback(GameObject centeredObject);
     public delegate void PageChangeEvent(int pageIndex);
-
-    public float springStrength = 8f;
-    public float nextPageThreshold;
-    public SpringPanel.OnFinished onFinished;
-    public OnCenterCallback onCenter;
 
     GameObject mCenteredObject;
     PageChangeEvent mPageChange;
     int mLastPage = int.MinValue;
-
-    public GameObject centeredObject { get { return mCenteredObject; } }
 
     /// <summary>The centred child: the last one centred on, else the one nearest the middle of the view.</summary>
     public GameObject curCenterObj
@@ -68,8 +60,6 @@ public class UICenterOnChild : MonoBehaviour
         sv.MoveRelative(move);
 
         mCenteredObject = target.gameObject;
-        if (onCenter != null) onCenter(mCenteredObject);
-        if (onFinished != null) onFinished();
         int page = PageOf(target);
         if (page != mLastPage)
         {

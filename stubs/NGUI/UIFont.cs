@@ -3,8 +3,4 @@ using UnityEngine;
 
 public class UIFont : MonoBehaviour
 {
-    public UIAtlas atlas;
-    public Font dynamicFont;
-    public int defaultSize = 16;
-    public UIFont replacement;
 }

@@ -15,9 +15,7 @@ public class UIGrid : MonoBehaviour
     public int maxPerLine;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
-    public bool animateSmoothly;
     public bool hideInactive = true;
-    public bool keepWithinPanel;
     public OnReposition onReposition;
     public System.Comparison<Transform> onCustomSort;
 

@@ -5,11 +5,10 @@ using UnityEngine;
 public class UIInput : MonoBehaviour
 {
     public static UIInput current;
-    public static UIInput selection;
+    static UIInput selection;
 
     public UILabel label;
     public int characterLimit;
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     string mValue = "";
@@ -40,14 +39,6 @@ public class UIInput : MonoBehaviour
     }
 
     public bool isSelected { get { return selection == this; } set { if (value) selection = this; else if (selection == this) selection = null; } }
-
-    public void Submit()
-    {
-        UIInput previous = current;
-        current = this;
-        EventDelegate.Execute(onSubmit);
-        current = previous;
-    }
 
     void UpdateLabel()
     {

@@ -1,13 +1,10 @@
 // Stand-in for NGUI: UIPanel, a group of widgets with a depth, an alpha and a clip region that the scroll views move; nothing is drawn.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIPanel : UIRect
 {
     public enum RenderQueue { Automatic, StartAt, Explicit }
     public enum Clipping { None, TextureMask, SoftClip, ConstrainButDontClip }
-
-    public static List<UIPanel> list = new List<UIPanel>();
 
     [SerializeField] float mAlpha = 1f;
     [SerializeField] int mDepth;
@@ -76,7 +73,4 @@ public class UIPanel : UIRect
         if (max > areaMax) return areaMax - max;
         return 0f;
     }
-
-    void OnEnable() { list.Add(this); }
-    void OnDisable() { list.Remove(this); }
 }

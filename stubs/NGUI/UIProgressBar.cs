@@ -4,29 +4,23 @@ using UnityEngine;
 
 public class UIProgressBar : MonoBehaviour
 {
-    public static UIProgressBar current;
-
     public UIWidget foregroundWidget;
     public UIWidget backgroundWidget;
     public Transform thumb;
-    public int numberOfSteps;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     [SerializeField] protected float mValue = 1f;
 
     public float value
     {
-        get { return numberOfSteps > 1 ? Mathf.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1) : mValue; }
+        get { return mValue; }
         set
         {
             float v = Mathf.Clamp01(value);
             if (mValue == v) return;
             mValue = v;
             ForceUpdate();
-            UIProgressBar previous = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = previous;
         }
     }
 
@@ -41,7 +35,7 @@ public class UIProgressBar : MonoBehaviour
     }
 
     /// <summary>Shows the value on a filled foreground sprite.</summary>
-    public virtual void ForceUpdate()
+    void ForceUpdate()
     {
         UISprite sp = foregroundWidget as UISprite;
         if (sp != null && sp.type == UISprite.Type.Filled) sp.fillAmount = value;

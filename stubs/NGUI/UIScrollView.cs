@@ -4,20 +4,13 @@ using UnityEngine;
 public class UIScrollView : MonoBehaviour
 {
     public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
-    public enum DragEffect { None, Momentum, MomentumAndSpring }
 
     public delegate void OnDragNotification();
 
     public Movement movement = Movement.Horizontal;
-    public DragEffect dragEffect = DragEffect.MomentumAndSpring;
-    public bool restrictWithinPanel = true;
-    public bool disableDragIfFits;
-    public float scrollWheelFactor = 0.25f;
-    public Vector2 customMovement = new Vector2(1f, 0f);
     public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
     public UIProgressBar horizontalScrollBar;
     public UIProgressBar verticalScrollBar;
-    public OnDragNotification onDragStarted;
     public OnDragNotification onDragFinished;
 
     UIPanel mPanel;
@@ -27,8 +20,8 @@ public class UIScrollView : MonoBehaviour
     /// <summary>The box of all widgets under the scroll view, in its own space.</summary>
     public Bounds bounds { get { return NGUIMath.CalculateRelativeWidgetBounds(transform, transform); } }
 
-    public bool canMoveHorizontally { get { return movement == Movement.Horizontal || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.x != 0f); } }
-    public bool canMoveVertically { get { return movement == Movement.Vertical || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.y != 0f); } }
+    public bool canMoveHorizontally { get { return movement == Movement.Horizontal || movement == Movement.Unrestricted; } }
+    public bool canMoveVertically { get { return movement == Movement.Vertical || movement == Movement.Unrestricted; } }
 
     /// <summary>Moves the content; the clip region moves the other way so it stays where it is on screen.</summary>
     public void MoveRelative(Vector3 relative)
@@ -63,7 +56,7 @@ public class UIScrollView : MonoBehaviour
         if (!horizontal) constraint.x = 0f;
         if (!vertical) constraint.y = 0f;
         if (constraint.sqrMagnitude <= 0.1f) return false;
-        if (!instant && dragEffect == DragEffect.MomentumAndSpring)
+        if (!instant)
             SpringPanel.Begin(panel.gameObject, transform.localPosition + constraint, 13f);
         else
             MoveRelative(constraint);
@@ -126,7 +119,7 @@ public class UIScrollView : MonoBehaviour
     {
         if (panel == null) return;
         Vector2 view = panel.GetViewSize();
-        float amount = delta * scrollWheelFactor;
+        float amount = delta * 0.25f;
         if (canMoveVertically) MoveRelative(new Vector3(0f, -amount * view.y, 0f));
         else if (canMoveHorizontally) MoveRelative(new Vector3(amount * view.x, 0f, 0f));
         RestrictWithinBounds(true);

@@ -4,22 +4,27 @@ using UnityEngine;
 public class UISprite : UIWidget
 {
     public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
-    public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-    public enum Flip { Nothing, Horizontally, Vertically, Both }
 
     [SerializeField] UIAtlas mAtlas;
     [SerializeField] string mSpriteName = "";
     [SerializeField] float mFillAmount = 1f;
 
     public Type type = Type.Simple;
-    public FillDirection fillDirection = FillDirection.Radial360;
-    public bool invert;
-    public Flip flip = Flip.Nothing;
 
     public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
     public string spriteName { get { return mSpriteName; } set { mSpriteName = value ?? ""; } }
     public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
-    public bool isValid { get { return GetAtlasSprite() != null; } }
+
+    /// <summary>The drawn rectangle; a filled sprite draws only its filled share, from the left.</summary>
+    public override Vector4 drawingDimensions
+    {
+        get
+        {
+            Vector4 d = base.drawingDimensions;
+            if (type == Type.Filled) d.z = d.x + (d.z - d.x) * mFillAmount;
+            return d;
+        }
+    }
 
     public UISpriteData GetAtlasSprite() { return mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null; }
 

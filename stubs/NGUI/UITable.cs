@@ -13,7 +13,6 @@ public class UITable : MonoBehaviour
     public Direction direction = Direction.Down;
     public Sorting sorting = Sorting.None;
     public bool hideInactive = true;
-    public bool keepWithinPanel;
     public Vector2 padding = Vector2.zero;
     public OnReposition onReposition;
     public System.Comparison<Transform> onCustomSort;

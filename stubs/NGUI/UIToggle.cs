@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIToggle : MonoBehaviour
 {
-    public static List<UIToggle> list = new List<UIToggle>();
+    static List<UIToggle> list = new List<UIToggle>();
     public static UIToggle current;
 
     public int group;
@@ -22,8 +22,6 @@ public class UIToggle : MonoBehaviour
         get { return mStarted ? mIsActive : startsActive; }
         set { if (!mStarted) startsActive = value; else if (group == 0 || value || optionCanBeNone || !mIsActive) Set(value); }
     }
-
-    public bool isChecked { get { return value; } set { this.value = value; } }
 
     /// <summary>Sets the state and the check mark only, with no onChange and no group.</summary>
     public bool curValue

@@ -18,8 +18,6 @@ public abstract class UITweener : MonoBehaviour
     public float duration = 1f;
     public int tweenGroup;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
-    public GameObject eventReceiver;
-    public string callWhenFinished;
 
     bool mStarted;
     float mDelayLeft;
@@ -28,7 +26,7 @@ public abstract class UITweener : MonoBehaviour
     float mDuration;
 
     /// <summary>How far the factor moves in a second, signed by the direction of play.</summary>
-    public float amountPerDelta
+    float amountPerDelta
     {
         get
         {
@@ -40,10 +38,6 @@ public abstract class UITweener : MonoBehaviour
             return mAmountPerDelta;
         }
     }
-
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
-    protected virtual void Start() { Update(); }
 
     protected virtual void Update()
     {
@@ -81,16 +75,12 @@ public abstract class UITweener : MonoBehaviour
             UITweener previous = current;
             current = this;
             EventDelegate.Execute(onFinished);
-            if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-                eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
             current = previous;
         }
         else Sample(mFactor, false);
     }
 
-    public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-    public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
-    public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
+    public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, new EventDelegate(del)); }
 
     void OnDisable() { mStarted = false; }
 
@@ -120,7 +110,6 @@ public abstract class UITweener : MonoBehaviour
 
     public void Play() { Play(true); }
     public void PlayForward() { Play(true); }
-    public void PlayReverse() { Play(false); }
 
     /// <summary>Plays toward the end (forward) or back toward the start.</summary>
     public void Play(bool forward)
@@ -137,13 +126,6 @@ public abstract class UITweener : MonoBehaviour
         mStarted = false;
         mFactor = amountPerDelta < 0f ? 1f : 0f;
         Sample(mFactor, false);
-    }
-
-    public void Toggle()
-    {
-        if (mFactor > 0f) mAmountPerDelta = -amountPerDelta;
-        else mAmountPerDelta = Mathf.Abs(amountPerDelta);
-        enabled = true;
     }
 
     /// <summary>A coroutine step that waits while the tween runs.</summary>
@@ -170,8 +152,6 @@ public abstract class UITweener : MonoBehaviour
         comp.mAmountPerDelta = Mathf.Abs(comp.amountPerDelta);
         comp.style = Style.Once;
         comp.animationCurve = null;
-        comp.eventReceiver = null;
-        comp.callWhenFinished = null;
         comp.enabled = true;
         return comp;
     }

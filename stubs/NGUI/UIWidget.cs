@@ -6,7 +6,6 @@ public abstract class UIRect : MonoBehaviour
     Transform mTrans;
 
     public Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
-    public GameObject cachedGameObject { get { return gameObject; } }
 
     public abstract float alpha { get; set; }
 
@@ -32,7 +31,6 @@ public class UIWidget : UIRect
     public virtual int width { get { return mWidth; } set { mWidth = value < 2 ? 2 : value; } }
     public virtual int height { get { return mHeight; } set { mHeight = value < 2 ? 2 : value; } }
     public Vector2 localSize { get { return new Vector2(width, height); } }
-    public bool isVisible { get { return enabled && gameObject.activeInHierarchy && alpha > 0.001f; } }
     public virtual Texture mainTexture { get { return null; } set { } }
 
     /// <summary>The fraction of the size that lies left of and below the position, from the pivot.</summary>
@@ -47,6 +45,16 @@ public class UIWidget : UIRect
             float x0 = -po.x * mWidth, y0 = -po.y * mHeight;
             float x1 = x0 + mWidth, y1 = y0 + mHeight;
             return new Vector3[] { new Vector3(x0, y0), new Vector3(x0, y1), new Vector3(x1, y1), new Vector3(x1, y0) };
+        }
+    }
+
+    /// <summary>The drawn rectangle in local space: left, bottom, right, top.</summary>
+    public virtual Vector4 drawingDimensions
+    {
+        get
+        {
+            Vector3[] c = localCorners;
+            return new Vector4(c[0].x, c[0].y, c[2].x, c[2].y);
         }
     }
 

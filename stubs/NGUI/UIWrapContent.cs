@@ -4,7 +4,6 @@ using UnityEngine;
 public class UIWrapContent : MonoBehaviour
 {
     public int itemSize = 100;
-    public bool cullContent = true;
 
     void Start() { SortBasedOnScrollMovement(); }
 
