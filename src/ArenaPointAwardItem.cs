@@ -1,7 +1,6 @@
 using UnityEngine;
 using Configs;
 using RENNOTIA;
-using UnityEngine.UI;
 
 public class ArenaPointAwardItem : BaseDragChild {
     public UILabel              m_rankLabel;

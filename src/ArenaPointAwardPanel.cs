@@ -2,7 +2,6 @@ using UnityEngine;
 using Configs;
 using RENNOTIA;
 using System.Collections.Generic;
-using UnityEngine.UI;
 
 public class ArenaPointAwardPanel : PanelBase
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using RENNOTIA;
 using System.Collections.Generic;
 using Configs;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// With this attribute OnEnable and the stage building also run in the editor.

@@ -3,7 +3,6 @@ using Extension;
 using RENNOTIA;
 using UnityEngine;
 using Configs;
-using UnityEngine.UI;
 
 /// <summary>
 /// The pressed object's name must be a numeric item id. The pool panel renames its icons to item

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using UnityEngine.UI;
 using UnityEngine;
 using LogMgr = RENNOTIA.LogMgr;
 using CData = Configs.CData;

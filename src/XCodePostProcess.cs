@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEditor;
-using UnityEditor.Callbacks;
 public static class XCodePostProcess
 {
 	/// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using Configs;
-using UnityEngine.SceneManagement;
 using UnityEngine;
 
 namespace RENNOTIA

@@ -55,48 +55,52 @@ namespace UnityEngine
 
         internal static void ClearCache() { s_Cache.Clear(); }
 
-        public static Object Load(string path)
+        public static Object Load(string path) { return LoadFrom(EngineLoop.ResourcesRoot, path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+        public static Object Load(string path, Type type) { return LoadFrom(EngineLoop.ResourcesRoot, path, type); }
+
+        // Loads the asset at path (no extension) under the folder root: a prefab view or a text asset; cached per file.
+        internal static Object LoadFrom(string root, string path, Type type)
         {
             if (string.IsNullOrEmpty(path)) return null;
-            path = path.Replace('\\', '/').TrimStart('/');
-            if (s_Cache.TryGetValue(path, out Object cached) && cached) return cached;
-            string full = Path.Combine(EngineLoop.ResourcesRoot, path);
-            Object result = null;
-            if (File.Exists(full + ".prefab.txt")) result = PrefabView.Load(full + ".prefab.txt");
-            else
+            string full = Path.GetFullPath(Path.Combine(root, path.Replace('\\', '/').TrimStart('/')));
+            Object o;
+            if (!s_Cache.TryGetValue(full, out o) || !o)
             {
-                foreach (string ext in s_TextExtensions)
-                    if (File.Exists(full + ext)) { result = new TextAsset(Path.GetFileName(path), File.ReadAllBytes(full + ext)); break; }
+                o = null;
+                if (File.Exists(full + ".prefab.txt")) o = PrefabView.Load(full + ".prefab.txt");
+                else
+                    foreach (string ext in s_TextExtensions)
+                        if (File.Exists(full + ext)) { o = new TextAsset(Path.GetFileName(full), File.ReadAllBytes(full + ext)); break; }
+                if (o != null) s_Cache[full] = o;
             }
-            if (result != null) s_Cache[path] = result;
-            return result;
-        }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-        public static Object Load(string path, Type type)
-        {
-            Object o = Load(path);
             if (o == null || type.IsInstanceOfType(o)) return o;
             if (o is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
             return null;
         }
+
         public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { asset = Load(path) }; }
         public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { asset = Load(path, type) }; }
         public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { asset = Load(path, typeof(T)) }; }
 
         public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
         public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
-        public static Object[] LoadAll(string path, Type type)
+        public static Object[] LoadAll(string path, Type type) { return LoadAllFrom(EngineLoop.ResourcesRoot, path, type); }
+
+        internal static Object[] LoadAllFrom(string root, string path, Type type)
         {
             var res = new List<Object>();
-            string dir = Path.Combine(EngineLoop.ResourcesRoot, path ?? "");
+            string dir = Path.Combine(root, path ?? "");
             if (!Directory.Exists(dir)) return res.ToArray();
             var seen = new HashSet<string>();
-            foreach (string f in Directory.GetFiles(dir))
+            string[] files = Directory.GetFiles(dir);
+            Array.Sort(files, StringComparer.Ordinal);
+            foreach (string f in files)
             {
                 string n = Path.GetFileName(f);
                 n = n.EndsWith(".prefab.txt") ? n.Substring(0, n.Length - 11) : Path.GetFileNameWithoutExtension(n);
                 if (!seen.Add(n)) continue;
-                Object o = Load((string.IsNullOrEmpty(path) ? "" : path.TrimEnd('/') + "/") + n, type);
+                Object o = LoadFrom(dir, n, type);
                 if (o != null) res.Add(o);
             }
             return res.ToArray();
