@@ -53,6 +53,7 @@ namespace UnityEngine
         public bool Play(string name, PlayMode mode) { return this[name] != null; }
         public void CrossFade(string name) { }
         public void CrossFade(string name, float fadeLength) { }
+        public AnimationState CrossFadeQueued(string name) { return this[name]; }
         public AnimationState PlayQueued(string name) { return this[name]; }
         public AnimationState PlayQueued(string name, QueueMode queue) { return this[name]; }
         public bool IsPlaying(string name) { return false; }
@@ -79,6 +80,7 @@ namespace UnityEngine
         public void Play(string stateName) { }
         public void Play(string stateName, int layer) { }
         public void Play(string stateName, int layer, float normalizedTime) { }
+        public void CrossFade(string stateName, float transitionDuration) { }
         public void SetTrigger(string name) { m_Params[name] = true; }
         public void ResetTrigger(string name) { m_Params.Remove(name); }
         public void SetBool(string name, bool v) { m_Params[name] = v; }
@@ -141,6 +143,23 @@ namespace UnityEngine
                      + (-2f * t3 + 3f * t2) * b.value + (t3 - t2) * b.inTangent * dt;
             }
             return last.value;
+        }
+
+        /// <summary>Gives key index the same in and out tangent, from weight -1..1 blended with the slope of its neighbours.</summary>
+        public void SmoothTangents(int index, float weight)
+        {
+            if (index < 0 || index >= keys.Length) return;
+            Keyframe k = keys[index];
+            float slope = 0f;
+            if (index > 0 && index < keys.Length - 1)
+            {
+                Keyframe a = keys[index - 1], b = keys[index + 1];
+                float s1 = (k.value - a.value) / Math.Max(1e-6f, k.time - a.time), s2 = (b.value - k.value) / Math.Max(1e-6f, b.time - k.time);
+                float w = Mathf.Clamp(weight, -1f, 1f);
+                slope = (s1 + s2) * 0.5f * (1f - Math.Abs(w)) + (w >= 0f ? s2 : s1) * Math.Abs(w);
+            }
+            k.inTangent = k.outTangent = slope;
+            keys[index] = k;
         }
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)

@@ -61,6 +61,7 @@ namespace UnityEngine
     public class GUIStyleState
     {
         public Color textColor { get; set; }
+        public Texture2D background { get; set; }
     }
     public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
 

@@ -127,6 +127,7 @@ namespace UnityEngine
             Broadcast(s_Behaviours.ToArray(), "LateUpdate");
             StepCoroutines(true);
             RunDestroys(false);
+            SwitchScene();
         }
 
         static void Broadcast(MonoBehaviour[] all, string message)
@@ -283,8 +284,24 @@ namespace UnityEngine
             else obj.OnDestroyedByEngine();
         }
 
+        static string s_NextScene;
+        static AsyncOperation s_SceneOp;
+        internal static AsyncOperation RequestScene(string name)
+        {
+            s_NextScene = name;
+            return s_SceneOp = new AsyncOperation { isDone = false };
+        }
+        static void SwitchScene()
+        {
+            if (s_NextScene == null) return;
+            string name = s_NextScene; s_NextScene = null;
+            UnloadScene();
+            Application.SetLoadedLevel(name);
+            if (s_SceneOp != null) { s_SceneOp.isDone = true; s_SceneOp = null; }
+        }
+
         /// <summary>Unloads the scene: destroys every root object not kept by DontDestroyOnLoad.</summary>
-        internal static void UnloadScene()
+        static void UnloadScene()
         {
             foreach (GameObject g in s_Objects.ToArray())
                 if (!g.m_Destroyed && g.transform.m_Parent == null && !g.m_DontDestroy) DestroyNow(g);

@@ -51,6 +51,11 @@ namespace UnityEngine
         internal bool IsLive { get { return !m_Destroyed && !m_IsTemplate && activeInHierarchy; } }
 
         public bool CompareTag(string t) { return tag == t; }
+        // the old shortcuts to a component of the object
+        public Camera camera { get { return GetComponent<Camera>(); } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
+        public Animation animation { get { return GetComponent<Animation>(); } }
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
         public void SetActive(bool value)
         {
@@ -206,6 +211,10 @@ namespace UnityEngine
         }
         public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
         public bool CompareTag(string t) { return m_GameObject.tag == t; }
+        public Camera camera { get { return m_GameObject.camera; } }
+        public Collider collider { get { return m_GameObject.collider; } }
+        public Animation animation { get { return m_GameObject.animation; } }
+        public Renderer renderer { get { return m_GameObject.renderer; } }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }

@@ -34,7 +34,34 @@ namespace UnityEngine
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public RenderTexture targetTexture { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
+        public float aspect { get { return (float)pixelWidth / pixelHeight; } }
+        public int pixelWidth { get { return Math.Max(1, (int)(Screen.width * rect.width)); } }
+        public int pixelHeight { get { return Math.Max(1, (int)(Screen.height * rect.height)); } }
+        /// <summary>The old name of Camera.main.</summary>
+        public static Camera mainCamera { get { return main; } }
+
+        // Projection through the camera's position and rotation (scale ignored); z is the distance along the view.
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 l = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float hx, hy;
+            if (orthographic) { hy = orthographicSize; hx = hy * aspect; }
+            else { float t = (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * (l.z == 0f ? 1e-6f : l.z); hy = t; hx = t * aspect; }
+            return new Vector3((l.x / hx + 1f) * 0.5f * pixelWidth, (l.y / hy + 1f) * 0.5f * pixelHeight, l.z);
+        }
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float nx = position.x / pixelWidth * 2f - 1f, ny = position.y / pixelHeight * 2f - 1f, hx, hy;
+            if (orthographic) { hy = orthographicSize; hx = hy * aspect; }
+            else { hy = (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * position.z; hx = hy * aspect; }
+            return transform.position + transform.rotation * new Vector3(nx * hx, ny * hy, position.z);
+        }
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            Vector3 a = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
+            Vector3 b = ScreenToWorldPoint(new Vector3(position.x, position.y, farClipPlane));
+            return new Ray(a, b - a);
+        }
     }
 
     public class Renderer : Component
@@ -81,12 +108,14 @@ namespace UnityEngine
         public virtual int height { get; set; }
         public TextureWrapMode wrapMode { get; set; }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+        public int anisoLevel { get; set; } = 1;
     }
 
     public class Texture2D : Texture
     {
         Color[] m_Pixels;
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap, bool linear) : this(width, height, format, mipmap) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
             this.width = width; this.height = height; this.format = format;

@@ -89,6 +89,12 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
         public static bool quitRequested { get; private set; }
 
+        public static string loadedLevelName { get; private set; } = "";
+        /// <summary>Switches the scene at the end of the frame: every root object not kept by DontDestroyOnLoad is destroyed (scenes hold nothing else here).</summary>
+        public static void LoadLevel(string name) { EngineLoop.RequestScene(name); }
+        public static AsyncOperation LoadLevelAsync(string name) { return EngineLoop.RequestScene(name); }
+        internal static void SetLoadedLevel(string name) { loadedLevelName = name; }
+
         /// <summary>Asks the Launcher to stop after the frame (EngineLoop.Quit does the shutdown).</summary>
         public static void Quit() { quitRequested = true; }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
