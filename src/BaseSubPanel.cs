@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENNOTIA;
-using DG.Tweening;
 
 public abstract class BaseSubPanel<T> : BaseUITransformShow
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Configs;
 using RENNOTIA;
 using MuGame;
-using DG.Tweening;
 
 
 /// <summary>

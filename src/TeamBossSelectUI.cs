@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RENNOTIA;
 using Configs;
 using MuGame;
-using DG.Tweening;
 
 using System;
 

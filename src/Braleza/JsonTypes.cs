@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using LitJson;
 
 namespace Braleza
 {

@@ -1135,7 +1135,7 @@ namespace RENNOTIA
                 DataAnalyser.instance.ServerName = mServerList[mSelServerId].name.ToString();
                 DataAnalyser.instance.ServerZoneId = mServerList[mSelServerId].AreaID.ToString();
                 DataAnalyser.instance.UserName = mUserName;
-                DataAnalyser.instance.SetGender(SDKCS.DAGender.DA_MALE);
+                DataAnalyser.instance.SetGender(DAGender.DA_MALE);
             }
             catch(Exception ex)
             {
