@@ -1,5 +1,20 @@
 namespace behaviac
 {
+    internal class DecoratorLoopUntil_bt_npc_fight_ex_node0 : DecoratorLoopUntil
+    {
+        public DecoratorLoopUntil_bt_npc_fight_ex_node0()
+        {
+            // No count limit with m_until false: the loop repeats while its child succeeds.
+            m_bDecorateWhenChildEnds = true;
+            m_until = false;
+        }
+
+        protected override int GetCount(Agent pAgent)
+        {
+            return -1;
+        }
+    }
+
     internal class Condition_bt_npc_fight_ex_node2 : Condition
     {
         public Condition_bt_npc_fight_ex_node2()
