@@ -171,8 +171,11 @@ namespace behaviac
     }
 
     /// <summary>
-    /// Stays running for GetTime seconds, counted from when it is entered: seconds of game time
+    /// Stays running for GetTime milliseconds, counted from when it is entered: of game time
     /// (Time.time, which the time scale slows or speeds), or of real time when m_ignoreTimeScale is set.
+    /// The trees wait 10 between reaching a target and casting, the remaining skill cooldown
+    /// (QuerySkillCDOverTime, in milliseconds) in the patrol tree, and 100 between the treasure
+    /// monster's checks of its 5-10 second rest.
     /// </summary>
     public class Wait : Node
     {
@@ -198,7 +201,7 @@ namespace behaviac
 
         protected override EBTStatus update_impl(Agent pAgent, EBTStatus childStatus)
         {
-            return Now() - m_start >= m_time ? EBTStatus.BT_SUCCESS : EBTStatus.BT_RUNNING;
+            return (Now() - m_start) * 1000f >= m_time ? EBTStatus.BT_SUCCESS : EBTStatus.BT_RUNNING;
         }
     }
 
