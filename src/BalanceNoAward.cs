@@ -76,7 +76,7 @@ public class BalanceNoAward : MonoBehaviour
 
         // The title uses the progress index plus one, the stage being attacked. For example,
         // progress 4 shows record 5.
-        panel.m_LabelDesc.text = "攻克" + CsvLoader.GetRecordYuanzheng(YuanZhengMgr.Instance.YuanZhengData.fubenprogress + 1).name;
+        panel.m_LabelDesc.text = "攻克" + Configs.CsvLoader.GetRecordYuanzheng(YuanZhengMgr.Instance.YuanZhengData.fubenprogress + 1).name;
         panel.DelayShowDesc();
         if (msg.iswin == 1)
         {

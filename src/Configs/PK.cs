@@ -12,7 +12,7 @@ namespace Configs
     /// the copy never touches this row.
     /// </summary>
     [System.Serializable]
-    public class PK
+    public class PK : BaseCSVObject
     {
         public int id;
         public string name;
