@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using LogMgr = RENNOTIA.LogMgr;
-using CData = Configs.CData;
 
 /// <summary>
 /// 任务显示界面显示

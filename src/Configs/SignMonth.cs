@@ -3,7 +3,6 @@ using LuaInterface;
 using LitJson;
 using UnityEngine;
 using Configs;
-using PCG;
 
 namespace Configs
 {

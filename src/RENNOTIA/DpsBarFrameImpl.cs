@@ -1,4 +1,4 @@
-using RENNOTIA.Configs;
+using Configs;
 using UnityEngine;
 namespace RENNOTIA
 {

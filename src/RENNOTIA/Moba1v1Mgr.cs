@@ -1,7 +1,7 @@
 using liteNetLib.Utils;
 using Packet;
 
-using RENNOTIA.Configs;
+using Configs;
 
 using SGDefine;
 

@@ -1,7 +1,7 @@
 using liteNetLib.Utils;
 using Packet;
 using RENNOTIA;
-using RENNOTIA.Configs;
+using Configs;
 using SGDefine;
 using System;
 using System.Collections.Generic;
