@@ -520,7 +520,7 @@ using RENNOTIA;
 
 		public void onEventUseItem(RENNOTIA.GameEvent ge, RENNOTIA.EventParameter paramter)
 		{
-			if ( RENNOTIA.CommonTools.IsEventMsgNull(paramter))
+			if ( CommonTools.IsEventMsgNull(paramter))
 			{
 				return;
 			}

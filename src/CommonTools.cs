@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using RENNOTIA;
+
+/// <summary>
+/// Small static helpers shared by the screens: showing and hiding parts, label text, loading
+/// resources through the game's loader, and walking collections.
+/// </summary>
+public static class CommonTools
+{
+    private static Dictionary<string, UIAtlas> s_atlasCache = new Dictionary<string, UIAtlas>();
+
+    /// <summary>
+    /// Shows or hides a part of a screen; a null transform is ignored.
+    /// </summary>
+    public static void SetRenderActive(Transform trans, bool active)
+    {
+        if (trans == null)
+        {
+            return;
+        }
+        if (trans.gameObject.activeSelf != active)
+        {
+            trans.gameObject.SetActive(active);
+        }
+    }
+
+    /// <summary>
+    /// True when the part is shown (its own active flag is on); a null transform is not shown.
+    /// </summary>
+    public static bool IsRenderActive(Transform trans)
+    {
+        return trans != null && trans.gameObject.activeSelf;
+    }
+
+    /// <summary>
+    /// Writes any value's text into the label, e.g. SetText(label, 12) shows "12"; null writes an
+    /// empty text, and a null label is ignored.
+    /// </summary>
+    public static void SetText(UILabel label, object value)
+    {
+        if (label == null)
+        {
+            return;
+        }
+        label.text = value == null ? string.Empty : value.ToString();
+    }
+
+    /// <summary>
+    /// Runs the action on every item; a null collection or action does nothing.
+    /// </summary>
+    public static void ApplyAllItem<T>(IEnumerable<T> items, Action<T> action)
+    {
+        if (items == null || action == null)
+        {
+            return;
+        }
+        foreach (T item in items)
+        {
+            action(item);
+        }
+    }
+
+    /// <summary>
+    /// Loads a resource of type T by path through the game's loader; null when it is missing or of
+    /// another type.
+    /// </summary>
+    public static T LoadResouce<T>(string path) where T : UnityEngine.Object
+    {
+        return CoreEntry.gResLoader.Load(path, typeof(T), 0, string.Empty) as T;
+    }
+
+    /// <summary>
+    /// True (and logged) when an event came without its network message, so the handler must stop.
+    /// </summary>
+    public static bool IsEventMsgNull(EventParameter parameter)
+    {
+        if (parameter == null || parameter.msgParameter == null)
+        {
+            LogMgr.UnityError("event message is null");
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Destroys every child of the transform (at the end of the frame, as Destroy does) and
+    /// detaches them at once, so childCount is 0 right after.
+    /// </summary>
+    public static void CleanUpChild(Transform trans)
+    {
+        if (trans == null)
+        {
+            return;
+        }
+        for (int i = trans.childCount - 1; i >= 0; i--)
+        {
+            Transform child = trans.GetChild(i);
+            child.parent = null;
+            UnityEngine.Object.Destroy(child.gameObject);
+        }
+    }
+
+    /// <summary>
+    /// The atlas on the prefab at the path (e.g. "UI/Atlas/Common/Common"), loaded once and then
+    /// kept; null when there is no such prefab or it carries no atlas.
+    /// </summary>
+    public static UIAtlas GetAtlas(string path)
+    {
+        UIAtlas atlas;
+        if (s_atlasCache.TryGetValue(path, out atlas) && atlas != null)
+        {
+            return atlas;
+        }
+        GameObject go = LoadResouce<GameObject>(path);
+        atlas = go == null ? null : go.GetComponent<UIAtlas>();
+        if (atlas != null)
+        {
+            s_atlasCache[path] = atlas;
+        }
+        return atlas;
+    }
+}

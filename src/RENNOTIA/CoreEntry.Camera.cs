@@ -1,0 +1,8 @@
+namespace RENNOTIA
+{
+    public partial class CoreEntry
+    {
+        /// <summary>Moves the fight camera (story shots, boss entries).</summary>
+        public static CameraMgr gCameraMgr;
+    }
+}

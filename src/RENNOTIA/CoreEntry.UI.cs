@@ -1,0 +1,37 @@
+namespace RENNOTIA
+{
+    public partial class CoreEntry
+    {
+        /// <summary>
+        /// Opens the screens of the scene now loaded: the panel set by MainPanelMgr.gotoPanel, or
+        /// the main menu when none was set.
+        /// </summary>
+        public static void InitUI()
+        {
+            MainPanelMgr.Instance.Init();
+        }
+
+        /// <summary>
+        /// The first scene is the login scene: its first screen is the login panel.
+        /// </summary>
+        void Start()
+        {
+            if (m_gamePage == GAME_PAGE.LOGIN)
+            {
+                MainPanelMgr.gotoPanel("LoginPanel");
+            }
+            InitUI();
+        }
+
+        /// <summary>
+        /// Every later scene outside a fight opens its screens the same way.
+        /// </summary>
+        void OnLevelWasLoaded(int level)
+        {
+            if (!InFightScene)
+            {
+                InitUI();
+            }
+        }
+    }
+}
