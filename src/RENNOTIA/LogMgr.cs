@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 namespace RENNOTIA
@@ -33,20 +34,13 @@ namespace RENNOTIA
         /// <summary>Activities count as open without asking the server while on.</summary>
         public static bool isDebugActivity = false;
 
-        public static void UnityLog(object message)
-        {
-            Debug.Log(message);
-        }
-
-        public static void UnityWarning(object message)
-        {
-            Debug.LogWarning(message);
-        }
-
-        public static void UnityError(object message)
-        {
-            Debug.LogError(message);
-        }
+        /// <summary>
+        /// The main log outputs; they are delegates so a build can point them elsewhere (and
+        /// callers may Invoke them).
+        /// </summary>
+        public static Action<object> UnityLog = Debug.Log;
+        public static Action<object> UnityWarning = Debug.LogWarning;
+        public static Action<object> UnityError = Debug.LogError;
 
         public static void Log(object message)
         {
