@@ -85,8 +85,9 @@ namespace RENNOTIA
 
 		IEnumerator LoadXML()
 		{ 
-            // Announcements are fetched from a fixed address on each Start; nothing is cached.
-            string sPath = "http://203.0.113.10/gonggao/GongGaoContext.xml";
+            // Announcements are fetched from the address in the client settings on each Start;
+            // nothing is cached.
+            string sPath = ClientSetting.Instance.GetStringValue("gonggaoUrl");
             WWW www = new WWW(sPath);
             yield return www;
             // On a download error a single expanded item says loading failed, and parsing is
