@@ -9,6 +9,11 @@ namespace RENNOTIA
 		{
 		}
 
+		public enum ITEM_CATEGORY
+		{
+			CATEGORY_CHIP = (int)ITEMTYPE.ITEMTYPE_CARDCHIP,
+		}
+
 		/// <summary>
 		/// The fifteen equip qualities are folded into five grades; for example, qualities 7 to 10
 		/// all give "4". Indexing a key outside 1 to 15 throws KeyNotFoundException.

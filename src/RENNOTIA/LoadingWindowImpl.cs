@@ -1,0 +1,51 @@
+using System.Collections;
+using UnityEngine;
+
+namespace RENNOTIA
+{
+    /// <summary>
+    /// Scene changes into fights and other maps. LoadScene switches the scene; the new scene's
+    /// LoadingWindowRoot then shows the loading window (this component, on
+    /// PanelFightUI/PanelLoadingWindow) above all other UI, which is hidden. Once the scene's objects
+    /// have started, the window marks the load done, brings the hidden UI back, hides itself and
+    /// sends GE_AFTER_LOADSCENE.
+    /// </summary>
+    public class LoadingWindowImpl : MonoBehaviour
+    {
+        private static bool sIsLoaded = true;
+
+        /// <summary>
+        /// False from LoadScene until the loading window of the new scene has finished.
+        /// </summary>
+        public static bool getIsLoaded()
+        {
+            return sIsLoaded;
+        }
+
+        public static void LoadScene(string sceneName)
+        {
+            if (string.IsNullOrEmpty(sceneName))
+            {
+                LogMgr.UnityError("LoadingWindowImpl.LoadScene: no scene name");
+                return;
+            }
+            sIsLoaded = false;
+            CoreEntry.gResLoader.LoadLevel(sceneName, 8f);
+        }
+
+        void OnEnable()
+        {
+            StartCoroutine(FinishLoading());
+        }
+
+        IEnumerator FinishLoading()
+        {
+            // One frame lets the new scene's objects run Awake and Start first.
+            yield return null;
+            sIsLoaded = true;
+            FrameManager.FM.ResumeAllHideUI();
+            gameObject.SetActive(false);
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_AFTER_LOADSCENE, null);
+        }
+    }
+}
