@@ -6,19 +6,6 @@ using RENNOTIA;
 using System;
 using System.Xml.Serialization;
 
-public class LocalServerInfo
-{
-    public string username;
-    public List<LocalCharInfo> serverList;
-}
-
-public class LocalCharInfo
-{
-    public int serverId;
-    public int cardId;
-    public int level;
-}
-
 namespace RENNOTIA
 {
     public class LoginWndMgr : PanelBase
