@@ -1,0 +1,69 @@
+using System.IO;
+using Configs;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The config tables, loaded from the data files under the repo's Resources/Config.</summary>
+    public class CsvTests
+    {
+        public CsvTests()
+        {
+            string dir = System.AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "Resources", "Config")))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            EngineLoop.Init(Path.Combine(dir, "Resources"), Path.Combine(Path.GetTempPath(), "GameTestsData"));
+        }
+
+        [Fact]
+        public void RoleSelectionCardsComeFromGlobalConfigAndCardTable()
+        {
+            GlobalConfigure global = CsvMgr.GetGlobalConfig();
+            Assert.Equal(new[] { 1001, 1002, 1003 }, global.LoginCard);
+
+            Card card = CsvLoader.GetRecordCard(global.LoginCard[1]);
+            Assert.Equal("武将二", card.name);
+            Assert.Equal(2002, card.creatureID);
+            Assert.Equal((sbyte)2, card.cardCamp);
+        }
+
+        [Fact]
+        public void TextKeyRowIsFoundByItsKey()
+        {
+            Assert.Equal(240, CsvLoader.GetRecordCardStarAttr("1001_2").maxHPAdd);
+        }
+
+        [Fact]
+        public void DataBaseTableHoldsEachRowOnceByNumberKey()
+        {
+            CsvTable table = CsvMgr.Instance.loadFile("Awakenskill");
+
+            Assert.Equal(2, table.Count);
+            Assert.Empty(table.mStringMap);
+            Assert.Equal(802, CsvLoader.GetRecordAwakenskill(2).Buffid);
+            Assert.Same(table, CsvMgr.Instance.getTable("Awakenskill"));
+        }
+
+        [Fact]
+        public void MissingIdIsLoggedAndGivesNullAndMissingTableGivesNull()
+        {
+            System.Action<object> log = RENNOTIA.LogMgr.UnityLog;
+            string logged = null;
+            RENNOTIA.LogMgr.UnityLog = message => logged = (string)message;
+            try
+            {
+                Assert.Null(CsvLoader.GetRecordCard(999));
+            }
+            finally
+            {
+                RENNOTIA.LogMgr.UnityLog = log;
+            }
+            Assert.Contains("Card.csv", logged);
+            Assert.Contains("999", logged);
+            Assert.Null(CsvMgr.Instance.loadFile("NoSuchTable"));
+        }
+    }
+}
