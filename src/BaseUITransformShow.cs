@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// A window that lives inside another screen and is shown and hidden by render state
-/// (SetRendereActive) rather than by activating its object. OnRenderEnable and OnRenderDisable run
-/// once per change of that state, so a window can hold event listeners only while it is shown.
+/// A window that lives inside another screen and is shown and hidden with SetRendereActive.
+/// OnRenderEnable and OnRenderDisable run once per change of that state, so a window can hold
+/// event listeners only while it is shown.
 /// </summary>
 public class BaseUITransformShow : NGUI_Base
 {

@@ -25,8 +25,7 @@ public class NGUI_Base : Common_Base
     }
 
     /// <summary>
-    /// Shows or hides this object through CommonTools.SetRenderActive; the object stays active,
-    /// so its scripts keep running.
+    /// Shows or hides this object through CommonTools.SetRenderActive.
     /// </summary>
     public void SetRendereActive(bool active)
     {

@@ -6,7 +6,7 @@ using UnityEngine;
 /// Reuses the item objects of a list that is rebuilt often (icons, rows, tips): GetActiveItem hands
 /// out a hidden item when there is one, else makes one from the prefab; CleanUpActiveItem and
 /// RecoverActiveItem hide items and keep them for the next GetActiveItem. With useRender the items
-/// are hidden through CommonTools.SetRenderActive and stay active; otherwise they are deactivated.
+/// are shown and hidden through CommonTools.SetRenderActive, otherwise by activating them.
 /// </summary>
 public class TempListItemPool<T> where T : Component
 {
