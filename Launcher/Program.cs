@@ -1,0 +1,269 @@
+// The Launcher's console: the player's screen and touch, read as commands on standard input.
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+namespace Launcher
+{
+    /// <summary>
+    /// dotnet run --project Launcher [dataFolder]
+    /// Starts the game (Boot), runs the first frames, then reads one command a line:
+    ///   frames N          run N frames (30 frames = 1 s of game time)
+    ///   click PATH        a touch on the object at the hierarchy path (root/child/...), sent as NGUI sends one
+    ///   type PATH TEXT    put TEXT into the UIInput at PATH
+    ///   screen            print the active objects, with their labels' text and sprites' names
+    ///   quit              end (exit code 0); the end of input ends the same way
+    /// </summary>
+    public static class Program
+    {
+        /// <summary>Frames run before the first command: one second of game time.</summary>
+        public const int StartFrames = 30;
+
+        public static int Main(string[] args)
+        {
+            Console.OutputEncoding = Encoding.UTF8;
+            string root = Boot.FindRepoRoot();
+            if (root == null)
+            {
+                Console.Error.WriteLine("launcher: no Game.sln above " + Directory.GetCurrentDirectory());
+                return 1;
+            }
+            string dataRoot = args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "GameLauncherData");
+            if (Boot.Start(Path.Combine(root, "Resources"), dataRoot) == null)
+            {
+                return 1;
+            }
+            RunFrames(StartFrames);
+
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#"))
+                {
+                    continue;
+                }
+                if (line == "quit")
+                {
+                    break;
+                }
+                Console.WriteLine(Commands.Run(line));
+                Console.Out.Flush();
+            }
+            EngineLoop.Quit();
+            return 0;
+        }
+
+        public static void RunFrames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                EngineLoop.RunFrame();
+            }
+        }
+    }
+
+    /// <summary>The commands other than quit; each returns the text to print.</summary>
+    public static class Commands
+    {
+        public static string Run(string line)
+        {
+            string[] parts = line.Split(new[] { ' ' }, 2);
+            string arg = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+            switch (parts[0])
+            {
+                case "frames":
+                    int count;
+                    if (!int.TryParse(arg, out count) || count < 0)
+                    {
+                        return "error: frames N";
+                    }
+                    Program.RunFrames(count);
+                    return "ok frames " + count;
+                case "click":
+                    return Click(arg);
+                case "type":
+                    return TypeText(arg);
+                case "screen":
+                    return Screen();
+                default:
+                    return "error: unknown command " + parts[0];
+            }
+        }
+
+        /// <summary>
+        /// The active object at the path: the root's name first, then each child's, split by '/'.
+        /// </summary>
+        public static GameObject Find(string path)
+        {
+            string[] names = path.Trim('/').Split('/');
+            foreach (GameObject rootObj in Roots())
+            {
+                if (rootObj.name != names[0])
+                {
+                    continue;
+                }
+                Transform t = rootObj.transform;
+                for (int i = 1; i < names.Length && t != null; i++)
+                {
+                    Transform next = null;
+                    for (int c = 0; c < t.childCount; c++)
+                    {
+                        Transform child = t.GetChild(c);
+                        if (child.name == names[i] && child.gameObject.activeInHierarchy)
+                        {
+                            next = child;
+                            break;
+                        }
+                    }
+                    t = next;
+                }
+                if (t != null)
+                {
+                    return t.gameObject;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>A touch as NGUI gives one: UICamera.Notify(go, "OnClick", null).</summary>
+        public static string Click(string path)
+        {
+            GameObject go = Find(path);
+            if (go == null)
+            {
+                return "error: no active object at " + path;
+            }
+            Type uiCamera = Boot.FindType("UICamera");
+            MethodInfo notify = uiCamera == null ? null : uiCamera.GetMethod("Notify", BindingFlags.Public | BindingFlags.Static,
+                null, new[] { typeof(GameObject), typeof(string), typeof(object) }, null);
+            if (notify == null)
+            {
+                return "error: UICamera.Notify is not in the build";
+            }
+            notify.Invoke(null, new object[] { go, "OnClick", null });
+            return "ok click " + path;
+        }
+
+        public static string TypeText(string arg)
+        {
+            int space = arg.IndexOf(' ');
+            string path = space < 0 ? arg : arg.Substring(0, space);
+            string text = space < 0 ? string.Empty : arg.Substring(space + 1);
+            GameObject go = Find(path);
+            if (go == null)
+            {
+                return "error: no active object at " + path;
+            }
+            Component input = GetComponent(go, "UIInput");
+            if (input == null)
+            {
+                return "error: no UIInput at " + path;
+            }
+            SetMember(input, "value", text);
+            return "ok type " + path;
+        }
+
+        /// <summary>
+        /// Each active object on its own line, indented by depth, with the text of its label and
+        /// the name of its sprite: e.g.  "  LoginPanel/BtnLogin  label=\"登录\" sprite=btn_01".
+        /// </summary>
+        public static string Screen()
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (GameObject rootObj in Roots())
+            {
+                Print(sb, rootObj.transform, rootObj.name, 0);
+            }
+            sb.Append("end screen");
+            return sb.ToString();
+        }
+
+        private static void Print(StringBuilder sb, Transform t, string path, int depth)
+        {
+            sb.Append(' ', depth * 2).Append(path);
+            Component label = GetComponent(t.gameObject, "UILabel");
+            if (label != null)
+            {
+                sb.Append("  label=\"").Append(GetMember(label, "text")).Append('"');
+            }
+            Component sprite = GetComponent(t.gameObject, "UISprite");
+            if (sprite != null)
+            {
+                sb.Append("  sprite=").Append(GetMember(sprite, "spriteName"));
+            }
+            Component input = GetComponent(t.gameObject, "UIInput");
+            if (input != null)
+            {
+                sb.Append("  input=\"").Append(GetMember(input, "value")).Append('"');
+            }
+            sb.Append('\n');
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform child = t.GetChild(i);
+                if (child.gameObject.activeInHierarchy)
+                {
+                    Print(sb, child, path + "/" + child.name, depth + 1);
+                }
+            }
+        }
+
+        /// <summary>The active root objects, in the order they were made.</summary>
+        private static System.Collections.Generic.List<GameObject> Roots()
+        {
+            System.Collections.Generic.List<GameObject> roots = new System.Collections.Generic.List<GameObject>();
+            foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            {
+                if (t.parent == null && !roots.Contains(t.gameObject))
+                {
+                    roots.Add(t.gameObject);
+                }
+            }
+            return roots;
+        }
+
+        /// <summary>The first component whose type (or a base type) has the simple name.</summary>
+        private static Component GetComponent(GameObject go, string typeName)
+        {
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                for (Type type = c == null ? null : c.GetType(); type != null; type = type.BaseType)
+                {
+                    if (type.Name == typeName)
+                    {
+                        return c;
+                    }
+                }
+            }
+            return null;
+        }
+
+        private static object GetMember(object target, string name)
+        {
+            PropertyInfo prop = target.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+            if (prop != null)
+            {
+                return prop.GetValue(target, null);
+            }
+            FieldInfo field = target.GetType().GetField(name, BindingFlags.Public | BindingFlags.Instance);
+            return field != null ? field.GetValue(target) : null;
+        }
+
+        private static void SetMember(object target, string name, object value)
+        {
+            PropertyInfo prop = target.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+            if (prop != null)
+            {
+                prop.SetValue(target, value, null);
+                return;
+            }
+            FieldInfo field = target.GetType().GetField(name, BindingFlags.Public | BindingFlags.Instance);
+            if (field != null)
+            {
+                field.SetValue(target, value);
+            }
+        }
+    }
+}
