@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Configs;
 
 namespace RENNOTIA
@@ -49,14 +48,6 @@ namespace RENNOTIA
     public enum TEAM_TYPE
     {
         CHASION_ARENABATTLE_TEAM = TeamType.TEAM_ARENA_DEFENDER - 1,
-    }
-
-    /// <summary>
-    /// The heroes of one saved lineup, in position order; an empty position has ID 0.
-    /// </summary>
-    public class TeamData
-    {
-        public List<TeamMember> m_TeamList = new List<TeamMember>();
     }
 
     /// <summary>
@@ -138,14 +129,6 @@ namespace RENNOTIA
     public enum MPA_CHAPTER_TYPE
     {
         EM_CHAPTER_TYPE_SELECTION = 0,
-    }
-
-    /// <summary>
-    /// The guild war's sign-up time is CorpsBattleMgr's GUILD_SIGN slot.
-    /// </summary>
-    public static class GWGameState
-    {
-        public const CorpsBattleMgr.GUILDSBATTLE_SLOT GWGAMESTATE_SIGN_UP = CorpsBattleMgr.GUILDSBATTLE_SLOT.GUILD_SIGN;
     }
 
     /// <summary>
@@ -304,17 +287,6 @@ namespace RENNOTIA
     {
         public const int ASCI_UI_WUJIANGUP = 100056;
         public const int ASCI_UI_WUJIANGTUPO = 100057;
-    }
-
-    /// <summary>
-    /// Skill attribute (SkillDesc.skillAttrib) under the names DialogSkillInfo uses: water skills
-    /// deal magic damage, ground skills physical damage.
-    /// </summary>
-    public enum E_SKILL_ATTRIB
-    {
-        E_SKILL_ATTRIB_GRAND = (int)SkillDesc.SkillAttribEnum.PHYDMG,
-        E_SKILL_ATTRIB_WATER = (int)SkillDesc.SkillAttribEnum.MAGDMG,
-        E_SKILL_ATTRIB_END_BEAUTY = (int)SkillDesc.SkillAttribEnum.ALL,
     }
 
     /// <summary>
