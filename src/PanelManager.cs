@@ -131,6 +131,23 @@ public class PanelManager : MonoBehaviour
     /// </summary>
     public PanelBase GetPanelInstance(string name)
     {
+        bool created;
+        PanelBase panel = LoadPanel(name, out created);
+        if (created)
+        {
+            panel.Hide(true);
+        }
+        return panel;
+    }
+
+    /// <summary>
+    /// The loaded instance, or a new one: the prefab is loaded through the game's loader and
+    /// created under the UI root (its Awake and OnEnable run then, once), then named, bound to this
+    /// manager and initialised.
+    /// </summary>
+    private PanelBase LoadPanel(string name, out bool created)
+    {
+        created = false;
         if (string.IsNullOrEmpty(name))
         {
             return null;
@@ -172,7 +189,7 @@ public class PanelManager : MonoBehaviour
         panel.PanelMgr = this;
         m_panels[name] = panel;
         panel.Init();
-        panel.Hide(true);
+        created = true;
         return panel;
     }
 
@@ -226,7 +243,8 @@ public class PanelManager : MonoBehaviour
 
     private PanelBase ShowPanelImpl(string name, bool keepHistory, Action callBack)
     {
-        PanelBase panel = GetPanelInstance(name);
+        bool created;
+        PanelBase panel = LoadPanel(name, out created);
         if (panel == null)
         {
             return null;
@@ -255,7 +273,8 @@ public class PanelManager : MonoBehaviour
     /// </summary>
     public PanelBase ShowDialog(string name, bool isTweenOpen = false, int depth = 0)
     {
-        PanelBase dialog = GetPanelInstance(name);
+        bool created;
+        PanelBase dialog = LoadPanel(name, out created);
         if (dialog == null)
         {
             return null;

@@ -62,6 +62,7 @@ namespace RENNOTIA
         {
             DontDestroyOnLoad(gameObject);
             CoreInit();
+            LoadSetting();
         }
 
         public static void SetGamePage(GAME_PAGE page)
@@ -104,6 +105,7 @@ namespace RENNOTIA
             }
         }
 
+        static partial void LoadSetting();
         static partial void InitNet(GameObject go);
         static partial void InitAudio(GameObject go);
         static partial void InitGameDB(GameObject go);

@@ -1,0 +1,51 @@
+using System.Text;
+using LitJson;
+
+namespace RENNOTIA
+{
+    public partial class CoreEntry
+    {
+        /// <summary>
+        /// Reads back the player's settings that SettingItem saves: "SoundConfig" (music, effects,
+        /// quality as "True|False|True") and "PushConfig" (a JSON array of {id, value}). Every push
+        /// of the Push table starts on; a missing file leaves the defaults.
+        /// </summary>
+        static partial void LoadSetting()
+        {
+            byte[] sound = NGUITools.Load("SoundConfig");
+            if (sound != null)
+            {
+                string[] values = Encoding.UTF8.GetString(sound).Split('|');
+                bool music, eax, quality;
+                if (values.Length == 3 && bool.TryParse(values[0], out music) && bool.TryParse(values[1], out eax) && bool.TryParse(values[2], out quality))
+                {
+                    cfg_bMusicToggle = music;
+                    cfg_bEaxToggle = eax;
+                    cfg_bQualityToggle = quality;
+                }
+            }
+
+            CsvTable pushTable = CsvMgr.Instance.loadFile("Push");
+            if (pushTable != null)
+            {
+                foreach (object row in pushTable.mList)
+                {
+                    Configs.Push push = row as Configs.Push;
+                    if (push != null && !cfg_bPushToggles.ContainsKey(push.pushID))
+                    {
+                        cfg_bPushToggles[push.pushID] = true;
+                    }
+                }
+            }
+            byte[] pushConfig = NGUITools.Load("PushConfig");
+            if (pushConfig != null)
+            {
+                JsonData list = JsonMapper.ToObject(Encoding.UTF8.GetString(pushConfig));
+                for (int i = 0; i < list.Count; i++)
+                {
+                    cfg_bPushToggles[(int)list[i]["id"]] = (bool)list[i]["value"];
+                }
+            }
+        }
+    }
+}
