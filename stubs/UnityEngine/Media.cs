@@ -23,6 +23,7 @@ namespace UnityEngine
             }
         }
         public static Camera current { get { return main; } }
+        public static Camera[] allCameras { get { return Array.ConvertAll(EngineLoop.FindAll(typeof(Camera), false).ToArray(), o => (Camera)o); } }
         public float fieldOfView { get; set; } = 60f;
         public float orthographicSize { get; set; } = 5f;
         public bool orthographic { get; set; }
@@ -79,6 +80,9 @@ namespace UnityEngine
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
 
+    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
+    public class Font : Object { }
+
     public class Shader : Object
     {
         public static Shader Find(string name) { return new Shader { name = name }; }
@@ -125,6 +129,12 @@ namespace UnityEngine
         public Color GetPixel(int x, int y) { return In(x, y) ? m_Pixels[y * width + x] : Color.clear; }
         public void SetPixel(int x, int y, Color c) { if (In(x, y)) m_Pixels[y * width + x] = c; }
         public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+        {
+            var r = new Color[Math.Max(0, blockWidth * blockHeight)];
+            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) r[j * blockWidth + i] = GetPixel(x + i, y + j);
+            return r;
+        }
         public void SetPixels(Color[] colors) { if (colors != null && colors.Length == m_Pixels.Length) m_Pixels = (Color[])colors.Clone(); }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
