@@ -54,7 +54,7 @@ namespace UnityEngine
                 if (g.m_Destroyed || !(includeInactive || g.IsLive)) continue;
                 if (type.IsInstanceOfType(g)) { res.Add(g); continue; }
                 foreach (Component c in g.m_Components)
-                    if (!c.m_Destroyed && type.IsInstanceOfType(c) && (includeInactive || !(c is Behaviour b) || b.enabled)) res.Add(c);
+                    if (!c.m_Destroyed && type.IsInstanceOfType(c)) res.Add(c);
             }
             return res;
         }
@@ -170,7 +170,7 @@ namespace UnityEngine
                 if (e.Cancelled || e.Due > now) continue;
                 if (e.Target.m_Destroyed) { e.Cancelled = true; continue; }
                 if (e.Repeat > 0f) e.Due += e.Repeat; else e.Cancelled = true;
-                if (e.Target.isActiveAndEnabled || e.Repeat <= 0f) Messages.Send(e.Target, e.Method, null);
+                Messages.Send(e.Target, e.Method, null);
             }
             s_Invokes.RemoveAll(e => e.Cancelled);
         }

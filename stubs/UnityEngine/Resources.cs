@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine: Resources (text assets and prefab views read from the Resources folder), TextAsset, and the prefab view loader.
 //
+// Also: image files (.png .jpg .tga) load as blank Texture2D, sound files (.wav .ogg .mp3) as AudioClip, .mat as Material.
+//
 // Prefab view format (a UTF-8 text file "<path>.prefab.txt" under the resources root; one statement a line; '#' starts a comment line):
 //   <path>                                   declares an object, e.g. LoginPanel/Bottom/BtnLogin; parents are implied;
 //                                            the first segment is the root. A path with spaces is written in double quotes.
@@ -72,10 +74,30 @@ namespace UnityEngine
                 else
                     foreach (string ext in s_TextExtensions)
                         if (File.Exists(full + ext)) { o = new TextAsset(Path.GetFileName(full), File.ReadAllBytes(full + ext)); break; }
+                if (o == null) o = LoadPlaceholder(full);
                 if (o != null) s_Cache[full] = o;
             }
             if (o == null || type.IsInstanceOfType(o)) return o;
             if (o is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
+            return null;
+        }
+
+        // Art and sound are blank placeholders: an image file gives a Texture2D of its size (PNG) or 1x1,
+        // a sound file an AudioClip, a .mat file a Material; none is decoded.
+        static Object LoadPlaceholder(string full)
+        {
+            string n = Path.GetFileName(full);
+            foreach (string ext in new[] { ".png", ".jpg", ".tga" })
+            {
+                if (!File.Exists(full + ext)) continue;
+                byte[] b = File.ReadAllBytes(full + ext);
+                bool png = b.Length >= 24 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G';
+                int w = png ? (b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19]) : 1, h = png ? (b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23]) : 1;
+                return new Texture2D(w, h) { name = n };
+            }
+            foreach (string ext in new[] { ".wav", ".ogg", ".mp3" })
+                if (File.Exists(full + ext)) return new AudioClip { name = n };
+            if (File.Exists(full + ".mat")) return new Material((Shader)null) { name = n };
             return null;
         }
 

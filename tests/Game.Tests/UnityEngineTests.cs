@@ -3,6 +3,9 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
+// The engine stand-in's state (objects, frame clock, resource root) is global: no two tests run at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Game.Tests
 {
     public class PrefabHolder : MonoBehaviour
@@ -12,7 +15,7 @@ namespace Game.Tests
         public string title;
         public int count;
         public Vector3 pos;
-        [SerializeField] Color tint;
+        [SerializeField] Color tint = Color.clear;
         public int awakes;
         public Color Tint { get { return tint; } }
         void Awake() { awakes++; }
@@ -27,8 +30,6 @@ namespace Game.Tests
         void OnDestroy() { destroyed++; }
     }
 
-    // The engine's state is global: these tests run one after another.
-    [Collection("UnityEngine")]
     public class UnityEngineTests
     {
         static string NewRoots()
