@@ -76,7 +76,7 @@ public class UIButton : UIButtonColor
     /// <summary>A number the screens give each button of a row of tabs to tell them apart.</summary>
     public int m_tagID;
 
-    string mNormalSprite;
+    [SerializeField] string mNormalSprite;
     bool mSpriteInit;
 
     public string normalSprite
@@ -134,10 +134,11 @@ public class UIButton : UIButtonColor
 
     protected virtual void OnClick()
     {
-        if (current != null || !isEnabled) return;
+        if (!isEnabled) return;
+        UIButton previous = current;
         current = this;
-        EventDelegate.Execute(onClick);
-        current = null;
+        try { EventDelegate.Execute(onClick); }
+        finally { current = previous; }
     }
 }
 

@@ -11,8 +11,8 @@ public class UIInput : MonoBehaviour
     public int characterLimit;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    string mValue = "";
-    string mDefaultText;
+    [SerializeField] string mValue = "";
+    [SerializeField] string mDefaultText;
 
     public string defaultText
     {
@@ -33,8 +33,8 @@ public class UIInput : MonoBehaviour
             UpdateLabel();
             UIInput previous = current;
             current = this;
-            EventDelegate.Execute(onChange);
-            current = previous;
+            try { EventDelegate.Execute(onChange); }
+            finally { current = previous; }
         }
     }
 

@@ -60,8 +60,8 @@ public class UIToggle : MonoBehaviour
         ShowState(state);
         UIToggle previous = current;
         current = this;
-        EventDelegate.Execute(onChange);
-        current = previous;
+        try { EventDelegate.Execute(onChange); }
+        finally { current = previous; }
     }
 
     void ShowState(bool state)

@@ -67,15 +67,15 @@ public abstract class UITweener : MonoBehaviour
             else if (mFactor < 0f) { mFactor = -mFactor; mFactor -= Mathf.Floor(mFactor); mAmountPerDelta = -mAmountPerDelta; }
         }
 
-        if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f))
+        if (style == Style.Once && (duration == 0f || (mAmountPerDelta > 0f ? mFactor >= 1f : mFactor <= 0f)))
         {
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
             enabled = false;
             UITweener previous = current;
             current = this;
-            EventDelegate.Execute(onFinished);
-            current = previous;
+            try { EventDelegate.Execute(onFinished); }
+            finally { current = previous; }
         }
         else Sample(mFactor, false);
     }
