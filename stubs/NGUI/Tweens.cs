@@ -17,6 +17,14 @@ public class TweenPosition : UITweener
         if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
         return comp;
     }
+
+    /// <summary>As Begin, with the delegate that runs when the move ends in place of the earlier ones.</summary>
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos, EventDelegate finished)
+    {
+        TweenPosition comp = Begin(go, duration, pos);
+        EventDelegate.Set(comp.onFinished, finished);
+        return comp;
+    }
 }
 
 public class TweenScale : UITweener
