@@ -54,7 +54,7 @@ namespace UnityEngine
                 if (g.m_Destroyed || !(includeInactive || g.IsLive)) continue;
                 if (type.IsInstanceOfType(g)) { res.Add(g); continue; }
                 foreach (Component c in g.m_Components)
-                    if (!c.m_Destroyed && type.IsInstanceOfType(c) && (includeInactive || !(c is Behaviour b) || b.enabled)) res.Add(c);
+                    if (!c.m_Destroyed && type.IsInstanceOfType(c)) res.Add(c);
             }
             return res;
         }
@@ -127,6 +127,7 @@ namespace UnityEngine
             Broadcast(s_Behaviours.ToArray(), "LateUpdate");
             StepCoroutines(true);
             RunDestroys(false);
+            SwitchScene();
         }
 
         static void Broadcast(MonoBehaviour[] all, string message)
@@ -169,7 +170,7 @@ namespace UnityEngine
                 if (e.Cancelled || e.Due > now) continue;
                 if (e.Target.m_Destroyed) { e.Cancelled = true; continue; }
                 if (e.Repeat > 0f) e.Due += e.Repeat; else e.Cancelled = true;
-                if (e.Target.isActiveAndEnabled || e.Repeat <= 0f) Messages.Send(e.Target, e.Method, null);
+                Messages.Send(e.Target, e.Method, null);
             }
             s_Invokes.RemoveAll(e => e.Cancelled);
         }
@@ -283,8 +284,24 @@ namespace UnityEngine
             else obj.OnDestroyedByEngine();
         }
 
+        static string s_NextScene;
+        static AsyncOperation s_SceneOp;
+        internal static AsyncOperation RequestScene(string name)
+        {
+            s_NextScene = name;
+            return s_SceneOp = new AsyncOperation { isDone = false };
+        }
+        static void SwitchScene()
+        {
+            if (s_NextScene == null) return;
+            string name = s_NextScene; s_NextScene = null;
+            UnloadScene();
+            Application.SetLoadedLevel(name);
+            if (s_SceneOp != null) { s_SceneOp.isDone = true; s_SceneOp = null; }
+        }
+
         /// <summary>Unloads the scene: destroys every root object not kept by DontDestroyOnLoad.</summary>
-        internal static void UnloadScene()
+        static void UnloadScene()
         {
             foreach (GameObject g in s_Objects.ToArray())
                 if (!g.m_Destroyed && g.transform.m_Parent == null && !g.m_DontDestroy) DestroyNow(g);
