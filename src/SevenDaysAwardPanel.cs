@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using RENNOTIA;
 using Configs;
-using DataTable;
 
 // 七天福利
 public class SevenDaysAwardPanel : PanelBase

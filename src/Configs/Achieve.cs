@@ -18,6 +18,8 @@ namespace Configs
         public string desc;
         public string systemIcon;
         public string systemWord;
+        /// <summary>The screen that the task's go button opens (AchieveMgr.OnGoToActiveTarget).</summary>
+        public string gotopage;
         public int exp;
         public int gold;
         public int yuanbao;

@@ -113,7 +113,7 @@ namespace RENNOTIA
         private string GetSkillIcon(int iSkillID)
         {
              string iconname = null;
-             Configs.CsvTable tableInfo = CsvMgr.Instance.loadFile("SkillComboDesc");
+             CsvTable tableInfo = CsvMgr.Instance.loadFile("SkillComboDesc");
              foreach (object obj in tableInfo.mList)
              {
                  Configs.SkillComboDesc cvsdata = obj as Configs.SkillComboDesc;
