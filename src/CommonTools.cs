@@ -50,7 +50,7 @@ public static class CommonTools
     /// <summary>
     /// Runs the action on every item; a null collection or action does nothing.
     /// </summary>
-    public static void ApplyAllItem<T>(IEnumerable<T> items, Action<T> action)
+    public static void ApplyAllItem<T>(this IEnumerable<T> items, Action<T> action)
     {
         if (items == null || action == null)
         {

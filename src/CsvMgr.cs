@@ -7,14 +7,15 @@ using Table.Common;
 /// <summary>
 /// Loads the config tables by name, once each, and keeps them.
 ///
-/// Data format: table &lt;Name&gt; is the text asset Config/&lt;Name&gt; (the file
-/// Resources/Config/&lt;Name&gt;.txt), UTF-8, one row a line, cells separated by a tab. The first
-/// line names the fields of the row class Configs.&lt;Name&gt; that the columns fill; a field with no
-/// column, or an empty cell, keeps the value the class gives it. The first column is the key
-/// (the class's first field, such as id): a number key fills mIntMap, a text key mStringMap.
-/// Cells are parsed by the field's type (int, float, sbyte, string, enums by name or number, bool
-/// as 1/0 or true/false ...); an array field takes its elements separated by '|', e.g. 1|0|1.
-/// Blank lines are skipped; a cell cannot hold a tab or a line break.
+/// Data format: table &lt;Name&gt; is the text asset Config/&lt;Name&gt;, which the game's
+/// AssetBundleLoadManager loads from the file Resources/Config/&lt;Name&gt;.txt: UTF-8, one row a
+/// line, cells separated by a tab. The first line names the fields of the row class
+/// Configs.&lt;Name&gt; that the columns fill; a field with no column, or an empty cell, keeps the
+/// value the class gives it. The first column is the key (the class's first field, such as id):
+/// a number key fills mIntMap, a text key mStringMap. Cells are parsed by the field's type (int,
+/// float, sbyte, string, enums by name or number, bool as 1/0 or true/false ...); an array field
+/// takes its elements separated by '|', e.g. 1|0|1 (give a fixed-size array, such as week[7], all
+/// its elements). Blank lines are skipped; a cell cannot hold a tab or a line break.
 /// When a class &lt;Name&gt;DataBase exists, the rows and keys go through it and its GetTable builds
 /// the table; otherwise the table is built here the same way.
 /// </summary>
@@ -59,7 +60,7 @@ public class CsvMgr
         {
             return table;
         }
-        TextAsset asset = Resources.Load<TextAsset>(TablePath + name);
+        TextAsset asset = Bundle.AssetBundleLoadManager.Instance.Load(TablePath + name, typeof(TextAsset), false) as TextAsset;
         if (asset == null)
         {
             Debug.LogError("配置文件 " + name + " 不存在: " + TablePath + name);
