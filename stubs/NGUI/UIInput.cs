@@ -5,15 +5,14 @@ using UnityEngine;
 public class UIInput : MonoBehaviour
 {
     public static UIInput current;
-    public static UIInput selection;
+    static UIInput selection;
 
     public UILabel label;
     public int characterLimit;
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    string mValue = "";
-    string mDefaultText;
+    [SerializeField] string mValue = "";
+    [SerializeField] string mDefaultText;
 
     public string defaultText
     {
@@ -34,20 +33,12 @@ public class UIInput : MonoBehaviour
             UpdateLabel();
             UIInput previous = current;
             current = this;
-            EventDelegate.Execute(onChange);
-            current = previous;
+            try { EventDelegate.Execute(onChange); }
+            finally { current = previous; }
         }
     }
 
     public bool isSelected { get { return selection == this; } set { if (value) selection = this; else if (selection == this) selection = null; } }
-
-    public void Submit()
-    {
-        UIInput previous = current;
-        current = this;
-        EventDelegate.Execute(onSubmit);
-        current = previous;
-    }
 
     void UpdateLabel()
     {
