@@ -22,8 +22,6 @@ public class UIWidget : UIRect
     [SerializeField] protected int mHeight = 100;
     [SerializeField] protected int mDepth = 0;
 
-    public UIPanel panel;
-
     public Color color { get { return mColor; } set { mColor = value; } }
     public override float alpha { get { return mColor.a; } set { mColor.a = value; } }
     public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
