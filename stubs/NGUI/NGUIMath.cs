@@ -20,7 +20,7 @@ public static class NGUIMath
     public static string DecimalToHex(int num) { return num.ToString("X8"); }
 
     /// <summary>Where the pivot lies within a widget, from (0, 0) bottom-left to (1, 1) top-right.</summary>
-    public static Vector2 GetPivotOffset(UIWidget.Pivot pv)
+    internal static Vector2 GetPivotOffset(UIWidget.Pivot pv)
     {
         Vector2 v = Vector2.zero;
         if (pv == UIWidget.Pivot.Top || pv == UIWidget.Pivot.Center || pv == UIWidget.Pivot.Bottom) v.x = 0.5f;

@@ -21,12 +21,6 @@ public static class NGUIText
         return new Color(r / 255f, g / 255f, b / 255f, 1f);
     }
 
-    public static string EncodeColor(Color c)
-    {
-        int i = 0xFFFFFF & (NGUIMath.ColorToInt(c) >> 8);
-        return i.ToString("X6");
-    }
-
     static int HexToDecimal(char ch)
     {
         if (ch >= '0' && ch <= '9') return ch - '0';

@@ -57,8 +57,6 @@ public static class NGUITools
         child.transform.parent = parent != null ? parent.transform : null;
     }
 
-    public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
-
     /// <summary>
     /// Turns the object on or off. Turning it on also turns on its children where none of them is
     /// on, so a prefab saved with everything off shows.

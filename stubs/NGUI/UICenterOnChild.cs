@@ -41,7 +41,7 @@ public class UICenterOnChild : MonoBehaviour
     public void gotoPrePage() { gotoPage(CurCenterObjIndex - 1); }
 
     /// <summary>Centres on the child nearest the middle of the view.</summary>
-    public void Recenter()
+    void Recenter()
     {
         Transform closest = FindClosest();
         if (closest != null) CenterOn(closest);

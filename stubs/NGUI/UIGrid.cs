@@ -52,9 +52,9 @@ public class UIGrid : MonoBehaviour
         return list;
     }
 
-    public static int SortByName(Transform a, Transform b) { return string.CompareOrdinal(a.name, b.name); }
-    public static int SortHorizontal(Transform a, Transform b) { return a.localPosition.x.CompareTo(b.localPosition.x); }
-    public static int SortVertical(Transform a, Transform b) { return b.localPosition.y.CompareTo(a.localPosition.y); }
+    internal static int SortByName(Transform a, Transform b) { return string.CompareOrdinal(a.name, b.name); }
+    internal static int SortHorizontal(Transform a, Transform b) { return a.localPosition.x.CompareTo(b.localPosition.x); }
+    internal static int SortVertical(Transform a, Transform b) { return b.localPosition.y.CompareTo(a.localPosition.y); }
 
     public Transform GetChild(int index)
     {

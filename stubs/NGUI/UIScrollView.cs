@@ -67,7 +67,7 @@ public class UIScrollView : MonoBehaviour
     /// Scrolls so the view shows the given part of the content: 0 is the left (or top) edge, 1 the
     /// right (or bottom) edge.
     /// </summary>
-    public void SetDragAmount(float x, float y, bool updateScrollbars)
+    void SetDragAmount(float x, float y, bool updateScrollbars)
     {
         if (panel == null) return;
         Bounds b = bounds;

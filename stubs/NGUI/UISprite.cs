@@ -26,7 +26,7 @@ public class UISprite : UIWidget
         }
     }
 
-    public UISpriteData GetAtlasSprite() { return mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null; }
+    UISpriteData GetAtlasSprite() { return mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null; }
 
     /// <summary>Takes the sprite's own size where the atlas knows it.</summary>
     public override void MakePixelPerfect()

@@ -20,7 +20,7 @@ public class UIToggle : MonoBehaviour
     public bool value
     {
         get { return mStarted ? mIsActive : startsActive; }
-        set { if (!mStarted) startsActive = value; else if (group == 0 || value || optionCanBeNone || !mIsActive) Set(value); }
+        set { if (!mStarted) startsActive = value; else Set(value); }
     }
 
     /// <summary>Sets the state and the check mark only, with no onChange and no group.</summary>
@@ -29,8 +29,6 @@ public class UIToggle : MonoBehaviour
         get { return value; }
         set { if (mStarted) mIsActive = value; else startsActive = value; ShowState(value); }
     }
-
-    public void SetValue(bool state) { value = state; }
 
     void OnEnable() { list.Add(this); }
     void OnDisable() { list.Remove(this); }

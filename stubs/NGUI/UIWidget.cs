@@ -32,10 +32,10 @@ public class UIWidget : UIRect
     public virtual Texture mainTexture { get { return null; } set { } }
 
     /// <summary>The fraction of the size that lies left of and below the position, from the pivot.</summary>
-    public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
+    internal Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
 
     /// <summary>The four corners in local space: bottom-left, top-left, top-right, bottom-right.</summary>
-    public Vector3[] localCorners
+    internal Vector3[] localCorners
     {
         get
         {

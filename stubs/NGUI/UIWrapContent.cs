@@ -7,7 +7,7 @@ public class UIWrapContent : MonoBehaviour
 
     void Start() { SortBasedOnScrollMovement(); }
 
-    public void SortBasedOnScrollMovement()
+    void SortBasedOnScrollMovement()
     {
         UIScrollView sv = NGUITools.FindInParents<UIScrollView>(gameObject);
         bool horizontal = sv == null || sv.movement != UIScrollView.Movement.Vertical;
