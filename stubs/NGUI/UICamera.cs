@@ -4,13 +4,10 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-    /// <summary>One touch (or the mouse): where it is and which objects it has pressed and dragged.</summary>
+    /// <summary>One touch (or the mouse): where it is on screen and the object it drags.</summary>
     public class MouseOrTouch
     {
         public Vector2 pos;
-        public Vector2 delta;
-        public GameObject current;
-        public GameObject pressed;
         public GameObject dragged;
     }
 
@@ -22,7 +19,6 @@ public class UICamera : MonoBehaviour
     public static RaycastHit lastHit;
     public static Camera currentCamera;
     public static GameObject hoveredObject;
-
 
     Camera mCam;
 
@@ -43,16 +39,16 @@ public class UICamera : MonoBehaviour
         if (col != null && !col.enabled) return;
 
         if (currentTouch == null) currentTouch = new MouseOrTouch();
-        currentTouch.current = go;
         hoveredObject = go;
-        if (funcName == "OnPress")
-        {
-            bool pressed = obj is bool && (bool)obj;
-            currentTouch.pressed = pressed ? go : null;
-            if (pressed) currentTouch.dragged = go;
-        }
-        if (currentCamera == null && list.Count > 0) currentCamera = list[0].cachedCamera;
-        lastHit = new RaycastHit();
+        if (funcName == "OnPress" && obj is bool && (bool)obj) currentTouch.dragged = go;
+        // The camera of the UI (the first UICamera's), else the main camera.
+        currentCamera = list.Count > 0 ? list[0].cachedCamera : Camera.main;
+        // The touch lands on the object itself.
+        RaycastHit hit = new RaycastHit();
+        hit.point = go.transform.position;
+        hit.collider = col;
+        lastHit = hit;
+        if (currentCamera != null) currentTouch.pos = currentCamera.WorldToScreenPoint(hit.point);
         go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
     }
 }
