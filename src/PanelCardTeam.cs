@@ -7,7 +7,6 @@ using Configs;
 using PathologicalGames;
 using Message;
 using Module.Log;
-using Mosframe;
 
 public class PanelCardTeam : PanelBase
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LZM5;
 using Assets.Scripts;
 
 /// <summary>

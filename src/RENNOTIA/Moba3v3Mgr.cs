@@ -1,4 +1,3 @@
-using liteNetLib.Utils;
 using Packet;
 using RENNOTIA;
 using Configs;
