@@ -36,9 +36,10 @@ namespace Configs
         /* 任务类型 */
         public enum TaskSectionIdEnum {
 			/// <summary>
-			/// Values 0 to 20 fit the sbyte taskSectionId. Convert with an explicit cast.
+			/// Values 0 to 23 fit the sbyte taskSectionId. PATROL and EFENDPERIOD count down from
+			/// taskParamete2 seconds; WINNING_RETURN grants rage on a win. Convert with an explicit cast.
 			/// </summary>
-			KILLBOSS = 0, KILLNUM = 1, KILLTIME = 2, KILLHERO = 3, HERONUM = 4, HEROHP = 5, EXPLORATION = 6, ESCORT = 7, CATCH = 8, DEFEND = 9, DEFEND_KILLBOSS = 10, KILLSPECIFIEMONSTER = 11, KILLSPECIFIEMONSTERINTIME = 12, FIGHT = 13, KILLALL = 14, MONSTERHP = 15, KILLALLMONSTERINTIME = 16, A = 17, B = 18, C = 19, D = 20,
+			KILLBOSS = 0, KILLNUM = 1, KILLTIME = 2, KILLHERO = 3, HERONUM = 4, HEROHP = 5, EXPLORATION = 6, ESCORT = 7, CATCH = 8, DEFEND = 9, DEFEND_KILLBOSS = 10, KILLSPECIFIEMONSTER = 11, KILLSPECIFIEMONSTERINTIME = 12, FIGHT = 13, KILLALL = 14, MONSTERHP = 15, KILLALLMONSTERINTIME = 16, A = 17, B = 18, C = 19, D = 20, PATROL = 21, EFENDPERIOD = 22, WINNING_RETURN = 23,
 		}
     }
 }

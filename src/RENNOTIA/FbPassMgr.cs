@@ -219,7 +219,7 @@ namespace RENNOTIA {
                 passData.Grade = fubenResult.grade;
                 passData.times = 1;
                 passData.totalTimes = 1;
-                if (fbData.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUER) {
+                if (fbData.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUERTHEWORLD) {
                     passData.score = ConquerTaskMgr.Instance.Score;
                 }
                 m_passDic.Add((int)fubenResult.fbid, passData);
@@ -234,7 +234,7 @@ namespace RENNOTIA {
                 if (passData.starCount < fubenFullStar) {
                     passData.Grade = fubenResult.grade;
                 }
-                if (fbData.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUER) {
+                if (fbData.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUERTHEWORLD) {
                     // Keeps the best conquest score per map.
                     if (passData.score < ConquerTaskMgr.Instance.Score) {
                         passData.score = ConquerTaskMgr.Instance.Score;
@@ -242,13 +242,13 @@ namespace RENNOTIA {
                 }
             }
             if (ConquerState != null) {
-                if (fbData.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUER) {
+                if (fbData.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUERTHEWORLD) {
                     // The running total grows by the current score on every conquest clear, not
                     // only on improvements.
                     ConquerState.totalscore += (uint)ConquerTaskMgr.Instance.Score;
                 }
             }
-            if (fbData.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUER) {
+            if (fbData.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUERTHEWORLD) {
                 Dictionary<string, string> _Map = new Dictionary<string, string>();
 
                 _Map["actorId"] = MainRole.Instance.actorid.ToString();
@@ -285,7 +285,7 @@ namespace RENNOTIA {
             foreach (int fbid in m_passDic.Keys) {
                 MapDesc mapdesc = CsvLoader.GetRecordMapDesc(fbid);
                 if (mapdesc == null) continue;
-                if (mapdesc.functionSystem != (int)MapDesc.FunctionSystemEnum.CONQUER) continue;
+                if (mapdesc.functionSystem != (int)MapDesc.FunctionSystemEnum.CONQUERTHEWORLD) continue;
                 m_passDic[fbid].times = 0;
                 m_passDic[fbid].bBoxGet = false;
             }

@@ -970,19 +970,19 @@ namespace RENNOTIA
             return result;
         }
         /// <summary>
-        /// Only four element pairs get a 10% bonus: earth over fire, fire over thunder, wind over
-        /// earth and thunder over wind. Every other pair, including the reverse pairs, returns 1,
+        /// Only four element pairs get a 10% bonus: ice over fire, fire over thunder, wind over
+        /// ice and thunder over wind. Every other pair, including the reverse pairs, returns 1,
         /// so there is never a penalty.
         /// </summary>
         public static float getElementAdd(int atk, int behit)
         {
             Configs.CreatureDesc.ElementEnum ae = (Configs.CreatureDesc.ElementEnum)atk;
             Configs.CreatureDesc.ElementEnum be = (Configs.CreatureDesc.ElementEnum)behit;
-            if (ae == Configs.CreatureDesc.ElementEnum.EARTH && be == Configs.CreatureDesc.ElementEnum.FIRE)
+            if (ae == Configs.CreatureDesc.ElementEnum.ICE && be == Configs.CreatureDesc.ElementEnum.FIRE)
                 return 1.1f;
             else if (ae == Configs.CreatureDesc.ElementEnum.FIRE && be == Configs.CreatureDesc.ElementEnum.THUNDER)
                 return 1.1f;
-            else if (ae == Configs.CreatureDesc.ElementEnum.WIND && be == Configs.CreatureDesc.ElementEnum.EARTH)
+            else if (ae == Configs.CreatureDesc.ElementEnum.WIND && be == Configs.CreatureDesc.ElementEnum.ICE)
                 return 1.1f;
             else if (ae == Configs.CreatureDesc.ElementEnum.THUNDER && be == Configs.CreatureDesc.ElementEnum.WIND)
                 return 1.1f;

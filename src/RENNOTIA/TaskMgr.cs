@@ -393,7 +393,7 @@ namespace RENNOTIA
             MapDesc inst = CsvLoader.GetRecordMapDesc(MainRole.Instance.mapid);
             // inst is dereferenced without a null check, so the current mapid must have a MapDesc
             // record here.
-            if (inst.functionSystem == (int)(MapDesc.MapFunctionSystem.CONQUER_TASK) && nCurCalTime == ConquerTaskMgr.Instance.WinTime)
+            if (inst.functionSystem == (int)(MapDesc.FunctionSystemEnum.CONQUERTHEWORLD) && nCurCalTime == ConquerTaskMgr.Instance.WinTime)
             {
                 sendTaskMsg();
             }
@@ -509,7 +509,7 @@ namespace RENNOTIA
                 // every slot.
                 bAllheroDeath = true;//宝物战所有英雄死亡不触发胜利，当boss死亡触发胜利
                 MapDesc inst = CsvLoader.GetRecordMapDesc(MainRole.Instance.mapid);
-                if (inst != null && (inst.functionSystem == (int)MapDesc.MapFunctionSystem.DEFEND_TREASURE_TASK || inst.functionSystem == (int)MapDesc.MapFunctionSystem.TASK_INHOUSE))
+                if (inst != null && (inst.functionSystem == (int)MapDesc.FunctionSystemEnum.TREASURE || inst.functionSystem == (int)MapDesc.FunctionSystemEnum.TASK_INHOUSE))
                 {
                 }
                 else
@@ -693,7 +693,7 @@ namespace RENNOTIA
             if (bAllheroDeath)
             {
                 MapDesc inst = CsvLoader.GetRecordMapDesc(MainRole.Instance.mapid);
-                if (inst != null && (inst.functionSystem == (int)MapDesc.MapFunctionSystem.DEFEND_TREASURE_TASK || inst.functionSystem == (int)MapDesc.MapFunctionSystem.TASK_INHOUSE))
+                if (inst != null && (inst.functionSystem == (int)MapDesc.FunctionSystemEnum.TREASURE || inst.functionSystem == (int)MapDesc.FunctionSystemEnum.TASK_INHOUSE))
                 {
                     return true;
                 }

@@ -525,15 +525,15 @@ namespace StoryDlg
                 case (sbyte)Configs.StoryTigger.MTouchStyleEnum.FIGHTAFTER:
                 case (sbyte)Configs.StoryTigger.MTouchStyleEnum.NPCBLOOD:
                 case (sbyte)Configs.StoryTigger.MTouchStyleEnum.NPCFIELD:
-                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.GUIDE:
-                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.NPCARRIVEPOS:
+                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.GUID:
+                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.REACH:
                     // Fight-related styles pause the game, end the current guide touch and stop
                     // the task timer; StoryEnd undoes these for each style.
                     CoreEntry.gGameMgr.pauseGame();
                     GuidMgr.DoEndTouch();
                     RENNOTIA.TaskMgr.Instance.StopCalculateTime();
                     break;
-                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.TIGGER_Login:
+                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.LOGINGUIDE:
                     GameObject login = null;
                     login = MainPanelMgr.Instance.GetPanel("StoryDlgLoginPanel").gameObject;
                     if (login == null)
@@ -548,8 +548,8 @@ namespace StoryDlg
                         sprBackGround.color = new Color(1, 1, 1, 10f/255.0f);
                     }
                     break;
-                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.TIGGER_SELECTEQUIP:
-                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.TIGGER_SYSTEMBTN:
+                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.SYSTEMGUIDEAFTER:
+                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.SYSTEMGUIDEFRONT:
                     
                     break;
             }
@@ -596,18 +596,18 @@ namespace StoryDlg
                     }
                     
                     break;
-                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.GUIDE:
+                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.GUID:
                     RENNOTIA.TaskMgr.Instance.StartCalculateTime();
                     CoreEntry.gGameMgr.resumeGame();
                     EventParameter extraPara = new EventParameter();
                     extraPara.intParameter1 = mTigger.mNPCID;
                     CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_STORY_TIGGER_Guide_End, extraPara); //只需要处理这个事件
                     break;
-                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.NPCARRIVEPOS:
+                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.REACH:
                     RENNOTIA.TaskMgr.Instance.StartCalculateTime();
                     CoreEntry.gGameMgr.resumeGame();
                     break;
-                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.TIGGER_Login:
+                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.LOGINGUIDE:
                     CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_STORY_Guide_LoginSelectRole_finish, null); //只需要处理这个事件
 
                     GameObject login = null;
@@ -622,15 +622,15 @@ namespace StoryDlg
                         sprBackGround.color = new Color(1, 1, 1, 178 / 255.0f);
                     }
                     break;
-                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.TIGGER_SELECTEQUIP:
-                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.TIGGER_SYSTEMBTN:
+                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.SYSTEMGUIDEAFTER:
+                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.SYSTEMGUIDEFRONT:
                     {
                         EventParameter paramter = new EventParameter();
                         paramter.intParameter = mTigger.mTouchStyle;
                         CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_STORY_Guide_System_finish, paramter);
                         break;
                     }
-                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.TIGGER_SYSTEMBTN_FIGHTING:
+                case (sbyte)Configs.StoryTigger.MTouchStyleEnum.SYSTEMFIGHTINGGUIDE:
                     {
                         EventParameter paramter = new EventParameter();
                         paramter.intParameter = mTigger.mTouchStyle;
