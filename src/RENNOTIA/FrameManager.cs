@@ -257,7 +257,7 @@ namespace RENNOTIA
         /// <param name="frameStrata">层级</param>
         /// <param name="unique">是否唯一的窗口，单例</param>
         /// <param name="show">是否show出该窗口</param>
-        public GameObject LoadUIWithName(string name, FRAMESTRATA_T frameStrata, bool unique, bool show)
+        public GameObject LoadUIWithName(string name, FRAMESTRATA_T frameStrata, bool unique = true, bool show = false)
         {
             // Only unique panels are in vFrameDict, so a non-unique name loads a new instance on
             // every call.

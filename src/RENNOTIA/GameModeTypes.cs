@@ -155,6 +155,14 @@ namespace RENNOTIA
     }
 
     /// <summary>
+    /// The battlefield's rune store (store id 6, the one no other screen opens).
+    /// </summary>
+    public enum ShopType
+    {
+        STORE_RUNE = 6,
+    }
+
+    /// <summary>
     /// Chat channel (cid) of a chat message: 0 private, 3 guild, 10 world, 11 system.
     /// </summary>
     public enum CHAT_TYPE

@@ -228,6 +228,11 @@ namespace RENNOTIA
             return string.Empty;
         }
 
+        public static string GetItemColorString(ITEM_TYPE itemType, ITEM_COMMON_QUALITY quality)
+        {
+            return GetItemColorString((int)itemType, (int)quality);
+        }
+
         /// <summary>
         /// Returns an NGUI colour tag such as "[00cd12]". For equipment, a quality missing from the
         /// map leaves temp null, which yields "[]".

@@ -269,4 +269,34 @@ namespace RENNOTIA
         CAMPTYPE_WU = (int)CardCamp.CAMP_WU,
         CAMPTYPE_QUN = (int)CardCamp.CAMP_QUN,
     }
+    /// <summary>
+    /// Currency items (货币) count as resource items.
+    /// </summary>
+    public enum EnumItemCategory
+    {
+        EIC_RESOURCE = (int)ITEMTYPE.ITEMTYPE_COIN,
+    }
+
+    public class BagDefine
+    {
+        /// <summary>
+        /// Categories compared with the sbyte category column; hero-card items (vip) take their
+        /// quality frame straight from the quality number, as MailItem does for IT_HEROCARD.
+        /// </summary>
+        public static class Item_Category
+        {
+            public const int vip = (int)ITEMTYPE.ITEMTYPE_SOUL;
+        }
+    }
+
+    /// <summary>
+    /// The treasure screen's operation tabs (BSDataMgr.nOperateType): 0 strengthen, 1 refine,
+    /// 2 break through, as BSMainPanel.OnToggleStateChange checks their unlock levels.
+    /// </summary>
+    public enum EnumStrengthType
+    {
+        EST_BINGSHU_STRONG = 0,
+        EST_BINGSHU_REFINE = 1,
+        EST_BINGSHU_TUPO = 2,
+    }
 }

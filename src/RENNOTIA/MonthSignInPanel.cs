@@ -10,7 +10,7 @@ namespace RENNOTIA
 		/// <summary>
 		/// Monthly sign-in window; event listeners are attached only while shown.
 		/// </summary>
-		public class MonthSignInPanel : RENNOTIA.PanelBase
+		public class MonthSignInPanel : PanelBase
 		{
 
 

@@ -355,6 +355,14 @@ namespace RENNOTIA
         }
 
 
+        /// <summary>
+        /// Loads a scene that the caller names together with the scene state it leads to.
+        /// </summary>
+        public bool LoadLevel(string _fileName, ESceneState sceneState)
+        {
+            return LoadLevel(_fileName);
+        }
+
         public bool LoadLevel(string _fileName, float remainTime = 8)
         {
            

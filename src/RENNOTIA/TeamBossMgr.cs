@@ -1117,7 +1117,7 @@ namespace RENNOTIA
 
 
                         actorBase.actorType = ActorType.AT_REMOTE_PLAYER;
-                        actorBase.TeamType = TeamType.CAMP_ENEMY;
+                        actorBase.TeamType = (int)TeamType.CAMP_ENEMY;
 
                         ActorAgent playerAgent = actorBase.GetComponent<ActorAgent>();
 
