@@ -3,7 +3,6 @@ using LuaInterface;
 using LitJson;
 using UnityEngine;
 using Configs;
-using PCG;
 
 namespace Configs
 {
@@ -12,7 +11,7 @@ namespace Configs
     /// the copy never touches this row.
     /// </summary>
     [System.Serializable]
-    public class PK
+    public class PK : BaseCSVObject
     {
         public int id;
         public string name;
