@@ -37,14 +37,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DataBaseTableHoldsEachRowOnceByNumberKey()
+        public void AwakeningStonesMapBothWaysFromTheirDataBaseTable()
         {
-            CsvTable table = CsvMgr.Instance.loadFile("Awakenskill");
+            Assert.NotNull(RENNOTIA.HeroWakeupMgr.Instance);
 
-            Assert.Equal(2, table.Count);
-            Assert.Empty(table.mStringMap);
-            Assert.Equal(802, CsvLoader.GetRecordAwakenskill(2).Buffid);
-            Assert.Same(table, CsvMgr.Instance.getTable("Awakenskill"));
+            Assert.Equal(50002, RENNOTIA.HeroWakeupMgr.GetItemByBuff(802));
+            Assert.Equal(801, RENNOTIA.HeroWakeupMgr.GetBuffByItem(50001));
+            Assert.Equal(2, CsvMgr.Instance.loadFile("Awakenskill").Count);
         }
 
         [Fact]
