@@ -7,8 +7,8 @@ namespace RENNOTIA
     {
         /// <summary>
         /// Reads back the player's settings that SettingItem saves: "SoundConfig" (music, effects,
-        /// quality as "True|False|True") and "PushConfig" (a JSON array of {id, value}). Every push
-        /// of the Push table starts on; a missing file leaves the defaults.
+        /// quality as "True|False|True") and "PushConfig" (a JSON array of {id, value}); a missing file
+        /// leaves the defaults.
         /// </summary>
         static partial void LoadSetting()
         {
@@ -25,18 +25,6 @@ namespace RENNOTIA
                 }
             }
 
-            CsvTable pushTable = CsvMgr.Instance.loadFile("Push");
-            if (pushTable != null)
-            {
-                foreach (object row in pushTable.mList)
-                {
-                    Configs.Push push = row as Configs.Push;
-                    if (push != null && !cfg_bPushToggles.ContainsKey(push.pushID))
-                    {
-                        cfg_bPushToggles[push.pushID] = true;
-                    }
-                }
-            }
             byte[] pushConfig = NGUITools.Load("PushConfig");
             if (pushConfig != null)
             {
