@@ -427,6 +427,7 @@ namespace RENNOTIA
                     break;
                 case 5:
                     str = "角色获取成功...";
+                    MapMgr.Instance.m_curMapState = MapMgr.MapState.STATE_selRoleUI;
                     break;
                 case 6:
                     str = "登陆游戏服...";

@@ -117,6 +117,25 @@ namespace RENNOTIA
             teams = msg.teams;
         }
 
+        /// <summary>
+        /// The saved lineup of a team type (slot type - 1 of the teams sCreateMainActor gave):
+        /// three positions holding card ids, 0 where empty.
+        /// </summary>
+        public TeamData GetTeamByType(TeamType type)
+        {
+            TeamData data = new TeamData();
+            int index = (int)type - 1;
+            MsgData_TeamItem team = index >= 0 && index < teams.Count ? teams[index] : null;
+            int[] ids = team != null ? new int[] { team.pos1, team.pos2, team.pos3 } : new int[3];
+            foreach (int id in ids)
+            {
+                TeamMember member = new TeamMember();
+                member.ID = id;
+                data.m_TeamList.Add(member);
+            }
+            return data;
+        }
+
         public void onEnterScene(MsgData_sEnterScene msg)
         {
             mapid = msg.mapid;
