@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using RENNOTIA;
+using Configs;
 
 
 /// <summary>

@@ -20,11 +20,12 @@ namespace RENNOTIA
         public Vector3 angle;
     }
 
-    /// <summary>How a skill class is shown: the prefab of its effect object.</summary>
+    /// <summary>How a skill class is shown: the prefab of its effect object, and the steps (damage ...) of its cast.</summary>
     public class SkillClassDisplayDesc
     {
         public int ID;
         public string prefabPath;
+        public List<ISkillCellData> castStageDataList = new List<ISkillCellData>();
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Configs;
-using ED = EntityDefine;
 
 namespace RENNOTIA
 {

@@ -632,7 +632,7 @@ namespace RENNOTIA
                 serverComparsion.ignore = atkAttr.Ignore;
                 serverComparsion.FinalDmg = totalResult;
 
-				int[] buffList=null;
+				List<MsgData_cCheckBuffItem> buffList=null;
 				if(atkActor.actorBase.actorType == ActorType.AT_LOCAL_PLAYER){
 					buffList = atkActor.actorBase.GetCurrentBuffList();
 				}

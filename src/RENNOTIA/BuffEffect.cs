@@ -1,0 +1,135 @@
+using UnityEngine;
+using Configs;
+
+namespace RENNOTIA
+{
+    /// <summary>
+    /// One effect of a buff (a skillBuffEffect row) on its owner, given by giver: Init binds it,
+    /// OnEnter starts it when the buff is added, Update runs each frame of the buff, ReplaceBuff
+    /// when the same buff is added again, and OnExit when the buff ends.
+    /// </summary>
+    public class BuffEffect
+    {
+        public skillBuffEffect effectDesc;
+        public ActorBase owner;
+        public ActorBase giver;
+        public Buff ownerBuff;
+
+        public BuffEffect() { }
+
+        public virtual void Init(skillBuffEffect desc, ActorBase _owner, ActorBase _giver)
+        {
+            effectDesc = desc;
+            owner = _owner;
+            giver = _giver;
+        }
+
+        public virtual void OnEnter(Buff _ownerBuff)
+        {
+            ownerBuff = _ownerBuff;
+        }
+
+        public virtual void Update(float fElapsed)
+        {
+        }
+
+        public virtual void OnExit()
+        {
+        }
+
+        public virtual void ReplaceBuff()
+        {
+        }
+
+        /// <summary>
+        /// The effect row for a skill level: a copy of the row with each fParam raised by its
+        /// skillLevelAdd once per level above the first (levelIndex is the level less one). Null
+        /// for an unknown row.
+        /// </summary>
+        public static skillBuffEffect CreateBuffEffectDesc(int effectID, int levelIndex)
+        {
+            skillBuffEffect record = CsvLoader.GetRecordskillBuffEffect(effectID);
+            if (record == null)
+            {
+                return null;
+            }
+            skillBuffEffect desc = record.CopyData();
+            if (levelIndex > 0 && desc.skillLevelAdd != null && desc.fParam != null)
+            {
+                for (int i = 0; i < desc.fParam.Length && i < desc.skillLevelAdd.Length; i++)
+                {
+                    desc.fParam[i] += desc.skillLevelAdd[i] * levelIndex;
+                }
+            }
+            return desc;
+        }
+
+        /// <summary>The effect that a row's btype names; a plain effect (that does nothing) for the others.</summary>
+        public static BuffEffect CreateBuffEffect(skillBuffEffect desc)
+        {
+            switch ((skillBuffEffect.BtypeEnum)desc.btype)
+            {
+                case skillBuffEffect.BtypeEnum.LIMIT:
+                    return new LimitControlEffect();
+                case skillBuffEffect.BtypeEnum.RECOVER:
+                    return new RecoverBuffEffect();
+                case skillBuffEffect.BtypeEnum.EVENT:
+                    return new AddNewBuff();
+                case skillBuffEffect.BtypeEnum.MAT:
+                    return new MaterialBuffEffect();
+                case skillBuffEffect.BtypeEnum.FEAR:
+                    return new FearBuffEffect();
+                case skillBuffEffect.BtypeEnum.DEL:
+                    return new RemoveBuff();
+                case skillBuffEffect.BtypeEnum.ATTR_HP:
+                    return new AddHpAttrEffect();
+                case skillBuffEffect.BtypeEnum.ATTR_FIX:
+                case skillBuffEffect.BtypeEnum.ATTR_SUS:
+                    return new ChangeAttrEffect();
+                default:
+                    return new BuffEffect();
+            }
+        }
+    }
+
+    /// <summary>
+    /// An effect that holds its owner in a state (RelativeState: dizzy, limit, fear) for the
+    /// buff's time; when it ends and the owner is still in that state, the owner stands again.
+    /// </summary>
+    public class TimerBasedBuffEffect : BuffEffect
+    {
+        public ACTOR_STATE RelativeState = ACTOR_STATE.AS_NONE;
+
+        public override void OnExit()
+        {
+            base.OnExit();
+            if (owner != null && !owner.IsDeath() && RelativeState != ACTOR_STATE.AS_NONE && owner.curActorState == RelativeState)
+            {
+                owner.ChangeState(ACTOR_STATE.AS_STAND);
+            }
+        }
+    }
+
+    /// <summary>
+    /// An effect that, when it comes about, adds another buff (fParam[0]) from the giver to the
+    /// owner, by the row's probability (a fraction, or a percent above 1; 0 or less: always).
+    /// </summary>
+    public class EventBuffEffect : BuffEffect
+    {
+        public override void OnEnter(Buff _ownerBuff)
+        {
+            base.OnEnter(_ownerBuff);
+            int buffID = (int)effectDesc.fParam[0];
+            if (buffID <= 0 || buffID == _ownerBuff.buffId)
+            {
+                return;
+            }
+            float chance = effectDesc.probability > 1 ? effectDesc.probability / 100f : effectDesc.probability;
+            if (chance > 0 && Random.value >= chance)
+            {
+                return;
+            }
+            owner.Addbuff(buffID, giver != null ? giver : owner, _ownerBuff.skillID);
+        }
+    }
+}

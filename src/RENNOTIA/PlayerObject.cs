@@ -1,0 +1,126 @@
+using UnityEngine;
+
+namespace RENNOTIA
+{
+    /// <summary>
+    /// The body of a hero: a local player whose attributes are those of the team's card for its
+    /// creature. Its PlayerAgent plays it while m_bUseAI is set (auto fight, or a hero that is
+    /// not the main one); m_bAutoMove lets it walk on its own to its targets.
+    /// </summary>
+    public class PlayerObject : IActorObject
+    {
+        public bool m_bUseAI = true;
+        public bool m_bAutoMove = false;
+        /// <summary>Set while the hero is led to a place (MoveToUIMgr).</summary>
+        public bool NavGate = false;
+        /// <summary>The hero's place in the team as it was loaded.</summary>
+        public int LoadIndex;
+        /// <summary>The slot of the hero's blood bar in the fight screen.</summary>
+        public int UIIndex = -1;
+
+        private bool m_bMainPlayer;
+
+        public PlayerAgent PlayerAgent
+        {
+            get { return GetComponent<PlayerAgent>(); }
+        }
+
+        public bool IsMainPlayer
+        {
+            get { return m_bMainPlayer; }
+        }
+
+        public override ActorType GetActorType(bool isNpc)
+        {
+            return ActorType.AT_LOCAL_PLAYER;
+        }
+
+        /// <summary>The team's card of the creature, else the creature's own attributes.</summary>
+        protected override BaseAttr CreateAttr(int resID)
+        {
+            BaseAttr attr = CardMgr.Instance.getTeamCard(resID);
+            return attr != null ? attr : base.CreateAttr(resID);
+        }
+
+        /// <summary>The main hero is the one the player controls: its AI runs only with auto fight.</summary>
+        public void setMainPlayer(bool bMain)
+        {
+            m_bMainPlayer = bMain;
+            if (!bMain)
+            {
+                m_bUseAI = true;
+                m_bAutoMove = true;
+            }
+        }
+
+        /// <summary>The skill buttons of the fight screen now cast the main hero's skills.</summary>
+        public void RebindSkillButton()
+        {
+            if (actorBase == null || CardAttr == null)
+            {
+                return;
+            }
+            Object[] buttons = FindObjectsOfType(typeof(SkillButtonImpl));
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                ((SkillButtonImpl)buttons[i]).Bind(gameObject);
+            }
+        }
+
+        /// <summary>A hero that follows the main one walks to its targets by itself.</summary>
+        public void InitAutoMove()
+        {
+            m_bAutoMove = true;
+            m_bUseAI = true;
+            PlayerAutoMove autoMove = GetComponent<PlayerAutoMove>();
+            if (autoMove != null)
+            {
+                autoMove.SetAgentEnable(true);
+            }
+        }
+
+        /// <summary>Leads the main hero by hand (a touch on the joystick): the AI lets go until auto fight takes it again.</summary>
+        public void CancleAutoSet()
+        {
+            m_bUseAI = false;
+            m_bAutoMove = false;
+            StopMove(true);
+        }
+
+        public void setAutoMove()
+        {
+            m_bAutoMove = true;
+        }
+
+        /// <summary>Back on its feet after a death: full hp, standing, its agent running again.</summary>
+        public void DoRevive()
+        {
+            if (actorBase == null)
+            {
+                return;
+            }
+            actorBase.Revive();
+            PlayerAgent agent = PlayerAgent;
+            if (agent != null)
+            {
+                agent.enabled = true;
+            }
+        }
+
+        /// <summary>The hero is played by its PVP tree (PlayerPvpAgent) instead of the level one.</summary>
+        public void InitPlayerPVPAgent()
+        {
+            PlayerAgent agent = PlayerAgent;
+            if (agent != null)
+            {
+                agent.enabled = false;
+            }
+            PlayerPvpAgent pvpAgent = GetComponent<PlayerPvpAgent>();
+            if (pvpAgent == null)
+            {
+                pvpAgent = gameObject.AddComponent<PlayerPvpAgent>();
+            }
+            pvpAgent.enabled = true;
+        }
+    }
+}
