@@ -76,7 +76,7 @@ public class UIButton : UIButtonColor
     /// <summary>A number the screens give each button of a row of tabs to tell them apart.</summary>
     public int m_tagID;
 
-    string mNormalSprite;
+    [SerializeField] string mNormalSprite;
     bool mSpriteInit;
 
     public string normalSprite
@@ -134,17 +134,15 @@ public class UIButton : UIButtonColor
 
     protected virtual void OnClick()
     {
-        if (current != null || !isEnabled) return;
+        if (!isEnabled) return;
+        UIButton previous = current;
         current = this;
-        EventDelegate.Execute(onClick);
-        current = null;
+        try { EventDelegate.Execute(onClick); }
+        finally { current = previous; }
     }
 }
 
+/// <summary>Scales its button on hover and press, which only shows on screen; the stand-in keeps no state.</summary>
 public class UIButtonScale : MonoBehaviour
 {
-    public Transform tweenTarget;
-    public Vector3 hover = new Vector3(1.1f, 1.1f, 1.1f);
-    public Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
-    public float duration = 0.2f;
 }
