@@ -1,8 +1,6 @@
-using Packet;
 
 using Configs;
 
-using SGDefine;
 
 
 using UnityEngine;
