@@ -21,7 +21,7 @@ using Table.Common;
 /// </summary>
 public class CsvMgr
 {
-    public const string TablePath = "Config/";
+    const string TablePath = "Config/";
 
     static CsvMgr sInstance;
     public static CsvMgr Instance
@@ -63,7 +63,7 @@ public class CsvMgr
         TextAsset asset = Bundle.AssetBundleLoadManager.Instance.Load(TablePath + name, typeof(TextAsset), false) as TextAsset;
         if (asset == null)
         {
-            Debug.LogError("配置文件 " + name + " 不存在: " + TablePath + name);
+            RENNOTIA.LogMgr.UnityError("配置文件 " + name + " 不存在: " + TablePath + name);
             return null;
         }
         table = CreateTable(name, asset.text);

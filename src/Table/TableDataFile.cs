@@ -12,8 +12,8 @@ namespace Table.Common
     /// </summary>
     public static class TableDataFile
     {
-        public const char ColumnSeparator = '\t';
-        public const char ArraySeparator = '|';
+        const char ColumnSeparator = '\t';
+        const char ArraySeparator = '|';
 
         /// <summary>
         /// Returns the rows in file order; keys receives the first column of each row, parsed by
