@@ -5,6 +5,15 @@ namespace RENNOTIA
     /// </summary>
     public abstract class MsgData
     {
+        /// <summary>
+        /// Function systems of the dungeon maps (MapDesc.functionSystem) that the fight replies
+        /// are told apart by.
+        /// </summary>
+        public enum FuBenFuncSystem
+        {
+            FB_NanMan_Sys = (int)Configs.MapDesc.FunctionSystemEnum.NANMAN,
+        }
+
         public virtual byte[] pack()
         {
             return null;

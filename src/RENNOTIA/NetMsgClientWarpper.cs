@@ -860,7 +860,7 @@ namespace RENNOTIA
 				// On success the level is raised by one locally instead of being read from the
 				// message. If the stone is worn, its hero's attributes are refreshed.
 				itemDataInfo.ItemEquipAttr.mLevel++;
-				if (itemDataInfo.ItemEquipAttr.mRoleID != 0UL)
+				if (itemDataInfo.ItemEquipAttr.mRoleID != 0)
 				{
 					PlayerAttr pcard = CardMgr.Instance.getCardByUID(itemDataInfo.ItemEquipAttr.mRoleID);
 					if (pcard != null)
@@ -971,11 +971,11 @@ namespace RENNOTIA
 			MsgData_sSendChat msgData_sSendChat = new MsgData_sSendChat();
 			// A private message is turned into a regular chat record with channel 0 and vip 0. The
 			// receiver name is added to the extended record so the chat code can show it.
-			msgData_sSendChat.cid = 0U;
+			msgData_sSendChat.cid = 0;
 			msgData_sSendChat.aname = msgData_sPrivateChat.senderName;
 			msgData_sSendChat.msg = msgData_sPrivateChat.msg;
 			msgData_sSendChat.sex = msgData_sPrivateChat.sex;
-			msgData_sSendChat.vip = 0U;
+			msgData_sSendChat.vip = 0;
 			msgData_sSendChat.campid = msgData_sPrivateChat.campid;
 			msgData_sSendChat.voicekey = msgData_sPrivateChat.voicekey;
 			msgData_sSendChat.msgnum = msgData_sPrivateChat.msgnum;
@@ -1448,9 +1448,9 @@ namespace RENNOTIA
 			{
 				MsgData_sSendChat msgData_sSendChat = new MsgData_sSendChat();
 				// The broadcast goes into chat as a system message on channel 11 with vip 0.
-				msgData_sSendChat.cid = 11U;
+				msgData_sSendChat.cid = 11;
 				msgData_sSendChat.msg = text;
-				msgData_sSendChat.vip = 0U;
+				msgData_sSendChat.vip = 0;
 				CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_SYSTEM_CHAT, new EventParameter(msgData_sSendChat));
 				ChatPanel.OnSeverChatMsg(new MsgData_sSendChatEx(msgData_sSendChat));
 				ChatMgr.Instance.OnServerChatMsg(new MsgData_sSendChatEx(msgData_sSendChat));

@@ -422,7 +422,7 @@ namespace RENNOTIA
             mRoleModel.transform.localRotation = Quaternion.Euler(Vector3.zero);
 
             mRoleDrag.setCardAttr(new PlayerAttr(cardId));
-            mRoleDrag.setModel(mRoleModel);
+            mRoleDrag.setModel(mRoleModel, "standby");
             mRoleDrag.SetPinTai(mPanel3D.transform.FindChild("Object/cs_map_jspt/cs_map_jspt_stand").gameObject);
 
             //1.开始动作 2.idel动作
