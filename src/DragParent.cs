@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RENNOTIA;
 using UnityEngine;
 
 /// <summary>
@@ -146,7 +145,6 @@ public class DragParent : MonoBehaviour
                 continue;
             }
             child.gameObject.SetActive(true);
-            CommonTools.SetRenderActive(child.transform, true);
             child.transform.localPosition = new Vector3((dataIndex % mItemInRow) * mWidth, -(dataIndex / mItemInRow) * mHeight, 0f);
             if (rebind || child.mDataIndex != dataIndex)
             {

@@ -1,12 +1,13 @@
 using System.Collections.Generic;
-using RENNOTIA;
+using Extension;
 using UnityEngine;
 
 /// <summary>
 /// Reuses the item objects of a list that is rebuilt often (icons, rows, tips): GetActiveItem hands
 /// out a hidden item when there is one, else makes one from the prefab; CleanUpActiveItem and
-/// RecoverActiveItem hide items and keep them for the next GetActiveItem. With useRender the items
-/// are shown and hidden through CommonTools.SetRenderActive, otherwise by activating them.
+/// RecoverActiveItem hide items and keep them for the next GetActiveItem. With useRender an item is
+/// hidden the way UIExtension.SetActiveEx hides (moved out of view, its scripts keep running),
+/// otherwise it is deactivated.
 /// </summary>
 public class TempListItemPool<T> where T : Component
 {
@@ -39,7 +40,7 @@ public class TempListItemPool<T> where T : Component
         item.gameObject.SetActive(true);
         if (useRender)
         {
-            CommonTools.SetRenderActive(item.transform, true);
+            item.transform.SetActiveEx(true);
         }
         ActiveItemGroup.Add(item);
         return item;
@@ -70,7 +71,7 @@ public class TempListItemPool<T> where T : Component
         }
         if (useRender)
         {
-            CommonTools.SetRenderActive(item.transform, false);
+            item.transform.SetActiveEx(false);
         }
         else
         {
