@@ -29,5 +29,6 @@ namespace RENNOTIA
         public BloodMgr GBloodMgr;
         public DropMgr GDropMgr;
         public JiesuanMgr GJiesuanMgr;
+        public SkillCastMgr GSkillCastMgr;
     }
 }
