@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using RENNOTIA;
 
 using Configs;
-using ProtoBuf;
 
 
 public class AcitiveCardAwardPanel : PanelBase

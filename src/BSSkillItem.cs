@@ -1,9 +1,5 @@
 using RENNOTIA;
-using Proto;
-using Module.Log;
-using GameMessage;
 using Configs;
-using Cross;
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using RENNOTIA;
-using Proto;
-using Module.Log;
-using GameMessage;
 using Configs;
 using UnityEngine;
 

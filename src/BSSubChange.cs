@@ -1,6 +1,3 @@
-using Proto;
-using Module.Log;
-using GameMessage;
 using RENNOTIA;
 using UnityEngine;
 

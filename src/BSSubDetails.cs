@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RENNOTIA;
-using Proto;
-using Module.Log;
-using GameMessage;
 using Configs;
 using UnityEngine;
 

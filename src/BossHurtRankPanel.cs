@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RENNOTIA;
 using Configs;
 
-using Snake.UI;
 
 /// <summary>
 /// Boss damage ranking dialog, with the player who dealt the last hit and the last-hit reward.

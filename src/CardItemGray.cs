@@ -1,7 +1,6 @@
 using RENNOTIA;
 using UnityEngine;
 using Configs;
-using Datas;
 
 /// <summary>
 /// List cell for an unowned hero, showing fragment progress and whether it can be composed.

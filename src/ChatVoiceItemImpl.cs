@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using FrameWork.Module;
 
 /// <summary>
 /// Voice chat item. A click toggles the icon animation and starts playback of the stored samples.

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using RENNOTIA;
-using Common;
 using Configs;
 
 /// <summary>

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Extension;
 using Configs;
-using Common;
 using RENNOTIA;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using RENNOTIA;
 using Configs;
-using game.guildwar;
 
 /// <summary>
 /// Dialog listing the guilds signed up for one city, in the order the server sends, with a bid

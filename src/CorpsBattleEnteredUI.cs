@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using RENNOTIA;
 using Configs;
-using game.guildwar;
 
 /// <summary>
 /// Dialog for one city: owner, rewards, required guild level, weekly sign-up and attack times, and

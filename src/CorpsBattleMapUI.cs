@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using RENNOTIA;
 using Configs;
-using protocol.game;
 
 /// <summary>
 /// Guild war city map: one city item per GuildFight row, refreshed from base info, troops info and

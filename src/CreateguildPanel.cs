@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Configs;
-using Rank;
 using RENNOTIA;
 
 /// <summary>

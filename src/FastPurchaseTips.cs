@@ -1,5 +1,4 @@
 using UnityEngine;
-using SGDefine;
 using RENNOTIA;
 /// <summary>
 /// Confirmation popup showing one store item and a quantity; the OK button runs the caller's

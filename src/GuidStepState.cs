@@ -1,7 +1,4 @@
 using UnityEngine;
-using GameData;
-using Logic.Unit.MapIcon;
-using Logic.Unit;
 
 /// <summary>
 /// Holds one tutorial step's state, not the step's definition.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using RENNOTIA;
 using Configs;
-using Datas;
 
 /// <summary>
 /// Small tip placed near a screen position and kept inside the visible area, showing the owned

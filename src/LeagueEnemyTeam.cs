@@ -1,8 +1,6 @@
 using UnityEngine;
 using Configs;
 using RENNOTIA;
-using Entities;
-using EntityNonSync;
 
 
 public class LeagueEnemyTeam :PanelBase

@@ -1,6 +1,5 @@
 using Configs;
 using System.Collections.Generic;
-using Common.ErrorCode;
 using RENNOTIA;
 using UnityEngine;
 

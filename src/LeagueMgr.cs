@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System;
 using Configs;
 using RENNOTIA;
-using EntityNonSync;
 using System.Linq;
-using Entities;
 using UnityEngine;
 
 public class LeagueMgr

@@ -1,5 +1,3 @@
-using Cfg.Localization;
-using Common.ClientConfig;
 using Configs;
 using System.Collections;
 using System.Collections.Generic;

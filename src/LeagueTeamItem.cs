@@ -1,7 +1,5 @@
 using UnityEngine;
 using RENNOTIA;
-using Entities;
-using EntityNonSync;
 using System;
 
 public class LeagueTeamItem : MonoBehaviour

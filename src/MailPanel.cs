@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Configs;
 using System;
-using MiniJSON;
 using LitJson;
 using RENNOTIA;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENNOTIA;
-using GameUtils;
 using LogMgr = RENNOTIA.LogMgr;
 
 public class NanManWave : MonoBehaviour

@@ -5,7 +5,6 @@ using UnityEngine;
 using RENNOTIA;
 using Configs;
 using CSProtocol;
-using Att;
 using Random = UnityEngine.Random;
 using Extension;
 

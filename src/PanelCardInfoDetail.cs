@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Configs;
 using RENNOTIA;
-using Datas.Combat;
 using System.Collections.Generic;
 
 /// <summary>

@@ -5,9 +5,6 @@ using System.Collections.Generic;
 using System;
 using Configs;
 using PathologicalGames;
-using Message;
-using Module.Log;
-using Mosframe;
 
 public class PanelCardTeam : PanelBase
 {

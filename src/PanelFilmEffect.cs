@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using RENNOTIA;
-using GameUtils;
 using LogMgr = RENNOTIA.LogMgr;
 public class PanelFilmEffect : MonoBehaviour {
     public UISprite m_upBlack;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using LZM5;
-using Assets.Scripts;
 
 /// <summary>
 /// Subclass of PanelBase; all panel behaviour is inherited unchanged.

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using RENNOTIA;
 using UnityEngine;
-using UIExtends;
 using Configs;
 
 /// <summary>

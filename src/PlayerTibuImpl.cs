@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameUtils;
-using GameLogic;
 using LogMgr = RENNOTIA.LogMgr;
 
 /// <summary>

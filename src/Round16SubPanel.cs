@@ -1,7 +1,5 @@
 using UnityEngine;
 using RENNOTIA;
-using Entities;
-using EntityNonSync;
 
 public class Round16SubPanel : OptionItem
 {

@@ -1,6 +1,5 @@
 using Configs;
 using Extension;
-using NewResourceSolution;
 using RENNOTIA;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using RENNOTIA;
 using Configs;
-using ScriptAnalysis;
 /// <summary>
 /// Only in MOBA play, every 2 seconds: buff 50010 is added while any listed tower is found and
 /// alive, and removed once none is.

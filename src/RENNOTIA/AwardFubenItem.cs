@@ -1,6 +1,5 @@
 using RENNOTIA;
 using UnityEngine;
-using SanGuo_UILib;
 using Configs;
 
 namespace RENNOTIA

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Lib.global_head;
-using FrameWork.Module;
-using GuidModuleSpace;
 using RENNOTIA;
 
 namespace RENNOTIA

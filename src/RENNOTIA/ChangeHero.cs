@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using RENNOTIA;
 using System;
-using FrameWork.Module;
 
 namespace RENNOTIA
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FrameWork.Module;
 
 namespace RENNOTIA
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FrameWork.Module;
 using System;
 using System.Security.Cryptography;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SGDefine;
 using RENNOTIA;
 namespace RENNOTIA
 {

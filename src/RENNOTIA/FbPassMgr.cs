@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Configs;
-using GfxFusion;
 namespace RENNOTIA {
     /// <summary>
     /// Singleton that mirrors the player's stage progress from server messages. It is keyed by map

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Protocol;
 using Configs;
 using System.Collections.Generic;
 

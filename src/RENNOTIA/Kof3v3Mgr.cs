@@ -1,5 +1,4 @@
 using RENNOTIA;
-using SG_MSG;
 using System.Collections.Generic;
 using UnityEngine;
 

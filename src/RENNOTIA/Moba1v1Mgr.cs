@@ -1,9 +1,6 @@
-using liteNetLib.Utils;
-using Packet;
 
 using Configs;
 
-using SGDefine;
 
 
 using UnityEngine;

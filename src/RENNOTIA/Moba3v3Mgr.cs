@@ -1,8 +1,5 @@
-using liteNetLib.Utils;
-using Packet;
 using RENNOTIA;
 using Configs;
-using SGDefine;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,4 @@
 using System;
-using GCGame;
-using GCGame.Table;
 using RENNOTIA;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using Configs;
-using SG_FRAMEWORK_PACKAGE_API;
 using System.Collections.Generic;
 using UnityEngine;
 

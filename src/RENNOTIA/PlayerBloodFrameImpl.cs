@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using RENNOTIA;
-using GameUtils;
 using Configs;
-using Module.Log;
 using System;
 using System.Collections.Generic;
 

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Games.GlobeDefine;
-using GameLogic;
 
 namespace RENNOTIA
 {

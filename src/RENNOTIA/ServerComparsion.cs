@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Descriptor;
-using GameLibrary;
 using UnityEngine;
 
 namespace RENNOTIA

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ML.Engine.TempData;
 using Configs;
 
 namespace RENNOTIA

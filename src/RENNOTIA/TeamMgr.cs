@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Configs;
-using GameEvent_Hanlders;
 using System;
 
 namespace RENNOTIA

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RENNOTIA;
-using GameUtils;
 using System.Collections.Generic;
 
 namespace RENNOTIA

@@ -1,6 +1,4 @@
 using Configs;
-using UI.Forge;
-using UI.Shenqi;
 using UnityEngine;
 
 namespace RENNOTIA
