@@ -247,18 +247,49 @@ namespace UnityEngine
             lock (s_Types)
             {
                 if (s_Types.TryGetValue(name, out Type t)) return t;
-                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-                {
-                    Type[] types;
-                    try { types = a.GetTypes(); }
-                    catch (ReflectionTypeLoadException e) { types = e.Types; }
-                    foreach (Type x in types)
-                        if (x != null && (x.FullName == name || x.Name == name)) { t = x; if (x.FullName == name) break; }
-                    if (t != null && t.FullName == name) break;
-                }
+                t = Search(name);
+                if (t == null && LoadReferences()) t = Search(name);
                 s_Types[name] = t;
                 return t;
             }
+        }
+
+        static Type Search(string name)
+        {
+            Type found = null;
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type[] types;
+                try { types = a.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { types = e.Types; }
+                foreach (Type x in types)
+                {
+                    if (x == null) continue;
+                    if (x.FullName == name) return x;
+                    if (found == null && x.Name == name) found = x;
+                }
+            }
+            return found;
+        }
+
+        // .NET loads an assembly when first used: load every assembly the loaded ones refer to, so that
+        // a component type of a library nothing has touched yet is found. True when any was loaded.
+        static bool LoadReferences()
+        {
+            bool any = false;
+            var seen = new HashSet<string>();
+            var queue = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+            foreach (Assembly a in queue) seen.Add(a.GetName().Name);
+            while (queue.Count > 0)
+            {
+                foreach (AssemblyName r in queue.Dequeue().GetReferencedAssemblies())
+                {
+                    if (!seen.Add(r.Name) || r.Name.StartsWith("System") || r.Name.StartsWith("Microsoft") || r.Name == "netstandard" || r.Name == "mscorlib") continue;
+                    try { queue.Enqueue(Assembly.Load(r)); any = true; }
+                    catch (Exception) { }
+                }
+            }
+            return any;
         }
 
         static void SetMember(object target, string member, string value, Dictionary<string, GameObject> objects, string where)
@@ -284,8 +315,10 @@ namespace UnityEngine
                 objects.TryGetValue(value.Substring(1).Trim('/'), out GameObject go);
                 if (go == null) { Debug.LogWarning(where + ": no object at " + value); return null; }
                 if (type.IsAssignableFrom(typeof(GameObject))) return go;
-                if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
-                return go;
+                if (!typeof(Component).IsAssignableFrom(type)) return go;
+                Component c = go.GetComponent(type);
+                if (c == null) Debug.LogWarning(where + ": no " + type.Name + " on " + value);
+                return c;
             }
             else if (value.StartsWith("[") && value.EndsWith("]"))
             {
