@@ -140,7 +140,9 @@ namespace UnityEngine
                 foreach (object e in l) nl.Add(CopyValue(e, map, depth + 1));
                 return nl;
             }
-            object copy = Activator.CreateInstance(t, true);
+            object copy;
+            try { copy = Activator.CreateInstance(t, true); }
+            catch (MissingMethodException) { copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t); }
             foreach (FieldInfo f in SerializedFields(t)) f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1));
             return copy;
         }
