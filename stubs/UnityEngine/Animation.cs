@@ -5,15 +5,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 
     public class AnimationClip : Object
     {
         public float length { get; set; }
-        public WrapMode wrapMode { get; set; }
-        public float frameRate { get; set; } = 30f;
     }
 
     public class AnimationState
@@ -23,73 +18,56 @@ namespace UnityEngine
         public AnimationClip clip { get; private set; }
         public bool enabled { get; set; }
         public float time { get; set; }
-        public float normalizedTime { get; set; }
         public float speed { get; set; } = 1f;
         public float weight { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
-        public WrapMode wrapMode { get; set; }
         public int layer { get; set; }
     }
 
-    /// <summary>Legacy animation: keeps its clips and which one "plays"; a clip is over as soon as it starts.</summary>
+    /// <summary>Legacy animation: keeps its states; plays nothing, so no clip is ever playing.</summary>
     public class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> m_States = new List<AnimationState>();
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
-        public WrapMode wrapMode { get; set; }
         public bool isPlaying { get { return false; } }
 
-        public AnimationState this[string name] { get { return m_States.Find(s => s.name == name); } }
+        /// <summary>The state of that name, made on first use (the clips come with the model, which is not loaded here).</summary>
+        public AnimationState this[string name]
+        {
+            get
+            {
+                AnimationState s = m_States.Find(x => x.name == name);
+                if (s == null && name != null) m_States.Add(s = new AnimationState(name, new AnimationClip { name = name }));
+                return s;
+            }
+        }
         public IEnumerator GetEnumerator() { return m_States.GetEnumerator(); }
         public int GetClipCount() { return m_States.Count; }
         public AnimationClip GetClip(string name) { return this[name]?.clip; }
-        public void AddClip(AnimationClip c, string name) { RemoveClip(name); m_States.Add(new AnimationState(name, c)); }
-        public void RemoveClip(string name) { m_States.RemoveAll(s => s.name == name); }
 
         public bool Play() { return true; }
         public bool Play(string name) { return this[name] != null; }
-        public bool Play(PlayMode mode) { return true; }
-        public bool Play(string name, PlayMode mode) { return this[name] != null; }
         public void CrossFade(string name) { }
         public void CrossFade(string name, float fadeLength) { }
         public AnimationState CrossFadeQueued(string name) { return this[name]; }
         public AnimationState PlayQueued(string name) { return this[name]; }
-        public AnimationState PlayQueued(string name, QueueMode queue) { return this[name]; }
         public bool IsPlaying(string name) { return false; }
         public void Stop() { }
         public void Stop(string name) { }
         public void Sample() { }
     }
 
-    public class RuntimeAnimatorController : Object { }
-
-    public struct AnimatorStateInfo
-    {
-        public float normalizedTime { get; internal set; }
-        public float length { get; internal set; }
-        public bool IsName(string name) { return false; }
-    }
 
     /// <summary>Keeps its parameters; plays no state.</summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> m_Params = new Dictionary<string, object>();
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
         public void Play(string stateName) { }
         public void Play(string stateName, int layer) { }
         public void Play(string stateName, int layer, float normalizedTime) { }
         public void CrossFade(string stateName, float transitionDuration) { }
-        public void SetTrigger(string name) { m_Params[name] = true; }
-        public void ResetTrigger(string name) { m_Params.Remove(name); }
-        public void SetBool(string name, bool v) { m_Params[name] = v; }
-        public bool GetBool(string name) { return m_Params.TryGetValue(name, out object v) && v is bool b && b; }
-        public void SetInteger(string name, int v) { m_Params[name] = v; }
-        public int GetInteger(string name) { return m_Params.TryGetValue(name, out object v) && v is int i ? i : 0; }
         public void SetFloat(string name, float v) { m_Params[name] = v; }
-        public float GetFloat(string name) { return m_Params.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { normalizedTime = 1f }; }
     }
 
     [Serializable]
@@ -109,20 +87,6 @@ namespace UnityEngine
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; Array.Sort(this.keys, (a, b) => a.time.CompareTo(b.time)); }
         public int length { get { return keys.Length; } }
         public Keyframe this[int index] { get { return keys[index]; } }
-        public WrapMode preWrapMode { get; set; }
-        public WrapMode postWrapMode { get; set; }
-
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-        public int AddKey(Keyframe key)
-        {
-            var l = new List<Keyframe>(keys);
-            int i = 0;
-            while (i < l.Count && l[i].time < key.time) i++;
-            if (i < l.Count && l[i].time == key.time) return -1;
-            l.Insert(i, key);
-            keys = l.ToArray();
-            return i;
-        }
 
         public float Evaluate(float time)
         {

@@ -6,7 +6,6 @@ namespace UnityEngine
         public float length { get; set; }
         public int samples { get; set; }
         public int channels { get; set; } = 1;
-        public int frequency { get; set; } = 44100;
     }
 
     public class AudioSource : Behaviour
@@ -37,6 +36,5 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; }
         public void Stop(bool withChildren) { isPlaying = false; }
         public void Clear() { }
-        public void Simulate(float t) { }
     }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -20,11 +19,6 @@ namespace UnityEngine
         public static int touchCount { get { return 0; } }
         public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException(nameof(index), "no touch " + index); }
         public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
     }
 
     public class TouchScreenKeyboard
@@ -53,9 +47,8 @@ namespace UnityEngine
     public class GUIStyle
     {
         public GUIStyle() { }
-        public GUIStyle(GUIStyle other) { if (other != null) { fontSize = other.fontSize; alignment = other.alignment; normal = other.normal; } }
+        public GUIStyle(GUIStyle other) { if (other != null) { fontSize = other.fontSize; normal = other.normal; } }
         public int fontSize { get; set; }
-        public TextAnchor alignment { get; set; }
         public GUIStyleState normal { get; set; } = new GUIStyleState();
     }
     public class GUIStyleState
@@ -63,7 +56,6 @@ namespace UnityEngine
         public Color textColor { get; set; }
         public Texture2D background { get; set; }
     }
-    public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
 
     public static class GUI
     {
@@ -85,6 +77,5 @@ namespace UnityEngine
         public static Color color { get; set; } = Color.white;
         public static void DrawSphere(Vector3 center, float radius) { }
         public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawLine(Vector3 from, Vector3 to) { }
     }
 }

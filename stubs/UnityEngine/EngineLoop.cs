@@ -25,9 +25,9 @@ namespace UnityEngine
 
         class InvokeEntry { public MonoBehaviour Target; public string Method; public double Due; public float Repeat; public bool Cancelled; }
 
-        public static string ResourcesRoot { get; private set; } = "Resources";
-        public static string DataRoot { get; private set; } = "Data";
-        public static bool IsQuitting { get; private set; }
+        internal static string ResourcesRoot { get; private set; } = "Resources";
+        internal static string DataRoot { get; private set; } = "Data";
+        internal static bool IsQuitting { get; private set; }
 
         public static void Init(string resourcesRoot, string dataRoot)
         {

@@ -8,8 +8,6 @@ namespace UnityEngine
     public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
     public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
     public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-    public enum LightType { Spot = 0, Directional = 1, Point = 2 }
 
     public class Camera : Behaviour
     {
@@ -18,7 +16,7 @@ namespace UnityEngine
             get
             {
                 foreach (Object o in EngineLoop.FindAll(typeof(Camera), false))
-                    if (((Camera)o).gameObject.CompareTag("MainCamera")) return (Camera)o;
+                    if (((Camera)o).gameObject.tag == "MainCamera") return (Camera)o;
                 return null;
             }
         }
@@ -31,8 +29,6 @@ namespace UnityEngine
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; }
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public RenderTexture targetTexture { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public float aspect { get { return (float)pixelWidth / pixelHeight; } }
@@ -70,15 +66,12 @@ namespace UnityEngine
         Material m_Material;
         public bool enabled { get; set; } = true;
         public Material material { get { return m_Material ?? (m_Material = new Material((Shader)null)); } set { m_Material = value; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
         public Material[] materials { get { return new[] { material }; } set { m_Material = value != null && value.Length > 0 ? value[0] : null; } }
-        public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
         public int sortingOrder { get; set; }
         public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
 
     public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
     public class Font : Object { }
@@ -100,7 +93,6 @@ namespace UnityEngine
         public void SetColor(string n, Color c) { m_Props[n] = c; }
         public Color GetColor(string n) { return m_Props.TryGetValue(n, out object v) && v is Color c ? c : Color.white; }
         public void SetFloat(string n, float f) { m_Props[n] = f; }
-        public float GetFloat(string n) { return m_Props.TryGetValue(n, out object v) && v is float f ? f : 0f; }
         public void SetTexture(string n, Texture t) { m_Props[n] = t; }
         public Texture GetTexture(string n) { return m_Props.TryGetValue(n, out object v) ? v as Texture : null; }
         public bool HasProperty(string n) { return m_Props.ContainsKey(n); }
@@ -138,8 +130,6 @@ namespace UnityEngine
         public void SetPixels(Color[] colors) { if (colors != null && colors.Length == m_Pixels.Length) m_Pixels = (Color[])colors.Clone(); }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
-        public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
-        public byte[] EncodeToPNG() { return new byte[0]; }
         bool In(int x, int y) { return x >= 0 && y >= 0 && x < width && y < height; }
     }
 
@@ -154,7 +144,6 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public LightType type { get; set; } = LightType.Point;
         public Color color { get; set; } = Color.white;
         public float intensity { get; set; } = 1f;
         public float range { get; set; } = 10f;
@@ -165,7 +154,6 @@ namespace UnityEngine
         public static bool fog { get; set; }
         public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
         public static Color fogColor { get; set; }
-        public static float fogDensity { get; set; }
         public static float fogStartDistance { get; set; }
         public static float fogEndDistance { get; set; } = 300f;
         public static Color ambientLight { get; set; }

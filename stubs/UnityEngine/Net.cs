@@ -86,7 +86,6 @@ namespace UnityEngine
             string bare = Path.ChangeExtension(path, null);
             return Directory.Exists(bare) ? new AssetBundle(bare) : null;
         }
-        public static AssetBundle LoadFromFile(string path) { return CreateFromFile(path); }
 
         public Object mainAsset
         {
@@ -98,9 +97,6 @@ namespace UnityEngine
         }
         public Object Load(string name) { return Resources.LoadFrom(m_Folder, name, typeof(Object)); }
         public Object Load(string name, Type type) { return Resources.LoadFrom(m_Folder, name, type); }
-        public Object LoadAsset(string name) { return Load(name); }
-        public Object LoadAsset(string name, Type type) { return Load(name, type); }
-        public T LoadAsset<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
         public bool Contains(string name) { return Load(name) != null; }
         public void Unload(bool unloadAllLoadedObjects) { }
     }

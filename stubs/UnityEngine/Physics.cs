@@ -7,7 +7,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
     public class BoxCollider : Collider
@@ -15,18 +14,12 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
     }
-    public class SphereCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-    }
 
     public struct Ray
     {
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
         public Vector3 origin { get; set; }
         public Vector3 direction { get; set; }
-        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
     }
 
     public struct RaycastHit
@@ -88,11 +81,6 @@ namespace UnityEngine
                 s_Layers[layerName] = next;
                 return next;
             }
-        }
-        public static string LayerToName(int layer)
-        {
-            lock (s_Layers) foreach (var kv in s_Layers) if (kv.Value == layer) return kv.Key;
-            return "";
         }
         public static int GetMask(params string[] layerNames)
         {
