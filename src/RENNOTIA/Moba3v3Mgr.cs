@@ -1,7 +1,5 @@
-using Packet;
 using RENNOTIA;
 using Configs;
-using SGDefine;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
