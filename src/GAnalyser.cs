@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Braleza;
+using LitJson;
 
 using RENNOTIA;
 using Configs;
