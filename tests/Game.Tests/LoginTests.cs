@@ -1,0 +1,41 @@
+extern alias server;
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LoginTests
+    {
+        /// <summary>
+        /// The login as the game runs it, from NetLogicLogin.connectLogin to the main city's
+        /// scene, against the game server's stand-in: account login, server choice, the empty
+        /// role list, a role created under a chosen name, the role list again, entering the game,
+        /// the main actor and the scene.
+        /// </summary>
+        [Fact]
+        public void LoginCreatesARoleAndEntersTheMainCity()
+        {
+            server::GameServer.Server srv = new server::GameServer.Server(0);
+            srv.Start();
+            NetMgr net = new GameObject("net").AddComponent<NetMgr>();
+            CoreEntry.netMgr = net;
+            net.registerMsgTypes();
+            bool askedForRole = false;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_CREATEACTOR, (ge, p) => askedForRole = true);
+
+            NetLogicLogin.Instance.host = "127.0.0.1";
+            NetLogicLogin.Instance.port = srv.Port;
+            NetLogicLogin.Instance.username = "tester";
+            NetLogicLogin.Instance.password = NetCommon.GetMd5Hash("secret");
+            NetLogicLogin.Instance.connectLogin();
+            NetTests.Pump(net, () => askedForRole && NetLogicActor.Instance.m_actorRandomName.Length > 0);
+
+            NetLogicActor.Instance.sendCreateActor(1, "赵云", 1);
+            NetTests.Pump(net, () => MainRole.Instance.name == "赵云" && MainRole.Instance.mapid == 1);
+            Assert.Equal(net.getActorId(), MainRole.Instance.actorid);
+            Assert.Equal(1, MainRole.Instance.sex);
+            srv.Stop();
+        }
+    }
+}
