@@ -9,6 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
+    [Collection("Engine")]
     public class NetTests
     {
         /// <summary>
