@@ -172,9 +172,10 @@ namespace RENNOTIA
         }
 
         /// <summary>
-        /// Sends on the open connection; with none open the message is dropped and false returned.
+        /// Sends on the open connection (a request with no body leaves msg out); with none open
+        /// the message is dropped and false returned.
         /// </summary>
-        public bool send(int group, int type, MsgData msg)
+        public bool send(int group, int type, MsgData msg = null)
         {
             if (mClient == null || !mClient.IsConnectted())
             {
