@@ -26,4 +26,6 @@ public class UIAtlas : MonoBehaviour
         if (string.IsNullOrEmpty(name)) return null;
         foreach (UISpriteData sd in spriteList) if (sd.name == name) return sd;
         return null;
-    }}
+    }
+}
+

@@ -1,4 +1,4 @@
-// Stand-in for NGUI: UIFont, a bitmap font asset; keeps its settings, draws nothing.
+// Stand-in for NGUI: UIFont, a bitmap font asset that labels refer to; draws nothing.
 using UnityEngine;
 
 public class UIFont : MonoBehaviour
