@@ -7,9 +7,10 @@ namespace RENNOTIA
 
     /// <summary>
     /// The game's module registry: each IModule registered through ClassConstructorRegister puts
-    /// itself in its field here in LoadSrv, and callers reach it through ModuleServer.MS.
+    /// itself in its field here in LoadSrv (one file per module: ModuleServer.Shell.cs ...), and
+    /// callers reach it through ModuleServer.MS.
     /// </summary>
-    public class ModuleServer : IModuleServer
+    public partial class ModuleServer : IModuleServer
     {
         private static ModuleServer sModuleServer;
 
@@ -24,10 +25,5 @@ namespace RENNOTIA
                 return sModuleServer;
             }
         }
-
-        public ShellMgr GShellMgr;
-        public BloodMgr GBloodMgr;
-        public DropMgr GDropMgr;
-        public JiesuanMgr GJiesuanMgr;
     }
 }

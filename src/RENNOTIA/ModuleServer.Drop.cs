@@ -1,0 +1,7 @@
+namespace RENNOTIA
+{
+    public partial class ModuleServer
+    {
+        public DropMgr GDropMgr;
+    }
+}
