@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System;
 using Configs;
 using PathologicalGames;
-using Message;
-using Module.Log;
 
 public class PanelCardTeam : PanelBase
 {

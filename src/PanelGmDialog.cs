@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts;
 
 /// <summary>
 /// Subclass of PanelBase; all panel behaviour is inherited unchanged.
