@@ -86,6 +86,8 @@ namespace RENNOTIA
                 case skillBuffEffect.BtypeEnum.ATTR_FIX:
                 case skillBuffEffect.BtypeEnum.ATTR_SUS:
                     return new ChangeAttrEffect();
+                case skillBuffEffect.BtypeEnum.ATTR_DAM:
+                    return new TimerBasedBuffEffect();
                 default:
                     return new BuffEffect();
             }
@@ -93,12 +95,41 @@ namespace RENNOTIA
     }
 
     /// <summary>
-    /// An effect that holds its owner in a state (RelativeState: dizzy, limit, fear) for the
-    /// buff's time; when it ends and the owner is still in that state, the owner stands again.
+    /// An effect that works over the buff's time: one that holds its owner in a state
+    /// (RelativeState: dizzy, limit, fear) lets it stand again when it ends; a damage effect
+    /// (btype ATTR_DAM) hurts the owner once a second through SkillMgr.OnBuffDamage, as the
+    /// giving skill would (fParam[0], fParam[1] the physical and magic shares).
     /// </summary>
     public class TimerBasedBuffEffect : BuffEffect
     {
         public ACTOR_STATE RelativeState = ACTOR_STATE.AS_NONE;
+
+        private const float DamageInterval = 1f;
+        private float m_fTickTime;
+
+        public override void Update(float fElapsed)
+        {
+            base.Update(fElapsed);
+            if ((skillBuffEffect.BtypeEnum)effectDesc.btype != skillBuffEffect.BtypeEnum.ATTR_DAM || ownerBuff == null)
+            {
+                return;
+            }
+            m_fTickTime += fElapsed;
+            while (m_fTickTime >= DamageInterval && !owner.IsDeath())
+            {
+                m_fTickTime -= DamageInterval;
+                ActorBase attacker = giver != null ? giver : owner;
+                if (attacker.GetCurSkillDesc(ownerBuff.skillID) == null)
+                {
+                    return;
+                }
+                DamageParam damageParam = new DamageParam();
+                damageParam.skillID = ownerBuff.skillID;
+                damageParam.attackActorBase = attacker;
+                damageParam.behitActorBase = owner;
+                CoreEntry.gSkillMgr.OnBuffDamage(damageParam, effectDesc.fParam[0], effectDesc.fParam[1], 0f, (sbyte)0);
+            }
+        }
 
         public override void OnExit()
         {
