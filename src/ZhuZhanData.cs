@@ -118,11 +118,11 @@ public class ZhuZhanData
                 {
                     if (rd.level < data.level)
                     {
-                        this.AddToPlaerAttrSkillJoinAtkStar(first, rd);
+                        AddToPlaerAttrSkillJoinAtkStar(first, rd);
                     }
                     else if (rd.level == data.level && rd.star <= data.star)
                     {
-                        this.AddToPlaerAttrSkillJoinAtkStar(first, rd);
+                        AddToPlaerAttrSkillJoinAtkStar(first, rd);
                     }
                 }
             }

@@ -1496,7 +1496,7 @@ namespace RENNOTIA
                 actorBase.PlayAction(state.DieAction, true, null);
                 // The dead actor is removed from every actor's AI memory, so nothing keeps
                 // targeting it.
-                var e = CoreEntry.gGameMgr.actorGameObjectList.GetEnumerator();
+                var e = CoreEntry.gGameMgr.ActorGameObjectList.GetEnumerator();
                 while (e.MoveNext()) {
                     IActorObject blackObj = e.Current.gameObject.GetComponent<IActorObject>();
                     ActorBase blackActor = blackObj.GetComponent<ActorBase>();

@@ -18,7 +18,7 @@ namespace RENNOTIA
             // Guild war maps take their list from the replay manager instead of the team.
             if (RENNOTIA.CoreEntry.gGameMgr.CurMapDesc != null && RENNOTIA.CoreEntry.gGameMgr.CurMapDesc.functionSystem == (byte)Configs.GameConst.MapType.MT_GUILDWAR)
             {
-                LeagueReplayGameMgr gameMgr = (LeagueReplayGameMgr)CoreEntry.gStandaloneGameMgrHub.GetByFunctionSystem((byte)Configs.GameConst.MapType.MT_GUILDWAR);
+                LeagueReplayGameMgr gameMgr = (LeagueReplayGameMgr)CoreEntry.gStandaloneGameMgrHub.GetByFunctionSystem((sbyte)Configs.GameConst.MapType.MT_GUILDWAR);
                 SetPlayerList(gameMgr.PlayerList1);
             }
             else
