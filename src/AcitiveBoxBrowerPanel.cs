@@ -90,8 +90,8 @@ public class AcitiveBoxBrowerPanel : PanelBase
             commonitem.m_LabelNumber.gameObject.SetActive(false);
             commonitem.m_TextureQuality.gameObject.SetActive(false);
             // The square quality frame is shown only for quality above blue.
-            commonitem.m_TextureQualityfang.gameObject.SetActive(Itemdesc.itemQuality > (int)RENNOTIA.ItemConstNameMap.ITEM_QUAITY_TYPE.ITEM_QUAITY_TYPE_BLUE);
-            if (Itemdesc.itemQuality >= 1 && Itemdesc.itemQuality <= (int)RENNOTIA.ItemConstNameMap.ITEM_QUAITY_TYPE.ITEM_QUAITY_TYPE_CHIP)
+            commonitem.m_TextureQualityfang.gameObject.SetActive(Itemdesc.itemQuality > (int)RENNOTIA.ITEM_COMMON_QUALITY.BLUE);
+            if (Itemdesc.itemQuality >= 1 && Itemdesc.itemQuality <= (int)RENNOTIA.MsgData_Item.Item_Quality.QUALITY_MAX)
             {
                 commonitem.m_TextureQuality.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[Itemdesc.itemQuality];
                 commonitem.m_TextureQualityfang.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[Itemdesc.itemQuality];

@@ -309,7 +309,7 @@ public class BaowuOperatingActivityPanel : BaseActivitySinglePanel
 
     public void DelegateBtnGoto(BaowuOperatingActivityItem item)
     {
-        RENNOTIA.AchieveMgr.Instance.OnGoToActiveTarget(item.mStrPanelGoto);
+        AchieveMgr.Instance.OnGoToActiveTarget(item.mStrPanelGoto);
     }
 
     public void DelegateGetAward(BaowuOperatingActivityItem item)

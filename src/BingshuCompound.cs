@@ -143,7 +143,7 @@ public class BingshuCompound : MonoBehaviour
 
         List<MsgData_sAwardItem> extAwardItem = new List<MsgData_sAwardItem>();
         MsgData_sAwardItem itemTemp = new MsgData_sAwardItem();
-        itemTemp.itemid = (uint)stItemCompose.itemid;
+        itemTemp.itemid = stItemCompose.itemid;
         itemTemp.itemcnt = 1;
         extAwardItem.Add(itemTemp);
 

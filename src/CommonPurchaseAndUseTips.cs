@@ -450,7 +450,7 @@ public class CommonPurchaseAndUseTips : PanelBase
             DataAnalyser.instance.OnEvent(DataEvent.ItemType[itemDataInfo.Category], itemDataInfo.ItemName);
         }
 
-        if (itemDataInfo != null && itemDataInfo.Category == (int)ItemDataInfo.ItemClass.ITEM_CATEGORY_JEWEL)  // 宝石
+        if (itemDataInfo != null && itemDataInfo.Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)  // 宝石
         {
             Dictionary<BAG_TYPE, int> dict = BagMgr.Instance.GetBagItemsCount();
 

@@ -75,7 +75,7 @@ public class CommonTopBar : PanelBase
     /// Hides by turning off rendering rather than deactivating, so the coroutines and listeners
     /// keep running.
     /// </summary>
-    public override void Hide(bool disable)
+    public override void Hide(bool disable = true)
     {
         LastShowTime = Time.time;
         if (m_closeCB != null)

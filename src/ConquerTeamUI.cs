@@ -186,7 +186,7 @@ public class ConquerTeamUI : PanelBase
 
         for(int i = 0; i < m_TeamIDs.Count; ++i)
         {
-            BaseAttr attr = CardMgr.Instance.getCard(m_TeamIDs[i]);
+            PlayerAttr attr = CardMgr.Instance.getCard(m_TeamIDs[i]);
             if (attr == null)
                 continue;
 

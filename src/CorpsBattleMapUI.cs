@@ -483,7 +483,7 @@ public class CorpsBattleMapUI : PanelBase
 		m_LabelTips.gameObject.SetActive(state != CorpsBattleMgr.GUILDSBATTLE_SLOT.REST);
 		switch (state)
 		{
-		case CorpsBattleMgr.GUILDSBATTLE_SLOT.SIGN:
+		case CorpsBattleMgr.GUILDSBATTLE_SLOT.GUILD_SIGN:
 			str = "后军团战报名结束";
 			// If tomorrow is a war day the sign-up ends at tomorrow's midnight (172800 s from
 			// today's start), else at tonight's midnight.

@@ -507,7 +507,7 @@ public class IndianaResult : PanelBase
 	{
 		while (true)
 		{
-			if (!m_ResultRoleLevelUp.active)
+			if (!m_ResultRoleLevelUp.gameObject.active)
 			{
 				break;
 			}

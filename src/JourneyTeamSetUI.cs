@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Picks up to three heroes of level 20 or above and submits them for a journey (YZLL) or a raid
+/// Picks up to three heroes of level 20 or above and submits them for a journey (DEPART) or a raid
 /// team (ROB, BB).
 /// </summary>
 public class JourneyTeamSetUI : PanelBase
@@ -100,12 +100,12 @@ public class JourneyTeamSetUI : PanelBase
             RENNOTIA.BaseAttr _attr = RENNOTIA.CardMgr.Instance.CardList[i];
             if (_attr.Level < 20) continue;
 
-            // Heroes already raiding are excluded for ROB, heroes already journeying for YZLL and
+            // Heroes already raiding are excluded for ROB, heroes already journeying for DEPART and
             // BB.
             if (GirlMgr.Instance.RobHeroIds.Contains(RENNOTIA.CardMgr.Instance.CardList[i].CardRecord.id) && RobType == ROB_TYPE.ROB)
                 continue;
 
-            if (GirlMgr.Instance.JourneyHeroIds.Contains(RENNOTIA.CardMgr.Instance.CardList[i].CardRecord.id) && (RobType == ROB_TYPE.YZLL || RobType == ROB_TYPE.BB))
+            if (GirlMgr.Instance.JourneyHeroIds.Contains(RENNOTIA.CardMgr.Instance.CardList[i].CardRecord.id) && (RobType == ROB_TYPE.DEPART || RobType == ROB_TYPE.BB))
                 continue;
 
             AddTeamSetItemToGrid(m_GridAllHeroes.gameObject,
@@ -219,10 +219,10 @@ public class JourneyTeamSetUI : PanelBase
             if (GirlMgr.Instance.RobHeroIds.Contains(RENNOTIA.CardMgr.Instance.CardList[i].CardRecord.id) && RobType == ROB_TYPE.ROB)
                 continue;
 
-            if (GirlMgr.Instance.JourneyHeroIds.Contains(RENNOTIA.CardMgr.Instance.CardList[i].CardRecord.id) && (RobType == ROB_TYPE.YZLL || RobType == ROB_TYPE.BB))
+            if (GirlMgr.Instance.JourneyHeroIds.Contains(RENNOTIA.CardMgr.Instance.CardList[i].CardRecord.id) && (RobType == ROB_TYPE.DEPART || RobType == ROB_TYPE.BB))
                 continue;
 
-            if (eType != TeamSetItem.HeroType.TYPE_ALL && (int)eType != _attr.CardRecord.cardJob)
+            if (eType != TeamSetItem.HeroType.HT_ALL && (int)eType != _attr.CardRecord.cardJob)
                 continue;
             AddTeamSetItemToGrid(m_GridAllHeroes.gameObject, 
                 _attr, 
@@ -256,7 +256,7 @@ public class JourneyTeamSetUI : PanelBase
             iCardThirdId = GirlMgr.Instance.CardIdList[2];
         }
 
-        if (RobType == ROB_TYPE.YZLL)
+        if (RobType == ROB_TYPE.DEPART)
         {
             RENNOTIA.NetLogicGame.Instance.sendStartJourney(GirlMgr.Instance.JourneyCityId,
             GirlMgr.Instance.JourneyGirlId,

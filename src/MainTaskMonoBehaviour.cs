@@ -51,11 +51,11 @@ public class MainTaskMonoBehaviour : UnityEngine.MonoBehaviour
         }
 
         // 指引.
-        if (RENNOTIA.GuidMgr.Instance.CurrState.mStep != null)
+        if (GuidMgr.Instance.CurrState.mStep != null)
         {
             return;
         }
 
-        RENNOTIA.GuidMgr.Instance.TriggerMainTaskTimeOut();
+        GuidMgr.Instance.TriggerMainTaskTimeOut();
     }
 }

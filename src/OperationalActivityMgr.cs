@@ -3772,7 +3772,7 @@ public class OperationalActivityMgr
             acfg.starttime = cfg.starttime.ToFileTimeUtc();
             acfg.endtime = cfg.endtime.ToFileTimeUtc();
             acfg.newstatus = 0;
-            acfg.actorid = MainRole.Instance.actorid;
+            acfg.actorid = (uint)MainRole.Instance.actorid;
         }
         // A stored flag is reset only when both the start and the end differ from the current
         // schedule. A rerun that keeps either time keeps the old "seen" status. The reset here is
@@ -3824,7 +3824,7 @@ public class OperationalActivityMgr
             acfg.starttime = cfg.starttime.ToFileTimeUtc();
             acfg.endtime = cfg.endtime.ToFileTimeUtc();
             acfg.newstatus = newStatus;
-            acfg.actorid = MainRole.Instance.actorid;
+            acfg.actorid = (uint)MainRole.Instance.actorid;
             list.Add(acfg);
         }
 
@@ -4029,6 +4029,25 @@ public class OperationalActivityMgr
         type_Wheel,  //转盘活动
         m_ContinuityRechargePanel,//持续充值
         ActivityTypeNum,
+    }
+
+    /// <summary>
+    /// OperationalSort.openType: from open day startDay on, from startDay to endDay, or in the
+    /// server's time windows (OActivityOnOffCfg).
+    /// </summary>
+    public enum EnActivityOpenType
+    {
+        FIXED_DAY = 1,
+        RANGE_DAY = 2,
+        UNIFIED = 3,
+    }
+
+    /// <summary>
+    /// ActivityNewCfg.newstatus: 0 shows the "new" marker, READED clears it.
+    /// </summary>
+    public enum EnActivityNewStatus
+    {
+        EN_ACTIVITY_NEW_STATUS_READED = 1,
     }
 
     #endregion

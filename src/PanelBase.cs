@@ -157,7 +157,7 @@ public class PanelBase : NGUI_Base
         }
     }
 
-    public virtual void Hide(bool disable)
+    public virtual void Hide(bool disable = true)
     {
         LastShowTime = Time.time;
         // The close callback runs on every Hide, even when the object stays active.

@@ -880,7 +880,7 @@ public class PanelMainUI : PanelBase
         {						
             // Guide ids for the main task are offset by 20000, so task 105 triggers guide 20105.
             // The task action only runs if no guide step started.
-            GuidMgr.Instance.TriggerGuid((uint)(AchieveMgr.Instance.MainTaskID + 20000));
+            GuidMgr.Instance.TriggerGuid(AchieveMgr.Instance.MainTaskID + 20000);
             
             if (GuidMgr.Instance.CurrState.mStep == null)
             {

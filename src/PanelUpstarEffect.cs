@@ -265,9 +265,9 @@ public class PanelUpstarEffect : PanelBase
 
 		ClearAllChild(modelParent.transform);
 
-		CreatureDisplayDesc desc = CsvLoader.GetRecordCreatureDisplayDesc(attr.CardRecord.creatureID);
+		CreatureDisplayDesc displayDesc = CsvLoader.GetRecordCreatureDisplayDesc(attr.CardRecord.creatureID);
 		// The UI version of a model is the display path with "_UI" appended.
-		string path = desc.modelPath + "_UI";
+		string path = displayDesc.modelPath + "_UI";
 
 		GameObject model = CoreEntry.gResLoader.Load(path, 0, "", true) as GameObject;
 

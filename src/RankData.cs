@@ -634,7 +634,7 @@ public class RankListPanel : PanelBase
         CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_RANK_NEW_RANK_DATA, OnRankDataUpdate);
     }
 
-    public override void Show(bool active)
+    public override void Show(bool active = true)
     {
         base.Show(active);
         SetRendereActive(true);

@@ -69,7 +69,7 @@ public class RankSelfInfoTitle : MonoBehaviour
                     mForceLabel.SetText( (data.nMyRanking != 0) ? ("我的排名：" + data.nMyRanking) : "未入榜");
                     break;
                 }
-            case RENNOTIA.RankType.PvpRongYuAwardRank:
+            case RankType.PvpRongYuAwardRank:
                 {
                     mRankLabel.SetText((data.nMyRanking != 0) ? ("我的排名：" + data.nMyRanking) : "未入榜");
                 } 

@@ -42,7 +42,7 @@ public class SelectJewelUI : PanelBase
         m_BlankIndex = index;
     }
 
-    private void OnShowFinish( GameObject obj )
+    private void OnShowFinish( GameObject go )
     {
         //排序：品阶 > 等级
         List<ItemDataInfo> list = BagMgr.Instance.GetItemListByType( ITEMTYPE.ITEMTYPE_JEWEL );

@@ -118,7 +118,7 @@ public class TeamSetPanel : BaseUITransformShow, ParentPanelInterface
             TeamSetSingleRoleIconData data = mActiveTeamGroup[i];
             // cardJob is cast straight to HeroType, so the enum values must match the card job
             // numbers; ALL bypasses the check.
-            if (type == TeamSetItem.HeroType.ALL || type == (TeamSetItem.HeroType)data.mBaseAttrData.CardRecord.cardJob)
+            if (type == TeamSetItem.HeroType.HT_ALL || type == (TeamSetItem.HeroType)data.mBaseAttrData.CardRecord.cardJob)
             {
                 selectTeamGroup.Add(data);
             }

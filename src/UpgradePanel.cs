@@ -104,7 +104,7 @@ public class UpgradePanel : MonoBehaviour
 		}
 	}
 
-	public static void SetGridAttrValue(UIGrid grid,RENNOTIA.ItemDataInfo item, bool up)
+	public static void SetGridAttrValue(UIGrid grid,RENNOTIA.ItemDataInfo item, bool up = false)
 	{
 		grid.DestroyAll();
 		string attr = item.MakeAttrString(string.Empty, string.Empty);
@@ -285,8 +285,8 @@ public class UpgradePanel : MonoBehaviour
 			{
 				RENNOTIA.ItemDataInfo nowEquipInfo = null;
 				RENNOTIA.BagMgr.Instance.GetItemByIndex(lsDatas[i].itemguid, out nowEquipInfo);
-				RENNOTIA.EquipUpDataInfo mEquipUpDataInfo = RENNOTIA.EquipUpMgr.Instance.mDataDic[(int)baseData.CardRecord.cardJob];
-				int maxlevel = mEquipUpDataInfo.mEquipDataInfo.Count;
+				RENNOTIA.EquipUpDataInfo equipUpDataInfo = RENNOTIA.EquipUpMgr.Instance.mDataDic[(int)baseData.CardRecord.cardJob];
+				int maxlevel = equipUpDataInfo.mEquipDataInfo.Count;
 				// Stops an item at the player's level or at the table's last level.
 				if(lsDatas[i].newlevel == RENNOTIA.MainRole.Instance.level || lsDatas[i].newlevel == maxlevel) //跳过主角等级的
 				{

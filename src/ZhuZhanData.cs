@@ -186,7 +186,7 @@ public class ZhuZhanData
         first.Ignore += scecond.ignore;
     }
 
-    public static void AddToPlaerAttrSkillJoinAtkStar(PlayerAttr first, SkillJoinAtkStar scecond)
+    public void AddToPlaerAttrSkillJoinAtkStar(PlayerAttr first, SkillJoinAtkStar scecond)
     {
         first.MaxHP += scecond.maxHP;
         first.m_MaxHpPercent += scecond.maxHpPercent;

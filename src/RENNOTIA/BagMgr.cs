@@ -494,9 +494,9 @@ namespace RENNOTIA
         public Dictionary<BAG_TYPE, int> GetBagItemsCount()
         {
             Dictionary<BAG_TYPE, int> DictBag = new Dictionary<BAG_TYPE, int>();
-            // Every tab from JEWEL up to MAX gets a zero entry first, so the increments below
+            // Every tab from JEWEL up to NUMBER gets a zero entry first, so the increments below
             // never hit a missing key. This assumes the tab values are contiguous.
-            for (BAG_TYPE i = BAG_TYPE.JEWEL; i < BAG_TYPE.MAX; i = i + 1)
+            for (BAG_TYPE i = BAG_TYPE.JEWEL; i < BAG_TYPE.NUMBER; i = i + 1)
             {
                 DictBag[i] = 0;
             }

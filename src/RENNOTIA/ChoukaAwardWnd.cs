@@ -237,7 +237,7 @@ namespace RENNOTIA
 
             AttributeTypeSprite.SetSpriteByIndex(cardRecord.cardJob);
             // Caps quality at 5 and then shifts it, e.g. quality 5 becomes 3.
-            int index = Math.Min(cardRecord.quality, 5) + 1 - 3;
+            int index = Math.Min((int)cardRecord.quality, 5) + 1 - 3;
             ItemCommonFunc.SetIconBySplitName(ref RoleTypeSperite.mTargetSprite, cardRecord.qualityIcon);
             RoleTypeSperite.mTargetSprite.MakePixelPerfect(); ;
 

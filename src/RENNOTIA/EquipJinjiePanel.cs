@@ -134,7 +134,7 @@ public class EquipJinjiePanel : MonoBehaviour {
         CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_UI_PANEL_CONNECT_SUCCESS, null);
        ShowJinjieInfo();
        int cardItemid = EquipDataMgr.Instance.CurCardItemID;
-       BaseAttr cardData = CardMgr.Instance.getCard(cardItemid);
+       PlayerAttr cardData = CardMgr.Instance.getCard(cardItemid);
        if (cardData == null)
        {
            return;
@@ -166,8 +166,8 @@ public class EquipJinjiePanel : MonoBehaviour {
        if (paramter.intParameter == 1)
        {
            str = "[ffaa1b]激活装备品质大师属性\n";
-           RENNOTIA.EquipSuitQualityDesc quallityDesc = new RENNOTIA.EquipSuitQualityDesc();
-           quallityDesc.mData = RENNOTIA.EquipSuitMgr.Instance.getNetQualityMasterProperty(cardData);
+           EquipSuitQualityDesc quallityDesc = new EquipSuitQualityDesc();
+           quallityDesc.mData = EquipSuitMgr.Instance.getNetQualityMasterProperty(cardData);
            if (quallityDesc.mData != null)
            {
                str += quallityDesc.MakeAttrString("[ffa919]", "[00cd12]");
@@ -312,7 +312,7 @@ public class EquipJinjiePanel : MonoBehaviour {
     public void OnJinJieBtn()
     {
         int cardItemid = EquipDataMgr.Instance.CurCardItemID;
-        BaseAttr cardData = CardMgr.Instance.getCard(cardItemid);
+        PlayerAttr cardData = CardMgr.Instance.getCard(cardItemid);
         EquipQualityMaster equipQualityMaster = EquipSuitMgr.Instance.getNetQualityMasterProperty(cardData);
         if (equipQualityMaster != null)
         {

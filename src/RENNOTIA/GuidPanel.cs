@@ -430,7 +430,7 @@ public class GuidPanel : PanelBase
             // The battle pauses and any touch in progress ends, so a held input cannot act while
             // the guide is up.
             CoreEntry.gGameMgr.pauseGame();
-            RENNOTIA.GuidMgr.DoEndTouch();
+            GuidMgr.DoEndTouch();
         }
 
         GameObject ori = obj;

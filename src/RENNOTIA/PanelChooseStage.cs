@@ -391,10 +391,10 @@ namespace RENNOTIA
             // Hard upper limit of 99 chapters.
             for (int chapterIndex = 1; chapterIndex < 100; chapterIndex++)
             {
-                MapDesc map = RENNOTIA.ChapterCtrl.findMapDesc(chapterIndex, 1, (int)m_stageType);
+                MapDesc map = ChapterCtrl.findMapDesc(chapterIndex, 1, (int)m_stageType);
                 if (map == null)
                 {
-                    map = RENNOTIA.ChapterCtrl.findMapDesc(chapterIndex, 1, (int)m_stageType);
+                    map = ChapterCtrl.findMapDesc(chapterIndex, 1, (int)m_stageType);
                     break;
                 }
                 if (map.functionSystem != (int)m_stageType)
@@ -637,7 +637,7 @@ namespace RENNOTIA
         /// </summary>
         public static bool checkFBPass(int chapter, int section, int type)
         {
-            Configs.MapDesc map = RENNOTIA.ChapterCtrl.findMapDesc(chapter, section, type);
+            Configs.MapDesc map = ChapterCtrl.findMapDesc(chapter, section, type);
             PassData data = FbPassMgr.Instance.GetPassData(map.iD);
             if (data == null)
             {
@@ -726,7 +726,7 @@ namespace RENNOTIA
             {
                 Tips.SetTipsText("新章节未开启", "OnScrollGoToPrePage");
             }
-            MapDesc curMap = RENNOTIA.ChapterCtrl.findMapDesc(m_UICenterOnChild.CurCenterObjIndex + 1, 1, (int)m_stageType);
+            MapDesc curMap = ChapterCtrl.findMapDesc(m_UICenterOnChild.CurCenterObjIndex + 1, 1, (int)m_stageType);
             if (curMap != null && FbPassMgr.Instance.IsPass(curMap.frontId1) && MainRole.Instance.level<curMap.mapLevel)
             {
                 Tips.SetTipsText(string.Format("下一章节需要主公{0}级开启",curMap.mapLevel), "OnScrollGoToPrePage");

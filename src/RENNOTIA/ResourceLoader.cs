@@ -249,6 +249,11 @@ namespace RENNOTIA
         }
 
 
+        public UnityEngine.Object Load(string path, bool saveTempBundle)
+        {
+            return Load(path, 0f, string.Empty, saveTempBundle);
+        }
+
         public UnityEngine.Object Load(string path,float remainTime = 0f ,string argPrePath = "",bool saveTempBundle = true)
         {
             if (!LogMgr.useAssetBoundle)

@@ -19,7 +19,7 @@ namespace RENNOTIA
         /// </summary>
         /// <param name="text"></param>
         /// <param name="buttonName"></param>
-        public static void SetTipsText(string text ,string buttonName)
+        public static void SetTipsText(string text ,string buttonName = "")
         {
             // The fight scene uses its own frame system, so the panel is loaded there by path
             // before it is queried.

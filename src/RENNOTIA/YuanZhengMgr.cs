@@ -355,7 +355,7 @@ namespace RENNOTIA
         /// <summary>
         /// 添加远征队伍伙伴数据到gridObj的GameObject中
         /// </summary>
-        public void AddTeamSetItemToGrid(GameObject gridObj, BaseAttr attr,Dictionary<byte, int> hpDict,bool showInTeam, UIEventListener.VoidDelegate clickCallback = null)
+        public void AddTeamSetItemToGrid(GameObject gridObj, BaseAttr attr,Dictionary<byte, int> hpDict,bool showInTeam = false, UIEventListener.VoidDelegate clickCallback = null)
         {
             // The item is named by the same byte key used for the HP dictionaries.
             byte key = (byte)(attr.ResID);
