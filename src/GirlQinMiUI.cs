@@ -1,4 +1,5 @@
 using UnityEngine;
+using RENNOTIA;
 
 /// <summary>
 /// Intimacy panel: mutes the random sounds of GirlUI while shown and fades its black background in

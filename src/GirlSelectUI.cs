@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using Configs;
+using RENNOTIA;
 
 /// <summary>
 /// Carousel of every character in the Harem table; unowned ones are drawn black with a tip on how

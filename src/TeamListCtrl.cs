@@ -10,7 +10,7 @@ using RENNOTIA;
 public class TeamListCtrl : MonoBehaviour {
 
 	private int mCurIndex = 0;
-	private int mCurSelTeamID = (int)BattleTeam.TEAM_1;
+	private int mCurSelTeamID = (int)TeamType.TEAM_RESERVER;
 	private PanelCardTeam m_PanelCardTeam;
 	public BaseAttr[] mCurSelTeam;
 

@@ -50,7 +50,7 @@ public class TrialSubPanel : OptionItem
         CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_LEAGUE_TRIAL_INFO, OnGetTrailInfo);
         // Before the league opens, only the first-open notice is shown and no request is sent, so
         // OnGetTrailInfo never runs in that state.
-        if (LeagueMgr.Intance.CurrentStep == LeagueMgr.LEAGUESTEP.UNOPEN)
+        if (LeagueMgr.Intance.CurrentStep == LeagueMgr.LEAGUESTEP.BEFORESIGN)
         {
             m_NormalTran.SetActiveEx(false);
             m_DispatchTran.SetActiveEx(false);

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// A queue handed between threads; UserWorkEventHandler receives its EnqueueEventArgs.
+/// </summary>
+public class ThreadQueue<T>
+{
+    public class EnqueueEventArgs : EventArgs
+    {
+    }
+}
