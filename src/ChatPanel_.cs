@@ -10,7 +10,7 @@ using Configs;
 /// <summary>
 /// ChatPanel
 /// </summary>
-public class ChatPanel_ : PanelBase {
+public class ChatPanel : PanelBase {
 
     /// <summary>
     /// Cap on recalled sent texts; once reached, the oldest entry is dropped before a new one is
@@ -61,7 +61,16 @@ public class ChatPanel_ : PanelBase {
         CHAT_TYPE_NUM = 11,
     };
 
-    private CHANNEL_TYPE mChannelCur = CHANNEL_TYPE.CHAT_TYPE_WORLD;
+    public CHANNEL_TYPE m_currentChannel = CHANNEL_TYPE.CHAT_TYPE_WORLD;
+
+    /// <summary>
+    /// Set by the callers before they show the panel: 1 the guild tab, 2 a private chat with
+    /// g_PrivateChatTargetName.
+    /// </summary>
+    public static int g_MarkIndex;
+    public static string g_PrivateChatTargetName = string.Empty;
+
+    private static ChatPanel s_instance;
 
     //聊天记录
     private List<string> mTextHistorys;//暂不考虑服务器保存，记录暂存放与ui
@@ -73,6 +82,7 @@ public class ChatPanel_ : PanelBase {
     public override void Init()
     {
         base.Init();
+        s_instance = this;
 		
         AddSubObject<UIScrollView>(mScrollView);
         AddSubObject<UITable>(mTable);
@@ -234,6 +244,18 @@ public class ChatPanel_ : PanelBase {
 	}
 
     /// <summary>
+    /// A chat message from the server goes into the panel while it is shown; the player's own
+    /// messages were already added when sent.
+    /// </summary>
+    public static void OnSeverChatMsg(MsgData_sSendChatEx msg)
+    {
+        if (s_instance != null && s_instance.mIsShow && msg.aname != RENNOTIA.MainRole.Instance.name)
+        {
+            s_instance.AddChatMsg(msg.cid, msg.vip, msg.aname, msg.msg);
+        }
+    }
+
+    /// <summary>
     /// cid equal to CHAT_TYPE_WORLD goes to the first table and any other value to the second.
     /// Every message, including other players', is also added to the recall history.
     /// </summary>
@@ -331,7 +353,7 @@ public class ChatPanel_ : PanelBase {
         {
             FindSubObject<UIInput>(mChatInput).value = string.Empty;
             FindSubObject<UIInput>(mChatInput).isSelected = false;
-            this.AddChatMsg((int)(mChannelCur), 0, RENNOTIA.MainRole.Instance.name, strContent, true);
+            this.AddChatMsg((int)(m_currentChannel), 0, RENNOTIA.MainRole.Instance.name, strContent, true);
 
             //发送服务器聊天内容
             NetLogicGame.Instance.sendChat(strContent, (int)CHANNEL_TYPE.CHAT_TYPE_WORLD, 0, 0);
