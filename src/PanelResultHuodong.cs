@@ -269,7 +269,7 @@ public class PanelResultHuodong : NGUI_Base
             if (CoreEntry.InFightScene)
             {
                 GameObject tipsObj = null;
-                FrameManager.FM.LoadUIWithName("Tips/ItemTips", FRAMESTRATA_T.FS_TOOLTIP, isPreLoad: true, isAsync: false);
+                FrameManager.FM.LoadUIWithName("Tips/ItemTips", FRAMESTRATA_T.FS_TOOLTIP, true, false);
                 if (FrameManager.FM.QueryFrameWithName("Tips/ItemTips", out tipsObj))
                 {
                     ItemTips tips = tipsObj.GetComponent<ItemTips>();

@@ -437,7 +437,7 @@ public class ZhenZhan : PanelBase
 			}
 		}
 
-		PanelBase.StartTweenScaleHide(m_ClosePanel.transform.FindChild("ScaleContainer").gameObject, OnAwardWindowCloseFinish);
+		StartTweenScaleHide(m_ClosePanel.transform.FindChild("ScaleContainer").gameObject, OnAwardWindowCloseFinish);
 	}
 
 	public void OnAwardWindowCloseFinish(GameObject obj)
@@ -457,7 +457,7 @@ public class ZhenZhan : PanelBase
 			}
 		}
 
-		PanelBase.StartTweenScaleHide(m_SubHuoDong.transform.FindChild("ScaleContainer").gameObject, OnSubWindowCloseCallback);
+		StartTweenScaleHide(m_SubHuoDong.transform.FindChild("ScaleContainer").gameObject, OnSubWindowCloseCallback);
 	}
 
 	public void OnSubWindowCloseCallback(GameObject obj)

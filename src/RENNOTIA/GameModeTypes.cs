@@ -101,6 +101,7 @@ namespace RENNOTIA
         public const int FUNCTION_SYSTEM_ARENA = (int)MapDesc.FunctionSystemEnum.ARENA;
         public const int FUNCTION_SYSTEM_DUOBAO = (int)MapDesc.FunctionSystemEnum.DUOBAO;
         public const int FUNCTION_SYSTEM_YUANZHENG = (int)MapDesc.FunctionSystemEnum.ARENA;
+        public const int FUNCTION_SYSTEM_BREAK_ARRAY = (int)MapDesc.FunctionSystemEnum.CONQUERTHEWORLD;
     }
 
     /// <summary>

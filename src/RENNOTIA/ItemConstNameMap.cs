@@ -14,6 +14,16 @@ namespace RENNOTIA
 		}
 
 		/// <summary>
+		/// Common qualities (1 to 6, the keys of cQuartyCommonNameColorMap): 3 is blue, and the
+		/// highest, 6, is the last one the colour maps hold.
+		/// </summary>
+		public enum ITEM_QUAITY_TYPE
+		{
+			ITEM_QUAITY_TYPE_BLUE = (int)ITEM_COMMON_QUALITY.BLUE,
+			ITEM_QUAITY_TYPE_CHIP = (int)ITEM_COMMON_QUALITY.RED,
+		}
+
+		/// <summary>
 		/// The fifteen equip qualities are folded into five grades; for example, qualities 7 to 10
 		/// all give "4". Indexing a key outside 1 to 15 throws KeyNotFoundException.
 		/// </summary>
