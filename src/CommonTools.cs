@@ -14,7 +14,7 @@ public static class CommonTools
     /// <summary>
     /// Shows or hides a part of a screen; a null transform is ignored.
     /// </summary>
-    public static void SetRenderActive(Transform trans, bool active)
+    public static void SetRenderActive(this Transform trans, bool active)
     {
         if (trans == null)
         {

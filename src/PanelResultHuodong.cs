@@ -279,7 +279,7 @@ public class PanelResultHuodong : NGUI_Base
             }
             else
             {
-                ItemTips itemTips = (ItemTips)MainPanelMgr.Instance.ShowDialog("ItemTips", isPanel: true);
+                ItemTips itemTips = (ItemTips)MainPanelMgr.Instance.ShowDialog("ItemTips", true);
                 itemTips.SetDetail(obj.gameObject.transform.position, itemResID);
             }
         }

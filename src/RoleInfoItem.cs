@@ -1,4 +1,5 @@
 using RENNOTIA;
+using Extension;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Configs;

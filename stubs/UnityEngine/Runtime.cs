@@ -87,6 +87,12 @@ namespace UnityEngine
     }
 
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier { get { return "stand-in-device-0001"; } }
