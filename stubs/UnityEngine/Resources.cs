@@ -45,11 +45,6 @@ namespace UnityEngine
         public override string ToString() { return text; }
     }
 
-    public class ResourceRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
-    }
-
     public static class Resources
     {
         static readonly string[] s_TextExtensions = { ".txt", ".bytes", ".csv", ".xml", ".json" };
@@ -101,9 +96,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { asset = Load(path) }; }
-        public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { asset = Load(path, type) }; }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { asset = Load(path, typeof(T)) }; }
 
         public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
         public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
@@ -128,8 +120,6 @@ namespace UnityEngine
             return res.ToArray();
         }
 
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
     }
 
     /// <summary>Reads the prefab view format described at the top of this file.</summary>
@@ -247,18 +237,49 @@ namespace UnityEngine
             lock (s_Types)
             {
                 if (s_Types.TryGetValue(name, out Type t)) return t;
-                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-                {
-                    Type[] types;
-                    try { types = a.GetTypes(); }
-                    catch (ReflectionTypeLoadException e) { types = e.Types; }
-                    foreach (Type x in types)
-                        if (x != null && (x.FullName == name || x.Name == name)) { t = x; if (x.FullName == name) break; }
-                    if (t != null && t.FullName == name) break;
-                }
+                t = Search(name);
+                if (t == null && LoadReferences()) t = Search(name);
                 s_Types[name] = t;
                 return t;
             }
+        }
+
+        static Type Search(string name)
+        {
+            Type found = null;
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type[] types;
+                try { types = a.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { types = e.Types; }
+                foreach (Type x in types)
+                {
+                    if (x == null) continue;
+                    if (x.FullName == name) return x;
+                    if (found == null && x.Name == name) found = x;
+                }
+            }
+            return found;
+        }
+
+        // .NET loads an assembly when first used: load every assembly the loaded ones refer to, so that
+        // a component type of a library nothing has touched yet is found. True when any was loaded.
+        static bool LoadReferences()
+        {
+            bool any = false;
+            var seen = new HashSet<string>();
+            var queue = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+            foreach (Assembly a in queue) seen.Add(a.GetName().Name);
+            while (queue.Count > 0)
+            {
+                foreach (AssemblyName r in queue.Dequeue().GetReferencedAssemblies())
+                {
+                    if (!seen.Add(r.Name) || r.Name.StartsWith("System") || r.Name.StartsWith("Microsoft") || r.Name == "netstandard" || r.Name == "mscorlib") continue;
+                    try { queue.Enqueue(Assembly.Load(r)); any = true; }
+                    catch (Exception) { }
+                }
+            }
+            return any;
         }
 
         static void SetMember(object target, string member, string value, Dictionary<string, GameObject> objects, string where)
@@ -284,8 +305,10 @@ namespace UnityEngine
                 objects.TryGetValue(value.Substring(1).Trim('/'), out GameObject go);
                 if (go == null) { Debug.LogWarning(where + ": no object at " + value); return null; }
                 if (type.IsAssignableFrom(typeof(GameObject))) return go;
-                if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
-                return go;
+                if (!typeof(Component).IsAssignableFrom(type)) return go;
+                Component c = go.GetComponent(type);
+                if (c == null) Debug.LogWarning(where + ": no " + type.Name + " on " + value);
+                return c;
             }
             else if (value.StartsWith("[") && value.EndsWith("]"))
             {
