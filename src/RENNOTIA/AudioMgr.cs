@@ -9,6 +9,15 @@ namespace RENNOTIA
     public class AudioMgr : MonoBehaviour
     {
         /// <summary>
+        /// The path of the sound's first file in the AudioDesc table, or null when the id has none.
+        /// </summary>
+        public static string GetAudioPath(int soundId)
+        {
+            AudioDesc desc = CsvLoader.GetRecordAudioDesc(soundId);
+            return desc == null || desc.fileName == null || desc.fileName.Length == 0 ? null : desc.fileName[0];
+        }
+
+        /// <summary>
         /// Plays the sound's first file once, on the given object's AudioSource (added if missing)
         /// or on this object's. Nothing plays when effects are off or the id or file is missing.
         /// </summary>
@@ -18,15 +27,15 @@ namespace RENNOTIA
             {
                 return;
             }
-            AudioDesc desc = CsvLoader.GetRecordAudioDesc(soundId);
-            if (desc == null || desc.fileName == null || desc.fileName.Length == 0)
+            string path = GetAudioPath(soundId);
+            if (path == null)
             {
                 return;
             }
-            AudioClip clip = CoreEntry.gResLoader.Load(desc.fileName[0], typeof(AudioClip), 0, string.Empty) as AudioClip;
+            AudioClip clip = CoreEntry.gResLoader.Load(path, typeof(AudioClip), 0, string.Empty) as AudioClip;
             if (clip == null)
             {
-                LogMgr.UnityError("音效配置错误 路径:" + desc.fileName[0]);
+                LogMgr.UnityError("音效配置错误 路径:" + path);
                 return;
             }
             GameObject target = source != null ? source : gameObject;

@@ -566,7 +566,7 @@ namespace RENNOTIA
 				else if (CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_COMPETE)
 				{
                     MsgData_sCompeteResult resul = new MsgData_sCompeteResult();
-                    resul.result = (byte)CHALLENGE_RESULT.CHALLENGE_FAIL;
+                    resul.result = (sbyte)CHALLENGE_RESULT.CHALLENGE_FAIL;
                     CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_COMPETE_RESULT, new EventParameter(resul));
 				}
                 else if (CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_DUOBAO)
