@@ -101,7 +101,7 @@ namespace RENNOTIA
 
                 member.ID = cardAttr.ResID;
                 member.Hp = cardAttr.MaxHP;
-                member.PetUid = (ulong)cardAttr.ServerID;
+                member.PetUid = cardAttr.ServerID;
                 member.IsInit = true;
 
                 onlinePlayer.Members.Add(member);

@@ -746,7 +746,7 @@ namespace RENNOTIA
                 (atkerActorBase.actorType == ActorType.AT_LOCAL_PLAYER || (player2 != null && player2.IsAI && IsMainClientForAI))) || 
                 (player1 != null && player1.IsAI && IsMainClientForAI))
             {
-                AttackStateDamage(monsterObj, RoleObj, paramter.intParameter1, paramter.intParameter2);
+                AttackStateDamage(monsterObj, RoleObj, paramter.intParameter1, paramter.intParameter2, 0);
             }
         }
 
