@@ -118,11 +118,11 @@ public class ZhuZhanData
                 {
                     if (rd.level < data.level)
                     {
-                        this.AddToPlaerAttrSkillJoinAtkStar(first, rd);
+                        AddToPlaerAttrSkillJoinAtkStar(first, rd);
                     }
                     else if (rd.level == data.level && rd.star <= data.star)
                     {
-                        this.AddToPlaerAttrSkillJoinAtkStar(first, rd);
+                        AddToPlaerAttrSkillJoinAtkStar(first, rd);
                     }
                 }
             }
@@ -186,7 +186,7 @@ public class ZhuZhanData
         first.Ignore += scecond.ignore;
     }
 
-    public static void AddToPlaerAttrSkillJoinAtkStar(PlayerAttr first, SkillJoinAtkStar scecond)
+    public void AddToPlaerAttrSkillJoinAtkStar(PlayerAttr first, SkillJoinAtkStar scecond)
     {
         first.MaxHP += scecond.maxHP;
         first.m_MaxHpPercent += scecond.maxHpPercent;
