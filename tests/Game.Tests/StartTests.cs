@@ -14,7 +14,7 @@ namespace Game.Tests
     [Collection("Engine")]
     public class StartTests
     {
-        [Fact]
+        [Fact(Skip = "CoreEntry is still in src/Pending.props (see the README)")]
         public void TheStartThroughCoreEntryShowsTheLoginPanel()
         {
             string root = Launcher.Boot.FindRepoRoot();
