@@ -153,7 +153,7 @@ public class ChatVoiceItemImpl : MonoBehaviour
             // Throws if dataStream was never set; an empty array just toggles the icon.
             if (intArr.Length > 0)
             {
-                MicroPhoneInput.getInstance().PlayClipData(intArr);
+                ChatMicrophoneInput.Instance.PlayClipData(intArr);
             }
             isPlaying = true;
 		}

@@ -21,7 +21,7 @@ public class ConquerSweepPanel : PanelBase
 		// data.count drives the loop, so data.items must hold at least that many entries.
 		for (int i = 0; i < data.count; i++)
 		{
-			var itemObj = (GameObject)NGUITools.AddChild(m_SweepItemGrid.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/ConquerTheWorld/ConquerSweepItem", 0, "", true));
+			var itemObj = (GameObject)NGUITools.AddChild(m_SweepItemGrid.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/ConquerTheWorld/ConquerSweepItem", 0, "", true) as GameObject);
 			var item = itemObj.GetComponent<ConquerSweepItem>();
 			item.InitData(data.items[i], i + 1);
 		}

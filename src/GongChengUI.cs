@@ -224,7 +224,7 @@ public class GongChengUI : PanelBase
 	
 	void DelayShowTopBar()
 	{
-		m_CommonTopBar = (CommonTopBar)MainPanelMgr.Instance.ShowDialog("CommonTopBar", true, CommonTopBar.TopBarType.SHOW_FORCE);
+		m_CommonTopBar = (CommonTopBar)MainPanelMgr.Instance.ShowDialog("CommonTopBar", true);
 		GuidDataMgr.SendMsgToGuideMgr("GongChengUI");
 	}
 

@@ -116,7 +116,7 @@ public class JewelJingJieUI : PanelBase
 
 	private GameObject AddObjToGrid(string path, UIGrid grid)
 	{
-		GameObject original = RENNOTIA.CoreEntry.gResLoader.Load(path, 0f, string.Empty, true);
+		GameObject original = RENNOTIA.CoreEntry.gResLoader.Load(path, 0f, string.Empty, true) as GameObject;
 		return NGUITools.AddChild(grid.gameObject, original);
 	}
 }

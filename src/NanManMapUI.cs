@@ -57,7 +57,7 @@ public class NanManMapUI : PanelBase
                 break;
             }
             // The item name carries the stage index so OnStageClick can recover it with int.Parse.
-            GameObject entryChild = NGUITools.AddChild(m_Grid.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/NanMan/NanManStageItem", 0.0f, string.Empty, true));
+            GameObject entryChild = NGUITools.AddChild(m_Grid.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/NanMan/NanManStageItem", 0.0f, string.Empty, true) as GameObject);
                 entryChild.name = i.ToString();
                 entryChild.transform.position = m_StageParents[i].transform.position;
             UIEventListener.Get(entryChild).onClick = OnStageClick;

@@ -253,6 +253,12 @@ namespace RENNOTIA
 
 	public class OnlineGameMgr : GameMgr
     {
+        /// <summary>The modes' map function systems, for GetByFunctionSystem.</summary>
+        public static class Type
+        {
+            public const sbyte Kof3v3 = (sbyte)Configs.MapDesc.FunctionSystemEnum.RT3;
+        }
+
         /// <summary>
         /// Reserved negative skill ids that are sent through the skill channel to replicate damage
         /// or a revive, rather than to cast a real skill. IsReplicatedDamage recognises both.

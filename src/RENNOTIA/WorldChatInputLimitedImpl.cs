@@ -163,16 +163,16 @@ namespace RENNOTIA
             if (isPreesed == true)
             {
                 voiceMicphone.SetActive(true);
-                MicroPhoneInput.getInstance().StartRecord();
+                ChatMicrophoneInput.Instance.StartRecord();
             }
             else
             {
                 voiceMicphone.SetActive(false);
-                MicroPhoneInput.getInstance().StopRecord();
+                ChatMicrophoneInput.Instance.StopRecord();
                 // Recording is captured and played back locally before the world channel event is
                 // sent.
-                byte[] allData = MicroPhoneInput.getInstance().GetClipData();
-                MicroPhoneInput.getInstance().PlayClipData(allData);
+                byte[] allData = ChatMicrophoneInput.Instance.GetClipData();
+                ChatMicrophoneInput.Instance.PlayClipData(allData);
                 LogMgr.UnityLog("Voice Send Message");
                 // Add chat to World Channel.
                 EventToUI.SendEvent("ADD_WORLD_CHANLE_MESSAGE");

@@ -1,4 +1,7 @@
-// Stand-in for the Unity engine: AudioSource, AudioClip and ParticleSystem keep their state and play nothing.
+// Stand-in for the Unity engine: AudioSource, AudioClip and ParticleSystem keep their state and play nothing;
+// the Microphone hears silence.
+using System;
+
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -6,6 +9,49 @@ namespace UnityEngine
         public float length { get; set; }
         public int samples { get; set; }
         public int channels { get; set; } = 1;
+        public int frequency { get; set; }
+        private float[] m_data = new float[0];
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency,
+                length = (float)lengthSamples / frequency, m_data = new float[lengthSamples * channels] };
+        }
+
+        public bool GetData(float[] data, int offsetSamples)
+        {
+            Array.Copy(m_data, offsetSamples, data, 0, Math.Min(data.Length, m_data.Length - offsetSamples));
+            return true;
+        }
+
+        public bool SetData(float[] data, int offsetSamples)
+        {
+            Array.Copy(data, 0, m_data, offsetSamples, Math.Min(data.Length, m_data.Length - offsetSamples));
+            return true;
+        }
+    }
+
+    /// <summary>Records into a clip of silence; the position runs with real time.</summary>
+    public static class Microphone
+    {
+        private static AudioClip s_clip;
+        private static float s_start;
+
+        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
+        {
+            s_start = Time.realtimeSinceStartup;
+            return s_clip = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
+        }
+
+        public static int GetPosition(string deviceName)
+        {
+            return s_clip == null ? 0 : Math.Min(s_clip.samples, (int)((Time.realtimeSinceStartup - s_start) * s_clip.frequency));
+        }
+
+        public static void End(string deviceName)
+        {
+            s_clip = null;
+        }
     }
 
     public class AudioSource : Behaviour

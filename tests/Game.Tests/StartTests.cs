@@ -14,7 +14,7 @@ namespace Game.Tests
     [Collection("Engine")]
     public class StartTests
     {
-        [Fact(Skip = "CoreEntry is still in src/Pending.props (see the README)")]
+        [Fact]
         public void TheStartThroughCoreEntryShowsTheLoginPanel()
         {
             string root = Launcher.Boot.FindRepoRoot();
