@@ -12,7 +12,8 @@
 //                                            (tag=, layer=). !inactive may stand before the colon.
 // Values: numbers; true/false; "quoted text" (\" and \\ escapes, \n newline); enum members by name; plain words as text;
 //   @<path> = the object at that path (full path from the root): a GameObject, its Transform, or the component of the field's
-//   type on it; (x,y) Vector2, (x,y,z) Vector3, (x,y,z,w) Vector4/Quaternion; #rrggbb or #rrggbbaa Color;
+//   type on it; @<path>:<Method> = for a field whose type is made from (MonoBehaviour, string), such as NGUI's EventDelegate
+//   (UIButton onClick=[@LoginPanel:OnLoginBtn]), one that calls that method of the object's script that has it; (x,y) Vector2, (x,y,z) Vector3, (x,y,z,w) Vector4/Quaternion; #rrggbb or #rrggbbaa Color;
 //   [v1,v2,...] an array or List of such values.
 // Set fields that Unity serializes (public, or [SerializeField]): Instantiate copies those, as Unity does.
 // Resources.Load returns the root GameObject of the view as a template: it is not in the scene (no Awake/Update);
@@ -300,6 +301,18 @@ namespace UnityEngine
         static object Convert(string value, Type type, Dictionary<string, GameObject> objects, string where)
         {
             if (value.StartsWith("\"")) value = Unquote(value);
+            else if (value.StartsWith("@") && value.IndexOf(':') > 0)
+            {
+                int colon = value.IndexOf(':');
+                string method = value.Substring(colon + 1);
+                objects.TryGetValue(value.Substring(1, colon - 1).Trim('/'), out GameObject go);
+                MonoBehaviour target = null;
+                foreach (MonoBehaviour m in go != null ? go.GetComponents<MonoBehaviour>() : new MonoBehaviour[0])
+                    for (Type t = m.GetType(); t != null && target == null; t = t.BaseType)
+                        if (t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) != null) target = m;
+                if (target == null) Debug.LogWarning(where + ": no script with " + method + " at " + value);
+                return Activator.CreateInstance(type, target, method);
+            }
             else if (value.StartsWith("@"))
             {
                 objects.TryGetValue(value.Substring(1).Trim('/'), out GameObject go);
