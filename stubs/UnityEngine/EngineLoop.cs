@@ -36,6 +36,7 @@ namespace UnityEngine
             System.IO.Directory.CreateDirectory(DataRoot);
             Resources.ClearCache();
             PlayerPrefs.Reload();
+            IsQuitting = false;
         }
 
         // ---- registry ----
@@ -145,6 +146,7 @@ namespace UnityEngine
                 if (!g.m_Destroyed && g.transform.m_Parent == null) DestroyNow(g);
             s_Coroutines.Clear(); s_Invokes.Clear(); s_Destroys.Clear();
             PlayerPrefs.Save();
+            Time.timeScale = 1f;
         }
 
         // ---- invokes ----
