@@ -17,7 +17,8 @@ namespace GameServer
         public List<Actor> actors = new List<Actor>();
     }
 
-    public class Actor
+    /// <summary>A role; each part's file (Server.<Part>.cs) adds the state that its requests keep.</summary>
+    public partial class Actor
     {
         public int id;
         public string name;
@@ -41,7 +42,7 @@ namespace GameServer
     /// team changes (34,26) and the passed stages (20,12; none yet) are answered; the client
     /// enters its scene once the last has come.
     /// </summary>
-    public class Server
+    public partial class Server
     {
         private const int MainCityMap = 1;
         private const int ResUpLimit = 100;
@@ -210,6 +211,33 @@ namespace GameServer
             else if (group == 20 && type == 12) Send(s, 20, 11, new Writer().U16(0).U16(0).U16(0).U16(0));
             else if (group == 34 && type == 25) OnSelectFirstPet(s, r.U16());
             else if (group == 34 && type == 26) OnPetChangeTeam(s, r);
+            else if (Parts.TryGetValue(group << 8 | type, out System.Reflection.MethodInfo part)) part.Invoke(this, new object[] { s, r });
+        }
+
+        /// <summary>A request that a part's file answers: [Msg(group, type)] void On...(Session s, Reader r).</summary>
+        [AttributeUsage(AttributeTargets.Method)]
+        public class MsgAttribute : Attribute
+        {
+            public readonly int Key;
+            public MsgAttribute(int group, int type) { Key = group << 8 | type; }
+        }
+
+        /// <summary>What a part's file sends once a role has entered the game: [AfterLogin] void ...(Session s).</summary>
+        [AttributeUsage(AttributeTargets.Method)]
+        public class AfterLoginAttribute : Attribute
+        {
+        }
+
+        private static readonly Dictionary<int, System.Reflection.MethodInfo> Parts = new Dictionary<int, System.Reflection.MethodInfo>();
+        private static readonly List<System.Reflection.MethodInfo> AfterLogin = new List<System.Reflection.MethodInfo>();
+
+        static Server()
+        {
+            foreach (System.Reflection.MethodInfo m in typeof(Server).GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public))
+            {
+                foreach (MsgAttribute a in m.GetCustomAttributes(typeof(MsgAttribute), false)) Parts[a.Key] = m;
+                if (m.IsDefined(typeof(AfterLoginAttribute), false)) AfterLogin.Add(m);
+            }
         }
 
         /// <summary>
@@ -335,6 +363,7 @@ namespace GameServer
             w.Str(actor.name).U32(0).U8(0);
             Send(s, 0, 3, w);
             Send(s, 0, 13, new Writer().U16(MainCityMap).U16(MainCityMap).F32(0).F32(0));
+            foreach (System.Reflection.MethodInfo m in AfterLogin) m.Invoke(this, new object[] { s });
         }
 
         /// <summary>
