@@ -1,0 +1,295 @@
+// Stand-in for the game server: the social part (chat, mail, friends, the daily tasks), answered from the roles' state kept here.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public class Mail
+    {
+        public int id;
+        public uint ctime;
+        public int flag;
+        public int senderid;
+        /// <summary>Sender, title and body as the client reads them: a Context row id, then the values of its %s, split by ';'.</summary>
+        public string sender;
+        public string title;
+        public string body;
+    }
+
+    public partial class Actor
+    {
+        public List<Mail> mails = new List<Mail>();
+        public List<int> friends = new List<int>();
+        /// <summary>Roles that asked to be this role's friend and wait for its answer.</summary>
+        public List<int> friendAsks = new List<int>();
+        /// <summary>Daily tasks by id-1: done (flag) and award taken.</summary>
+        public byte[] taskDone = new byte[DailyTaskCount];
+        public byte[] taskAward = new byte[DailyTaskCount];
+        public const int DailyTaskCount = 2;
+    }
+
+    public partial class Server
+    {
+        /// <summary>Context rows of the welcome mail (Resources/Config/Context.txt).</summary>
+        private const string WelcomeSender = "9001", WelcomeTitle = "9002", WelcomeBody = "9003", PlainText = "9004";
+        private const int MailPageSize = 10;
+        private readonly List<Session> mInGame = new List<Session>();
+        private int mNextMailId = 1;
+
+        private IEnumerable<Actor> AllActors()
+        {
+            foreach (Account a in mAccounts.Values)
+            {
+                foreach (Actor r in a.actors) yield return r;
+            }
+        }
+
+        private Actor FindActor(int id, string name)
+        {
+            foreach (Actor r in AllActors())
+            {
+                if ((id != 0 && r.id == id) || (id == 0 && r.name == name)) return r;
+            }
+            return null;
+        }
+
+        private Session Online(Actor actor)
+        {
+            return mInGame.Find(x => x.actor == actor);
+        }
+
+        private void SendToOnline(Actor actor, int group, int type, Writer body)
+        {
+            Session s = Online(actor);
+            if (s != null) Send(s, group, type, body);
+        }
+
+        /// <summary>
+        /// A role enters: it is online for chat and friends; a new role finds the welcome mail in
+        /// its box, and its first daily task (log in) is done.
+        /// </summary>
+        [AfterLogin]
+        private void JoinSocial(Session s)
+        {
+            mInGame.RemoveAll(x => x.actor == s.actor || !x.socket.Connected);
+            mInGame.Add(s);
+            if (s.actor.mails.Count == 0 && s.actor.taskDone[0] == 0)
+            {
+                AddMail(s.actor, 0, WelcomeSender, WelcomeTitle, WelcomeBody + ";" + s.actor.name);
+            }
+            s.actor.taskDone[0] = 1;
+        }
+
+        private void AddMail(Actor to, int senderid, string sender, string title, string body)
+        {
+            to.mails.Insert(0, new Mail { id = mNextMailId++, ctime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), senderid = senderid, sender = sender, title = title, body = body });
+        }
+
+        /// <summary>
+        /// cSendChat (9,1): cid, voice key, voice count, text. sSendChat (9,1) goes to every role
+        /// online, the sender too; an empty line is not passed on.
+        /// </summary>
+        [Msg(9, 1)]
+        private void OnChat(Session s, Reader r)
+        {
+            int cid = r.I8();
+            int voicekey = r.I32();
+            int msgnum = r.I8();
+            string text = r.Str();
+            if (s.actor == null || text.Length == 0) return;
+            foreach (Session o in mInGame.ToArray())
+            {
+                try
+                {
+                    Send(o, 9, 1, new Writer().U8(cid).Str(s.actor.name).Str(text).U8(s.actor.sex).U8(0).U8(1).I32(voicekey).U8(msgnum));
+                }
+                catch (Exception)
+                {
+                    mInGame.Remove(o);
+                }
+            }
+        }
+
+        /// <summary>
+        /// cReqMailPage (41,1): page (from 1), type (0 system mails, 1 the players' mails);
+        /// sMailPage (41,1): page, total, unread, the page's mails.
+        /// </summary>
+        [Msg(41, 1)]
+        private void OnMailPage(Session s, Reader r)
+        {
+            int page = r.U8();
+            int type = r.U8();
+            if (s.actor == null) return;
+            List<Mail> box = s.actor.mails.FindAll(m => (m.senderid == 0) == (type == 0));
+            List<Mail> shown = new List<Mail>();
+            int from = Math.Max(0, page - 1) * MailPageSize;
+            if (from < box.Count) shown = box.GetRange(from, Math.Min(MailPageSize, box.Count - from));
+            Writer w = new Writer().U8(page).U16(s.actor.mails.Count).U8(s.actor.mails.FindAll(m => m.flag == 0).Count).U8(shown.Count);
+            foreach (Mail m in shown)
+            {
+                w.I32(m.id).U32(m.ctime).U8(m.flag).I32(m.senderid).Str(m.sender).Str(m.title).U8(0);
+            }
+            Send(s, 41, 1, w);
+        }
+
+        /// <summary>cReqMailBody (41,2): the mail's id; the mail is read. sMailBody (41,2): id, body.</summary>
+        [Msg(41, 2)]
+        private void OnMailBody(Session s, Reader r)
+        {
+            int id = r.I32();
+            Mail m = s.actor != null ? s.actor.mails.Find(x => x.id == id) : null;
+            if (m == null) return;
+            m.flag = 1;
+            Send(s, 41, 2, new Writer().I32(m.id).Str(m.body));
+        }
+
+        /// <summary>cReqDeleteMail (41,3): count, ids; sDeleteMail (41,3): result, the ids deleted.</summary>
+        [Msg(41, 3)]
+        private void OnMailDelete(Session s, Reader r)
+        {
+            int count = r.U8();
+            List<int> gone = new List<int>();
+            for (int i = 0; i < count; i++)
+            {
+                int id = r.I32();
+                if (s.actor != null && s.actor.mails.RemoveAll(m => m.id == id) > 0) gone.Add(id);
+            }
+            Writer w = new Writer().U8(gone.Count > 0 ? 0 : 1).U8(gone.Count);
+            foreach (int id in gone) w.I32(id);
+            Send(s, 41, 3, w);
+        }
+
+        /// <summary>
+        /// cSendPrivateMail (41,5): receiver id (0: by name), receiver name, sender, title, body;
+        /// the mail goes into the receiver's box, its texts through the Context row that shows a text as it is.
+        /// The client reads no answer.
+        /// </summary>
+        [Msg(41, 5)]
+        private void OnPrivateMail(Session s, Reader r)
+        {
+            int to = r.I32();
+            string toName = r.Str();
+            r.Str();
+            string title = r.Str();
+            string body = r.Str();
+            Actor target = s.actor != null ? FindActor(to, toName) : null;
+            if (target != null) AddMail(target, s.actor.id, PlainText + ";" + s.actor.name, PlainText + ";" + title, PlainText + ";" + body);
+        }
+
+        private Writer FriendItem(Writer w, Actor a)
+        {
+            return w.U32((uint)a.id).U8(a.level).U8(a.job).U8(a.sex).U8(1).U32(0).U8(Online(a) != null ? 1 : 0).Str(a.name).U32(0).U8(1).U8(0);
+        }
+
+        /// <summary>sFriendList (25,1): the friends, the roles that asked, the times left to take a gift.</summary>
+        [Msg(25, 1)]
+        private void OnFriendList(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer().U8(s.actor.friends.Count);
+            foreach (int id in s.actor.friends) FriendItem(w, FindActor(id, null));
+            w.U8(s.actor.friendAsks.Count);
+            foreach (int id in s.actor.friendAsks) FriendItem(w, FindActor(id, null));
+            Send(s, 25, 1, w.U16(0));
+        }
+
+        /// <summary>sFriendRecommendList (25,9): roles that are not yet friends.</summary>
+        [Msg(25, 7)]
+        private void OnFriendRecommend(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            List<Actor> others = new List<Actor>();
+            foreach (Actor a in AllActors())
+            {
+                if (a != s.actor && !s.actor.friends.Contains(a.id) && others.Count < 10) others.Add(a);
+            }
+            Writer w = new Writer().U8(others.Count);
+            foreach (Actor a in others) w.U32((uint)a.id).U8(a.level).U8(a.job).U8(a.sex).Str(a.name);
+            Send(s, 25, 9, w);
+        }
+
+        /// <summary>
+        /// cReqAddFriend (25,2): role id (0: by name), name. No such role (or oneself): sAddFriendFail
+        /// (25,15). Else the asker waits in the role's list and, if it is online, it gets sAddFriendAsk (25,3).
+        /// </summary>
+        [Msg(25, 2)]
+        private void OnAddFriend(Session s, Reader r)
+        {
+            int id = (int)(uint)r.I32();
+            string name = r.Str();
+            Actor target = s.actor != null ? FindActor(id, name) : null;
+            if (target == null || target == s.actor)
+            {
+                Send(s, 25, 15, new Writer().U8(1));
+                return;
+            }
+            if (target.friends.Contains(s.actor.id) || target.friendAsks.Contains(s.actor.id)) return;
+            target.friendAsks.Add(s.actor.id);
+            SendToOnline(target, 25, 3, new Writer().U32((uint)s.actor.id).Str(s.actor.name));
+        }
+
+        /// <summary>
+        /// cReqAddFriendAsk (25,3): the asker's id, 0 to accept, else refuse. On accepting both become
+        /// friends and each online one gets sAddFriend (25,2) naming the other.
+        /// </summary>
+        [Msg(25, 3)]
+        private void OnAnswerFriend(Session s, Reader r)
+        {
+            int id = r.I32();
+            int refuse = r.U8();
+            Actor asker = FindActor(id, null);
+            if (s.actor == null || asker == null || !s.actor.friendAsks.Remove(id) || refuse != 0) return;
+            s.actor.friends.Add(asker.id);
+            asker.friends.Add(s.actor.id);
+            Send(s, 25, 2, new Writer().U32((uint)asker.id).Str(asker.name));
+            SendToOnline(asker, 25, 2, new Writer().U32((uint)s.actor.id).Str(s.actor.name));
+        }
+
+        /// <summary>cReqActorViewData (26,5): role id, kind; sActorViewActorData (26,7): the role's look, with no cards or equipment.</summary>
+        [Msg(26, 5)]
+        private void OnViewActor(Session s, Reader r)
+        {
+            Actor a = FindActor(r.I32(), null);
+            if (a == null) return;
+            Writer w = new Writer().I32(a.id).U8(a.level).U8(0).U8(a.job).U8(a.sex).U8(1).U32(0).U32(0);
+            for (int i = 0; i < 7; i++) w.U32(0);
+            w.Str(a.name).Str(string.Empty).U8(0).U8(0).U8(0).U8(0).U8(0).U32(0).U16(0).U32(0).U16(0).U8(0);
+            Send(s, 26, 7, w);
+        }
+
+        private Writer Bytes(Writer w, byte[] b)
+        {
+            w.U8(b.Length);
+            foreach (byte x in b) w.U8(x);
+            return w;
+        }
+
+        /// <summary>
+        /// cDailyTaskInfo (129,35); sGetEveryDayActivityInfo (129,36): done flags, awards taken,
+        /// finish counts, activity points and chests, tasks taken.
+        /// </summary>
+        [Msg(129, 35)]
+        private void OnDailyTaskInfo(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = Bytes(new Writer(), s.actor.taskDone);
+            Bytes(w, s.actor.taskAward);
+            Bytes(w, s.actor.taskDone);
+            Send(s, 129, 36, w.U32(0).U32(0).U8(0));
+        }
+
+        /// <summary>
+        /// cReqEveryDayActivityGetAward (129,36): task id. sGetEveryDayActivityAward (129,37):
+        /// 0 and the awards taken when the task is done and its award not yet taken, else 1.
+        /// </summary>
+        [Msg(129, 36)]
+        private void OnDailyTaskAward(Session s, Reader r)
+        {
+            int id = r.U8();
+            if (s.actor == null) return;
+            bool ok = id >= 1 && id <= Actor.DailyTaskCount && s.actor.taskDone[id - 1] != 0 && s.actor.taskAward[id - 1] == 0;
+            if (ok) s.actor.taskAward[id - 1] = 1;
+            Send(s, 129, 37, Bytes(new Writer().U8(ok ? 0 : 1).U8(id), s.actor.taskAward));
+        }
+    }
+}

@@ -1,0 +1,156 @@
+extern alias server;
+using System;
+using System.IO;
+using System.Threading;
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The main city's social screens, started as the Launcher starts the game, against the game
+    /// server's stand-in: chat, mail, friends, tips, daily tasks.
+    /// </summary>
+    [Collection("Engine")]
+    public class Screens4Tests : IDisposable
+    {
+        private readonly server::GameServer.Server mServer = new server::GameServer.Server(0);
+        private readonly string mData = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+
+        public Screens4Tests()
+        {
+            mServer.Start();
+            Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), mData);
+            Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+        }
+
+        public void Dispose()
+        {
+            CoreEntry.netMgr.disconnect();
+            EngineLoop.Quit();
+            mServer.Stop();
+            Directory.Delete(mData, true);
+        }
+
+        private static void Until(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(5);
+            while (!done() && DateTime.Now < end)
+            {
+                Launcher.Program.RunFrames(1);
+                Thread.Sleep(5);
+            }
+            Assert.True(done());
+        }
+
+        private static void Frames(int n)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                Launcher.Program.RunFrames(1);
+                Thread.Sleep(5);
+            }
+        }
+
+        /// <summary>Logs in as the account and enters the main city with its role, made under that name the first time.</summary>
+        private void Enter(string name)
+        {
+            // The login screen's own path is the login tests' part: its panel goes, and the role logs in through NetLogicLogin.
+            GameObject loginPanel = Launcher.Commands.Find("UIRoot/LoginPanel");
+            if (loginPanel != null)
+            {
+                UnityEngine.Object.Destroy(loginPanel);
+                Frames(1);
+            }
+            bool askedForRole = false;
+            EventMgr.EventFunction onCreate = (ge, p) => askedForRole = true;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_CREATEACTOR, onCreate);
+            MainRole.Instance.name = string.Empty;
+            NetLogicLogin.Instance.host = "127.0.0.1";
+            NetLogicLogin.Instance.port = mServer.Port;
+            NetLogicLogin.Instance.username = name;
+            NetLogicLogin.Instance.password = NetCommon.GetMd5Hash("secret");
+            NetLogicLogin.Instance.connectLogin();
+            Until(() => askedForRole || MainRole.Instance.name == name);
+            if (MainRole.Instance.name != name)
+            {
+                NetLogicActor.Instance.sendCreateActor(1, name, 1);
+            }
+            Until(() => MainRole.Instance.name == name && MainRole.Instance.mapid == 1);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_CREATEACTOR, onCreate);
+            Frames(5);
+        }
+
+        private static string Label(string path)
+        {
+            GameObject go = Launcher.Commands.Find(path);
+            Assert.NotNull(go);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static void Click(string path)
+        {
+            Assert.StartsWith("ok", Launcher.Commands.Click(path));
+        }
+
+        private static void Type(string path, string text)
+        {
+            Assert.StartsWith("ok", Launcher.Commands.TypeText(path + " " + text));
+        }
+
+        private static int Children(string path)
+        {
+            return Launcher.Commands.Find(path).transform.childCount;
+        }
+
+        [Fact]
+        public void ATipShowsItsTextAndHidesAfterItsTween()
+        {
+            Tips.SetTipsText("5级开放!", "OnBtnTask");
+            Assert.Equal("5级开放!", Label("UIRoot/Tips/Content"));
+            Frames(60);
+            Assert.Null(Launcher.Commands.Find("UIRoot/Tips"));
+        }
+
+        [Fact]
+        public void AChatLineIsSentAndShownAndAnEmptyOneIsRefused()
+        {
+            Enter("赵云");
+            MsgData_sSendChatEx heard = null;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_CHAT, (ge, p) => heard = new MsgData_sSendChatEx((MsgData_sSendChat)p.msgParameter));
+            MainPanelMgr.Instance.ShowDialog("ChatPanel");
+            Frames(2);
+            const string table = "UIRoot/ChatPanel/MainPanel/TextPanel/ScrollView/Table";
+
+            Click("UIRoot/ChatPanel/MainPanel/SendButton");
+            Frames(10);
+            Assert.Equal(0, Children(table));
+            Assert.Null(heard);
+
+            Type("UIRoot/ChatPanel/MainPanel/ChatInput", "大家好");
+            Click("UIRoot/ChatPanel/MainPanel/SendButton");
+            Assert.Equal(1, Children(table));
+            Assert.Equal(string.Empty, Launcher.Commands.Find("UIRoot/ChatPanel/MainPanel/ChatInput").GetComponent<UIInput>().value);
+            Until(() => heard != null);
+            Assert.Equal("赵云", heard.aname);
+            Assert.Equal("大家好", heard.msg);
+        }
+
+        [Fact]
+        public void TheWelcomeMailIsListedAndReadWhenItsRowIsClicked()
+        {
+            Enter("孙权");
+            MainPanelMgr.Instance.ShowDialog("MailPanel");
+            const string list = "UIRoot/MailPanel/SmallBG/SystemList/Grid";
+            Until(() => Launcher.Commands.Find(list + "/MailItem") != null);
+            Assert.Equal("欢迎来到三国", Label(list + "/MailItem/Title"));
+            Assert.True(Launcher.Commands.Find(list + "/MailItem/New").activeSelf);
+
+            Click(list + "/MailItem");
+            Until(() => Label("UIRoot/MailPanel/SmallBG/MailItem/Context") != string.Empty);
+            Assert.Equal("孙权，欢迎你来到三国的世界！", Label("UIRoot/MailPanel/SmallBG/MailItem/Context"));
+            Assert.Null(Launcher.Commands.Find(list + "/MailItem/New"));
+        }
+    }
+}
