@@ -253,7 +253,7 @@ namespace GameServer
             if (a == null) return;
             Writer w = new Writer().I32(a.id).U8(a.level).U8(0).U8(a.job).U8(a.sex).U8(1).U32(0).U32(0);
             for (int i = 0; i < 7; i++) w.U32(0);
-            w.Str(a.name).Str(string.Empty).U8(0).U8(0).U8(0).U8(0).U8(0).U32(0).U16(0).U32(0).U16(0).U8(0);
+            w.Str(a.name).Str(string.Empty).U8(0).U8(0).U8(0).U8(0).U8(0).U32(0).U16(0).U32(0).U16(0).U8(0).U8(0);
             Send(s, 26, 7, w);
         }
 

@@ -152,5 +152,43 @@ namespace Game.Tests
             Assert.Equal("孙权，欢迎你来到三国的世界！", Label("UIRoot/MailPanel/SmallBG/MailItem/Context"));
             Assert.Null(Launcher.Commands.Find(list + "/MailItem/New"));
         }
+
+        [Fact]
+        public void AFriendRequestIsSentByNameAndAgreedFromTheRequestsTab()
+        {
+            Enter("关羽");
+            Enter("刘备");
+            string asker = MainRole.Instance.actorid.ToString();
+            const string ui = "UIRoot/FriendUI/SmallBG";
+            MainPanelMgr.Instance.ShowDialog("FriendUI");
+            Frames(10);
+            Click(ui + "/Tabs/1");
+            Click(ui + "/Recommend/AddBtn");
+            Frames(10);
+            Type("UIRoot/AddFriendUI/SmallBG/NameInput", "曹操");
+            Click("UIRoot/AddFriendUI/SmallBG/AddBtn");
+            Until(() => Launcher.Commands.Find("UIRoot/Tips/Content") != null && Label("UIRoot/Tips/Content") == "此玩家不存在");
+            Frames(10);
+            Assert.Null(Launcher.Commands.Find("UIRoot/AddFriendUI"));
+            Click(ui + "/Recommend/AddBtn");
+            Frames(10);
+            Type("UIRoot/AddFriendUI/SmallBG/NameInput", "关羽");
+            Click("UIRoot/AddFriendUI/SmallBG/AddBtn");
+            Frames(10);
+            MainPanelMgr.Instance.HideDialog("FriendUI");
+
+            Enter("关羽");
+            MainPanelMgr.Instance.ShowDialog("FriendUI");
+            Frames(10);
+            Click(ui + "/Tabs/2");
+            string row = ui + "/Requests/Grid/" + asker;
+            Until(() => Launcher.Commands.Find(row + "/" + asker) != null);
+            Assert.Equal("刘备", Label(row + "/Name"));
+            Click(row + "/" + asker);
+            Until(() => Launcher.Commands.Find(row) == null);
+            Click(ui + "/Tabs/0");
+            Until(() => Launcher.Commands.Find(ui + "/Friends/Grid/" + asker) != null);
+            Assert.Equal("刘备", Label(ui + "/Friends/Grid/" + asker + "/Name"));
+        }
     }
 }
