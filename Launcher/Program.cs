@@ -56,11 +56,21 @@ namespace Launcher
             return 0;
         }
 
+        /// <summary>
+        /// Runs the frames at the engine's pace, one each 1/30 s of real time, as a device shows
+        /// them: what other threads do meanwhile (the network) takes the time it takes in the game.
+        /// </summary>
         public static void RunFrames(int count)
         {
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
             for (int i = 0; i < count; i++)
             {
                 EngineLoop.RunFrame();
+                int wait = (int)((i + 1) * EngineLoop.FrameTime * 1000 - clock.ElapsedMilliseconds);
+                if (wait > 0)
+                {
+                    System.Threading.Thread.Sleep(wait);
+                }
             }
         }
     }
@@ -95,6 +105,7 @@ namespace Launcher
 
         /// <summary>
         /// The active object at the path: the root's name first, then each child's, split by '/'.
+        /// Name[n] is the n-th (from 0) of the active siblings that share the name, as screen prints it.
         /// </summary>
         public static GameObject Find(string path)
         {
@@ -108,11 +119,18 @@ namespace Launcher
                 Transform t = rootObj.transform;
                 for (int i = 1; i < names.Length && t != null; i++)
                 {
+                    string name = names[i];
+                    int skip = 0;
+                    int bracket = name.LastIndexOf('[');
+                    if (bracket > 0 && name.EndsWith("]") && int.TryParse(name.Substring(bracket + 1, name.Length - bracket - 2), out skip))
+                    {
+                        name = name.Substring(0, bracket);
+                    }
                     Transform next = null;
                     for (int c = 0; c < t.childCount; c++)
                     {
                         Transform child = t.GetChild(c);
-                        if (child.name == names[i] && child.gameObject.activeInHierarchy)
+                        if (child.name == name && child.gameObject.activeInHierarchy && skip-- == 0)
                         {
                             next = child;
                             break;
@@ -200,12 +218,16 @@ namespace Launcher
                 sb.Append("  input=\"").Append(GetMember(input, "value")).Append('"');
             }
             sb.Append('\n');
+            System.Collections.Generic.Dictionary<string, int> seen = new System.Collections.Generic.Dictionary<string, int>();
             for (int i = 0; i < t.childCount; i++)
             {
                 Transform child = t.GetChild(i);
                 if (child.gameObject.activeInHierarchy)
                 {
-                    Print(sb, child, path + "/" + child.name, depth + 1);
+                    int n;
+                    seen.TryGetValue(child.name, out n);
+                    seen[child.name] = n + 1;
+                    Print(sb, child, path + "/" + child.name + (n > 0 ? "[" + n + "]" : string.Empty), depth + 1);
                 }
             }
         }

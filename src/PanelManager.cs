@@ -92,8 +92,10 @@ public class PanelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Destroys every loaded screen and forgets the registrations, the current panel and the
-    /// history.
+    /// Forgets the registrations, the current panel and the history. The loaded screens are hidden
+    /// and left to the scene now loaded, which takes them when it unloads: a screen that waits on an
+    /// event past its scene still hears it (the login screen's GE_LOGINGAME, sent while the role
+    /// screen shows).
     /// </summary>
     public void Release()
     {
@@ -101,7 +103,8 @@ public class PanelManager : MonoBehaviour
         {
             if (panel != null)
             {
-                UnityEngine.Object.Destroy(panel.gameObject);
+                panel.gameObject.SetActive(false);
+                panel.transform.parent = null;
             }
         }
         m_panels.Clear();
@@ -173,7 +176,11 @@ public class PanelManager : MonoBehaviour
             LogMgr.UnityError("PanelManager: can not load panel " + name + " from " + path);
             return null;
         }
+        // The copy wakes once it knows its name and manager: screens reach the manager in Awake.
+        bool active = prefab.activeSelf;
+        prefab.SetActive(false);
         GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
+        prefab.SetActive(active);
         go.name = prefab.name;
         go.transform.parent = m_uiRoot.transform;
         go.transform.localPosition = Vector3.zero;
@@ -187,6 +194,7 @@ public class PanelManager : MonoBehaviour
         }
         panel.PanelName = name;
         panel.PanelMgr = this;
+        go.SetActive(active);
         m_panels[name] = panel;
         panel.Init();
         created = true;

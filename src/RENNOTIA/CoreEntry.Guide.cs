@@ -13,6 +13,8 @@ namespace RENNOTIA
             {
                 GuideMgr = AddOnce<GuidMgr>(go);
             }
+            // The story triggers listen from the start: the login's story comes before the role screens.
+            StoryDlg.StoryTiggerMgr storyTriggers = StoryDlg.StoryTiggerMgr.Instance;
         }
     }
 }

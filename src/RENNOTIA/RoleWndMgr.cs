@@ -296,6 +296,7 @@ namespace RENNOTIA
         //点击随机按钮
         public void OnRandomBtn()
         {
+            NetLogicActor.Instance.sendRandomName((sbyte)mSelRoleFromId);
         }
 
         //点击创建角色按钮

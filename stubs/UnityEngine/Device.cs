@@ -26,17 +26,24 @@ namespace UnityEngine
         public static bool hideInput { get; set; }
     }
 
-    /// <summary>The Android bridge: there is no Java side here; calls return default values.</summary>
+    /// <summary>The Android bridge: there is no Java side here; calls do nothing and return default values, a Java object being one more bridge object.</summary>
     public class AndroidJavaObject : IDisposable
     {
         public AndroidJavaObject(string className, params object[] args) { ClassName = className; }
         internal string ClassName { get; }
         public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
+        public T Call<T>(string methodName, params object[] args) { return Result<T>(methodName); }
         public void CallStatic(string methodName, params object[] args) { }
-        public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-        public T Get<T>(string fieldName) { return default(T); }
-        public T GetStatic<T>(string fieldName) { return default(T); }
+        public T CallStatic<T>(string methodName, params object[] args) { return Result<T>(methodName); }
+        public T Get<T>(string fieldName) { return Result<T>(fieldName); }
+        public T GetStatic<T>(string fieldName) { return Result<T>(fieldName); }
+        // A Java object asked for is one more of these, which takes the calls and does nothing; other values are their defaults.
+        static T Result<T>(string name)
+        {
+            if (typeof(T) == typeof(AndroidJavaClass)) return (T)(object)new AndroidJavaClass(name);
+            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(name);
+            return default(T);
+        }
         public void Dispose() { }
     }
     public class AndroidJavaClass : AndroidJavaObject

@@ -300,7 +300,13 @@ namespace UnityEngine
             UnloadScene();
             Application.SetLoadedLevel(name);
             if (s_SceneOp != null) { s_SceneOp.isDone = true; s_SceneOp = null; }
+            if (!s_SceneNames.Contains(name)) s_SceneNames.Add(name);
+            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+                if (mb.isActiveAndEnabled) Messages.Send(mb, "OnLevelWasLoaded", s_SceneNames.IndexOf(name));
         }
+
+        /// <summary>The scenes by the order they were first loaded: their index is the level that OnLevelWasLoaded gets.</summary>
+        static readonly List<string> s_SceneNames = new List<string>();
 
         /// <summary>Unloads the scene: destroys every root object not kept by DontDestroyOnLoad.</summary>
         static void UnloadScene()
