@@ -38,5 +38,32 @@ namespace Game.Tests
             Assert.Equal(1, MainRole.Instance.sex);
             srv.Stop();
         }
+
+        /// <summary>
+        /// The role screen, from the start as the Launcher runs it, refuses an empty name as its
+        /// code does: the illegal-name tip shows and the create button stays on (no request).
+        /// </summary>
+        [Fact]
+        public void TheRoleScreenRefusesAnEmptyName()
+        {
+            string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GameTests-" + System.Guid.NewGuid().ToString("N"));
+            try
+            {
+                Launcher.Boot.Start(System.IO.Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), data);
+                Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+                MainPanelMgr.Instance.ShowPanel("RolePanel");
+                const string bottom = "UIRoot/RolePanel/CreateRole/backgroundbottom/";
+                Assert.StartsWith("ok", Launcher.Commands.Run("type " + bottom + "randomname"));
+                Assert.StartsWith("ok", Launcher.Commands.Run("click " + bottom + "EnterMainBtn"));
+
+                Assert.Equal("输入非法字符", Launcher.Commands.Find("UIRoot/Tips/Content").GetComponent<UILabel>().text);
+                Assert.True(Launcher.Commands.Find(bottom + "EnterMainBtn").GetComponent<BoxCollider>().enabled);
+            }
+            finally
+            {
+                EngineLoop.Quit();
+                System.IO.Directory.Delete(data, true);
+            }
+        }
     }
 }
