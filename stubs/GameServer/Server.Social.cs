@@ -33,6 +33,8 @@ namespace GameServer
         /// <summary>Context rows of the welcome mail (Resources/Config/Context.txt).</summary>
         private const string WelcomeSender = "9001", WelcomeTitle = "9002", WelcomeBody = "9003", PlainText = "9004";
         private const int MailPageSize = 10;
+        /// <summary>Daily tasks (Resources/Config/DailyTask.txt): 1 log in, 2 chat once.</summary>
+        private const int ChatTask = 2;
         private readonly List<Session> mInGame = new List<Session>();
         private int mNextMailId = 1;
 
@@ -87,7 +89,8 @@ namespace GameServer
 
         /// <summary>
         /// cSendChat (9,1): cid, voice key, voice count, text. sSendChat (9,1) goes to every role
-        /// online, the sender too; an empty line is not passed on.
+        /// online, the sender too; an empty line is not passed on. The first line does the chat task:
+        /// sEveryDayActivityUpdate (129,38): done flags, the task, its count.
         /// </summary>
         [Msg(9, 1)]
         private void OnChat(Session s, Reader r)
@@ -97,6 +100,11 @@ namespace GameServer
             int msgnum = r.I8();
             string text = r.Str();
             if (s.actor == null || text.Length == 0) return;
+            if (s.actor.taskDone[ChatTask - 1] == 0)
+            {
+                s.actor.taskDone[ChatTask - 1] = 1;
+                Send(s, 129, 38, Bytes(new Writer(), s.actor.taskDone).U8(ChatTask).U8(1));
+            }
             foreach (Session o in mInGame.ToArray())
             {
                 try

@@ -190,5 +190,37 @@ namespace Game.Tests
             Until(() => Launcher.Commands.Find(ui + "/Friends/Grid/" + asker) != null);
             Assert.Equal("刘备", Label(ui + "/Friends/Grid/" + asker + "/Name"));
         }
+
+        [Fact]
+        public void ADoneTaskAwardIsClaimedOnceAndAnUndoneTaskGoesToItsScreen()
+        {
+            Enter("周瑜");
+            int claims = 0;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_DAILYTASK_GETAWARD, (ge, p) => claims++);
+            MainPanelMgr.Instance.ShowPanel("DailyTaskPanel");
+            Frames(5);
+            const string list = "UIRoot/DailyTaskPanel/DailyList/Grid/";
+            // The done task (log in) comes first and offers its award; the chat task is not done.
+            Assert.Equal("登录游戏", Label(list + "DailyTaskItem/Name"));
+            Assert.Equal("领取", Label(list + "DailyTaskItem/ActionBtn/Label"));
+            Assert.Equal("前往", Label(list + "DailyTaskItem[1]/ActionBtn/Label"));
+
+            Click(list + "DailyTaskItem/ActionBtn");
+            Until(() => claims == 1);
+            Frames(5);
+            Assert.True(DailyTaskMgr.Instance.GetAward(1));
+            Assert.Equal("恭喜主公,获得任务完成奖励", Label("UIRoot/GetItemTips/SmallBG/Text"));
+            // Claimed rows go last and lose their button.
+            Assert.Equal("登录游戏", Label(list + "DailyTaskItem[1]/Name"));
+            Assert.Null(Launcher.Commands.Find(list + "DailyTaskItem[1]/ActionBtn"));
+            Assert.False(DailyTaskMgr.Instance.GetAward(2));
+
+            NetLogicGame.Instance.sendDailyTaskGetAward(1);
+            Until(() => claims == 2);
+            Click(list + "DailyTaskItem/ActionBtn");
+            Frames(5);
+            Assert.Equal(2, claims);
+            Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
+        }
     }
 }
