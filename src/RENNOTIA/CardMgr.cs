@@ -217,6 +217,7 @@ namespace RENNOTIA
                 if (mInstance == null)
                 {
                     mInstance = new CardMgr();
+                    mInstance.RegisterNetMsg();
                 }
                 return mInstance;
             }
