@@ -5,14 +5,21 @@ namespace RENNOTIA
     public partial class CoreEntry
     {
         private static bool sSocialRegistered;
+        private static GuidMgr sGuideRegistered;
 
         /// <summary>
-        /// Once: the game's message listeners that the screens of the main city read, chat (in
-        /// NetMsgClientWarpper), friends, daily tasks, achievements, guild, the treasure
-        /// activity, and the guide.
+        /// The game's message listeners that the screens of the main city read: the guide's, once
+        /// for each guide manager; chat (in NetMsgClientWarpper), friends, daily tasks,
+        /// achievements, guild and the treasure activity, once, as their managers live as long as
+        /// the program.
         /// </summary>
         static partial void InitSocial(GameObject go)
         {
+            if (sGuideRegistered != GuideMgr)
+            {
+                sGuideRegistered = GuideMgr;
+                GuideMgr.RegisterNetMsg();
+            }
             if (sSocialRegistered)
             {
                 return;
@@ -24,7 +31,6 @@ namespace RENNOTIA
             AchieveMgr.Instance.RegisterNetMsg();
             GuildDataMgr.Instance.RegisterNetMsg();
             BaowuOperatingActivityMgr.Instance.RegisterNetMsg();
-            GuideMgr.RegisterNetMsg();
         }
     }
 }

@@ -26,6 +26,8 @@ namespace GameServer
         public byte[] taskDone = new byte[DailyTaskCount];
         public byte[] taskAward = new byte[DailyTaskCount];
         public const int DailyTaskCount = 2;
+        /// <summary>The guide steps this role has finished.</summary>
+        public List<int> guides = new List<int>();
     }
 
     public partial class Server
@@ -298,6 +300,24 @@ namespace GameServer
             bool ok = id >= 1 && id <= Actor.DailyTaskCount && s.actor.taskDone[id - 1] != 0 && s.actor.taskAward[id - 1] == 0;
             if (ok) s.actor.taskAward[id - 1] = 1;
             Send(s, 129, 37, Bytes(new Writer().U8(ok ? 0 : 1).U8(id), s.actor.taskAward));
+        }
+
+        /// <summary>cGetGuideRecordList (46,1); sGuideDataAck (46,1): the guide steps finished.</summary>
+        [Msg(46, 1)]
+        private void OnGuideList(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer().U8(s.actor.guides.Count);
+            foreach (int id in s.actor.guides) w.U16(id);
+            Send(s, 46, 1, w);
+        }
+
+        /// <summary>cFinishGuide (46,2): a guide step finished; nothing is answered.</summary>
+        [Msg(46, 2)]
+        private void OnFinishGuide(Session s, Reader r)
+        {
+            int id = r.U16();
+            if (s.actor != null && !s.actor.guides.Contains(id)) s.actor.guides.Add(id);
         }
     }
 }

@@ -222,5 +222,32 @@ namespace Game.Tests
             Assert.Equal(2, claims);
             Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
         }
+
+        [Fact]
+        public void AGuideStepAdvancesWhenItsControlIsClickedAndAFinishedGuideIsNotShownAgain()
+        {
+            Enter("诸葛亮");
+            // The level's guide, as reaching the level starts it; it waits for its screen.
+            GuidMgr.Instance.TriggerGuid(1);
+            MainPanelMgr.Instance.ShowPanel("DailyTaskPanel");
+            const string guide = "UIRoot/GuidPanel";
+            Until(() => Launcher.Commands.Find(guide + "/transformRoot/DailyTab(Clone)") != null);
+            Assert.Equal("主公，这里是每日任务", Label(guide + "/storyRoot/Text"));
+
+            Click(guide + "/transformRoot/DailyTab(Clone)");
+            Until(() => Launcher.Commands.Find(guide + "/transformRoot/Progress(Clone)") != null);
+            Assert.Equal("完成任务提升活跃度，可开宝箱", Label(guide + "/storyRoot/Text"));
+            Assert.Null(Launcher.Commands.Find(guide + "/transformRoot/DailyTab(Clone)"));
+
+            Click(guide + "/transformRoot/Progress(Clone)");
+            Frames(10);
+            Assert.Null(Launcher.Commands.Find(guide));
+            Assert.Null(GuidMgr.Instance.CurrState.mStep);
+
+            // Both steps are on the server now: entering again, the guide does not start.
+            Enter("诸葛亮");
+            GuidMgr.Instance.TriggerGuid(1);
+            Assert.Null(GuidMgr.Instance.CurrState.mStep);
+        }
     }
 }
