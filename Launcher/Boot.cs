@@ -7,7 +7,7 @@ namespace Launcher
 {
     /// <summary>
     /// Starts the game as Unity would: points the engine at the repository's Resources folder and a
-    /// data folder, then puts up what the first scene holds: the objects of its view (FirstSceneView),
+    /// data folder, then puts up what the first scene holds: the objects of its view (FirstScene),
     /// the boot object with CoreEntry, and the scene's "logic" object (its music source and LoginMgr).
     /// The game's own code does the rest.
     /// Types of the game are looked up by name, so a part of it that is not built yet is skipped.
@@ -16,8 +16,8 @@ namespace Launcher
     {
         public const string CoreEntryType = "RENNOTIA.CoreEntry";
         public const string LoginMgrType = "RENNOTIA.LoginMgr";
-        /// <summary>The view of the first scene's other objects: each child of its root is one of the scene's root objects.</summary>
-        public const string FirstSceneView = "Scenes/LoginUI";
+        /// <summary>The first scene: the objects of its view (Resources/Scenes/LoginUI) come up with those below.</summary>
+        public const string FirstScene = "LoginUI";
 
         /// <summary>
         /// The repository's top folder: the first folder holding Game.sln above the working folder,
@@ -51,12 +51,7 @@ namespace Launcher
                 Console.Error.WriteLine("launcher: " + CoreEntryType + " is not in the build");
                 return null;
             }
-            GameObject scene = Resources.Load(FirstSceneView) as GameObject;
-            for (int i = 0; scene != null && i < scene.transform.childCount; i++)
-            {
-                GameObject template = scene.transform.GetChild(i).gameObject;
-                UnityEngine.Object.Instantiate(template).name = template.name;
-            }
+            EngineLoop.PutUpScene(FirstScene);
             GameObject boot = new GameObject("CoreEntry");
             boot.AddComponent(coreEntry);
 

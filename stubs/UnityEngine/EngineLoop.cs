@@ -298,15 +298,30 @@ namespace UnityEngine
             if (s_NextScene == null) return;
             string name = s_NextScene; s_NextScene = null;
             UnloadScene();
-            Application.SetLoadedLevel(name);
+            PutUpScene(name);
             if (s_SceneOp != null) { s_SceneOp.isDone = true; s_SceneOp = null; }
-            if (!s_SceneNames.Contains(name)) s_SceneNames.Add(name);
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (mb.isActiveAndEnabled) Messages.Send(mb, "OnLevelWasLoaded", s_SceneNames.IndexOf(name));
         }
 
         /// <summary>The scenes by the order they were first loaded: their index is the level that OnLevelWasLoaded gets.</summary>
         static readonly List<string> s_SceneNames = new List<string>();
+
+        /// <summary>
+        /// Makes the scene the loaded one and puts up its objects: those of the view Scenes/&lt;name&gt; under the
+        /// resources root, each child of the view's root one root object of the scene (a scene with no view has none).
+        /// </summary>
+        public static void PutUpScene(string name)
+        {
+            Application.SetLoadedLevel(name);
+            if (!s_SceneNames.Contains(name)) s_SceneNames.Add(name);
+            GameObject view = Resources.Load("Scenes/" + name) as GameObject;
+            for (int i = 0; view != null && i < view.transform.childCount; i++)
+            {
+                GameObject template = view.transform.GetChild(i).gameObject;
+                Object.Instantiate(template).name = template.name;
+            }
+        }
 
         /// <summary>Unloads the scene: destroys every root object not kept by DontDestroyOnLoad.</summary>
         static void UnloadScene()

@@ -62,7 +62,7 @@ namespace UnityEngine
         public static bool quitRequested { get; private set; }
 
         public static string loadedLevelName { get; private set; } = "";
-        /// <summary>Switches the scene at the end of the frame: every root object not kept by DontDestroyOnLoad is destroyed (scenes hold nothing else here), then the live scripts get OnLevelWasLoaded.</summary>
+        /// <summary>Switches the scene at the end of the frame: every root object not kept by DontDestroyOnLoad is destroyed, the objects of the scene's view come up (EngineLoop.PutUpScene), then the live scripts get OnLevelWasLoaded.</summary>
         public static void LoadLevel(string name) { EngineLoop.RequestScene(name); }
         public static AsyncOperation LoadLevelAsync(string name) { return EngineLoop.RequestScene(name); }
         internal static void SetLoadedLevel(string name) { loadedLevelName = name; }
