@@ -16,7 +16,7 @@ namespace Launcher
     {
         public const string CoreEntryType = "RENNOTIA.CoreEntry";
         public const string LoginMgrType = "RENNOTIA.LoginMgr";
-        /// <summary>The first scene: the objects of its view (Resources/Scenes/LoginUI) come up with those below.</summary>
+        /// <summary>The first scene: the objects of its view (Resources/Scenes/LoginUI, when there is one) come up with those below.</summary>
         public const string FirstScene = "LoginUI";
 
         /// <summary>

@@ -52,7 +52,8 @@ public class PanelManager : MonoBehaviour
 
     /// <summary>
     /// Finds the scene's UI roots and UI camera by name ("UIRoot", its "Camera" child, "UIRoot3D"),
-    /// making the ones that are missing; they are kept across scene loads.
+    /// making the ones that are missing. The screens' root and camera are kept across scene loads;
+    /// the 3D root is the scene's own, with the scene's stages under it (the role screen's).
     /// </summary>
     public virtual void Init()
     {
@@ -87,7 +88,6 @@ public class PanelManager : MonoBehaviour
             {
                 m_uiRoot3d = new GameObject("UIRoot3D");
             }
-            UnityEngine.Object.DontDestroyOnLoad(m_uiRoot3d);
         }
     }
 
