@@ -111,6 +111,18 @@ namespace Game.Tests
             Assert.Equal("5级开放!", Label("UIRoot/Tips/Content"));
             Frames(60);
             Assert.Null(Launcher.Commands.Find("UIRoot/Tips"));
+
+            bool confirmed = false;
+            ConfirmTips.SetTips("确定要离开吗？", go => confirmed = true);
+            Assert.Equal("确定要离开吗？", Label("UIRoot/ConfirmTips/SmallBG/Text"));
+            Click("UIRoot/ConfirmTips/SmallBG/OKBtn");
+            Assert.True(confirmed);
+
+            // A power change shows the new value and the gain in a copy of the tip's container.
+            Tips.SetTipsPowerChangeValue(100, 250);
+            Assert.Equal("+150", Label("UIRoot/TipsPower/Container(Clone)/GameObjectChangeValue/ChangeValue1"));
+            Assert.Equal("250", Label("UIRoot/TipsPower/Container(Clone)/GameObjectContent/Content"));
+            Assert.Null(Launcher.Commands.Find("UIRoot/TipsPower/Container(Clone)/GameObjectChangeValue/ChangeValue2"));
         }
 
         [Fact]
