@@ -16,8 +16,20 @@ namespace GameServer
         public string body;
     }
 
+    public class Guild
+    {
+        public int id;
+        public string name;
+        public string leader;
+        public int level = 1;
+        public uint createtime;
+        public List<int> members = new List<int>();
+    }
+
     public partial class Actor
     {
+        /// <summary>The guild this role is in; 0 none.</summary>
+        public int guildid;
         public List<Mail> mails = new List<Mail>();
         public List<int> friends = new List<int>();
         /// <summary>Roles that asked to be this role's friend and wait for its answer.</summary>
@@ -39,6 +51,9 @@ namespace GameServer
         private const int ChatTask = 2;
         private readonly List<Session> mInGame = new List<Session>();
         private int mNextMailId = 1;
+        private readonly List<Guild> mGuilds = new List<Guild>();
+        private int mNextGuildId = 100;
+        private const int GuildPageSize = 10;
 
         private IEnumerable<Actor> AllActors()
         {
@@ -318,6 +333,55 @@ namespace GameServer
         {
             int id = r.U16();
             if (s.actor != null && !s.actor.guides.Contains(id)) s.actor.guides.Add(id);
+        }
+
+        /// <summary>
+        /// cGetGuildList (10,2): page (from 1); sGuildList (10,3): page, total, this role's guild's
+        /// rank (0 none), the page's guilds by creation: id, rank, level, boom, members, name, leader,
+        /// creation time, power and level to join, power.
+        /// </summary>
+        [Msg(10, 2)]
+        private void OnGuildList(Session s, Reader r)
+        {
+            int page = Math.Max(1, r.U16());
+            int from = (page - 1) * GuildPageSize;
+            int count = Math.Max(0, Math.Min(GuildPageSize, mGuilds.Count - from));
+            int mine = s.actor != null ? mGuilds.FindIndex(g => g.id == s.actor.guildid) + 1 : 0;
+            Writer w = new Writer().U16(page).U16(mGuilds.Count).U32((uint)mine).U8(count);
+            for (int i = from; i < from + count; i++)
+            {
+                Guild g = mGuilds[i];
+                w.I32(g.id).U32((uint)(i + 1)).U8(g.level).U32(0).U16(g.members.Count).Str(g.name).Str(g.leader).U32(g.createtime).U32(0).U32(1).U32(0);
+            }
+            Send(s, 10, 3, w);
+        }
+
+        /// <summary>cGetGuildAppList (10,55); sReqGetGuildAppList (10,47): the guilds this role asked to join, none here.</summary>
+        [Msg(10, 55)]
+        private void OnGuildAppList(Session s, Reader r)
+        {
+            Send(s, 10, 47, new Writer().U8(0));
+        }
+
+        /// <summary>
+        /// cCreateGuild (10,1): join kind, name, check. sCreateGuild (10,1): 0 and the new guild's id,
+        /// the role its leader; 1 when the name is empty or taken or the role is in a guild.
+        /// </summary>
+        [Msg(10, 1)]
+        private void OnCreateGuild(Session s, Reader r)
+        {
+            r.U8();
+            string name = r.Str().Trim();
+            bool ok = s.actor != null && s.actor.guildid == 0 && name.Length > 0 && !mGuilds.Exists(g => g.name == name);
+            Guild guild = null;
+            if (ok)
+            {
+                guild = new Guild { id = mNextGuildId++, name = name, leader = s.actor.name, createtime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+                guild.members.Add(s.actor.id);
+                mGuilds.Add(guild);
+                s.actor.guildid = guild.id;
+            }
+            Send(s, 10, 1, new Writer().U8(ok ? 0 : 1).I32(ok ? guild.id : 0));
         }
     }
 }

@@ -261,5 +261,33 @@ namespace Game.Tests
             GuidMgr.Instance.TriggerGuid(1);
             Assert.Null(GuidMgr.Instance.CurrState.mStep);
         }
+
+        [Fact]
+        public void AGuildIsCreatedByNameListedForOthersAndItsNameTakenOnce()
+        {
+            Enter("刘禅");
+            const string ui = "UIRoot/CreateGuildPanel/ScaleContainer";
+            MainPanelMgr.Instance.ShowDialog("CreateGuildPanel");
+            Frames(10);
+            Click(ui + "/CreateBtn");
+            Click(ui + "/Create/OKBtn");
+            Assert.Equal("请输入军团名", Label("UIRoot/Tips/Content"));
+            Type(ui + "/Create/Name", "蜀汉");
+            Click(ui + "/Create/OKBtn");
+            Until(() => MainRole.Instance.guildid != 0);
+            Assert.Null(Launcher.Commands.Find("UIRoot/CreateGuildPanel"));
+
+            Enter("孟获");
+            Assert.Equal(0, MainRole.Instance.guildid);
+            MainPanelMgr.Instance.ShowDialog("CreateGuildPanel");
+            Until(() => Launcher.Commands.Find(ui + "/List/Grid/CreateGuildItem0") != null);
+            Assert.Equal("蜀汉", Label(ui + "/List/Grid/CreateGuildItem0/Name"));
+            Assert.Equal("人数:1/20    需求等级:1    需求战力:0", Label(ui + "/List/Grid/CreateGuildItem0/Desc"));
+            Click(ui + "/CreateBtn");
+            Type(ui + "/Create/Name", "蜀汉");
+            Click(ui + "/Create/OKBtn");
+            Until(() => Launcher.Commands.Find("UIRoot/Tips/Content") != null && Label("UIRoot/Tips/Content") == "名字被占用请重新输入");
+            Assert.Equal(0, MainRole.Instance.guildid);
+        }
     }
 }
