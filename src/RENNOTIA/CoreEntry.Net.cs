@@ -6,12 +6,19 @@ namespace RENNOTIA
     {
         /// <summary>The connection to the game server.</summary>
         public static NetMgr netMgr;
+        private static bool sItemMsgOn;
 
         static partial void InitNet(GameObject go)
         {
             if (netMgr == null)
             {
                 netMgr = AddOnce<NetMgr>(go);
+            }
+            if (!sItemMsgOn)
+            {
+                // The bag, card and equipment messages update their managers through it.
+                sItemMsgOn = true;
+                NetMsgClientWarpper.Instance.ResisterMsg();
             }
         }
     }

@@ -1,0 +1,209 @@
+// Stand-in for the game server: the role's items and money, and the bag, equipment and shop requests (selling, using, strengthening, buying).
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public class Item
+    {
+        public ulong guid;
+        public int itemid;
+        public int count;
+        public int strong;
+        public int level;
+    }
+
+    /// <summary>The server's own item rows: sale price, and what using one gives (tili per item; 0: not usable).</summary>
+    public class ItemRow
+    {
+        public int price;
+        public int tili;
+    }
+
+    public partial class Actor
+    {
+        public int money = 1000;
+        public int yuanbao = 50;
+        public int tili = 100;
+        public ulong nextItemGuid = 1;
+        public List<Item> items;
+        public Dictionary<int, int> storeBuys = new Dictionary<int, int>();
+    }
+
+    public partial class Server
+    {
+        private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5;
+
+        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501 bronze sword, 1101 a war book, 1401 a gem.</summary>
+        private static readonly Dictionary<int, ItemRow> ItemRows = new Dictionary<int, ItemRow>
+        {
+            { 301, new ItemRow { price = 10, tili = 10 } },
+            { 302, new ItemRow { price = 50 } },
+            { 501, new ItemRow { price = 200 } },
+            { 1101, new ItemRow { price = 300 } },
+            { 1401, new ItemRow { price = 100 } },
+        };
+
+        /// <summary>Store id: item id and price in yuanbao (the client's Store table names the same).</summary>
+        private static readonly Dictionary<int, int[]> StoreRows = new Dictionary<int, int[]>
+        {
+            { 1, new[] { 301, 20 } },
+            { 2, new[] { 1401, 80 } },
+        };
+
+        /// <summary>What a new role starts with: item id, count.</summary>
+        private static readonly int[][] StartItems = { new[] { 301, 3 }, new[] { 302, 5 }, new[] { 501, 1 }, new[] { 1101, 1 }, new[] { 1401, 2 } };
+
+        private static List<Item> ItemsOf(Actor a)
+        {
+            if (a.items == null)
+            {
+                a.items = new List<Item>();
+                foreach (int[] s in StartItems) a.items.Add(new Item { guid = a.nextItemGuid++, itemid = s[0], count = s[1], level = 1 });
+            }
+            return a.items;
+        }
+
+        private static ulong U64(Reader r)
+        {
+            uint lo = (uint)r.I32();
+            return lo | (ulong)(uint)r.I32() << 32;
+        }
+
+        private static Writer ItemInfo(Writer w, Item it)
+        {
+            // guid, itemid, strong, level, quality, dura, duraMax, count, flag, time, deportid, skillcount
+            return w.U64(it.guid).U16(it.itemid).U8(it.strong).U8(it.level).U8(0).U16(0).U32(0).U16(it.count).U8(0).U32(0).U8(0).U8(0);
+        }
+
+        private static void SendProps(Session s, params int[] idValue)
+        {
+            Writer w = new Writer().U8(idValue.Length / 2);
+            for (int i = 0; i < idValue.Length; i += 2) w.U16(idValue[i]).I32(idValue[i + 1]);
+            Send(s, 0, 7, w);
+        }
+
+        /// <summary>The role's money and yuanbao (sMainactorPropertyChange), once it has entered the game.</summary>
+        [AfterLogin]
+        private void SendMoney(Session s)
+        {
+            SendProps(s, PropMoney, s.actor.money, PropYuanbao, s.actor.yuanbao);
+        }
+
+        /// <summary>cQueryItems (8,3): the bag, sInitBagItem (8,4).</summary>
+        [Msg(8, 3)]
+        private void OnQueryItems(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            List<Item> items = ItemsOf(s.actor);
+            Writer w = new Writer().U16(items.Count);
+            foreach (Item it in items) ItemInfo(w, it);
+            Send(s, 8, 4, w);
+        }
+
+        /// <summary>Takes count of an item: sItemCountChange (8,3), or sDelItem (8,1) when none is left.</summary>
+        private void TakeItem(Session s, Item it, int count)
+        {
+            it.count -= count;
+            if (it.count > 0)
+            {
+                Send(s, 8, 3, new Writer().U64(it.guid).U16(it.count));
+                return;
+            }
+            s.actor.items.Remove(it);
+            Send(s, 8, 1, new Writer().U64(it.guid));
+        }
+
+        /// <summary>Adds count of an item: to its stack (sItemCountChange), else a new one (sAddItem 8,2).</summary>
+        private void GiveItem(Session s, int itemid, int count)
+        {
+            Item it = ItemsOf(s.actor).Find(x => x.itemid == itemid);
+            if (it != null)
+            {
+                it.count += count;
+                Send(s, 8, 3, new Writer().U64(it.guid).U16(it.count));
+                return;
+            }
+            it = new Item { guid = s.actor.nextItemGuid++, itemid = itemid, count = count, level = 1 };
+            s.actor.items.Add(it);
+            Send(s, 8, 2, ItemInfo(new Writer(), it));
+        }
+
+        private Item FindItem(Session s, ulong guid)
+        {
+            return s.actor != null ? ItemsOf(s.actor).Find(x => x.guid == guid) : null;
+        }
+
+        /// <summary>cSellItem (8,2): sSellItem (8,26) result, itemid, count, gold; refused (1) for more than the role has.</summary>
+        [Msg(8, 2)]
+        private void OnSellItem(Session s, Reader r)
+        {
+            Item it = FindItem(s, U64(r));
+            int count = r.I32();
+            if (it == null || count < 1 || count > it.count)
+            {
+                Send(s, 8, 26, new Writer().U8(1).I32(it != null ? it.itemid : 0).I32(count).I32(0));
+                return;
+            }
+            int gold = ItemRows[it.itemid].price * count;
+            s.actor.money += gold;
+            TakeItem(s, it, count);
+            SendProps(s, PropMoney, s.actor.money);
+            Send(s, 8, 26, new Writer().U8(0).I32(it.itemid).I32(count).I32(gold));
+        }
+
+        /// <summary>
+        /// cUseItem (8,8): sUseItemResult (8,10) id, result, awards; a stamina pill gives its tili. Refused (1)
+        /// for an item that can not be used or more than the role has.
+        /// </summary>
+        [Msg(8, 8)]
+        private void OnUseItem(Session s, Reader r)
+        {
+            Item it = FindItem(s, U64(r));
+            int count = r.I32();
+            if (it == null || count < 1 || count > it.count || ItemRows[it.itemid].tili == 0)
+            {
+                Send(s, 8, 10, new Writer().I32(it != null ? it.itemid : 0).U8(1).U8(0));
+                return;
+            }
+            TakeItem(s, it, count);
+            s.actor.tili += ItemRows[it.itemid].tili * count;
+            SendProps(s, PropTili, s.actor.tili);
+            Send(s, 8, 10, new Writer().I32(it.itemid).U8(0).U8(1).I32(it.itemid).I32(count));
+        }
+
+        /// <summary>cReqStoreList (12,3): sSendStoreItemList (12,1), today's buys of each store row.</summary>
+        [Msg(12, 3)]
+        private void OnStoreList(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer().U16(StoreRows.Count);
+            foreach (int id in StoreRows.Keys)
+            {
+                int n;
+                s.actor.storeBuys.TryGetValue(id, out n);
+                w.I32(id).U32((uint)n);
+            }
+            Send(s, 12, 1, w);
+        }
+
+        /// <summary>cBuyStoreItem (12,1) mid, count: sSendBuyStoreItem (12,2); refused (1) when the yuanbao fall short.</summary>
+        [Msg(12, 1)]
+        private void OnBuyStoreItem(Session s, Reader r)
+        {
+            int mid = r.I32(), count = r.I32();
+            int[] row;
+            bool ok = s.actor != null && StoreRows.TryGetValue(mid, out row) && count > 0 && s.actor.yuanbao >= row[1] * count;
+            if (ok)
+            {
+                row = StoreRows[mid];
+                s.actor.yuanbao -= row[1] * count;
+                int n;
+                s.actor.storeBuys.TryGetValue(mid, out n);
+                s.actor.storeBuys[mid] = n + count;
+                GiveItem(s, row[0], count);
+                SendProps(s, PropYuanbao, s.actor.yuanbao);
+            }
+            Send(s, 12, 2, new Writer().U8(ok ? 0 : 1).I32(mid).I32(count));
+        }
+    }
+}
