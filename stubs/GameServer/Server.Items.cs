@@ -27,6 +27,8 @@ namespace GameServer
         public ulong nextItemGuid = 1;
         public List<Item> items;
         public Dictionary<int, int> storeBuys = new Dictionary<int, int>();
+        public int normalFreeDraws;
+        public bool middleFreeUsed;
     }
 
     public partial class Server
@@ -41,6 +43,8 @@ namespace GameServer
             { 501, new ItemRow { price = 200 } },
             { 1101, new ItemRow { price = 300 } },
             { 1401, new ItemRow { price = 100 } },
+            { 191, new ItemRow { price = 10 } },
+            { 801, new ItemRow { price = 5 } },
         };
 
         /// <summary>Store id: item id and price in yuanbao (the client's Store table names the same).</summary>
@@ -204,6 +208,62 @@ namespace GameServer
                 SendProps(s, PropYuanbao, s.actor.yuanbao);
             }
             Send(s, 12, 2, new Writer().U8(ok ? 0 : 1).I32(mid).I32(count));
+        }
+        private const int ZhaoMuLing = 191, CardChip = 801, FreeNormalDraws = 5, MiddleDrawYuanbao = 300, HighDrawYuanbao = 2880;
+
+        /// <summary>sLotteryData (43,5): the role's free draws (used normal ones, whether the middle one is due: reset 0).</summary>
+        private void SendLotteryData(Session s)
+        {
+            Writer w = new Writer().U8(s.actor.normalFreeDraws).U32(0).U32(0).U8(0).U32(s.actor.middleFreeUsed ? 86400u : 0u).U32(0);
+            Send(s, 43, 5, w.U8(0).I32(0).I32(0).U32(0).U8(0));
+        }
+
+        /// <summary>cReqLotteryData (43,4).</summary>
+        [Msg(43, 4)]
+        private void OnLotteryData(Session s, Reader r)
+        {
+            if (s.actor != null) SendLotteryData(s);
+        }
+
+        /// <summary>
+        /// cReqLottery (43,1) type: a normal draw is free five times, then takes a recruit order; the middle one is
+        /// free once, then takes 300 yuanbao; the high one takes 2880. sLotteryResult (43,1) result, type and what
+        /// it gave (a card chip), refused (1) on a shortfall.
+        /// </summary>
+        [Msg(43, 1)]
+        private void OnLottery(Session s, Reader r)
+        {
+            int type = r.U8();
+            Actor a = s.actor;
+            bool ok = a != null;
+            if (ok && type == 0)
+            {
+                Item order = ItemsOf(a).Find(x => x.itemid == ZhaoMuLing);
+                if (a.normalFreeDraws < FreeNormalDraws) a.normalFreeDraws++;
+                else if (order != null) TakeItem(s, order, 1);
+                else ok = false;
+            }
+            else if (ok && type == 1 && a.middleFreeUsed)
+            {
+                ok = a.yuanbao >= MiddleDrawYuanbao;
+                if (ok) a.yuanbao -= MiddleDrawYuanbao;
+            }
+            else if (ok && type == 1) a.middleFreeUsed = true;
+            else if (ok && type == 2)
+            {
+                ok = a.yuanbao >= HighDrawYuanbao;
+                if (ok) a.yuanbao -= HighDrawYuanbao;
+            }
+            else ok = false;
+            if (!ok)
+            {
+                Send(s, 43, 1, new Writer().U8(1).U8(type).U8(0));
+                return;
+            }
+            GiveItem(s, CardChip, 1);
+            SendProps(s, PropYuanbao, a.yuanbao);
+            SendLotteryData(s);
+            Send(s, 43, 1, new Writer().U8(0).U8(type).U8(1).U16(CardChip).U16(1).U16(0));
         }
     }
 }

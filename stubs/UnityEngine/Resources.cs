@@ -13,7 +13,8 @@
 // Values: numbers; true/false; "quoted text" (\" and \\ escapes, \n newline); enum members by name; plain words as text;
 //   @<path> = the object at that path (full path from the root): a GameObject, its Transform, or the component of the field's
 //   type on it; @<path>:<Method> = for a field whose type is made from (MonoBehaviour, string), such as NGUI's EventDelegate
-//   (UIButton onClick=[@LoginPanel:OnLoginBtn]), one that calls that method of the object's script that has it; (x,y) Vector2, (x,y,z) Vector3, (x,y,z,w) Vector4/Quaternion; #rrggbb or #rrggbbaa Color;
+//   (UIButton onClick=[@LoginPanel:OnLoginBtn]), one that calls that method of the object's script that has it;
+//   @<path>:<Method>(@<argpath>) gives the method's one argument, the object at argpath (NGUI's EventDelegate.Parameter); (x,y) Vector2, (x,y,z) Vector3, (x,y,z,w) Vector4/Quaternion; #rrggbb or #rrggbbaa Color;
 //   [v1,v2,...] an array or List of such values.
 // Set fields that Unity serializes (public, or [SerializeField]): Instantiate copies those, as Unity does.
 // Resources.Load returns the root GameObject of the view as a template: it is not in the scene (no Awake/Update);
@@ -305,13 +306,23 @@ namespace UnityEngine
             {
                 int colon = value.IndexOf(':');
                 string method = value.Substring(colon + 1);
+                int paren = method.IndexOf('(');
+                string arg = paren > 0 ? method.Substring(paren + 1).TrimEnd(')') : null;
+                if (paren > 0) method = method.Substring(0, paren);
                 objects.TryGetValue(value.Substring(1, colon - 1).Trim('/'), out GameObject go);
                 MonoBehaviour target = null;
                 foreach (MonoBehaviour m in go != null ? go.GetComponents<MonoBehaviour>() : new MonoBehaviour[0])
                     for (Type t = m.GetType(); t != null && target == null; t = t.BaseType)
                         if (t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) != null) target = m;
                 if (target == null) Debug.LogWarning(where + ": no script with " + method + " at " + value);
-                return Activator.CreateInstance(type, target, method);
+                object del = Activator.CreateInstance(type, target, method);
+                if (arg != null && type.GetProperty("parameters")?.GetValue(del) is Array ps && ps.Length > 0)
+                {
+                    object p = Activator.CreateInstance(ps.GetType().GetElementType());
+                    p.GetType().GetField("obj")?.SetValue(p, Convert(arg, typeof(GameObject), objects, where));
+                    ps.SetValue(p, 0);
+                }
+                return del;
             }
             else if (value.StartsWith("@"))
             {

@@ -169,5 +169,46 @@ namespace Game.Tests
             Assert.Equal(50, MainRole.Instance.yuanbao);
             Assert.Equal(0, MainRole.Instance.viplevel);
         }
+        [Fact]
+        public void AMiddleDrawIsFreeOnceAndBringsACardChip()
+        {
+            Open("ChoukaPanel");
+            Click("UIRoot/ChoukaPanel/1Middle");
+            Until(() => Count(801) == 1);
+            Assert.Equal(50, MainRole.Instance.yuanbao);
+        }
+
+        [Fact]
+        public void AHighDrawThatTheYuanbaoDoNotCoverIsRefusedBeforeItIsSent()
+        {
+            Open("ChoukaPanel");
+            Click("UIRoot/ChoukaPanel/2High");
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/TipsChongZhi"));
+            Launcher.Program.RunFrames(20);
+            Assert.Equal(0, Count(801));
+        }
+
+        [Fact]
+        public void AStrongerModuleOpensTheScreenItsRowNames()
+        {
+            MainPanelMgr.Instance.ShowDialog("StrongPanel");
+            Launcher.Program.RunFrames(30);
+            StrongModuleItem module = Launcher.Commands.Find("UIRoot/StrongPanel").GetComponentInChildren<StrongModuleItem>();
+            ClickObject(module.m_GotoBtn);
+            Assert.Equal("MallUI", MainPanelMgr.Instance.CurPanelName);
+        }
+
+        [Fact]
+        public void TheAwardShowRunsItsOpenersCallbackAndClosesOnReturn()
+        {
+            AwardShowUI award = (AwardShowUI)MainPanelMgr.Instance.ShowDialog("AwardShowUI", true);
+            bool filled = false;
+            award.RegisterShowFinishCallback(go => filled = true);
+            Launcher.Program.RunFrames(30);
+            Assert.True(filled);
+            Click("UIRoot/AwardShowUI/SmallBG/BtnReturn");
+            Launcher.Program.RunFrames(30);
+            Assert.Null(MainPanelMgr.Instance.GetDialog("AwardShowUI"));
+        }
     }
 }
