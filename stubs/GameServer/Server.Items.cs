@@ -29,6 +29,8 @@ namespace GameServer
         public Dictionary<int, int> storeBuys = new Dictionary<int, int>();
         public int normalFreeDraws;
         public bool middleFreeUsed;
+        public int viplevel;
+        public uint vipBags;
     }
 
     public partial class Server
@@ -264,6 +266,35 @@ namespace GameServer
             SendProps(s, PropYuanbao, a.yuanbao);
             SendLotteryData(s);
             Send(s, 43, 1, new Writer().U8(0).U8(type).U8(1).U16(CardChip).U16(1).U16(0));
+        }
+        /// <summary>VIP level: its pack's price in yuanbao, item id and count (the client's VIP and Libao tables name the same).</summary>
+        private static readonly int[][] VipPacks = { new[] { 40, 301, 2 }, new[] { 80, 1401, 1 } };
+
+        /// <summary>cReqGetVipBagInfo (129,22): sVIPBagInfo, the levels whose pack was bought (one bit each).</summary>
+        [Msg(129, 22)]
+        private void OnVipBagInfo(Session s, Reader r)
+        {
+            if (s.actor != null) Send(s, 129, 22, new Writer().U32(s.actor.vipBags));
+        }
+
+        /// <summary>
+        /// cReqTakeVipLevelBag (129,23) level: sVIPBagResult; refused (1) above the role's VIP level, for a pack
+        /// already bought, or when the yuanbao fall short.
+        /// </summary>
+        [Msg(129, 23)]
+        private void OnTakeVipBag(Session s, Reader r)
+        {
+            int level = r.U8();
+            Actor a = s.actor;
+            bool ok = a != null && level < VipPacks.Length && level <= a.viplevel && (a.vipBags & (1u << level)) == 0 && a.yuanbao >= VipPacks[level][0];
+            if (ok)
+            {
+                a.yuanbao -= VipPacks[level][0];
+                a.vipBags |= 1u << level;
+                GiveItem(s, VipPacks[level][1], VipPacks[level][2]);
+                SendProps(s, PropYuanbao, a.yuanbao);
+            }
+            Send(s, 129, 23, new Writer().U8(ok ? 0 : 1));
         }
     }
 }

@@ -26,12 +26,19 @@ namespace UnityEngine
         public static bool hideInput { get; set; }
     }
 
-    /// <summary>The Android bridge: there is no Java side here; calls do nothing and return default values, a Java object being one more bridge object.</summary>
+    /// <summary>The Android bridge: there is no Java side here but the store's, which answers unpaid; other calls do nothing and return default values, a Java object being one more bridge object.</summary>
     public class AndroidJavaObject : IDisposable
     {
         public AndroidJavaObject(string className, params object[] args) { ClassName = className; }
         internal string ClassName { get; }
-        public void Call(string methodName, params object[] args) { }
+        public void Call(string methodName, params object[] args)
+        {
+            // The store SDK's Java side (doInit names the object that gets its answers): a payment answers
+            // unpaid, payCallback with resultCode 6 (cancelled).
+            if (methodName == "doInit" && args.Length > 0) s_SdkObject = args[0] as string;
+            else if (methodName == "doPay" && s_SdkObject != null) GameObject.Find(s_SdkObject)?.SendMessage("payCallback", "{\"resultCode\":6}");
+        }
+        static string s_SdkObject;
         public T Call<T>(string methodName, params object[] args) { return Result<T>(methodName); }
         public void CallStatic(string methodName, params object[] args) { }
         public T CallStatic<T>(string methodName, params object[] args) { return Result<T>(methodName); }

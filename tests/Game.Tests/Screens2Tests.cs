@@ -41,6 +41,8 @@ namespace Game.Tests
             Until(() => asked && NetLogicActor.Instance.m_actorRandomName.Length > 0);
             NetLogicActor.Instance.sendCreateActor(1, NetLogicActor.Instance.m_actorRandomName, 1);
             Until(() => BagMgr.Instance.GetItemByItemID(302) != null && MainRole.Instance.money == 1000);
+            // The rest of what the role's entry asked for (VIP packs, draws ...).
+            Launcher.Program.RunFrames(10);
         }
 
         public void Dispose()
@@ -161,6 +163,8 @@ namespace Game.Tests
         [Fact]
         public void ARechargePackageBuysNothingWhileTheStoreAnswersUnpaid()
         {
+            // The store SDK is attached as a third-party login would attach it.
+            DataAnalyser.instance.InitThirdParty(new GameObject("sdk"), true);
             MainPanelMgr.Instance.ShowDialog("RechargePanel");
             Launcher.Program.RunFrames(20);
             Assert.Contains("60元宝", Launcher.Commands.Screen());
@@ -168,6 +172,7 @@ namespace Game.Tests
             Launcher.Program.RunFrames(20);
             Assert.Equal(50, MainRole.Instance.yuanbao);
             Assert.Equal(0, MainRole.Instance.viplevel);
+            Assert.Contains("payCallback:{\"resultCode\":6}", sLog.ToString());
         }
         [Fact]
         public void AMiddleDrawIsFreeOnceAndBringsACardChip()
@@ -209,6 +214,27 @@ namespace Game.Tests
             Click("UIRoot/AwardShowUI/SmallBG/BtnReturn");
             Launcher.Program.RunFrames(30);
             Assert.Null(MainPanelMgr.Instance.GetDialog("AwardShowUI"));
+        }
+        [Fact]
+        public void TheVipPackOfTheRolesLevelIsBoughtWithYuanbao()
+        {
+            Open("vipPanel");
+            Click("UIRoot/vipPanel/Pack/BtnBuy");
+            Until(() => Count(301) == 5 && MainRole.Instance.yuanbao == 10);
+            Assert.True(RechargeMgr.Instance.ISVipBag(0));
+        }
+
+        [Fact]
+        public void AVipPackThatTheYuanbaoDoNotCoverIsRefused()
+        {
+            NetLogicGame.Instance.sendReqBuyStoreItem(1, 1);
+            Until(() => MainRole.Instance.yuanbao == 30 && Count(301) == 4);
+            Open("vipPanel");
+            Click("UIRoot/vipPanel/Pack/BtnBuy");
+            Launcher.Program.RunFrames(20);
+            Assert.Contains("元宝不足", Launcher.Commands.Screen());
+            Assert.Equal(4, Count(301));
+            Assert.False(RechargeMgr.Instance.ISVipBag(0));
         }
     }
 }
