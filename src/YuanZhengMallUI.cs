@@ -228,8 +228,8 @@ public class YuanZhengMallUI : PanelBase
             // Unlimited items are capped at 999 per purchase in the dialog.
             commonPurchase.m_MaxBuyNum = 999;
         }
-        commonPurchase.UpdateNumAndMoney();
         commonPurchase.m_GoodsId = storeId;
+        commonPurchase.UpdateNumAndMoney();
         commonPurchase.m_BuyCallback = OnBuyCallback;
     }
 

@@ -16,9 +16,10 @@ namespace RENNOTIA
             }
             if (!sItemMsgOn)
             {
-                // The bag, card and equipment messages update their managers through it.
+                // The bag, card, equipment and recharge-back messages update their managers through these.
                 sItemMsgOn = true;
                 NetMsgClientWarpper.Instance.ResisterMsg();
+                RechargeBackMgr.Instance.RegisterNetMsg();
             }
         }
     }

@@ -24,6 +24,7 @@ namespace GameServer
         public int money = 1000;
         public int yuanbao = 50;
         public int tili = 100;
+        public int xiyubi = 100;
         public ulong nextItemGuid = 1;
         public List<Item> items;
         public Dictionary<int, int> storeBuys = new Dictionary<int, int>();
@@ -31,11 +32,14 @@ namespace GameServer
         public bool middleFreeUsed;
         public int viplevel;
         public uint vipBags;
+        /// <summary>Yuanbao recharged on each of the six days that the recharge-back returns; none is paid here.</summary>
+        public int[] rechargedByDay = new int[6];
+        public bool rechargeBackTaken;
     }
 
     public partial class Server
     {
-        private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5;
+        private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8;
 
         /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501 bronze sword, 1101 a war book, 1401 a gem.</summary>
         private static readonly Dictionary<int, ItemRow> ItemRows = new Dictionary<int, ItemRow>
@@ -49,11 +53,15 @@ namespace GameServer
             { 801, new ItemRow { price = 5 } },
         };
 
-        /// <summary>Store id: item id and price in yuanbao (the client's Store table names the same).</summary>
+        /// <summary>
+        /// Store id: item id, price, and its money: yuanbao in the mall, xiyubi (the expedition's coin) in the
+        /// expedition shop (the client's Store table names the same).
+        /// </summary>
         private static readonly Dictionary<int, int[]> StoreRows = new Dictionary<int, int[]>
         {
-            { 1, new[] { 301, 20 } },
-            { 2, new[] { 1401, 80 } },
+            { 1, new[] { 301, 20, PropYuanbao } },
+            { 2, new[] { 1401, 80, PropYuanbao } },
+            { 3, new[] { 1401, 30, PropXiyubi } },
         };
 
         /// <summary>What a new role starts with: item id, count.</summary>
@@ -92,7 +100,7 @@ namespace GameServer
         [AfterLogin]
         private void SendMoney(Session s)
         {
-            SendProps(s, PropMoney, s.actor.money, PropYuanbao, s.actor.yuanbao);
+            SendProps(s, PropMoney, s.actor.money, PropYuanbao, s.actor.yuanbao, PropXiyubi, s.actor.xiyubi);
         }
 
         /// <summary>cQueryItems (8,3): the bag, sInitBagItem (8,4).</summary>
@@ -192,22 +200,24 @@ namespace GameServer
             Send(s, 12, 1, w);
         }
 
-        /// <summary>cBuyStoreItem (12,1) mid, count: sSendBuyStoreItem (12,2); refused (1) when the yuanbao fall short.</summary>
+        /// <summary>cBuyStoreItem (12,1) mid, count: sSendBuyStoreItem (12,2); refused (1) when the row's money falls short.</summary>
         [Msg(12, 1)]
         private void OnBuyStoreItem(Session s, Reader r)
         {
             int mid = r.I32(), count = r.I32();
             int[] row;
-            bool ok = s.actor != null && StoreRows.TryGetValue(mid, out row) && count > 0 && s.actor.yuanbao >= row[1] * count;
+            bool ok = s.actor != null && StoreRows.TryGetValue(mid, out row) && count > 0
+                && (row[2] == PropYuanbao ? s.actor.yuanbao : s.actor.xiyubi) >= row[1] * count;
             if (ok)
             {
                 row = StoreRows[mid];
-                s.actor.yuanbao -= row[1] * count;
+                if (row[2] == PropYuanbao) s.actor.yuanbao -= row[1] * count;
+                else s.actor.xiyubi -= row[1] * count;
                 int n;
                 s.actor.storeBuys.TryGetValue(mid, out n);
                 s.actor.storeBuys[mid] = n + count;
                 GiveItem(s, row[0], count);
-                SendProps(s, PropYuanbao, s.actor.yuanbao);
+                SendProps(s, row[2], row[2] == PropYuanbao ? s.actor.yuanbao : s.actor.xiyubi);
             }
             Send(s, 12, 2, new Writer().U8(ok ? 0 : 1).I32(mid).I32(count));
         }
@@ -295,6 +305,32 @@ namespace GameServer
                 SendProps(s, PropYuanbao, a.yuanbao);
             }
             Send(s, 129, 23, new Writer().U8(ok ? 0 : 1));
+        }
+        /// <summary>cReqYuanbaoReturnInfo (48,20): sYuanbaoReturnInfo, whether it was taken and the six days' recharges.</summary>
+        [Msg(48, 20)]
+        private void OnRechargeBackInfo(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer().U32(s.actor.rechargeBackTaken ? 1u : 0u);
+            foreach (int n in s.actor.rechargedByDay) w.U32((uint)n);
+            Send(s, 48, 20, w);
+        }
+
+        /// <summary>cGetYuanbaoReturnPrize (48,21): sYuanbaoReturnPrize result, yuanbao; refused (1) when taken or nothing was recharged.</summary>
+        [Msg(48, 21)]
+        private void OnRechargeBackPrize(Session s, Reader r)
+        {
+            Actor a = s.actor;
+            int sum = 0;
+            if (a != null) foreach (int n in a.rechargedByDay) sum += n;
+            bool ok = a != null && !a.rechargeBackTaken && sum > 0;
+            if (ok)
+            {
+                a.rechargeBackTaken = true;
+                a.yuanbao += sum;
+                SendProps(s, PropYuanbao, a.yuanbao);
+            }
+            Send(s, 48, 21, new Writer().U8(ok ? 0 : 1).U32((uint)(ok ? sum : 0)));
         }
     }
 }

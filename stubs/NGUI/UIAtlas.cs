@@ -14,7 +14,8 @@ public class UISpriteData
 
 public class UIAtlas : MonoBehaviour
 {
-    public Material spriteMaterial;
+    // Blank placeholder art: a material with no texture.
+    public Material spriteMaterial = new Material(Shader.Find("Unlit/Transparent Colored"));
     public UIAtlas replacement;
     public List<UISpriteData> spriteList = new List<UISpriteData>();
 

@@ -236,5 +236,34 @@ namespace Game.Tests
             Assert.Equal(4, Count(301));
             Assert.False(RechargeMgr.Instance.ISVipBag(0));
         }
+        [Fact]
+        public void TheExpeditionShopSellsForXiyubi()
+        {
+            Open("YuanZhengMallUI");
+            Click("UIRoot/YuanZhengMallUI/Scroll/Grid/3/BtnBuy");
+            Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
+            Until(() => Count(1401) == 3 && MainRole.Instance.xiyubi == 70);
+        }
+
+        [Fact]
+        public void TheExpeditionShopRefusesMoreThanTheXiyubiCover()
+        {
+            Open("YuanZhengMallUI");
+            Click("UIRoot/YuanZhengMallUI/Scroll/Grid/3/BtnBuy");
+            for (int i = 0; i < 3; i++) Click("UIRoot/CommonPurchaseTips/BG/BtnAdd");
+            Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
+            Launcher.Program.RunFrames(20);
+            Assert.Contains("西域币不足", Launcher.Commands.Screen());
+            Assert.Equal(100, MainRole.Instance.xiyubi);
+            Assert.Equal(2, Count(1401));
+        }
+        [Fact]
+        public void TheRechargeBackAsksForItsDaysAndClosesWhileNoRechargeBackActivityRuns()
+        {
+            MainPanelMgr.Instance.ShowDialog("RechargeBackPanel");
+            Launcher.Program.RunFrames(30);
+            Assert.Contains("活动已经结束", Launcher.Commands.Screen());
+            Assert.Null(MainPanelMgr.Instance.GetDialog("RechargeBackPanel"));
+        }
     }
 }
