@@ -1,0 +1,336 @@
+// Stand-in for the game server: the role's items and money, and the bag, equipment and shop requests (selling, using, strengthening, buying).
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public class Item
+    {
+        public ulong guid;
+        public int itemid;
+        public int count;
+        public int strong;
+        public int level;
+    }
+
+    /// <summary>The server's own item rows: sale price, and what using one gives (tili per item; 0: not usable).</summary>
+    public class ItemRow
+    {
+        public int price;
+        public int tili;
+    }
+
+    public partial class Actor
+    {
+        public int money = 1000;
+        public int yuanbao = 50;
+        public int tili = 100;
+        public int xiyubi = 100;
+        public ulong nextItemGuid = 1;
+        public List<Item> items;
+        public Dictionary<int, int> storeBuys = new Dictionary<int, int>();
+        public int normalFreeDraws;
+        public bool middleFreeUsed;
+        public int viplevel;
+        public uint vipBags;
+        /// <summary>Yuanbao recharged on each of the six days that the recharge-back returns; none is paid here.</summary>
+        public int[] rechargedByDay = new int[6];
+        public bool rechargeBackTaken;
+    }
+
+    public partial class Server
+    {
+        private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8;
+
+        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501 bronze sword, 1101 a war book, 1401 a gem.</summary>
+        private static readonly Dictionary<int, ItemRow> ItemRows = new Dictionary<int, ItemRow>
+        {
+            { 301, new ItemRow { price = 10, tili = 10 } },
+            { 302, new ItemRow { price = 50 } },
+            { 501, new ItemRow { price = 200 } },
+            { 1101, new ItemRow { price = 300 } },
+            { 1401, new ItemRow { price = 100 } },
+            { 191, new ItemRow { price = 10 } },
+            { 801, new ItemRow { price = 5 } },
+        };
+
+        /// <summary>
+        /// Store id: item id, price, and its money: yuanbao in the mall, xiyubi (the expedition's coin) in the
+        /// expedition shop (the client's Store table names the same).
+        /// </summary>
+        private static readonly Dictionary<int, int[]> StoreRows = new Dictionary<int, int[]>
+        {
+            { 1, new[] { 301, 20, PropYuanbao } },
+            { 2, new[] { 1401, 80, PropYuanbao } },
+            { 3, new[] { 1401, 30, PropXiyubi } },
+        };
+
+        /// <summary>What a new role starts with: item id, count.</summary>
+        private static readonly int[][] StartItems = { new[] { 301, 3 }, new[] { 302, 5 }, new[] { 501, 1 }, new[] { 1101, 1 }, new[] { 1401, 2 } };
+
+        private static List<Item> ItemsOf(Actor a)
+        {
+            if (a.items == null)
+            {
+                a.items = new List<Item>();
+                foreach (int[] s in StartItems) a.items.Add(new Item { guid = a.nextItemGuid++, itemid = s[0], count = s[1], level = 1 });
+            }
+            return a.items;
+        }
+
+        private static ulong U64(Reader r)
+        {
+            uint lo = (uint)r.I32();
+            return lo | (ulong)(uint)r.I32() << 32;
+        }
+
+        private static Writer ItemInfo(Writer w, Item it)
+        {
+            // guid, itemid, strong, level, quality, dura, duraMax, count, flag, time, deportid, skillcount
+            return w.U64(it.guid).U16(it.itemid).U8(it.strong).U8(it.level).U8(0).U16(0).U32(0).U16(it.count).U8(0).U32(0).U8(0).U8(0);
+        }
+
+        private static void SendProps(Session s, params int[] idValue)
+        {
+            Writer w = new Writer().U8(idValue.Length / 2);
+            for (int i = 0; i < idValue.Length; i += 2) w.U16(idValue[i]).I32(idValue[i + 1]);
+            Send(s, 0, 7, w);
+        }
+
+        /// <summary>The role's money and yuanbao (sMainactorPropertyChange), once it has entered the game.</summary>
+        [AfterLogin]
+        private void SendMoney(Session s)
+        {
+            SendProps(s, PropMoney, s.actor.money, PropYuanbao, s.actor.yuanbao, PropXiyubi, s.actor.xiyubi);
+        }
+
+        /// <summary>cQueryItems (8,3): the bag, sInitBagItem (8,4).</summary>
+        [Msg(8, 3)]
+        private void OnQueryItems(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            List<Item> items = ItemsOf(s.actor);
+            Writer w = new Writer().U16(items.Count);
+            foreach (Item it in items) ItemInfo(w, it);
+            Send(s, 8, 4, w);
+        }
+
+        /// <summary>Takes count of an item: sItemCountChange (8,3), or sDelItem (8,1) when none is left.</summary>
+        private void TakeItem(Session s, Item it, int count)
+        {
+            it.count -= count;
+            if (it.count > 0)
+            {
+                Send(s, 8, 3, new Writer().U64(it.guid).U16(it.count));
+                return;
+            }
+            s.actor.items.Remove(it);
+            Send(s, 8, 1, new Writer().U64(it.guid));
+        }
+
+        /// <summary>Adds count of an item: to its stack (sItemCountChange), else a new one (sAddItem 8,2).</summary>
+        private void GiveItem(Session s, int itemid, int count)
+        {
+            Item it = ItemsOf(s.actor).Find(x => x.itemid == itemid);
+            if (it != null)
+            {
+                it.count += count;
+                Send(s, 8, 3, new Writer().U64(it.guid).U16(it.count));
+                return;
+            }
+            it = new Item { guid = s.actor.nextItemGuid++, itemid = itemid, count = count, level = 1 };
+            s.actor.items.Add(it);
+            Send(s, 8, 2, ItemInfo(new Writer(), it));
+        }
+
+        private Item FindItem(Session s, ulong guid)
+        {
+            return s.actor != null ? ItemsOf(s.actor).Find(x => x.guid == guid) : null;
+        }
+
+        /// <summary>cSellItem (8,2): sSellItem (8,26) result, itemid, count, gold; refused (1) for more than the role has.</summary>
+        [Msg(8, 2)]
+        private void OnSellItem(Session s, Reader r)
+        {
+            Item it = FindItem(s, U64(r));
+            int count = r.I32();
+            if (it == null || count < 1 || count > it.count)
+            {
+                Send(s, 8, 26, new Writer().U8(1).I32(it != null ? it.itemid : 0).I32(count).I32(0));
+                return;
+            }
+            int gold = ItemRows[it.itemid].price * count;
+            s.actor.money += gold;
+            TakeItem(s, it, count);
+            SendProps(s, PropMoney, s.actor.money);
+            Send(s, 8, 26, new Writer().U8(0).I32(it.itemid).I32(count).I32(gold));
+        }
+
+        /// <summary>
+        /// cUseItem (8,8): sUseItemResult (8,10) id, result, awards; a stamina pill gives its tili. Refused (1)
+        /// for an item that can not be used or more than the role has.
+        /// </summary>
+        [Msg(8, 8)]
+        private void OnUseItem(Session s, Reader r)
+        {
+            Item it = FindItem(s, U64(r));
+            int count = r.I32();
+            if (it == null || count < 1 || count > it.count || ItemRows[it.itemid].tili == 0)
+            {
+                Send(s, 8, 10, new Writer().I32(it != null ? it.itemid : 0).U8(1).U8(0));
+                return;
+            }
+            TakeItem(s, it, count);
+            s.actor.tili += ItemRows[it.itemid].tili * count;
+            SendProps(s, PropTili, s.actor.tili);
+            Send(s, 8, 10, new Writer().I32(it.itemid).U8(0).U8(1).I32(it.itemid).I32(count));
+        }
+
+        /// <summary>cReqStoreList (12,3): sSendStoreItemList (12,1), today's buys of each store row.</summary>
+        [Msg(12, 3)]
+        private void OnStoreList(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer().U16(StoreRows.Count);
+            foreach (int id in StoreRows.Keys)
+            {
+                int n;
+                s.actor.storeBuys.TryGetValue(id, out n);
+                w.I32(id).U32((uint)n);
+            }
+            Send(s, 12, 1, w);
+        }
+
+        /// <summary>cBuyStoreItem (12,1) mid, count: sSendBuyStoreItem (12,2); refused (1) when the row's money falls short.</summary>
+        [Msg(12, 1)]
+        private void OnBuyStoreItem(Session s, Reader r)
+        {
+            int mid = r.I32(), count = r.I32();
+            int[] row;
+            bool ok = s.actor != null && StoreRows.TryGetValue(mid, out row) && count > 0
+                && (row[2] == PropYuanbao ? s.actor.yuanbao : s.actor.xiyubi) >= row[1] * count;
+            if (ok)
+            {
+                row = StoreRows[mid];
+                if (row[2] == PropYuanbao) s.actor.yuanbao -= row[1] * count;
+                else s.actor.xiyubi -= row[1] * count;
+                int n;
+                s.actor.storeBuys.TryGetValue(mid, out n);
+                s.actor.storeBuys[mid] = n + count;
+                GiveItem(s, row[0], count);
+                SendProps(s, row[2], row[2] == PropYuanbao ? s.actor.yuanbao : s.actor.xiyubi);
+            }
+            Send(s, 12, 2, new Writer().U8(ok ? 0 : 1).I32(mid).I32(count));
+        }
+        private const int ZhaoMuLing = 191, CardChip = 801, FreeNormalDraws = 5, MiddleDrawYuanbao = 300, HighDrawYuanbao = 2880;
+
+        /// <summary>sLotteryData (43,5): the role's free draws (used normal ones, whether the middle one is due: reset 0).</summary>
+        private void SendLotteryData(Session s)
+        {
+            Writer w = new Writer().U8(s.actor.normalFreeDraws).U32(0).U32(0).U8(0).U32(s.actor.middleFreeUsed ? 86400u : 0u).U32(0);
+            Send(s, 43, 5, w.U8(0).I32(0).I32(0).U32(0).U8(0));
+        }
+
+        /// <summary>cReqLotteryData (43,4).</summary>
+        [Msg(43, 4)]
+        private void OnLotteryData(Session s, Reader r)
+        {
+            if (s.actor != null) SendLotteryData(s);
+        }
+
+        /// <summary>
+        /// cReqLottery (43,1) type: a normal draw is free five times, then takes a recruit order; the middle one is
+        /// free once, then takes 300 yuanbao; the high one takes 2880. sLotteryResult (43,1) result, type and what
+        /// it gave (a card chip), refused (1) on a shortfall.
+        /// </summary>
+        [Msg(43, 1)]
+        private void OnLottery(Session s, Reader r)
+        {
+            int type = r.U8();
+            Actor a = s.actor;
+            bool ok = a != null;
+            if (ok && type == 0)
+            {
+                Item order = ItemsOf(a).Find(x => x.itemid == ZhaoMuLing);
+                if (a.normalFreeDraws < FreeNormalDraws) a.normalFreeDraws++;
+                else if (order != null) TakeItem(s, order, 1);
+                else ok = false;
+            }
+            else if (ok && type == 1 && a.middleFreeUsed)
+            {
+                ok = a.yuanbao >= MiddleDrawYuanbao;
+                if (ok) a.yuanbao -= MiddleDrawYuanbao;
+            }
+            else if (ok && type == 1) a.middleFreeUsed = true;
+            else if (ok && type == 2)
+            {
+                ok = a.yuanbao >= HighDrawYuanbao;
+                if (ok) a.yuanbao -= HighDrawYuanbao;
+            }
+            else ok = false;
+            if (!ok)
+            {
+                Send(s, 43, 1, new Writer().U8(1).U8(type).U8(0));
+                return;
+            }
+            GiveItem(s, CardChip, 1);
+            SendProps(s, PropYuanbao, a.yuanbao);
+            SendLotteryData(s);
+            Send(s, 43, 1, new Writer().U8(0).U8(type).U8(1).U16(CardChip).U16(1).U16(0));
+        }
+        /// <summary>VIP level: its pack's price in yuanbao, item id and count (the client's VIP and Libao tables name the same).</summary>
+        private static readonly int[][] VipPacks = { new[] { 40, 301, 2 }, new[] { 80, 1401, 1 } };
+
+        /// <summary>cReqGetVipBagInfo (129,22): sVIPBagInfo, the levels whose pack was bought (one bit each).</summary>
+        [Msg(129, 22)]
+        private void OnVipBagInfo(Session s, Reader r)
+        {
+            if (s.actor != null) Send(s, 129, 22, new Writer().U32(s.actor.vipBags));
+        }
+
+        /// <summary>
+        /// cReqTakeVipLevelBag (129,23) level: sVIPBagResult; refused (1) above the role's VIP level, for a pack
+        /// already bought, or when the yuanbao fall short.
+        /// </summary>
+        [Msg(129, 23)]
+        private void OnTakeVipBag(Session s, Reader r)
+        {
+            int level = r.U8();
+            Actor a = s.actor;
+            bool ok = a != null && level < VipPacks.Length && level <= a.viplevel && (a.vipBags & (1u << level)) == 0 && a.yuanbao >= VipPacks[level][0];
+            if (ok)
+            {
+                a.yuanbao -= VipPacks[level][0];
+                a.vipBags |= 1u << level;
+                GiveItem(s, VipPacks[level][1], VipPacks[level][2]);
+                SendProps(s, PropYuanbao, a.yuanbao);
+            }
+            Send(s, 129, 23, new Writer().U8(ok ? 0 : 1));
+        }
+        /// <summary>cReqYuanbaoReturnInfo (48,20): sYuanbaoReturnInfo, whether it was taken and the six days' recharges.</summary>
+        [Msg(48, 20)]
+        private void OnRechargeBackInfo(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer().U32(s.actor.rechargeBackTaken ? 1u : 0u);
+            foreach (int n in s.actor.rechargedByDay) w.U32((uint)n);
+            Send(s, 48, 20, w);
+        }
+
+        /// <summary>cGetYuanbaoReturnPrize (48,21): sYuanbaoReturnPrize result, yuanbao; refused (1) when taken or nothing was recharged.</summary>
+        [Msg(48, 21)]
+        private void OnRechargeBackPrize(Session s, Reader r)
+        {
+            Actor a = s.actor;
+            int sum = 0;
+            if (a != null) foreach (int n in a.rechargedByDay) sum += n;
+            bool ok = a != null && !a.rechargeBackTaken && sum > 0;
+            if (ok)
+            {
+                a.rechargeBackTaken = true;
+                a.yuanbao += sum;
+                SendProps(s, PropYuanbao, a.yuanbao);
+            }
+            Send(s, 48, 21, new Writer().U8(ok ? 0 : 1).U32((uint)(ok ? sum : 0)));
+        }
+    }
+}
