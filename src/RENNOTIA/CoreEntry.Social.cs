@@ -9,7 +9,7 @@ namespace RENNOTIA
 
         /// <summary>
         /// The game's message listeners that the screens of the main city read: the guide's, once
-        /// for each guide manager; chat (in NetMsgClientWarpper), friends, daily tasks,
+        /// for each guide manager; friends, daily tasks,
         /// achievements, guild and the treasure activity, once, as their managers live as long as
         /// the program.
         /// </summary>
@@ -25,7 +25,6 @@ namespace RENNOTIA
                 return;
             }
             sSocialRegistered = true;
-            NetMsgClientWarpper.Instance.ResisterMsg();
             FriendMgr.Instance.RegisterNetMsg();
             DailyTaskMgr.Instance.RegisterNetMsg();
             AchieveMgr.Instance.RegisterNetMsg();
