@@ -10,7 +10,7 @@ namespace RENNOTIA
         /// <summary>
         /// The game's message listeners that the screens of the main city read: the guide's, once
         /// for each guide manager; friends, daily tasks,
-        /// achievements, guild and the treasure activity, once, as their managers live as long as
+        /// achievements, guild, the treasure activity and the seven days' gifts, once, as their managers live as long as
         /// the program.
         /// </summary>
         static partial void InitSocial(GameObject go)
@@ -30,6 +30,7 @@ namespace RENNOTIA
             AchieveMgr.Instance.RegisterNetMsg();
             GuildDataMgr.Instance.RegisterNetMsg();
             BaowuOperatingActivityMgr.Instance.RegisterNetMsg();
+            SevendayLoginMgr.Instance.RegisterNetMsg();
         }
     }
 }

@@ -38,6 +38,10 @@ namespace GameServer
         public byte[] taskDone = new byte[DailyTaskCount];
         public byte[] taskAward = new byte[DailyTaskCount];
         public const int DailyTaskCount = 2;
+        /// <summary>Days on which this role logged in (the first seven count), the last one, and the login gifts taken (bit day-1).</summary>
+        public int loginDays;
+        public DateTime lastLoginDay;
+        public int loginGifts;
         /// <summary>The guide steps this role has finished.</summary>
         public List<int> guides = new List<int>();
     }
@@ -97,6 +101,11 @@ namespace GameServer
                 AddMail(s.actor, 0, WelcomeSender, WelcomeTitle, WelcomeBody + ";" + s.actor.name);
             }
             s.actor.taskDone[0] = 1;
+            if (s.actor.lastLoginDay != DateTime.Today)
+            {
+                s.actor.lastLoginDay = DateTime.Today;
+                s.actor.loginDays++;
+            }
         }
 
         private void AddMail(Actor to, int senderid, string sender, string title, string body)
@@ -382,6 +391,28 @@ namespace GameServer
                 s.actor.guildid = guild.id;
             }
             Send(s, 10, 1, new Writer().U8(ok ? 0 : 1).I32(ok ? guild.id : 0));
+        }
+
+        /// <summary>cReqSevendayLoginList (48,9); sSevendayLoginList (48,8): the days logged in, the gifts taken.</summary>
+        [Msg(48, 9)]
+        private void OnSevendayLoginList(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Send(s, 48, 8, new Writer().U32((uint)s.actor.loginDays).I32(s.actor.loginGifts));
+        }
+
+        /// <summary>
+        /// cReqSevendayLoginPrize (48,10): the day. sSevendayLoginPrize (48,9): 0 and the day when the
+        /// role has logged in on that many days and not taken its gift, else 1.
+        /// </summary>
+        [Msg(48, 10)]
+        private void OnSevendayLoginPrize(Session s, Reader r)
+        {
+            int day = r.U8();
+            if (s.actor == null) return;
+            bool ok = day >= 1 && day <= 7 && day <= s.actor.loginDays && (s.actor.loginGifts & (1 << (day - 1))) == 0;
+            if (ok) s.actor.loginGifts |= 1 << (day - 1);
+            Send(s, 48, 9, new Writer().U8(ok ? 0 : 1).U8(day));
         }
     }
 }

@@ -289,5 +289,31 @@ namespace Game.Tests
             Until(() => Launcher.Commands.Find("UIRoot/Tips/Content") != null && Label("UIRoot/Tips/Content") == "名字被占用请重新输入");
             Assert.Equal(0, MainRole.Instance.guildid);
         }
+
+        [Fact]
+        public void TheFirstDaysLoginGiftIsTakenByPressingItsRowAndOnlyOnce()
+        {
+            Enter("黄忠");
+            int answers = 0;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_SEVENDAY_LOGIN_PRIZE, (ge, p) => answers++);
+            MainPanelMgr.Instance.ShowDialog("SevendayLoginPanel");
+            const string grid = "UIRoot/SevendayLoginPanel/WidgetsContainer/Grid/";
+            Until(() => Launcher.Commands.Find(grid + "SevendayLoginItem1/day") != null && Label(grid + "SevendayLoginItem1/day") == "第一天");
+            Assert.Equal("已登录1天", Label("UIRoot/SevendayLoginPanel/WidgetsContainer/loginCount"));
+            Assert.Equal("KLQ", Launcher.Commands.Find(grid + "SevendayLoginItem1/Texture").GetComponent<UISprite>().spriteName);
+            Assert.Equal("体力丹", Label(grid + "SevendayLoginItem1/name"));
+
+            // A touch: NGUI tells the row it is pressed.
+            Frames(2);
+            UICamera.Notify(Launcher.Commands.Find(grid + "SevendayLoginItem1"), "OnPress", true);
+            Until(() => answers == 1);
+            Assert.True(SevendayLoginMgr.Instance.GetLoginAward(1));
+            Assert.Equal("YLQ", Launcher.Commands.Find(grid + "SevendayLoginItem1/Texture").GetComponent<UISprite>().spriteName);
+            Assert.NotNull(Launcher.Commands.Find(grid + "SevendayLoginItem1/getmask"));
+
+            NetLogicGame.Instance.sendReqGetSevendayLoginPrize(2);
+            Until(() => answers == 2);
+            Assert.False(SevendayLoginMgr.Instance.GetLoginAward(2));
+        }
     }
 }
