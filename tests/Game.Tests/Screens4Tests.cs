@@ -242,8 +242,14 @@ namespace Game.Tests
             // The level's guide, as reaching the level starts it; it waits for its screen.
             GuidMgr.Instance.TriggerGuid(1);
             MainPanelMgr.Instance.ShowPanel("DailyTaskPanel");
+            // The first step's story comes first (Data/StoryDlg), then the step.
+            Until(() => Launcher.Commands.Find("UIRoot/StoryDlgSmall/Words") != null);
+            Assert.Equal("诸葛亮", Label("UIRoot/StoryDlgSmall/SpeakerName"));
+            Assert.Equal("主公，每日任务完成后可以领取奖励。", Label("UIRoot/StoryDlgSmall/Words"));
+            Assert.Null(Launcher.Commands.Find("UIRoot/GuidPanel"));
             const string guide = "UIRoot/GuidPanel";
             Until(() => Launcher.Commands.Find(guide + "/transformRoot/DailyTab(Clone)") != null);
+            Assert.Null(Launcher.Commands.Find("UIRoot/StoryDlgSmall"));
             Assert.Equal("主公，这里是每日任务", Label(guide + "/storyRoot/Text"));
 
             Click(guide + "/transformRoot/DailyTab(Clone)");
