@@ -92,10 +92,25 @@ public class PanelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Forgets the registrations, the current panel and the history. The loaded screens are hidden
-    /// and left to the scene now loaded, which takes them when it unloads: a screen that waits on an
-    /// event past its scene still hears it (the login screen's GE_LOGINGAME, sent while the role
-    /// screen shows).
+    /// Hides the current panel and leaves it to the scene now loaded, which takes it when it
+    /// unloads; the manager forgets it. A screen that waits on an event past the scene load still
+    /// hears it (the login screen's GE_LOGINGAME, sent while the role screen shows).
+    /// </summary>
+    public void LeaveCurPanelToScene()
+    {
+        PanelBase cur = getCurPanelObj();
+        if (cur != null)
+        {
+            m_panels.Remove(m_curPanelName);
+            cur.gameObject.SetActive(false);
+            cur.transform.parent = null;
+        }
+        m_curPanelName = null;
+    }
+
+    /// <summary>
+    /// Destroys every loaded screen and forgets the registrations, the current panel and the
+    /// history.
     /// </summary>
     public void Release()
     {
@@ -103,8 +118,7 @@ public class PanelManager : MonoBehaviour
         {
             if (panel != null)
             {
-                panel.gameObject.SetActive(false);
-                panel.transform.parent = null;
+                UnityEngine.Object.Destroy(panel.gameObject);
             }
         }
         m_panels.Clear();

@@ -24,12 +24,14 @@ namespace RENNOTIA
         }
 
         /// <summary>
-        /// Every later scene outside a fight opens its screens the same way.
+        /// Every later scene outside a fight opens its screens the same way; the screen shown
+        /// before the load stays, hidden, until this scene goes (LeaveCurPanelToScene).
         /// </summary>
         void OnLevelWasLoaded(int level)
         {
             if (!InFightScene)
             {
+                MainPanelMgr.Instance.LeaveCurPanelToScene();
                 InitUI();
             }
         }
