@@ -37,6 +37,7 @@ namespace UnityEngine
             Resources.ClearCache();
             PlayerPrefs.Reload();
             IsQuitting = false;
+            s_NextScene = null;
         }
 
         // ---- registry ----

@@ -40,6 +40,38 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Once the role list has come, the login screen takes the role screen's scene, and still
+        /// hears there that the game was entered: it loads the main city's scene, whose first
+        /// screen is the main screen.
+        /// </summary>
+        [Fact]
+        public void TheRoleScreenGivesWayToTheMainScreenWhenTheGameIsEntered()
+        {
+            string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GameTests-" + System.Guid.NewGuid().ToString("N"));
+            try
+            {
+                CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+                Launcher.Boot.Start(System.IO.Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), data);
+                Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+                CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_CONNECTINFO, new EventParameter(HostServerType.WORLD));
+                CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_STORY_Guide_LoginSelectRole_finish, null);
+                Launcher.Program.RunFrames(2);
+                Assert.Equal("RoleUI", Application.loadedLevelName);
+                Assert.Equal("RolePanel", MainPanelMgr.Instance.CurPanelName);
+
+                CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_LOGINGAME, null);
+                Launcher.Program.RunFrames(2);
+                Assert.Equal("MainUI", Application.loadedLevelName);
+                Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
+            }
+            finally
+            {
+                EngineLoop.Quit();
+                System.IO.Directory.Delete(data, true);
+            }
+        }
+
+        /// <summary>
         /// The role screen, from the start as the Launcher runs it, refuses an empty name as its
         /// code does: the illegal-name tip shows and the create button stays on (no request).
         /// </summary>
