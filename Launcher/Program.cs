@@ -10,7 +10,7 @@ namespace Launcher
     /// <summary>
     /// dotnet run --project Launcher [dataFolder]
     /// Starts the game (Boot), runs the first frames, then reads one command a line:
-    ///   frames N          run N frames (30 frames = 1 s of game time)
+    ///   frames N          run N frames at the engine's pace (30 frames = 1 s of game time and of real time)
     ///   click PATH        a touch on the object at the hierarchy path (root/child/...), sent as NGUI sends one
     ///   type PATH TEXT    put TEXT into the UIInput at PATH
     ///   screen            print the active objects, with their labels' text and sprites' names
@@ -35,7 +35,7 @@ namespace Launcher
             {
                 return 1;
             }
-            RunFrames(StartFrames);
+            RunFramesPaced(StartFrames);
 
             string line;
             while ((line = Console.ReadLine()) != null)
@@ -56,11 +56,20 @@ namespace Launcher
             return 0;
         }
 
+        /// <summary>Runs the frames one after another, as fast as they run (the tests' way).</summary>
+        public static void RunFrames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                EngineLoop.RunFrame();
+            }
+        }
+
         /// <summary>
         /// Runs the frames at the engine's pace, one each 1/30 s of real time, as a device shows
         /// them: what other threads do meanwhile (the network) takes the time it takes in the game.
         /// </summary>
-        public static void RunFrames(int count)
+        public static void RunFramesPaced(int count)
         {
             System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
             for (int i = 0; i < count; i++)
@@ -90,7 +99,7 @@ namespace Launcher
                     {
                         return "error: frames N";
                     }
-                    Program.RunFrames(count);
+                    Program.RunFramesPaced(count);
                     return "ok frames " + count;
                 case "click":
                     return Click(arg);
