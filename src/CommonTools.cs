@@ -11,8 +11,14 @@ public static class CommonTools
 {
     private static Dictionary<string, UIAtlas> s_atlasCache = new Dictionary<string, UIAtlas>();
 
+    /// <summary>The screens hidden by SetRenderActive, with the parts that were shown then.</summary>
+    private static Dictionary<Transform, List<GameObject>> s_hiddenScreens = new Dictionary<Transform, List<GameObject>>();
+
     /// <summary>
-    /// Shows or hides a part of a screen; a null transform is ignored.
+    /// Shows or hides a part of a screen; a null transform is ignored. A screen (PanelBase) is
+    /// hidden by hiding its parts while its own object stays active, so its coroutines and
+    /// listeners keep running (CommonTopBar starts its enter animation before it shows again);
+    /// showing it brings back the parts that were shown.
     /// </summary>
     public static void SetRenderActive(this Transform trans, bool active)
     {
@@ -20,18 +26,52 @@ public static class CommonTools
         {
             return;
         }
-        if (trans.gameObject.activeSelf != active)
+        if (trans.GetComponent<PanelBase>() == null)
         {
-            trans.gameObject.SetActive(active);
+            if (trans.gameObject.activeSelf != active)
+            {
+                trans.gameObject.SetActive(active);
+            }
+            return;
+        }
+        List<GameObject> shownParts;
+        if (active)
+        {
+            trans.gameObject.SetActive(true);
+            if (s_hiddenScreens.TryGetValue(trans, out shownParts))
+            {
+                s_hiddenScreens.Remove(trans);
+                foreach (GameObject part in shownParts)
+                {
+                    if (part != null)
+                    {
+                        part.SetActive(true);
+                    }
+                }
+            }
+        }
+        else if (!s_hiddenScreens.ContainsKey(trans))
+        {
+            shownParts = new List<GameObject>();
+            foreach (Transform child in trans)
+            {
+                if (child.gameObject.activeSelf)
+                {
+                    shownParts.Add(child.gameObject);
+                    child.gameObject.SetActive(false);
+                }
+            }
+            s_hiddenScreens[trans] = shownParts;
         }
     }
 
     /// <summary>
-    /// True when the part is shown (its own active flag is on); a null transform is not shown.
+    /// True when the part is shown (its own active flag is on and, for a screen, SetRenderActive
+    /// has not hidden it); a null transform is not shown.
     /// </summary>
     public static bool IsRenderActive(Transform trans)
     {
-        return trans != null && trans.gameObject.activeSelf;
+        return trans != null && trans.gameObject.activeSelf && !s_hiddenScreens.ContainsKey(trans);
     }
 
     /// <summary>

@@ -6,6 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The config tables, loaded from the data files under the repo's Resources/Config.</summary>
+    [Collection("Engine")]
     public class CsvTests
     {
         public CsvTests()

@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
+    [Collection("Engine")]
     public class NGUITweenTests
     {
         static void Frames(int n) { for (int i = 0; i < n; ++i) EngineLoop.RunFrame(); }

@@ -8,63 +8,123 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The main screen and the card features, as the player reaches them: a role logs in to the
-    /// game server's stand-in through the game's own net classes, the main screen opens as a
-    /// loaded scene opens its screens, and the Launcher's touches press the buttons.
+    /// A new role logged in as the player does it from the Launcher (the login screen, the server
+    /// list pointed at the game server's stand-in, the role screen) and standing on the main screen.
     /// </summary>
-    [Collection("Engine")]
-    public class Screens1Tests : IDisposable
+    public class MainScreenSession : IDisposable
     {
-        private readonly server::GameServer.Server mServer = new server::GameServer.Server(0);
+        public readonly server::GameServer.Server Server = new server::GameServer.Server(0);
+        private readonly string mResources = Path.Combine(Path.GetTempPath(), "GameTestsRes-" + Guid.NewGuid().ToString("N"));
         private readonly string mData = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
 
-        public Screens1Tests()
+        public MainScreenSession()
         {
-            mServer.Start();
-            Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), mData);
+            Server.Start();
+            string resources = Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources");
+            foreach (string file in Directory.GetFiles(resources, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(mResources, Path.GetRelativePath(resources, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            string list = Path.Combine(mResources, "Data", "ServerList.xml");
+            File.WriteAllText(list, File.ReadAllText(list).Replace("port=\"17001\"", "port=\"" + Server.Port + "\""));
+
+            Launcher.Boot.Start(mResources, mData);
             Launcher.Program.RunFrames(Launcher.Program.StartFrames);
-            MainPanelMgr.Instance.Release();
-            NetLogicLogin.Instance.host = "127.0.0.1";
-            NetLogicLogin.Instance.port = mServer.Port;
-            NetLogicLogin.Instance.username = "tester";
-            NetLogicLogin.Instance.password = NetCommon.GetMd5Hash("secret");
-            NetLogicLogin.Instance.connectLogin();
-            Until(() => NetLogicActor.Instance.m_actorRandomName.Length > 0);
-            NetLogicActor.Instance.sendCreateActor(1, "张飞", 1);
-            Until(() => CardMgr.Instance.TeamDict[1][0] != null);
-            CoreEntry.InitUI();
-            Launcher.Program.RunFrames(60);
+            Click("UIRoot/LoginPanel/LoginType/accountLoginBtn");
+            Run("type UIRoot/LoginPanel/UserInfo/Sprite/user zhang");
+            Run("type UIRoot/LoginPanel/UserInfo/Sprite/password pw");
+            Click("UIRoot/LoginPanel/UserInfo/loginBtn");
+            Launcher.Program.RunFrames(30);
+            Click("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn");
+            Until(() => Launcher.Commands.Find("UIRoot/RolePanel/CreateRole/backgroundbottom/randomname") != null);
+            Until(() => Launcher.Commands.Find("UIRoot/RolePanel/CreateRole/backgroundbottom/randomname").GetComponent<UIInput>().value.Length > 0);
+            Click("UIRoot/RolePanel/CreateRole/backgroundbottom/EnterMainBtn");
+            Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI/Center/Role1") != null);
+            Frames(30);
         }
 
         public void Dispose()
         {
-            mServer.Stop();
+            Server.Stop();
             EngineLoop.Quit();
             Directory.Delete(mData, true);
+            Directory.Delete(mResources, true);
         }
 
-        private static void Until(Func<bool> done)
+        public static string Run(string command)
         {
-            for (int i = 0; i < 400 && !done(); i++)
+            string result = Launcher.Commands.Run(command);
+            Assert.StartsWith("ok", result);
+            return result;
+        }
+
+        /// <summary>A touch, then the frames of the screens' 0.4 s tweens.</summary>
+        public static void Click(string path)
+        {
+            Run("click " + path);
+            Frames(20);
+        }
+
+        public static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
             {
-                Launcher.Program.RunFrames(1);
+                EngineLoop.RunFrame();
+            }
+        }
+
+        /// <summary>Frames until done, the network's answers coming in meanwhile.</summary>
+        public static void Until(Func<bool> done)
+        {
+            for (int i = 0; i < 1000 && !done(); i++)
+            {
+                EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(5);
             }
             Assert.True(done());
         }
 
-        private static string Label(string path)
+        public static string Label(string path)
         {
-            return Launcher.Commands.Find(path).GetComponent<UILabel>().text;
+            GameObject go = Launcher.Commands.Find(path);
+            Assert.True(go != null, path);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        /// <summary>Back to the main screen with no dialog over it, as a test begins.</summary>
+        public void Home()
+        {
+            MainPanelMgr.Instance.HideAllDialog();
+            MainPanelMgr.Instance.getCurPanelObj().Hide(true);
+            MainPanelMgr.Instance.ShowPanel("PanelMainUI");
+            Frames(20);
+        }
+    }
+
+    /// <summary>
+    /// The main screen and the card features, each opened from the main screen's button as the
+    /// player opens it, its buttons pressed through the Launcher's touches.
+    /// </summary>
+    [Collection("Engine")]
+    public class Screens1Tests : IClassFixture<MainScreenSession>
+    {
+        private readonly MainScreenSession mSession;
+
+        public Screens1Tests(MainScreenSession session)
+        {
+            mSession = session;
+            mSession.Home();
         }
 
         [Fact]
         public void TheMainScreenShowsTheRoleAndItsTeam()
         {
             Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
-            Assert.Equal("张飞 Lv.1", Label("UIRoot/CommonTopBar/Top/RoleName"));
-            Assert.Equal("100/100", Label("UIRoot/CommonTopBar/Top/TiLi"));
-            Assert.Contains("武将二", Label("UIRoot/PanelMainUI/Center/Role1/LabelBG/Label"));
+            Assert.Equal(MainRole.Instance.name + " Lv.1", MainScreenSession.Label("UIRoot/CommonTopBar/Top/RoleName"));
+            Assert.Equal("100/100", MainScreenSession.Label("UIRoot/CommonTopBar/Top/TiLi"));
+            Assert.Contains(CardMgr.Instance.TeamDict[1][0].CardRecord.name, MainScreenSession.Label("UIRoot/PanelMainUI/Center/Role1/LabelBG/Label"));
             Assert.Null(Launcher.Commands.Find("UIRoot/PanelMainUI/Center/Role2"));
             Assert.NotNull(Launcher.Commands.Find("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_wujiang"));
         }

@@ -30,6 +30,7 @@ namespace Game.Tests
         void OnDestroy() { destroyed++; }
     }
 
+    [Collection("Engine")]
     public class UnityEngineTests
     {
         static string NewRoots()
