@@ -128,5 +128,37 @@ namespace Game.Tests
             Assert.Null(Launcher.Commands.Find("UIRoot/PanelMainUI/Center/Role2"));
             Assert.NotNull(Launcher.Commands.Find("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_wujiang"));
         }
+
+        /// <summary>
+        /// The team screen from the main screen's hero button: the role's card stands in slot 1
+        /// and in the list; picked up from the list (a press and an upward drag) and put on slot
+        /// 2, it leaves slot 1 and joins slot 2 by the server's answers, and back again.
+        /// </summary>
+        [Fact]
+        public void TheTeamScreenMovesACardBetweenSlotsThroughTheServer()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_wujiang");
+            Assert.Equal("PanelCardTeam", MainPanelMgr.Instance.CurPanelName);
+            BaseAttr card = CardMgr.Instance.CardList[0];
+            Assert.Contains(card.CardRecord.name, MainScreenSession.Label("UIRoot/PanelCardTeam/Center/Drag1/LabelBG/Label"));
+            Assert.Equal(card.CardRecord.name, MainScreenSession.Label("UIRoot/PanelCardTeam/Bottom/Scroll/Cards/CardTeamItem0/Name"));
+
+            MoveTo(card, 2);
+            Assert.Null(CardMgr.Instance.TeamDict[1][0]);
+            Assert.Contains(card.CardRecord.name, MainScreenSession.Label("UIRoot/PanelCardTeam/Center/Drag2/LabelBG/Label"));
+            MoveTo(card, 1);
+            Assert.Null(CardMgr.Instance.TeamDict[1][1]);
+        }
+
+        private static void MoveTo(BaseAttr card, int slot)
+        {
+            GameObject item = Launcher.Commands.Find("UIRoot/PanelCardTeam/Bottom/Scroll/Cards/CardTeamItem0");
+            UICamera.Notify(item, "OnPress", true);
+            UICamera.Notify(item, "OnDrag", new Vector2(0, 10));
+            UICamera.Notify(item, "OnPress", false);
+            MainScreenSession.Run("click UIRoot/PanelCardTeam/Center/Drag" + slot);
+            MainScreenSession.Until(() => CardMgr.Instance.TeamDict[1][slot - 1] == card);
+            MainScreenSession.Frames(10);
+        }
     }
 }
