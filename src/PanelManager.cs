@@ -194,8 +194,8 @@ public class PanelManager : MonoBehaviour
         }
         panel.PanelName = name;
         panel.PanelMgr = this;
-        go.SetActive(active);
         m_panels[name] = panel;
+        go.SetActive(active);
         panel.Init();
         created = true;
         return panel;
