@@ -6,12 +6,20 @@ namespace RENNOTIA
     {
         /// <summary>The connection to the game server.</summary>
         public static NetMgr netMgr;
+        private static bool sItemMsgOn;
 
         static partial void InitNet(GameObject go)
         {
             if (netMgr == null)
             {
                 netMgr = AddOnce<NetMgr>(go);
+            }
+            if (!sItemMsgOn)
+            {
+                // The bag, card, equipment and recharge-back messages update their managers through these.
+                sItemMsgOn = true;
+                NetMsgClientWarpper.Instance.ResisterMsg();
+                RechargeBackMgr.Instance.RegisterNetMsg();
             }
         }
     }
