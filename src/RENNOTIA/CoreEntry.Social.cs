@@ -15,8 +15,12 @@ namespace RENNOTIA
         /// </summary>
         static partial void InitSocial(GameObject go)
         {
-            if (sGuideRegistered != GuideMgr)
+            if (!ReferenceEquals(sGuideRegistered, GuideMgr))
             {
+                if (!ReferenceEquals(sGuideRegistered, null))
+                {
+                    RemoveGuideListeners(sGuideRegistered);
+                }
                 sGuideRegistered = GuideMgr;
                 GuideMgr.RegisterNetMsg();
             }
@@ -31,6 +35,23 @@ namespace RENNOTIA
             GuildDataMgr.Instance.RegisterNetMsg();
             BaowuOperatingActivityMgr.Instance.RegisterNetMsg();
             SevendayLoginMgr.Instance.RegisterNetMsg();
+        }
+
+        /// <summary>A guide manager that is gone (the game started again) leaves none of its listeners behind.</summary>
+        private static void RemoveGuideListeners(GuidMgr old)
+        {
+            gEventMgr.RemoveListener(GameEvent.GE_TASK_Story_end, old.Story_end);
+            gEventMgr.RemoveListener(GameEvent.GE_STORY_TIGGER_Guide_End, old.OnEventGuidEnd);
+            gEventMgr.RemoveListener(GameEvent.GE_Guide_Skill, old.OnEventGuidSkill);
+            gEventMgr.RemoveListener(GameEvent.GE_Guide_Step_End, old.OnEventGuidStepEnd);
+            gEventMgr.RemoveListener(GameEvent.GE_Guide_Wnd_Show, old.OnEventGuidWndShow);
+            gEventMgr.RemoveListener(GameEvent.GE_STORY_Guide_System_finish, old.OnEventGuidSystemFinish);
+            gEventMgr.RemoveListener(GameEvent.GE_Guide_dodge, old.OnEventGuideDodge);
+            gEventMgr.RemoveListener(GameEvent.GE_MSG_FUBEN_SYNRESULT, old.onFubenSynResult);
+            gEventMgr.RemoveListener(GameEvent.GE_Guide_heji, old.onGuideHeji);
+            gEventMgr.RemoveListener(GameEvent.GE_Guide_SwitchCaption, old.EventSwitchCaption);
+            gEventMgr.RemoveListener(GameEvent.GE_Guide_Mask_Show, old.EventMaskShow);
+            gEventMgr.RemoveListener(GameEvent.GE_Guide_Mask_Hide, old.EventMaskHide);
         }
     }
 }

@@ -67,6 +67,7 @@ namespace Game.Tests
             EventMgr.EventFunction onCreate = (ge, p) => askedForRole = true;
             CoreEntry.gEventMgr.AddListener(GameEvent.GE_CREATEACTOR, onCreate);
             MainRole.Instance.name = string.Empty;
+            GameObject mainScreen = Launcher.Commands.Find("UIRoot/PanelMainUI");
             NetLogicLogin.Instance.host = "127.0.0.1";
             NetLogicLogin.Instance.port = mServer.Port;
             NetLogicLogin.Instance.username = name;
@@ -79,6 +80,8 @@ namespace Game.Tests
             }
             Until(() => MainRole.Instance.name == name && MainRole.Instance.mapid == 1);
             CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_CREATEACTOR, onCreate);
+            // The main city's scene loads, then its main screen shows (and closes the dialogs).
+            Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI") != null && Launcher.Commands.Find("UIRoot/PanelMainUI") != mainScreen);
             Frames(5);
         }
 
