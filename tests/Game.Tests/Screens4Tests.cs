@@ -324,5 +324,24 @@ namespace Game.Tests
             Until(() => answers == 2);
             Assert.False(SevendayLoginMgr.Instance.GetLoginAward(2));
         }
+
+        [Fact]
+        public void TheSettingsTurnTheMusicOffAndOnAndKeepIt()
+        {
+            Enter("庞统");
+            Click("UIRoot/PanelMainUI/Buttons/BtnSysConfig");
+            Frames(10);
+            const string settings = "UIRoot/GameOptions/SmallBG/Settings";
+            Assert.NotNull(Launcher.Commands.Find(settings + "/MusicBtn/On"));
+
+            Click(settings + "/MusicBtn");
+            Assert.False(CoreEntry.cfg_bMusicToggle);
+            Assert.Null(Launcher.Commands.Find(settings + "/MusicBtn/On"));
+            Assert.StartsWith("False|", System.Text.Encoding.UTF8.GetString(NGUITools.Load("SoundConfig")));
+
+            Click(settings + "/MusicBtn");
+            Assert.True(CoreEntry.cfg_bMusicToggle);
+            Assert.NotNull(Launcher.Commands.Find(settings + "/MusicBtn/On"));
+        }
     }
 }
