@@ -23,6 +23,7 @@ namespace GameServer
         public string leader;
         public int level = 1;
         public uint createtime;
+        public string notice = string.Empty;
         public List<int> members = new List<int>();
     }
 
@@ -413,6 +414,32 @@ namespace GameServer
             bool ok = day >= 1 && day <= 7 && day <= s.actor.loginDays && (s.actor.loginGifts & (1 << (day - 1))) == 0;
             if (ok) s.actor.loginGifts |= 1 << (day - 1);
             Send(s, 48, 9, new Writer().U8(ok ? 0 : 1).U8(day));
+        }
+
+        /// <summary>
+        /// cGetGuildInfo (10,10); sGuildInfo (10,4): this role's guild (id, rank, level, camp, boom, gold,
+        /// members, creation, joining terms, food, the role's post: 2 leader, 0 member, its contribution,
+        /// donations, name, leader, notice, no guild skills, no allies); nothing when the role has none.
+        /// </summary>
+        [Msg(10, 10)]
+        private void OnGuildInfo(Session s, Reader r)
+        {
+            Guild g = s.actor != null ? mGuilds.Find(x => x.id == s.actor.guildid) : null;
+            if (g == null) return;
+            Writer w = new Writer().I32(g.id).U32((uint)(mGuilds.IndexOf(g) + 1)).U8(g.level).U8(1).U32(0).U32(0).U16(g.members.Count).U32(g.createtime);
+            w.U32(0).U32(1).U8(0).U32(0).U8(g.leader == s.actor.name ? 2 : 0).U32(0).U8(0).Str(g.name).Str(g.leader).Str(g.notice).U8(0).U8(0);
+            Send(s, 10, 4, w);
+        }
+
+        /// <summary>cModifyNotice (10,12): the notice, the leader's only; sModifyNotice (10,6): the guild's notice now.</summary>
+        [Msg(10, 12)]
+        private void OnGuildNotice(Session s, Reader r)
+        {
+            string notice = r.Str();
+            Guild g = s.actor != null ? mGuilds.Find(x => x.id == s.actor.guildid) : null;
+            if (g == null || g.leader != s.actor.name) return;
+            g.notice = notice;
+            Send(s, 10, 6, new Writer().Str(g.notice));
         }
     }
 }

@@ -285,6 +285,13 @@ namespace Game.Tests
             Click(ui + "/Create/OKBtn");
             Until(() => MainRole.Instance.guildid != 0);
             Assert.Null(Launcher.Commands.Find("UIRoot/CreateGuildPanel"));
+            // The guild's screen follows, and its leader saves a notice.
+            Until(() => Launcher.Commands.Find("UIRoot/GuildPanel/Info/Name") != null && Label("UIRoot/GuildPanel/Info/Name") == "蜀汉");
+            Assert.Equal("成员:1/20", Label("UIRoot/GuildPanel/Info/Number"));
+            Type("UIRoot/GuildPanel/Notice/Input", "每日上线");
+            Click("UIRoot/GuildPanel/Notice/SaveBtn");
+            Until(() => GuildDataMgr.Instance.GuildInfo.notice == "每日上线");
+            Assert.Equal("修改成功", Label("UIRoot/Tips/Content"));
 
             Enter("孟获");
             Assert.Equal(0, MainRole.Instance.guildid);
