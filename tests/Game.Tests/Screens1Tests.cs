@@ -30,13 +30,19 @@ namespace Game.Tests
             string list = Path.Combine(mResources, "Data", "ServerList.xml");
             File.WriteAllText(list, File.ReadAllText(list).Replace("port=\"17001\"", "port=\"" + Server.Port + "\""));
 
+            // The game's own statics outlive an engine quit in this process: a new start begins on the login page.
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
             Launcher.Boot.Start(mResources, mData);
             Launcher.Program.RunFrames(Launcher.Program.StartFrames);
-            Click("UIRoot/LoginPanel/LoginType/accountLoginBtn");
-            Run("type UIRoot/LoginPanel/UserInfo/Sprite/user zhang");
-            Run("type UIRoot/LoginPanel/UserInfo/Sprite/password pw");
-            Click("UIRoot/LoginPanel/UserInfo/loginBtn");
-            Launcher.Program.RunFrames(30);
+            // An account that logged in before in this process is offered again, past the login type.
+            if (Launcher.Commands.Find("UIRoot/LoginPanel/LoginType/accountLoginBtn") != null)
+            {
+                Click("UIRoot/LoginPanel/LoginType/accountLoginBtn");
+                Run("type UIRoot/LoginPanel/UserInfo/Sprite/user zhang");
+                Run("type UIRoot/LoginPanel/UserInfo/Sprite/password pw");
+                Click("UIRoot/LoginPanel/UserInfo/loginBtn");
+                Launcher.Program.RunFrames(30);
+            }
             Click("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn");
             Until(() => Launcher.Commands.Find("UIRoot/RolePanel/CreateRole/backgroundbottom/randomname") != null);
             Until(() => Launcher.Commands.Find("UIRoot/RolePanel/CreateRole/backgroundbottom/randomname").GetComponent<UIInput>().value.Length > 0);
