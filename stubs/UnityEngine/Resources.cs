@@ -11,10 +11,11 @@
 //                                            Type Transform means the object's own transform, GameObject the object itself
 //                                            (tag=, layer=). !inactive may stand before the colon.
 // Values: numbers; true/false; "quoted text" (\" and \\ escapes, \n newline); enum members by name; plain words as text;
-//   @<path> = the object at that path (full path from the root): a GameObject, its Transform, or the component of the field's
+//   @<path> = the object at that path (full path from the root; "@<path>" when it holds spaces): a GameObject, its Transform, or the component of the field's
 //   type on it; @<path>:<Method> = for a field whose type is made from (MonoBehaviour, string), such as NGUI's EventDelegate
 //   (UIButton onClick=[@LoginPanel:OnLoginBtn]), one that calls that method of the object's script that has it;
-//   @<path>:<Method>(@<argpath>) gives the method's one argument, the object at argpath (NGUI's EventDelegate.Parameter); (x,y) Vector2, (x,y,z) Vector3, (x,y,z,w) Vector4/Quaternion; #rrggbb or #rrggbbaa Color;
+//   @<path>:<Method>(@<argpath>) gives the method's one argument, the object at argpath (NGUI's EventDelegate.Parameter),
+//   @<path>:<Method>(@<argpath>.<member>) the value of that member of one of its components (e.g. a UIToggle's value); (x,y) Vector2, (x,y,z) Vector3, (x,y,z,w) Vector4/Quaternion; #rrggbb or #rrggbbaa Color;
 //   [v1,v2,...] an array or List of such values.
 // Set fields that Unity serializes (public, or [SerializeField]): Instantiate copies those, as Unity does.
 // Resources.Load returns the root GameObject of the view as a template: it is not in the scene (no Awake/Update);
@@ -302,7 +303,7 @@ namespace UnityEngine
         static object Convert(string value, Type type, Dictionary<string, GameObject> objects, string where)
         {
             if (value.StartsWith("\"")) value = Unquote(value);
-            else if (value.StartsWith("@") && value.IndexOf(':') > 0)
+            if (value.StartsWith("@") && value.IndexOf(':') > 0)
             {
                 int colon = value.IndexOf(':');
                 string method = value.Substring(colon + 1);
@@ -319,6 +320,12 @@ namespace UnityEngine
                 if (arg != null && type.GetProperty("parameters")?.GetValue(del) is Array ps && ps.Length > 0)
                 {
                     object p = Activator.CreateInstance(ps.GetType().GetElementType());
+                    int dot = arg.LastIndexOf('.');
+                    if (dot > arg.LastIndexOf('/'))
+                    {
+                        p.GetType().GetField("field")?.SetValue(p, arg.Substring(dot + 1));
+                        arg = arg.Substring(0, dot);
+                    }
                     p.GetType().GetField("obj")?.SetValue(p, Convert(arg, typeof(GameObject), objects, where));
                     ps.SetValue(p, 0);
                 }

@@ -166,5 +166,59 @@ namespace Game.Tests
             MainScreenSession.Until(() => CardMgr.Instance.TeamDict[1][slot - 1] == card);
             MainScreenSession.Frames(10);
         }
+
+        /// <summary>The card gallery from the main screen's button, and its return button back.</summary>
+        [Fact]
+        public void TheCardGalleryOpensAndReturns()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Buttons/BtnCardList");
+            Assert.Equal("PanelCardList", MainPanelMgr.Instance.CurPanelName);
+            MainScreenSession.Click("UIRoot/PanelCardList/BtnReturn");
+            Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
+        }
+
+        /// <summary>
+        /// The card's info from its model on the main screen shows the server's card; its level
+        /// button opens the upgrade screen on the level page, where feeding an exp item to a card
+        /// already at the role's level is refused with the code's tip and no request.
+        /// </summary>
+        [Fact]
+        public void TheCardInfoOpensTheUpgradeWhichRefusesALevelAboveTheRole()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Center/Role1");
+            Assert.Equal("PanelCardInfo", MainPanelMgr.Instance.CurPanelName);
+            PlayerAttr card = CardMgr.Instance.getCard(CardMgr.Instance.CurCardItemID);
+            Assert.Equal(CardMgr.Instance.TeamDict[1][0], card);
+            Assert.Equal("Lv.1", MainScreenSession.Label("UIRoot/PanelCardInfo/Left/Level"));
+            Assert.Equal(card.MaxHP.ToString(), MainScreenSession.Label("UIRoot/PanelCardInfo/Left/Hp"));
+
+            MainScreenSession.Click("UIRoot/PanelCardInfo/Right/BtnAddExp");
+            Assert.Equal("PanelCardUpgrade", MainPanelMgr.Instance.CurPanelName);
+            const string page = "UIRoot/PanelCardUpgrade/Pages/Container uplevel/";
+            Assert.Equal("LV:1", MainScreenSession.Label(page + "Level"));
+            MainScreenSession.Click(page + "Items/Item0");
+            Assert.Equal("武将等级不能超过主公等级!", MainScreenSession.Label("UIRoot/Tips/Content"));
+            Assert.Equal(1, card.Level);
+        }
+
+        /// <summary>
+        /// The recommended teams from the team screen: the ChooseCard row's cards, the owned one
+        /// opening its info.
+        /// </summary>
+        [Fact]
+        public void TheRecommendedTeamsOpenAnOwnedCardsInfo()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_wujiang");
+            MainScreenSession.Click("UIRoot/PanelCardTeam/Left/BtnChooseCard");
+            Assert.Equal("ChooseCardPanel", MainPanelMgr.Instance.CurPanelName);
+            GameObject owned = null;
+            foreach (CCardItemIcon icon in Launcher.Commands.Find("UIRoot/ChooseCardPanel/Scroll/Grid").GetComponentsInChildren<CCardItemIcon>())
+            {
+                if (CardMgr.Instance.getCard(icon.CardAttr.ResID) != null) owned = icon.gameObject;
+            }
+            UICamera.Notify(owned, "OnClick", null);
+            MainScreenSession.Frames(20);
+            Assert.Equal("PanelCardInfo", MainPanelMgr.Instance.CurPanelName);
+        }
     }
 }
