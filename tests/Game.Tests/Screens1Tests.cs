@@ -220,5 +220,42 @@ namespace Game.Tests
             MainScreenSession.Frames(20);
             Assert.Equal("PanelCardInfo", MainPanelMgr.Instance.CurPanelName);
         }
+
+        /// <summary>
+        /// The card info's star button asks the server for the next star; the role holds no
+        /// pieces, so the server refuses and the card keeps its star.
+        /// </summary>
+        [Fact]
+        public void TheStarButtonAsksTheServerWhichRefusesWithoutPieces()
+        {
+            int result = -1;
+            RENNOTIA.EventMgr.EventFunction answer = (ge, p) => result = ((MsgData_sPetUpStar)p.msgParameter).result;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_CARD_UPSTAR, answer);
+            MainScreenSession.Click("UIRoot/PanelMainUI/Center/Role1");
+            MainScreenSession.Run("click UIRoot/PanelCardInfo/Right/BtnUpStar");
+            MainScreenSession.Until(() => result >= 0);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_CARD_UPSTAR, answer);
+            Assert.Equal(1, result);
+            Assert.Equal(1, CardMgr.Instance.getCard(CardMgr.Instance.CurCardItemID).StarLevel);
+        }
+
+        /// <summary>
+        /// The wake-up screen from the card info: the card at wake-up level 0 with its first talent
+        /// hole locked; its wake-up dialog counts the card's pieces against the level's need and
+        /// refuses the wake-up without them.
+        /// </summary>
+        [Fact]
+        public void TheWakeupScreenCountsThePiecesAndRefusesWithoutThem()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Center/Role1");
+            MainScreenSession.Click("UIRoot/PanelCardInfo/Right/BtnWakeUp");
+            Assert.Equal("HeroWakeupUI", MainPanelMgr.Instance.CurPanelName);
+            Assert.Equal("0", MainScreenSession.Label("UIRoot/HeroWakeupUI/Info/LabelWakeupLevel"));
+            Assert.Equal("觉醒度达到1级时开启", MainScreenSession.Label("UIRoot/HeroWakeupUI/GridGenius/0/LabelDesc"));
+            MainScreenSession.Click("UIRoot/HeroWakeupUI/ButtonWakeup");
+            Assert.Equal("[CC2424]0/5", MainScreenSession.Label("UIRoot/HeroUpgradeWakeupUI/小黄背景/Item2/LabelNumber"));
+            MainScreenSession.Click("UIRoot/HeroUpgradeWakeupUI/小黄背景/ButtonUpgrade");
+            Assert.Equal("材料不足", MainScreenSession.Label("UIRoot/Tips/Content"));
+        }
     }
 }
