@@ -48,6 +48,8 @@ namespace Game.Tests
         public void Dispose()
         {
             CoreEntry.netMgr.disconnect();
+            // The next start asks for a name of its own.
+            NetLogicActor.Instance.m_actorRandomName = string.Empty;
             mServer.Stop();
             EngineLoop.Quit();
             Directory.Delete(mData, true);
