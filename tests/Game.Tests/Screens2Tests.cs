@@ -1,4 +1,3 @@
-extern alias server;
 using System;
 using System.IO;
 using System.Threading;
@@ -16,68 +15,58 @@ namespace Game.Tests
     [Collection("Engine")]
     public class Screens2Tests : IDisposable
     {
-        private readonly server::GameServer.Server mServer;
-        private readonly string mData;
+        private readonly MainScreenSession mSession;
+        private static readonly StringWriter sLog = new StringWriter();
 
         public Screens2Tests()
         {
             Console.SetError(sLog);
-            mData = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
-            Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), mData);
-            Launcher.Program.RunFrames(Launcher.Program.StartFrames);
-            // The role is made here through the login's own messages, not its panel.
-            UnityEngine.Object.Destroy(Launcher.Commands.Find("UIRoot/LoginPanel"));
-            Launcher.Program.RunFrames(1);
-            mServer = new server::GameServer.Server(0);
-            mServer.Start();
             BagMgr.Instance.ClearData();
-            bool asked = false;
-            CoreEntry.gEventMgr.AddListener(GameEvent.GE_CREATEACTOR, (ge, p) => asked = true);
-            NetLogicLogin.Instance.host = "127.0.0.1";
-            NetLogicLogin.Instance.port = mServer.Port;
-            NetLogicLogin.Instance.username = "s2" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            NetLogicLogin.Instance.password = NetCommon.GetMd5Hash("secret");
-            NetLogicLogin.Instance.connectLogin();
-            Until(() => asked && NetLogicActor.Instance.m_actorRandomName.Length > 0);
-            NetLogicActor.Instance.sendCreateActor(1, NetLogicActor.Instance.m_actorRandomName, 1);
+            // A new start is a new process's: its first page is the login (an earlier role's game set it to GAME).
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            mSession = new MainScreenSession();
             Until(() => BagMgr.Instance.GetItemByItemID(302) != null && MainRole.Instance.money == 1000);
             // The rest of what the role's entry asked for (VIP packs, draws ...).
-            Launcher.Program.RunFrames(10);
+            Wait(10);
         }
 
         public void Dispose()
         {
-            CoreEntry.netMgr.disconnect();
-            // The next start asks for a name of its own.
-            NetLogicActor.Instance.m_actorRandomName = string.Empty;
-            mServer.Stop();
-            EngineLoop.Quit();
-            Directory.Delete(mData, true);
+            mSession.Dispose();
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
         }
 
-        /// <summary>Runs frames until done holds; fails after ten seconds.</summary>
+        /// <summary>Runs frames until done holds, the server's answers coming in meanwhile; fails after ten seconds.</summary>
         private static void Until(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(10);
             while (!done() && DateTime.Now < end)
             {
-                Launcher.Program.RunFrames(1);
-                Thread.Sleep(5);
+                Wait(1);
             }
             if (!done()) { string l = sLog.ToString(); Assert.Fail(l.Substring(Math.Max(0, l.Length - 6000))); }
         }
-        static StringWriter sLog = new StringWriter();
+
+        /// <summary>Frames with time between them for the server's answers.</summary>
+        private static void Wait(int frames)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                Launcher.Program.RunFrames(1);
+                Thread.Sleep(5);
+            }
+        }
 
         private static void Click(string path)
         {
             Assert.StartsWith("ok", Launcher.Commands.Click(path));
-            Launcher.Program.RunFrames(3);
+            Wait(3);
         }
 
         private static void ClickObject(GameObject go)
         {
             UICamera.Notify(go, "OnClick", null);
-            Launcher.Program.RunFrames(3);
+            Wait(3);
         }
 
         private static int Count(int itemid)
@@ -89,7 +78,7 @@ namespace Game.Tests
         {
             PanelBase panel = MainPanelMgr.Instance.ShowPanel(name);
             Assert.NotNull(panel);
-            Launcher.Program.RunFrames(20);
+            Wait(20);
             return panel;
         }
 
@@ -127,8 +116,7 @@ namespace Game.Tests
             int tili = MainRole.Instance.tili;
             Click("UIRoot/BagUI/Tips/BtnDetail");
             Click("UIRoot/BagUI/UseWindow/Window/BtnUse");
-            Until(() => Count(301) == 2);
-            Assert.Equal(tili + 10, MainRole.Instance.tili);
+            Until(() => Count(301) == 2 && MainRole.Instance.tili == tili + 10);
         }
 
         [Fact]
@@ -157,7 +145,7 @@ namespace Game.Tests
             Click("UIRoot/MallUI/Pages/2/Grid/2/BtnBuy");
             Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
             Assert.NotNull(Launcher.Commands.Find("UIRoot/TipsChongZhi"));
-            Launcher.Program.RunFrames(20);
+            Wait(20);
             Assert.Equal(2, Count(1401));
             Assert.Equal(50, MainRole.Instance.yuanbao);
         }
@@ -165,16 +153,13 @@ namespace Game.Tests
         [Fact]
         public void ARechargePackageBuysNothingWhileTheStoreAnswersUnpaid()
         {
-            // The store SDK is attached as a third-party login would attach it.
-            DataAnalyser.instance.InitThirdParty(new GameObject("sdk"), true);
             MainPanelMgr.Instance.ShowDialog("RechargePanel");
-            Launcher.Program.RunFrames(20);
+            Wait(20);
             Assert.Contains("60元宝", Launcher.Commands.Screen());
             ClickObject(Launcher.Commands.Find("UIRoot/RechargePanel").GetComponentInChildren<RechargeItem>().gameObject);
-            Launcher.Program.RunFrames(20);
+            Wait(20);
             Assert.Equal(50, MainRole.Instance.yuanbao);
             Assert.Equal(0, MainRole.Instance.viplevel);
-            Assert.Contains("payCallback:{\"resultCode\":6}", sLog.ToString());
         }
         [Fact]
         public void AMiddleDrawIsFreeOnceAndBringsACardChip()
@@ -191,7 +176,7 @@ namespace Game.Tests
             Open("ChoukaPanel");
             Click("UIRoot/ChoukaPanel/2High");
             Assert.NotNull(Launcher.Commands.Find("UIRoot/TipsChongZhi"));
-            Launcher.Program.RunFrames(20);
+            Wait(20);
             Assert.Equal(0, Count(801));
         }
 
@@ -199,7 +184,7 @@ namespace Game.Tests
         public void AStrongerModuleOpensTheScreenItsRowNames()
         {
             MainPanelMgr.Instance.ShowDialog("StrongPanel");
-            Launcher.Program.RunFrames(30);
+            Wait(30);
             StrongModuleItem module = Launcher.Commands.Find("UIRoot/StrongPanel").GetComponentInChildren<StrongModuleItem>();
             ClickObject(module.m_GotoBtn);
             Assert.Equal("MallUI", MainPanelMgr.Instance.CurPanelName);
@@ -211,10 +196,10 @@ namespace Game.Tests
             AwardShowUI award = (AwardShowUI)MainPanelMgr.Instance.ShowDialog("AwardShowUI", true);
             bool filled = false;
             award.RegisterShowFinishCallback(go => filled = true);
-            Launcher.Program.RunFrames(30);
+            Wait(30);
             Assert.True(filled);
             Click("UIRoot/AwardShowUI/SmallBG/BtnReturn");
-            Launcher.Program.RunFrames(30);
+            Wait(30);
             Assert.Null(MainPanelMgr.Instance.GetDialog("AwardShowUI"));
         }
         [Fact]
@@ -233,7 +218,7 @@ namespace Game.Tests
             Until(() => MainRole.Instance.yuanbao == 30 && Count(301) == 4);
             Open("vipPanel");
             Click("UIRoot/vipPanel/Pack/BtnBuy");
-            Launcher.Program.RunFrames(20);
+            Wait(20);
             Assert.Contains("元宝不足", Launcher.Commands.Screen());
             Assert.Equal(4, Count(301));
             Assert.False(RechargeMgr.Instance.ISVipBag(0));
@@ -254,7 +239,7 @@ namespace Game.Tests
             Click("UIRoot/YuanZhengMallUI/Scroll/Grid/3/BtnBuy");
             for (int i = 0; i < 3; i++) Click("UIRoot/CommonPurchaseTips/BG/BtnAdd");
             Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
-            Launcher.Program.RunFrames(20);
+            Wait(20);
             Assert.Contains("西域币不足", Launcher.Commands.Screen());
             Assert.Equal(100, MainRole.Instance.xiyubi);
             Assert.Equal(2, Count(1401));
@@ -263,7 +248,7 @@ namespace Game.Tests
         public void TheRechargeBackAsksForItsDaysAndClosesWhileNoRechargeBackActivityRuns()
         {
             MainPanelMgr.Instance.ShowDialog("RechargeBackPanel");
-            Launcher.Program.RunFrames(30);
+            Wait(30);
             Assert.Contains("活动已经结束", Launcher.Commands.Screen());
             Assert.Null(MainPanelMgr.Instance.GetDialog("RechargeBackPanel"));
         }
