@@ -252,5 +252,27 @@ namespace Game.Tests
             Assert.Contains("活动已经结束", Launcher.Commands.Screen());
             Assert.Null(MainPanelMgr.Instance.GetDialog("RechargeBackPanel"));
         }
+        [Fact]
+        public void EachFeatureOpensFromItsMainScreenButton()
+        {
+            string[][] buttons =
+            {
+                new[] { "BottomRightRoot/BottomRightRoot_icon_baoguo", "BagUI" },
+                new[] { "UpRightRoot/UpRightRoot_icon_shangcheng", "MallUI" },
+                new[] { "BottomRightRoot/BottomRightRoot_icon_zhaomu", "ChoukaPanel" },
+                new[] { "UpLeftRoot/UpLeftRoot_icon_bianqiang", "StrongPanel" },
+                new[] { "UpRightRoot/UpRightRoot_icon_viprecharge", "vipPanel" },
+                new[] { "UpRightRoot/UpRightRoot_icon_chongzhi", "RechargePanel" },
+            };
+            foreach (string[] b in buttons)
+            {
+                Click("UIRoot/PanelMainUI/Items/" + b[0]);
+                Wait(30);
+                Assert.NotNull(Launcher.Commands.Find("UIRoot/" + b[1]));
+                MainPanelMgr.Instance.HideAllDialog();
+                MainPanelMgr.Instance.ShowPanel("PanelMainUI");
+                Wait(30);
+            }
+        }
     }
 }
