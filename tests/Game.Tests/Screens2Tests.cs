@@ -263,6 +263,7 @@ namespace Game.Tests
                 new[] { "UpLeftRoot/UpLeftRoot_icon_bianqiang", "StrongPanel" },
                 new[] { "UpRightRoot/UpRightRoot_icon_viprecharge", "vipPanel" },
                 new[] { "UpRightRoot/UpRightRoot_icon_chongzhi", "RechargePanel" },
+                new[] { "UpRightRoot/UpRightRoot_icon_shouchong", "shouchongPanel" },
             };
             foreach (string[] b in buttons)
             {
@@ -273,6 +274,17 @@ namespace Game.Tests
                 MainPanelMgr.Instance.ShowPanel("PanelMainUI");
                 Wait(30);
             }
+        }
+        [Fact]
+        public void TheFirstRechargeGiftSendsARoleThatNeverRechargedToRecharge()
+        {
+            MainPanelMgr.Instance.ShowDialog("shouchongPanel");
+            Wait(30);
+            Assert.Contains("储值", Launcher.Commands.Screen());
+            Click("UIRoot/shouchongPanel/ScaleContainer/eventButton");
+            Wait(20);
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/RechargePanel"));
+            Assert.Equal(0, Count(801));
         }
     }
 }
