@@ -1,4 +1,5 @@
 // Stand-in for the game server: the role's items and money, and the bag, equipment and shop requests (selling, using, strengthening, buying).
+using System;
 using System.Collections.Generic;
 
 namespace GameServer
@@ -64,15 +65,15 @@ namespace GameServer
             { 3, new[] { 1401, 30, PropXiyubi } },
         };
 
-        /// <summary>What a new role starts with: item id, count.</summary>
-        private static readonly int[][] StartItems = { new[] { 301, 3 }, new[] { 302, 5 }, new[] { 501, 1 }, new[] { 1101, 1 }, new[] { 1401, 2 } };
+        /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened).</summary>
+        private static readonly int[][] StartItems = { new[] { 301, 3, 1 }, new[] { 302, 5, 1 }, new[] { 501, 1, 1 }, new[] { 1101, 1, 0 }, new[] { 1401, 2, 1 } };
 
         private static List<Item> ItemsOf(Actor a)
         {
             if (a.items == null)
             {
                 a.items = new List<Item>();
-                foreach (int[] s in StartItems) a.items.Add(new Item { guid = a.nextItemGuid++, itemid = s[0], count = s[1], level = 1 });
+                foreach (int[] s in StartItems) a.items.Add(new Item { guid = a.nextItemGuid++, itemid = s[0], count = s[1], level = s[2] });
             }
             return a.items;
         }
@@ -331,6 +332,38 @@ namespace GameServer
                 SendProps(s, PropYuanbao, a.yuanbao);
             }
             Send(s, 48, 21, new Writer().U8(ok ? 0 : 1).U32((uint)(ok ? sum : 0)));
+        }
+        /// <summary>A war book's next level: gold, material item id and count (the client's BingshuUp table names the same).</summary>
+        private static readonly int[][] BookLevels = { new[] { 100, 302, 2 }, new[] { 200, 302, 2 } };
+
+        /// <summary>
+        /// cPetBingshuStrength (34,35) petuid, guid, count: sPetBingshuStrength (34,36) result, petuid, guid, old and
+        /// new level; each level takes its gold and material, refused (1) past the role's level or on a shortfall.
+        /// </summary>
+        [Msg(34, 35)]
+        private void OnBookStrength(Session s, Reader r)
+        {
+            int petuid = r.U8();
+            Item book = FindItem(s, U64(r));
+            int count = r.U8();
+            int old = book != null ? book.level : 0;
+            int gold = 0, material = 0;
+            for (int l = old; l < old + count && l < BookLevels.Length; l++)
+            {
+                gold += BookLevels[l][0];
+                material += BookLevels[l][2];
+            }
+            Item stock = s.actor != null ? ItemsOf(s.actor).Find(x => x.itemid == BookLevels[0][1]) : null;
+            bool ok = book != null && book.itemid == 1101 && count > 0 && old + count <= Math.Min(s.actor.level, BookLevels.Length)
+                && s.actor.money >= gold && stock != null && stock.count >= material;
+            if (ok)
+            {
+                s.actor.money -= gold;
+                TakeItem(s, stock, material);
+                book.level += count;
+                SendProps(s, PropMoney, s.actor.money);
+            }
+            Send(s, 34, 36, new Writer().U8(ok ? 0 : 1).U8(petuid).U64(book != null ? book.guid : 0).U8(old).U8(book != null ? book.level : 0));
         }
     }
 }

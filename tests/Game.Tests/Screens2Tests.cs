@@ -264,6 +264,7 @@ namespace Game.Tests
                 new[] { "UpRightRoot/UpRightRoot_icon_viprecharge", "vipPanel" },
                 new[] { "UpRightRoot/UpRightRoot_icon_chongzhi", "RechargePanel" },
                 new[] { "UpRightRoot/UpRightRoot_icon_shouchong", "shouchongPanel" },
+                new[] { "BottomRightRoot/BottomRightRoot_icon_baowu", "BSBagPanel" },
             };
             foreach (string[] b in buttons)
             {
@@ -285,6 +286,20 @@ namespace Game.Tests
             Wait(20);
             Assert.NotNull(Launcher.Commands.Find("UIRoot/RechargePanel"));
             Assert.Equal(0, Count(801));
+        }
+        [Fact]
+        public void TheWarBookIsStrengthenedWithGoldAndIronButNotPastTheRolesLevel()
+        {
+            Open("BSBagPanel");
+            Click("UIRoot/BSBagPanel/Pages/1");
+            Click("UIRoot/BSBagPanel/Sub/1/BtnStrong");
+            Until(() => BagMgr.Instance.GetItemByItemID(1101).ItemEquipAttr.mLevel == 1 && MainRole.Instance.money == 900 && Count(302) == 3);
+            Wait(60);
+            Click("UIRoot/BSBagPanel/Sub/1/BtnStrong");
+            Wait(20);
+            Assert.Contains("宝物等级不能超过当前主公等级", Launcher.Commands.Screen());
+            Assert.Equal(900, MainRole.Instance.money);
+            Assert.Equal(1, BagMgr.Instance.GetItemByItemID(1101).ItemEquipAttr.mLevel);
         }
     }
 }
