@@ -350,5 +350,30 @@ namespace Game.Tests
             Assert.True(CoreEntry.cfg_bMusicToggle);
             Assert.NotNull(Launcher.Commands.Find(settings + "/MusicBtn/On"));
         }
+
+        [Fact]
+        public void EachFeatureOpensFromItsMainScreenButton()
+        {
+            Enter("姜维");
+            string[][] buttons =
+            {
+                new[] { "Items/LeftBottomRoot/LeftBottomRoot_icon_liaotian", "ChatPanel" },
+                new[] { "Items/LeftBottomRoot/LeftBottomRoot_icon_youjian", "MailPanel" },
+                new[] { "Items/LeftBottomRoot/LeftBottomRoot_icon_haoyou", "FriendUI" },
+                new[] { "Items/LeftBottomRoot/LeftBottomRoot_icon_renwu", "DailyTaskPanel" },
+                new[] { "Items/BottomRightRoot/BottomRightRoot_icon_juntuan", "CreateGuildPanel" },
+                new[] { "Items/UpRightRoot/UpRightRoot_icon_denglu", "SevendayLoginPanel" },
+                new[] { "Buttons/BtnSysConfig", "GameOptions" },
+            };
+            foreach (string[] b in buttons)
+            {
+                Click("UIRoot/PanelMainUI/" + b[0]);
+                Frames(20);
+                Assert.NotNull(Launcher.Commands.Find("UIRoot/" + b[1]));
+                MainPanelMgr.Instance.HideAllDialog();
+                MainPanelMgr.Instance.ShowPanel("PanelMainUI");
+                Frames(20);
+            }
+        }
     }
 }
