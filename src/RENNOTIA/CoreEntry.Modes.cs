@@ -1,0 +1,28 @@
+using UnityEngine;
+
+namespace RENNOTIA
+{
+    public partial class CoreEntry
+    {
+        private static bool sModesRegistered;
+
+        /// <summary>
+        /// Once: the message listeners of the game modes' managers, which keep what the server
+        /// sends about the arena, the campaigns, the expedition, the treasure hunt and the league
+        /// for the screens that read it.
+        /// </summary>
+        static partial void InitModes(GameObject go)
+        {
+            if (sModesRegistered)
+            {
+                return;
+            }
+            sModesRegistered = true;
+            ArenaMgr.Instance.RegisterNetMsg();
+            ZhengZhanMgr.Instance.RegisterNetMsg();
+            YuanZhengMgr.Instance.RegisterNetMsg();
+            DuoBaoMgr.Instance.RegisterNetMsg();
+            LeagueEnterGameMgr.Instance.RegisterNetMsg();
+        }
+    }
+}

@@ -1,0 +1,136 @@
+// Stand-in for the game server: the stages' and game modes' requests (issue 13): each mode's data,
+// whether an activity is open, and the matches, challenges and entries that the modes' screens send.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>A role's counts in the game modes.</summary>
+    public partial class Actor
+    {
+        public int arenaTimes;
+        public int arenaBuyTimes;
+        public int arenaJifen;
+        public int arenaVictory;
+        public int richangTimes;
+        public int wangzheTimes;
+        public int wangzheBuyTimes;
+        public int zhanchangTimes;
+        public int zhanchangVictory;
+        public int pk1v1Times;
+        public int pk1v1Victory;
+        public int[] zhengzhanTimes = new int[4];
+        public int[] zhengzhanTotal = new int[4];
+    }
+
+    public partial class Server
+    {
+        /// <summary>
+        /// The activities that the server holds closed now (by activity id as the client sends it);
+        /// every other one is open.
+        /// </summary>
+        public readonly HashSet<int> ClosedActivities = new HashSet<int>();
+
+        /// <summary>The activity-is-open question (45,12): sActivityIsOpen (45,14), result 0 open, 1 not open.</summary>
+        [Msg(45, 12)]
+        private void OnActivityIsOpen(Session s, Reader r)
+        {
+            int id = r.U8();
+            Send(s, 45, 14, new Writer().U8(id).U8(ClosedActivities.Contains(id) ? 1 : 0));
+        }
+
+        /// <summary>The arena's state (45,11): sSkyLadderBattleState (45,5).</summary>
+        [Msg(45, 11)]
+        private void OnSkyLadderState(Session s, Reader r)
+        {
+            SendSkyLadderState(s);
+        }
+
+        /// <summary>The arena's state goes with the entry into the game too.</summary>
+        [AfterLogin]
+        private void SendSkyLadderState(Session s)
+        {
+            if (s.actor == null) return;
+            Actor a = s.actor;
+            Send(s, 45, 5, new Writer().U8(1).U8(a.arenaTimes).U8(a.arenaBuyTimes).I32(0).I32(0).I32(a.arenaJifen).I32(a.arenaVictory));
+        }
+
+        /// <summary>The campaigns' counts (142,26): sZhengzhantianxiaData (142,31), this week's then the totals.</summary>
+        [Msg(142, 26)]
+        private void OnZhengzhanData(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer();
+            foreach (int t in s.actor.zhengzhanTimes) w.I32(t);
+            foreach (int t in s.actor.zhengzhanTotal) w.I32(t);
+            Send(s, 142, 31, w);
+        }
+
+        /// <summary>The daily instance's counts (142,34): sRichangfubenData (142,39).</summary>
+        [Msg(142, 34)]
+        private void OnRichangData(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Send(s, 142, 39, new Writer().I32(s.actor.richangTimes).I32(0));
+        }
+
+        /// <summary>The hegemony's counts (142,28): sWangzhebayeData (142,33).</summary>
+        [Msg(142, 28)]
+        private void OnWangzheData(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Send(s, 142, 33, new Writer().I32(s.actor.wangzheTimes).I32(s.actor.wangzheBuyTimes).I32(0).I32(0).I32(0));
+        }
+
+        /// <summary>The battlefield's counts (142,49): sZhanchangData (142,54).</summary>
+        [Msg(142, 49)]
+        private void OnZhanchangData(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Send(s, 142, 54, new Writer().U8(s.actor.zhanchangTimes).U32((uint)s.actor.zhanchangVictory));
+        }
+
+        /// <summary>The real-time duel's counts (142,52): sRealTimePK1v1Data (142,57); open unless closed.</summary>
+        [Msg(142, 52)]
+        private void OnPk1v1Data(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Send(s, 142, 57, new Writer().I32(s.actor.pk1v1Times).U8(ClosedActivities.Contains(4) ? 0 : 1).U32((uint)s.actor.pk1v1Victory));
+        }
+
+        /// <summary>The role's mines (50,7): sRetMineralWarcraftSeft (50,7); none held.</summary>
+        [Msg(50, 7)]
+        private void OnMineralSelf(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Send(s, 50, 7, new Writer().U8(0).U8(0).U32(0).U32(0).U8(0));
+        }
+
+        /// <summary>
+        /// The opponent of a match: another role that has entered the game on this server, else the
+        /// first robot (actor ids from 1 up to the robot table's rows are the game's robots).
+        /// </summary>
+        private int FindOpponent(Session s)
+        {
+            foreach (Account account in mAccounts.Values)
+            {
+                foreach (Actor a in account.actors)
+                {
+                    if (a != s.actor && a.pets.Count > 0) return a.id;
+                }
+            }
+            return 1;
+        }
+
+        /// <summary>The battlefield's match (142,50): sZhanchangChallenge (142,55), refused (1) once the day's five are used.</summary>
+        [Msg(142, 50)]
+        private void OnZhanchangChallenge(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            r.U8();
+            bool ok = s.actor.zhanchangTimes < 5;
+            if (ok) s.actor.zhanchangTimes++;
+            Send(s, 142, 55, new Writer().U8(ok ? 0 : 1).I32(ok ? FindOpponent(s) : 0));
+        }
+    }
+}
