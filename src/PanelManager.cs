@@ -26,10 +26,10 @@ public class PanelManager : MonoBehaviour
         get { return m_panelNameStack; }
     }
 
-    /// <summary>The current panel's name; null before the first ShowPanel.</summary>
+    /// <summary>The current panel's name; empty before the first ShowPanel (its callers compare it with Equals).</summary>
     public string CurPanelName
     {
-        get { return m_curPanelName; }
+        get { return m_curPanelName ?? string.Empty; }
     }
 
     /// <summary>Parent of every screen ("UIRoot"); found in the scene, or made by Init.</summary>

@@ -8,7 +8,7 @@ namespace RENNOTIA
 
         /// <summary>
         /// Once: the message listeners of the game modes' managers, which keep what the server
-        /// sends about the arena, the campaigns, the expedition, the treasure hunt and the league
+        /// sends about the stages passed, the conquest, the arena, the campaigns, the expedition, the treasure hunt and the league
         /// for the screens that read it.
         /// </summary>
         static partial void InitModes(GameObject go)
@@ -18,6 +18,7 @@ namespace RENNOTIA
                 return;
             }
             sModesRegistered = true;
+            FbPassMgr.Instance.init();
             ArenaMgr.Instance.RegisterNetMsg();
             ZhengZhanMgr.Instance.RegisterNetMsg();
             YuanZhengMgr.Instance.RegisterNetMsg();

@@ -21,6 +21,9 @@ namespace GameServer
         public int pk1v1Victory;
         public int[] zhengzhanTimes = new int[4];
         public int[] zhengzhanTotal = new int[4];
+        public int conquerState;
+        public int conquerResets;
+        public int conquerScore;
     }
 
     public partial class Server
@@ -131,6 +134,62 @@ namespace GameServer
             bool ok = s.actor.zhanchangTimes < 5;
             if (ok) s.actor.zhanchangTimes++;
             Send(s, 142, 55, new Writer().U8(ok ? 0 : 1).I32(ok ? FindOpponent(s) : 0));
+        }
+
+        /// <summary>The roles signed up for a real-time duel (142,53) and a real-time 1v1 (142,70), waiting for an opponent.</summary>
+        private readonly List<Session> mDuelQueue = new List<Session>();
+        private readonly List<Session> mMoba1v1Queue = new List<Session>();
+
+        /// <summary>
+        /// A sign-up: the role waits in the queue; once two wait, each gets its side in
+        /// sRealTimePK1v1TargetInfo (group 142, the mode's type), the first camp 1 and the second camp 2.
+        /// </summary>
+        private void SignUp(Session s, List<Session> queue, int targetInfoType)
+        {
+            if (s.actor == null || queue.Contains(s)) return;
+            queue.Add(s);
+            if (queue.Count < 2) return;
+            Session first = queue[0], second = queue[1];
+            queue.RemoveRange(0, 2);
+            Send(first, 142, targetInfoType, new Writer().I32(1).U8(0).I32(0));
+            Send(second, 142, targetInfoType, new Writer().I32(2).U8(0).I32(0));
+        }
+
+        /// <summary>The real-time duel's sign-up (142,53), its answer sRealTimePK1v1TargetInfo (142,48); a cancel (142,54) leaves the queue.</summary>
+        [Msg(142, 53)]
+        private void OnDuelSignUp(Session s, Reader r) { SignUp(s, mDuelQueue, 48); }
+
+        [Msg(142, 54)]
+        private void OnDuelCancel(Session s, Reader r) { mDuelQueue.Remove(s); }
+
+        /// <summary>The real-time 1v1's counts (142,69): sRealTimePK1v1Data (142,71); open unless activity 204 is closed.</summary>
+        [Msg(142, 69)]
+        private void OnMoba1v1Data(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Send(s, 142, 71, new Writer().I32(s.actor.pk1v1Times).U8(ClosedActivities.Contains(204) ? 0 : 1).U32((uint)s.actor.pk1v1Victory));
+        }
+
+        /// <summary>The real-time 1v1's sign-up (142,70), its answer (142,70); a cancel (142,71) leaves the queue.</summary>
+        [Msg(142, 70)]
+        private void OnMoba1v1SignUp(Session s, Reader r) { SignUp(s, mMoba1v1Queue, 70); }
+
+        [Msg(142, 71)]
+        private void OnMoba1v1Cancel(Session s, Reader r) { mMoba1v1Queue.Remove(s); }
+
+        /// <summary>The conquest's state (20,29): sBushidoState (20,23): state, rank, resets, total score.</summary>
+        [Msg(20, 29)]
+        private void OnConquerState(Session s, Reader r)
+        {
+            SendConquerState(s);
+        }
+
+        /// <summary>The conquest's state goes with the entry into the game too.</summary>
+        [AfterLogin]
+        private void SendConquerState(Session s)
+        {
+            if (s.actor == null) return;
+            Send(s, 20, 23, new Writer().U8(s.actor.conquerState).U16(0).U8(s.actor.conquerResets).U32((uint)s.actor.conquerScore));
         }
     }
 }

@@ -15,6 +15,129 @@ namespace Game.Tests
     [Collection("Engine")]
     public class Screens3Tests
     {
+        private static string TipText()
+        {
+            Tips tips = MainPanelMgr.Instance.GetPanel("Tips") as Tips;
+            return tips != null && tips.gameObject.activeInHierarchy ? tips.mContent.text : null;
+        }
+
+        private static string Label(string path)
+        {
+            GameObject go = Launcher.Commands.Find(path);
+            Assert.NotNull(go);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static void Click(Game g, string path)
+        {
+            Assert.StartsWith("ok", Launcher.Commands.Click(path));
+            g.Frames(10);
+        }
+
+        /// <summary>
+        /// The battles screen lists the top-level Activity rows (not the campaign's parts) and a
+        /// touch on one opens the panel its row names.
+        /// </summary>
+        [Fact]
+        public void BattlesScreenListsTheActivitiesAndOpensTheChosenOne()
+        {
+            using (Game g = new Game(level: 40))
+            {
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Assert.NotNull(Launcher.Commands.Find("UIRoot/HuoDong/Scroll/Grid/HuoDongItem12"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/HuoDong/Scroll/Grid/HuoDongItem6"));
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem12");
+                Assert.Equal("NewZhengZhanTianXiaMapUI", MainPanelMgr.Instance.CurPanelName);
+            }
+        }
+
+        /// <summary>A battle above the role's level shows its opening level and is refused when touched.</summary>
+        [Fact]
+        public void BattlesScreenRefusesAModeAboveTheRolesLevel()
+        {
+            using (Game g = new Game(level: 1))
+            {
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Assert.Equal("[FFDE00]30级开放", Label("UIRoot/HuoDong/Scroll/Grid/HuoDongItem17/Desc"));
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem17");
+                Assert.Equal("等级不足", TipText());
+                Assert.Equal("HuoDong", MainPanelMgr.Instance.CurPanelName);
+            }
+        }
+
+        /// <summary>
+        /// The contests screen opens the battlefield, which shows the day's attempts that the server
+        /// counts; its battle opens the match, which asks the server for an opponent.
+        /// </summary>
+        [Fact]
+        public void BattlefieldShowsTheServersCountAndItsMatchAsksForAnOpponent()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a2");
+                g.Until(() => Launcher.Commands.Find("UIRoot/BattlefieldUI/SmallBG/LabelTimes") != null && Label("UIRoot/BattlefieldUI/SmallBG/LabelTimes") == "剩余次数: 5");
+                Click(g, "UIRoot/BattlefieldUI/SmallBG/Grid/huodong id");
+                g.Until(() => Launcher.Commands.Find("UIRoot/BattlefieldReady/LabelSearch") != null && Label("UIRoot/BattlefieldReady/LabelSearch") == "获取对手详细数据");
+                MainPanelMgr.Instance.HideDialog("BattlefieldReady");
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(5);
+                MainPanelMgr.Instance.ShowPanel("BattlefieldUI");
+                g.Until(() => Label("UIRoot/BattlefieldUI/SmallBG/LabelTimes") == "剩余次数: 4");
+            }
+        }
+
+        /// <summary>A contest above the role's level is not opened.</summary>
+        [Fact]
+        public void ContestsScreenKeepsAModeAboveTheRolesLevelShut()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Assert.Equal("20级开放", Label("UIRoot/PKPanel/Scroll/Grid/a3/Level"));
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a3");
+                Assert.Equal("PKPanel", MainPanelMgr.Instance.CurPanelName);
+            }
+        }
+
+        /// <summary>
+        /// The real-time duel's challenge asks the server whether the activity is open, then signs
+        /// up: the button turns into the cancel of the search.
+        /// </summary>
+        [Fact]
+        public void DuelChallengeSignsUpWhenTheActivityIsOpen()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a4");
+                g.Until(() => Label("UIRoot/SoloMatchUI/Left/Left_Times/Left_Times_Num") == "5/5");
+                Click(g, "UIRoot/SoloMatchUI/ButtonChallenge");
+                g.Until(() => Label("UIRoot/SoloMatchUI/ButtonChallenge/ButtonChallenge_Label") == "取消匹配");
+            }
+        }
+
+        /// <summary>A match of an activity that the server holds closed is refused with its tip.</summary>
+        [Fact]
+        public void MobaChallengeIsRefusedWhileTheServerHoldsTheActivityClosed()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a5");
+                g.Server.ClosedActivities.Add(5);
+                Click(g, "UIRoot/RealMoba1v1UI/ButtonChallenge");
+                g.Until(() => TipText() == "活动未到开放时间");
+                Assert.Equal("开始战斗", Label("UIRoot/RealMoba1v1UI/ButtonChallenge/ButtonChallenge_Label"));
+            }
+        }
+
         /// <summary>A started game, logged in with a new role in the main city.</summary>
         internal sealed class Game : IDisposable
         {
@@ -34,6 +157,9 @@ namespace Game.Tests
                 NetLogicLogin.Instance.port = Server.Port;
                 NetLogicLogin.Instance.username = "s3" + Guid.NewGuid().ToString("N").Substring(0, 8);
                 NetLogicLogin.Instance.password = NetCommon.GetMd5Hash("secret");
+                // The net singletons outlive an earlier game of the same process: start from no name and no map.
+                NetLogicActor.Instance.m_actorRandomName = string.Empty;
+                MainRole.Instance.mapid = 0;
                 NetLogicLogin.Instance.connectLogin();
                 Until(() => NetLogicActor.Instance.m_actorRandomName.Length > 0);
                 NetLogicActor.Instance.sendCreateActor(1, NetLogicActor.Instance.m_actorRandomName, 1);
