@@ -21,6 +21,7 @@ namespace GameServer
         public int pk1v1Victory;
         public int[] zhengzhanTimes = new int[4];
         public int[] zhengzhanTotal = new int[4];
+        public int richangRefreshes;
         public int conquerState;
         public int conquerResets;
         public int conquerScore;
@@ -74,7 +75,7 @@ namespace GameServer
         private void OnRichangData(Session s, Reader r)
         {
             if (s.actor == null) return;
-            Send(s, 142, 39, new Writer().I32(s.actor.richangTimes).I32(0));
+            Send(s, 142, 39, new Writer().I32(s.actor.richangTimes).I32(s.actor.richangRefreshes));
         }
 
         /// <summary>The hegemony's counts (142,28): sWangzhebayeData (142,33).</summary>
@@ -190,6 +191,43 @@ namespace GameServer
         {
             if (s.actor == null) return;
             Send(s, 20, 23, new Writer().U8(s.actor.conquerState).U16(0).U8(s.actor.conquerResets).U32((uint)s.actor.conquerScore));
+        }
+
+        /// <summary>The server's daily challenges (RichangfubenChallenge ids); a refresh turns the list by one.</summary>
+        private static readonly int[] RichangChallenges = { 1, 2, 3 };
+        private const int RichangTimesADay = 3;
+
+        /// <summary>The daily challenges (142,36): sRichangfubenChallengeList (142,40).</summary>
+        [Msg(142, 36)]
+        private void OnRichangList(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer().I32(RichangChallenges.Length);
+            for (int i = 0; i < RichangChallenges.Length; i++) w.I32(RichangChallenges[(i + s.actor.richangRefreshes) % RichangChallenges.Length]);
+            Send(s, 142, 40, w);
+        }
+
+        /// <summary>A daily challenge (142,35): sRichangfubenChallengeResult (142,41), refused (1) for a challenge not listed or none left today.</summary>
+        [Msg(142, 35)]
+        private void OnRichangChallenge(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int id = r.I32();
+            bool ok = Array.IndexOf(RichangChallenges, id) >= 0 && s.actor.richangTimes < RichangTimesADay;
+            if (ok) s.actor.richangTimes++;
+            Send(s, 142, 41, new Writer().U8(ok ? 0 : 1).I32(id));
+            OnRichangData(s, r);
+        }
+
+        /// <summary>A refresh of the daily challenges (142,37): sRichangfubenRefresh (142,42), then the new list and counts.</summary>
+        [Msg(142, 37)]
+        private void OnRichangRefresh(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            s.actor.richangRefreshes++;
+            Send(s, 142, 42, new Writer().U8(0));
+            OnRichangList(s, r);
+            OnRichangData(s, r);
         }
     }
 }

@@ -138,6 +138,30 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The daily instance lists the server's challenges and counts the day's takes; a take
+        /// once the day's three are used is refused without asking the server.
+        /// </summary>
+        [Fact]
+        public void DailyInstanceTakesAChallengeAndRefusesOnceTheDaysAreUsed()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem3");
+                g.Until(() => Launcher.Commands.Find("UIRoot/richangPanel/Items/Item2/Name") != null && Label("UIRoot/richangPanel/TaskCount") == "3/3");
+                Assert.Equal("西凉铁骑", Label("UIRoot/richangPanel/Items/Item1/Name"));
+                for (int left = 2; left >= 0; left--)
+                {
+                    Click(g, "UIRoot/richangPanel/Items/Item1/BtnLingqu");
+                    g.Until(() => Label("UIRoot/richangPanel/TaskCount") == left + "/3");
+                }
+                Click(g, "UIRoot/richangPanel/Items/Item1/BtnLingqu");
+                Assert.Equal("今日挑战次数已用完", TipText());
+            }
+        }
+
         /// <summary>A started game, logged in with a new role in the main city.</summary>
         internal sealed class Game : IDisposable
         {
