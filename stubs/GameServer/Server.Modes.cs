@@ -22,6 +22,9 @@ namespace GameServer
         public int[] zhengzhanTimes = new int[4];
         public int[] zhengzhanTotal = new int[4];
         public int richangRefreshes;
+        public int teamBossRuns = 3;
+        public int teamBossBought;
+        public int[] teamBossFubenRuns = { 3, 3, 3 };
         public int conquerState;
         public int conquerResets;
         public int conquerScore;
@@ -228,6 +231,16 @@ namespace GameServer
             Send(s, 142, 42, new Writer().U8(0));
             OnRichangList(s, r);
             OnRichangData(s, r);
+        }
+
+        /// <summary>The beasts' runs (20,39): sGetTeamBossInfo (20,33): the day's runs, no joins, each beast's runs, the runs bought.</summary>
+        [Msg(20, 39)]
+        private void OnTeamBossInfo(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer().U32((uint)s.actor.teamBossRuns).U8(0).U8(s.actor.teamBossFubenRuns.Length);
+            foreach (int runs in s.actor.teamBossFubenRuns) w.I32(runs);
+            Send(s, 20, 33, w.I32(s.actor.teamBossBought));
         }
     }
 }

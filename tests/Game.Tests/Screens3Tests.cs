@@ -162,6 +162,26 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The beasts' hall shows each Teamboss row with the runs the server counts; entering a
+        /// beast above the role's level is refused.
+        /// </summary>
+        [Fact]
+        public void BeastHallShowsTheServersRunsAndRefusesABeastAboveTheRolesLevel()
+        {
+            using (Game g = new Game(level: 25))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a3");
+                g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossSelectUI/Info/LabelTotalLeftTimes") != null && Label("UIRoot/TeamBossSelectUI/Info/LabelTotalLeftTimes") == "今天剩余次数: 3");
+                Assert.Equal("(3/3)", Label("UIRoot/TeamBossSelectUI/Info/GridBossInfo/1/LabelLeftTimes"));
+                Click(g, "UIRoot/TeamBossSelectUI/Info/GridBossInfo/1");
+                Click(g, "UIRoot/TeamBossSelectUI/ButtonEnter");
+                Assert.Equal("等级不足", TipText());
+            }
+        }
+
         /// <summary>A started game, logged in with a new role in the main city.</summary>
         internal sealed class Game : IDisposable
         {
