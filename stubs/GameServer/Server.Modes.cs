@@ -242,5 +242,62 @@ namespace GameServer
             foreach (int runs in s.actor.teamBossFubenRuns) w.I32(runs);
             Send(s, 20, 33, w.I32(s.actor.teamBossBought));
         }
+
+        /// <summary>
+        /// The arena's ladder, rank 1 first: the game's robots (actor ids 1..10, named as the robot
+        /// table names them) until roles take their places; a role joins at the bottom.
+        /// </summary>
+        private static readonly string[] RobotNames = { "黄巾力士", "西凉骑兵", "南蛮武士", "山越弓手", "乌桓铁骑", "羌胡勇士", "鲜卑射手", "匈奴骑士", "白波军", "黑山贼" };
+        private readonly List<int> mLadder = new List<int> { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 };
+        private const int ArenaTimesADay = 5;
+
+        private Actor FindActor(int id)
+        {
+            foreach (Account account in mAccounts.Values)
+            {
+                Actor a = account.actors.Find(x => x.id == id);
+                if (a != null) return a;
+            }
+            return null;
+        }
+
+        private int LadderRank(Actor a)
+        {
+            if (!mLadder.Contains(a.id)) mLadder.Add(a.id);
+            return mLadder.IndexOf(a.id) + 1;
+        }
+
+        /// <summary>The arena's challenge list (45,1): sSkyLadderChallengeList (45,3), the role's rank and the four above it.</summary>
+        [Msg(45, 1)]
+        private void OnSkyLadderList(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int rank = LadderRank(s.actor);
+            int first = Math.Max(1, rank - 4);
+            Writer w = new Writer().I32(rank).U8(rank - first);
+            for (int k = first; k < rank; k++)
+            {
+                int id = mLadder[k - 1];
+                Actor a = FindActor(id);
+                w.I32(k).I32(id).U8(a != null ? a.level : 1).U8(a != null ? a.job : 0).U8(a != null ? a.sex : 0).I32(0).I32(0)
+                    .Str(a != null ? a.name : RobotNames[(id - 1) % RobotNames.Length]);
+            }
+            Send(s, 45, 3, w);
+        }
+
+        /// <summary>
+        /// An arena challenge (45,2) of the actor at a rank: sReqSkyLadderDekaron (45,1), result 0
+        /// and the target when it still holds that rank and a challenge is left today, else 1.
+        /// </summary>
+        [Msg(45, 2)]
+        private void OnSkyLadderChallenge(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int target = r.I32(), rank = r.I32();
+            bool ok = s.actor.arenaTimes < ArenaTimesADay + s.actor.arenaBuyTimes && rank >= 1 && rank <= mLadder.Count && mLadder[rank - 1] == target;
+            if (ok) s.actor.arenaTimes++;
+            Send(s, 45, 1, new Writer().U8(ok ? 0 : 1).I32(ok ? target : 0));
+            SendSkyLadderState(s);
+        }
     }
 }

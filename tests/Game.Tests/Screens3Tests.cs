@@ -182,6 +182,33 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The arena shows the ladder's four above the role from the server; a challenge sends its
+        /// request and the server takes one of the day's five; with none left the challenge is
+        /// refused before any request.
+        /// </summary>
+        [Fact]
+        public void ArenaChallengesTheLaddersOpponentAndRefusesWithNoChallengesLeft()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                const string list = "UIRoot/ArenaUI/比武背景/Scroll View Enemy/Grid/";
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem1");
+                g.Until(() => Launcher.Commands.Find(list + "3/Name") != null);
+                Assert.Equal("黑山贼", Label(list + "3/Name"));
+                Assert.Equal("11", Label("UIRoot/ArenaUI/比武背景/左边背景/下蓝条条/LabelCurrentRank"));
+                for (int left = 4; left >= 0; left--)
+                {
+                    Click(g, list + "1/ButtonPK");
+                    g.Until(() => Label("UIRoot/ArenaUI/比武背景/左边背景/LabelLeftTimes") == left + "/5");
+                }
+                Click(g, "UIRoot/ArenaUI/比武背景/GameObject/a1");
+                Assert.Equal("挑战次数不足，请购买次数", TipText());
+            }
+        }
+
         /// <summary>A started game, logged in with a new role in the main city.</summary>
         internal sealed class Game : IDisposable
         {
