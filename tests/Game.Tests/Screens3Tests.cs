@@ -69,7 +69,8 @@ namespace Game.Tests
 
         /// <summary>
         /// The contests screen opens the battlefield, which shows the day's attempts that the server
-        /// counts; its battle opens the match, which asks the server for an opponent.
+        /// counts; its battle opens the match, which asks the server for an opponent (the first robot
+        /// while no other role plays).
         /// </summary>
         [Fact]
         public void BattlefieldShowsTheServersCountAndItsMatchAsksForAnOpponent()
@@ -81,7 +82,7 @@ namespace Game.Tests
                 Click(g, "UIRoot/PKPanel/Scroll/Grid/a2");
                 g.Until(() => Launcher.Commands.Find("UIRoot/BattlefieldUI/SmallBG/LabelTimes") != null && Label("UIRoot/BattlefieldUI/SmallBG/LabelTimes") == "剩余次数: 5");
                 Click(g, "UIRoot/BattlefieldUI/SmallBG/Grid/huodong id");
-                g.Until(() => Launcher.Commands.Find("UIRoot/BattlefieldReady/LabelSearch") != null && Label("UIRoot/BattlefieldReady/LabelSearch") == "获取对手详细数据");
+                g.Until(() => Launcher.Commands.Find("UIRoot/BattlefieldReady/Right/LabelEnemyName") != null && Label("UIRoot/BattlefieldReady/Right/LabelEnemyName") == "等级:30 黄巾力士");
                 MainPanelMgr.Instance.HideDialog("BattlefieldReady");
                 MainPanelMgr.Instance.ShowPanel("PKPanel");
                 g.Frames(5);
