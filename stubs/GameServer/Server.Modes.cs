@@ -25,6 +25,9 @@ namespace GameServer
         public int teamBossRuns = 3;
         public int teamBossBought;
         public int[] teamBossFubenRuns = { 3, 3, 3 };
+        public int worldBossAttacks;
+        public int worldBossBought;
+        public int worldBossHurt;
         public int conquerState;
         public int conquerResets;
         public int conquerScore;
@@ -298,6 +301,40 @@ namespace GameServer
             if (ok) s.actor.arenaTimes++;
             Send(s, 45, 1, new Writer().U8(ok ? 0 : 1).I32(ok ? target : 0));
             SendSkyLadderState(s);
+        }
+
+        /// <summary>The world boss (activity 17): boss 1 at level 30; its blood is the server's, shared by the roles that attack it.</summary>
+        private const int WorldBossActivity = 17;
+        private const int WorldBossFreeAttacks = 3;
+        private uint mWorldBossHp = 3900000;
+
+        /// <summary>
+        /// The world boss's state (20,24): sGetWorldBoss (20,19): 0 waiting while the server holds
+        /// activity 17 closed, 1 open, 2 dead once its blood is gone; the role's attacks and hurt.
+        /// </summary>
+        [Msg(20, 24)]
+        private void OnWorldBossInfo(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int state = mWorldBossHp == 0 ? 2 : ClosedActivities.Contains(WorldBossActivity) ? 0 : 1;
+            Send(s, 20, 19, new Writer().U8(state).U32(mWorldBossHp).U32((uint)s.actor.worldBossAttacks).U32((uint)s.actor.worldBossBought)
+                .U32(30).U8(1).U32((uint)s.actor.worldBossHurt).U32(0).U32(0).Str(s.actor.name));
+        }
+
+        /// <summary>
+        /// An attack on the world boss (20,25; 0 normal, 1 with full force): taken while the boss
+        /// is open and the role has attacks left today; the state follows.
+        /// </summary>
+        [Msg(20, 25)]
+        private void OnWorldBossFight(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            r.U8();
+            if (mWorldBossHp > 0 && !ClosedActivities.Contains(WorldBossActivity) && s.actor.worldBossAttacks < WorldBossFreeAttacks + s.actor.worldBossBought)
+            {
+                s.actor.worldBossAttacks++;
+            }
+            OnWorldBossInfo(s, r);
         }
     }
 }

@@ -210,6 +210,34 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The world boss waits, showing its time, while the server holds it closed; open, it shows
+        /// its blood and the day's attacks, and an attack sends its request and uses one.
+        /// </summary>
+        [Fact]
+        public void WorldBossWaitsWhileClosedAndTakesAnAttackWhenOpen()
+        {
+            using (Game g = new Game(level: 35))
+            {
+                g.Server.ClosedActivities.Add(17);
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem17");
+                g.Until(() => Launcher.Commands.Find("UIRoot/WordBossPanel/BossNameDisable") != null && Label("UIRoot/WordBossPanel/BossNameDisable") == "魔神吕布 Lv.30");
+                Assert.Equal("Boss 将在0:00降临", Label("UIRoot/WordBossPanel/DisableTips"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/WordBossPanel/Active"));
+
+                g.Server.ClosedActivities.Remove(17);
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(5);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem17");
+                g.Until(() => Launcher.Commands.Find("UIRoot/WordBossPanel/Active/Root/TimeLeft/Label") != null);
+                Assert.Equal("今日剩余挑战次数：3", Label("UIRoot/WordBossPanel/Active/Root/TimeLeft/Label"));
+                Click(g, "UIRoot/WordBossPanel/Active/Root/NormalAtk");
+                g.Until(() => Label("UIRoot/WordBossPanel/Active/Root/TimeLeft/Label") == "今日剩余挑战次数：2");
+            }
+        }
+
         /// <summary>A started game, logged in with a new role in the main city.</summary>
         internal sealed class Game : IDisposable
         {
