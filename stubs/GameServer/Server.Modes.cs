@@ -143,9 +143,8 @@ namespace GameServer
             Send(s, 142, 55, new Writer().U8(ok ? 0 : 1).I32(ok ? FindOpponent(s) : 0));
         }
 
-        /// <summary>The roles signed up for a real-time duel (142,53) and a real-time 1v1 (142,70), waiting for an opponent.</summary>
+        /// <summary>The roles signed up for a real-time duel (142,53), waiting for an opponent.</summary>
         private readonly List<Session> mDuelQueue = new List<Session>();
-        private readonly List<Session> mMoba1v1Queue = new List<Session>();
 
         /// <summary>
         /// A sign-up: the role waits in the queue; once two wait, each gets its side in
@@ -177,12 +176,25 @@ namespace GameServer
             Send(s, 142, 71, new Writer().I32(s.actor.pk1v1Times).U8(ClosedActivities.Contains(204) ? 0 : 1).U32((uint)s.actor.pk1v1Victory));
         }
 
-        /// <summary>The real-time 1v1's sign-up (142,70), its answer (142,70); a cancel (142,71) leaves the queue.</summary>
+        /// <summary>
+        /// The real-time 1v1's and 3v3's sign-up (142,70) for a map: a queue a map, its answer
+        /// (142,70); a cancel (142,71) leaves every queue.
+        /// </summary>
+        private readonly Dictionary<int, List<Session>> mMobaQueues = new Dictionary<int, List<Session>>();
+
         [Msg(142, 70)]
-        private void OnMoba1v1SignUp(Session s, Reader r) { SignUp(s, mMoba1v1Queue, 70); }
+        private void OnMoba1v1SignUp(Session s, Reader r)
+        {
+            int map = r.I32();
+            if (!mMobaQueues.ContainsKey(map)) mMobaQueues[map] = new List<Session>();
+            SignUp(s, mMobaQueues[map], 70);
+        }
 
         [Msg(142, 71)]
-        private void OnMoba1v1Cancel(Session s, Reader r) { mMoba1v1Queue.Remove(s); }
+        private void OnMoba1v1Cancel(Session s, Reader r)
+        {
+            foreach (List<Session> queue in mMobaQueues.Values) queue.Remove(s);
+        }
 
         /// <summary>The conquest's state (20,29): sBushidoState (20,23): state, rank, resets, total score.</summary>
         [Msg(20, 29)]

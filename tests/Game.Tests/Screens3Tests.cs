@@ -106,20 +106,24 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The real-time duel's challenge asks the server whether the activity is open, then signs
-        /// up: the button turns into the cancel of the search.
+        /// Each real-time match's challenge (the duel, the 3v3 duel, the 3v3 moba) asks the server
+        /// whether its activity is open, then signs up: the button turns into the cancel of the
+        /// search.
         /// </summary>
-        [Fact]
-        public void DuelChallengeSignsUpWhenTheActivityIsOpen()
+        [Theory]
+        [InlineData("a4", "SoloMatchUI", "5/5")]
+        [InlineData("a13", "SoloMatch3v3UI", "5/5")]
+        [InlineData("a6", "RealMoba3v3UI", "4/4")]
+        public void MatchChallengeSignsUpWhenTheActivityIsOpen(string item, string panel, string attempts)
         {
-            using (Game g = new Game(level: 10))
+            using (Game g = new Game(level: 35))
             {
                 MainPanelMgr.Instance.ShowPanel("PKPanel");
                 g.Frames(10);
-                Click(g, "UIRoot/PKPanel/Scroll/Grid/a4");
-                g.Until(() => Label("UIRoot/SoloMatchUI/Left/Left_Times/Left_Times_Num") == "5/5");
-                Click(g, "UIRoot/SoloMatchUI/ButtonChallenge");
-                g.Until(() => Label("UIRoot/SoloMatchUI/ButtonChallenge/ButtonChallenge_Label") == "取消匹配");
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/" + item);
+                g.Until(() => Launcher.Commands.Find("UIRoot/" + panel + "/Left/Left_Times/Left_Times_Num") != null && Label("UIRoot/" + panel + "/Left/Left_Times/Left_Times_Num") == attempts);
+                Click(g, "UIRoot/" + panel + "/ButtonChallenge");
+                g.Until(() => Label("UIRoot/" + panel + "/ButtonChallenge/ButtonChallenge_Label") == "取消匹配");
             }
         }
 
@@ -263,8 +267,8 @@ namespace Game.Tests
                 NetLogicLogin.Instance.connectLogin();
                 Until(() => NetLogicActor.Instance.m_actorRandomName.Length > 0);
                 NetLogicActor.Instance.sendCreateActor(1, NetLogicActor.Instance.m_actorRandomName, 1);
-                Until(() => MainRole.Instance.mapid == 1);
-                Frames(30);
+                Until(() => MainRole.Instance.mapid == 1 && MainPanelMgr.Instance.CurPanelName == "PanelMainUI");
+                Frames(10);
                 MainRole.Instance.level = level;
             }
 
@@ -280,13 +284,10 @@ namespace Game.Tests
                 Assert.True(done());
             }
 
+            /// <summary>Runs frames at the engine's pace, so that the server's answers come as they would.</summary>
             public void Frames(int n)
             {
-                for (int i = 0; i < n; i++)
-                {
-                    Launcher.Program.RunFrames(1);
-                    Thread.Sleep(1);
-                }
+                Launcher.Program.RunFramesPaced(n);
             }
 
             public void Dispose()
