@@ -168,6 +168,15 @@ namespace GameServer
         [Msg(142, 54)]
         private void OnDuelCancel(Session s, Reader r) { mDuelQueue.Remove(s); }
 
+        /// <summary>The KOF match's sign-up (20,13), answered as the duel's (142,48); a cancel (20,14) leaves the queue.</summary>
+        private readonly List<Session> mKofQueue = new List<Session>();
+
+        [Msg(20, 13)]
+        private void OnKofSignUp(Session s, Reader r) { SignUp(s, mKofQueue, 48); }
+
+        [Msg(20, 14)]
+        private void OnKofCancel(Session s, Reader r) { mKofQueue.Remove(s); }
+
         /// <summary>The real-time 1v1's counts (142,69): sRealTimePK1v1Data (142,71); open unless activity 204 is closed.</summary>
         [Msg(142, 69)]
         private void OnMoba1v1Data(Session s, Reader r)
