@@ -30,13 +30,19 @@ namespace Game.Tests
             string list = Path.Combine(mResources, "Data", "ServerList.xml");
             File.WriteAllText(list, File.ReadAllText(list).Replace("port=\"17001\"", "port=\"" + Server.Port + "\""));
 
+            // The game's own statics outlive an engine quit in this process: a new start begins on the login page.
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
             Launcher.Boot.Start(mResources, mData);
             Launcher.Program.RunFrames(Launcher.Program.StartFrames);
-            Click("UIRoot/LoginPanel/LoginType/accountLoginBtn");
-            Run("type UIRoot/LoginPanel/UserInfo/Sprite/user zhang");
-            Run("type UIRoot/LoginPanel/UserInfo/Sprite/password pw");
-            Click("UIRoot/LoginPanel/UserInfo/loginBtn");
-            Launcher.Program.RunFrames(30);
+            // An account that logged in before in this process is offered again, past the login type.
+            if (Launcher.Commands.Find("UIRoot/LoginPanel/LoginType/accountLoginBtn") != null)
+            {
+                Click("UIRoot/LoginPanel/LoginType/accountLoginBtn");
+                Run("type UIRoot/LoginPanel/UserInfo/Sprite/user zhang");
+                Run("type UIRoot/LoginPanel/UserInfo/Sprite/password pw");
+                Click("UIRoot/LoginPanel/UserInfo/loginBtn");
+                Launcher.Program.RunFrames(30);
+            }
             Click("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn");
             Until(() => Launcher.Commands.Find("UIRoot/RolePanel/CreateRole/backgroundbottom/randomname") != null);
             Until(() => Launcher.Commands.Find("UIRoot/RolePanel/CreateRole/backgroundbottom/randomname").GetComponent<UIInput>().value.Length > 0);
@@ -159,6 +165,97 @@ namespace Game.Tests
             MainScreenSession.Run("click UIRoot/PanelCardTeam/Center/Drag" + slot);
             MainScreenSession.Until(() => CardMgr.Instance.TeamDict[1][slot - 1] == card);
             MainScreenSession.Frames(10);
+        }
+
+        /// <summary>The card gallery from the main screen's button, and its return button back.</summary>
+        [Fact]
+        public void TheCardGalleryOpensAndReturns()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Buttons/BtnCardList");
+            Assert.Equal("PanelCardList", MainPanelMgr.Instance.CurPanelName);
+            MainScreenSession.Click("UIRoot/PanelCardList/BtnReturn");
+            Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
+        }
+
+        /// <summary>
+        /// The card's info from its model on the main screen shows the server's card; its level
+        /// button opens the upgrade screen on the level page, where feeding an exp item to a card
+        /// already at the role's level is refused with the code's tip and no request.
+        /// </summary>
+        [Fact]
+        public void TheCardInfoOpensTheUpgradeWhichRefusesALevelAboveTheRole()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Center/Role1");
+            Assert.Equal("PanelCardInfo", MainPanelMgr.Instance.CurPanelName);
+            PlayerAttr card = CardMgr.Instance.getCard(CardMgr.Instance.CurCardItemID);
+            Assert.Equal(CardMgr.Instance.TeamDict[1][0], card);
+            Assert.Equal("Lv.1", MainScreenSession.Label("UIRoot/PanelCardInfo/Left/Level"));
+            Assert.Equal(card.MaxHP.ToString(), MainScreenSession.Label("UIRoot/PanelCardInfo/Left/Hp"));
+
+            MainScreenSession.Click("UIRoot/PanelCardInfo/Right/BtnAddExp");
+            Assert.Equal("PanelCardUpgrade", MainPanelMgr.Instance.CurPanelName);
+            const string page = "UIRoot/PanelCardUpgrade/Pages/Container uplevel/";
+            Assert.Equal("LV:1", MainScreenSession.Label(page + "Level"));
+            MainScreenSession.Click(page + "Items/Item0");
+            Assert.Equal("武将等级不能超过主公等级!", MainScreenSession.Label("UIRoot/Tips/Content"));
+            Assert.Equal(1, card.Level);
+        }
+
+        /// <summary>
+        /// The recommended teams from the team screen: the ChooseCard row's cards, the owned one
+        /// opening its info.
+        /// </summary>
+        [Fact]
+        public void TheRecommendedTeamsOpenAnOwnedCardsInfo()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_wujiang");
+            MainScreenSession.Click("UIRoot/PanelCardTeam/Left/BtnChooseCard");
+            Assert.Equal("ChooseCardPanel", MainPanelMgr.Instance.CurPanelName);
+            GameObject owned = null;
+            foreach (CCardItemIcon icon in Launcher.Commands.Find("UIRoot/ChooseCardPanel/Scroll/Grid").GetComponentsInChildren<CCardItemIcon>())
+            {
+                if (CardMgr.Instance.getCard(icon.CardAttr.ResID) != null) owned = icon.gameObject;
+            }
+            UICamera.Notify(owned, "OnClick", null);
+            MainScreenSession.Frames(20);
+            Assert.Equal("PanelCardInfo", MainPanelMgr.Instance.CurPanelName);
+        }
+
+        /// <summary>
+        /// The card info's star button asks the server for the next star; the role holds no
+        /// pieces, so the server refuses and the card keeps its star.
+        /// </summary>
+        [Fact]
+        public void TheStarButtonAsksTheServerWhichRefusesWithoutPieces()
+        {
+            int result = -1;
+            RENNOTIA.EventMgr.EventFunction answer = (ge, p) => result = ((MsgData_sPetUpStar)p.msgParameter).result;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_CARD_UPSTAR, answer);
+            MainScreenSession.Click("UIRoot/PanelMainUI/Center/Role1");
+            MainScreenSession.Run("click UIRoot/PanelCardInfo/Right/BtnUpStar");
+            MainScreenSession.Until(() => result >= 0);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_CARD_UPSTAR, answer);
+            Assert.Equal(1, result);
+            Assert.Equal(1, CardMgr.Instance.getCard(CardMgr.Instance.CurCardItemID).StarLevel);
+        }
+
+        /// <summary>
+        /// The wake-up screen from the card info: the card at wake-up level 0 with its first talent
+        /// hole locked; its wake-up dialog counts the card's pieces against the level's need and
+        /// refuses the wake-up without them.
+        /// </summary>
+        [Fact]
+        public void TheWakeupScreenCountsThePiecesAndRefusesWithoutThem()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Center/Role1");
+            MainScreenSession.Click("UIRoot/PanelCardInfo/Right/BtnWakeUp");
+            Assert.Equal("HeroWakeupUI", MainPanelMgr.Instance.CurPanelName);
+            Assert.Equal("0", MainScreenSession.Label("UIRoot/HeroWakeupUI/Info/LabelWakeupLevel"));
+            Assert.Equal("觉醒度达到1级时开启", MainScreenSession.Label("UIRoot/HeroWakeupUI/GridGenius/0/LabelDesc"));
+            MainScreenSession.Click("UIRoot/HeroWakeupUI/ButtonWakeup");
+            Assert.Equal("[CC2424]0/5", MainScreenSession.Label("UIRoot/HeroUpgradeWakeupUI/小黄背景/Item2/LabelNumber"));
+            MainScreenSession.Click("UIRoot/HeroUpgradeWakeupUI/小黄背景/ButtonUpgrade");
+            Assert.Equal("材料不足", MainScreenSession.Label("UIRoot/Tips/Content"));
         }
     }
 }
