@@ -16,10 +16,11 @@ namespace RENNOTIA
             }
             if (!sItemMsgOn)
             {
-                // The bag, card, equipment and recharge-back messages update their managers through these.
+                // The bag, card, equipment, recharge-back and beauty messages update their managers through these.
                 sItemMsgOn = true;
                 NetMsgClientWarpper.Instance.ResisterMsg();
                 RechargeBackMgr.Instance.RegisterNetMsg();
+                GirlMgr.Instance.ResisterMsg();
             }
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the card requests (raising a card's star with the card pieces the role holds).
+// Stand-in for the game server: the card requests (raising a card's star with the card pieces the role holds) and the role's beauties.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -7,6 +7,8 @@ namespace GameServer
     {
         /// <summary>A card's star by its uid; a card not in it has its first star.</summary>
         public Dictionary<int, int> petStars = new Dictionary<int, int>();
+        /// <summary>The beauties the role has won (Harem femeID); a new role has none.</summary>
+        public List<int> beauties = new List<int>();
     }
 
     public partial class Server
@@ -37,6 +39,16 @@ namespace GameServer
                 s.actor.petStars[uid] = ++star;
             }
             Send(s, 34, 24, new Writer().U8(ok ? 0 : 1).U8(uid).U8(old).U8(star));
+        }
+    
+        /// <summary>cGetBeautyInfo (51,1): sRetBeautyInfo (51,1) level, exp, skill index, the beauties' ids.</summary>
+        [Msg(51, 1)]
+        private void OnBeautyInfo(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer().U16(1).U32(0).U16(0).U16(s.actor.beauties.Count);
+            foreach (int id in s.actor.beauties) w.U32((uint)id);
+            Send(s, 51, 1, w);
         }
     }
 }

@@ -257,5 +257,26 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/HeroUpgradeWakeupUI/小黄背景/ButtonUpgrade");
             Assert.Equal("材料不足", MainScreenSession.Label("UIRoot/Tips/Content"));
         }
+
+        /// <summary>
+        /// The beauties: the server's answer (level 1, none won) reaches GirlMgr; the beauty button
+        /// refuses a role without one with the code's tip; the gallery button lists the Harem rows
+        /// with where to win each, and its return button closes it.
+        /// </summary>
+        [Fact]
+        public void TheBeautyButtonsRefuseARoleWithoutOneAndShowTheGallery()
+        {
+            Assert.Equal(1, GirlMgr.Instance.GirlInfo.level);
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_meiren");
+            Assert.Equal("尚未获得美人", MainScreenSession.Label("UIRoot/Tips/Content"));
+            Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
+
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/BottomLeftRoot/BottomLeftRoot_icon_meirenyindao");
+            const string grid = "UIRoot/GirlDisplayUI/小黄背景/Scroll View/Grid/";
+            Assert.Equal("闯关第一章获得", MainScreenSession.Label(grid + "1/Source"));
+            Assert.Equal("竞技场获得", MainScreenSession.Label(grid + "2/Source"));
+            MainScreenSession.Click("UIRoot/GirlDisplayUI/小黄背景/ButtonReturn");
+            Assert.Null(MainPanelMgr.Instance.GetDialog("GirlDisplayUI"));
+        }
     }
 }
