@@ -100,6 +100,7 @@ namespace RENNOTIA
             InitManagers(go);
             InitGuide(go);
             InitSocial(go);
+            InitModes(go);
             if (m_gamePage == GAME_PAGE.GAME)
             {
                 InitFight(go);
@@ -114,6 +115,7 @@ namespace RENNOTIA
         static partial void InitManagers(GameObject go);
         static partial void InitGuide(GameObject go);
         static partial void InitSocial(GameObject go);
+        static partial void InitModes(GameObject go);
         static partial void InitFight(GameObject go);
 
         private static T AddOnce<T>(GameObject go) where T : Component

@@ -1,0 +1,326 @@
+extern alias server;
+using System;
+using System.IO;
+using System.Threading;
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The stages and game modes (issue 13): each mode's first screen opened as the game opens it,
+    /// after a login against the game server's stand-in, and its buttons pressed.
+    /// </summary>
+    [Collection("Engine")]
+    public class Screens3Tests
+    {
+        private static string TipText()
+        {
+            Tips tips = MainPanelMgr.Instance.GetPanel("Tips") as Tips;
+            return tips != null && tips.gameObject.activeInHierarchy ? tips.mContent.text : null;
+        }
+
+        private static string Label(string path)
+        {
+            GameObject go = Launcher.Commands.Find(path);
+            Assert.NotNull(go);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static void Click(Game g, string path)
+        {
+            Assert.StartsWith("ok", Launcher.Commands.Click(path));
+            g.Frames(10);
+        }
+
+        /// <summary>
+        /// The battles screen lists the top-level Activity rows (not the campaign's parts) and a
+        /// touch on one opens the panel its row names.
+        /// </summary>
+        [Fact]
+        public void BattlesScreenListsTheActivitiesAndOpensTheChosenOne()
+        {
+            using (Game g = new Game(level: 40))
+            {
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Assert.NotNull(Launcher.Commands.Find("UIRoot/HuoDong/Scroll/Grid/HuoDongItem12"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/HuoDong/Scroll/Grid/HuoDongItem6"));
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem12");
+                Assert.Equal("NewZhengZhanTianXiaMapUI", MainPanelMgr.Instance.CurPanelName);
+            }
+        }
+
+        /// <summary>A battle above the role's level shows its opening level and is refused when touched.</summary>
+        [Fact]
+        public void BattlesScreenRefusesAModeAboveTheRolesLevel()
+        {
+            using (Game g = new Game(level: 1))
+            {
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Assert.Equal("[FFDE00]30级开放", Label("UIRoot/HuoDong/Scroll/Grid/HuoDongItem17/Desc"));
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem17");
+                Assert.Equal("等级不足", TipText());
+                Assert.Equal("HuoDong", MainPanelMgr.Instance.CurPanelName);
+            }
+        }
+
+        /// <summary>
+        /// The contests screen opens the battlefield, which shows the day's attempts that the server
+        /// counts; its battle opens the match, which asks the server for an opponent (the first robot
+        /// while no other role plays).
+        /// </summary>
+        [Fact]
+        public void BattlefieldShowsTheServersCountAndItsMatchAsksForAnOpponent()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a2");
+                g.Until(() => Launcher.Commands.Find("UIRoot/BattlefieldUI/SmallBG/LabelTimes") != null && Label("UIRoot/BattlefieldUI/SmallBG/LabelTimes") == "剩余次数: 5");
+                Click(g, "UIRoot/BattlefieldUI/SmallBG/Grid/huodong id");
+                g.Until(() => Launcher.Commands.Find("UIRoot/BattlefieldReady/Right/LabelEnemyName") != null && Label("UIRoot/BattlefieldReady/Right/LabelEnemyName") == "等级:30 黄巾力士");
+                MainPanelMgr.Instance.HideDialog("BattlefieldReady");
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(5);
+                MainPanelMgr.Instance.ShowPanel("BattlefieldUI");
+                g.Until(() => Label("UIRoot/BattlefieldUI/SmallBG/LabelTimes") == "剩余次数: 4");
+            }
+        }
+
+        /// <summary>A contest above the role's level is not opened.</summary>
+        [Fact]
+        public void ContestsScreenKeepsAModeAboveTheRolesLevelShut()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Assert.Equal("20级开放", Label("UIRoot/PKPanel/Scroll/Grid/a3/Level"));
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a3");
+                Assert.Equal("PKPanel", MainPanelMgr.Instance.CurPanelName);
+            }
+        }
+
+        /// <summary>
+        /// Each real-time match's challenge (the duel, the 3v3 duel, the 3v3 moba) asks the server
+        /// whether its activity is open, then signs up: the button turns into the cancel of the
+        /// search.
+        /// </summary>
+        [Theory]
+        [InlineData("a4", "SoloMatchUI", "5/5")]
+        [InlineData("a13", "SoloMatch3v3UI", "5/5")]
+        [InlineData("a6", "RealMoba3v3UI", "4/4")]
+        public void MatchChallengeSignsUpWhenTheActivityIsOpen(string item, string panel, string attempts)
+        {
+            using (Game g = new Game(level: 35))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/" + item);
+                g.Until(() => Launcher.Commands.Find("UIRoot/" + panel + "/Left/Left_Times/Left_Times_Num") != null && Label("UIRoot/" + panel + "/Left/Left_Times/Left_Times_Num") == attempts);
+                Click(g, "UIRoot/" + panel + "/ButtonChallenge");
+                g.Until(() => Label("UIRoot/" + panel + "/ButtonChallenge/ButtonChallenge_Label") == "取消匹配");
+            }
+        }
+
+        /// <summary>A match of an activity that the server holds closed is refused with its tip.</summary>
+        [Fact]
+        public void MobaChallengeIsRefusedWhileTheServerHoldsTheActivityClosed()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a5");
+                g.Server.ClosedActivities.Add(5);
+                Click(g, "UIRoot/RealMoba1v1UI/ButtonChallenge");
+                g.Until(() => TipText() == "活动未到开放时间");
+                Assert.Equal("开始战斗", Label("UIRoot/RealMoba1v1UI/ButtonChallenge/ButtonChallenge_Label"));
+            }
+        }
+
+        /// <summary>
+        /// The daily instance lists the server's challenges and counts the day's takes; a take
+        /// once the day's three are used is refused without asking the server.
+        /// </summary>
+        [Fact]
+        public void DailyInstanceTakesAChallengeAndRefusesOnceTheDaysAreUsed()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem3");
+                g.Until(() => Launcher.Commands.Find("UIRoot/richangPanel/Items/Item2/Name") != null && Label("UIRoot/richangPanel/TaskCount") == "3/3");
+                Assert.Equal("西凉铁骑", Label("UIRoot/richangPanel/Items/Item1/Name"));
+                for (int left = 2; left >= 0; left--)
+                {
+                    Click(g, "UIRoot/richangPanel/Items/Item1/BtnLingqu");
+                    g.Until(() => Label("UIRoot/richangPanel/TaskCount") == left + "/3");
+                }
+                Click(g, "UIRoot/richangPanel/Items/Item1/BtnLingqu");
+                Assert.Equal("今日挑战次数已用完", TipText());
+            }
+        }
+
+        /// <summary>
+        /// The beasts' hall shows each Teamboss row with the runs the server counts; entering a
+        /// beast above the role's level is refused.
+        /// </summary>
+        [Fact]
+        public void BeastHallShowsTheServersRunsAndRefusesABeastAboveTheRolesLevel()
+        {
+            using (Game g = new Game(level: 25))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a3");
+                g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossSelectUI/Info/LabelTotalLeftTimes") != null && Label("UIRoot/TeamBossSelectUI/Info/LabelTotalLeftTimes") == "今天剩余次数: 3");
+                Assert.Equal("(3/3)", Label("UIRoot/TeamBossSelectUI/Info/GridBossInfo/1/LabelLeftTimes"));
+                Click(g, "UIRoot/TeamBossSelectUI/Info/GridBossInfo/1");
+                Click(g, "UIRoot/TeamBossSelectUI/ButtonEnter");
+                Assert.Equal("等级不足", TipText());
+            }
+        }
+
+        /// <summary>
+        /// The arena shows the ladder's four above the role from the server; a challenge sends its
+        /// request and the server takes one of the day's five; with none left the challenge is
+        /// refused before any request.
+        /// </summary>
+        [Fact]
+        public void ArenaChallengesTheLaddersOpponentAndRefusesWithNoChallengesLeft()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                const string list = "UIRoot/ArenaUI/比武背景/Scroll View Enemy/Grid/";
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem1");
+                g.Until(() => Launcher.Commands.Find(list + "3/Name") != null);
+                Assert.Equal("黑山贼", Label(list + "3/Name"));
+                Assert.Equal("11", Label("UIRoot/ArenaUI/比武背景/左边背景/下蓝条条/LabelCurrentRank"));
+                for (int left = 4; left >= 0; left--)
+                {
+                    Click(g, list + "1/ButtonPK");
+                    g.Until(() => Label("UIRoot/ArenaUI/比武背景/左边背景/LabelLeftTimes") == left + "/5");
+                }
+                Click(g, "UIRoot/ArenaUI/比武背景/GameObject/a1");
+                Assert.Equal("挑战次数不足，请购买次数", TipText());
+            }
+        }
+
+        /// <summary>
+        /// The world boss waits, showing its time, while the server holds it closed; open, it shows
+        /// its blood and the day's attacks, and an attack sends its request and uses one.
+        /// </summary>
+        [Fact]
+        public void WorldBossWaitsWhileClosedAndTakesAnAttackWhenOpen()
+        {
+            using (Game g = new Game(level: 35))
+            {
+                g.Server.ClosedActivities.Add(17);
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem17");
+                g.Until(() => Launcher.Commands.Find("UIRoot/WordBossPanel/BossNameDisable") != null && Label("UIRoot/WordBossPanel/BossNameDisable") == "魔神吕布 Lv.30");
+                Assert.Equal("Boss 将在0:00降临", Label("UIRoot/WordBossPanel/DisableTips"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/WordBossPanel/Active"));
+
+                g.Server.ClosedActivities.Remove(17);
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(5);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem17");
+                g.Until(() => Launcher.Commands.Find("UIRoot/WordBossPanel/Active/Root/TimeLeft/Label") != null);
+                Assert.Equal("今日剩余挑战次数：3", Label("UIRoot/WordBossPanel/Active/Root/TimeLeft/Label"));
+                Click(g, "UIRoot/WordBossPanel/Active/Root/NormalAtk");
+                g.Until(() => Label("UIRoot/WordBossPanel/Active/Root/TimeLeft/Label") == "今日剩余挑战次数：2");
+            }
+        }
+
+        /// <summary>
+        /// The barbarian invasion refuses the hard map before the easy one is passed; the easy run
+        /// goes to the server, which counts the day's one run, and a second is refused.
+        /// </summary>
+        [Fact]
+        public void BarbarianInvasionRefusesTheHardMapFirstAndCountsTheDaysRun()
+        {
+            using (Game g = new Game(level: 35))
+            {
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem10");
+                g.Until(() => Launcher.Commands.Find("UIRoot/NanManUI/SmallBG/Challenge/LeftTimes") != null && Label("UIRoot/NanManUI/SmallBG/Challenge/LeftTimes") == "1");
+                Click(g, "UIRoot/NanManUI/SmallBG/2");
+                Assert.Equal("南蛮入侵·困难", Label("UIRoot/NanManUI/SmallBG/Name"));
+                Click(g, "UIRoot/NanManUI/SmallBG/Challenge/BtnChallenge");
+                Assert.Equal("你还未通关简单难度", TipText());
+                Click(g, "UIRoot/NanManUI/SmallBG/1");
+                Click(g, "UIRoot/NanManUI/SmallBG/Challenge/BtnChallenge");
+                g.Until(() => Label("UIRoot/NanManUI/SmallBG/Challenge/LeftTimes") == "0");
+                Click(g, "UIRoot/NanManUI/SmallBG/Challenge/BtnChallenge");
+                Assert.Equal("请明日再来挑战", TipText());
+            }
+        }
+
+        /// <summary>A started game, logged in with a new role in the main city.</summary>
+        internal sealed class Game : IDisposable
+        {
+            public readonly server::GameServer.Server Server = new server::GameServer.Server(0);
+            private readonly string mData = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+
+            public Game(int level = 1)
+            {
+                Server.Start();
+                Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), mData);
+                Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+                // The login screen's own path is the login part's; here the role logs in as the net layer does.
+                GameObject login = Launcher.Commands.Find("UIRoot/LoginPanel");
+                if (login != null) UnityEngine.Object.Destroy(login);
+                Launcher.Program.RunFrames(1);
+                NetLogicLogin.Instance.host = "127.0.0.1";
+                NetLogicLogin.Instance.port = Server.Port;
+                NetLogicLogin.Instance.username = "s3" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                NetLogicLogin.Instance.password = NetCommon.GetMd5Hash("secret");
+                // The net singletons outlive an earlier game of the same process: start from no name and no map.
+                NetLogicActor.Instance.m_actorRandomName = string.Empty;
+                MainRole.Instance.mapid = 0;
+                NetLogicLogin.Instance.connectLogin();
+                Until(() => NetLogicActor.Instance.m_actorRandomName.Length > 0);
+                NetLogicActor.Instance.sendCreateActor(1, NetLogicActor.Instance.m_actorRandomName, 1);
+                Until(() => MainRole.Instance.mapid == 1 && MainPanelMgr.Instance.CurPanelName == "PanelMainUI");
+                Frames(10);
+                MainRole.Instance.level = level;
+            }
+
+            /// <summary>Runs frames until done holds or five seconds pass.</summary>
+            public void Until(Func<bool> done)
+            {
+                DateTime end = DateTime.Now.AddSeconds(5);
+                while (!done() && DateTime.Now < end)
+                {
+                    Launcher.Program.RunFrames(1);
+                    Thread.Sleep(2);
+                }
+                Assert.True(done());
+            }
+
+            /// <summary>Runs frames at the engine's pace, so that the server's answers come as they would.</summary>
+            public void Frames(int n)
+            {
+                Launcher.Program.RunFramesPaced(n);
+            }
+
+            public void Dispose()
+            {
+                EngineLoop.Quit();
+                Server.Stop();
+                try { Directory.Delete(mData, true); } catch (IOException) { }
+            }
+        }
+    }
+}
