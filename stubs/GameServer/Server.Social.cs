@@ -59,6 +59,7 @@ namespace GameServer
         private readonly List<Guild> mGuilds = new List<Guild>();
         private int mNextGuildId = 100;
         private const int GuildPageSize = 10;
+        private const int RankPageSize = 20;
 
         private IEnumerable<Actor> AllActors()
         {
@@ -440,6 +441,28 @@ namespace GameServer
             if (g == null || g.leader != s.actor.name) return;
             g.notice = notice;
             Send(s, 10, 6, new Writer().Str(g.notice));
+        }
+
+        /// <summary>
+        /// cReqRankingPage (26,4): kind, page (from 1). sRankingPage (26,6): kind, page, count, this role's
+        /// place, then the page's roles (points, place, id, level, job, power, name): the roles by level,
+        /// then by who came first. The guilds' ranking is their list (10,2).
+        /// </summary>
+        [Msg(26, 4)]
+        private void OnRankingPage(Session s, Reader r)
+        {
+            int kind = r.U8();
+            int page = Math.Max(1, r.U8());
+            List<Actor> roles = new List<Actor>(AllActors());
+            roles.Sort((a, b) => a.level != b.level ? b.level.CompareTo(a.level) : a.id.CompareTo(b.id));
+            int from = (page - 1) * RankPageSize;
+            int count = Math.Max(0, Math.Min(RankPageSize, roles.Count - from));
+            Writer w = new Writer().U8(kind).U8(page).U16(roles.Count).U16(s.actor != null ? roles.IndexOf(s.actor) + 1 : 0).U8(count);
+            for (int i = from; i < from + count; i++)
+            {
+                w.U32(0).U16(i + 1).U32((uint)roles[i].id).U8(roles[i].level).U8(roles[i].job).U32(0).Str(roles[i].name).Str(string.Empty);
+            }
+            Send(s, 26, 6, w);
         }
     }
 }

@@ -375,5 +375,23 @@ namespace Game.Tests
                 Frames(20);
             }
         }
+
+        [Fact]
+        public void TheRankingListsTheRolesWithThisRolesPlaceAndSwitchesToGuilds()
+        {
+            Enter("曹丕");
+            Enter("曹植");
+            Click("UIRoot/PanelMainUI/Items/UpLeftRoot/UpLeftRoot_icon_paihangbang");
+            const string right = "UIRoot/RankListPanel/ScaleRoot/RightItemGroupPanel";
+            Until(() => Launcher.Commands.Screen().Contains("label=\"曹植\""));
+            string screen = Launcher.Commands.Screen();
+            Assert.True(screen.IndexOf("label=\"曹丕\"") < screen.IndexOf("label=\"曹植\""));
+            Assert.Equal("我的排名:   2", Label(right + "/SelfInfoTitle/Label_Left"));
+
+            Click("UIRoot/RankListPanel/ScaleRoot/LeftBtnGroupPanel/SubPanel/ArmyRankBtn");
+            Until(() => Label(right + "/SelfInfoTitle/Label_Left") == "我的军团:   未加入");
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/RankListPanel/ScaleRoot/LeftBtnGroupPanel/SubPanel/ArmyRankBtn/ActiveSprite"));
+            Assert.Null(Launcher.Commands.Find("UIRoot/RankListPanel/ScaleRoot/LeftBtnGroupPanel/SubPanel/TeamRankeBtn/ActiveSprite"));
+        }
     }
 }
