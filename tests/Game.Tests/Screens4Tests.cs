@@ -393,5 +393,35 @@ namespace Game.Tests
             Assert.NotNull(Launcher.Commands.Find("UIRoot/RankListPanel/ScaleRoot/LeftBtnGroupPanel/SubPanel/ArmyRankBtn/ActiveSprite"));
             Assert.Null(Launcher.Commands.Find("UIRoot/RankListPanel/ScaleRoot/LeftBtnGroupPanel/SubPanel/TeamRankeBtn/ActiveSprite"));
         }
+
+        [Fact]
+        public void APrivateMailIsWrittenToARoleAndReadByIt()
+        {
+            Enter("貂蝉");
+            int to = MainRole.Instance.actorid;
+            Enter("吕布");
+            // As a friend's card opens it: the mail dialog on the writing part, to that role.
+            MailPanel.SetWriteMail(to, "貂蝉");
+            MainPanelMgr.Instance.ShowDialog("MailPanel");
+            Frames(10);
+            const string write = "UIRoot/MailPanel/SmallBG/ReplyItem";
+            Assert.Equal("貂蝉", Launcher.Commands.Find(write + "/Sender").GetComponent<UIInput>().value);
+            Type(write + "/Title", "约会");
+            Type(write + "/Context", "凤仪亭见");
+            Click(write + "/SendBtn");
+            Assert.Equal("发送成功", Label("UIRoot/Tips/Content"));
+            Frames(10);
+            MainPanelMgr.Instance.HideDialog("MailPanel");
+
+            Enter("貂蝉");
+            MainPanelMgr.Instance.ShowDialog("MailPanel");
+            const string list = "UIRoot/MailPanel/SmallBG/SystemList/Grid/";
+            Until(() => Launcher.Commands.Find(list + "MailItem[1]") != null);
+            Assert.Equal("约会", Label(list + "MailItem[1]/Title"));
+            Assert.Equal("发送者:吕布", Label(list + "MailItem[1]/Sender"));
+            Click(list + "MailItem[1]");
+            Until(() => Label("UIRoot/MailPanel/SmallBG/PrivateMailItem/Context") == "凤仪亭见");
+            Assert.Equal("发件人：吕布", Label("UIRoot/MailPanel/SmallBG/PrivateMailItem/Sender"));
+        }
     }
 }
