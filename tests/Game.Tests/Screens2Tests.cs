@@ -301,5 +301,15 @@ namespace Game.Tests
             Assert.Equal(900, MainRole.Instance.money);
             Assert.Equal(1, BagMgr.Instance.GetItemByItemID(1101).ItemEquipAttr.mLevel);
         }
+        [Fact]
+        public void TheVipAdvertSendsARoleBelowVip5ToRecharge()
+        {
+            MainPanelMgr.Instance.ShowDialog("AdVipPanel");
+            Wait(30);
+            Click("UIRoot/AdVipPanel/ScaleContainer/Vip5");
+            Wait(20);
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/RechargePanel"));
+            Assert.Null(Launcher.Commands.Find("UIRoot/vipPanel"));
+        }
     }
 }
