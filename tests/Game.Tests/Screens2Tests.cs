@@ -311,5 +311,16 @@ namespace Game.Tests
             Assert.NotNull(Launcher.Commands.Find("UIRoot/RechargePanel"));
             Assert.Null(Launcher.Commands.Find("UIRoot/vipPanel"));
         }
+        [Fact]
+        public void TheEquipmentScreenRefusesToLevelUpACardThatWearsNothing()
+        {
+            // As the card screen's equipment button does.
+            EquipDataMgr.Instance.CurCardItemID = CardMgr.Instance.GetDefaultResID();
+            Open("EquipMainPanel");
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/EquipMainPanel/Cards/Grid/CardItemAux0"));
+            Click("UIRoot/EquipMainPanel/Sub/0/BtnUpgrade");
+            Assert.Contains("还没有穿上装备哦", Launcher.Commands.Screen());
+            Assert.Equal(1000, MainRole.Instance.money);
+        }
     }
 }
