@@ -267,6 +267,21 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The inheritance shows the chosen card as the master and refuses to start without an heir.</summary>
+        [Fact]
+        public void InheritanceRefusesWithoutAnHeir()
+        {
+            using (Game g = new Game(level: 35))
+            {
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem11");
+                Assert.Contains(CardMgr.Instance.getCard(CardMgr.Instance.CurCardItemID).CardRecord.name, Label("UIRoot/SimritiPanel/ScaleContainer/Master/Name"));
+                Click(g, "UIRoot/SimritiPanel/ScaleContainer/BtnOk");
+                Assert.Equal("请选择武将", TipText());
+            }
+        }
+
         /// <summary>A started game, logged in with a new role in the main city.</summary>
         internal sealed class Game : IDisposable
         {
