@@ -41,7 +41,7 @@ namespace Game.Tests
                 Run("type UIRoot/LoginPanel/UserInfo/Sprite/user zhang");
                 Run("type UIRoot/LoginPanel/UserInfo/Sprite/password pw");
                 Click("UIRoot/LoginPanel/UserInfo/loginBtn");
-                Launcher.Program.RunFrames(30);
+                Launcher.Program.RunFramesPaced(30);
             }
             Click("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn");
             Until(() => Launcher.Commands.Find("UIRoot/RolePanel/CreateRole/backgroundbottom/randomname") != null);

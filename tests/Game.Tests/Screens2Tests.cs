@@ -24,10 +24,10 @@ namespace Game.Tests
             Console.SetError(sLog);
             mData = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
             Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), mData);
-            Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+            Launcher.Program.RunFramesPaced(Launcher.Program.StartFrames);
             // The role is made here through the login's own messages, not its panel.
             UnityEngine.Object.Destroy(Launcher.Commands.Find("UIRoot/LoginPanel"));
-            Launcher.Program.RunFrames(1);
+            Launcher.Program.RunFramesPaced(1);
             mServer = new server::GameServer.Server(0);
             mServer.Start();
             BagMgr.Instance.ClearData();
@@ -42,7 +42,7 @@ namespace Game.Tests
             NetLogicActor.Instance.sendCreateActor(1, NetLogicActor.Instance.m_actorRandomName, 1);
             Until(() => BagMgr.Instance.GetItemByItemID(302) != null && MainRole.Instance.money == 1000);
             // The rest of what the role's entry asked for (VIP packs, draws ...).
-            Launcher.Program.RunFrames(10);
+            Launcher.Program.RunFramesPaced(10);
         }
 
         public void Dispose()
@@ -59,7 +59,7 @@ namespace Game.Tests
             DateTime end = DateTime.Now.AddSeconds(10);
             while (!done() && DateTime.Now < end)
             {
-                Launcher.Program.RunFrames(1);
+                Launcher.Program.RunFramesPaced(1);
                 Thread.Sleep(5);
             }
             if (!done()) { string l = sLog.ToString(); Assert.Fail(l.Substring(Math.Max(0, l.Length - 6000))); }
@@ -69,13 +69,13 @@ namespace Game.Tests
         private static void Click(string path)
         {
             Assert.StartsWith("ok", Launcher.Commands.Click(path));
-            Launcher.Program.RunFrames(3);
+            Launcher.Program.RunFramesPaced(3);
         }
 
         private static void ClickObject(GameObject go)
         {
             UICamera.Notify(go, "OnClick", null);
-            Launcher.Program.RunFrames(3);
+            Launcher.Program.RunFramesPaced(3);
         }
 
         private static int Count(int itemid)
@@ -87,7 +87,7 @@ namespace Game.Tests
         {
             PanelBase panel = MainPanelMgr.Instance.ShowPanel(name);
             Assert.NotNull(panel);
-            Launcher.Program.RunFrames(20);
+            Launcher.Program.RunFramesPaced(20);
             return panel;
         }
 
@@ -155,7 +155,7 @@ namespace Game.Tests
             Click("UIRoot/MallUI/Pages/2/Grid/2/BtnBuy");
             Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
             Assert.NotNull(Launcher.Commands.Find("UIRoot/TipsChongZhi"));
-            Launcher.Program.RunFrames(20);
+            Launcher.Program.RunFramesPaced(20);
             Assert.Equal(2, Count(1401));
             Assert.Equal(50, MainRole.Instance.yuanbao);
         }
@@ -166,10 +166,10 @@ namespace Game.Tests
             // The store SDK is attached as a third-party login would attach it.
             DataAnalyser.instance.InitThirdParty(new GameObject("sdk"), true);
             MainPanelMgr.Instance.ShowDialog("RechargePanel");
-            Launcher.Program.RunFrames(20);
+            Launcher.Program.RunFramesPaced(20);
             Assert.Contains("60元宝", Launcher.Commands.Screen());
             ClickObject(Launcher.Commands.Find("UIRoot/RechargePanel").GetComponentInChildren<RechargeItem>().gameObject);
-            Launcher.Program.RunFrames(20);
+            Launcher.Program.RunFramesPaced(20);
             Assert.Equal(50, MainRole.Instance.yuanbao);
             Assert.Equal(0, MainRole.Instance.viplevel);
             Assert.Contains("payCallback:{\"resultCode\":6}", sLog.ToString());
@@ -189,7 +189,7 @@ namespace Game.Tests
             Open("ChoukaPanel");
             Click("UIRoot/ChoukaPanel/2High");
             Assert.NotNull(Launcher.Commands.Find("UIRoot/TipsChongZhi"));
-            Launcher.Program.RunFrames(20);
+            Launcher.Program.RunFramesPaced(20);
             Assert.Equal(0, Count(801));
         }
 
@@ -197,7 +197,7 @@ namespace Game.Tests
         public void AStrongerModuleOpensTheScreenItsRowNames()
         {
             MainPanelMgr.Instance.ShowDialog("StrongPanel");
-            Launcher.Program.RunFrames(30);
+            Launcher.Program.RunFramesPaced(30);
             StrongModuleItem module = Launcher.Commands.Find("UIRoot/StrongPanel").GetComponentInChildren<StrongModuleItem>();
             ClickObject(module.m_GotoBtn);
             Assert.Equal("MallUI", MainPanelMgr.Instance.CurPanelName);
@@ -209,10 +209,10 @@ namespace Game.Tests
             AwardShowUI award = (AwardShowUI)MainPanelMgr.Instance.ShowDialog("AwardShowUI", true);
             bool filled = false;
             award.RegisterShowFinishCallback(go => filled = true);
-            Launcher.Program.RunFrames(30);
+            Launcher.Program.RunFramesPaced(30);
             Assert.True(filled);
             Click("UIRoot/AwardShowUI/SmallBG/BtnReturn");
-            Launcher.Program.RunFrames(30);
+            Launcher.Program.RunFramesPaced(30);
             Assert.Null(MainPanelMgr.Instance.GetDialog("AwardShowUI"));
         }
         [Fact]
@@ -231,7 +231,7 @@ namespace Game.Tests
             Until(() => MainRole.Instance.yuanbao == 30 && Count(301) == 4);
             Open("vipPanel");
             Click("UIRoot/vipPanel/Pack/BtnBuy");
-            Launcher.Program.RunFrames(20);
+            Launcher.Program.RunFramesPaced(20);
             Assert.Contains("元宝不足", Launcher.Commands.Screen());
             Assert.Equal(4, Count(301));
             Assert.False(RechargeMgr.Instance.ISVipBag(0));
@@ -252,7 +252,7 @@ namespace Game.Tests
             Click("UIRoot/YuanZhengMallUI/Scroll/Grid/3/BtnBuy");
             for (int i = 0; i < 3; i++) Click("UIRoot/CommonPurchaseTips/BG/BtnAdd");
             Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
-            Launcher.Program.RunFrames(20);
+            Launcher.Program.RunFramesPaced(20);
             Assert.Contains("西域币不足", Launcher.Commands.Screen());
             Assert.Equal(100, MainRole.Instance.xiyubi);
             Assert.Equal(2, Count(1401));
@@ -261,7 +261,7 @@ namespace Game.Tests
         public void TheRechargeBackAsksForItsDaysAndClosesWhileNoRechargeBackActivityRuns()
         {
             MainPanelMgr.Instance.ShowDialog("RechargeBackPanel");
-            Launcher.Program.RunFrames(30);
+            Launcher.Program.RunFramesPaced(30);
             Assert.Contains("活动已经结束", Launcher.Commands.Screen());
             Assert.Null(MainPanelMgr.Instance.GetDialog("RechargeBackPanel"));
         }
