@@ -282,6 +282,24 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The league (the main screen's league button shows it) shows the week's stage from the
+        /// LeagueTime rows and what it counts down to; out of the league's hours that is the
+        /// worship, with the prize pool of LeagueAward.
+        /// </summary>
+        [Fact]
+        public void LeagueShowsTheWeeksStageAndItsCountdown()
+        {
+            using (Game g = new Game(level: 35))
+            {
+                MainPanelMgr.Instance.ShowPanel("LeaguePanel", true, null);
+                g.Frames(10);
+                Assert.EndsWith("阶段", Label("UIRoot/LeaguePanel/Center/CurStep"));
+                Assert.StartsWith("距离", Label("UIRoot/LeaguePanel/Center/CountDown"));
+                Assert.Equal("100000", Label("UIRoot/LeaguePanel/Center/WorshipSubPanel/PoolGold"));
+            }
+        }
+
         /// <summary>A started game, logged in with a new role in the main city.</summary>
         internal sealed class Game : IDisposable
         {
