@@ -15,6 +15,9 @@ namespace Launcher
     {
         public const string CoreEntryType = "RENNOTIA.CoreEntry";
         public const string LoginMgrType = "RENNOTIA.LoginMgr";
+        public const string LoadingWindowRootType = "LoadingWindowRoot";
+        public const string CameraFollowType = "RENNOTIA.CameraFollow";
+        public const string CameraEffectType = "RENNOTIA.CameraEffect";
 
         /// <summary>
         /// The repository's top folder: the first folder holding Game.sln above the working folder,
@@ -48,6 +51,7 @@ namespace Launcher
                 Console.Error.WriteLine("launcher: " + CoreEntryType + " is not in the build");
                 return null;
             }
+            EngineLoop.SceneLoaded = PutUpScene;
             GameObject boot = new GameObject("CoreEntry");
             boot.AddComponent(coreEntry);
 
@@ -59,6 +63,31 @@ namespace Launcher
                 logic.AddComponent(loginMgr);
             }
             return boot;
+        }
+
+        /// <summary>
+        /// What each later scene (a fight, the city again) holds: its main camera, which follows the
+        /// team and shakes (CameraFollow, CameraEffect), and its loading window root
+        /// (LoadingWindowRoot), which shows the loading window and tells the game the scene is in.
+        /// </summary>
+        public static void PutUpScene(string sceneName)
+        {
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            foreach (string name in new[] { CameraFollowType, CameraEffectType })
+            {
+                Type type = FindType(name);
+                if (type != null)
+                {
+                    camera.AddComponent(type);
+                }
+            }
+            Type root = FindType(LoadingWindowRootType);
+            if (root != null)
+            {
+                new GameObject("LoadingWindowRoot").AddComponent(root);
+            }
         }
 
         /// <summary>A type by its full name in the game's or a stand-in's assembly; null when none has it.</summary>

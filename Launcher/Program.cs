@@ -108,14 +108,28 @@ namespace Launcher
                 Transform t = rootObj.transform;
                 for (int i = 1; i < names.Length && t != null; i++)
                 {
+                    // A child's own name may hold a '/' (the fight panels are named by their prefab path).
                     Transform next = null;
-                    for (int c = 0; c < t.childCount; c++)
+                    for (int c = 0; c < t.childCount && next == null; c++)
                     {
                         Transform child = t.GetChild(c);
-                        if (child.name == names[i] && child.gameObject.activeInHierarchy)
+                        if (!child.gameObject.activeInHierarchy)
                         {
-                            next = child;
-                            break;
+                            continue;
+                        }
+                        string name = names[i];
+                        for (int k = i; k < names.Length; k++)
+                        {
+                            if (k > i)
+                            {
+                                name += "/" + names[k];
+                            }
+                            if (child.name == name)
+                            {
+                                next = child;
+                                i = k;
+                                break;
+                            }
                         }
                     }
                     t = next;

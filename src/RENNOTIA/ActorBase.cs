@@ -357,10 +357,10 @@ namespace RENNOTIA
             }
         }
 
-        /// <summary>Plays the sound at path (a voice) on the actor, at its volume.</summary>
+        /// <summary>Plays the sound at path (a voice) on the actor, at its volume; none for no path.</summary>
         public void PlaySound2(string path)
         {
-            AudioClip clip = CoreEntry.gResLoader.LoadResource(path) as AudioClip;
+            AudioClip clip = string.IsNullOrEmpty(path) ? null : CoreEntry.gResLoader.LoadResource(path) as AudioClip;
             if (clip == null)
             {
                 return;

@@ -99,6 +99,7 @@ namespace RENNOTIA
             InitGameLogic(go);
             InitManagers(go);
             InitGuide(go);
+            InitModules(go);
             if (m_gamePage == GAME_PAGE.GAME)
             {
                 InitFight(go);
@@ -112,6 +113,7 @@ namespace RENNOTIA
         static partial void InitGameLogic(GameObject go);
         static partial void InitManagers(GameObject go);
         static partial void InitGuide(GameObject go);
+        static partial void InitModules(GameObject go);
         static partial void InitFight(GameObject go);
 
         private static T AddOnce<T>(GameObject go) where T : Component

@@ -9,7 +9,8 @@ namespace RENNOTIA
     /// (added as they spawn, taken off as they leave), the kind of fight (PvpType), auto fight,
     /// pausing, spawning monsters from their creature rows, and the end of a wave: when the last
     /// monster of the map dies it raises GE_TASK_ALLMONSTER_DEATH, which the stage's task waits
-    /// for. After a fight scene has loaded it brings in the team and the map's monsters.
+    /// for. After a fight scene has loaded it brings in the team and the map's monsters, then
+    /// starts the stage (GE_FuBen_enter), its goals (GE_TASK_Initiaze) and its opening story.
     /// </summary>
     public class GameLogicMgr : MonoBehaviour
     {
@@ -339,6 +340,12 @@ namespace RENNOTIA
                 LoadMonster();
             }
             CoreEntry.GameStart = true;
+            // The stage's goals (TaskMgr) and stories (StoryTiggerMgr) listen from their first use.
+            TaskMgr task = TaskMgr.Instance;
+            StoryDlg.StoryTiggerMgr story = StoryDlg.StoryTiggerMgr.Instance;
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_FuBen_enter, null);
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_TASK_Initiaze, null);
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_STORY_TIGGER_FightFront, null);
         }
 
         /// <summary>Stops the fight (time stands still) until resumeGame.</summary>

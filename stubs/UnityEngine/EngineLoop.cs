@@ -299,8 +299,14 @@ namespace UnityEngine
             string name = s_NextScene; s_NextScene = null;
             UnloadScene();
             Application.SetLoadedLevel(name);
+            if (SceneLoaded != null) SceneLoaded(name);
+            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+                if (!mb.m_Destroyed && mb.m_Awoken) Messages.Send(mb, "OnLevelWasLoaded", 0);
             if (s_SceneOp != null) { s_SceneOp.isDone = true; s_SceneOp = null; }
         }
+
+        /// <summary>Puts up what the scene of that name holds (the Launcher's part, as for the first scene); then the kept objects hear OnLevelWasLoaded.</summary>
+        public static Action<string> SceneLoaded;
 
         /// <summary>Unloads the scene: destroys every root object not kept by DontDestroyOnLoad.</summary>
         static void UnloadScene()

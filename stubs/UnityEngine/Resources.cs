@@ -14,7 +14,7 @@
 //   @<path> = the object at that path (full path from the root): a GameObject, its Transform, or the component of the field's
 //   type on it; @<path>:<Method> = for a field whose type is made from (MonoBehaviour, string), such as NGUI's EventDelegate
 //   (UIButton onClick=[@LoginPanel:OnLoginBtn]), one that calls that method of the object's script that has it; (x,y) Vector2, (x,y,z) Vector3, (x,y,z,w) Vector4/Quaternion; #rrggbb or #rrggbbaa Color;
-//   [v1,v2,...] an array or List of such values.
+//   [v1,v2,...] an array or List of such values; [(t,v),...] for an AnimationCurve, its keys (time, value).
 // Set fields that Unity serializes (public, or [SerializeField]): Instantiate copies those, as Unity does.
 // Resources.Load returns the root GameObject of the view as a template: it is not in the scene (no Awake/Update);
 // Instantiate makes the live copy.
@@ -155,6 +155,9 @@ namespace UnityEngine
                     var c = (Component)Activator.CreateInstance(type, true);
                     go.Attach(c);
                     target = c;
+                    // as when Unity reads a prefab, a serialized curve is never null (an empty one)
+                    foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
+                        if (f.FieldType == typeof(AnimationCurve) && f.GetValue(c) == null) f.SetValue(c, new AnimationCurve());
                 }
                 else { Debug.LogWarning(file + ":" + lineNo + ": " + typeName + " is not a component; skipped"); continue; }
                 for (int k = i + 2; k < tokens.Count; k++)
@@ -322,6 +325,13 @@ namespace UnityEngine
                 Component c = go.GetComponent(type);
                 if (c == null) Debug.LogWarning(where + ": no " + type.Name + " on " + value);
                 return c;
+            }
+            else if (type == typeof(AnimationCurve) && value.StartsWith("[") && value.EndsWith("]"))
+            {
+                var keys = new List<Keyframe>();
+                foreach (string part in SplitTop(value.Substring(1, value.Length - 2)))
+                    if (part.Trim().Length > 0) { var v = (Vector2)Convert(part.Trim(), typeof(Vector2), objects, where); keys.Add(new Keyframe(v.x, v.y)); }
+                return new AnimationCurve(keys.ToArray());
             }
             else if (value.StartsWith("[") && value.EndsWith("]"))
             {

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+namespace RENNOTIA
+{
+    public partial class CoreEntry
+    {
+        private static bool s_cardMsgRegistered;
+
+        /// <summary>
+        /// Registers the game's modules (IModule) on the CoreEntry object, each through its Newer,
+        /// so that they put themselves on ModuleServer.MS, then initializes them in that order; and,
+        /// once, the card manager's messages (the role's cards and team come with the login).
+        /// </summary>
+        static partial void InitModules(GameObject go)
+        {
+            if (!s_cardMsgRegistered)
+            {
+                s_cardMsgRegistered = true;
+                CardMgr.Instance.RegisterNetMsg();
+            }
+            if (ModuleServer.MS.GShellMgr != null)
+            {
+                return;
+            }
+            new ClassConstructorRegister(ShellMgr.Newer, go);
+            new ClassConstructorRegister(BloodMgr.Newer, go);
+            new ClassConstructorRegister(DropMgr.Newer, go);
+            new ClassConstructorRegister(JiesuanMgr.Newer, go);
+            new ClassConstructorRegister(SkillCastMgr.Newer, go);
+            ModuleServer.MS.InitializeAllModules();
+        }
+    }
+}
