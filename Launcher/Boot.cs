@@ -7,17 +7,17 @@ namespace Launcher
 {
     /// <summary>
     /// Starts the game as Unity would: points the engine at the repository's Resources folder and a
-    /// data folder, then puts up what the first scene holds: the boot object with CoreEntry, and the
-    /// scene's "logic" object (its music source and LoginMgr). The game's own code does the rest.
+    /// data folder, then puts up what the first scene holds: the objects of its view (FirstScene),
+    /// the boot object with CoreEntry, and the scene's "logic" object (its music source and LoginMgr).
+    /// The game's own code does the rest.
     /// Types of the game are looked up by name, so a part of it that is not built yet is skipped.
     /// </summary>
     public static class Boot
     {
         public const string CoreEntryType = "RENNOTIA.CoreEntry";
         public const string LoginMgrType = "RENNOTIA.LoginMgr";
-        public const string LoadingWindowRootType = "LoadingWindowRoot";
-        public const string CameraFollowType = "RENNOTIA.CameraFollow";
-        public const string CameraEffectType = "RENNOTIA.CameraEffect";
+        /// <summary>The first scene: the objects of its view (Resources/Scenes/LoginUI, when there is one) come up with those below.</summary>
+        public const string FirstScene = "LoginUI";
 
         /// <summary>
         /// The repository's top folder: the first folder holding Game.sln above the working folder,
@@ -51,7 +51,7 @@ namespace Launcher
                 Console.Error.WriteLine("launcher: " + CoreEntryType + " is not in the build");
                 return null;
             }
-            EngineLoop.SceneLoaded = PutUpScene;
+            EngineLoop.PutUpScene(FirstScene);
             GameObject boot = new GameObject("CoreEntry");
             boot.AddComponent(coreEntry);
 
@@ -63,31 +63,6 @@ namespace Launcher
                 logic.AddComponent(loginMgr);
             }
             return boot;
-        }
-
-        /// <summary>
-        /// What each later scene (a fight, the city again) holds: its main camera, which follows the
-        /// team and shakes (CameraFollow, CameraEffect), and its loading window root
-        /// (LoadingWindowRoot), which shows the loading window and tells the game the scene is in.
-        /// </summary>
-        public static void PutUpScene(string sceneName)
-        {
-            GameObject camera = new GameObject("Main Camera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
-            foreach (string name in new[] { CameraFollowType, CameraEffectType })
-            {
-                Type type = FindType(name);
-                if (type != null)
-                {
-                    camera.AddComponent(type);
-                }
-            }
-            Type root = FindType(LoadingWindowRootType);
-            if (root != null)
-            {
-                new GameObject("LoadingWindowRoot").AddComponent(root);
-            }
         }
 
         /// <summary>A type by its full name in the game's or a stand-in's assembly; null when none has it.</summary>

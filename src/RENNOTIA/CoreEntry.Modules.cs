@@ -4,20 +4,12 @@ namespace RENNOTIA
 {
     public partial class CoreEntry
     {
-        private static bool s_cardMsgRegistered;
-
         /// <summary>
         /// Registers the game's modules (IModule) on the CoreEntry object, each through its Newer,
-        /// so that they put themselves on ModuleServer.MS, then initializes them in that order; and,
-        /// once, the card manager's messages (the role's cards and team come with the login).
+        /// so that they put themselves on ModuleServer.MS, then initializes them in that order.
         /// </summary>
         static partial void InitModules(GameObject go)
         {
-            if (!s_cardMsgRegistered)
-            {
-                s_cardMsgRegistered = true;
-                CardMgr.Instance.RegisterNetMsg();
-            }
             if (ModuleServer.MS.GShellMgr != null)
             {
                 return;

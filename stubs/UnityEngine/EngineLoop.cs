@@ -298,15 +298,30 @@ namespace UnityEngine
             if (s_NextScene == null) return;
             string name = s_NextScene; s_NextScene = null;
             UnloadScene();
-            Application.SetLoadedLevel(name);
-            if (SceneLoaded != null) SceneLoaded(name);
-            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
-                if (!mb.m_Destroyed && mb.m_Awoken) Messages.Send(mb, "OnLevelWasLoaded", 0);
+            PutUpScene(name);
             if (s_SceneOp != null) { s_SceneOp.isDone = true; s_SceneOp = null; }
+            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+                if (mb.isActiveAndEnabled) Messages.Send(mb, "OnLevelWasLoaded", s_SceneNames.IndexOf(name));
         }
 
-        /// <summary>Puts up what the scene of that name holds (the Launcher's part, as for the first scene); then the kept objects hear OnLevelWasLoaded.</summary>
-        public static Action<string> SceneLoaded;
+        /// <summary>The scenes by the order they were first loaded: their index is the level that OnLevelWasLoaded gets.</summary>
+        static readonly List<string> s_SceneNames = new List<string>();
+
+        /// <summary>
+        /// Makes the scene the loaded one and puts up its objects: those of the view Scenes/&lt;name&gt; under the
+        /// resources root, each child of the view's root one root object of the scene (a scene with no view has none).
+        /// </summary>
+        public static void PutUpScene(string name)
+        {
+            Application.SetLoadedLevel(name);
+            if (!s_SceneNames.Contains(name)) s_SceneNames.Add(name);
+            GameObject view = Resources.Load("Scenes/" + name) as GameObject;
+            for (int i = 0; view != null && i < view.transform.childCount; i++)
+            {
+                GameObject template = view.transform.GetChild(i).gameObject;
+                Object.Instantiate(template).name = template.name;
+            }
+        }
 
         /// <summary>Unloads the scene: destroys every root object not kept by DontDestroyOnLoad.</summary>
         static void UnloadScene()

@@ -39,12 +39,9 @@ namespace Game.Tests
             srv.Start();
             try
             {
-                if (CoreEntry.netMgr != null)
-                {
-                    // A connection an earlier test left: the game starts with its own.
-                    UnityEngine.Object.DestroyImmediate(CoreEntry.netMgr.gameObject);
-                    CoreEntry.netMgr = null;
-                }
+                // The game starts afresh: nothing an earlier test left (its objects, its connection) stays up.
+                EngineLoop.Quit();
+                CoreEntry.netMgr = null;
                 Launcher.Boot.Start(Path.Combine(root, "Resources"), data);
                 Launcher.Program.RunFrames(Launcher.Program.StartFrames);
                 // The role logs in through NetLogicLogin, as LoginTests does, not through the login panel.
