@@ -61,18 +61,13 @@ namespace Game.Tests
                 NetLogicGame.Instance.sendSelectFirstCard(1001);
                 RunUntil(() => CardMgr.Instance.getCurTeamLen() > 0, 5000);
 
-                bool entered = false;
-                CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_FUBEN_ON_ENTER_SCENE, (ge, p) =>
-                {
-                    entered = true;
-                    CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.GAME);
-                    CoreEntry.CoreInit();
-                    CoreEntry.enterFight();
-                    CoreEntry.PanelNameBeforeEnterGame = "PanelChooseStage";
-                    LoadingWindowImpl.LoadScene(CoreEntry.gGameMgr.CurMapDesc.sceneName);
-                });
-                NetLogicGame.Instance.sendEnterFuben(StageMap);
-                RunUntil(() => entered && CoreEntry.GameStart, 2000);
+                // The stage screen: a touch on stage 1-1 opens its detail, whose fight button enters it.
+                MainPanelMgr.Instance.ShowPanel("PanelChooseStage");
+                Launcher.Program.RunFrames(60);
+                Assert.StartsWith("ok", Launcher.Commands.Click("UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001"));
+                Launcher.Program.RunFrames(30);
+                Assert.StartsWith("ok", Launcher.Commands.Click("UIRoot/PanelChooseStage/DialogStageDetail/BtnFight"));
+                RunUntil(() => CoreEntry.GameStart && CoreEntry.InFightScene, 2000);
                 Assert.Equal(StageMap, MainRole.Instance.mapid);
                 Assert.Equal(new[] { 2001, 9001, 9001 }, CoreEntry.gGameMgr.ActorBaseList.ConvertAll(a => a.m_resID).ToArray());
 
