@@ -1,5 +1,6 @@
 extern alias server;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using RENNOTIA;
 using UnityEngine;
@@ -94,6 +95,136 @@ namespace Game.Tests
                 {
                     Directory.Delete(data, true);
                 }
+            }
+        }
+
+        /// <summary>The engine up on stage 101's fight, as after its scene loaded, with no one on it yet.</summary>
+        private static string StartStage()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+            EngineLoop.Quit();
+            CoreEntry.netMgr = null;
+            Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), data);
+            Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+            MainRole.Instance.mapid = StageMap;
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.GAME);
+            CoreEntry.CoreInit();
+            CoreEntry.enterFight();
+            CoreEntry.gGameMgr.ClearObj();
+            CoreEntry.GameStart = true;
+            return data;
+        }
+
+        private static void EndStage(string data)
+        {
+            CoreEntry.GameStart = false;
+            CoreEntry.leaveFight();
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            EngineLoop.Quit();
+            Directory.Delete(data, true);
+        }
+
+        private static ActorBase Spawn(int creatureID, Vector3 pos)
+        {
+            GameObject obj;
+            Assert.True(CoreEntry.gGameMgr.SpawnMonster(creatureID, pos, out obj, false));
+            return obj.GetComponent<ActorBase>();
+        }
+
+        private static void RunSeconds(float seconds)
+        {
+            Launcher.Program.RunFrames((int)(seconds / EngineLoop.FrameTime));
+        }
+
+        /// <summary>
+        /// The burn (buff 801: an ATTR_DAM effect for 3 seconds) hurts its bearer once a second
+        /// while it lasts, then ends and hurts no more.
+        /// </summary>
+        [Fact]
+        public void ABurnHurtsOnceASecondWhileItLastsThenEnds()
+        {
+            string data = StartStage();
+            try
+            {
+                ActorBase giver = Spawn(9001, new Vector3(20, 0, 20));
+                ActorBase bearer = Spawn(9001, new Vector3(-20, 0, -20));
+                bearer.Addbuff(801, giver, 3002, true);
+                Assert.True(bearer.HasBuff(801));
+                List<int> hps = new List<int> { bearer.curHp };
+                for (int i = 0; i < 5 * 30; i++)
+                {
+                    EngineLoop.RunFrame();
+                    if (bearer.curHp != hps[hps.Count - 1])
+                    {
+                        hps.Add(bearer.curHp);
+                    }
+                }
+                Assert.Equal(4, hps.Count);
+                Assert.True(hps[3] < hps[2] && hps[2] < hps[1] && hps[1] < hps[0]);
+                Assert.False(bearer.HasBuff(801));
+            }
+            finally
+            {
+                EndStage(data);
+            }
+        }
+
+        /// <summary>
+        /// A monster's behaviour tree (monster_Range, loaded by its MonsterRangeAgent) finds the
+        /// hero and casts on it; once the monster is dead its tree is done and it casts no more,
+        /// and the death of the stage's last monster ends the wave.
+        /// </summary>
+        [Fact]
+        public void AMonstersTreeAttacksTheHeroUntilItDies()
+        {
+            string data = StartStage();
+            try
+            {
+                GameObject heroObj;
+                Assert.True(CoreEntry.gTeamMgr.SpawnPlayer(1001, new Vector3(0, 0, 0.01f), Vector3.zero, out heroObj));
+                ActorBase hero = heroObj.GetComponent<ActorBase>();
+                ActorBase monster = Spawn(9001, new Vector3(0, 0, 4));
+                bool waveOver = false;
+                CoreEntry.gEventMgr.AddListener(GameEvent.GE_TASK_ALLMONSTER_DEATH, (ge, p) => waveOver = true);
+                RunSeconds(3);
+                Assert.True(hero.curHp < hero.maxHp);
+                Assert.False(waveOver);
+
+                monster.OnDamage(monster.curHp, 0, false, null);
+                Assert.True(monster.IsDeath());
+                Assert.True(waveOver);
+                int hp = hero.curHp;
+                RunSeconds(3);
+                Assert.Equal(hp, hero.curHp);
+            }
+            finally
+            {
+                EndStage(data);
+            }
+        }
+
+        /// <summary>A hit takes the shield (secondHP) first; healing stops at full health; hp never falls below 0.</summary>
+        [Fact]
+        public void DamageTakesTheShieldFirstAndHealingStopsAtFullHealth()
+        {
+            string data = StartStage();
+            try
+            {
+                ActorBase monster = Spawn(9001, new Vector3(0, 0, 0));
+                int max = monster.maxHp;
+                monster.secondHP = 30;
+                monster.OnDamage(50, 0, false, null);
+                Assert.Equal(0, monster.secondHP);
+                Assert.Equal(max - 20, monster.curHp);
+                monster.OnDamage(-100, 0, false, null);
+                Assert.Equal(max, monster.curHp);
+                monster.OnDamage(max + 40, 0, false, null);
+                Assert.Equal(0, monster.curHp);
+                Assert.True(monster.IsDeath());
+            }
+            finally
+            {
+                EndStage(data);
             }
         }
     }
