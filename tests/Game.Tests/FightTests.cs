@@ -60,14 +60,18 @@ namespace Game.Tests
                 NetLogicActor.Instance.sendCreateActor(1, "关羽", 1);
                 RunUntil(() => MainRole.Instance.name == "关羽" && MainRole.Instance.mapid == 1, 5000);
                 NetLogicGame.Instance.sendSelectFirstCard(1001);
-                RunUntil(() => CardMgr.Instance.getCurTeamLen() > 0, 5000);
+                RunUntil(() => CardMgr.Instance.getCurTeamLen() > 0 && Application.loadedLevelName == "MainUI", 5000);
 
                 // The stage screen: a touch on stage 1-1 opens its detail, whose fight button enters it.
+                const string stage = "UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001";
+                const string fight = "UIRoot/PanelChooseStage/DialogStageDetail/BtnFight";
                 MainPanelMgr.Instance.ShowPanel("PanelChooseStage");
-                Launcher.Program.RunFrames(60);
-                Assert.StartsWith("ok", Launcher.Commands.Click("UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001"));
+                RunUntil(() => Launcher.Commands.Find(stage) != null, 300);
+                Launcher.Program.RunFrames(5);
+                Assert.StartsWith("ok", Launcher.Commands.Click(stage));
+                RunUntil(() => Launcher.Commands.Find(fight) != null, 300);
                 Launcher.Program.RunFrames(30);
-                Assert.StartsWith("ok", Launcher.Commands.Click("UIRoot/PanelChooseStage/DialogStageDetail/BtnFight"));
+                Assert.StartsWith("ok", Launcher.Commands.Click(fight));
                 RunUntil(() => CoreEntry.GameStart && CoreEntry.InFightScene, 2000);
                 Assert.Equal(StageMap, MainRole.Instance.mapid);
                 Assert.Equal(new[] { 2001, 9001, 9001 }, CoreEntry.gGameMgr.ActorBaseList.ConvertAll(a => a.m_resID).ToArray());
