@@ -93,12 +93,8 @@ namespace Game.Tests
             }
             finally
             {
-                EngineLoop.Quit();
                 srv.Stop();
-                if (Directory.Exists(data))
-                {
-                    Directory.Delete(data, true);
-                }
+                EndStage(data);
             }
         }
 
@@ -119,13 +115,17 @@ namespace Game.Tests
             return data;
         }
 
+        /// <summary>The game's statics back as at a start: no fight, the login page; the engine down.</summary>
         private static void EndStage(string data)
         {
             CoreEntry.GameStart = false;
             CoreEntry.leaveFight();
             CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
             EngineLoop.Quit();
-            Directory.Delete(data, true);
+            if (Directory.Exists(data))
+            {
+                Directory.Delete(data, true);
+            }
         }
 
         private static ActorBase Spawn(int creatureID, Vector3 pos)
