@@ -26,56 +26,64 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A stage as the game plays it against the server's stand-in: a role with its first card
-        /// enters stage 101, the scene comes up, the team and the stage's two monsters spawn from
-        /// the tables, the monsters' trees fight, the heroes' skills hit, and when the last
-        /// monster falls the goals go to the server, whose result opens PanelResult1.
+        /// Logs a new role with its first card in against the server's stand-in (through
+        /// NetLogicLogin, as LoginTests does, not the login panel), then enters stage 1-1 from the
+        /// stage screen: a touch on the stage opens its detail, whose fight button enters it.
+        /// </summary>
+        private static void EnterStage(server::GameServer.Server srv, string data, string user)
+        {
+            // The game starts afresh: nothing an earlier test left (its objects, its connection) stays up.
+            EngineLoop.Quit();
+            CoreEntry.netMgr = null;
+            Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), data);
+            Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+            UnityEngine.Object.Destroy(Launcher.Commands.Find("UIRoot/LoginPanel"));
+            EngineLoop.RunFrame();
+            bool askedForRole = false;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_CREATEACTOR, (ge, p) => askedForRole = true);
+            NetLogicActor.Instance.m_actorRandomName = string.Empty;
+            NetLogicLogin.Instance.host = "127.0.0.1";
+            NetLogicLogin.Instance.port = srv.Port;
+            NetLogicLogin.Instance.username = user;
+            NetLogicLogin.Instance.password = NetCommon.GetMd5Hash("secret");
+            NetLogicLogin.Instance.usenet = 1;
+            NetLogicLogin.Instance.connectLogin();
+            RunUntil(() => askedForRole && NetLogicActor.Instance.m_actorRandomName.Length > 0, 5000);
+            NetLogicActor.Instance.sendCreateActor(1, user, 1);
+            RunUntil(() => MainRole.Instance.name == user && MainRole.Instance.mapid == 1, 5000);
+            NetLogicGame.Instance.sendSelectFirstCard(1001);
+            RunUntil(() => CardMgr.Instance.getCurTeamLen() > 0 && Application.loadedLevelName == "MainUI", 5000);
+
+            const string stage = "UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001";
+            const string fight = "UIRoot/PanelChooseStage/DialogStageDetail/BtnFight";
+            MainPanelMgr.Instance.ShowPanel("PanelChooseStage");
+            RunUntil(() => Launcher.Commands.Find(stage) != null, 300);
+            Launcher.Program.RunFrames(5);
+            Assert.StartsWith("ok", Launcher.Commands.Click(stage));
+            RunUntil(() => Launcher.Commands.Find(fight) != null, 300);
+            Launcher.Program.RunFrames(30);
+            Assert.StartsWith("ok", Launcher.Commands.Click(fight));
+            RunUntil(() => CoreEntry.GameStart && CoreEntry.InFightScene, 2000);
+            Assert.Equal(StageMap, MainRole.Instance.mapid);
+            Assert.Equal(new[] { 2001, 9001, 9001 }, CoreEntry.gGameMgr.ActorBaseList.ConvertAll(a => a.m_resID).ToArray());
+        }
+
+        /// <summary>
+        /// A stage as the game plays it against the server's stand-in: the role enters stage 101
+        /// from the stage screen, the scene comes up, the team and the stage's two monsters spawn
+        /// from the tables, the monsters' trees fight, the hero's skills cast from the fight
+        /// screen's buttons and hit, and when the last monster falls the goals go to the server,
+        /// whose result opens PanelResult1.
         /// </summary>
         [Fact]
         public void AStageFightEndsInTheResultScreen()
         {
-            string root = Launcher.Boot.FindRepoRoot();
             string data = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
             server::GameServer.Server srv = new server::GameServer.Server(0);
             srv.Start();
             try
             {
-                // The game starts afresh: nothing an earlier test left (its objects, its connection) stays up.
-                EngineLoop.Quit();
-                CoreEntry.netMgr = null;
-                Launcher.Boot.Start(Path.Combine(root, "Resources"), data);
-                Launcher.Program.RunFrames(Launcher.Program.StartFrames);
-                // The role logs in through NetLogicLogin, as LoginTests does, not through the login panel.
-                UnityEngine.Object.Destroy(Launcher.Commands.Find("UIRoot/LoginPanel"));
-                EngineLoop.RunFrame();
-                bool askedForRole = false;
-                CoreEntry.gEventMgr.AddListener(GameEvent.GE_CREATEACTOR, (ge, p) => askedForRole = true);
-                NetLogicLogin.Instance.host = "127.0.0.1";
-                NetLogicLogin.Instance.port = srv.Port;
-                NetLogicLogin.Instance.username = "fighter";
-                NetLogicLogin.Instance.password = NetCommon.GetMd5Hash("secret");
-                NetLogicLogin.Instance.usenet = 1;
-                NetLogicLogin.Instance.connectLogin();
-                RunUntil(() => askedForRole && NetLogicActor.Instance.m_actorRandomName.Length > 0, 5000);
-                NetLogicActor.Instance.sendCreateActor(1, "关羽", 1);
-                RunUntil(() => MainRole.Instance.name == "关羽" && MainRole.Instance.mapid == 1, 5000);
-                NetLogicGame.Instance.sendSelectFirstCard(1001);
-                RunUntil(() => CardMgr.Instance.getCurTeamLen() > 0 && Application.loadedLevelName == "MainUI", 5000);
-
-                // The stage screen: a touch on stage 1-1 opens its detail, whose fight button enters it.
-                const string stage = "UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001";
-                const string fight = "UIRoot/PanelChooseStage/DialogStageDetail/BtnFight";
-                MainPanelMgr.Instance.ShowPanel("PanelChooseStage");
-                RunUntil(() => Launcher.Commands.Find(stage) != null, 300);
-                Launcher.Program.RunFrames(5);
-                Assert.StartsWith("ok", Launcher.Commands.Click(stage));
-                RunUntil(() => Launcher.Commands.Find(fight) != null, 300);
-                Launcher.Program.RunFrames(30);
-                Assert.StartsWith("ok", Launcher.Commands.Click(fight));
-                RunUntil(() => CoreEntry.GameStart && CoreEntry.InFightScene, 2000);
-                Assert.Equal(StageMap, MainRole.Instance.mapid);
-                Assert.Equal(new[] { 2001, 9001, 9001 }, CoreEntry.gGameMgr.ActorBaseList.ConvertAll(a => a.m_resID).ToArray());
-
+                EnterStage(srv, data, "关羽");
                 // The player touches the fight screen's attack and skill buttons (SkillButtonImpl) as they come off cooldown.
                 SkillButtonImpl[] buttons = Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(SkillButtonImpl)), o => (SkillButtonImpl)o);
                 Assert.Equal(4, buttons.Length);
@@ -90,6 +98,33 @@ namespace Game.Tests
                 }, 20000);
                 Assert.True(CoreEntry.gGameMgr.IsMonsterAllDeath());
                 Assert.False(CoreEntry.gTeamMgr.IsAllDeath());
+            }
+            finally
+            {
+                srv.Stop();
+                EndStage(data);
+            }
+        }
+
+        /// <summary>
+        /// When the last hero falls, the team's death rule ends the stage with its goals not met:
+        /// the server grades it 0 and the fail screen (PanelResultFail) opens, not PanelResult1.
+        /// </summary>
+        [Fact]
+        public void AFallenTeamEndsInTheFailScreen()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+            server::GameServer.Server srv = new server::GameServer.Server(0);
+            srv.Start();
+            try
+            {
+                EnterStage(srv, data, "张辽");
+                ActorBase hero = CoreEntry.gTeamMgr.MainPlayer.GetComponent<ActorBase>();
+                hero.OnDamage(hero.curHp, 0, false, null);
+                RunUntil(() => FrameManager.FM.QueryFrameWithName("StageResult/PanelResultFail", out GameObject _), 3000);
+                Assert.Equal(0, JiesuanMgr.s_grade);
+                Assert.False(FrameManager.FM.QueryFrameWithName("StageResult/PanelResult1", out GameObject _));
+                Assert.False(CoreEntry.gGameMgr.IsMonsterAllDeath());
             }
             finally
             {
@@ -121,6 +156,7 @@ namespace Game.Tests
             CoreEntry.GameStart = false;
             CoreEntry.leaveFight();
             CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            FrameManager.FM.DestroyRoot();
             EngineLoop.Quit();
             if (Directory.Exists(data))
             {
