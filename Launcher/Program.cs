@@ -128,21 +128,26 @@ namespace Launcher
                 Transform t = rootObj.transform;
                 for (int i = 1; i < names.Length && t != null; i++)
                 {
-                    string name = names[i];
-                    int skip = 0;
-                    int bracket = name.LastIndexOf('[');
-                    if (bracket > 0 && name.EndsWith("]") && int.TryParse(name.Substring(bracket + 1, name.Length - bracket - 2), out skip))
-                    {
-                        name = name.Substring(0, bracket);
-                    }
+                    // A child's own name may hold a '/' (the fight panels are named by their prefab path).
                     Transform next = null;
-                    for (int c = 0; c < t.childCount; c++)
+                    for (int k = i; k < names.Length && next == null; k++)
                     {
-                        Transform child = t.GetChild(c);
-                        if (child.name == name && child.gameObject.activeInHierarchy && skip-- == 0)
+                        string name = string.Join("/", names, i, k - i + 1);
+                        int skip = 0;
+                        int bracket = name.LastIndexOf('[');
+                        if (bracket > 0 && name.EndsWith("]") && int.TryParse(name.Substring(bracket + 1, name.Length - bracket - 2), out skip))
                         {
-                            next = child;
-                            break;
+                            name = name.Substring(0, bracket);
+                        }
+                        for (int c = 0; c < t.childCount; c++)
+                        {
+                            Transform child = t.GetChild(c);
+                            if (child.name == name && child.gameObject.activeInHierarchy && skip-- == 0)
+                            {
+                                next = child;
+                                i = k;
+                                break;
+                            }
                         }
                     }
                     t = next;

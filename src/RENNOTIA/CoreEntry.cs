@@ -101,6 +101,7 @@ namespace RENNOTIA
             InitGuide(go);
             InitSocial(go);
             InitModes(go);
+            InitModules(go);
             if (m_gamePage == GAME_PAGE.GAME)
             {
                 InitFight(go);
@@ -116,6 +117,7 @@ namespace RENNOTIA
         static partial void InitGuide(GameObject go);
         static partial void InitSocial(GameObject go);
         static partial void InitModes(GameObject go);
+        static partial void InitModules(GameObject go);
         static partial void InitFight(GameObject go);
 
         private static T AddOnce<T>(GameObject go) where T : Component

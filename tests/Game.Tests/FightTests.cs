@@ -1,0 +1,271 @@
+extern alias server;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("Engine")]
+    public class FightTests
+    {
+        private const int StageMap = 101;
+
+        /// <summary>Runs frames until done, for at most maxFrames frames and 20 seconds (the server answers in real time).</summary>
+        private static void RunUntil(Func<bool> done, int maxFrames)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            for (int i = 0; i < maxFrames && !done() && DateTime.Now < end; i++)
+            {
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(1);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// Logs a new role with its first card in against the server's stand-in (through
+        /// NetLogicLogin, as LoginTests does, not the login panel), then enters stage 1-1 from the
+        /// stage screen: a touch on the stage opens its detail, whose fight button enters it.
+        /// </summary>
+        private static void EnterStage(server::GameServer.Server srv, string data, string user)
+        {
+            // The game starts afresh: nothing an earlier test left (its objects, its connection) stays up.
+            EngineLoop.Quit();
+            CoreEntry.netMgr = null;
+            Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), data);
+            Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+            UnityEngine.Object.Destroy(Launcher.Commands.Find("UIRoot/LoginPanel"));
+            EngineLoop.RunFrame();
+            bool askedForRole = false;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_CREATEACTOR, (ge, p) => askedForRole = true);
+            NetLogicActor.Instance.m_actorRandomName = string.Empty;
+            NetLogicLogin.Instance.host = "127.0.0.1";
+            NetLogicLogin.Instance.port = srv.Port;
+            NetLogicLogin.Instance.username = user;
+            NetLogicLogin.Instance.password = NetCommon.GetMd5Hash("secret");
+            NetLogicLogin.Instance.usenet = 1;
+            NetLogicLogin.Instance.connectLogin();
+            RunUntil(() => askedForRole && NetLogicActor.Instance.m_actorRandomName.Length > 0, 5000);
+            NetLogicActor.Instance.sendCreateActor(1, user, 1);
+            RunUntil(() => MainRole.Instance.name == user && MainRole.Instance.mapid == 1, 5000);
+            NetLogicGame.Instance.sendSelectFirstCard(1001);
+            RunUntil(() => CardMgr.Instance.getCurTeamLen() > 0 && Application.loadedLevelName == "MainUI", 5000);
+
+            const string stage = "UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001";
+            const string fight = "UIRoot/PanelChooseStage/DialogStageDetail/BtnFight";
+            MainPanelMgr.Instance.ShowPanel("PanelChooseStage");
+            RunUntil(() => Launcher.Commands.Find(stage) != null, 300);
+            Launcher.Program.RunFrames(5);
+            Assert.StartsWith("ok", Launcher.Commands.Click(stage));
+            RunUntil(() => Launcher.Commands.Find(fight) != null, 300);
+            Launcher.Program.RunFrames(30);
+            Assert.StartsWith("ok", Launcher.Commands.Click(fight));
+            RunUntil(() => CoreEntry.GameStart && CoreEntry.InFightScene, 2000);
+            Assert.Equal(StageMap, MainRole.Instance.mapid);
+            Assert.Equal(new[] { 2001, 9001, 9001 }, CoreEntry.gGameMgr.ActorBaseList.ConvertAll(a => a.m_resID).ToArray());
+        }
+
+        /// <summary>
+        /// A stage as the game plays it against the server's stand-in: the role enters stage 101
+        /// from the stage screen, the scene comes up, the team and the stage's two monsters spawn
+        /// from the tables, the monsters' trees fight, the hero's skills cast from the fight
+        /// screen's buttons and hit, and when the last monster falls the goals go to the server,
+        /// whose result opens PanelResult1.
+        /// </summary>
+        [Fact]
+        public void AStageFightEndsInTheResultScreen()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+            server::GameServer.Server srv = new server::GameServer.Server(0);
+            srv.Start();
+            try
+            {
+                EnterStage(srv, data, "关羽");
+                // The player touches the fight screen's attack and skill buttons (SkillButtonImpl) as they come off cooldown.
+                SkillButtonImpl[] buttons = Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(SkillButtonImpl)), o => (SkillButtonImpl)o);
+                Assert.Equal(4, buttons.Length);
+                int frame = 0;
+                RunUntil(() =>
+                {
+                    if (++frame % 10 == 0)
+                    {
+                        UICamera.Notify(buttons[frame / 10 % buttons.Length].gameObject, "OnClick", null);
+                    }
+                    return FrameManager.FM.QueryFrameWithName("StageResult/PanelResult1", out GameObject _);
+                }, 20000);
+                Assert.True(CoreEntry.gGameMgr.IsMonsterAllDeath());
+                Assert.False(CoreEntry.gTeamMgr.IsAllDeath());
+            }
+            finally
+            {
+                srv.Stop();
+                EndStage(data);
+            }
+        }
+
+        /// <summary>
+        /// When the last hero falls, the team's death rule ends the stage with its goals not met:
+        /// the server grades it 0 and the fail screen (PanelResultFail) opens, not PanelResult1.
+        /// </summary>
+        [Fact]
+        public void AFallenTeamEndsInTheFailScreen()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+            server::GameServer.Server srv = new server::GameServer.Server(0);
+            srv.Start();
+            try
+            {
+                EnterStage(srv, data, "张辽");
+                ActorBase hero = CoreEntry.gTeamMgr.MainPlayer.GetComponent<ActorBase>();
+                hero.OnDamage(hero.curHp, 0, false, null);
+                RunUntil(() => FrameManager.FM.QueryFrameWithName("StageResult/PanelResultFail", out GameObject _), 3000);
+                Assert.Equal(0, JiesuanMgr.s_grade);
+                Assert.False(FrameManager.FM.QueryFrameWithName("StageResult/PanelResult1", out GameObject _));
+                Assert.False(CoreEntry.gGameMgr.IsMonsterAllDeath());
+            }
+            finally
+            {
+                srv.Stop();
+                EndStage(data);
+            }
+        }
+
+        /// <summary>The engine up on stage 101's fight, as after its scene loaded, with no one on it yet.</summary>
+        private static string StartStage()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+            EngineLoop.Quit();
+            CoreEntry.netMgr = null;
+            Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), data);
+            Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+            MainRole.Instance.mapid = StageMap;
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.GAME);
+            CoreEntry.CoreInit();
+            CoreEntry.enterFight();
+            CoreEntry.gGameMgr.ClearObj();
+            CoreEntry.GameStart = true;
+            return data;
+        }
+
+        /// <summary>The game's statics back as at a start: no fight, the login page; the engine down.</summary>
+        private static void EndStage(string data)
+        {
+            CoreEntry.GameStart = false;
+            CoreEntry.leaveFight();
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            FrameManager.FM.DestroyRoot();
+            EngineLoop.Quit();
+            if (Directory.Exists(data))
+            {
+                Directory.Delete(data, true);
+            }
+        }
+
+        private static ActorBase Spawn(int creatureID, Vector3 pos)
+        {
+            GameObject obj;
+            Assert.True(CoreEntry.gGameMgr.SpawnMonster(creatureID, pos, out obj, false));
+            return obj.GetComponent<ActorBase>();
+        }
+
+        private static void RunSeconds(float seconds)
+        {
+            Launcher.Program.RunFrames((int)(seconds / EngineLoop.FrameTime));
+        }
+
+        /// <summary>
+        /// The burn (buff 801: an ATTR_DAM effect for 3 seconds) hurts its bearer once a second
+        /// while it lasts, then ends and hurts no more.
+        /// </summary>
+        [Fact]
+        public void ABurnHurtsOnceASecondWhileItLastsThenEnds()
+        {
+            string data = StartStage();
+            try
+            {
+                ActorBase giver = Spawn(9001, new Vector3(20, 0, 20));
+                ActorBase bearer = Spawn(9001, new Vector3(-20, 0, -20));
+                bearer.Addbuff(801, giver, 3002, true);
+                Assert.True(bearer.HasBuff(801));
+                List<int> hps = new List<int> { bearer.curHp };
+                for (int i = 0; i < 5 * 30; i++)
+                {
+                    EngineLoop.RunFrame();
+                    if (bearer.curHp != hps[hps.Count - 1])
+                    {
+                        hps.Add(bearer.curHp);
+                    }
+                }
+                Assert.Equal(4, hps.Count);
+                Assert.True(hps[3] < hps[2] && hps[2] < hps[1] && hps[1] < hps[0]);
+                Assert.False(bearer.HasBuff(801));
+            }
+            finally
+            {
+                EndStage(data);
+            }
+        }
+
+        /// <summary>
+        /// A monster's behaviour tree (monster_Range, loaded by its MonsterRangeAgent) finds the
+        /// hero and casts on it; once the monster is dead its tree is done and it casts no more,
+        /// and the death of the stage's last monster ends the wave.
+        /// </summary>
+        [Fact]
+        public void AMonstersTreeAttacksTheHeroUntilItDies()
+        {
+            string data = StartStage();
+            try
+            {
+                GameObject heroObj;
+                Assert.True(CoreEntry.gTeamMgr.SpawnPlayer(1001, new Vector3(0, 0, 0.01f), Vector3.zero, out heroObj));
+                ActorBase hero = heroObj.GetComponent<ActorBase>();
+                ActorBase monster = Spawn(9001, new Vector3(0, 0, 4));
+                bool waveOver = false;
+                CoreEntry.gEventMgr.AddListener(GameEvent.GE_TASK_ALLMONSTER_DEATH, (ge, p) => waveOver = true);
+                RunSeconds(3);
+                Assert.True(hero.curHp < hero.maxHp);
+                Assert.False(waveOver);
+
+                monster.OnDamage(monster.curHp, 0, false, null);
+                Assert.True(monster.IsDeath());
+                Assert.True(waveOver);
+                int hp = hero.curHp;
+                RunSeconds(3);
+                Assert.Equal(hp, hero.curHp);
+            }
+            finally
+            {
+                EndStage(data);
+            }
+        }
+
+        /// <summary>A hit takes the shield (secondHP) first; healing stops at full health; hp never falls below 0.</summary>
+        [Fact]
+        public void DamageTakesTheShieldFirstAndHealingStopsAtFullHealth()
+        {
+            string data = StartStage();
+            try
+            {
+                ActorBase monster = Spawn(9001, new Vector3(0, 0, 0));
+                int max = monster.maxHp;
+                monster.secondHP = 30;
+                monster.OnDamage(50, 0, false, null);
+                Assert.Equal(0, monster.secondHP);
+                Assert.Equal(max - 20, monster.curHp);
+                monster.OnDamage(-100, 0, false, null);
+                Assert.Equal(max, monster.curHp);
+                monster.OnDamage(max + 40, 0, false, null);
+                Assert.Equal(0, monster.curHp);
+                Assert.True(monster.IsDeath());
+            }
+            finally
+            {
+                EndStage(data);
+            }
+        }
+    }
+}
