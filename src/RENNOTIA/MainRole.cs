@@ -144,6 +144,7 @@ namespace RENNOTIA
 
         public void onMainRoleProperty(MsgData_sMainactorPropertyChange msg)
         {
+            int oldLevel = level;
             foreach (KeyValuePair<ushort, int> prop in msg.props.props)
             {
                 switch ((NetPropSet.PropId)prop.Key)
@@ -172,6 +173,14 @@ namespace RENNOTIA
                 }
             }
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_MAINROLE_PROPERTY, new EventParameter(msg));
+            // A level gained: the old and the new level, as RoleLeveUpMgr and DataAnalyser read them.
+            if (level > oldLevel)
+            {
+                EventParameter levelUp = new EventParameter();
+                levelUp.intParameter1 = oldLevel;
+                levelUp.intParameter2 = level;
+                CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_MAINROLE_LEVELUP, levelUp);
+            }
         }
 
         /// <summary>

@@ -278,5 +278,33 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/GirlDisplayUI/小黄背景/ButtonReturn");
             Assert.Null(MainPanelMgr.Instance.GetDialog("GirlDisplayUI"));
         }
+
+        /// <summary>
+        /// A level gained in the role's property message opens the level-up dialog over the main
+        /// screen, old and new level and the next feature to open; OK closes it once its
+        /// animation is over.
+        /// </summary>
+        [Fact]
+        public void ALevelGainedShowsTheLevelUpDialog()
+        {
+            SetLevel(2);
+            MainScreenSession.Frames(60);
+            Assert.Equal("1", MainScreenSession.Label("UIRoot/roleLevelUpDlg/Content/LevelPre"));
+            Assert.Equal("2", MainScreenSession.Label("UIRoot/roleLevelUpDlg/Content/LevelNext"));
+            Assert.Equal("宝物", MainScreenSession.Label("UIRoot/roleLevelUpDlg/Content/NextFuncName"));
+            MainScreenSession.Click("UIRoot/roleLevelUpDlg/BtnOk");
+            Assert.Null(Launcher.Commands.Find("UIRoot/roleLevelUpDlg"));
+            SetLevel(1);
+            Assert.Null(Launcher.Commands.Find("UIRoot/roleLevelUpDlg"));
+        }
+
+        private static void SetLevel(int level)
+        {
+            MsgData_sMainactorPropertyChange msg = new MsgData_sMainactorPropertyChange();
+            msg.props = new NetPropSet();
+            msg.props.props[(ushort)NetPropSet.PropId.level] = level;
+            MainRole.Instance.onMainRoleProperty(msg);
+            MainScreenSession.Frames(2);
+        }
     }
 }
