@@ -306,5 +306,22 @@ namespace Game.Tests
             MainRole.Instance.onMainRoleProperty(msg);
             MainScreenSession.Frames(2);
         }
+
+        /// <summary>
+        /// The wing screen from the card info's wing button: no wing yet, so the wing its pieces
+        /// make and the pieces held against the need (none of three); short of pieces, its button
+        /// shows where to get them.
+        /// </summary>
+        [Fact]
+        public void TheWingScreenCountsThePiecesAndShowsWhereToGetThem()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Center/Role1");
+            MainScreenSession.Click("UIRoot/PanelCardInfo/Equipments/WingBtn");
+            Assert.Equal("WingPanel", MainPanelMgr.Instance.CurPanelName);
+            Assert.Equal("0/3", MainScreenSession.Label("UIRoot/WingPanel/None/ChipNum"));
+            Assert.Equal("前往获取", MainScreenSession.Label("UIRoot/WingPanel/None/GetOrCompose/Label"));
+            MainScreenSession.Click("UIRoot/WingPanel/None/GetOrCompose");
+            Assert.NotNull(MainPanelMgr.Instance.GetDialog("sourceWindow"));
+        }
     }
 }
