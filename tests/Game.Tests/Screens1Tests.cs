@@ -323,5 +323,21 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/WingPanel/None/GetOrCompose");
             Assert.NotNull(MainPanelMgr.Instance.GetDialog("sourceWindow"));
         }
+
+        /// <summary>
+        /// The expedition team as ChallengeReady opens it: none of the role's cards has level 20,
+        /// so none is offered and the team's power is 0; OK closes it for the screen before.
+        /// </summary>
+        [Fact]
+        public void TheExpeditionTeamOffersOnlyCardsOfLevelTwenty()
+        {
+            TeamSetUI panel = (TeamSetUI)MainPanelMgr.Instance.ShowDialog("TeamSetUI", true, 0);
+            panel.PrePanelName = "ChallengeReady";
+            MainScreenSession.Frames(20);
+            Assert.Equal("0", MainScreenSession.Label("UIRoot/TeamSetUI/Power"));
+            Assert.Equal(0, Launcher.Commands.Find("UIRoot/TeamSetUI/All").transform.childCount);
+            MainScreenSession.Click("UIRoot/TeamSetUI/ButtonOK");
+            Assert.Null(MainPanelMgr.Instance.GetDialog("TeamSetUI"));
+        }
     }
 }
