@@ -339,5 +339,24 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/TeamSetUI/ButtonOK");
             Assert.Null(MainPanelMgr.Instance.GetDialog("TeamSetUI"));
         }
+
+        /// <summary>
+        /// The cards' exp dialog, opened by its registered name (no screen opens it): a row for
+        /// the role's card with its name and level; feeding it without an exp pill is refused with
+        /// the code's tip; its close button hides it.
+        /// </summary>
+        [Fact]
+        public void TheExpDialogListsTheCardsAndRefusesWithoutAPill()
+        {
+            MainPanelMgr.Instance.ShowDialog("HeroExpPanel");
+            MainScreenSession.Frames(20);
+            GameObject row = Launcher.Commands.Find("UIRoot/HeroExpPanel/SmallBG/Heroes/HeroExpItem");
+            Assert.Equal(CardMgr.Instance.CardList[0].CreatureDesc.RoleName, row.GetComponent<HeroExpItem>().m_Card.cardName.text);
+            Assert.Equal("Lv. 1", MainScreenSession.Label("UIRoot/HeroExpPanel/SmallBG/Heroes/HeroExpItem/Level"));
+            MainScreenSession.Click("UIRoot/HeroExpPanel/SmallBG/Heroes/HeroExpItem");
+            Assert.Equal("经验丹数量不足", MainScreenSession.Label("UIRoot/Tips/Content"));
+            MainScreenSession.Click("UIRoot/HeroExpPanel/SmallBG/BtnClose");
+            Assert.Null(Launcher.Commands.Find("UIRoot/HeroExpPanel"));
+        }
     }
 }
