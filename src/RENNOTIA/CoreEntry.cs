@@ -102,6 +102,7 @@ namespace RENNOTIA
             InitSocial(go);
             InitModes(go);
             InitModules(go);
+            InitStarts(go);
             if (m_gamePage == GAME_PAGE.GAME)
             {
                 InitFight(go);
@@ -118,6 +119,7 @@ namespace RENNOTIA
         static partial void InitSocial(GameObject go);
         static partial void InitModes(GameObject go);
         static partial void InitModules(GameObject go);
+        static partial void InitStarts(GameObject go);
         static partial void InitFight(GameObject go);
 
         private static T AddOnce<T>(GameObject go) where T : Component
