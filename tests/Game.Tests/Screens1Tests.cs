@@ -358,5 +358,18 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/HeroExpPanel/SmallBG/BtnClose");
             Assert.Null(Launcher.Commands.Find("UIRoot/HeroExpPanel"));
         }
+
+        /// <summary>
+        /// The store list that the main screen asks for at login, once unheard, now reaches the
+        /// quick purchase (StoreMgr): the stamina pill's goods carry the server's row.
+        /// </summary>
+        [Fact]
+        public void TheQuickPurchaseKeepsTheStoreListTheServerSentAtLogin()
+        {
+            GoodsData goods = StoreMgr.Instance.GetGoodData(StoreMgr.Instance.GetStoreIdByItemId(301));
+            Assert.NotNull(goods);
+            Assert.Equal(20, goods.Price);
+            Assert.Equal(10, goods.MaxBuyTimes);
+        }
     }
 }
