@@ -25,7 +25,8 @@ namespace RENNOTIA
 
         /// <summary>
         /// Every later scene outside a fight opens its screens the same way; the screen shown
-        /// before the load stays, hidden, until this scene goes (LeaveCurPanelToScene).
+        /// before the load stays, hidden, until this scene goes (LeaveCurPanelToScene). The main
+        /// city's scene then tells that its loading has ended.
         /// </summary>
         void OnLevelWasLoaded(int level)
         {
@@ -33,6 +34,11 @@ namespace RENNOTIA
             {
                 MainPanelMgr.Instance.LeaveCurPanelToScene();
                 InitUI();
+                if (MapMgr.Instance.InMainCity && UnityEngine.Application.loadedLevelName == "MainUI")
+                {
+                    // The main city's scene is in: its mode (PlayGroundMgr) puts up the name plates.
+                    gEventMgr.TriggerEvent(GameEvent.GE_MainCity_loading_end, null);
+                }
             }
         }
     }

@@ -371,5 +371,19 @@ namespace Game.Tests
             Assert.Equal(20, goods.Price);
             Assert.Equal(10, goods.MaxBuyTimes);
         }
+
+        /// <summary>
+        /// The main city: its mode (PlayGroundMgr, whose listeners the start now registers) runs once
+        /// the role is in, and the city's scene, once in, puts up the layer of players' name plates.
+        /// </summary>
+        [Fact]
+        public void TheMainCityRunsItsModeAndPutsUpTheNamePlates()
+        {
+            Assert.NotNull(PlayGroundMgr.Instance);
+            Assert.True(PlayGroundMgr.Instance.IsStart());
+            GameObject names;
+            FrameManager.FM.QueryFrameWithName("MainCity/PanelPlayerNames", out names);
+            Assert.NotNull(names);
+        }
     }
 }
