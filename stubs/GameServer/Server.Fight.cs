@@ -1,15 +1,39 @@
-// Stand-in for the game server: the stage fights (enter a stage, its goals, its end and result).
+// Stand-in for the game server: the stage fights (enter a stage, its goals, its end and result, the stages passed).
+using System.Collections.Generic;
+
 namespace GameServer
 {
-    /// <summary>The stage the role is in and the goals the client reported done there (bit n: goal n).</summary>
+    /// <summary>
+    /// The stage the role is in and the goals the client reported done there (bit n: goal n); the
+    /// role's experience; the stages it passed: stage id, its best grade and how often it was passed.
+    /// </summary>
     public partial class Actor
     {
         public int fubenMap;
         public int fubenTargets;
+        public int exp;
+        public Dictionary<int, int[]> passedStages = new Dictionary<int, int[]>();
+    }
+
+    /// <summary>The server's row of a stage's awards (the client's MapDescNum names the same): role and card exp, gold, drops.</summary>
+    public class StageRow
+    {
+        public int roleExp;
+        public int cardExp;
+        public int gold;
+        /// <summary>Item id, count, chance in percent.</summary>
+        public int[][] items = new int[0][];
     }
 
     public partial class Server
     {
+        private const int PropExp = 2;
+
+        private static readonly Dictionary<int, StageRow> StageRows = new Dictionary<int, StageRow>
+        {
+            { 101, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 2, 100 }, new[] { 302, 1, 100 } } } },
+        };
+
         /// <summary>cEnterFuben (20,7): the role enters the stage's scene, sEnterScene (0,13).</summary>
         [Msg(20, 7)]
         private void OnEnterFuben(Session s, Reader r)
@@ -41,7 +65,45 @@ namespace GameServer
             int mapid = r.I32(), param1 = r.I32();
             if (s.actor == null || mapid != s.actor.fubenMap) return;
             int grade = param1 != 0 && (s.actor.fubenTargets & 1) != 0 ? s.actor.fubenTargets : 0;
-            Send(s, 20, 9, FubenResult(mapid, grade));
+            if (grade == 0 || !StageRows.TryGetValue(mapid, out StageRow row))
+            {
+                Send(s, 20, 9, FubenResult(mapid, grade));
+                return;
+            }
+            int[] passed;
+            if (!s.actor.passedStages.TryGetValue(mapid, out passed)) s.actor.passedStages[mapid] = passed = new int[2];
+            if (Stars(grade) > Stars(passed[0])) passed[0] = grade;
+            passed[1]++;
+            List<int[]> drops = new List<int[]>();
+            foreach (int[] it in row.items)
+            {
+                if (mRandom.Next(100) < it[2]) drops.Add(it);
+            }
+            Writer w = new Writer().U16(mapid).U8(grade).U32(0).U16(0).U16(0).I32(row.roleExp).U16(0).I32(0).I32(row.cardExp).I32(row.gold).I32(0).I32(0).I32(0).U8(drops.Count);
+            foreach (int[] it in drops) w.I32(it[0]).I32(it[1]);
+            Send(s, 20, 9, w.U8(0));
+            s.actor.exp += row.roleExp;
+            s.actor.money += row.gold;
+            SendProps(s, PropExp, s.actor.exp, PropMoney, s.actor.money);
+            foreach (int[] it in drops) GiveItem(s, it[0], it[1]);
+        }
+
+        private static int Stars(int grade)
+        {
+            return (grade & 1) + (grade >> 1 & 1) + (grade >> 2 & 1);
+        }
+
+        /// <summary>cGetFubenPassList (20,12): the stages the role passed, sFuBenPassData (20,11).</summary>
+        private void OnFubenPassList(Session s)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer().U16(0).U16(0).U16(0).U16(s.actor.passedStages.Count);
+            foreach (KeyValuePair<int, int[]> p in s.actor.passedStages)
+            {
+                // fbid, grade, passtimes, resettimes, totaltimes, score, passprize
+                w.U16(p.Key).U8(p.Value[0]).U8(p.Value[1]).U8(0).U8(p.Value[1]).U16(0).U8(0);
+            }
+            Send(s, 20, 11, w);
         }
 
         /// <summary>cGetFubenAwardInfo (20,16): what the stage's monsters may drop; none here.</summary>

@@ -39,7 +39,7 @@ namespace GameServer
     /// <summary>
     /// Accounts and roles live in memory for the life of the process. The main city is map 1.
     /// Of the requests that follow entering the game, the cards (34,1), the first card (34,25),
-    /// team changes (34,26) and the passed stages (20,12; none yet) are answered; the client
+    /// team changes (34,26) and the passed stages (20,12) are answered; the client
     /// enters its scene once the last has come.
     /// </summary>
     public partial class Server
@@ -208,7 +208,7 @@ namespace GameServer
             else if (group == 0 && type == 1) OnLoginGame(s, r.I32(), r.I32());
             else if (group == 0 && type == 2) Send(s, 0, 10, null);
             else if (group == 34 && type == 1) OnPetList(s);
-            else if (group == 20 && type == 12) Send(s, 20, 11, new Writer().U16(0).U16(0).U16(0).U16(0));
+            else if (group == 20 && type == 12) OnFubenPassList(s);
             else if (group == 34 && type == 25) OnSelectFirstPet(s, r.U16());
             else if (group == 34 && type == 26) OnPetChangeTeam(s, r);
             else if (Parts.TryGetValue(group << 8 | type, out System.Reflection.MethodInfo part)) part.Invoke(this, new object[] { s, r });

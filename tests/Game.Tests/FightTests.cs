@@ -84,6 +84,7 @@ namespace Game.Tests
             try
             {
                 EnterStage(srv, data, "关羽");
+                int money = MainRole.Instance.money, exp = MainRole.Instance.exp, pills = BagMgr.Instance.GetItemCountByItemID(301);
                 // The player touches the fight screen's attack and skill buttons (SkillButtonImpl) as they come off cooldown.
                 SkillButtonImpl[] buttons = Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(SkillButtonImpl)), o => (SkillButtonImpl)o);
                 Assert.Equal(4, buttons.Length);
@@ -98,6 +99,21 @@ namespace Game.Tests
                 }, 20000);
                 Assert.True(CoreEntry.gGameMgr.IsMonsterAllDeath());
                 Assert.False(CoreEntry.gTeamMgr.IsAllDeath());
+
+                // The stage's awards (its MapDescNum row): the role's gold and exp grow, the drops reach the bag.
+                RunUntil(() => MainRole.Instance.money > money && MainRole.Instance.exp > exp && BagMgr.Instance.GetItemCountByItemID(301) > pills, 300);
+                // OK leaves for the stage screen, where the stage shows its three stars, also once
+                // the server's record of the passed stages has come again.
+                FrameManager.FM.QueryFrameWithName("StageResult/PanelResult1", out GameObject result);
+                GameObject ok = result.GetComponent<PanelResult1>().btnOk.gameObject;
+                RunUntil(() => ok.activeInHierarchy, 300);
+                UICamera.Notify(ok, "OnClick", null);
+                const string stage = "UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001";
+                RunUntil(() => Launcher.Commands.Find(stage) != null, 2000);
+                Assert.Equal(3, Launcher.Commands.Find(stage).GetComponent<StageCtrl>().starProgress.CurValue);
+                FbPassMgr.Instance.GetPassData(StageMap).Grade = 0;
+                NetLogicGame.Instance.sendGetFubenPassList();
+                RunUntil(() => FbPassMgr.Instance.GetPassData(StageMap)?.starCount == 3, 300);
             }
             finally
             {
@@ -154,6 +170,8 @@ namespace Game.Tests
         private static void EndStage(string data)
         {
             CoreEntry.GameStart = false;
+            // The stage's result listeners (JiesuanMgr's) go, as when a fight is left.
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_FuBen_exit, null);
             CoreEntry.leaveFight();
             CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
             FrameManager.FM.DestroyRoot();
