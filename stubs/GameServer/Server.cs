@@ -379,7 +379,7 @@ namespace GameServer
                 for (int i = 0; i < 12; i++) w.U16(0);
                 w.U32(0).U32(0);
                 for (int i = 0; i < 7; i++) w.U16(0);
-                for (int i = 0; i < 15; i++) w.U64(0);
+                foreach (ulong g in EquipOf(s.actor, p.uid)) w.U64(g);
                 w.U8(0);
             }
             Send(s, 34, 1, w);

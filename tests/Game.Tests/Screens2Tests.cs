@@ -322,5 +322,49 @@ namespace Game.Tests
             Assert.Contains("还没有穿上装备哦", Launcher.Commands.Screen());
             Assert.Equal(1000, MainRole.Instance.money);
         }
+        private static T Dialog<T>(string name) where T : PanelBase
+        {
+            T panel = (T)MainPanelMgr.Instance.GetDialog(name);
+            Assert.NotNull(panel);
+            return panel;
+        }
+
+        [Fact]
+        public void TheJewelScreenDecomposesABagGemForSoulAndSetsTheOtherInTheCardsFirstSlot()
+        {
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_baoshi");
+            Wait(30);
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/JewelUI/Heroes/Grid").GetComponentInChildren<JewelHeroItem>());
+            ClickObject(Launcher.Commands.Find("UIRoot/JewelUI/Jewels/Grid").GetComponentInChildren<JewelItem>().gameObject);
+            Wait(10);
+            ClickObject(Dialog<JewelInfoUI>("JewelInfoUI").m_ButtonDecompose.gameObject);
+            Until(() => Count(1401) == 1 && MainRole.Instance.reserved3 == 100);
+            Assert.Equal("100", Launcher.Commands.Find("UIRoot/JewelUI/Soul").GetComponent<UILabel>().text);
+            Click("UIRoot/JewelUI/Blanks/0");
+            Wait(10);
+            ClickObject(Launcher.Commands.Find("UIRoot/SelectJewelUI").GetComponentInChildren<JewelItem>().gameObject);
+            ItemDataInfo gem = BagMgr.Instance.GetItemByItemID(1401);
+            Until(() => gem.ItemEquipAttr.mRoleID != 0);
+            Assert.Equal(gem.Index, CardMgr.Instance.CardList[0].EquipArray[(int)EQUIP_INDEX_TYPE.EQUIP_10]);
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/JewelUI/Blanks/0/Jewel").GetComponentInChildren<JewelItem>());
+        }
+
+        [Fact]
+        public void ASetGemIsNotUpgradedWhileTheSoulFallsShort()
+        {
+            Open("JewelUI");
+            Click("UIRoot/JewelUI/Blanks/0");
+            Wait(10);
+            ClickObject(Launcher.Commands.Find("UIRoot/SelectJewelUI").GetComponentInChildren<JewelItem>().gameObject);
+            ItemDataInfo gem = BagMgr.Instance.GetItemByItemID(1401);
+            Until(() => gem.ItemEquipAttr.mRoleID != 0);
+            Wait(20);
+            Click("UIRoot/JewelUI/Blanks/0");
+            Wait(10);
+            ClickObject(Dialog<JewelUpgradeUI>("JewelUpgradeUI").m_ButtonUpgrade.gameObject);
+            Wait(20);
+            Assert.Contains("石灵不足", Launcher.Commands.Screen());
+            Assert.Equal(1, gem.ItemEquipAttr.mLevel);
+        }
     }
 }

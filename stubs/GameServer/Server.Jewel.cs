@@ -1,0 +1,149 @@
+// Stand-in for the game server: what the role's cards wear (equipment, war books, gems: fifteen slots a card), the stone soul, and the gem requests (setting and taking off, decomposing, upgrading).
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class Actor
+    {
+        /// <summary>The item guid in each of a card's fifteen slots, by the card's uid (0: empty).</summary>
+        public Dictionary<int, ulong[]> petEquips = new Dictionary<int, ulong[]>();
+        /// <summary>The stone soul (reserved3) that decomposed gems give and upgrades take.</summary>
+        public int stoneSoul;
+    }
+
+    public partial class Server
+    {
+        private const int PropStoneSoul = 20, EquipSlots = 15;
+
+        /// <summary>Gem item id: its quality, and the soul it is worth at each level from 1 (the client's ItemDesc and gem tables name the same).</summary>
+        private static readonly Dictionary<int, int[]> GemRows = new Dictionary<int, int[]>
+        {
+            { 1401, new[] { 2, 100, 300 } },
+        };
+
+        private static ulong[] EquipOf(Actor a, int uid)
+        {
+            ulong[] slots;
+            if (!a.petEquips.TryGetValue(uid, out slots))
+            {
+                slots = new ulong[EquipSlots];
+                a.petEquips[uid] = slots;
+            }
+            return slots;
+        }
+
+        /// <summary>Whether a card wears the item.</summary>
+        private static bool Worn(Actor a, ulong guid)
+        {
+            foreach (ulong[] slots in a.petEquips.Values)
+            {
+                if (System.Array.IndexOf(slots, guid) >= 0) return true;
+            }
+            return false;
+        }
+
+        [AfterLogin]
+        private void SendStoneSoul(Session s)
+        {
+            SendProps(s, PropStoneSoul, s.actor.stoneSoul);
+        }
+
+        /// <summary>
+        /// cPetEquipChange (34,24) count, units (petuid, slot, old guid, new guid): sPetEquipChange (34,27) result and
+        /// the units. Refused (1), nothing changed, when a card or item is not the role's, the slot does not hold the old
+        /// guid, or the new item is worn already.
+        /// </summary>
+        [Msg(34, 24)]
+        private void OnPetEquipChange(Session s, Reader r)
+        {
+            int count = r.U8();
+            int[][] at = new int[count][];
+            ulong[][] guids = new ulong[count][];
+            bool ok = s.actor != null;
+            for (int i = 0; i < count; i++)
+            {
+                at[i] = new[] { r.U8(), r.U8() };
+                guids[i] = new[] { U64(r), U64(r) };
+                ok = ok && s.actor.pets.Exists(p => p.uid == at[i][0]) && at[i][1] < EquipSlots
+                    && EquipOf(s.actor, at[i][0])[at[i][1]] == guids[i][0]
+                    && (guids[i][1] == 0 || FindItem(s, guids[i][1]) != null && !Worn(s.actor, guids[i][1]));
+            }
+            Writer w = new Writer().U8(ok ? 0 : 1).U8(ok ? count : 0);
+            for (int i = 0; ok && i < count; i++)
+            {
+                EquipOf(s.actor, at[i][0])[at[i][1]] = guids[i][1];
+                w.U8(at[i][0]).U8(at[i][1]).U64(guids[i][0]).U64(guids[i][1]);
+            }
+            Send(s, 34, 27, w);
+        }
+
+        /// <summary>A free gem of the role's: one that no card wears.</summary>
+        private Item FreeGem(Session s, ulong guid)
+        {
+            Item it = FindItem(s, guid);
+            return it != null && GemRows.ContainsKey(it.itemid) && !Worn(s.actor, guid) ? it : null;
+        }
+
+        /// <summary>Decomposes one of a free gem's stack for the soul its level is worth; returns the soul.</summary>
+        private int Decompose(Session s, Item gem)
+        {
+            int soul = GemRows[gem.itemid][gem.level];
+            s.actor.stoneSoul += soul;
+            TakeItem(s, gem, 1);
+            return soul;
+        }
+
+        /// <summary>cStoneRefine (8,24) guid: sStoneRefine (8,28) result, the soul it gave, guid; refused (1) for a gem worn or not the role's.</summary>
+        [Msg(8, 24)]
+        private void OnStoneRefine(Session s, Reader r)
+        {
+            ulong guid = U64(r);
+            Item gem = FreeGem(s, guid);
+            int soul = gem != null ? Decompose(s, gem) : 0;
+            if (gem != null) SendProps(s, PropStoneSoul, s.actor.stoneSoul);
+            Send(s, 8, 28, new Writer().U8(gem != null ? 0 : 1).I32(soul).U64(guid));
+        }
+
+        /// <summary>
+        /// cStoneRefineOnekey (8,25) quality bits (bit q-1: quality q): every free gem of those qualities is decomposed;
+        /// sStoneRefineOnekey (8,29) result, the soul they gave; refused (1) when none is.
+        /// </summary>
+        [Msg(8, 25)]
+        private void OnStoneRefineOnekey(Session s, Reader r)
+        {
+            int bits = r.I32();
+            int soul = 0;
+            if (s.actor != null)
+            {
+                foreach (Item it in ItemsOf(s.actor).ToArray())
+                {
+                    if (FreeGem(s, it.guid) == null || (bits & (1 << (GemRows[it.itemid][0] - 1))) == 0) continue;
+                    while (FindItem(s, it.guid) != null) soul += Decompose(s, it);
+                }
+            }
+            if (soul > 0) SendProps(s, PropStoneSoul, s.actor.stoneSoul);
+            Send(s, 8, 29, new Writer().U8(soul > 0 ? 0 : 1).I32(soul));
+        }
+
+        /// <summary>
+        /// cStoneUpgrade (8,26) guid: the gem's next level takes the soul between its worth and the next one's.
+        /// sStoneUpgrade (8,30) result, guid; refused (1) at the last level or when the soul falls short.
+        /// </summary>
+        [Msg(8, 26)]
+        private void OnStoneUpgrade(Session s, Reader r)
+        {
+            ulong guid = U64(r);
+            Item gem = FindItem(s, guid);
+            int[] row = gem != null && GemRows.ContainsKey(gem.itemid) ? GemRows[gem.itemid] : null;
+            int cost = row != null && gem.level + 1 < row.Length ? row[gem.level + 1] - row[gem.level] : -1;
+            bool ok = cost >= 0 && s.actor.stoneSoul >= cost;
+            if (ok)
+            {
+                s.actor.stoneSoul -= cost;
+                gem.level++;
+                SendProps(s, PropStoneSoul, s.actor.stoneSoul);
+            }
+            Send(s, 8, 30, new Writer().U8(ok ? 0 : 1).U64(guid));
+        }
+    }
+}
