@@ -65,8 +65,8 @@ namespace GameServer
             { 3, new[] { 1401, 30, PropXiyubi } },
         };
 
-        /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened).</summary>
-        private static readonly int[][] StartItems = { new[] { 301, 3, 1 }, new[] { 302, 5, 1 }, new[] { 501, 1, 1 }, new[] { 1101, 1, 0 }, new[] { 1401, 2, 1 } };
+        /// <summary>What a new role starts with: item id, count, level (the sword and the war book not yet levelled).</summary>
+        private static readonly int[][] StartItems = { new[] { 301, 3, 1 }, new[] { 302, 5, 1 }, new[] { 501, 1, 0 }, new[] { 1101, 1, 0 }, new[] { 1401, 2, 1 } };
 
         private static List<Item> ItemsOf(Actor a)
         {

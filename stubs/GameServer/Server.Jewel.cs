@@ -13,7 +13,10 @@ namespace GameServer
 
     public partial class Server
     {
-        private const int PropStoneSoul = 20, EquipSlots = 15;
+        private const int PropStoneSoul = 20, EquipSlots = 15, StartSword = 501;
+
+        /// <summary>The gold that each equipment level takes, from level 1 (the client's EquipUp table names the same).</summary>
+        private static readonly int[] EquipLevelGold = { 100, 200 };
 
         /// <summary>Gem item id: its quality, and the soul it is worth at each level from 1 (the client's ItemDesc and gem tables name the same).</summary>
         private static readonly Dictionary<int, int[]> GemRows = new Dictionary<int, int[]>
@@ -27,6 +30,9 @@ namespace GameServer
             if (!a.petEquips.TryGetValue(uid, out slots))
             {
                 slots = new ulong[EquipSlots];
+                // A new card wears the role's starting sword in its first slot, if no card wears it yet.
+                Item sword = ItemsOf(a).Find(x => x.itemid == StartSword && !Worn(a, x.guid));
+                if (sword != null) slots[0] = sword.guid;
                 a.petEquips[uid] = slots;
             }
             return slots;
@@ -144,6 +150,45 @@ namespace GameServer
                 SendProps(s, PropStoneSoul, s.actor.stoneSoul);
             }
             Send(s, 8, 30, new Writer().U8(ok ? 0 : 1).U64(guid));
+        }
+
+        /// <summary>
+        /// cPetEquipUpLevel (34,27) count, units (petuid, slot, guid, old level, new level): each worn item goes up to its
+        /// new level for the gold of the levels between. sPetEquipUpLevel (34,30) result and the units; refused (1), nothing
+        /// changed, for an item the card does not wear, an old level that is not the item's, a new one past the role's
+        /// level, or when the gold falls short.
+        /// </summary>
+        [Msg(34, 27)]
+        private void OnPetEquipUpLevel(Session s, Reader r)
+        {
+            int count = r.U8();
+            int[][] units = new int[count][];
+            Item[] items = new Item[count];
+            bool ok = s.actor != null;
+            int gold = 0;
+            for (int i = 0; i < count; i++)
+            {
+                int petuid = r.U8(), slot = r.U8();
+                ulong guid = U64(r);
+                units[i] = new[] { petuid, slot, r.U8(), r.U8() };
+                items[i] = FindItem(s, guid);
+                ok = ok && items[i] != null && s.actor.pets.Exists(p => p.uid == petuid) && System.Array.IndexOf(EquipOf(s.actor, petuid), guid) >= 0
+                    && items[i].level == units[i][2] && units[i][3] > units[i][2] && units[i][3] <= System.Math.Min(s.actor.level, EquipLevelGold.Length);
+                for (int l = units[i][2]; ok && l < units[i][3]; l++) gold += EquipLevelGold[l];
+            }
+            ok = ok && s.actor.money >= gold;
+            Writer w = new Writer().U8(ok ? 0 : 1).U8(ok ? count : 0);
+            for (int i = 0; ok && i < count; i++)
+            {
+                items[i].level = units[i][3];
+                w.U8(units[i][0]).U8(units[i][1]).U64(items[i].guid).U8(units[i][2]).U8(units[i][3]);
+            }
+            if (ok)
+            {
+                s.actor.money -= gold;
+                SendProps(s, PropMoney, s.actor.money);
+            }
+            Send(s, 34, 30, w);
         }
     }
 }

@@ -401,7 +401,7 @@ namespace GameServer
             s.actor.pets.Add(p);
             Writer w = new Writer().U8(p.uid).U8(1).U16(p.petid).U8(1).U8(1).U8(0);
             for (int i = 0; i < 7; i++) w.U16(0);
-            for (int i = 0; i < 4; i++) w.U64(0);
+            for (int i = 0; i < 4; i++) w.U64(EquipOf(s.actor, p.uid)[i]);
             Send(s, 34, 2, w);
             Send(s, 34, 28, new Writer().U8(0).U8(p.uid));
         }

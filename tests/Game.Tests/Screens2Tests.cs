@@ -312,15 +312,21 @@ namespace Game.Tests
             Assert.Null(Launcher.Commands.Find("UIRoot/vipPanel"));
         }
         [Fact]
-        public void TheEquipmentScreenRefusesToLevelUpACardThatWearsNothing()
+        public void TheEquipmentScreenLevelsUpTheCardsSwordForGoldButNotPastTheRolesLevel()
         {
             // As the card screen's equipment button does.
             EquipDataMgr.Instance.CurCardItemID = CardMgr.Instance.GetDefaultResID();
             Open("EquipMainPanel");
             Assert.NotNull(Launcher.Commands.Find("UIRoot/EquipMainPanel/Cards/Grid/CardItemAux0"));
+            ItemDataInfo sword = BagMgr.Instance.GetItemByIndex(CardMgr.Instance.CardList[0].EquipArray[0]);
+            Assert.Equal(501, sword.ItemID);
             Click("UIRoot/EquipMainPanel/Sub/0/BtnUpgrade");
-            Assert.Contains("还没有穿上装备哦", Launcher.Commands.Screen());
-            Assert.Equal(1000, MainRole.Instance.money);
+            Until(() => sword.ItemEquipAttr.mLevel == 1 && MainRole.Instance.money == 900);
+            Wait(60);
+            Click("UIRoot/EquipMainPanel/Sub/0/BtnUpgrade");
+            Wait(20);
+            Assert.Contains("装备等级不能超过当前主公等级", Launcher.Commands.Screen());
+            Assert.Equal(900, MainRole.Instance.money);
         }
         private static T Dialog<T>(string name) where T : PanelBase
         {
