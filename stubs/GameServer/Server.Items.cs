@@ -42,12 +42,15 @@ namespace GameServer
     {
         private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8;
 
-        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501 bronze sword, 1101 a war book, 1401 a gem.</summary>
+        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1401 a gem.</summary>
         private static readonly Dictionary<int, ItemRow> ItemRows = new Dictionary<int, ItemRow>
         {
             { 301, new ItemRow { price = 10, tili = 10 } },
             { 302, new ItemRow { price = 50 } },
             { 501, new ItemRow { price = 200 } },
+            { 502, new ItemRow { price = 200 } },
+            { 503, new ItemRow { price = 200 } },
+            { 504, new ItemRow { price = 200 } },
             { 1101, new ItemRow { price = 300 } },
             { 1401, new ItemRow { price = 100 } },
             { 191, new ItemRow { price = 10 } },
@@ -65,8 +68,8 @@ namespace GameServer
             { 3, new[] { 1401, 30, PropXiyubi } },
         };
 
-        /// <summary>What a new role starts with: item id, count, level (the sword and the war book not yet levelled).</summary>
-        private static readonly int[][] StartItems = { new[] { 301, 3, 1 }, new[] { 302, 5, 1 }, new[] { 501, 1, 0 }, new[] { 1101, 1, 0 }, new[] { 1401, 2, 1 } };
+        /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened).</summary>
+        private static readonly int[][] StartItems = { new[] { 301, 3, 1 }, new[] { 302, 5, 1 }, new[] { 501, 1, 1 }, new[] { 1101, 1, 0 }, new[] { 1401, 2, 1 } };
 
         private static List<Item> ItemsOf(Actor a)
         {

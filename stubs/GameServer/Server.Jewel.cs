@@ -13,7 +13,10 @@ namespace GameServer
 
     public partial class Server
     {
-        private const int PropStoneSoul = 20, EquipSlots = 15, StartSword = 501;
+        private const int PropStoneSoul = 20, EquipSlots = 15;
+
+        /// <summary>The four pieces a new card wears in its first four slots: sword, helmet, armour, boots (the client's ItemDesc names them).</summary>
+        private static readonly int[] StartEquip = { 501, 502, 503, 504 };
 
         /// <summary>The gold that each equipment level takes, from level 1 (the client's EquipUp table names the same).</summary>
         private static readonly int[] EquipLevelGold = { 100, 200 };
@@ -24,15 +27,22 @@ namespace GameServer
             { 1401, new[] { 2, 100, 300 } },
         };
 
-        private static ulong[] EquipOf(Actor a, int uid)
+        /// <summary>A card's slots; a new card's pieces go to the client's bag (sAddItem) as they are made.</summary>
+        private static ulong[] EquipOf(Session s, int uid)
         {
+            Actor a = s.actor;
             ulong[] slots;
             if (!a.petEquips.TryGetValue(uid, out slots))
             {
                 slots = new ulong[EquipSlots];
-                // A new card wears the role's starting sword in its first slot, if no card wears it yet.
-                Item sword = ItemsOf(a).Find(x => x.itemid == StartSword && !Worn(a, x.guid));
-                if (sword != null) slots[0] = sword.guid;
+                // A new card comes wearing its four pieces, not yet levelled.
+                for (int i = 0; i < StartEquip.Length; i++)
+                {
+                    Item it = new Item { guid = a.nextItemGuid++, itemid = StartEquip[i], count = 1 };
+                    ItemsOf(a).Add(it);
+                    slots[i] = it.guid;
+                    Send(s, 8, 2, ItemInfo(new Writer(), it));
+                }
                 a.petEquips[uid] = slots;
             }
             return slots;
@@ -71,13 +81,13 @@ namespace GameServer
                 at[i] = new[] { r.U8(), r.U8() };
                 guids[i] = new[] { U64(r), U64(r) };
                 ok = ok && s.actor.pets.Exists(p => p.uid == at[i][0]) && at[i][1] < EquipSlots
-                    && EquipOf(s.actor, at[i][0])[at[i][1]] == guids[i][0]
+                    && EquipOf(s, at[i][0])[at[i][1]] == guids[i][0]
                     && (guids[i][1] == 0 || FindItem(s, guids[i][1]) != null && !Worn(s.actor, guids[i][1]));
             }
             Writer w = new Writer().U8(ok ? 0 : 1).U8(ok ? count : 0);
             for (int i = 0; ok && i < count; i++)
             {
-                EquipOf(s.actor, at[i][0])[at[i][1]] = guids[i][1];
+                EquipOf(s, at[i][0])[at[i][1]] = guids[i][1];
                 w.U8(at[i][0]).U8(at[i][1]).U64(guids[i][0]).U64(guids[i][1]);
             }
             Send(s, 34, 27, w);
@@ -172,7 +182,7 @@ namespace GameServer
                 ulong guid = U64(r);
                 units[i] = new[] { petuid, slot, r.U8(), r.U8() };
                 items[i] = FindItem(s, guid);
-                ok = ok && items[i] != null && s.actor.pets.Exists(p => p.uid == petuid) && System.Array.IndexOf(EquipOf(s.actor, petuid), guid) >= 0
+                ok = ok && items[i] != null && s.actor.pets.Exists(p => p.uid == petuid) && System.Array.IndexOf(EquipOf(s, petuid), guid) >= 0
                     && items[i].level == units[i][2] && units[i][3] > units[i][2] && units[i][3] <= System.Math.Min(s.actor.level, EquipLevelGold.Length);
                 for (int l = units[i][2]; ok && l < units[i][3]; l++) gold += EquipLevelGold[l];
             }

@@ -379,7 +379,7 @@ namespace GameServer
                 for (int i = 0; i < 12; i++) w.U16(0);
                 w.U32(0).U32(0);
                 for (int i = 0; i < 7; i++) w.U16(0);
-                foreach (ulong g in EquipOf(s.actor, p.uid)) w.U64(g);
+                foreach (ulong g in EquipOf(s, p.uid)) w.U64(g);
                 w.U8(0);
             }
             Send(s, 34, 1, w);
@@ -401,7 +401,7 @@ namespace GameServer
             s.actor.pets.Add(p);
             Writer w = new Writer().U8(p.uid).U8(1).U16(p.petid).U8(1).U8(1).U8(0);
             for (int i = 0; i < 7; i++) w.U16(0);
-            for (int i = 0; i < 4; i++) w.U64(EquipOf(s.actor, p.uid)[i]);
+            for (int i = 0; i < 4; i++) w.U64(EquipOf(s, p.uid)[i]);
             Send(s, 34, 2, w);
             Send(s, 34, 28, new Writer().U8(0).U8(p.uid));
         }

@@ -312,21 +312,21 @@ namespace Game.Tests
             Assert.Null(Launcher.Commands.Find("UIRoot/vipPanel"));
         }
         [Fact]
-        public void TheEquipmentScreenLevelsUpTheCardsSwordForGoldButNotPastTheRolesLevel()
+        public void TheEquipmentScreenLevelsUpTheCardsFourPiecesForGoldButNotPastTheRolesLevel()
         {
             // As the card screen's equipment button does.
             EquipDataMgr.Instance.CurCardItemID = CardMgr.Instance.GetDefaultResID();
             Open("EquipMainPanel");
             Assert.NotNull(Launcher.Commands.Find("UIRoot/EquipMainPanel/Cards/Grid/CardItemAux0"));
-            ItemDataInfo sword = BagMgr.Instance.GetItemByIndex(CardMgr.Instance.CardList[0].EquipArray[0]);
-            Assert.Equal(501, sword.ItemID);
+            System.Collections.Generic.List<ItemDataInfo> pieces = CardMgr.Instance.CardList[0].AllEquipInfo;
+            Assert.Equal(4, pieces.Count);
             Click("UIRoot/EquipMainPanel/Sub/0/BtnUpgrade");
-            Until(() => sword.ItemEquipAttr.mLevel == 1 && MainRole.Instance.money == 900);
+            Until(() => pieces.TrueForAll(p => p.ItemEquipAttr.mLevel == 1) && MainRole.Instance.money == 600);
             Wait(60);
             Click("UIRoot/EquipMainPanel/Sub/0/BtnUpgrade");
             Wait(20);
             Assert.Contains("装备等级不能超过当前主公等级", Launcher.Commands.Screen());
-            Assert.Equal(900, MainRole.Instance.money);
+            Assert.Equal(600, MainRole.Instance.money);
         }
         private static T Dialog<T>(string name) where T : PanelBase
         {
