@@ -278,5 +278,85 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/GirlDisplayUI/小黄背景/ButtonReturn");
             Assert.Null(MainPanelMgr.Instance.GetDialog("GirlDisplayUI"));
         }
+
+        /// <summary>
+        /// A level gained in the role's property message opens the level-up dialog over the main
+        /// screen, old and new level and the next feature to open; OK closes it once its
+        /// animation is over.
+        /// </summary>
+        [Fact]
+        public void ALevelGainedShowsTheLevelUpDialog()
+        {
+            SetLevel(2);
+            MainScreenSession.Frames(60);
+            Assert.Equal("1", MainScreenSession.Label("UIRoot/roleLevelUpDlg/Content/LevelPre"));
+            Assert.Equal("2", MainScreenSession.Label("UIRoot/roleLevelUpDlg/Content/LevelNext"));
+            Assert.Equal("宝物", MainScreenSession.Label("UIRoot/roleLevelUpDlg/Content/NextFuncName"));
+            MainScreenSession.Click("UIRoot/roleLevelUpDlg/BtnOk");
+            Assert.Null(Launcher.Commands.Find("UIRoot/roleLevelUpDlg"));
+            SetLevel(1);
+            Assert.Null(Launcher.Commands.Find("UIRoot/roleLevelUpDlg"));
+        }
+
+        private static void SetLevel(int level)
+        {
+            MsgData_sMainactorPropertyChange msg = new MsgData_sMainactorPropertyChange();
+            msg.props = new NetPropSet();
+            msg.props.props[(ushort)NetPropSet.PropId.level] = level;
+            MainRole.Instance.onMainRoleProperty(msg);
+            MainScreenSession.Frames(2);
+        }
+
+        /// <summary>
+        /// The wing screen from the card info's wing button: no wing yet, so the wing its pieces
+        /// make and the pieces held against the need (none of three); short of pieces, its button
+        /// shows where to get them.
+        /// </summary>
+        [Fact]
+        public void TheWingScreenCountsThePiecesAndShowsWhereToGetThem()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Center/Role1");
+            MainScreenSession.Click("UIRoot/PanelCardInfo/Equipments/WingBtn");
+            Assert.Equal("WingPanel", MainPanelMgr.Instance.CurPanelName);
+            Assert.Equal("0/3", MainScreenSession.Label("UIRoot/WingPanel/None/ChipNum"));
+            Assert.Equal("前往获取", MainScreenSession.Label("UIRoot/WingPanel/None/GetOrCompose/Label"));
+            MainScreenSession.Click("UIRoot/WingPanel/None/GetOrCompose");
+            Assert.NotNull(MainPanelMgr.Instance.GetDialog("sourceWindow"));
+        }
+
+        /// <summary>
+        /// The expedition team as ChallengeReady opens it: none of the role's cards has level 20,
+        /// so none is offered and the team's power is 0; OK closes it for the screen before.
+        /// </summary>
+        [Fact]
+        public void TheExpeditionTeamOffersOnlyCardsOfLevelTwenty()
+        {
+            TeamSetUI panel = (TeamSetUI)MainPanelMgr.Instance.ShowDialog("TeamSetUI", true, 0);
+            panel.PrePanelName = "ChallengeReady";
+            MainScreenSession.Frames(20);
+            Assert.Equal("0", MainScreenSession.Label("UIRoot/TeamSetUI/Power"));
+            Assert.Equal(0, Launcher.Commands.Find("UIRoot/TeamSetUI/All").transform.childCount);
+            MainScreenSession.Click("UIRoot/TeamSetUI/ButtonOK");
+            Assert.Null(MainPanelMgr.Instance.GetDialog("TeamSetUI"));
+        }
+
+        /// <summary>
+        /// The cards' exp dialog, opened by its registered name (no screen opens it): a row for
+        /// the role's card with its name and level; feeding it without an exp pill is refused with
+        /// the code's tip; its close button hides it.
+        /// </summary>
+        [Fact]
+        public void TheExpDialogListsTheCardsAndRefusesWithoutAPill()
+        {
+            MainPanelMgr.Instance.ShowDialog("HeroExpPanel");
+            MainScreenSession.Frames(20);
+            GameObject row = Launcher.Commands.Find("UIRoot/HeroExpPanel/SmallBG/Heroes/HeroExpItem");
+            Assert.Equal(CardMgr.Instance.CardList[0].CreatureDesc.RoleName, row.GetComponent<HeroExpItem>().m_Card.cardName.text);
+            Assert.Equal("Lv. 1", MainScreenSession.Label("UIRoot/HeroExpPanel/SmallBG/Heroes/HeroExpItem/Level"));
+            MainScreenSession.Click("UIRoot/HeroExpPanel/SmallBG/Heroes/HeroExpItem");
+            Assert.Equal("经验丹数量不足", MainScreenSession.Label("UIRoot/Tips/Content"));
+            MainScreenSession.Click("UIRoot/HeroExpPanel/SmallBG/BtnClose");
+            Assert.Null(Launcher.Commands.Find("UIRoot/HeroExpPanel"));
+        }
     }
 }
