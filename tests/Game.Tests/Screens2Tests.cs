@@ -372,5 +372,15 @@ namespace Game.Tests
             Assert.Contains("石灵不足", Launcher.Commands.Screen());
             Assert.Equal(1, gem.ItemEquipAttr.mLevel);
         }
+        [Fact]
+        public void TheWarBooksBreakThroughPageShowsWhatTheNextStarTakes()
+        {
+            Open("BSBagPanel");
+            Click("UIRoot/BSBagPanel/Pages/3");
+            Wait(10);
+            Assert.Equal("5/2", Launcher.Commands.Find("UIRoot/BSBagPanel/Sub/3/Metrial0/Number").GetComponent<UILabel>().text);
+            Assert.Equal("500", Launcher.Commands.Find("UIRoot/BSBagPanel/Sub/3/Coin").GetComponent<UILabel>().text);
+            Assert.Null(Launcher.Commands.Find("UIRoot/BSBagPanel/Sub/3/Completely"));
+        }
     }
 }
