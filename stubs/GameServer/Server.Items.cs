@@ -42,12 +42,15 @@ namespace GameServer
     {
         private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8;
 
-        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501 bronze sword, 1101 a war book, 1401 a gem.</summary>
+        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1401 a gem.</summary>
         private static readonly Dictionary<int, ItemRow> ItemRows = new Dictionary<int, ItemRow>
         {
             { 301, new ItemRow { price = 10, tili = 10 } },
             { 302, new ItemRow { price = 50 } },
             { 501, new ItemRow { price = 200 } },
+            { 502, new ItemRow { price = 200 } },
+            { 503, new ItemRow { price = 200 } },
+            { 504, new ItemRow { price = 200 } },
             { 1101, new ItemRow { price = 300 } },
             { 1401, new ItemRow { price = 100 } },
             { 191, new ItemRow { price = 10 } },

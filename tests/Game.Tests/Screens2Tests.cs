@@ -312,15 +312,75 @@ namespace Game.Tests
             Assert.Null(Launcher.Commands.Find("UIRoot/vipPanel"));
         }
         [Fact]
-        public void TheEquipmentScreenRefusesToLevelUpACardThatWearsNothing()
+        public void TheEquipmentScreenLevelsUpTheCardsFourPiecesForGoldButNotPastTheRolesLevel()
         {
             // As the card screen's equipment button does.
             EquipDataMgr.Instance.CurCardItemID = CardMgr.Instance.GetDefaultResID();
             Open("EquipMainPanel");
             Assert.NotNull(Launcher.Commands.Find("UIRoot/EquipMainPanel/Cards/Grid/CardItemAux0"));
+            System.Collections.Generic.List<ItemDataInfo> pieces = CardMgr.Instance.CardList[0].AllEquipInfo;
+            Assert.Equal(4, pieces.Count);
             Click("UIRoot/EquipMainPanel/Sub/0/BtnUpgrade");
-            Assert.Contains("还没有穿上装备哦", Launcher.Commands.Screen());
-            Assert.Equal(1000, MainRole.Instance.money);
+            Until(() => pieces.TrueForAll(p => p.ItemEquipAttr.mLevel == 1) && MainRole.Instance.money == 600);
+            Wait(60);
+            Click("UIRoot/EquipMainPanel/Sub/0/BtnUpgrade");
+            Wait(20);
+            Assert.Contains("装备等级不能超过当前主公等级", Launcher.Commands.Screen());
+            Assert.Equal(600, MainRole.Instance.money);
+        }
+        private static T Dialog<T>(string name) where T : PanelBase
+        {
+            T panel = (T)MainPanelMgr.Instance.GetDialog(name);
+            Assert.NotNull(panel);
+            return panel;
+        }
+
+        [Fact]
+        public void TheJewelScreenDecomposesABagGemForSoulAndSetsTheOtherInTheCardsFirstSlot()
+        {
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_baoshi");
+            Wait(30);
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/JewelUI/Heroes/Grid").GetComponentInChildren<JewelHeroItem>());
+            ClickObject(Launcher.Commands.Find("UIRoot/JewelUI/Jewels/Grid").GetComponentInChildren<JewelItem>().gameObject);
+            Wait(10);
+            ClickObject(Dialog<JewelInfoUI>("JewelInfoUI").m_ButtonDecompose.gameObject);
+            Until(() => Count(1401) == 1 && MainRole.Instance.reserved3 == 100);
+            Assert.Equal("100", Launcher.Commands.Find("UIRoot/JewelUI/Soul").GetComponent<UILabel>().text);
+            Click("UIRoot/JewelUI/Blanks/0");
+            Wait(10);
+            ClickObject(Launcher.Commands.Find("UIRoot/SelectJewelUI").GetComponentInChildren<JewelItem>().gameObject);
+            ItemDataInfo gem = BagMgr.Instance.GetItemByItemID(1401);
+            Until(() => gem.ItemEquipAttr.mRoleID != 0);
+            Assert.Equal(gem.Index, CardMgr.Instance.CardList[0].EquipArray[(int)EQUIP_INDEX_TYPE.EQUIP_10]);
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/JewelUI/Blanks/0/Jewel").GetComponentInChildren<JewelItem>());
+        }
+
+        [Fact]
+        public void ASetGemIsNotUpgradedWhileTheSoulFallsShort()
+        {
+            Open("JewelUI");
+            Click("UIRoot/JewelUI/Blanks/0");
+            Wait(10);
+            ClickObject(Launcher.Commands.Find("UIRoot/SelectJewelUI").GetComponentInChildren<JewelItem>().gameObject);
+            ItemDataInfo gem = BagMgr.Instance.GetItemByItemID(1401);
+            Until(() => gem.ItemEquipAttr.mRoleID != 0);
+            Wait(20);
+            Click("UIRoot/JewelUI/Blanks/0");
+            Wait(10);
+            ClickObject(Dialog<JewelUpgradeUI>("JewelUpgradeUI").m_ButtonUpgrade.gameObject);
+            Wait(20);
+            Assert.Contains("石灵不足", Launcher.Commands.Screen());
+            Assert.Equal(1, gem.ItemEquipAttr.mLevel);
+        }
+        [Fact]
+        public void TheWarBooksBreakThroughPageShowsWhatTheNextStarTakes()
+        {
+            Open("BSBagPanel");
+            Click("UIRoot/BSBagPanel/Pages/3");
+            Wait(10);
+            Assert.Equal("5/2", Launcher.Commands.Find("UIRoot/BSBagPanel/Sub/3/Metrial0/Number").GetComponent<UILabel>().text);
+            Assert.Equal("500", Launcher.Commands.Find("UIRoot/BSBagPanel/Sub/3/Coin").GetComponent<UILabel>().text);
+            Assert.Null(Launcher.Commands.Find("UIRoot/BSBagPanel/Sub/3/Completely"));
         }
     }
 }
