@@ -10,7 +10,7 @@ namespace RENNOTIA
         /// <summary>
         /// The game's message listeners that the screens of the main city read: the guide's, once
         /// for each guide manager; friends, daily tasks,
-        /// achievements, guild, the treasure activity and the seven days' gifts, once, as their managers live as long as
+        /// achievements, guild, the treasure activity, the seven days' gifts and the main screen's hints (with the activities'), once, as their managers live as long as
         /// the program.
         /// </summary>
         static partial void InitSocial(GameObject go)
@@ -35,6 +35,7 @@ namespace RENNOTIA
             GuildDataMgr.Instance.RegisterNetMsg();
             BaowuOperatingActivityMgr.Instance.RegisterNetMsg();
             SevendayLoginMgr.Instance.RegisterNetMsg();
+            MainPanelHintMgr.Instance.RegisterNetMsg();
         }
 
         /// <summary>A guide manager that is gone (the game started again) leaves none of its listeners behind.</summary>

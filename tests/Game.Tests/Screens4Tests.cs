@@ -423,5 +423,37 @@ namespace Game.Tests
             Until(() => Label("UIRoot/MailPanel/SmallBG/PrivateMailItem/Context") == "凤仪亭见");
             Assert.Equal("发件人：吕布", Label("UIRoot/MailPanel/SmallBG/PrivateMailItem/Sender"));
         }
+
+        [Fact]
+        public void TheActivitiesListWhatTheServersScheduleOpensAndALevelGiftIsTakenOnlyOnceReached()
+        {
+            Enter("孙权");
+            var results = new System.Collections.Generic.List<MsgData_sLevelPrize>();
+            EventMgr.EventFunction onResult = (ge, p) => results.Add((MsgData_sLevelPrize)p.msgParameter);
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_LEVEL_PRIZE_RESULT, onResult);
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_huodong");
+            const string panel = "UIRoot/OperationalActivityPanel";
+            const string rows = panel + "/SignInLevelAwardPanel/Scroll/Grid/";
+            Until(() => Launcher.Commands.Find(rows + "SignInLevelAwardItem[1]/NoFinish") != null);
+            // The schedule has the login activity open and the single recharge one over: its kind of tab goes.
+            Assert.Equal(1, Children(panel + "/Tabs/Grid"));
+            Assert.Equal("登录送礼", Label(panel + "/Left/Scroll/Grid/m_LoginAwardPanel/Label"));
+            Assert.Null(Launcher.Commands.Find(panel + "/Left/Scroll/Grid/m_DayRechargePanel"));
+            Assert.Equal("10级", Label(rows + "SignInLevelAwardItem[1]/Level"));
+            Assert.Null(Launcher.Commands.Find(rows + "SignInLevelAwardItem[1]/TakeBtn"));
+
+            Click(rows + "SignInLevelAwardItem/TakeBtn");
+            Until(() => results.Count == 1);
+            Assert.Equal(0, results[0].result);
+            Until(() => Launcher.Commands.Find(rows + "SignInLevelAwardItem/GetAward") != null);
+            Assert.Null(Launcher.Commands.Find(rows + "SignInLevelAwardItem/TakeBtn"));
+
+            // The server refuses a gift above the role's level.
+            NetLogicGame.Instance.sendReqLevelPrize(10);
+            Until(() => results.Count == 2);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_LEVEL_PRIZE_RESULT, onResult);
+            Assert.Equal(1, results[1].result);
+            Assert.DoesNotContain((ushort)10, OperationalActivityMgr.Instance.m_LevelPrizeList.level);
+        }
     }
 }
