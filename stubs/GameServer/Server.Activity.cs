@@ -1,5 +1,5 @@
 // Stand-in for the game server: the activities part (the server's time and opening day, the schedule of its
-// limited-time activities, the level gifts), answered from the server's own schedule and the roles' state kept here.
+// limited-time activities, the level gifts, the seven days' welfare), answered from the server's own schedule and the roles' state kept here.
 using System;
 using System.Collections.Generic;
 
@@ -18,6 +18,9 @@ namespace GameServer
     {
         /// <summary>The levels whose level gift this role has taken.</summary>
         public List<int> levelGifts = new List<int>();
+        /// <summary>The seven days' welfare: the day it began for this role (its first entry) and the daily gifts taken (bit day-1).</summary>
+        public DateTime welfareStart;
+        public int welfareGifts;
     }
 
     public partial class Server
@@ -56,6 +59,41 @@ namespace GameServer
         private void SendServerTime(Session s)
         {
             Send(s, 26, 9, new Writer().U32(Unix(DateTime.UtcNow)).U32(Unix(mOpened)));
+            if (s.actor.welfareStart == default(DateTime)) s.actor.welfareStart = DateTime.Today;
+        }
+
+        /// <summary>The day of the seven days' welfare that this role is on, from 0.</summary>
+        private static int WelfareToday(Actor a)
+        {
+            return (DateTime.Today - a.welfareStart).Days;
+        }
+
+        /// <summary>cReqSevenDayInfo (142,58); sSevenDayResult (142,61): the gifts taken (daily, recharge, bought), today, no day's recharge.</summary>
+        [Msg(142, 58)]
+        private void OnWelfareInfo(Session s, Reader r)
+        {
+            Send(s, 142, 61, new Writer().U8(s.actor.welfareGifts).U8(0).U8(0).I32(WelfareToday(s.actor)).U8(0));
+        }
+
+        /// <summary>
+        /// cReqTakeSevenDayAward (142,59): a day from 1. sTakeSevenDayAwardResult (142,62): the day, the result
+        /// (0 taken, 1 refused: a day not reached or taken); the day's gift (Resources/Config/SevenDay.txt:
+        /// as many 体力丹 as the day, and a 红宝石) goes to the bag.
+        /// </summary>
+        [Msg(142, 59)]
+        private void OnTakeWelfare(Session s, Reader r)
+        {
+            int day = r.U8();
+            int bit = 1 << (day - 1);
+            if (day < 1 || day > 7 || day - 1 > WelfareToday(s.actor) || (s.actor.welfareGifts & bit) != 0)
+            {
+                Send(s, 142, 62, new Writer().U8(day).U8(1));
+                return;
+            }
+            s.actor.welfareGifts |= bit;
+            GiveItem(s, 301, day);
+            GiveItem(s, 1401, 1);
+            Send(s, 142, 62, new Writer().U8(day).U8(0));
         }
 
         /// <summary>cReqActivityOnOffCfg (48,48); sRetActivityOnOffCfg: count, then id, start, end, show time, type.</summary>

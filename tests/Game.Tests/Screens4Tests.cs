@@ -455,5 +455,35 @@ namespace Game.Tests
             Assert.Equal(1, results[1].result);
             Assert.DoesNotContain((ushort)10, OperationalActivityMgr.Instance.m_LevelPrizeList.level);
         }
+
+        [Fact]
+        public void TheFirstDaysWelfareIsTakenAndALaterDayIsNotYet()
+        {
+            Enter("周瑜");
+            int answers = 0;
+            EventMgr.EventFunction onResult = (ge, p) => answers++;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_SDAWARD_RET, onResult);
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_qitianfuli");
+            const string panel = "UIRoot/SevenDaysAwardPanel";
+            const string today = panel + "/TodayWelfare";
+            Until(() => Launcher.Commands.Find(today + "/DayBtn/Label") != null && Label(today + "/DayBtn/Label") == "领取");
+            Assert.StartsWith(" 6天", Label(panel + "/RemainderTime"));
+            Assert.Equal("储值", Label(today + "/PayBtn/Label"));
+
+            Click(today + "/DayBtn");
+            Until(() => answers == 1);
+            Until(() => Launcher.Commands.Find(today + "/DayGot") != null);
+            Assert.Null(Launcher.Commands.Find(today + "/DayBtn"));
+            Assert.True(SevenDaysAwardMgr.Instance.GetDayAward(0));
+
+            // The second day is not reached: its button says so and takes nothing.
+            Click(panel + "/Days/1");
+            Assert.Equal("第二天登录可领", Label(today + "/DayBtn/Label"));
+            Click(today + "/DayBtn");
+            Frames(20);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_SDAWARD_RET, onResult);
+            Assert.Equal(1, answers);
+            Assert.False(SevenDaysAwardMgr.Instance.GetDayAward(1));
+        }
     }
 }
