@@ -485,5 +485,30 @@ namespace Game.Tests
             Assert.Equal(1, answers);
             Assert.False(SevenDaysAwardMgr.Instance.GetDayAward(1));
         }
+
+        [Fact]
+        public void TheItemAndPurchaseTipsShowTheTextTheirOpenersGive()
+        {
+            Enter("鲁肃");
+            FastPurchaseTips.ShowTips(1, 2, "是否消耗40元宝购买?");
+            Assert.Equal("是否消耗40元宝购买?", Label("UIRoot/FastPurchaseTips/SmallBG/LabelText"));
+            Until(() => Launcher.Commands.Find("UIRoot/FastPurchaseTips/SmallBG/Grid/CommonItem/Name") != null);
+            Assert.Equal("体力丹", Label("UIRoot/FastPurchaseTips/SmallBG/Grid/CommonItem/Name"));
+            Assert.Equal("2", Label("UIRoot/FastPurchaseTips/SmallBG/Grid/CommonItem/Number"));
+
+            ItemDetailTips detail = MainPanelMgr.Instance.ShowDialog("ItemDetailTips") as ItemDetailTips;
+            detail.SetDetail(Vector3.zero, 1401);
+            Assert.EndsWith("红宝石", Label("UIRoot/ItemDetailTips/小黄背景/上面背景/LabelName"));
+            Assert.Equal("当前拥有 " + BagMgr.Instance.GetItemCountByItemID(1401) + " 件", Label("UIRoot/ItemDetailTips/小黄背景/上面背景/LabelNumber"));
+
+            ItemDetailDynamicTips dynamic = MainPanelMgr.Instance.ShowDialog("ItemDetailDynamicTips", true) as ItemDetailDynamicTips;
+            dynamic.SetDetail(301);
+            Assert.EndsWith("体力丹", Label("UIRoot/ItemDetailDynamicTips/小黄背景/名字底/LabelName"));
+            Assert.StartsWith("[B0CEFD]", Label("UIRoot/ItemDetailDynamicTips/小黄背景/LabelDesc"));
+
+            // VIP 0 buys stamina twice a day.
+            TipsBuyMgr.Inistance.goTobuyTili();
+            Assert.Equal("剩余购买2次", Label("UIRoot/TipsMoneyBuy/Parents/TipsMoneyBuyDaoji/Content"));
+        }
     }
 }
