@@ -506,6 +506,20 @@ namespace Game.Tests
             Assert.EndsWith("体力丹", Label("UIRoot/ItemDetailDynamicTips/小黄背景/名字底/LabelName"));
             Assert.StartsWith("[B0CEFD]", Label("UIRoot/ItemDetailDynamicTips/小黄背景/LabelDesc"));
 
+            // As the shop opens two boxes: a slot each, then the items got.
+            ContinuousGetItemTips got = MainPanelMgr.Instance.ShowDialog("ContinuousGetItemTips") as ContinuousGetItemTips;
+            got.LocateItems(2);
+            ContinuousGetItemTips.AddItemToTips(new MsgData_stLotteryItem { itemid = 1401, itemcount = 3 });
+            Assert.EndsWith("红宝石", Label("UIRoot/ContinuousGetItemTips/SmallBG/Scroll/Grid/LocateItem/CommonItem/Name"));
+            Assert.Equal("3", Label("UIRoot/ContinuousGetItemTips/SmallBG/Scroll/Grid/LocateItem/CommonItem/Number"));
+            Assert.Equal(0, Children("UIRoot/ContinuousGetItemTips/SmallBG/Scroll/Grid/LocateItem[1]"));
+
+            CommonPurchaseAndUseTips.FastPurchase(301);
+            Assert.EndsWith("体力丹", Label("UIRoot/CommonPurchaseAndUseTips/SmallBG/Name"));
+            Assert.Equal("1", Label("UIRoot/CommonPurchaseAndUseTips/SmallBG/BuyNumber"));
+            Click("UIRoot/CommonPurchaseAndUseTips/SmallBG/AddBtn");
+            Assert.Equal("2", Label("UIRoot/CommonPurchaseAndUseTips/SmallBG/BuyNumber"));
+
             // VIP 0 buys stamina twice a day.
             TipsBuyMgr.Inistance.goTobuyTili();
             Assert.Equal("剩余购买2次", Label("UIRoot/TipsMoneyBuy/Parents/TipsMoneyBuyDaoji/Content"));
