@@ -520,6 +520,13 @@ namespace Game.Tests
             Click("UIRoot/CommonPurchaseAndUseTips/SmallBG/AddBtn");
             Assert.Equal("2", Label("UIRoot/CommonPurchaseAndUseTips/SmallBG/BuyNumber"));
 
+            // A card the role lacks, from its pieces (item 801): no pieces are needed at its star, so it can be recruited.
+            DialogCardCollect.showPanel(801);
+            Until(() => Launcher.Commands.Find("UIRoot/DialogCardCollect/SmallBG/View") == null);
+            Assert.Equal("0/0", Label("UIRoot/DialogCardCollect/SmallBG/Slider/Label"));
+            Click("UIRoot/DialogCardCollect/SmallBG/CallHero");
+            Assert.Equal("你确定要招募武将(武将一)吗?", Label("UIRoot/TipsDialog/Content"));
+
             // VIP 0 buys stamina twice a day.
             TipsBuyMgr.Inistance.goTobuyTili();
             Assert.Equal("剩余购买2次", Label("UIRoot/TipsMoneyBuy/Parents/TipsMoneyBuyDaoji/Content"));
