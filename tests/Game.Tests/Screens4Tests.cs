@@ -423,5 +423,113 @@ namespace Game.Tests
             Until(() => Label("UIRoot/MailPanel/SmallBG/PrivateMailItem/Context") == "凤仪亭见");
             Assert.Equal("发件人：吕布", Label("UIRoot/MailPanel/SmallBG/PrivateMailItem/Sender"));
         }
+
+        [Fact]
+        public void TheActivitiesListWhatTheServersScheduleOpensAndALevelGiftIsTakenOnlyOnceReached()
+        {
+            Enter("孙权");
+            var results = new System.Collections.Generic.List<MsgData_sLevelPrize>();
+            EventMgr.EventFunction onResult = (ge, p) => results.Add((MsgData_sLevelPrize)p.msgParameter);
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_LEVEL_PRIZE_RESULT, onResult);
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_huodong");
+            const string panel = "UIRoot/OperationalActivityPanel";
+            const string rows = panel + "/SignInLevelAwardPanel/Scroll/Grid/";
+            Until(() => Launcher.Commands.Find(rows + "SignInLevelAwardItem[1]/NoFinish") != null);
+            // The schedule has the login activity open and the single recharge one over: its kind of tab goes.
+            Assert.Equal(1, Children(panel + "/Tabs/Grid"));
+            Assert.Equal("登录送礼", Label(panel + "/Left/Scroll/Grid/m_LoginAwardPanel/Label"));
+            Assert.Null(Launcher.Commands.Find(panel + "/Left/Scroll/Grid/m_DayRechargePanel"));
+            Assert.Equal("10级", Label(rows + "SignInLevelAwardItem[1]/Level"));
+            Assert.Null(Launcher.Commands.Find(rows + "SignInLevelAwardItem[1]/TakeBtn"));
+
+            Click(rows + "SignInLevelAwardItem/TakeBtn");
+            Until(() => results.Count == 1);
+            Assert.Equal(0, results[0].result);
+            Until(() => Launcher.Commands.Find(rows + "SignInLevelAwardItem/GetAward") != null);
+            Assert.Null(Launcher.Commands.Find(rows + "SignInLevelAwardItem/TakeBtn"));
+
+            // The server refuses a gift above the role's level.
+            NetLogicGame.Instance.sendReqLevelPrize(10);
+            Until(() => results.Count == 2);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_LEVEL_PRIZE_RESULT, onResult);
+            Assert.Equal(1, results[1].result);
+            Assert.DoesNotContain((ushort)10, OperationalActivityMgr.Instance.m_LevelPrizeList.level);
+        }
+
+        [Fact]
+        public void TheFirstDaysWelfareIsTakenAndALaterDayIsNotYet()
+        {
+            Enter("周瑜");
+            int answers = 0;
+            EventMgr.EventFunction onResult = (ge, p) => answers++;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_SDAWARD_RET, onResult);
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_qitianfuli");
+            const string panel = "UIRoot/SevenDaysAwardPanel";
+            const string today = panel + "/TodayWelfare";
+            Until(() => Launcher.Commands.Find(today + "/DayBtn/Label") != null && Label(today + "/DayBtn/Label") == "领取");
+            Assert.StartsWith(" 6天", Label(panel + "/RemainderTime"));
+            Assert.Equal("储值", Label(today + "/PayBtn/Label"));
+
+            Click(today + "/DayBtn");
+            Until(() => answers == 1);
+            Until(() => Launcher.Commands.Find(today + "/DayGot") != null);
+            Assert.Null(Launcher.Commands.Find(today + "/DayBtn"));
+            Assert.True(SevenDaysAwardMgr.Instance.GetDayAward(0));
+
+            // The second day is not reached: its button says so and takes nothing.
+            Click(panel + "/Days/1");
+            Assert.Equal("第二天登录可领", Label(today + "/DayBtn/Label"));
+            Click(today + "/DayBtn");
+            Frames(20);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_SDAWARD_RET, onResult);
+            Assert.Equal(1, answers);
+            Assert.False(SevenDaysAwardMgr.Instance.GetDayAward(1));
+        }
+
+        [Fact]
+        public void TheItemAndPurchaseTipsShowTheTextTheirOpenersGive()
+        {
+            Enter("鲁肃");
+            FastPurchaseTips.ShowTips(1, 2, "是否消耗40元宝购买?");
+            Assert.Equal("是否消耗40元宝购买?", Label("UIRoot/FastPurchaseTips/SmallBG/LabelText"));
+            Until(() => Launcher.Commands.Find("UIRoot/FastPurchaseTips/SmallBG/Grid/CommonItem/Name") != null);
+            Assert.Equal("体力丹", Label("UIRoot/FastPurchaseTips/SmallBG/Grid/CommonItem/Name"));
+            Assert.Equal("2", Label("UIRoot/FastPurchaseTips/SmallBG/Grid/CommonItem/Number"));
+
+            ItemDetailTips detail = MainPanelMgr.Instance.ShowDialog("ItemDetailTips") as ItemDetailTips;
+            detail.SetDetail(Vector3.zero, 1401);
+            Assert.EndsWith("红宝石", Label("UIRoot/ItemDetailTips/小黄背景/上面背景/LabelName"));
+            Assert.Equal("当前拥有 " + BagMgr.Instance.GetItemCountByItemID(1401) + " 件", Label("UIRoot/ItemDetailTips/小黄背景/上面背景/LabelNumber"));
+
+            ItemDetailDynamicTips dynamic = MainPanelMgr.Instance.ShowDialog("ItemDetailDynamicTips", true) as ItemDetailDynamicTips;
+            dynamic.SetDetail(301);
+            Assert.EndsWith("体力丹", Label("UIRoot/ItemDetailDynamicTips/小黄背景/名字底/LabelName"));
+            Assert.StartsWith("[B0CEFD]", Label("UIRoot/ItemDetailDynamicTips/小黄背景/LabelDesc"));
+
+            // As the shop opens two boxes: a slot each, then the items got.
+            ContinuousGetItemTips got = MainPanelMgr.Instance.ShowDialog("ContinuousGetItemTips") as ContinuousGetItemTips;
+            got.LocateItems(2);
+            ContinuousGetItemTips.AddItemToTips(new MsgData_stLotteryItem { itemid = 1401, itemcount = 3 });
+            Assert.EndsWith("红宝石", Label("UIRoot/ContinuousGetItemTips/SmallBG/Scroll/Grid/LocateItem/CommonItem/Name"));
+            Assert.Equal("3", Label("UIRoot/ContinuousGetItemTips/SmallBG/Scroll/Grid/LocateItem/CommonItem/Number"));
+            Assert.Equal(0, Children("UIRoot/ContinuousGetItemTips/SmallBG/Scroll/Grid/LocateItem[1]"));
+
+            CommonPurchaseAndUseTips.FastPurchase(301);
+            Assert.EndsWith("体力丹", Label("UIRoot/CommonPurchaseAndUseTips/SmallBG/Name"));
+            Assert.Equal("1", Label("UIRoot/CommonPurchaseAndUseTips/SmallBG/BuyNumber"));
+            Click("UIRoot/CommonPurchaseAndUseTips/SmallBG/AddBtn");
+            Assert.Equal("2", Label("UIRoot/CommonPurchaseAndUseTips/SmallBG/BuyNumber"));
+
+            // A card the role lacks, from its pieces (item 801): no pieces are needed at its star, so it can be recruited.
+            DialogCardCollect.showPanel(801);
+            Until(() => Launcher.Commands.Find("UIRoot/DialogCardCollect/SmallBG/View") == null);
+            Assert.Equal("0/0", Label("UIRoot/DialogCardCollect/SmallBG/Slider/Label"));
+            Click("UIRoot/DialogCardCollect/SmallBG/CallHero");
+            Assert.Equal("你确定要招募武将(武将一)吗?", Label("UIRoot/TipsDialog/Content"));
+
+            // VIP 0 buys stamina twice a day.
+            TipsBuyMgr.Inistance.goTobuyTili();
+            Assert.Equal("剩余购买2次", Label("UIRoot/TipsMoneyBuy/Parents/TipsMoneyBuyDaoji/Content"));
+        }
     }
 }
