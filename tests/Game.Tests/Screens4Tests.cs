@@ -497,9 +497,9 @@ namespace Game.Tests
             Assert.Equal("2", Label("UIRoot/FastPurchaseTips/SmallBG/Grid/CommonItem/Number"));
 
             ItemDetailTips detail = MainPanelMgr.Instance.ShowDialog("ItemDetailTips") as ItemDetailTips;
-            detail.SetDetail(Vector3.zero, 1401);
-            Assert.EndsWith("红宝石", Label("UIRoot/ItemDetailTips/小黄背景/上面背景/LabelName"));
-            Assert.Equal("当前拥有 " + BagMgr.Instance.GetItemCountByItemID(1401) + " 件", Label("UIRoot/ItemDetailTips/小黄背景/上面背景/LabelNumber"));
+            detail.SetDetail(Vector3.zero, 302);
+            Assert.EndsWith("精铁", Label("UIRoot/ItemDetailTips/小黄背景/上面背景/LabelName"));
+            Assert.Equal("当前拥有 " + BagMgr.Instance.GetItemCountByItemID(302) + " 件", Label("UIRoot/ItemDetailTips/小黄背景/上面背景/LabelNumber"));
 
             ItemDetailDynamicTips dynamic = MainPanelMgr.Instance.ShowDialog("ItemDetailDynamicTips", true) as ItemDetailDynamicTips;
             dynamic.SetDetail(301);
