@@ -301,6 +301,37 @@ namespace Game.Tests
         }
 
         /// <summary>A started game, logged in with a new role in the main city.</summary>
+        /// <summary>
+        /// The expedition opens from the battles screen on the server's progress (the first of the
+        /// table's three stages, the robot the server names); its challenge shows the server's
+        /// abilities, is refused until one is chosen, then asks the server, which allows stage 1.
+        /// </summary>
+        [Fact]
+        public void ExpeditionShowsTheServersStageAndItsChallengeNeedsAnAbility()
+        {
+            using (Game g = new Game(level: 20))
+            {
+                // The expedition's team is the team's cards from level 20 up.
+                ((PlayerAttr)CardMgr.Instance.CurTeam[0]).SetLevel(20);
+                YuanZhengMgr.Instance.InitTeamData();
+                System.Reflection.FieldInfo allowed = typeof(YuanZhengMgr).GetField("m_CanEnterFuben", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                allowed.SetValue(YuanZhengMgr.Instance, false);
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem8");
+                g.Until(() => Launcher.Commands.Find("UIRoot/YuanZhengUI/Enemy/LabelPower") != null && Label("UIRoot/YuanZhengUI/Enemy/LabelPower") == "5000");
+                Assert.Equal("黄巾力士", Label("UIRoot/YuanZhengUI/Enemy/LabelEnemyName"));
+                Assert.Equal("第1/3关", Label("UIRoot/YuanZhengUI/Right/LabelNameCur"));
+                Click(g, "UIRoot/YuanZhengUI/Right/ButtonChallenge");
+                Assert.Equal("护体", Label("UIRoot/ChallengeReady/SmallBG/Buffs/1/Desc"));
+                Click(g, "UIRoot/ChallengeReady/SmallBG/ButtonChallenge");
+                Assert.Equal("请选择一项能力进入战斗", TipText());
+                Click(g, "UIRoot/ChallengeReady/SmallBG/Buffs/1");
+                Click(g, "UIRoot/ChallengeReady/SmallBG/ButtonChallenge");
+                g.Until(() => (bool)allowed.GetValue(YuanZhengMgr.Instance));
+            }
+        }
+
         internal sealed class Game : IDisposable
         {
             public readonly server::GameServer.Server Server = new server::GameServer.Server(0);

@@ -1,0 +1,54 @@
+// Stand-in for the game server: the expedition's requests (issue 13, second part): its progress, opponents and
+// abilities, and the challenge of its next stage.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>A role's expedition.</summary>
+    public partial class Actor
+    {
+        public int yuanzhengResets;
+        public int yuanzhengProgress;
+        public int yuanzhengAwards;
+        public int yuanzhengChallenge;
+        public int yuanzhengBuffRefreshes;
+    }
+
+    public partial class Server
+    {
+        /// <summary>The expedition's opponents, one a stage: the game's robots (actor ids 1..3, rows of its robot table).</summary>
+        private static readonly int[] YuanZhengTargets = { 1, 2, 3 };
+
+        /// <summary>The abilities that a challenge chooses one from (skillBuff ids).</summary>
+        private static readonly int[] YuanZhengBuffs = { 801, 802 };
+
+        /// <summary>The expedition's state (142,38): sYuanZhengData (142,43); no health kept yet on either side.</summary>
+        [Msg(142, 38)]
+        private void OnYuanZhengData(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Actor a = s.actor;
+            Writer w = new Writer().U8(a.yuanzhengResets).U8(YuanZhengTargets.Length);
+            foreach (int t in YuanZhengTargets) w.I32(t);
+            w.U8(0).U8(0).U8(a.yuanzhengProgress).U8(a.yuanzhengAwards).U8(YuanZhengBuffs.Length);
+            foreach (int b in YuanZhengBuffs) w.I32(b);
+            Send(s, 142, 43, w.I32(a.yuanzhengBuffRefreshes));
+        }
+
+        /// <summary>
+        /// A challenge (142,39): sYuanZhengChallenge (142,44), allowed (0) for the stage after the last one passed
+        /// once its prize is taken, else refused (1). The fight itself is not run here.
+        /// </summary>
+        [Msg(142, 39)]
+        private void OnYuanZhengChallenge(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Actor a = s.actor;
+            int id = r.U8();
+            bool ok = id == a.yuanzhengProgress + 1 && a.yuanzhengAwards == a.yuanzhengProgress && id <= YuanZhengTargets.Length;
+            a.yuanzhengChallenge = ok ? id : 0;
+            Send(s, 142, 44, new Writer().U8(ok ? 0 : 1).U8(id));
+        }
+    }
+}
