@@ -1,5 +1,5 @@
-// Stand-in for the game server: the expedition's requests (issue 13, second part): its progress, opponents and
-// abilities, and the challenge of its next stage.
+// Stand-in for the game server: the requests of the expedition (its progress, opponents, abilities and the challenge
+// of its next stage) and of the campaigns' challenges (issue 13, second part).
 using System;
 using System.Collections.Generic;
 
@@ -49,6 +49,28 @@ namespace GameServer
             bool ok = id == a.yuanzhengProgress + 1 && a.yuanzhengAwards == a.yuanzhengProgress && id <= YuanZhengTargets.Length;
             a.yuanzhengChallenge = ok ? id : 0;
             Send(s, 142, 44, new Writer().U8(ok ? 0 : 1).U8(id));
+        }
+
+        /// <summary>The campaigns by activity id (Activity rows 6, 7, 9, 16), in the order of their counts.</summary>
+        private static readonly int[] ZhengzhanActivities = { 6, 7, 9, 16 };
+
+        /// <summary>
+        /// A campaign's challenge (142,27) actid, mapid: sZhengzhantianxiaChallengeResult (142,32), allowed (0) while the
+        /// week's three takes of that campaign are not used (the take is counted), else refused (1). The fight is not run here.
+        /// </summary>
+        [Msg(142, 27)]
+        private void OnZhengzhanChallenge(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int actid = r.I32(), mapid = r.I32();
+            int i = Array.IndexOf(ZhengzhanActivities, actid);
+            bool ok = i >= 0 && s.actor.zhengzhanTimes[i] < 3;
+            if (ok)
+            {
+                s.actor.zhengzhanTimes[i]++;
+                s.actor.zhengzhanTotal[i]++;
+            }
+            Send(s, 142, 32, new Writer().U8(ok ? 0 : 1).I32(actid).I32(mapid));
         }
     }
 }

@@ -332,6 +332,63 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The campaigns list the zhengzhantianxia rows with the week's takes that the server counts;
+        /// a campaign's stages come from MapDesc/MapDescNum, one above the role's level is refused,
+        /// and a stage's challenge (asked first below its recommended power) is counted by the server.
+        /// </summary>
+        [Fact]
+        public void CampaignRefusesAStageAboveTheRolesLevelAndTheServerCountsAChallenge()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem5");
+                string item = "UIRoot/ZhenZhan/Scroll/Grid/ZhengZhanHuoDongItem";
+                g.Until(() => Launcher.Commands.Find(item + "/Times") != null && Label(item + "/Times") == "3/3");
+                Click(g, item);
+                string stage = "UIRoot/DifficultySelectUI/SmallBG/Grid/CopySpaceItem";
+                g.Until(() => Launcher.Commands.Find(stage + "[1]/Level") != null);
+                Assert.Equal("30级开启", Label(stage + "[1]/Level"));
+                Click(g, stage + "[1]");
+                Assert.Equal("等级不足", TipText());
+                // Below the stage's recommended power the challenge asks first; its OK sends it.
+                Click(g, stage + "[0]");
+                Assert.Equal("当前关卡需要较高的战力，你确定要进行挑战吗？", Label("UIRoot/ConfirmTips/SmallBG/Text"));
+                Click(g, "UIRoot/ConfirmTips/SmallBG/4001");
+                MainPanelMgr.Instance.HideDialog("DifficultySelectUI");
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(5);
+                MainPanelMgr.Instance.ShowPanel("ZhenZhan");
+                g.Until(() => Label(item + "/Times") == "2/3");
+            }
+        }
+
+        /// <summary>
+        /// A stage's details, opened as the trials (BaGuaUI) open them, show its MapDesc/MapDescNum
+        /// row (name, power, element, prize, enemies, goals) and the team; a map with no row is refused.
+        /// </summary>
+        [Fact]
+        public void StageDetailsShowTheMapsRowsAndRefuseAMapWithoutOne()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                CopySpaceInfo info = MainPanelMgr.Instance.ShowDialog("CopySpaceInfo", true) as CopySpaceInfo;
+                info.SetDesc(4001);
+                g.Frames(5);
+                Assert.Equal("攻城·简单", Label("UIRoot/CopySpaceInfo/SmallBG/LabelMapName"));
+                Assert.Equal("50", Label("UIRoot/CopySpaceInfo/SmallBG/LabelPower"));
+                Assert.Equal("element1", info.m_SpriteNatures[0].spriteName);
+                Assert.Equal(1, info.m_GridAward.transform.childCount);
+                Assert.Equal(1, info.m_GridEnemy.transform.childCount);
+                Assert.Equal(1, info.m_GridTeam.transform.childCount);
+                Assert.Equal("击败所有敌人", Label("UIRoot/CopySpaceInfo/SmallBG/GridTask/TaskItem/Desc"));
+                info.SetDesc(4999);
+                Assert.Equal("MapDesc表里不存在id为4999的行", TipText());
+            }
+        }
+
         internal sealed class Game : IDisposable
         {
             public readonly server::GameServer.Server Server = new server::GameServer.Server(0);
