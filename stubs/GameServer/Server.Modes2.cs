@@ -1,5 +1,5 @@
 // Stand-in for the game server: the requests of the expedition (its progress, opponents, abilities and the challenge
-// of its next stage) and of the campaigns' challenges (issue 13, second part).
+// of its next stage) of the campaigns' challenges and the duel's score (issue 13, second part).
 using System;
 using System.Collections.Generic;
 
@@ -13,6 +13,7 @@ namespace GameServer
         public int yuanzhengAwards;
         public int yuanzhengChallenge;
         public int yuanzhengBuffRefreshes;
+        public int pvpScore;
     }
 
     public partial class Server
@@ -71,6 +72,23 @@ namespace GameServer
                 s.actor.zhengzhanTotal[i]++;
             }
             Send(s, 142, 32, new Writer().U8(ok ? 0 : 1).I32(actid).I32(mapid));
+        }
+
+        /// <summary>
+        /// The duel's score and place (142,74): sRetPvpScoreRankInfo (142,74) rank, score: the roles ranked by
+        /// their duel score, a role with no score unranked (0).
+        /// </summary>
+        [Msg(142, 74)]
+        private void OnPvpScoreRank(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int rank = 0;
+            if (s.actor.pvpScore > 0)
+            {
+                rank = 1;
+                foreach (Actor a in AllActors()) if (a.pvpScore > s.actor.pvpScore) rank++;
+            }
+            Send(s, 142, 74, new Writer().U32((uint)rank).U32((uint)s.actor.pvpScore));
         }
     }
 }

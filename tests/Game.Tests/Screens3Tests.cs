@@ -389,6 +389,28 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The duel's ranking, opened from the duel screen, shows the server's ranking (the role
+        /// alone is first), its score and the week's prize of its place from PvpWeekAward.
+        /// </summary>
+        [Fact]
+        public void DuelRankingShowsTheServersFirstAndThePrizeOfThePlace()
+        {
+            using (Game g = new Game(level: 35))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a4");
+                g.Until(() => Launcher.Commands.Find("UIRoot/SoloMatchUI/ButtonRank") != null);
+                Click(g, "UIRoot/SoloMatchUI/ButtonRank");
+                g.Until(() => Launcher.Commands.Find("UIRoot/PvpRankPanel/Right/301/RewardNum0") != null);
+                Assert.Equal("1", Label("UIRoot/PvpRankPanel/Right/MyRank/MyRank/MyRank"));
+                Assert.Equal("10", Label("UIRoot/PvpRankPanel/Right/301/RewardNum0"));
+                Assert.Equal(MainRole.Instance.name, Label("UIRoot/PvpRankPanel/RankInfo/Info0/Sprite/LabelName"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/PvpRankPanel/RankInfo/Info1"));
+            }
+        }
+
         internal sealed class Game : IDisposable
         {
             public readonly server::GameServer.Server Server = new server::GameServer.Server(0);
