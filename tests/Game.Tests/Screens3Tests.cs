@@ -301,6 +301,116 @@ namespace Game.Tests
         }
 
         /// <summary>A started game, logged in with a new role in the main city.</summary>
+        /// <summary>
+        /// The expedition opens from the battles screen on the server's progress (the first of the
+        /// table's three stages, the robot the server names); its challenge shows the server's
+        /// abilities, is refused until one is chosen, then asks the server, which allows stage 1.
+        /// </summary>
+        [Fact]
+        public void ExpeditionShowsTheServersStageAndItsChallengeNeedsAnAbility()
+        {
+            using (Game g = new Game(level: 20))
+            {
+                // The expedition's team is the team's cards from level 20 up.
+                ((PlayerAttr)CardMgr.Instance.CurTeam[0]).SetLevel(20);
+                YuanZhengMgr.Instance.InitTeamData();
+                System.Reflection.FieldInfo allowed = typeof(YuanZhengMgr).GetField("m_CanEnterFuben", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                allowed.SetValue(YuanZhengMgr.Instance, false);
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem8");
+                g.Until(() => Launcher.Commands.Find("UIRoot/YuanZhengUI/Enemy/LabelPower") != null && Label("UIRoot/YuanZhengUI/Enemy/LabelPower") == "5000");
+                Assert.Equal("黄巾力士", Label("UIRoot/YuanZhengUI/Enemy/LabelEnemyName"));
+                Assert.Equal("第1/3关", Label("UIRoot/YuanZhengUI/Right/LabelNameCur"));
+                Click(g, "UIRoot/YuanZhengUI/Right/ButtonChallenge");
+                Assert.Equal("护体", Label("UIRoot/ChallengeReady/SmallBG/Buffs/1/Desc"));
+                Click(g, "UIRoot/ChallengeReady/SmallBG/ButtonChallenge");
+                Assert.Equal("请选择一项能力进入战斗", TipText());
+                Click(g, "UIRoot/ChallengeReady/SmallBG/Buffs/1");
+                Click(g, "UIRoot/ChallengeReady/SmallBG/ButtonChallenge");
+                g.Until(() => (bool)allowed.GetValue(YuanZhengMgr.Instance));
+            }
+        }
+
+        /// <summary>
+        /// The campaigns list the zhengzhantianxia rows with the week's takes that the server counts;
+        /// a campaign's stages come from MapDesc/MapDescNum, one above the role's level is refused,
+        /// and a stage's challenge (asked first below its recommended power) is counted by the server.
+        /// </summary>
+        [Fact]
+        public void CampaignRefusesAStageAboveTheRolesLevelAndTheServerCountsAChallenge()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem5");
+                string item = "UIRoot/ZhenZhan/Scroll/Grid/ZhengZhanHuoDongItem";
+                g.Until(() => Launcher.Commands.Find(item + "/Times") != null && Label(item + "/Times") == "3/3");
+                Click(g, item);
+                string stage = "UIRoot/DifficultySelectUI/SmallBG/Grid/CopySpaceItem";
+                g.Until(() => Launcher.Commands.Find(stage + "[1]/Level") != null);
+                Assert.Equal("30级开启", Label(stage + "[1]/Level"));
+                Click(g, stage + "[1]");
+                Assert.Equal("等级不足", TipText());
+                // Below the stage's recommended power the challenge asks first; its OK sends it.
+                Click(g, stage + "[0]");
+                Assert.Equal("当前关卡需要较高的战力，你确定要进行挑战吗？", Label("UIRoot/ConfirmTips/SmallBG/Text"));
+                Click(g, "UIRoot/ConfirmTips/SmallBG/4001");
+                MainPanelMgr.Instance.HideDialog("DifficultySelectUI");
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(5);
+                MainPanelMgr.Instance.ShowPanel("ZhenZhan");
+                g.Until(() => Label(item + "/Times") == "2/3");
+            }
+        }
+
+        /// <summary>
+        /// A stage's details, opened as the trials (BaGuaUI) open them, show its MapDesc/MapDescNum
+        /// row (name, power, element, prize, enemies, goals) and the team; a map with no row is refused.
+        /// </summary>
+        [Fact]
+        public void StageDetailsShowTheMapsRowsAndRefuseAMapWithoutOne()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                CopySpaceInfo info = MainPanelMgr.Instance.ShowDialog("CopySpaceInfo", true) as CopySpaceInfo;
+                info.SetDesc(4001);
+                g.Frames(5);
+                Assert.Equal("攻城·简单", Label("UIRoot/CopySpaceInfo/SmallBG/LabelMapName"));
+                Assert.Equal("50", Label("UIRoot/CopySpaceInfo/SmallBG/LabelPower"));
+                Assert.Equal("element1", info.m_SpriteNatures[0].spriteName);
+                Assert.Equal(1, info.m_GridAward.transform.childCount);
+                Assert.Equal(1, info.m_GridEnemy.transform.childCount);
+                Assert.Equal(1, info.m_GridTeam.transform.childCount);
+                Assert.Equal("击败所有敌人", Label("UIRoot/CopySpaceInfo/SmallBG/GridTask/TaskItem/Desc"));
+                info.SetDesc(4999);
+                Assert.Equal("MapDesc表里不存在id为4999的行", TipText());
+            }
+        }
+
+        /// <summary>
+        /// The duel's ranking, opened from the duel screen, shows the server's ranking (the role
+        /// alone is first), its score and the week's prize of its place from PvpWeekAward.
+        /// </summary>
+        [Fact]
+        public void DuelRankingShowsTheServersFirstAndThePrizeOfThePlace()
+        {
+            using (Game g = new Game(level: 35))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a4");
+                g.Until(() => Launcher.Commands.Find("UIRoot/SoloMatchUI/ButtonRank") != null);
+                Click(g, "UIRoot/SoloMatchUI/ButtonRank");
+                g.Until(() => Launcher.Commands.Find("UIRoot/PvpRankPanel/Right/301/RewardNum0") != null);
+                Assert.Equal("1", Label("UIRoot/PvpRankPanel/Right/MyRank/MyRank/MyRank"));
+                Assert.Equal("10", Label("UIRoot/PvpRankPanel/Right/301/RewardNum0"));
+                Assert.Equal(MainRole.Instance.name, Label("UIRoot/PvpRankPanel/RankInfo/Info0/Sprite/LabelName"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/PvpRankPanel/RankInfo/Info1"));
+            }
+        }
+
         internal sealed class Game : IDisposable
         {
             public readonly server::GameServer.Server Server = new server::GameServer.Server(0);
