@@ -8,7 +8,7 @@ namespace RENNOTIA
 
         /// <summary>
         /// Once: the message listeners of the game modes' managers, which keep what the server
-        /// sends about the stages passed, the conquest, the arena, the campaigns, the expedition, the treasure hunt and the league
+        /// sends about the stages passed, the conquest, the arena, the campaigns, the expedition, the treasure hunt, the league and the guild battle
         /// for the screens that read it.
         /// </summary>
         static partial void InitModes(GameObject go)
@@ -24,6 +24,7 @@ namespace RENNOTIA
             YuanZhengMgr.Instance.RegisterNetMsg();
             DuoBaoMgr.Instance.RegisterNetMsg();
             LeagueEnterGameMgr.Instance.RegisterNetMsg();
+            CorpsBattleMgr.Instance.ResisterMsg();
         }
     }
 }

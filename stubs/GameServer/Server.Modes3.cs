@@ -1,0 +1,152 @@
+// Stand-in for the game server: the treasure hunt's, the kings' contest's and the guild battle's
+// requests (issue 13, second part): each mode's data from the role's state, and the entries and challenges their screens send.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>A role's counts in these modes.</summary>
+    public partial class Actor
+    {
+        public int duobaoJifen;
+        public int duobaoNotWarLeft;
+        public HashSet<int> wangzheChallenged = new HashSet<int>();
+    }
+
+    public partial class Server
+    {
+        /// <summary>Treasure item id: the pieces that make it (the client's Duobao table names the same).</summary>
+        private static readonly Dictionary<int, int[]> DuobaoPieces = new Dictionary<int, int[]>
+        {
+            { 1, new[] { 1001, 1002, 1003 } },
+        };
+
+        /// <summary>The treasure hunt's data (130,6): sDuoBaoData (130,9): the protection's seconds left, the points' awards taken, the points.</summary>
+        [Msg(130, 6)]
+        private void OnDuoBaoData(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Send(s, 130, 9, new Writer().I32(s.actor.duobaoNotWarLeft).I32(0).I32(s.actor.duobaoJifen));
+        }
+
+        /// <summary>
+        /// Combining a treasure (130,8): sDuoBaoComposeItem (130,11), result 1 when the role holds each of its pieces
+        /// (one of each is taken and the treasure given), else 0.
+        /// </summary>
+        [Msg(130, 8)]
+        private void OnDuoBaoComposeItem(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int baowu = r.I32();
+            int[] pieces;
+            List<Item> held = new List<Item>();
+            if (DuobaoPieces.TryGetValue(baowu, out pieces))
+                foreach (int p in pieces)
+                {
+                    Item it = ItemsOf(s.actor).Find(x => x.itemid == p && x.count > 0);
+                    if (it != null) held.Add(it);
+                }
+            bool ok = pieces != null && held.Count == pieces.Length;
+            if (ok)
+            {
+                foreach (Item it in held) TakeItem(s, it, 1);
+                GiveItem(s, baowu, 1);
+            }
+            Send(s, 130, 11, new Writer().U8(ok ? 1 : 0).I32(baowu));
+        }
+    
+        /// <summary>The kings' contest's challengers of each state (the client's WangzhebayeChallenge table names the same).</summary>
+        private static readonly Dictionary<int, int[]> WangzheChallengers = new Dictionary<int, int[]>
+        {
+            { 1, new[] { 101, 102 } },
+            { 2, new[] { 201 } },
+        };
+
+        /// <summary>The contest's attempts a day before any are bought (GlobalConfigure's wzbyTimes).</summary>
+        private const int WangzheTimesADay = 5;
+
+        /// <summary>A state's challengers (142,30): sWangzhebayeChallengeList (142,34), each with whether the role has beaten it today.</summary>
+        [Msg(142, 30)]
+        private void OnWangzheChallengeList(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int[] ids;
+            if (!WangzheChallengers.TryGetValue(r.I32(), out ids)) ids = new int[0];
+            Writer w = new Writer().I32(ids.Length);
+            foreach (int id in ids) w.I32(id);
+            w.I32(ids.Length);
+            foreach (int id in ids) w.U8(s.actor.wangzheChallenged.Contains(id) ? 1 : 0);
+            Send(s, 142, 34, w);
+        }
+
+        /// <summary>
+        /// A challenge (142,29): sWangzhebayeChallengeResult (142,35), 0 taken (one of the day's attempts used), 1 refused
+        /// (a challenger no state lists, or no attempts left); then the counts. The fight itself is not played here.
+        /// </summary>
+        [Msg(142, 29)]
+        private void OnWangzheChallenge(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int id = r.I32();
+            bool listed = false;
+            foreach (int[] ids in WangzheChallengers.Values) listed |= Array.IndexOf(ids, id) >= 0;
+            bool ok = listed && s.actor.wangzheTimes < WangzheTimesADay + s.actor.wangzheBuyTimes;
+            if (ok) s.actor.wangzheTimes++;
+            Send(s, 142, 35, new Writer().U8(ok ? 0 : 1).I32(id));
+            OnWangzheData(s, r);
+        }
+
+        /// <summary>The guild battle's cities: the guild level each needs (the client's GuildFight table names the same).</summary>
+        private static readonly Dictionary<int, int> GuildFightCityLevels = new Dictionary<int, int> { { 1, 1 }, { 2, 3 } };
+
+        /// <summary>The guild battle's sign-ups: the guild's id and the city it signed up for.</summary>
+        private readonly Dictionary<int, int> mGuildWarSignUps = new Dictionary<int, int>();
+
+        /// <summary>
+        /// The guild battle's state for the role's guild (10,61): sRetGuildWarBaseInfo (10,54): the city it signed up for
+        /// (0 none), no award waiting, no points, no cities held (no battle is played here).
+        /// </summary>
+        [Msg(10, 61)]
+        private void OnGuildWarBaseInfo(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int city;
+            mGuildWarSignUps.TryGetValue(s.actor.guildid, out city);
+            Send(s, 10, 54, new Writer().U32((uint)city).U8(0).U32(0).U32(0).U32(0).U8(0));
+        }
+
+        /// <summary>Who holds the cities (10,62): sRetGuildTroopsInfo (10,55): none holds one before a battle is played.</summary>
+        [Msg(10, 62)]
+        private void OnGuildWarTroopsInfo(Session s, Reader r)
+        {
+            Send(s, 10, 55, new Writer().U8(0));
+        }
+
+        /// <summary>A city's sign-ups (10,63): sRetGuildWarSignUpList (10,56): the city, then each guild signed up (id, name, food).</summary>
+        [Msg(10, 63)]
+        private void OnGuildWarSignUpList(Session s, Reader r)
+        {
+            int city = r.I32();
+            Writer w = new Writer().U32((uint)city);
+            List<Guild> guilds = mGuilds.FindAll(g => mGuildWarSignUps.TryGetValue(g.id, out int c) && c == city);
+            w.U8(guilds.Count);
+            foreach (Guild g in guilds) w.U32((uint)g.id).Str(g.name).U32(0);
+            Send(s, 10, 56, w);
+        }
+
+        /// <summary>
+        /// A sign-up for a city (10,64): sGuildWarSignUpResult (10,57): 0 and the city when the role leads a guild of the
+        /// level the city needs that has not signed up yet, else 1.
+        /// </summary>
+        [Msg(10, 64)]
+        private void OnGuildWarSignUp(Session s, Reader r)
+        {
+            int city = r.I32();
+            Guild g = s.actor != null ? mGuilds.Find(x => x.id == s.actor.guildid) : null;
+            int level;
+            bool ok = g != null && g.leader == s.actor.name && GuildFightCityLevels.TryGetValue(city, out level) && g.level >= level && !mGuildWarSignUps.ContainsKey(g.id);
+            if (ok) mGuildWarSignUps[g.id] = city;
+            Send(s, 10, 57, new Writer().U8(ok ? 0 : 1).U32((uint)city));
+        }
+    }
+}
