@@ -330,10 +330,10 @@ namespace Game.Tests
                 MainRole.Instance.level = level;
             }
 
-            /// <summary>Runs frames until done holds or twenty seconds pass.</summary>
+            /// <summary>Runs frames until done holds or five seconds pass.</summary>
             public void Until(Func<bool> done)
             {
-                DateTime end = DateTime.Now.AddSeconds(20);
+                DateTime end = DateTime.Now.AddSeconds(5);
                 while (!done() && DateTime.Now < end)
                 {
                     Launcher.Program.RunFrames(1);
