@@ -33,7 +33,6 @@ namespace RENNOTIA
             sStartsRegistered = true;
             JewelGuessMgr.Instance.RegisterNetMsg();
             WinningStreakMgr.Instance.RegisterNetMsg();
-            CorpsBattleMgr.Instance.ResisterMsg();
             JinNangMgr.Instance.RegisterNetMsg();
             StoreMgr.Instance.RegisterNetMsg();
             TipsHouseRaceLampMgr.Instance.RegisterNetMsg();
