@@ -319,5 +319,15 @@ namespace RENNOTIA
             this.Hide(true);
             this.mClickCancel = null;
         }
+
+        public void OnOKButton()
+        {
+            if (this.mClickOK != null)
+            {
+                this.mClickOK();
+            }
+            this.Hide(true);
+            this.mClickOK = null;
+        }
     }
 }
