@@ -53,12 +53,10 @@ namespace UnityEngine
     public static class Application
     {
         public static string persistentDataPath { get { return Dir("persistent"); } }
-        public static string streamingAssetsPath { get { return Path.Combine(EngineLoop.ResourcesRoot, "StreamingAssets"); } }
         public static string dataPath { get { return EngineLoop.ResourcesRoot; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static bool isPlaying { get { return !EngineLoop.IsQuitting; } }
         public static string version { get { return "1.0.0"; } }
-        public static int targetFrameRate { get; set; } = 30;
         public static bool quitRequested { get; private set; }
 
         public static string loadedLevelName { get; private set; } = "";
@@ -90,7 +88,6 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class SystemInfo
