@@ -21,8 +21,8 @@ namespace GameServer
         /// <summary>The expedition's opponents, one a stage: the game's robots (actor ids 1..3, rows of its robot table).</summary>
         private static readonly int[] YuanZhengTargets = { 1, 2, 3 };
 
-        /// <summary>The abilities that a challenge chooses one from (skillBuff ids).</summary>
-        private static readonly int[] YuanZhengBuffs = { 801, 802 };
+        /// <summary>The abilities that a challenge chooses one from (skillBuff ids); two are offered (Server.Expedition.cs).</summary>
+        private static readonly int[] YuanZhengBuffs = { 801, 802, 803 };
 
         /// <summary>The expedition's state (142,38): sYuanZhengData (142,43); no health kept yet on either side.</summary>
         [Msg(142, 38)]
@@ -32,8 +32,9 @@ namespace GameServer
             Actor a = s.actor;
             Writer w = new Writer().U8(a.yuanzhengResets).U8(YuanZhengTargets.Length);
             foreach (int t in YuanZhengTargets) w.I32(t);
-            w.U8(0).U8(0).U8(a.yuanzhengProgress).U8(a.yuanzhengAwards).U8(YuanZhengBuffs.Length);
-            foreach (int b in YuanZhengBuffs) w.I32(b);
+            int[] buffs = YuanZhengBuffsOf(a);
+            w.U8(0).U8(0).U8(a.yuanzhengProgress).U8(a.yuanzhengAwards).U8(buffs.Length);
+            foreach (int b in buffs) w.I32(b);
             Send(s, 142, 43, w.I32(a.yuanzhengBuffRefreshes));
         }
 

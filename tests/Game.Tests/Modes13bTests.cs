@@ -1,0 +1,86 @@
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+using TestGame = Game.Tests.Screens3Tests.Game;
+
+namespace Game.Tests
+{
+    /// <summary>The expedition's reroll, prize and reset, and the mine's detail, team, challenge and claim (issue 13), against the game server's stand-in.</summary>
+    [Collection("Engine")]
+    public class Modes13bTests
+    {
+        private static string Label(string path)
+        {
+            GameObject go = Launcher.Commands.Find(path);
+            Assert.NotNull(go);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static bool Active(string path)
+        {
+            GameObject go = Launcher.Commands.Find(path);
+            return go != null && go.activeInHierarchy;
+        }
+
+        private static void Click(TestGame g, string path)
+        {
+            Assert.StartsWith("ok", Launcher.Commands.Click(path));
+            g.Frames(10);
+        }
+
+        /// <summary>A started game: the game's statics, which an earlier test of the process may have left in a fight, back on the login page first.</summary>
+        private static TestGame Start(int level)
+        {
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            return new TestGame(level);
+        }
+
+        /// <summary>
+        /// The expedition's reroll takes the server's next abilities at the table's price; a passed stage's box gives the
+        /// server's prize and moves the expedition on; its one reset of the day starts it over, and a second is refused
+        /// (the server keeps the stage passed since).
+        /// </summary>
+        [Fact]
+        public void ExpeditionRerollsTheAbilitiesGivesThePassedStagesPrizeAndResetsOnce()
+        {
+            using (TestGame g = Start(level: 20))
+            {
+                const string ui = "UIRoot/YuanZhengUI/", ready = "UIRoot/ChallengeReady/SmallBG/";
+                ((PlayerAttr)CardMgr.Instance.CurTeam[0]).SetLevel(20);
+                YuanZhengMgr.Instance.InitTeamData();
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem8");
+                g.Until(() => Launcher.Commands.Find(ui + "Enemy/LabelPower") != null && Label(ui + "Enemy/LabelPower") == "5000");
+                Click(g, ui + "Right/ButtonChallenge");
+                Click(g, ready + "ButtonUse");
+                g.Until(() => Label(ready + "Buffs/1/Desc") == "破甲");
+                Assert.Equal("20", Label(ready + "ButtonUse/LabelPrice"));
+                g.Until(() => MainRole.Instance.yuanbao == 40);
+
+                // Stage 1 is fought and won (the fight's end goes to the server as YuanZhengMgr.CalculateResult sends it).
+                Click(g, ready + "Buffs/1");
+                Click(g, ready + "ButtonChallenge");
+                NetLogicGame.Instance.sendReqYuanZhengFinish(1, new MsgData_cardhp[0], new MsgData_cardhp[0]);
+                MainPanelMgr.Instance.HideDialog("ChallengeReady");
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(5);
+                MainPanelMgr.Instance.ShowPanel("YuanZhengUI");
+                g.Until(() => Active(ui + "Scroll View/Grid/0/SpriteBox/SpriteHint"));
+                int money = MainRole.Instance.money;
+                Click(g, ui + "Scroll View/Grid/0");
+                g.Until(() => Label(ui + "Right/LabelNameCur") == "第2/3关");
+                Assert.Equal(money + 1000, MainRole.Instance.money);
+
+                Click(g, ui + "Right/ButtonReset");
+                g.Until(() => Label(ui + "Right/LabelNameCur") == "第1/3关" && Label(ui + "Right/LabelResetTimes") == "剩余重置次数: 0");
+                NetLogicGame.Instance.sendReqYuanZhengChallenge(1);
+                NetLogicGame.Instance.sendReqYuanZhengFinish(1, new MsgData_cardhp[0], new MsgData_cardhp[0]);
+                Click(g, ui + "Right/ButtonReset");
+                g.Until(() => Active(ui + "Scroll View/Grid/0/SpriteBox/SpriteHint"));
+                Assert.Equal("剩余重置次数: 0", Label(ui + "Right/LabelResetTimes"));
+                typeof(YuanZhengMgr).GetField("m_CanEnterFuben", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(YuanZhengMgr.Instance, false);
+            }
+        }
+    }
+}
