@@ -111,14 +111,6 @@ namespace GameServer
             Send(s, 142, 57, new Writer().I32(s.actor.pk1v1Times).U8(ClosedActivities.Contains(4) ? 0 : 1).U32((uint)s.actor.pk1v1Victory));
         }
 
-        /// <summary>The role's mines (50,7): sRetMineralWarcraftSeft (50,7); none held.</summary>
-        [Msg(50, 7)]
-        private void OnMineralSelf(Session s, Reader r)
-        {
-            if (s.actor == null) return;
-            Send(s, 50, 7, new Writer().U8(0).U8(0).U32(0).U32(0).U8(0));
-        }
-
         /// <summary>
         /// The opponent of a match: another role that has entered the game on this server, else the
         /// first robot (actor ids from 1 up to the robot table's rows are the game's robots).

@@ -82,5 +82,55 @@ namespace Game.Tests
                 typeof(YuanZhengMgr).GetField("m_CanEnterFuben", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(YuanZhengMgr.Instance, false);
             }
         }
+
+        /// <summary>
+        /// A mine's detail shows its row and robot and the server's attempts left; its challenge opens the team (the
+        /// role's team first), refuses an empty one, sends the team, then the challenge, which the server allows (the
+        /// fight itself, map 808, is not shipped); won, the screen asks to move in, and its claim makes the mine the role's.
+        /// </summary>
+        [Fact]
+        public void MineDetailSetsTheTeamChallengesAndClaimsTheWonMine()
+        {
+            using (TestGame g = Start(level: 25))
+            {
+                const string mine = "UIRoot/MinecrackPanel/", seat = mine + "Area/Grid/MiningAreaPanel/Seat1/SIngleMiningBtn";
+                const string detail = mine + "SelectMiningBtnDesPanel/", team = detail + "CommonTeamSetUI/";
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a9");
+                g.Until(() => Launcher.Commands.Find(seat + "/Name") != null && MiningcrackData.Instance.mMineralWarcraftSeftData.warnum == 5);
+                Click(g, seat);
+                Assert.Equal("初级矿一", Label(detail + "Name"));
+                Assert.Equal("剩余挑战次数：5", Label(detail + "AtkTimes"));
+                Assert.Equal(Label(seat + "/Name"), Label(detail + "RoleName"));
+                Click(g, detail + "AtkBtn");
+                string card = team + "Cards/Scroll/Grid/TeamSetSingleRoleItem";
+                Assert.True(Active(card + "/Select"));
+                Click(g, card);
+                Click(g, team + "GoBtn");
+                Assert.Equal("请选择队伍", ((Tips)MainPanelMgr.Instance.GetPanel("Tips")).mContent.text);
+                Click(g, card);
+                Click(g, team + "GoBtn");
+                g.Until(() => MiningcrackData.Instance.mMiningIndex == 101 && CoreEntry.PanelNameBeforeEnterGame == "MinecrackPanel");
+
+                // The fight is won (as MinecrackResult tells MiningcrackData) and the game is back on the mine's screen; the
+                // mine's fight type, which nothing in the game sets back, is put back for the tests that follow.
+                string robot = MiningcrackData.Instance.TempKuangDongRoleName;
+                MiningcrackData.Instance.OnBattleResult(true);
+                PvpPlayerDataSource.Instance.GongChengType = PvpPlayerDataSource.GONGCHENG_TYPE.NORMAL;
+                CoreEntry.leaveFight();
+                CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(5);
+                MainPanelMgr.Instance.ShowPanel("MinecrackPanel");
+                g.Until(() => Active(mine + "SelectMinecrackMsgBox"));
+                Assert.Contains(robot, Label(mine + "SelectMinecrackMsgBox/Msg"));
+                Assert.Equal("[aeccff]当日剩余次数[-]：[25ea00]3/3[-]", Label(mine + "SelectMinecrackMsgBox/LeftNum"));
+                g.Frames(2);
+                Click(g, mine + "SelectMinecrackMsgBox/SureBtn");
+                g.Until(() => Label(seat + "/Name") == MainRole.Instance.name && MiningcrackData.Instance.mMineralWarcraftSeftData.holdnum == 2);
+                Assert.Equal(4, MiningcrackData.Instance.mMineralWarcraftSeftData.warnum);
+            }
+        }
     }
 }
