@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-    public class Item
+    public partial class Item
     {
         public ulong guid;
         public int itemid;
@@ -42,7 +42,7 @@ namespace GameServer
     {
         private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8;
 
-        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1401 a gem.</summary>
+        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1102 a lesser one, 1401 a gem.</summary>
         private static readonly Dictionary<int, ItemRow> ItemRows = new Dictionary<int, ItemRow>
         {
             { 301, new ItemRow { price = 10, tili = 10 } },
@@ -52,6 +52,7 @@ namespace GameServer
             { 503, new ItemRow { price = 200 } },
             { 504, new ItemRow { price = 200 } },
             { 1101, new ItemRow { price = 300 } },
+            { 1102, new ItemRow { price = 100 } },
             { 1401, new ItemRow { price = 100 } },
             { 191, new ItemRow { price = 10 } },
             { 801, new ItemRow { price = 5 } },
@@ -69,7 +70,7 @@ namespace GameServer
         };
 
         /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened).</summary>
-        private static readonly int[][] StartItems = { new[] { 301, 3, 1 }, new[] { 302, 5, 1 }, new[] { 501, 1, 1 }, new[] { 1101, 1, 0 }, new[] { 1401, 2, 1 } };
+        private static readonly int[][] StartItems = { new[] { 301, 3, 1 }, new[] { 302, 5, 1 }, new[] { 501, 1, 1 }, new[] { 1101, 1, 0 }, new[] { 1401, 2, 1 }, new[] { 1102, 1, 1 } };
 
         private static List<Item> ItemsOf(Actor a)
         {
@@ -90,7 +91,7 @@ namespace GameServer
         private static Writer ItemInfo(Writer w, Item it)
         {
             // guid, itemid, strong, level, quality, dura, duraMax, count, flag, time, deportid, skillcount
-            return w.U64(it.guid).U16(it.itemid).U8(it.strong).U8(it.level).U8(0).U16(0).U32(0).U16(it.count).U8(0).U32(0).U8(0).U8(0);
+            return w.U64(it.guid).U16(it.itemid).U8(it.strong).U8(it.level).U8(0).U16(it.refine).U32((uint)it.refineExp).U16(it.count).U8(0).U32(0).U8(0).U8(0);
         }
 
         private static void SendProps(Session s, params int[] idValue)
