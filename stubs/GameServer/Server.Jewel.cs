@@ -1,4 +1,4 @@
-// Stand-in for the game server: what the role's cards wear (equipment, war books, gems: fifteen slots a card), the stone soul, and the gem requests (setting and taking off, decomposing, upgrading).
+// Stand-in for the game server: what the role's cards wear (equipment, war books, gems: fifteen slots a card), the stone soul, and the gem requests (setting and taking off, decomposing, upgrading, the jewel guess).
 using System.Collections.Generic;
 
 namespace GameServer
@@ -9,6 +9,8 @@ namespace GameServer
         public Dictionary<int, ulong[]> petEquips = new Dictionary<int, ulong[]>();
         /// <summary>The stone soul (reserved3) that decomposed gems give and upgrades take.</summary>
         public int stoneSoul;
+        /// <summary>The jewel guess: the opponent now faced (1 to 4) and the free guesses left.</summary>
+        public int guessNpc = 1, freeGuesses = 1;
     }
 
     public partial class Server
@@ -199,6 +201,58 @@ namespace GameServer
                 SendProps(s, PropMoney, s.actor.money);
             }
             Send(s, 34, 30, w);
+        }
+
+        /// <summary>
+        /// Jewel guess opponents 1 to 4: chances of a win and of a draw in 100, the yuanbao of a sure win, the gem a win gives,
+        /// the item and count a draw gives (the client's FingerGuessing table names the same prices and items); a guess for
+        /// gold once no free one is left takes GuessGold (the client's GlobalConfigure FingerGuessingCost).
+        /// </summary>
+        private static readonly int[][] GuessRows = { new[] { 40, 30, 20, 1401, 302, 1 }, new[] { 35, 30, 40, 1401, 302, 1 }, new[] { 30, 30, 60, 1401, 302, 2 }, new[] { 25, 30, 80, 1401, 302, 2 } };
+        private const int GuessGold = 100;
+
+        /// <summary>cReqStoneNPC (8,27): sStoneNPC (8,31), the opponent now faced and the free guesses left.</summary>
+        [Msg(8, 27)]
+        private void OnStoneNpc(Session s, Reader r)
+        {
+            if (s.actor != null) Send(s, 8, 31, new Writer().U16(s.actor.guessNpc).U16(s.actor.freeGuesses));
+        }
+
+        /// <summary>
+        /// cReqStoneGuess (8,28) type: 0 a free guess, or one for gold once none is left, won, drawn or lost by the opponent's
+        /// chances; 1 a sure win for the opponent's yuanbao. sStoneGuessResult (8,32) result (0 won, with the gem; 1 drawn, with
+        /// the count of the draw's item; 2 lost), then sStoneNPC: a win moves on to the next opponent (after the last, the first),
+        /// a loss back to the first. A guess that the gold or yuanbao do not cover is refused: nothing is taken, only sStoneNPC answers.
+        /// </summary>
+        [Msg(8, 28)]
+        private void OnStoneGuess(Session s, Reader r)
+        {
+            int type = r.U8();
+            Actor a = s.actor;
+            if (a == null) return;
+            int[] row = GuessRows[a.guessNpc - 1];
+            int result = -1;
+            if (type == 1 && a.yuanbao >= row[2])
+            {
+                a.yuanbao -= row[2];
+                result = 0;
+            }
+            else if (type == 0 && (a.freeGuesses > 0 || a.money >= GuessGold))
+            {
+                if (a.freeGuesses > 0) a.freeGuesses--;
+                else a.money -= GuessGold;
+                int roll = mRandom.Next(100);
+                result = roll < row[0] ? 0 : roll < row[0] + row[1] ? 1 : 2;
+            }
+            if (result >= 0)
+            {
+                SendProps(s, PropMoney, a.money, PropYuanbao, a.yuanbao);
+                if (result == 0) GiveItem(s, row[3], 1);
+                if (result == 1) GiveItem(s, row[4], row[5]);
+                a.guessNpc = result == 0 ? a.guessNpc % GuessRows.Length + 1 : result == 2 ? 1 : a.guessNpc;
+                Send(s, 8, 32, new Writer().U8(result).I32(result == 0 ? row[3] : result == 1 ? row[5] : 0));
+            }
+            OnStoneNpc(s, r);
         }
     }
 }

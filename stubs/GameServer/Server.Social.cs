@@ -38,7 +38,7 @@ namespace GameServer
         /// <summary>Daily tasks by id-1: done (flag) and award taken.</summary>
         public byte[] taskDone = new byte[DailyTaskCount];
         public byte[] taskAward = new byte[DailyTaskCount];
-        public const int DailyTaskCount = 2;
+        public const int DailyTaskCount = 5;
         /// <summary>Days on which this role logged in (the first seven count), the last one, and the login gifts taken (bit day-1).</summary>
         public int loginDays;
         public DateTime lastLoginDay;
@@ -52,7 +52,7 @@ namespace GameServer
         /// <summary>Context rows of the welcome mail (Resources/Config/Context.txt).</summary>
         private const string WelcomeSender = "9001", WelcomeTitle = "9002", WelcomeBody = "9003", PlainText = "9004";
         private const int MailPageSize = 10;
-        /// <summary>Daily tasks (Resources/Config/DailyTask.txt): 1 log in, 2 chat once.</summary>
+        /// <summary>Daily tasks (Resources/Config/DailyTask.txt): 1 log in, 2 chat once, 3 to 5 the month cards (Server.MonthCard.cs).</summary>
         private const int ChatTask = 2;
         private readonly List<Session> mInGame = new List<Session>();
         private int mNextMailId = 1;
