@@ -322,7 +322,7 @@ public class MallUI : PanelBase
 			m_ItemsMap[id].m_AlreadyBuyTimes = (int)itemListMsg.items[i].buytimestoday;
 			if (MainRole.Instance.level >= recordStore.buylevel)
 			{
-				m_ItemsMap[id].m_LabelTimes.text = $"今日可购买{m_ItemsMap[id].m_MaxTimsPerDay - itemListMsg.items[i].buytimestoday}次";
+				m_ItemsMap[id].m_LabelTimes.text = m_ItemsMap[id].m_MaxTimsPerDay > 0 ? $"今日可购买{m_ItemsMap[id].m_MaxTimsPerDay - itemListMsg.items[i].buytimestoday}次" : string.Empty;
 			}
 			else
 			{
@@ -387,7 +387,7 @@ public class MallUI : PanelBase
 		m_ItemsMap[buyMsg.mid].m_AlreadyBuyTimes += buyMsg.count;
 		if (MainRole.Instance.level >= recordStore2.buylevel)
 		{
-			m_ItemsMap[buyMsg.mid].m_LabelTimes.text = $"今日可购买{m_ItemsMap[buyMsg.mid].m_MaxTimsPerDay - m_ItemsMap[buyMsg.mid].m_AlreadyBuyTimes}次";
+			m_ItemsMap[buyMsg.mid].m_LabelTimes.text = m_ItemsMap[buyMsg.mid].m_MaxTimsPerDay > 0 ? $"今日可购买{m_ItemsMap[buyMsg.mid].m_MaxTimsPerDay - m_ItemsMap[buyMsg.mid].m_AlreadyBuyTimes}次" : string.Empty;
 		}
 		else
 		{

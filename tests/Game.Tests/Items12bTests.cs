@@ -94,5 +94,28 @@ namespace Game.Tests
             MainScreenSession.Click(ui + "guessCenterContainer/guessStart/guessStartItem1");
             MainScreenSession.Until(() => MainRole.Instance.money == 900);
         }
+
+        [Fact]
+        public void TheMallCountsTheDaysPurchasesLeftOnlyForGoodsWithADailyLimit()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_shangcheng");
+            MainScreenSession.Frames(30);
+            GoodsItem[] goods = Launcher.Commands.Find("UIRoot/MallUI").GetComponentsInChildren<GoodsItem>(true);
+            Assert.Equal("今日可购买10次", Array.Find(goods, g => g.m_StoreId == 1).m_LabelTimes.text);
+            Assert.Equal(string.Empty, Array.Find(goods, g => g.m_StoreId == 2).m_LabelTimes.text);
+        }
+
+        [Fact]
+        public void OnTheSeventhDayTheRechargeBackShowsTheSixDaysRecharged()
+        {
+            RechargeBackPanel panel = (RechargeBackPanel)MainPanelMgr.Instance.ShowDialog("RechargeBackPanel");
+            MainScreenSession.Frames(30);
+            // Day 7 is the day the six days' recharges are taken back: every day's slot shows its amount, as the panel shows them then.
+            foreach (RechargeBackItem day in panel.m_Items)
+            {
+                day.Init(7, null, null);
+                Assert.Equal("0", day.m_SavedLabel.text);
+            }
+        }
     }
 }
