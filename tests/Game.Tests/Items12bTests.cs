@@ -7,8 +7,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Items, shops and recharge (second part): the month cards' page of the activity screen and the jewel guess, with a
-    /// new role logged in from the Launcher against the game server's stand-in.
+    /// Items, shops and recharge (second part): the month cards' page of the activity screen, the jewel guess, the mall's
+    /// daily counts and the recharge-back's days, with a new role logged in from the Launcher against the game server's stand-in.
     /// </summary>
     [Collection("Engine")]
     public class Items12bTests : IDisposable
