@@ -72,6 +72,10 @@ namespace Game.Tests
             Assert.EndsWith("山贼", MainScreenSession.Label(ui + "joinerSelectContainer/nameLabel"));
             Assert.Equal("20", MainScreenSession.Label(ui + "guessCenterContainer/guessStart/yuanbaoBg1/Label1"));
             int gems = BagMgr.Instance.GetItemCountByItemID(1401);
+            // The awards: the gems of the quality above the opponent's.
+            MainScreenSession.Click(ui + "guessCenterContainer/guessGift");
+            Assert.Equal(1401, Launcher.Commands.Find("UIRoot/JewelGuessAwardsUI").GetComponentInChildren<JewelItem>().Info.ItemID);
+            MainScreenSession.Click("UIRoot/JewelGuessAwardsUI/smallBackground/returnbtn");
 
             // The sure win takes the opponent's yuanbao, gives the gem, and the next opponent comes once the guess has played out.
             MainScreenSession.Click(ui + "guessCenterContainer/guessStart/guessStartItem3");
