@@ -71,6 +71,7 @@ namespace Game.Tests
             const string ui = "UIRoot/JewelGuessUI/";
             Assert.EndsWith("山贼", MainScreenSession.Label(ui + "joinerSelectContainer/nameLabel"));
             Assert.Equal("20", MainScreenSession.Label(ui + "guessCenterContainer/guessStart/yuanbaoBg1/Label1"));
+            Assert.Equal("免费1次", MainScreenSession.Label(ui + "guessCenterContainer/guessStart/freeguess"));
             int gems = BagMgr.Instance.GetItemCountByItemID(1401);
             // The awards: the gems of the quality above the opponent's.
             MainScreenSession.Click(ui + "guessCenterContainer/guessGift");
