@@ -68,11 +68,11 @@ namespace GameServer
             return (DateTime.Today - a.welfareStart).Days;
         }
 
-        /// <summary>cReqSevenDayInfo (142,58); sSevenDayResult (142,61): the gifts taken (daily, recharge, bought), today, no day's recharge.</summary>
+        /// <summary>cReqSevenDayInfo (142,58); sSevenDayResult (142,61): the gifts taken (daily, recharge) and the bargains bought, today, no day's recharge.</summary>
         [Msg(142, 58)]
         private void OnWelfareInfo(Session s, Reader r)
         {
-            Send(s, 142, 61, new Writer().U8(s.actor.welfareGifts).U8(0).U8(0).I32(WelfareToday(s.actor)).U8(0));
+            Send(s, 142, 61, new Writer().U8(s.actor.welfareGifts).U8(0).U8(s.actor.welfareBuys).I32(WelfareToday(s.actor)).U8(0));
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace GameServer
         public string body;
     }
 
-    public class Guild
+    public partial class Guild
     {
         public int id;
         public string name;
@@ -419,7 +419,7 @@ namespace GameServer
 
         /// <summary>
         /// cGetGuildInfo (10,10); sGuildInfo (10,4): this role's guild (id, rank, level, camp, boom, gold,
-        /// members, creation, joining terms, food, the role's post: 2 leader, 0 member, its contribution,
+        /// members, creation, joining terms, food, the role's post: 2 leader, 1 vice leader, 0 member, its contribution,
         /// donations, name, leader, notice, no guild skills, no allies); nothing when the role has none.
         /// </summary>
         [Msg(10, 10)]
@@ -427,18 +427,18 @@ namespace GameServer
         {
             Guild g = s.actor != null ? mGuilds.Find(x => x.id == s.actor.guildid) : null;
             if (g == null) return;
-            Writer w = new Writer().I32(g.id).U32((uint)(mGuilds.IndexOf(g) + 1)).U8(g.level).U8(1).U32(0).U32(0).U16(g.members.Count).U32(g.createtime);
-            w.U32(0).U32(1).U8(0).U32(0).U8(g.leader == s.actor.name ? 2 : 0).U32(0).U8(0).Str(g.name).Str(g.leader).Str(g.notice).U8(0).U8(0);
+            Writer w = new Writer().I32(g.id).U32((uint)(mGuilds.IndexOf(g) + 1)).U8(g.level).U8(1).U32(g.boom).U32(0).U16(g.members.Count).U32(g.createtime);
+            w.U32(g.joinpower).U32(g.joinlevel).U8(g.needcheck).U32(0).U8(PosOf(g, s.actor)).U32(s.actor.guildGx).U8(s.actor.offeredOn == DateTime.Today ? 1 : 0).Str(g.name).Str(g.leader).Str(g.notice).U8(0).U8(0);
             Send(s, 10, 4, w);
         }
 
-        /// <summary>cModifyNotice (10,12): the notice, the leader's only; sModifyNotice (10,6): the guild's notice now.</summary>
+        /// <summary>cModifyNotice (10,12): the notice, the officers' only; sModifyNotice (10,6): the guild's notice now.</summary>
         [Msg(10, 12)]
         private void OnGuildNotice(Session s, Reader r)
         {
             string notice = r.Str();
             Guild g = s.actor != null ? mGuilds.Find(x => x.id == s.actor.guildid) : null;
-            if (g == null || g.leader != s.actor.name) return;
+            if (g == null || PosOf(g, s.actor) == 0) return;
             g.notice = notice;
             Send(s, 10, 6, new Writer().Str(g.notice));
         }

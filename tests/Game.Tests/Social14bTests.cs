@@ -1,0 +1,238 @@
+extern alias server;
+using System;
+using System.IO;
+using System.Threading;
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The guild's inner pages, the seven days' welfare's other tabs and the activities' pages, started as the
+    /// Launcher starts the game, against the game server's stand-in.
+    /// </summary>
+    [Collection("Engine")]
+    public class Social14bTests : IDisposable
+    {
+        private readonly server::GameServer.Server mServer = new server::GameServer.Server(0);
+        private readonly string mData = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+
+        public Social14bTests()
+        {
+            mServer.Start();
+            Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), mData);
+            Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+        }
+
+        public void Dispose()
+        {
+            // The guild the roles here joined stays in GuildDataMgr (nothing of the game clears it): the next tests' roles have none.
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_GUILD_INFO, new EventParameter((MsgData)null));
+            CoreEntry.netMgr.disconnect();
+            EngineLoop.Quit();
+            mServer.Stop();
+            Directory.Delete(mData, true);
+        }
+
+        private static void Until(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(5);
+            while (!done() && DateTime.Now < end)
+            {
+                Launcher.Program.RunFrames(1);
+                Thread.Sleep(5);
+            }
+            Assert.True(done());
+        }
+
+        private static void Frames(int n)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                Launcher.Program.RunFrames(1);
+                Thread.Sleep(5);
+            }
+        }
+
+        /// <summary>Logs in as the account and enters the main city with its role, made under that name the first time.</summary>
+        private void Enter(string name)
+        {
+            GameObject loginPanel = Launcher.Commands.Find("UIRoot/LoginPanel");
+            if (loginPanel != null)
+            {
+                UnityEngine.Object.Destroy(loginPanel);
+                Frames(1);
+            }
+            bool askedForRole = false;
+            EventMgr.EventFunction onCreate = (ge, p) => askedForRole = true;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_CREATEACTOR, onCreate);
+            MainRole.Instance.name = string.Empty;
+            GameObject mainScreen = Launcher.Commands.Find("UIRoot/PanelMainUI");
+            NetLogicLogin.Instance.host = "127.0.0.1";
+            NetLogicLogin.Instance.port = mServer.Port;
+            NetLogicLogin.Instance.username = name;
+            NetLogicLogin.Instance.password = NetCommon.GetMd5Hash("secret");
+            NetLogicLogin.Instance.connectLogin();
+            Until(() => askedForRole || MainRole.Instance.name == name);
+            if (MainRole.Instance.name != name)
+            {
+                NetLogicActor.Instance.sendCreateActor(1, name, 1);
+            }
+            Until(() => MainRole.Instance.name == name && MainRole.Instance.mapid == 1);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_CREATEACTOR, onCreate);
+            Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI") != null && Launcher.Commands.Find("UIRoot/PanelMainUI") != mainScreen);
+            Frames(5);
+        }
+
+        private static string Label(string path)
+        {
+            GameObject go = Launcher.Commands.Find(path);
+            Assert.NotNull(go);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static bool Shows(string path, string text)
+        {
+            GameObject go = Launcher.Commands.Find(path);
+            return go != null && go.GetComponent<UILabel>().text == text;
+        }
+
+        private static void Click(string path)
+        {
+            Assert.StartsWith("ok", Launcher.Commands.Click(path));
+        }
+
+        private static void Type(string path, string text)
+        {
+            Assert.StartsWith("ok", Launcher.Commands.TypeText(path + " " + text));
+        }
+
+        [Fact]
+        public void AnApplicantIsTakenInNamedViceLeaderAndMakesTheDaysOfferingButMayNotPutOutTheLeader()
+        {
+            Enter("袁绍");
+            int leader = MainRole.Instance.actorid;
+            const string create = "UIRoot/CreateGuildPanel/ScaleContainer";
+            MainPanelMgr.Instance.ShowDialog("CreateGuildPanel");
+            Frames(10);
+            Click(create + "/CreateBtn");
+            Type(create + "/Create/Name", "河北");
+            Click(create + "/Create/OKBtn");
+            Until(() => Shows("UIRoot/GuildPanel/Info/Name", "河北"));
+            // The leader's settings page: applications wait for an officer's answer.
+            Click("UIRoot/GuildPanel/Buttons/SettingBtn");
+            Until(() => Shows("UIRoot/GuildMgrSetPanel/ScaleContainer/Name", "河北"));
+            Frames(5);
+            Assert.Equal("1", Launcher.Commands.Find("UIRoot/GuildMgrSetPanel/ScaleContainer/Level").GetComponent<UIInput>().value);
+            Click("UIRoot/GuildMgrSetPanel/ScaleContainer/SaveBtn");
+            Until(() => Shows("UIRoot/Tips/Content", "设置成功"));
+
+            Enter("颜良");
+            MainPanelMgr.Instance.ShowDialog("CreateGuildPanel");
+            const string row = create + "/List/Grid/CreateGuildItem0";
+            Until(() => Shows(row + "/Name", "河北"));
+            Click(row + "/CreateGuildItem0");
+            Until(() => GuildDataMgr.Instance.InAppliyList(GuildDataMgr.Instance.GuildList.items[0].guildid));
+            int applicant = MainRole.Instance.actorid;
+
+            // The leader finds the application on its page and takes the applicant in.
+            Enter("袁绍");
+            MainPanelMgr.Instance.ShowPanel("GuildPanel");
+            Until(() => GuildDataMgr.Instance.GuildInfo != null && GuildDataMgr.Instance.GuildInfo.mypos == 2);
+            Click("UIRoot/GuildPanel/Buttons/ApplyBtn");
+            const string applies = "UIRoot/GuildMgrZhaomuPanel/ScaleContainer";
+            Until(() => Shows(applies + "/List/Grid/GuildApplyItem0/Name", "颜良"));
+            Assert.Equal("1", Label(applies + "/Number"));
+            Click(applies + "/List/Grid/GuildApplyItem0/GuildApplyItem0");
+            Until(() => Label(applies + "/Number") == "0");
+            Until(() => Label("UIRoot/GuildPanel/Info/Number") == "成员:2/20");
+
+            // The members' page: this role first, then the new member, whom the leader names vice leader.
+            Click("UIRoot/GuildPanel/Buttons/MemberBtn");
+            const string members = "UIRoot/GuildMemberInfoPanel/ScaleContainer";
+            Until(() => Shows(members + "/List/Grid/GuildInfoItem1/Name", "颜良  [00deff]成员"));
+            Assert.Equal("袁绍  [00deff]团长", Label(members + "/List/Grid/GuildInfoItem0/Name"));
+            Click(members + "/List/Grid/GuildInfoItem1/Icon");
+            Assert.Equal("提升副团长", Label(members + "/Operate/Menu/5/label"));
+            Click(members + "/Operate/Menu/5");
+            Until(() => Shows(members + "/List/Grid/GuildInfoItem1/Name", "颜良  [00deff]副团长"));
+
+            // The vice leader makes the day's offering once, and may not put the leader out.
+            Enter("颜良");
+            Assert.NotEqual(0, MainRole.Instance.guildid);
+            MainPanelMgr.Instance.ShowPanel("GuildPanel");
+            Until(() => GuildDataMgr.Instance.GuildInfo != null && GuildDataMgr.Instance.GuildInfo.mypos == 1);
+            Click("UIRoot/GuildPanel/Places/spriteGuidGongFeng");
+            const string offer = "UIRoot/GuildGongFengPanel/Offer/0";
+            Until(() => Shows(offer + "/JunGong", "军团军贡+10"));
+            Assert.Equal("500", Label(offer + "/Cost"));
+            Click(offer + "/0");
+            Until(() => Shows(offer + "/0/Label", "已供奉"));
+            Assert.Equal("获得军团贡献:10 个人贡献:10 军团币:10", Label("UIRoot/Tips/Content"));
+            Assert.Equal("颜良 提供了10军团贡献", Label("UIRoot/GuildGongFengPanel/Record/Label"));
+            Until(() => MainRole.Instance.money == 500 && MainRole.Instance.juntuanbi == 10);
+
+            NetLogicGame.Instance.sendGuildDeleteMember(leader);
+            Until(() => Shows("UIRoot/Tips/Content", "每个军团每天只有三次踢出成员机会"));
+            NetLogicGame.Instance.sendGetGuildMember();
+            Frames(10);
+            Assert.Equal(2, GuildDataMgr.Instance.MemberInfo.memberinfo.Count);
+            Assert.Equal(applicant, GuildDataMgr.Instance.MemberInfo.memberinfo.Find(m => m.pos == 1).actorid);
+        }
+
+        [Fact]
+        public void TheWelfaresAchievementTabTakesADoneAwardOnceAndTheDaysBargainIsBought()
+        {
+            Enter("审配");
+            var awards = new System.Collections.Generic.List<MsgData_sGetAchieveAward>();
+            EventMgr.EventFunction onAward = (ge, p) => awards.Add((MsgData_sGetAchieveAward)p.msgParameter);
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_ACHIEVE_GETAWARD, onAward);
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_qitianfuli");
+            const string panel = "UIRoot/SevenDaysAwardPanel";
+            Until(() => Shows(panel + "/TodayWelfare/DayBtn/Label", "领取"));
+
+            // The day's second group: reaching level 1 is done, level 10 not yet.
+            Click(panel + "/Kinds/2");
+            const string rows = panel + "/EquipStrong/Scroll/Grid/";
+            Until(() => Shows(rows + "AwardFubenItem0/ActionBtn/Label", "领取"));
+            Assert.Null(Launcher.Commands.Find(panel + "/TodayWelfare"));
+            Assert.Equal("[aeccff]主公等级达到1级([00cd12]1/1[-])", Label(rows + "AwardFubenItem0/Name"));
+            Assert.Equal("[aeccff]主公等级达到10级([00cd12]1/10[-])", Label(rows + "AwardFubenItem1/Name"));
+            Assert.Equal("前往", Label(rows + "AwardFubenItem1/ActionBtn/Label"));
+            Frames(2);
+            Click(rows + "AwardFubenItem0/ActionBtn");
+            Until(() => awards.Count == 1);
+            Assert.Equal(0, awards[0].result);
+            Until(() => Launcher.Commands.Find(rows + "AwardFubenItem0/Got") != null);
+            Assert.Null(Launcher.Commands.Find(rows + "AwardFubenItem0/ActionBtn"));
+            Until(() => MainRole.Instance.yuanbao == 60);
+
+            // The server refuses the award of an achievement not done, and one taken.
+            NetLogicGame.Instance.sendGetAchieveAward(202, 1);
+            NetLogicGame.Instance.sendGetAchieveAward(201, 1);
+            Until(() => awards.Count == 3);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_ACHIEVE_GETAWARD, onAward);
+            Assert.Equal(1, awards[1].result);
+            Assert.Equal(1, awards[2].result);
+            Assert.False(AchieveMgr.Instance.GetAward(202));
+
+            // The first group's stage is not passed yet.
+            Click(panel + "/Kinds/1");
+            Until(() => Shows(panel + "/MainFuben/Scroll/Grid/AwardFubenItem0/ActionBtn/Label", "前往"));
+
+            // The day's bargain: two gems for 50 yuanbao instead of 100, bought once.
+            Click(panel + "/Kinds/3");
+            Until(() => Shows(panel + "/Richarge/NewPrice", "50"));
+            Assert.Equal("100", Label(panel + "/Richarge/OldPrice"));
+            Assert.Equal("VIP0可购", Label(panel + "/Richarge/Status"));
+            Assert.Equal("2", Label(panel + "/Richarge/Grid/metrailItem/Number"));
+            Click(panel + "/Richarge/BuyBtn");
+            Until(() => Launcher.Commands.Find(panel + "/Richarge/Bought") != null);
+            Assert.Null(Launcher.Commands.Find(panel + "/Richarge/BuyBtn"));
+            Assert.Equal("已购买", Label(panel + "/Richarge/Status"));
+            Until(() => MainRole.Instance.yuanbao == 10);
+            Assert.True(SevenDaysAwardMgr.Instance.GetBuy(0));
+        }
+    }
+}
