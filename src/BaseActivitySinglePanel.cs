@@ -16,9 +16,8 @@ public class BaseActivitySinglePanel : MonoBehaviour
     public OperationalActivityToggle m_curToggle;        //所属活动的toggle，用来拿活动时间。
     public bool IsShow = false;
     /// <summary>
-    /// A reused row comes back still hidden, because only CleanUpActiveItem changes its render
-    /// state, so the caller must show it again. Only a new row is parented to objGrid, and a pooled
-    /// row keeps its first parent.
+    /// A reused row is shown again (CleanUpActiveItem hid it). Only a new row is parented to
+    /// objGrid, and a pooled row keeps its first parent.
     /// </summary>
     public GameObject GetItemObj(GameObject objGrid, GameObject itemPrefab)
     {
@@ -26,6 +25,7 @@ public class BaseActivitySinglePanel : MonoBehaviour
         if (DisableItemGroup.Count > 0)
         {
             target = DisableItemGroup.Dequeue();
+            CommonTools.SetRenderActive(target.transform, true);
         }
         else
         {

@@ -234,5 +234,40 @@ namespace Game.Tests
             Until(() => MainRole.Instance.yuanbao == 10);
             Assert.True(SevenDaysAwardMgr.Instance.GetBuy(0));
         }
+
+        [Fact]
+        public void TheLoginActivitysPageShowsItsGiftsFromTheServerAndTakesTheReachedOneOnce()
+        {
+            Enter("田丰");
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_huodong");
+            const string panel = "UIRoot/OperationalActivityPanel";
+            Until(() => Launcher.Commands.Find(panel + "/Left/Scroll/Grid/m_LoginAwardPanel") != null);
+            Frames(5);
+            Click(panel + "/Left/Scroll/Grid/m_LoginAwardPanel");
+            const string rows = panel + "/LoginAwardPanel/Scroll/Grid/";
+            Until(() => Shows(rows + "LoginAwardItem[1]/Day", "累计登录2天"));
+            Assert.Equal("累计登录1天", Label(rows + "LoginAwardItem/Day"));
+            // One day logged in: the second day's gift is not reached.
+            Assert.NotNull(Launcher.Commands.Find(rows + "LoginAwardItem[1]/NoFinish"));
+            Assert.Null(Launcher.Commands.Find(rows + "LoginAwardItem[1]/TakeBtn"));
+
+            Frames(2);
+            Click(rows + "LoginAwardItem/TakeBtn");
+            Until(() => Launcher.Commands.Find(rows + "LoginAwardItem/GetAward") != null);
+            Assert.Null(Launcher.Commands.Find(rows + "LoginAwardItem/TakeBtn"));
+            Assert.Equal("获得物品", Label("UIRoot/GetItemTips/SmallBG/Text"));
+            Assert.True(OperationalActivityMgr.Instance.GetTongYongLoginGetAward(1));
+
+            // The server gives neither a gift not reached nor one taken.
+            int answers = 0;
+            EventMgr.EventFunction onState = (ge, p) => answers++;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_RETTONGYONGLOGIN, onState);
+            NetLogicGame.Instance.SendReqGetTongYongLoginReward(2);
+            NetLogicGame.Instance.SendReqGetTongYongLoginReward(1);
+            Until(() => answers == 2);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_RETTONGYONGLOGIN, onState);
+            Assert.False(OperationalActivityMgr.Instance.GetTongYongLoginGetAward(2));
+            Until(() => Launcher.Commands.Find(rows + "LoginAwardItem[1]/NoFinish") != null);
+        }
     }
 }
