@@ -1,5 +1,5 @@
 // Stand-in for the game server: the guild's inner pages (members and their posts, applications, settings, leaving,
-// disbanding, the daily offering and the guild's record), answered from the guilds' state kept here.
+// disbanding, the daily offering, the guild's record and the guild skills), answered from the guilds' state kept here.
 using System;
 using System.Collections.Generic;
 
@@ -28,6 +28,8 @@ namespace GameServer
         public uint guildTodayGx;
         public DateTime offeredOn;
         public int juntuanbi;
+        /// <summary>The guild skills this role learned: skill, level.</summary>
+        public Dictionary<int, int> guildSkills = new Dictionary<int, int>();
     }
 
     public partial class Server
@@ -36,6 +38,9 @@ namespace GameServer
         private const int MaxVices = 3, KicksADay = 3;
         /// <summary>The offerings (Resources/Config/Guild.txt, row 1): cost (1 in money, else yuanbao), contribution, guild coins.</summary>
         private static readonly int[,] Offerings = { { 500, 10, 10 }, { 20, 50, 30 }, { 100, 200, 100 } };
+
+        /// <summary>The guild skills (Resources/Config/juntuanskill.txt): skill, level, its cost in contribution, the guild level it needs.</summary>
+        private static readonly int[][] GuildSkills = { new[] { 1, 1, 10, 1 }, new[] { 1, 2, 20, 1 }, new[] { 2, 1, 10, 2 }, new[] { 2, 2, 20, 2 } };
 
         private Guild GuildOf(Actor a)
         {
@@ -264,7 +269,8 @@ namespace GameServer
 
         /// <summary>
         /// cReqDonate (10,19): the offering, 1..3, once a day, paid in money (1) or yuanbao. sDonate (10,28): the
-        /// contribution given to the guild and to the role, and the guild coins it gets; nothing when refused.
+        /// contribution given to the guild and to the role, and the guild coins it gets; nothing when refused. The members
+        /// online get the role's contribution (sMemberGXUpdate 10,23) and the guild's (sBoomUpdate 10,24).
         /// </summary>
         [Msg(10, 19)]
         private void OnDonate(Session s, Reader r)
@@ -286,6 +292,8 @@ namespace GameServer
             g.offerings.Add(new KeyValuePair<string, uint>(s.actor.name, gx));
             SendProps(s, type == 1 ? PropMoney : PropYuanbao, type == 1 ? s.actor.money : s.actor.yuanbao, PropJuntuanbi, s.actor.juntuanbi);
             Send(s, 10, 28, new Writer().U32(gx).U32(gx).U32((uint)coins));
+            SendToMembers(g, 10, 23, new Writer().U32((uint)s.actor.id).U32(s.actor.guildGx));
+            SendToMembers(g, 10, 24, new Writer().U32((uint)(mGuilds.IndexOf(g) + 1)).U32(g.boom));
         }
 
         /// <summary>cGuildEventList (10,54); sGetGuildEventList (10,44): the offerings (event 1: who, its contribution).</summary>
@@ -297,6 +305,37 @@ namespace GameServer
             Writer w = new Writer().U8(g.offerings.Count);
             foreach (KeyValuePair<string, uint> o in g.offerings) w.U8(1).U32(0).U32(0).U32(0).U32(o.Value).Str(o.Key).Str(string.Empty);
             Send(s, 10, 44, w);
+        }
+
+        /// <summary>cReqGuildSkillInfo (10,74); sRetGuildSkillInfo (10,70): the skills this role learned and their levels.</summary>
+        [Msg(10, 74)]
+        private void OnGuildSkillInfo(Session s, Reader r)
+        {
+            Writer w = new Writer().U8(s.actor.guildSkills.Count);
+            foreach (KeyValuePair<int, int> k in s.actor.guildSkills) w.U32((uint)k.Key).U32((uint)k.Value);
+            Send(s, 10, 70, w);
+        }
+
+        /// <summary>
+        /// cGuildSkillUpgrade (10,75): a skill. sRetGuildSkillUpgrade (10,71): result (0 learned, 1 in no guild, 2 too
+        /// little contribution, 4 the skill's last level reached, 5 the guild's level too low), the skill, its level and the role's contribution
+        /// now; the next level costs contribution.
+        /// </summary>
+        [Msg(10, 75)]
+        private void OnGuildSkillUpgrade(Session s, Reader r)
+        {
+            int id = r.I32();
+            Guild g = GuildOf(s.actor);
+            int level;
+            s.actor.guildSkills.TryGetValue(id, out level);
+            int[] next = Array.Find(GuildSkills, x => x[0] == id && x[1] == level + 1);
+            int result = g == null ? 1 : next == null ? 4 : g.level < next[3] ? 5 : s.actor.guildGx < next[2] ? 2 : 0;
+            if (result == 0)
+            {
+                s.actor.guildGx -= (uint)next[2];
+                s.actor.guildSkills[id] = ++level;
+            }
+            Send(s, 10, 71, new Writer().U8(result).U32((uint)id).U32((uint)level).U32(s.actor.guildGx));
         }
     }
 }

@@ -367,11 +367,14 @@ namespace GameServer
             Send(s, 10, 3, w);
         }
 
-        /// <summary>cGetGuildAppList (10,55); sReqGetGuildAppList (10,47): the guilds this role asked to join, none here.</summary>
+        /// <summary>cGetGuildAppList (10,55); sReqGetGuildAppList (10,47): the guilds this role asked to join.</summary>
         [Msg(10, 55)]
         private void OnGuildAppList(Session s, Reader r)
         {
-            Send(s, 10, 47, new Writer().U8(0));
+            List<Guild> asked = mGuilds.FindAll(g => s.actor != null && g.applies.Contains(s.actor.id));
+            Writer w = new Writer().U8(asked.Count);
+            foreach (Guild g in asked) w.I32(g.id);
+            Send(s, 10, 47, w);
         }
 
         /// <summary>

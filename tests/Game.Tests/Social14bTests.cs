@@ -173,6 +173,29 @@ namespace Game.Tests
             Assert.Equal("颜良 提供了10军团贡献", Label("UIRoot/GuildGongFengPanel/Record/Label"));
             Until(() => MainRole.Instance.money == 500 && MainRole.Instance.juntuanbi == 10);
 
+            // The contribution learns the first level of a guild skill; the next one costs more than is left.
+            var upgrades = new System.Collections.Generic.List<MsgData_cRetGuildSkillUpgrade>();
+            EventMgr.EventFunction onUpgrade = (ge, p) => upgrades.Add((MsgData_cRetGuildSkillUpgrade)p.msgParameter);
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_GUILD_SKILL_UPGRADE, onUpgrade);
+            Click("UIRoot/GuildGongFengPanel/ReturnBtn");
+            Until(() => Launcher.Commands.Find("UIRoot/GuildPanel/Places/spriteGuidSkill") != null);
+            Click("UIRoot/GuildPanel/Places/spriteGuidSkill");
+            const string skills = "UIRoot/GuildSkillPanel";
+            Until(() => Shows(skills + "/Money", "10"));
+            Assert.Equal("Lv. 0/2", Label(skills + "/Grid/1/Level"));
+            Assert.Equal("军团2级开启", Label(skills + "/Grid/2/Level"));
+            Click(skills + "/Grid/1");
+            Assert.Equal("10", Label(skills + "/Attr/Cost"));
+            Click(skills + "/Attr/UpgradeBtn");
+            Until(() => Shows(skills + "/Grid/1/Level", "Lv. 1/2"));
+            Assert.Equal("0", Label(skills + "/Money"));
+            Assert.Equal("[7EF02C]生命[7EF02C]+100", Label(skills + "/Grid/1/Desc"));
+            Click(skills + "/Attr/UpgradeBtn");
+            Until(() => upgrades.Count == 2);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_GUILD_SKILL_UPGRADE, onUpgrade);
+            Assert.Equal(2, upgrades[1].result);
+            Assert.Equal("Lv. 1/2", Label(skills + "/Grid/1/Level"));
+
             NetLogicGame.Instance.sendGuildDeleteMember(leader);
             Until(() => Shows("UIRoot/Tips/Content", "每个军团每天只有三次踢出成员机会"));
             NetLogicGame.Instance.sendGetGuildMember();
