@@ -35,7 +35,7 @@ namespace GameServer
     public partial class Server
     {
         private const int PropJuntuanbi = 12, PropGuildId = 16;
-        private const int MaxVices = 3, KicksADay = 3;
+        private const int MaxVices = 3, KicksADay = 3, MaxMembers = 20;
         /// <summary>The offerings (Resources/Config/Guild.txt, row 1): cost (1 in money, else yuanbao), contribution, guild coins.</summary>
         private static readonly int[,] Offerings = { { 500, 10, 10 }, { 20, 50, 30 }, { 100, 200, 100 } };
 
@@ -120,7 +120,7 @@ namespace GameServer
             if (g == null || s.actor.guildid != 0) result = 7;
             else if (kind != 1) g.applies.Remove(s.actor.id);
             else if (s.actor.level < g.joinlevel) result = 2;
-            else if (g.members.Count >= 20) result = 5;
+            else if (g.members.Count >= MaxMembers) result = 5;
             else if (g.needcheck == 2) result = 4;
             else if (!g.applies.Contains(s.actor.id)) g.applies.Add(s.actor.id);
             Send(s, 10, 12, new Writer().U8(result).I32(id).U8(kind));
@@ -145,7 +145,7 @@ namespace GameServer
             Guild g = GuildOf(s.actor);
             Actor a = FindActor(id, null);
             if (g == null || a == null || PosOf(g, s.actor) == 0 || !g.applies.Contains(id)) return;
-            if (take == 1 && a.guildid == 0 && g.members.Count < 20)
+            if (take == 1 && a.guildid == 0 && g.members.Count < MaxMembers)
             {
                 Join(g, a);
                 Send(s, 10, 14, new Writer().U8(1).I32(id));
