@@ -386,11 +386,12 @@ namespace GameServer
         {
             r.U8();
             string name = r.Str().Trim();
+            int check = r.U8();
             bool ok = s.actor != null && s.actor.guildid == 0 && name.Length > 0 && !mGuilds.Exists(g => g.name == name);
             Guild guild = null;
             if (ok)
             {
-                guild = new Guild { id = mNextGuildId++, name = name, leader = s.actor.name, createtime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+                guild = new Guild { id = mNextGuildId++, name = name, leader = s.actor.name, createtime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), needcheck = check == 2 ? 2 : 1 };
                 guild.members.Add(s.actor.id);
                 mGuilds.Add(guild);
                 s.actor.guildid = guild.id;

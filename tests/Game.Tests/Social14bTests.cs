@@ -120,13 +120,16 @@ namespace Game.Tests
             Type(create + "/Create/Name", "河北");
             Click(create + "/Create/OKBtn");
             Until(() => Shows("UIRoot/GuildPanel/Info/Name", "河北"));
-            // The leader's settings page: applications wait for an officer's answer.
+            // The guild was made open to all; the leader's settings page makes applications wait for an officer's answer.
             Click("UIRoot/GuildPanel/Buttons/SettingBtn");
             Until(() => Shows("UIRoot/GuildMgrSetPanel/ScaleContainer/Name", "河北"));
             Frames(5);
             Assert.Equal("1", Launcher.Commands.Find("UIRoot/GuildMgrSetPanel/ScaleContainer/Level").GetComponent<UIInput>().value);
+            Assert.False(Launcher.Commands.Find("UIRoot/GuildMgrSetPanel/ScaleContainer/Check").GetComponent<UIToggle>().value);
+            Click("UIRoot/GuildMgrSetPanel/ScaleContainer/Check");
             Click("UIRoot/GuildMgrSetPanel/ScaleContainer/SaveBtn");
             Until(() => Shows("UIRoot/Tips/Content", "设置成功"));
+            Assert.Equal(1, GuildDataMgr.Instance.GuildInfo.needcheck);
 
             Enter("颜良");
             MainPanelMgr.Instance.ShowDialog("CreateGuildPanel");
