@@ -1,4 +1,4 @@
-// Stand-in for the game server: refining and breaking through the war books, and the equipment star-up.
+// Stand-in for the game server: refining and breaking through the war books, and the equipment star-up and promote.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -26,6 +26,12 @@ namespace GameServer
 
         /// <summary>Each next star of a piece of equipment: gold, item id and count (the client's EquipStrong table names the same for each piece).</summary>
         private static readonly int[][] EquipStars = { new[] { 100, 302, 2 }, new[] { 200, 302, 4 } };
+
+        /// <summary>Each piece that promotes: the next piece, the material and its count (the client's EquipJinjie table names the same).</summary>
+        private static readonly Dictionary<int, int[]> EquipPromotes = new Dictionary<int, int[]>
+        {
+            { 501, new[] { 505, 302, 3 } }, { 502, new[] { 506, 302, 3 } }, { 503, new[] { 507, 302, 3 } }, { 504, new[] { 508, 302, 3 } },
+        };
 
         /// <summary>The books that a refine or break-through uses up: the role's own, unworn, untouched war books, each once, not the book itself.</summary>
         private List<Item> BookMaterials(Session s, Item book, Reader r)
@@ -121,6 +127,36 @@ namespace GameServer
                 SendProps(s, PropMoney, s.actor.money);
             }
             Send(s, 34, 26, new Writer().U8(ok ? 0 : 1).U8(petuid).U8(index).U64(piece != null ? piece.guid : 0).U8(old).U8(piece != null ? piece.strong : 0));
+        }
+
+        /// <summary>
+        /// cPetEquipJinjie (34,29) petuid, equipindex, guid: the piece that the card wears there gives way to its next piece,
+        /// which keeps its level and star, for the material. sPetEquipJinjie (34,32) result, petuid, equipindex, old and new
+        /// guid; refused (1) for a piece not worn there, one with no next piece, or on a shortfall.
+        /// </summary>
+        [Msg(34, 29)]
+        private void OnEquipPromote(Session s, Reader r)
+        {
+            int petuid = r.U8(), index = r.U8();
+            ulong guid = U64(r);
+            Item piece = FindItem(s, guid);
+            int[] next = null;
+            if (piece != null && s.actor.pets.Exists(p => p.uid == petuid) && index < EquipSlots && EquipOf(s, petuid)[index] == guid)
+            {
+                EquipPromotes.TryGetValue(piece.itemid, out next);
+            }
+            Item stock = next != null ? ItemsOf(s.actor).Find(x => x.itemid == next[1]) : null;
+            Item promoted = stock != null && stock.count >= next[2]
+                ? new Item { guid = s.actor.nextItemGuid++, itemid = next[0], count = 1, level = piece.level, strong = piece.strong } : null;
+            if (promoted != null)
+            {
+                TakeItem(s, stock, next[2]);
+                ItemsOf(s.actor).Add(promoted);
+                Send(s, 8, 2, ItemInfo(new Writer(), promoted));
+                EquipOf(s, petuid)[index] = promoted.guid;
+            }
+            Send(s, 34, 32, new Writer().U8(promoted != null ? 0 : 1).U8(petuid).U8(index).U64(guid).U64(promoted != null ? promoted.guid : 0));
+            if (promoted != null) TakeItem(s, piece, 1);
         }
     }
 }

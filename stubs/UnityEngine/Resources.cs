@@ -16,7 +16,7 @@
 //   (UIButton onClick=[@LoginPanel:OnLoginBtn]), one that calls that method of the object's script that has it;
 //   @<path>:<Method>(@<argpath>) gives the method's one argument, the object at argpath (NGUI's EventDelegate.Parameter),
 //   @<path>:<Method>(@<argpath>.<member>) the value of that member of one of its components (e.g. a UIToggle's value); (x,y) Vector2, (x,y,z) Vector3, (x,y,z,w) Vector4/Quaternion; #rrggbb or #rrggbbaa Color;
-//   [v1,v2,...] an array or List of such values; [(t,v),...] for an AnimationCurve, its keys (time, value).
+//   [v1,v2,...] an array or List of such values (null: an empty element of an array of objects); [(t,v),...] for an AnimationCurve, its keys (time, value).
 // Set fields that Unity serializes (public, or [SerializeField]): Instantiate copies those, as Unity does.
 // Resources.Load returns the root GameObject of the view as a template: it is not in the scene (no Awake/Update);
 // Instantiate makes the live copy.
@@ -306,6 +306,7 @@ namespace UnityEngine
         static object Convert(string value, Type type, Dictionary<string, GameObject> objects, string where)
         {
             if (value.StartsWith("\"")) value = Unquote(value);
+            if (value == "null" && !type.IsValueType) return null;
             if (value.StartsWith("@") && value.IndexOf(':') > 0)
             {
                 int colon = value.IndexOf(':');
