@@ -131,7 +131,11 @@ namespace Game.Tests
             Assert.Equal("2/3", Label("UIRoot/EquipMainPanel/Sub/1/Metrial0/Number"));
             Click("UIRoot/EquipMainPanel/Sub/1/BtnJinjie");
             Assert.Contains("材料不足", Launcher.Commands.Screen());
+            // Past the page's own check, the server refuses the shortfall too.
+            NetLogicGame.Instance.sendPetEquipJinjie((byte)card.ServerID, 1, helmet);
+            Until(() => Launcher.Commands.Screen().Contains("进阶失败"));
             Assert.Equal(helmet, card.EquipArray[1]);
+            Assert.Equal(2, BagMgr.Instance.GetItemCountByItemID(302));
         }
     }
 }
