@@ -286,6 +286,12 @@ public class PlayGroundMgr : OnlineGameMgr
 
     private void GE_MSG_OTHERACTOR_APPEAR(GameEvent ge, EventParameter paramter)
     {
+        MsgData_sOtherActorAppear data = paramter.msgParameter as MsgData_sOtherActorAppear;
+        ProcessWhenOtherActorAppears(data);
+        if (isLoadingOver)
+        {
+            CoreEntry.Helper.StartCoroutine(LoadOneOtherPlayer(data));
+        }
     }
 
     /// <summary>
@@ -437,6 +443,13 @@ public class PlayGroundMgr : OnlineGameMgr
 
     private void GE_MSG_ENTITY_DISAPPEAR(GameEvent ge, EventParameter parameter)
     {
+        MsgData_sEntityDisappear msg = parameter.msgParameter as MsgData_sEntityDisappear;
+        ActorAppearList.Remove(FindActorAppear(msg.handle));
+        IActorObject actorObject = CoreEntry.gGameMgr.GetActorObjectByHandle(msg.handle);
+        if (actorObject != null)
+        {
+            actorObject.actorBase.SetToRecycle();
+        }
     }
 
     public void GE_PLAYER_MOVE_BEGIN(GameEvent ge, EventParameter paramter)

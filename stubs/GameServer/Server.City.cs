@@ -1,0 +1,49 @@
+// Stand-in for the game server: the main city's part, which tells each role in the city of the other roles there.
+using System.Collections.Generic;
+using System.Threading;
+
+namespace GameServer
+{
+    public partial class Server
+    {
+        /// <summary>The sessions whose roles stand in the main city (every role that entered the game).</summary>
+        private readonly List<Session> mCity = new List<Session>();
+        private Timer mCityWatch;
+
+        /// <summary>
+        /// A role enters the city: sOtherActorAppear (0,4) (handle and entity id the role's id, x, y)
+        /// tells it of each role there and each of those of it.
+        /// </summary>
+        [AfterLogin]
+        private void EnterCity(Session s)
+        {
+            LeaveCity();
+            mCity.RemoveAll(x => x.actor == s.actor);
+            foreach (Session o in mCity)
+            {
+                Send(s, 0, 4, Appear(o.actor));
+                Send(o, 0, 4, Appear(s.actor));
+            }
+            mCity.Add(s);
+            if (mCityWatch == null) mCityWatch = new Timer(_ => { lock (mLock) try { LeaveCity(); } catch (System.Exception) { } }, null, 500, 500);
+        }
+
+        private static Writer Appear(Actor a)
+        {
+            return new Writer().U64((ulong)a.id).U32((uint)a.id).F32(0).F32(0);
+        }
+
+        /// <summary>
+        /// A role whose connection closed leaves the city: the others get sEntityDisappear (0,5), its
+        /// handle and id. A watch looks for them twice a second.
+        /// </summary>
+        private void LeaveCity()
+        {
+            foreach (Session gone in mCity.FindAll(x => !x.socket.Connected))
+            {
+                mCity.Remove(gone);
+                foreach (Session o in mCity) Send(o, 0, 5, new Writer().U64((ulong)gone.actor.id).U32((uint)gone.actor.id));
+            }
+        }
+    }
+}
