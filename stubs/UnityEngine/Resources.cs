@@ -15,7 +15,8 @@
 //   type on it; @<path>:<Method> = for a field whose type is made from (MonoBehaviour, string), such as NGUI's EventDelegate
 //   (UIButton onClick=[@LoginPanel:OnLoginBtn]), one that calls that method of the object's script that has it;
 //   @<path>:<Method>(@<argpath>) gives the method's one argument, the object at argpath (NGUI's EventDelegate.Parameter),
-//   @<path>:<Method>(@<argpath>.<member>) the value of that member of one of its components (e.g. a UIToggle's value); (x,y) Vector2, (x,y,z) Vector3, (x,y,z,w) Vector4/Quaternion; #rrggbb or #rrggbbaa Color;
+//   @<path>:<Method>(@<argpath>.<member>) the value of that member of one of its components (e.g. a UIToggle's value);
+//   @<path>:<Method>(<literal>) a plain argument, a number or "quoted text" (e.g. onBtnDownTeam(0)); (x,y) Vector2, (x,y,z) Vector3, (x,y,z,w) Vector4/Quaternion; #rrggbb or #rrggbbaa Color;
 //   [v1,v2,...] an array or List of such values; [(t,v),...] for an AnimationCurve, its keys (time, value).
 // Set fields that Unity serializes (public, or [SerializeField]): Instantiate copies those, as Unity does.
 // Resources.Load returns the root GameObject of the view as a template: it is not in the scene (no Awake/Update);
@@ -324,12 +325,13 @@ namespace UnityEngine
                 {
                     object p = Activator.CreateInstance(ps.GetType().GetElementType());
                     int dot = arg.LastIndexOf('.');
-                    if (dot > arg.LastIndexOf('/'))
+                    if (!arg.StartsWith("@")) p.GetType().GetField("text")?.SetValue(p, Unquote(arg));
+                    else if (dot > arg.LastIndexOf('/'))
                     {
                         p.GetType().GetField("field")?.SetValue(p, arg.Substring(dot + 1));
                         arg = arg.Substring(0, dot);
                     }
-                    p.GetType().GetField("obj")?.SetValue(p, Convert(arg, typeof(GameObject), objects, where));
+                    if (arg.StartsWith("@")) p.GetType().GetField("obj")?.SetValue(p, Convert(arg, typeof(GameObject), objects, where));
                     ps.SetValue(p, 0);
                 }
                 return del;

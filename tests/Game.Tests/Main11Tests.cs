@@ -58,5 +58,18 @@ namespace Game.Tests
             other.Close();
             MainScreenSession.Until(() => Launcher.Commands.Find(Plate) == null);
         }
+
+        /// <summary>
+        /// A slot's take-off button on the team screen calls onBtnDownTeam with the slot's index, written
+        /// in the view; the team's last card stays, with the screen's tip.
+        /// </summary>
+        [Fact]
+        public void TheTeamScreensTakeOffButtonKeepsTheLastCard()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_wujiang");
+            MainScreenSession.Click("UIRoot/PanelCardTeam/Center/Drag1/BtnDown");
+            Assert.Equal("必须留一个武将!", MainScreenSession.Label("UIRoot/Tips/Content"));
+            Assert.NotNull(CardMgr.Instance.TeamDict[1][0]);
+        }
     }
 }
