@@ -1401,7 +1401,7 @@ public class PanelCardTeam : PanelBase
 
 	public void onBtnJinNang()
 	{
-
+		MainPanelMgr.Instance.ShowPanel("PanelJinNangUp", true);
 	}
 
 	/// <summary>

@@ -71,5 +71,21 @@ namespace Game.Tests
             Assert.Equal("必须留一个武将!", MainScreenSession.Label("UIRoot/Tips/Content"));
             Assert.NotNull(CardMgr.Instance.TeamDict[1][0]);
         }
+
+        /// <summary>
+        /// The team screen's kits button opens the kits screen (JingNangUpgrade's PanelJinNangUp) on its kits'
+        /// page; its tab turns to the dragon balls' page.
+        /// </summary>
+        [Fact]
+        public void TheTeamScreensKitsButtonOpensTheKitsScreen()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_wujiang");
+            MainScreenSession.Click("UIRoot/PanelCardTeam/Left/BtnJinNang");
+            Assert.Equal("PanelJinNangUp", MainPanelMgr.Instance.CurPanelName);
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/PanelJinNangUp/Left"));
+            MainScreenSession.Click("UIRoot/PanelJinNangUp/Tabs/DragonBall");
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/PanelJinNangUp/Right"));
+            Assert.Null(Launcher.Commands.Find("UIRoot/PanelJinNangUp/Left"));
+        }
     }
 }
