@@ -11,14 +11,13 @@ namespace GameServer
         private Timer mCityWatch;
 
         /// <summary>
-        /// A role enters the city: sOtherActorAppear (0,4) (handle and entity id the role's id, x, y)
-        /// tells it of each role there and each of those of it.
+        /// A role enters the city (its earlier session, if any, leaves it): sOtherActorAppear (0,4)
+        /// (handle and entity id the role's id, x, y) tells it of each role there and each of those of it.
         /// </summary>
         [AfterLogin]
         private void EnterCity(Session s)
         {
-            LeaveCity();
-            mCity.RemoveAll(x => x.actor == s.actor);
+            foreach (Session gone in mCity.FindAll(x => x.actor == s.actor || !x.socket.Connected)) Leave(gone);
             foreach (Session o in mCity)
             {
                 Send(s, 0, 4, Appear(o.actor));
@@ -39,11 +38,13 @@ namespace GameServer
         /// </summary>
         private void LeaveCity()
         {
-            foreach (Session gone in mCity.FindAll(x => !x.socket.Connected))
-            {
-                mCity.Remove(gone);
-                foreach (Session o in mCity) Send(o, 0, 5, new Writer().U64((ulong)gone.actor.id).U32((uint)gone.actor.id));
-            }
+            foreach (Session gone in mCity.FindAll(x => !x.socket.Connected)) Leave(gone);
+        }
+
+        private void Leave(Session gone)
+        {
+            mCity.Remove(gone);
+            foreach (Session o in mCity) if (o.socket.Connected) Send(o, 0, 5, new Writer().U64((ulong)gone.actor.id).U32((uint)gone.actor.id));
         }
     }
 }
