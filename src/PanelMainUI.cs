@@ -1118,7 +1118,7 @@ public class PanelMainUI : PanelBase
     //宝物限定活动
     public void OnBaoWuOperating()
     {
-        MainPanelMgr.Instance.ShowPanel("BaowuOperatingActivityPanel",true,null);
+        MainPanelMgr.Instance.ShowPanel("BaowuOperatingActivityPanel",true,null).GetComponent<BaowuOperatingActivityPanel>().Show();
     }
 
     //杂货铺
