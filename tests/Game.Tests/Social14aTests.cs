@@ -136,5 +136,30 @@ namespace Game.Tests
             Assert.Equal(1, answers);
             Assert.Equal(20, BaowuOperatingActivityMgr.Instance.mBaoWuHDInfo.Infos[0].point);
         }
+
+        [Fact]
+        public void TheArenasConfirmShowsTheRobotsTeamFromItsTableAndItsOkSendsTheChallenge()
+        {
+            Enter("凌统");
+            MainRole.Instance.level = 10;
+            const string arena = "UIRoot/ArenaUI/比武背景/";
+            MainPanelMgr.Instance.ShowPanel("HuoDong");
+            Frames(10);
+            Click("UIRoot/HuoDong/Scroll/Grid/HuoDongItem1");
+            Until(() => Launcher.Commands.Find(arena + "Scroll View Enemy/Grid/3/Name") != null);
+            // The second of the four above the role (rank 8) is the robot 匈奴骑士: three cards of level 16, three stars.
+            Click(arena + "GameObject/a1");
+            const string tips = "UIRoot/ArenaConfirmTips/小黄背景/";
+            Until(() => Launcher.Commands.Find(tips + "Grid/ArenaTeamItem[2]") != null);
+            Assert.Equal("挑战匈奴骑士?", Label(tips + "LabelText"));
+            Assert.Equal("Lv.16", Label(tips + "Grid/ArenaTeamItem/Level"));
+            Assert.Equal("4", Launcher.Commands.Find(tips + "Grid/ArenaTeamItem/Quality").GetComponent<UISprite>().spriteName);
+            Assert.Equal(3, Launcher.Commands.Find(tips + "Grid/ArenaTeamItem[1]/Stars").GetComponent<UIStart>().CurValue);
+
+            // Its OK button challenges that robot: the server takes one of the day's five.
+            Click(tips + "b1");
+            Until(() => Label(arena + "左边背景/LabelLeftTimes") == "4/5");
+            Assert.Equal("匈奴骑士", ArenaMgr.Instance.m_RobotPlayerDesc.name);
+        }
     }
 }
