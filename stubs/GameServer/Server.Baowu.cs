@@ -21,7 +21,7 @@ namespace GameServer
         /// <summary>The day's three tasks (taskdesc, tiaojian, itempoint): log in, chat once (the daily tasks' flags), pass a stage.</summary>
         private const int BaowuTaskNeed = 1, BaowuTaskPoint = 20;
 
-        /// <summary>The activity's day today, from 1 (0 before it, 5 after its four days).</summary>
+        /// <summary>The activity's day today, from 1 on the opening day; 5 once its four days are over.</summary>
         private int BaowuToday()
         {
             return Math.Min(5, (DateTime.UtcNow - mOpened).Days + 1);
