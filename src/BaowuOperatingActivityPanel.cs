@@ -77,6 +77,7 @@ public class BaowuOperatingActivityPanel : BaseActivitySinglePanel
     {
         // These replies are handled only while the panel is active. The manager's own handlers for
         // them leave the cached state unchanged.
+        CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_GET_BAOWUHDINFO, OnGetBaowuHDInfo);
         CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_GET_BAOWUHD, OnGetBaowuHD);
         CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_GET_BAOWU_FINISHTASK, OnBaowuFinishTask);
         CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_GET_BAOWU_BUYPOINT, OnBaowuBuyPoint);
@@ -84,6 +85,7 @@ public class BaowuOperatingActivityPanel : BaseActivitySinglePanel
 
     void OnDisable()
     {
+        CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_GET_BAOWUHDINFO, OnGetBaowuHDInfo);
         CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_GET_BAOWUHD, OnGetBaowuHD);
         CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_GET_BAOWU_FINISHTASK, OnBaowuFinishTask);
         CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_GET_BAOWU_BUYPOINT, OnBaowuBuyPoint);
