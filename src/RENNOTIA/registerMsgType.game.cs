@@ -324,6 +324,7 @@ namespace RENNOTIA
             // More module 129 numbers follow.
             CoreEntry.netMgr.registerMsgType(129, 57, typeof(MsgData_sJinNangList));
             CoreEntry.netMgr.registerMsgType(129, 58, typeof(MsgData_sUpdateJinNang));
+            CoreEntry.netMgr.registerMsgType(129, 59, typeof(MsgData_sDragonBallJinjie));
             CoreEntry.netMgr.registerMsgType(129, 60, typeof(MsgData_sGetEveryDayhuoyueAward));
             CoreEntry.netMgr.registerMsgType(129, 36, typeof(MsgData_sGetEveryDayActivityInfo));
             CoreEntry.netMgr.registerMsgType(129, 37, typeof(MsgData_sGetEveryDayActivityAward));

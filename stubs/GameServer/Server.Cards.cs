@@ -1,4 +1,4 @@
-// Stand-in for the game server: the card requests (raising a card's star with the card pieces the role holds) and the role's beauties.
+// Stand-in for the game server: the card requests (raising a card's star with the card pieces the role holds), the role's beauties, its kits' team and dragon balls.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -9,6 +9,9 @@ namespace GameServer
         public Dictionary<int, int> petStars = new Dictionary<int, int>();
         /// <summary>The beauties the role has won (Harem femeID); a new role has none.</summary>
         public List<int> beauties = new List<int>();
+        /// <summary>The kits' team: the kit (JingNang id), then the dragon balls worn (item ids); 0 an empty slot.</summary>
+        public List<int> jinNangTeam = new List<int> { 0, 0, 0, 0, 0, 0 };
+        public bool dragonBallsGiven;
     }
 
     public partial class Server
@@ -17,6 +20,52 @@ namespace GameServer
         private const int CardPieceItem = 801;
         private const int PiecesPerStar = 10;
         private const int MaxStar = 8;
+        /// <summary>The five dragon balls (龙珠, one of each kind, quality 1) a new role starts with.</summary>
+        private static readonly int[] StartDragonBalls = { 1501, 1502, 1503, 1504, 1505 };
+        /// <summary>A dragon ball's next quality: item id, and the next one's id, material id, material count, gold.</summary>
+        private static readonly Dictionary<int, int[]> DragonBallUps = new Dictionary<int, int[]>
+        {
+            { 1501, new[] { 1511, 302, 3, 300 } }, { 1502, new[] { 1512, 302, 3, 300 } }, { 1503, new[] { 1513, 302, 3, 300 } },
+            { 1504, new[] { 1514, 302, 3, 300 } }, { 1505, new[] { 1515, 302, 3, 300 } },
+        };
+
+        /// <summary>A new role's dragon balls go into its bag (before the client asks for it); sJinNangList (129,57) the kits' team.</summary>
+        [AfterLogin]
+        private void SendJinNang(Session s)
+        {
+            if (!s.actor.dragonBallsGiven)
+            {
+                s.actor.dragonBallsGiven = true;
+                foreach (int id in StartDragonBalls) ItemsOf(s.actor).Add(new Item { guid = s.actor.nextItemGuid++, itemid = id, count = 1, level = 1 });
+            }
+            Writer w = new Writer().U8(s.actor.jinNangTeam.Count);
+            foreach (int id in s.actor.jinNangTeam) w.I32(id);
+            Send(s, 129, 57, w);
+        }
+
+        /// <summary>
+        /// cReqDragonBallJinjie (129,62) item guid: the ball gives way to its next quality for the material and gold.
+        /// sDragonBallJinjie (129,59) result, old and new item id; refused (1), the ball kept, for an item that is no
+        /// dragon ball of the role's or has no next quality, or on a shortfall of material or gold.
+        /// </summary>
+        [Msg(129, 62)]
+        private void OnDragonBallJinjie(Session s, Reader r)
+        {
+            Item ball = FindItem(s, U64(r));
+            int[] up = null;
+            if (ball != null) DragonBallUps.TryGetValue(ball.itemid, out up);
+            Item stock = up != null ? ItemsOf(s.actor).Find(x => x.itemid == up[1]) : null;
+            bool ok = stock != null && stock.count >= up[2] && s.actor.money >= up[3];
+            if (ok)
+            {
+                s.actor.money -= up[3];
+                SendProps(s, PropMoney, s.actor.money);
+                TakeItem(s, stock, up[2]);
+                TakeItem(s, ball, 1);
+                GiveItem(s, up[0], 1);
+            }
+            Send(s, 129, 59, new Writer().U8(ok ? 0 : 1).I32(ball != null ? ball.itemid : 0).I32(ok ? up[0] : 0));
+        }
 
         /// <summary>
         /// cPetUpStar (34,21): sPetUpStar (34,24) result, uid, old star, new star. Refused (1), the
