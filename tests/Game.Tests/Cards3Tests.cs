@@ -72,6 +72,7 @@ namespace Game.Tests
             MainScreenSession.Until(() => Launcher.Commands.Find(Bars + "[4]") != null);
             Assert.NotNull(Launcher.Commands.Find("UIRoot/PanelJinNangUp/Left/Scroll/Grid/JinNangDrogItem(Clone)"));
             Assert.EndsWith("锦囊一", MainScreenSession.Label("UIRoot/PanelJinNangUp/Left/Name"));
+            Assert.Equal("对前方敌人造成物理伤害", MainScreenSession.Label("UIRoot/PanelJinNangUp/Left/Detail/Effect"));
 
             MainScreenSession.Click(Bars + "/BtnUpgrade");
             Assert.Equal("PanelDragonBallUpgrade", MainPanelMgr.Instance.CurPanelName);
