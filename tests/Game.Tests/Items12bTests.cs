@@ -38,6 +38,10 @@ namespace Game.Tests
         [Fact]
         public void TheMonthCardsShowTheServersTermsBuyNothingUnpaidAndTheirAwardIsRefusedWithoutACard()
         {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_yueka");
+            Assert.Equal("$4.99", MainScreenSession.Label("UIRoot/MonthCardPanel/ScaleContainer/GameObject/leftsprite/leftGetCard/Label"));
+            MainScreenSession.Click("UIRoot/MonthCardPanel/ScaleContainer/returnBtn");
+            Assert.Null(Launcher.Commands.Find("UIRoot/MonthCardPanel"));
             MainScreenSession.Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_huodong");
             MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/OperationalActivityPanel/Left/Scroll/Grid/m_MonthCard") != null);
             MainScreenSession.Click("UIRoot/OperationalActivityPanel/Left/Scroll/Grid/m_MonthCard");
