@@ -60,13 +60,14 @@ namespace GameServer
 
         /// <summary>
         /// Store id: item id, price, and its money: yuanbao in the mall, xiyubi (the expedition's coin) in the
-        /// expedition shop (the client's Store table names the same).
+        /// expedition shop, guild coins in the guild store (the client's Store table names the same).
         /// </summary>
         private static readonly Dictionary<int, int[]> StoreRows = new Dictionary<int, int[]>
         {
             { 1, new[] { 301, 20, PropYuanbao } },
             { 2, new[] { 1401, 80, PropYuanbao } },
             { 3, new[] { 1401, 30, PropXiyubi } },
+            { 4, new[] { 1401, 10, PropJuntuanbi } },
         };
 
         /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened).</summary>
@@ -105,7 +106,7 @@ namespace GameServer
         [AfterLogin]
         private void SendMoney(Session s)
         {
-            SendProps(s, PropMoney, s.actor.money, PropYuanbao, s.actor.yuanbao, PropXiyubi, s.actor.xiyubi);
+            SendProps(s, PropMoney, s.actor.money, PropYuanbao, s.actor.yuanbao, PropXiyubi, s.actor.xiyubi, PropJuntuanbi, s.actor.juntuanbi);
         }
 
         /// <summary>cQueryItems (8,3): the bag, sInitBagItem (8,4).</summary>
@@ -211,21 +212,28 @@ namespace GameServer
         {
             int mid = r.I32(), count = r.I32();
             int[] row;
-            bool ok = s.actor != null && StoreRows.TryGetValue(mid, out row) && count > 0
-                && (row[2] == PropYuanbao ? s.actor.yuanbao : s.actor.xiyubi) >= row[1] * count;
+            bool ok = s.actor != null && StoreRows.TryGetValue(mid, out row) && count > 0 && Purse(s.actor, row[2]) >= row[1] * count;
             if (ok)
             {
                 row = StoreRows[mid];
-                if (row[2] == PropYuanbao) s.actor.yuanbao -= row[1] * count;
-                else s.actor.xiyubi -= row[1] * count;
+                Purse(s.actor, row[2]) -= row[1] * count;
                 int n;
                 s.actor.storeBuys.TryGetValue(mid, out n);
                 s.actor.storeBuys[mid] = n + count;
                 GiveItem(s, row[0], count);
-                SendProps(s, row[2], row[2] == PropYuanbao ? s.actor.yuanbao : s.actor.xiyubi);
+                SendProps(s, row[2], Purse(s.actor, row[2]));
             }
             Send(s, 12, 2, new Writer().U8(ok ? 0 : 1).I32(mid).I32(count));
         }
+
+        /// <summary>The role's money of that property: yuanbao, guild coins or xiyubi.</summary>
+        private static ref int Purse(Actor a, int prop)
+        {
+            if (prop == PropYuanbao) return ref a.yuanbao;
+            if (prop == PropJuntuanbi) return ref a.juntuanbi;
+            return ref a.xiyubi;
+        }
+
         private const int ZhaoMuLing = 191, CardChip = 801, FreeNormalDraws = 5, MiddleDrawYuanbao = 300, HighDrawYuanbao = 2880;
 
         /// <summary>sLotteryData (43,5): the role's free draws (used normal ones, whether the middle one is due: reset 0).</summary>

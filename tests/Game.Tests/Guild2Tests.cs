@@ -1,0 +1,145 @@
+extern alias server;
+using System;
+using System.IO;
+using System.Threading;
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The guild's store and its boss page, opened from the guild screen, against the game server's stand-in.</summary>
+    [Collection("Engine")]
+    public class Guild2Tests : IDisposable
+    {
+        private readonly server::GameServer.Server mServer = new server::GameServer.Server(0);
+        private readonly string mData = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
+
+        public Guild2Tests()
+        {
+            mServer.Start();
+            Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), mData);
+            Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+        }
+
+        public void Dispose()
+        {
+            // GuildDataMgr keeps the guild and its boss (nothing of the game clears them): the next tests' roles have none.
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_GUILD_INFO, new EventParameter((MsgData)null));
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_GUILD_BOSSINFO, new EventParameter((MsgData)null));
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_GUILD_BOSSAWARDINFO, new EventParameter((MsgData)null));
+            CoreEntry.netMgr.disconnect();
+            EngineLoop.Quit();
+            mServer.Stop();
+            Directory.Delete(mData, true);
+        }
+
+        private static void Until(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(5);
+            while (!done() && DateTime.Now < end)
+            {
+                Launcher.Program.RunFrames(1);
+                Thread.Sleep(5);
+            }
+            Assert.True(done());
+        }
+
+        private static void Frames(int n)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                Launcher.Program.RunFrames(1);
+                Thread.Sleep(5);
+            }
+        }
+
+        /// <summary>Logs in as a new account, enters the main city with a new role of that name and makes a guild.</summary>
+        private void EnterWithGuild(string name, string guild)
+        {
+            GameObject loginPanel = Launcher.Commands.Find("UIRoot/LoginPanel");
+            if (loginPanel != null)
+            {
+                UnityEngine.Object.Destroy(loginPanel);
+                Frames(1);
+            }
+            bool askedForRole = false;
+            EventMgr.EventFunction onCreate = (ge, p) => askedForRole = true;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_CREATEACTOR, onCreate);
+            MainRole.Instance.name = string.Empty;
+            GameObject mainScreen = Launcher.Commands.Find("UIRoot/PanelMainUI");
+            NetLogicLogin.Instance.host = "127.0.0.1";
+            NetLogicLogin.Instance.port = mServer.Port;
+            NetLogicLogin.Instance.username = name;
+            NetLogicLogin.Instance.password = NetCommon.GetMd5Hash("secret");
+            NetLogicLogin.Instance.connectLogin();
+            Until(() => askedForRole);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_CREATEACTOR, onCreate);
+            NetLogicActor.Instance.sendCreateActor(1, name, 1);
+            Until(() => MainRole.Instance.name == name && MainRole.Instance.mapid == 1);
+            Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI") != null && Launcher.Commands.Find("UIRoot/PanelMainUI") != mainScreen);
+            Frames(5);
+            const string create = "UIRoot/CreateGuildPanel/ScaleContainer";
+            MainPanelMgr.Instance.ShowDialog("CreateGuildPanel");
+            Frames(10);
+            Click(create + "/CreateBtn");
+            Assert.StartsWith("ok", Launcher.Commands.TypeText(create + "/Create/Name " + guild));
+            Click(create + "/Create/OKBtn");
+            Until(() => Shows("UIRoot/GuildPanel/Info/Name", guild));
+        }
+
+        private static string Label(string path)
+        {
+            GameObject go = Launcher.Commands.Find(path);
+            Assert.NotNull(go);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        private static bool Shows(string path, string text)
+        {
+            GameObject go = Launcher.Commands.Find(path);
+            return go != null && go.GetComponent<UILabel>().text == text;
+        }
+
+        private static void Click(string path)
+        {
+            Assert.StartsWith("ok", Launcher.Commands.Click(path));
+        }
+
+        [Fact]
+        public void TheGuildStoreSellsAGemForTheOfferingsCoinsAndRefusesWhatTheyDoNotCover()
+        {
+            EnterWithGuild("孙坚", "江东");
+            Click("UIRoot/GuildPanel/Places/spriteGuidGongFeng");
+            Until(() => Shows("UIRoot/GuildGongFengPanel/Offer/0/JunGong", "军团军贡+10"));
+            Click("UIRoot/GuildGongFengPanel/Offer/0/0");
+            Until(() => MainRole.Instance.juntuanbi == 10);
+            Click("UIRoot/GuildGongFengPanel/ReturnBtn");
+            Until(() => Launcher.Commands.Find("UIRoot/GuildPanel/Places/spriteGuidStore") != null);
+
+            Click("UIRoot/GuildPanel/Places/spriteGuidStore");
+            const string cell = "UIRoot/CommonMallUI/Scroll/Grid/4";
+            Until(() => Shows(cell + "/PriceBG/Price", "10"));
+            Assert.Equal("10", Label("UIRoot/CommonMallUI/Money"));
+            Assert.Null(Launcher.Commands.Find("UIRoot/CommonMallUI/Scroll/Grid/1"));
+            int gems = BagMgr.Instance.GetItemCountByItemID(1401);
+            Frames(2);
+            Click(cell + "/BtnBuy");
+            Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
+            Until(() => BagMgr.Instance.GetItemCountByItemID(1401) == gems + 1 && Shows("UIRoot/CommonMallUI/Money", "0"));
+
+            // The coins are spent: the store refuses the next one, and so does the server when asked past it.
+            Click(cell + "/BtnBuy");
+            Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
+            Until(() => Shows("UIRoot/Tips/Content", "你的军团币不足"));
+            MsgData_sSendBuyStoreItem answer = null;
+            EventMgr.EventFunction onBuy = (ge, p) => answer = (MsgData_sSendBuyStoreItem)p.msgParameter;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_STORE_BUYITEM, onBuy);
+            NetLogicGame.Instance.sendReqBuyStoreItem(4, 1);
+            Until(() => answer != null);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_STORE_BUYITEM, onBuy);
+            Assert.Equal(1, answer.result);
+            Assert.Equal(gems + 1, BagMgr.Instance.GetItemCountByItemID(1401));
+        }
+    }
+}
