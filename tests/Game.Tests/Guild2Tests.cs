@@ -26,8 +26,10 @@ namespace Game.Tests
         {
             // GuildDataMgr keeps the guild and its boss (nothing of the game clears them): the next tests' roles have none.
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_GUILD_INFO, new EventParameter((MsgData)null));
-            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_GUILD_BOSSINFO, new EventParameter((MsgData)null));
-            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_GUILD_BOSSAWARDINFO, new EventParameter((MsgData)null));
+            GuildDataMgr.Instance.mDataBossInfo = null;
+            GuildDataMgr.Instance.mGuildBossAwardInfo = null;
+            // The boss's fight left the game on its fight page.
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
             CoreEntry.netMgr.disconnect();
             EngineLoop.Quit();
             mServer.Stop();
@@ -140,6 +142,50 @@ namespace Game.Tests
             CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_STORE_BUYITEM, onBuy);
             Assert.Equal(1, answer.result);
             Assert.Equal(gems + 1, BagMgr.Instance.GetItemCountByItemID(1401));
+        }
+
+        [Fact]
+        public void TheGuildBossShowsItsOpenTimesWhileClosedAndWhileOpenTakesABuffOnceAndAChallenge()
+        {
+            mServer.ClosedActivities.Add(19);
+            EnterWithGuild("孙策", "吴郡");
+            Click("UIRoot/GuildPanel/Places/spriteGuidBoss");
+            const string boss = "UIRoot/GuildBossPanel";
+            const string item = boss + "/OpenTime/Scroll/Grid/BossOpenTimeInfoItem";
+            Until(() => Shows(item + "/OpenLevel", "已开启"));
+            Assert.Equal("[0c860c]20:00-20:30[-][4d6574]  开启[-]", Label(item + "/OpenTime"));
+            Assert.Equal("张角", Label(item + "/Name"));
+            Assert.Null(Launcher.Commands.Find(boss + "/Challenge"));
+            // Closed, the server lets no challenge in: it answers the boss's state.
+            int entered = 0;
+            EventMgr.EventFunction onEnter = (ge, p) => entered++;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_FUBEN_ON_ENTER_SCENE, onEnter);
+            NetLogicGame.Instance.sendGetReqEnterBossFB(BossEnterType.BET_NORMAL_ENTERBOSS);
+            Frames(20);
+            Assert.Equal(0, entered);
+            Assert.Equal(0, GuildDataMgr.Instance.mDataBossInfo.state);
+
+            mServer.ClosedActivities.Remove(19);
+            Click("UIRoot/CommonTopBar/Top/BtnReturn");
+            Until(() => GuildDataMgr.Instance.mDataBossInfo.state == 1);
+            Click("UIRoot/GuildPanel/Places/spriteGuidBoss");
+            Until(() => Shows(boss + "/Challenge/Blood/Label", "500000/500000"));
+            Assert.Null(Launcher.Commands.Find(boss + "/OpenTime"));
+            Assert.Equal("累积提升攻击:0%", Label(boss + "/Challenge/BuffAttr"));
+            Click(boss + "/Challenge/InspireBtn");
+            Until(() => Shows(boss + "/Challenge/BuffAttr", "累积提升攻击:5%"));
+            Assert.Equal("已鼓舞", Label(boss + "/Challenge/InspireBtn/Label"));
+            Until(() => MainRole.Instance.yuanbao == 30);
+            Click(boss + "/Challenge/InspireBtn");
+            Assert.Equal("你已经开启了军团鼓舞", Label("UIRoot/Tips/Content"));
+
+            Click(boss + "/Challenge/ChallengeBtn");
+            Until(() => entered == 1);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_FUBEN_ON_ENTER_SCENE, onEnter);
+            Assert.Equal(7001, MainRole.Instance.mapid);
+            // The boss's scene comes up with the hero and the boss, whose blood is the server's.
+            Until(() => CoreEntry.gGameMgr.GetBossActorBase() != null);
+            Assert.Equal(500000, CoreEntry.gGameMgr.GetBossActorBase().curHp);
         }
     }
 }
