@@ -164,6 +164,14 @@ namespace Game.Tests
             Frames(20);
             Assert.Equal(0, entered);
             Assert.Equal(0, GuildDataMgr.Instance.mDataBossInfo.state);
+            // No boss fell: the flip-card awards' page lets no card be flipped.
+            Click(boss + "/OpenTime/AwardBtn");
+            const string awards = "UIRoot/BossAwardRankPanel/ScaleContainer";
+            Until(() => Shows(awards + "/Label", "你今日未参与击杀BOSS，不能获得击杀BOSS翻牌奖励"));
+            Click(awards + "/Scroll/Grid/AwardFanPaiItem[19]");
+            Assert.Equal("你今未参与击杀BOSS，不能获得翻牌奖励", Label("UIRoot/Tips/Content"));
+            Click(awards + "/ReturnBtn");
+            Until(() => Launcher.Commands.Find(awards) == null);
 
             mServer.ClosedActivities.Remove(19);
             Click("UIRoot/CommonTopBar/Top/BtnReturn");
