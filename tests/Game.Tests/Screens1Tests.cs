@@ -32,6 +32,8 @@ namespace Game.Tests
 
             // The game's own statics outlive an engine quit in this process: a new start begins on the login page.
             CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            // And the connection of an earlier test's own client (LoginTests'), which the new start would keep.
+            CoreEntry.netMgr = null;
             // So do the frames of an earlier start (FrameManager's), gone with its engine.
             if (FrameManager.Inited) FrameManager.FM.DestroyRoot();
             Launcher.Boot.Start(mResources, mData);
