@@ -150,14 +150,15 @@ public class DialogViewPlayer : PanelBase
     #endregion
 
     /// <summary>
-    /// Does nothing until ActorViewData has been set before the dialog is enabled.
+    /// After the delay, shows the ActorViewData that the opener set once the dialog was enabled; does
+    /// nothing if none was set.
     /// </summary>
     IEnumerator delayResetData(float delay = 0f)
     {
+        yield return new WaitForSeconds(delay);
+
         if (m_ActorViewData == null)
             yield break;
-
-        yield return new WaitForSeconds(delay);
 
         m_palyerName.text = m_ActorViewData.actorname; //君主名字
 

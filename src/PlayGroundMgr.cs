@@ -474,8 +474,29 @@ public class PlayGroundMgr : OnlineGameMgr
         Reset();
     }
 
+    /// <summary>
+    /// The day's strongest have come: the first showPlayerNum of the ranking are the statues to show,
+    /// each built when its actor data (GE_RANK_ACTORDATA) arrives.
+    /// </summary>
     private void GE_RANK_NEW_RANK_DATA(GameEvent ge, EventParameter parameter)
     {
+        mRankData rankData;
+        if (parameter.intParameter != (int)rangType || !RankData.Instance.mRankDataDic.TryGetValue(rangType, out rankData))
+        {
+            return;
+        }
+        CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_RANK_ACTORDATA, GE_RANK_ACTORDATA);
+        showActorIdList.Clear();
+        showPlayerCounter = 0;
+        for (int i = 0; i < rankData.RankDataGroup.Count && i < showPlayerNum; i++)
+        {
+            showActorIdList.Add(new ShowActorInfo { ActorID = rankData.RankDataGroup[i].ID, Name = rankData.RankDataGroup[i].name });
+        }
+        CoreEntry.gEventMgr.AddListener(GameEvent.GE_RANK_ACTORDATA, GE_RANK_ACTORDATA);
+        for (int i = 0; i < showActorIdList.Count; i++)
+        {
+            RankData.Instance.GetActorData(showActorIdList[i].ActorID);
+        }
     }
 
     /// <summary>

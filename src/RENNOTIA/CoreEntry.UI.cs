@@ -23,18 +23,25 @@ namespace RENNOTIA
             InitUI();
         }
 
+        /// <summary>The scene loaded before the one now loaded.</summary>
+        private string mLastLevel;
+
         /// <summary>
         /// Every later scene outside a fight opens its screens the same way; the screen shown
         /// before the load stays, hidden, until this scene goes (LeaveCurPanelToScene). The main
-        /// city's scene then tells that its loading has ended.
+        /// city's scene, come from another scene, then tells that its loading has ended: entering
+        /// the game loads it more than once (the role screen, the city's mode on the first team and
+        /// on the server's enter-scene), and its mode puts up the city's roles once.
         /// </summary>
         void OnLevelWasLoaded(int level)
         {
+            string lastLevel = mLastLevel;
+            mLastLevel = UnityEngine.Application.loadedLevelName;
             if (!InFightScene)
             {
                 MainPanelMgr.Instance.LeaveCurPanelToScene();
                 InitUI();
-                if (MapMgr.Instance.InMainCity && UnityEngine.Application.loadedLevelName == "MainUI")
+                if (MapMgr.Instance.InMainCity && mLastLevel == "MainUI" && lastLevel != mLastLevel)
                 {
                     // The main city's scene is in: its mode (PlayGroundMgr) puts up the name plates.
                     gEventMgr.TriggerEvent(GameEvent.GE_MainCity_loading_end, null);

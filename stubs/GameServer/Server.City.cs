@@ -27,6 +27,23 @@ namespace GameServer
             if (mCityWatch == null) mCityWatch = new Timer(_ => { lock (mLock) try { LeaveCity(); } catch (System.Exception) { } }, null, 500, 500);
         }
 
+        /// <summary>sActorViewActorDataSimple (26,8): the role's id, name and cards, each as the card list (34,1) writes it.</summary>
+        private static Writer ShortView(Actor a)
+        {
+            Writer w = new Writer().I32(a.id).Str(a.name).U8(a.pets.Count);
+            foreach (Pet p in a.pets)
+            {
+                w.U8(p.uid).U8(1).U32(0).U16(p.petid).U8(1).I32(p.teamlist).U8(1).U8(0).U8(0).I32(100);
+                for (int i = 0; i < 12; i++) w.U16(0);
+                w.U32(0).U32(0);
+                for (int i = 0; i < 7; i++) w.U16(0);
+                a.petEquips.TryGetValue(p.uid, out ulong[] equips);
+                for (int i = 0; i < EquipSlots; i++) w.U64(equips != null ? equips[i] : 0);
+                w.U8(0);
+            }
+            return w;
+        }
+
         private static Writer Appear(Actor a)
         {
             return new Writer().U64((ulong)a.id).U32((uint)a.id).F32(0).F32(0);

@@ -22,10 +22,10 @@ namespace Game.Tests
         }
 
         /// <summary>Another player's client: logs in, makes its role and enters the game with it.</summary>
-        private Socket EnterAnotherRole(string name)
+        internal static Socket EnterAnotherRole(int port, string name)
         {
             Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-            socket.Connect("127.0.0.1", mSession.Server.Port);
+            socket.Connect("127.0.0.1", port);
             int account = Ask(socket, (int)eNetNode.LoginServer, (int)LoginMsgType.LM_LOGIN, new Writer().U16(0).Str(name).Str("pw"), 1);
             int actor = Ask(socket, (int)MsgGroup.MsgGroup_User, (int)MsgUserId.cCreateActor, new Writer().Str(name).U8(0).U8(0).U8(1), 0);
             socket.Send(Writer.Packet(0, 1, new Writer().I32(account).I32(actor)));
@@ -52,7 +52,7 @@ namespace Game.Tests
         {
             // Roles seen by earlier starts in this process (a static cache) may share the new role's id.
             GameMgr.ActorViewDict.Clear();
-            Socket other = EnterAnotherRole("城南客");
+            Socket other = EnterAnotherRole(mSession.Server.Port, "城南客");
             MainScreenSession.Until(() => Launcher.Commands.Find(Plate) != null);
             Assert.Equal("[00ff00]城南客  lv.1", MainScreenSession.Label(Plate));
             other.Close();

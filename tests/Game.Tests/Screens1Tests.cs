@@ -17,9 +17,15 @@ namespace Game.Tests
         private readonly string mResources = Path.Combine(Path.GetTempPath(), "GameTestsRes-" + Guid.NewGuid().ToString("N"));
         private readonly string mData = Path.Combine(Path.GetTempPath(), "GameTests-" + Guid.NewGuid().ToString("N"));
 
-        public MainScreenSession()
+        public MainScreenSession() : this(null)
+        {
+        }
+
+        /// <summary>A start whose beforeEntering runs once the server is up, before the game starts (another role enters first ...).</summary>
+        protected MainScreenSession(Action<server::GameServer.Server> beforeEntering)
         {
             Server.Start();
+            beforeEntering?.Invoke(Server);
             string resources = Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources");
             foreach (string file in Directory.GetFiles(resources, "*", SearchOption.AllDirectories))
             {
