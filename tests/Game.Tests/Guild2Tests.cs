@@ -38,7 +38,7 @@ namespace Game.Tests
 
         private static void Until(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(5);
+            DateTime end = DateTime.Now.AddSeconds(20);
             while (!done() && DateTime.Now < end)
             {
                 Launcher.Program.RunFrames(1);

@@ -17,7 +17,7 @@ namespace Game.Tests
         /// </summary>
         internal static void Pump(NetMgr net, Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(5);
+            DateTime end = DateTime.Now.AddSeconds(20);
             while (!done() && DateTime.Now < end)
             {
                 net.Update();

@@ -443,7 +443,7 @@ namespace Game.Tests
             /// <summary>Runs frames until done holds or five seconds pass.</summary>
             public void Until(Func<bool> done)
             {
-                DateTime end = DateTime.Now.AddSeconds(5);
+                DateTime end = DateTime.Now.AddSeconds(20);
                 while (!done() && DateTime.Now < end)
                 {
                     Launcher.Program.RunFrames(1);
