@@ -1,4 +1,5 @@
-// Stand-in for the game server: the conquest (ConquerMapPanel): its daily resets and the team it keeps (card id, blood).
+// Stand-in for the game server: the conquest (ConquerMapPanel): its daily resets, the team it keeps (card id, blood), which of its
+// stages the role may challenge (the first not passed since the last reset) and the sweep of the chapters passed before.
 // The conquest's state (20,29) is answered in Server.Modes.cs.
 using System.Collections.Generic;
 
@@ -8,6 +9,8 @@ namespace GameServer
     public partial class Actor
     {
         public List<int[]> conquerTeam = new List<int[]>();
+        /// <summary>1 when the role swept since the last reset (the pass list's bushidosweep).</summary>
+        public int conquerSwept;
     }
 
     public partial class Server
@@ -15,6 +18,25 @@ namespace GameServer
         /// <summary>The resets a day by VIP level, and the price in yuanbao of the first, second ... reset (the client's VIPEffect and BuyTili name the same).</summary>
         private static readonly int[] ConquerResetsByVip = { 1, 2 };
         private static readonly int[] ConquerResetYuanbao = { 20, 50, 100 };
+
+        /// <summary>The conquest's stages: twelve chapters (the client's ConquerTheWorld rows) of eight, map ids from 15001 on.</summary>
+        private const int ConquerFirstMap = 15001, ConquerStages = 8, ConquerChapters = 12;
+
+        private static bool IsConquerMap(int mapid)
+        {
+            return mapid >= ConquerFirstMap && mapid < ConquerFirstMap + ConquerStages * ConquerChapters;
+        }
+
+        /// <summary>Whether the role may enter the stage: any but a conquest stage that is locked or passed since the last reset.</summary>
+        private static bool MayEnter(Actor a, int mapid)
+        {
+            if (!IsConquerMap(mapid)) return true;
+            for (int m = ConquerFirstMap; m < mapid; m++)
+            {
+                if (!a.passedStages.TryGetValue(m, out int[] p) || p[1] == 0) return false;
+            }
+            return !a.passedStages.TryGetValue(mapid, out int[] own) || own[1] == 0;
+        }
 
         /// <summary>cBushidoReset (20,30): sBushidoReset (20,24), refused (1) with no reset left today or too few yuanbao.</summary>
         [Msg(20, 30)]
@@ -28,6 +50,11 @@ namespace GameServer
             {
                 a.yuanbao -= ConquerResetYuanbao[a.conquerResets];
                 a.conquerResets++;
+                a.conquerSwept = 0;
+                foreach (KeyValuePair<int, int[]> p in a.passedStages)
+                {
+                    if (IsConquerMap(p.Key)) p.Value[1] = 0;
+                }
                 SendProps(s, PropYuanbao, a.yuanbao);
             }
             Send(s, 20, 24, new Writer().U8(ok ? 0 : 1));
@@ -55,6 +82,48 @@ namespace GameServer
             for (int i = 0; i < count; i++) team.Add(new[] { r.U8(), r.I32() });
             s.actor.conquerTeam = team;
             Send(s, 20, 27, new Writer().U8(0));
+        }
+    
+        /// <summary>
+        /// cBushidoSweep (20,28): sBushidoSweepResult (20,22), the stages swept with their awards: once a reset, each chapter
+        /// in order whose last stage the role passed before, its stages not passed since the reset; none (0) when nothing is.
+        /// </summary>
+        [Msg(20, 28)]
+        private void OnConquerSweep(Session s, Reader r)
+        {
+            Actor a = s.actor;
+            if (a == null) return;
+            List<int> swept = new List<int>();
+            for (int c = 0; c < ConquerChapters && a.conquerSwept == 0; c++)
+            {
+                int first = ConquerFirstMap + c * ConquerStages;
+                if (!a.passedStages.ContainsKey(first + ConquerStages - 1)) break;
+                for (int m = first; m < first + ConquerStages; m++)
+                {
+                    if (a.passedStages.TryGetValue(m, out int[] p) && p[1] == 0) swept.Add(m);
+                }
+            }
+            Writer w = new Writer().U16(swept.Count);
+            if (swept.Count > 0) a.conquerSwept = 1;
+            foreach (int m in swept)
+            {
+                int[] p = a.passedStages[m];
+                p[1]++;
+                StageRow row = StageRows.TryGetValue(m, out StageRow found) ? found : new StageRow();
+                List<int[]> drops = new List<int[]>();
+                foreach (int[] it in row.items)
+                {
+                    if (mRandom.Next(100) < it[2]) drops.Add(it);
+                }
+                w.U16(m).U8(p[0]).U32(0).U16(0).U16(0).I32(row.roleExp).U16(0).I32(0).I32(row.cardExp).I32(row.gold).I32(0).I32(0).I32(0).U8(drops.Count);
+                foreach (int[] it in drops) w.I32(it[0]).I32(it[1]);
+                w.U8(0);
+                a.exp += row.roleExp;
+                a.money += row.gold;
+                foreach (int[] it in drops) GiveItem(s, it[0], it[1]);
+            }
+            Send(s, 20, 22, w);
+            if (swept.Count > 0) SendProps(s, PropExp, a.exp, PropMoney, a.money);
         }
     }
 }

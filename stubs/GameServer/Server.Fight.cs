@@ -32,6 +32,14 @@ namespace GameServer
         private static readonly Dictionary<int, StageRow> StageRows = new Dictionary<int, StageRow>
         {
             { 101, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 2, 100 }, new[] { 302, 1, 100 } } } },
+            { 15001, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 1, 100 } } } },
+            { 15002, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 1, 100 } } } },
+            { 15003, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 1, 100 } } } },
+            { 15004, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 1, 100 } } } },
+            { 15005, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 1, 100 } } } },
+            { 15006, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 1, 100 } } } },
+            { 15007, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 1, 100 } } } },
+            { 15008, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 1, 100 } } } },
         };
 
         /// <summary>cEnterFuben (20,7): the role enters the stage's scene, sEnterScene (0,13).</summary>
@@ -39,7 +47,7 @@ namespace GameServer
         private void OnEnterFuben(Session s, Reader r)
         {
             int mapid = r.I32();
-            if (s.actor == null) return;
+            if (s.actor == null || !MayEnter(s.actor, mapid)) return;
             s.actor.fubenMap = mapid;
             s.actor.fubenTargets = 0;
             Send(s, 0, 13, new Writer().U16(mapid).U16(mapid).F32(0).F32(0));
@@ -97,7 +105,7 @@ namespace GameServer
         private void OnFubenPassList(Session s)
         {
             if (s.actor == null) return;
-            Writer w = new Writer().U16(0).U16(0).U16(0).U16(s.actor.passedStages.Count);
+            Writer w = new Writer().U16(0).U16(0).U16(s.actor.conquerSwept).U16(s.actor.passedStages.Count);
             foreach (KeyValuePair<int, int[]> p in s.actor.passedStages)
             {
                 // fbid, grade, passtimes, resettimes, totaltimes, score, passprize
