@@ -47,10 +47,22 @@ namespace Game.Tests
             ConquerMgr.Instance.CardIdList.Clear();
             ConquerMgr.Instance.TeamHPDict.Clear();
             ConquerChapterPanel.ResetJump();
+            // The login screen's online login sets it; the test logs in through the net layer.
+            NetLogicLogin.Instance.usenet = 1;
             TestGame g = new TestGame(level: 25);
             g.Until(() => CardMgr.Instance.CardList.Count > 0);
             CardMgr.Instance.getCard(Card).SetLevel(20);
             return g;
+        }
+
+        /// <summary>The game's statics back as at a start: no fight, the login page, the net unused.</summary>
+        private static void End()
+        {
+            CoreEntry.GameStart = false;
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_FuBen_exit, null);
+            CoreEntry.leaveFight();
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            NetLogicLogin.Instance.usenet = 0;
         }
 
         private static void OpenMap(TestGame g)
@@ -63,8 +75,8 @@ namespace Game.Tests
 
         /// <summary>
         /// An open chapter shows its stages (ConquerTheWorld's maps, named from MapDesc), the one to challenge lit; a locked
-        /// stage's detail can't be challenged; the team set goes to the server; the server refuses a locked stage and lets the
-        /// role into the open one, whose scene loads with the conquest's team.
+        /// stage's detail can't be challenged, nor one with no team; the team set goes to the server; the server refuses a
+        /// locked stage and lets the role into the open one, whose fight's scene loads.
         /// </summary>
         [Fact]
         public void AnOpenChapterShowsItsStagesAndTheServerLetsInOnlyTheOpenOne()
@@ -103,10 +115,7 @@ namespace Game.Tests
                 }
                 finally
                 {
-                    CoreEntry.GameStart = false;
-                    CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_FuBen_exit, null);
-                    CoreEntry.leaveFight();
-                    CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+                    End();
                 }
             }
         }
@@ -119,37 +128,46 @@ namespace Game.Tests
         [Fact]
         public void TheServerSweepsTheChapterPassedBeforeOnceAReset()
         {
+            List<int> counts = new List<int>();
+            EventMgr.EventFunction onSweep = (ge, p) => counts.Add((p.msgParameter as MsgData_sBushidoSweepResult).count);
             using (TestGame g = Start())
             {
-                List<int> counts = new List<int>();
-                CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_CONQUER_SWEEP_RESULT, (ge, p) => counts.Add((p.msgParameter as MsgData_sBushidoSweepResult).count));
-                NetLogicGame.Instance.sendReqConquerSweep();
-                g.Until(() => counts.Count == 1);
-                Assert.Equal(0, counts[0]);
-                for (ushort m = 15001; m <= 15008; m++)
+                try
                 {
-                    NetLogicGame.Instance.sendEnterFuben(m);
-                    NetLogicGame.Instance.sendCompleteFubenTarget(m, 0, 1);
-                    NetLogicGame.Instance.sendFinishFuben(m, 1, 0, new List<MsgData_cCheckProp>());
-                }
-                NetLogicGame.Instance.sendGetFubenPassList();
-                g.Until(() => FbPassMgr.Instance.GetPassData(15008)?.times == 1);
+                    CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_CONQUER_SWEEP_RESULT, onSweep);
+                    NetLogicGame.Instance.sendReqConquerSweep();
+                    g.Until(() => counts.Count == 1);
+                    Assert.Equal(0, counts[0]);
+                    for (ushort m = 15001; m <= 15008; m++)
+                    {
+                        NetLogicGame.Instance.sendEnterFuben(m);
+                        NetLogicGame.Instance.sendCompleteFubenTarget(m, 0, 1);
+                        NetLogicGame.Instance.sendFinishFuben(m, 1, 0, new List<MsgData_cCheckProp>());
+                    }
+                    NetLogicGame.Instance.sendGetFubenPassList();
+                    g.Until(() => FbPassMgr.Instance.GetPassData(15008)?.times == 1);
 
-                OpenMap(g);
-                Assert.Equal("黄巾之乱", Label(Map + "Highest"));
-                Click(g, Map + "BtnSweep");
-                Assert.Equal("没有可扫荡关卡", TipText());
-                Click(g, Map + "Reset/BtnReset");
-                g.Until(() => Label(Map + "ResetTime") == "今日可重置次数0");
-                int money = MainRole.Instance.money;
-                Click(g, Map + "BtnSweep");
-                g.Until(() => Launcher.Commands.Find("UIRoot/ConquerSweepPanel/BG/Scroll/Grid/ConquerSweepItem[7]") != null);
-                Assert.Equal(8, counts[1]);
-                g.Until(() => MainRole.Instance.money == money + 8 * 50);
-                Click(g, "UIRoot/ConquerSweepPanel/BG/BtnClose");
-                Click(g, Map + "BtnSweep");
-                Assert.Equal("没有可扫荡关卡", TipText());
-                Assert.Equal(2, counts.Count);
+                    OpenMap(g);
+                    Assert.Equal("黄巾之乱", Label(Map + "Highest"));
+                    Click(g, Map + "BtnSweep");
+                    Assert.Equal("没有可扫荡关卡", TipText());
+                    Click(g, Map + "Reset/BtnReset");
+                    g.Until(() => Label(Map + "ResetTime") == "今日可重置次数0");
+                    int money = MainRole.Instance.money;
+                    Click(g, Map + "BtnSweep");
+                    g.Until(() => Launcher.Commands.Find("UIRoot/ConquerSweepPanel/BG/Scroll/Grid/ConquerSweepItem[7]") != null);
+                    Assert.Equal(8, counts[1]);
+                    g.Until(() => MainRole.Instance.money == money + 8 * 50);
+                    Click(g, "UIRoot/ConquerSweepPanel/BG/BtnClose");
+                    Click(g, Map + "BtnSweep");
+                    Assert.Equal("没有可扫荡关卡", TipText());
+                    Assert.Equal(2, counts.Count);
+                }
+                finally
+                {
+                    CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_CONQUER_SWEEP_RESULT, onSweep);
+                    End();
+                }
             }
         }
     }
