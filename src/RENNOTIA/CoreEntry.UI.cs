@@ -26,7 +26,8 @@ namespace RENNOTIA
         /// <summary>
         /// Every later scene outside a fight opens its screens the same way; the screen shown
         /// before the load stays, hidden, until this scene goes (LeaveCurPanelToScene). The main
-        /// city's scene then tells that its loading has ended.
+        /// city's scene then tells that its loading has ended. A fight's scene takes the screens
+        /// of the scene left: they go once it is in, so they work until then.
         /// </summary>
         void OnLevelWasLoaded(int level)
         {
@@ -39,6 +40,10 @@ namespace RENNOTIA
                     // The main city's scene is in: its mode (PlayGroundMgr) puts up the name plates.
                     gEventMgr.TriggerEvent(GameEvent.GE_MainCity_loading_end, null);
                 }
+            }
+            else
+            {
+                MainPanelMgr.Instance.Release();
             }
         }
     }
