@@ -847,6 +847,10 @@ namespace RENNOTIA
                 {
                     CoreEntry.gTeamMgr.onPlayerDeath(this);
                 }
+                else if (CoreEntry.gChallengeTeamMgr != null && CoreEntry.gChallengeTeamMgr.playerList.Contains(gameObject))
+                {
+                    CoreEntry.gChallengeTeamMgr.onPlayerDeath(this);
+                }
             }
             else if (m_bSummonMonster)
             {

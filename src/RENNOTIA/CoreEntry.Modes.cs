@@ -18,6 +18,9 @@ namespace RENNOTIA
                 return;
             }
             sModesRegistered = true;
+            // The map manager hears a scene entry first: it sets no fight type (PvpType) there, and the modes
+            // that enter their fight from the same entry (the arena, the expedition) set theirs after it.
+            MapMgr.Instance.init();
             FbPassMgr.Instance.init();
             ArenaMgr.Instance.RegisterNetMsg();
             ZhengZhanMgr.Instance.RegisterNetMsg();

@@ -329,7 +329,18 @@ namespace RENNOTIA
                 return;
             }
             ClearObj();
+            // The stage's goals (TaskMgr) and stories (StoryTiggerMgr) listen from their first use; the goals set the
+            // map of a mode that loads its scene itself (the mine's 808), whose points and team then come in.
+            TaskMgr task = TaskMgr.Instance;
+            StoryDlg.StoryTiggerMgr story = StoryDlg.StoryTiggerMgr.Instance;
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_FuBen_enter, null);
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_TASK_Initiaze, null);
             CoreEntry.gTeamMgr.LoadPlayer();
+            // An arena's map (the expedition's too) and the mine's put up the challenged team (PvpPlayerDataSource's) against the team.
+            if (CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.ARENA || CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.KUANGDONG)
+            {
+                CoreEntry.gChallengeTeamMgr.LoadPlayer();
+            }
             GameMgr mgr = CoreEntry.GetCurrentGameMgr();
             if (mgr != null)
             {
@@ -340,11 +351,6 @@ namespace RENNOTIA
                 LoadMonster();
             }
             CoreEntry.GameStart = true;
-            // The stage's goals (TaskMgr) and stories (StoryTiggerMgr) listen from their first use.
-            TaskMgr task = TaskMgr.Instance;
-            StoryDlg.StoryTiggerMgr story = StoryDlg.StoryTiggerMgr.Instance;
-            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_FuBen_enter, null);
-            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_TASK_Initiaze, null);
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_STORY_TIGGER_FightFront, null);
         }
 
