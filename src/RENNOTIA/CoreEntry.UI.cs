@@ -31,8 +31,7 @@ namespace RENNOTIA
         /// before the load stays, hidden, until this scene goes (LeaveCurPanelToScene). The main
         /// city's scene, come from another scene, then tells that its loading has ended: entering
         /// the game loads it more than once (the role screen, the city's mode on the first team and
-        /// on the server's enter-scene), and its mode puts up the city's roles once. A fight's scene
-        /// takes the screens of the scene left: they go once it is in, so they work until then.
+        /// on the server's enter-scene), and its mode puts up the city's roles once.
         /// </summary>
         void OnLevelWasLoaded(int level)
         {
@@ -47,10 +46,6 @@ namespace RENNOTIA
                     // The main city's scene is in: its mode (PlayGroundMgr) puts up the name plates.
                     gEventMgr.TriggerEvent(GameEvent.GE_MainCity_loading_end, null);
                 }
-            }
-            else
-            {
-                MainPanelMgr.Instance.Release();
             }
         }
     }

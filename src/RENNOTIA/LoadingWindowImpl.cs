@@ -30,6 +30,8 @@ namespace RENNOTIA
                 return;
             }
             sIsLoaded = false;
+            // The screens of the scene being left go with it, as on every scene change.
+            MainPanelMgr.Instance.Release();
             CoreEntry.gResLoader.LoadLevel(sceneName, 8f);
         }
 

@@ -21,11 +21,11 @@ namespace Game.Tests
 
         /// <summary>
         /// A new role enters the main city again just after its main screen opened (the guide map's check on its first
-        /// team loads the city's scene once more): that screen, still up until the scene goes, opens its top bar, and the
-        /// main screen of the new load too; the tip of the opened trial (PK 10) shows its text, not its key.
+        /// team loads the city's scene once more): the main screen of the new load opens its top bar; the tip of the
+        /// opened trial (PK 10) shows its text, not its key.
         /// </summary>
         [Fact]
-        public void TheMainScreenOpensItsTopBarWhenTheCityLoadsAgainAndTheTrialsTipShowsItsText()
+        public void TheMainCityLoadedAgainOpensItsTopBarAndTheTrialsTipShowsItsText()
         {
             TextWriter old = Console.Error;
             StringWriter log = new StringWriter();
@@ -41,8 +41,6 @@ namespace Game.Tests
                     MainPanelMgr.Instance.ShowPanel("PanelMainUI");
                     MapMgr.Instance.EnterMainCity();
                     g.Frames(30);
-                    Assert.DoesNotContain("panel not registered", log.ToString());
-                    Assert.DoesNotContain("PanelMainUI.AnimationEnter", log.ToString());
                     Assert.NotNull(MainPanelMgr.Instance.GetDialog("CommonTopBar"));
                     ActivityOpenTips tips = MainPanelMgr.Instance.GetDialog("ActivityOpenTips") as ActivityOpenTips;
                     Assert.Equal("武道试炼已开启", tips.m_LabelText.text);

@@ -18,6 +18,9 @@ namespace Game.Tests
         public Guild2Tests()
         {
             mServer.Start();
+            // An earlier test's page and connection would carry over into this start.
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            CoreEntry.netMgr = null;
             Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), mData);
             Launcher.Program.RunFrames(Launcher.Program.StartFrames);
         }
