@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Items and shops (fourth part): the screens that the main screen's buttons open and that had no view, with a new role
+    /// logged in from the Launcher against the game server's stand-in.
+    /// </summary>
+    [Collection("Engine")]
+    public class Items4Tests : IDisposable
+    {
+        private readonly MainScreenSession mSession;
+        private static readonly StringWriter sLog = new StringWriter();
+
+        public Items4Tests()
+        {
+            Console.SetError(sLog);
+            BagMgr.Instance.ClearData();
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_CLEANUP_USER_DATA, null);
+            CoreEntry.netMgr = null;
+            mSession = new MainScreenSession();
+            MainScreenSession.Until(() => MainRole.Instance.money == 1000 && MainRole.Instance.yuanbao == 50);
+            MainScreenSession.Frames(30);
+        }
+
+        public void Dispose()
+        {
+            mSession.Dispose();
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+        }
+
+        [Fact]
+        public void TheDiscountStoreOpensFromTheMainScreenWithItsFreeRefreshes()
+        {
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_discountstores");
+            Assert.Equal(string.Format("免费: {0}/{1}", MainRole.Instance.discountstores, CsvMgr.GetGlobalConfig().RSFTValueMax),
+                MainScreenSession.Label("UIRoot/RandomMallUI/FreeCounts"));
+            Assert.NotEqual("", MainScreenSession.Label("UIRoot/RandomMallUI/BtnRefresh/Label"));
+        }
+    }
+}
