@@ -41,6 +41,15 @@ namespace Game.Tests
             Assert.Equal(string.Format("免费: {0}/{1}", MainRole.Instance.discountstores, CsvMgr.GetGlobalConfig().RSFTValueMax),
                 MainScreenSession.Label("UIRoot/RandomMallUI/FreeCounts"));
             Assert.NotEqual("", MainScreenSession.Label("UIRoot/RandomMallUI/BtnRefresh/Label"));
+            MainScreenSession.Click("UIRoot/CommonTopBar/Top/BtnReturn");
+            MainScreenSession.Frames(30);
+
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_zhaomu");
+            MainScreenSession.Click("UIRoot/ChoukaPanel/DuiHuan");
+            MainScreenSession.Frames(10);
+            int perDay = CsvMgr.GetGlobalConfig().GeneralChipsExchangePerDay;
+            Assert.Equal(string.Format("剩余次数:{0}/{1}", perDay - ChoukaWnd.data.exchangetimes, perDay),
+                MainScreenSession.Label("UIRoot/ChoukaExchangePanel/ScaleContainer/CanChangeChipCount"));
         }
     }
 }
