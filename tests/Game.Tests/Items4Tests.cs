@@ -50,6 +50,15 @@ namespace Game.Tests
             int perDay = CsvMgr.GetGlobalConfig().GeneralChipsExchangePerDay;
             Assert.Equal(string.Format("剩余次数:{0}/{1}", perDay - ChoukaWnd.data.exchangetimes, perDay),
                 MainScreenSession.Label("UIRoot/ChoukaExchangePanel/ScaleContainer/CanChangeChipCount"));
+            MainScreenSession.Click("UIRoot/ChoukaExchangePanel/Background");
+            MainScreenSession.Frames(10);
+            MainScreenSession.Click("UIRoot/ChoukaPanel/BtnReturn");
+            MainScreenSession.Frames(30);
+
+            MainScreenSession.Click("UIRoot/PanelMainUI/Center/Role1");
+            MainScreenSession.Click("UIRoot/PanelCardInfo/Right/BtnDetailData");
+            MainScreenSession.Frames(10);
+            Assert.Equal("装备品质大师0级", MainScreenSession.Label("UIRoot/EquipSuitPanel/ScaleContainer/Pages/00Quality/CurLevelTitle"));
         }
     }
 }
