@@ -59,6 +59,8 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/PanelCardInfo/Right/BtnDetailData");
             MainScreenSession.Frames(10);
             Assert.Equal("装备品质大师0级", MainScreenSession.Label("UIRoot/EquipSuitPanel/ScaleContainer/Pages/00Quality/CurLevelTitle"));
+            MainScreenSession.Click("UIRoot/EquipSuitPanel/ScaleContainer/Toggles/01Strong");
+            Assert.Equal("装备强化大师[ffffff]0[-]级", MainScreenSession.Label("UIRoot/EquipSuitPanel/ScaleContainer/Pages/01Strong/CurLevelTitle"));
         }
     }
 }
