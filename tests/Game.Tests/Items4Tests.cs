@@ -61,6 +61,13 @@ namespace Game.Tests
             Assert.Equal("装备品质大师0级", MainScreenSession.Label("UIRoot/EquipSuitPanel/ScaleContainer/Pages/00Quality/CurLevelTitle"));
             MainScreenSession.Click("UIRoot/EquipSuitPanel/ScaleContainer/Toggles/01Strong");
             Assert.Equal("装备强化大师[ffffff]0[-]级", MainScreenSession.Label("UIRoot/EquipSuitPanel/ScaleContainer/Pages/01Strong/CurLevelTitle"));
+
+            // The league's store (the league screen, as the main screen's league button shows it).
+            MainPanelMgr.Instance.ShowPanel("LeaguePanel", true, null);
+            MainScreenSession.Frames(10);
+            MainScreenSession.Click("UIRoot/LeaguePanel/BtnMall");
+            MainScreenSession.Frames(10);
+            Assert.Equal(MainRole.Instance.gongxun.ToString(), MainScreenSession.Label("UIRoot/WakeupMall/Stone"));
         }
     }
 }
