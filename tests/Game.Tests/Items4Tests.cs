@@ -44,6 +44,16 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/CommonTopBar/Top/BtnReturn");
             MainScreenSession.Frames(30);
 
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_baoshi");
+            MainScreenSession.Click("UIRoot/JewelUI/BtnJingJie");
+            MainScreenSession.Frames(10);
+            Assert.Equal("当前宝石总等级:0级", MainScreenSession.Label("UIRoot/JewelJingJieUI/SmallBG/TotalLevel"));
+            Assert.Equal("当前宝石境界: 0级", MainScreenSession.Label("UIRoot/JewelJingJieUI/SmallBG/0/Level"));
+            MainScreenSession.Click("UIRoot/JewelJingJieUI/SmallBG/BtnReturn");
+            MainScreenSession.Frames(10);
+            MainScreenSession.Click("UIRoot/CommonTopBar/Top/BtnReturn");
+            MainScreenSession.Frames(30);
+
             MainScreenSession.Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_zhaomu");
             MainScreenSession.Click("UIRoot/ChoukaPanel/DuiHuan");
             MainScreenSession.Frames(10);
