@@ -35,7 +35,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheDiscountStoreOpensFromTheMainScreenWithItsFreeRefreshes()
+        public void TheStoresJewelRealmChipsExchangeAndEquipMastersOpenFromTheirScreensButtons()
         {
             MainScreenSession.Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_discountstores");
             Assert.Equal(string.Format("免费: {0}/{1}", MainRole.Instance.discountstores, CsvMgr.GetGlobalConfig().RSFTValueMax),
