@@ -1,0 +1,31 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The beauties' screens, opened from the main screen's beauty button as the player opens them.
+    /// </summary>
+    [Collection("Engine")]
+    public class Girl4Tests
+    {
+        /// <summary>
+        /// A role that has won the first beauty: the beauty button opens the carousel, one photo a
+        /// Harem row; its return button goes back to the main screen.
+        /// </summary>
+        [Fact]
+        public void TheBeautyButtonOpensTheCarouselOfTheBeauties()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                GirlMgr.Instance.GirlInfo.beautyid.Add(1);
+                MainScreenSession.Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_meiren");
+                Assert.Equal("GirlSelectUI", MainPanelMgr.Instance.CurPanelName);
+                Assert.NotNull(Launcher.Commands.Find("UIRoot/GirlSelectUI/Scroll View/Grid/g1"));
+                Assert.NotNull(Launcher.Commands.Find("UIRoot/GirlSelectUI/Scroll View/Grid/g2"));
+
+                MainScreenSession.Click("UIRoot/GirlSelectUI/ButtonReturn");
+                Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
+            }
+        }
+    }
+}
