@@ -23,6 +23,14 @@ namespace Game.Tests
                 Assert.NotNull(Launcher.Commands.Find("UIRoot/GirlSelectUI/Scroll View/Grid/g1"));
                 Assert.NotNull(Launcher.Commands.Find("UIRoot/GirlSelectUI/Scroll View/Grid/g2"));
 
+                MainScreenSession.Click("UIRoot/GirlSelectUI/Scroll View/Grid/g1");
+                Assert.Equal("GirlUI", MainPanelMgr.Instance.CurPanelName);
+                Assert.Equal("貂蝉(已开启)", MainScreenSession.Label("UIRoot/GirlUI/LabelName"));
+                Assert.Equal("0/100", MainScreenSession.Label("UIRoot/GirlUI/Level/LabelExp"));
+                Assert.Equal("好感2级开启小乔", MainScreenSession.Label("UIRoot/GirlUI/Level/LabelNextGirl"));
+                MainScreenSession.Click("UIRoot/GirlUI/ButtonReturn");
+                Assert.Equal("GirlSelectUI", MainPanelMgr.Instance.CurPanelName);
+
                 MainScreenSession.Click("UIRoot/GirlSelectUI/ButtonReturn");
                 Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
             }
