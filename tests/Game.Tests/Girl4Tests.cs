@@ -28,6 +28,13 @@ namespace Game.Tests
                 Assert.Equal("貂蝉(已开启)", MainScreenSession.Label("UIRoot/GirlUI/LabelName"));
                 Assert.Equal("0/100", MainScreenSession.Label("UIRoot/GirlUI/Level/LabelExp"));
                 Assert.Equal("好感2级开启小乔", MainScreenSession.Label("UIRoot/GirlUI/Level/LabelNextGirl"));
+                MainScreenSession.Click("UIRoot/GirlUI/Level/LabelPreview");
+                const string preview = "UIRoot/GirlLevelPreviewUI/小黄背景/Scroll View/Grid/";
+                Assert.Equal("好感1级", MainScreenSession.Label(preview + "GirlPreviewItem/LabelLevel"));
+                Assert.Equal("开启貂蝉", MainScreenSession.Label(preview + "GirlPreviewItem/LabelName"));
+                MainScreenSession.Click("UIRoot/GirlLevelPreviewUI/大黑背景");
+                Assert.Null(MainPanelMgr.Instance.GetDialog("GirlLevelPreviewUI"));
+
                 MainScreenSession.Click("UIRoot/GirlUI/ButtonReturn");
                 Assert.Equal("GirlSelectUI", MainPanelMgr.Instance.CurPanelName);
 
