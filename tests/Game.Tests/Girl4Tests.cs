@@ -38,6 +38,14 @@ namespace Game.Tests
                 MainScreenSession.Click("UIRoot/GirlUI/ButtonReturn");
                 Assert.Equal("GirlSelectUI", MainPanelMgr.Instance.CurPanelName);
 
+                MainScreenSession.Click("UIRoot/GirlSelectUI/Scroll View/Grid/g1");
+                MainScreenSession.Click("UIRoot/GirlUI/ButtonContainer/ButtonSkill");
+                Assert.Equal("技能一", MainScreenSession.Label("UIRoot/GirlSkillUI/Skill/LabelName"));
+                Assert.Equal("额外伤害: 10", MainScreenSession.Label("UIRoot/GirlSkillUI/Skill/LabelDamage"));
+                Assert.Equal("下级效果: 20", MainScreenSession.Label("UIRoot/GirlSkillUI/Skill/LabelDamageNext"));
+                MainScreenSession.Click("UIRoot/GirlSkillUI/ButtonReturn");
+                Assert.Equal("GirlSelectUI", MainPanelMgr.Instance.CurPanelName);
+
                 MainScreenSession.Click("UIRoot/GirlSelectUI/ButtonReturn");
                 Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
             }
