@@ -48,6 +48,11 @@ namespace Game.Tests
 
                 MainScreenSession.Click("UIRoot/GirlSelectUI/ButtonReturn");
                 Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
+
+                MainScreenSession.Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_meiren");
+                MainScreenSession.Click("UIRoot/GirlSelectUI/Scroll View/Grid/g1");
+                MainScreenSession.Click("UIRoot/GirlUI/ButtonContainer/ButtonTakeLove");
+                Assert.Equal("GirlJourneyUI", MainPanelMgr.Instance.CurPanelName);
             }
         }
     }
