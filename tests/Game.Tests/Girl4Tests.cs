@@ -53,6 +53,16 @@ namespace Game.Tests
                 MainScreenSession.Click("UIRoot/GirlSelectUI/Scroll View/Grid/g1");
                 MainScreenSession.Click("UIRoot/GirlUI/ButtonContainer/ButtonTakeLove");
                 Assert.Equal("GirlJourneyUI", MainPanelMgr.Instance.CurPanelName);
+
+                // The dialogs that no button of these screens opens for a new role; the login task (1) is done, not taken.
+                GirlTaskUI task = (GirlTaskUI)MainPanelMgr.Instance.ShowDialog("GirlTaskUI");
+                task.InitData(1);
+                Assert.Equal("领取奖励", task.m_LabelButton.text);
+                GirlViewUI view = (GirlViewUI)MainPanelMgr.Instance.ShowDialog("GirlViewUI");
+                view.InitData(1);
+                Assert.True(view.gameObject.activeSelf);
+                Assert.NotNull(MainPanelMgr.Instance.ShowDialog("GirlQinMiUI"));
+                Assert.NotNull(((GirlAttrTips)MainPanelMgr.Instance.ShowDialog("GirlAttrTips")).m_LabelAttr);
             }
         }
     }
