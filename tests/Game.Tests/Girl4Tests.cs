@@ -62,6 +62,13 @@ namespace Game.Tests
                 view.InitData(1);
                 Assert.True(view.gameObject.activeSelf);
                 Assert.NotNull(MainPanelMgr.Instance.ShowDialog("GirlQinMiUI"));
+                GetGirl won = (GetGirl)MainPanelMgr.Instance.ShowDialog("GetGirl");
+                won.Show(1);
+                MainScreenSession.Frames(100);
+                Assert.Equal("貂蝉", MainScreenSession.Label("UIRoot/GetGirl/小背景/LabelTips"));
+                MainScreenSession.Click("UIRoot/GetGirl/大黑背景");
+                MainScreenSession.Frames(100);
+                Assert.Null(MainPanelMgr.Instance.GetDialog("GetGirl"));
                 Assert.NotNull(((GirlAttrTips)MainPanelMgr.Instance.ShowDialog("GirlAttrTips")).m_LabelAttr);
             }
         }
