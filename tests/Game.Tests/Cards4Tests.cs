@@ -75,6 +75,11 @@ namespace Game.Tests
             Click("UIRoot/PanelCardInfo/Equipments/ButtonSwapEquip");
             Assert.Equal(name, Label("UIRoot/FastSwapEquipmentUI/小黄背景/SwapEquipmentHero0/LabelName"));
             Click("UIRoot/FastSwapEquipmentUI/小黄背景/ButtonReturn");
+
+            Click("UIRoot/PanelCardInfo/Left/BtnViewDetail");
+            Wait(10);
+            Assert.StartsWith("资质", Label("UIRoot/PanelCardInfoDetail/Container - Top/ZiZhi"));
+            Assert.Contains(name, Label("UIRoot/PanelCardInfoDetail/Container - Top/Name"));
         }
     }
 }
