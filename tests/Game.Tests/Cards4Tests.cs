@@ -80,6 +80,8 @@ namespace Game.Tests
             Wait(10);
             Assert.StartsWith("资质", Label("UIRoot/PanelCardInfoDetail/Container - Top/ZiZhi"));
             Assert.Contains(name, Label("UIRoot/PanelCardInfoDetail/Container - Top/Name"));
+            Click("UIRoot/PanelCardInfoDetail/BtnReturn");
+
         }
     }
 }
