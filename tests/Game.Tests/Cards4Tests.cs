@@ -81,7 +81,6 @@ namespace Game.Tests
             Assert.StartsWith("资质", Label("UIRoot/PanelCardInfoDetail/Container - Top/ZiZhi"));
             Assert.Contains(name, Label("UIRoot/PanelCardInfoDetail/Container - Top/Name"));
             Click("UIRoot/PanelCardInfoDetail/BtnReturn");
-
         }
     }
 }
