@@ -5,6 +5,7 @@ using System.Threading;
 using RENNOTIA;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests
 {
@@ -93,12 +94,6 @@ namespace Game.Tests
             Until(() => Shows("UIRoot/GuildPanel/Info/Name", guild));
         }
 
-        private static string Label(string path)
-        {
-            GameObject go = Launcher.Commands.Find(path);
-            Assert.NotNull(go);
-            return go.GetComponent<UILabel>().text;
-        }
 
         private static bool Shows(string path, string text)
         {

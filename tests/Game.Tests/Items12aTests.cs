@@ -4,6 +4,7 @@ using System.Threading;
 using RENNOTIA;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests
 {
@@ -64,10 +65,6 @@ namespace Game.Tests
             Wait(3);
         }
 
-        private static string Label(string path)
-        {
-            return Launcher.Commands.Find(path).GetComponent<UILabel>().text;
-        }
 
         private static void Open(string name)
         {

@@ -4,6 +4,7 @@ using System.Threading;
 using RENNOTIA;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests
 {
@@ -69,10 +70,6 @@ namespace Game.Tests
             Wait(20);
         }
 
-        private static string Label(string path)
-        {
-            return Launcher.Commands.Find(path).GetComponent<UILabel>().text;
-        }
 
         private static string Sprite(string path)
         {

@@ -2,6 +2,7 @@ using RENNOTIA;
 using UnityEngine;
 using Xunit;
 using TestGame = Game.Tests.Screens3Tests.Game;
+using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests
 {
@@ -9,12 +10,6 @@ namespace Game.Tests
     [Collection("Engine")]
     public class MineTests
     {
-        private static string Label(string path)
-        {
-            GameObject go = Launcher.Commands.Find(path);
-            Assert.NotNull(go);
-            return go.GetComponent<UILabel>().text;
-        }
 
         private static string TipText()
         {

@@ -3,6 +3,7 @@ using RENNOTIA;
 using UnityEngine;
 using Xunit;
 using TestGame = Game.Tests.Screens3Tests.Game;
+using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests
 {
@@ -16,12 +17,6 @@ namespace Game.Tests
         /// <summary>The role's first card.</summary>
         private const int Card = 1002;
 
-        private static string Label(string path)
-        {
-            GameObject go = Launcher.Commands.Find(path);
-            Assert.NotNull(go);
-            return go.GetComponent<UILabel>().text;
-        }
 
         private static string TipText()
         {

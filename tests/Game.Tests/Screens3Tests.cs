@@ -5,6 +5,7 @@ using System.Threading;
 using RENNOTIA;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests
 {
@@ -21,12 +22,6 @@ namespace Game.Tests
             return tips != null && tips.gameObject.activeInHierarchy ? tips.mContent.text : null;
         }
 
-        private static string Label(string path)
-        {
-            GameObject go = Launcher.Commands.Find(path);
-            Assert.NotNull(go);
-            return go.GetComponent<UILabel>().text;
-        }
 
         private static void Click(Game g, string path)
         {

@@ -5,6 +5,7 @@ using System.Threading;
 using RENNOTIA;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests
 {
@@ -85,12 +86,6 @@ namespace Game.Tests
             Frames(5);
         }
 
-        private static string Label(string path)
-        {
-            GameObject go = Launcher.Commands.Find(path);
-            Assert.NotNull(go);
-            return go.GetComponent<UILabel>().text;
-        }
 
         private static void Click(string path)
         {
