@@ -31,7 +31,7 @@ namespace Game.Tests
             RankData.Instance.mActorDataDic.Clear();
             sOther = Main11Tests.EnterAnotherRole(server.Port, Other);
             // It chooses its first card (the card list's first choice), so it has a team to stand as a statue with.
-            sOther.Send(Writer.Packet(34, 25, new Writer().U16(1001)));
+            sOther.Send(Writer.Packet(34, 25, new Writer().U16(101)));
         }
 
         public new void Dispose()

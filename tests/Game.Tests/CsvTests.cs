@@ -23,7 +23,7 @@ namespace Game.Tests
         public void RoleSelectionCardsComeFromGlobalConfigAndCardTable()
         {
             GlobalConfigure global = CsvMgr.GetGlobalConfig();
-            Assert.Equal(new[] { 1001, 1002, 1003 }, global.LoginCard);
+            Assert.Equal(new[] { 101, 102, 103 }, global.LoginCard);
 
             Card card = CsvLoader.GetRecordCard(global.LoginCard[1]);
             Assert.Equal("武将二", card.name);

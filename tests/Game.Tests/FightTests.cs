@@ -51,7 +51,7 @@ namespace Game.Tests
             RunUntil(() => askedForRole && NetLogicActor.Instance.m_actorRandomName.Length > 0, 5000);
             NetLogicActor.Instance.sendCreateActor(1, user, 1);
             RunUntil(() => MainRole.Instance.name == user && MainRole.Instance.mapid == 1, 5000);
-            NetLogicGame.Instance.sendSelectFirstCard(1001);
+            NetLogicGame.Instance.sendSelectFirstCard(101);
             RunUntil(() => CardMgr.Instance.getCurTeamLen() > 0 && Application.loadedLevelName == "MainUI", 5000);
 
             const string stage = "UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001";
@@ -239,7 +239,7 @@ namespace Game.Tests
             try
             {
                 GameObject heroObj;
-                Assert.True(CoreEntry.gTeamMgr.SpawnPlayer(1001, new Vector3(0, 0, 0.01f), Vector3.zero, out heroObj));
+                Assert.True(CoreEntry.gTeamMgr.SpawnPlayer(101, new Vector3(0, 0, 0.01f), Vector3.zero, out heroObj));
                 ActorBase hero = heroObj.GetComponent<ActorBase>();
                 ActorBase monster = Spawn(9001, new Vector3(0, 0, 4));
                 bool waveOver = false;

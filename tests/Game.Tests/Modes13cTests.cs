@@ -15,7 +15,7 @@ namespace Game.Tests
         private const string Chapter = "UIRoot/ConquerChapterPanel/";
         private const string Detail = Chapter + "StageDetail/";
         /// <summary>The role's first card.</summary>
-        private const int Card = 1002;
+        private const int Card = 102;
 
 
         private static string TipText()
