@@ -10,6 +10,8 @@ namespace GameServer
         /// <summary>The achievements whose award this role took, and the days whose bargain it bought (bit day-1).</summary>
         public List<int> achievesTaken = new List<int>();
         public int welfareBuys;
+        /// <summary>The main task the role is on (Resources/Config/MainTask.txt); 0 when all are done.</summary>
+        public int mainTask = 1;
     }
 
     public partial class Server
@@ -27,6 +29,14 @@ namespace GameServer
             new[] { 202, EventLevel, 10, 0, 20, 0, 0 },
         };
 
+        /// <summary>Main tasks (Resources/Config/MainTask.txt): id, event, target, then the award: gold, yuanbao, item, count, next.</summary>
+        private static readonly int[][] MainTasks =
+        {
+            new[] { 1, EventStagePassed, 101, 100, 0, 301, 1, 2 },
+            new[] { 2, EventStagePassed, 102, 200, 0, 0, 0, 3 },
+            new[] { 3, EventLevel, 10, 0, 20, 0, 0, 0 },
+        };
+
         /// <summary>The day's bargain (Resources/Config/SevenDay.txt): day, price in yuanbao, VIP level needed, item, count.</summary>
         private static readonly int[][] Bargains = { new[] { 1, 50, 0, 1401, 2 }, new[] { 2, 100, 0, 1401, 4 } };
 
@@ -35,29 +45,29 @@ namespace GameServer
             return row[1] == EventStagePassed ? a.passedStages.ContainsKey(row[2]) : row[1] == EventLevel && a.level >= row[2];
         }
 
-        /// <summary>cGetAchieveData (28,1); sGetAchieveData (28,1): no main task, the awards taken, the statistics (the level).</summary>
+        /// <summary>cGetAchieveData (28,1); sGetAchieveData (28,1): the main task, the awards taken, the statistics (the level).</summary>
         [Msg(28, 1)]
         private void OnAchieveData(Session s, Reader r)
         {
-            Writer w = new Writer().U16(0).U8(s.actor.achievesTaken.Count);
+            Writer w = new Writer().U16(s.actor.mainTask).U8(s.actor.achievesTaken.Count);
             foreach (int id in s.actor.achievesTaken) w.U16(id).U8(1);
             Send(s, 28, 1, w.U8(1).U8(EventLevel).U32((uint)s.actor.level));
         }
 
         /// <summary>
-        /// cGetAchieveAward (28,2): kind (1 an achievement), id. sGetAchieveAward (28,2): kind, result (0 taken, 1
-        /// refused: no such achievement, not done or taken), id; the award goes to the role.
+        /// cGetAchieveAward (28,2): kind (1 an achievement, 2 the main task), id. sGetAchieveAward (28,2): kind, result (0
+        /// taken, 1 refused: no such task, not done, taken, or not the role's main task), id; the award goes to the role.
         /// </summary>
         [Msg(28, 2)]
         private void OnAchieveAward(Session s, Reader r)
         {
             int kind = r.U8();
             int id = r.U16();
-            int[] row = Array.Find(Achievements, x => x[0] == id);
-            bool ok = kind == 1 && row != null && AchieveDone(s.actor, row) && !s.actor.achievesTaken.Contains(id);
+            int[] row = Array.Find(kind == 2 ? MainTasks : Achievements, x => x[0] == id);
+            bool ok = row != null && AchieveDone(s.actor, row) && (kind == 1 ? !s.actor.achievesTaken.Contains(id) : kind == 2 && s.actor.mainTask == id);
             if (ok)
             {
-                s.actor.achievesTaken.Add(id);
+                if (kind == 1) s.actor.achievesTaken.Add(id); else s.actor.mainTask = row[7];
                 s.actor.money += row[3];
                 s.actor.yuanbao += row[4];
                 SendMoney(s);

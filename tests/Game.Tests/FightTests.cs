@@ -114,6 +114,11 @@ namespace Game.Tests
                 FbPassMgr.Instance.GetPassData(StageMap).Grade = 0;
                 NetLogicGame.Instance.sendGetFubenPassList();
                 RunUntil(() => FbPassMgr.Instance.GetPassData(StageMap)?.starCount == 3, 300);
+                // Back on the main screen the main task of passing this stage is done: its award is taken and the next one shows.
+                money = MainRole.Instance.money;
+                MainPanelMgr.Instance.ShowPanel("PanelMainUI");
+                RunUntil(() => AchieveMgr.Instance.MainTaskID == 2 && MainRole.Instance.money == money + 100, 300);
+                Assert.Equal("通关据点黄巾余孽", Launcher.Commands.Find("UIRoot/PanelMainUI/MainTask/LabelDesc").GetComponent<UILabel>().text);
             }
             finally
             {

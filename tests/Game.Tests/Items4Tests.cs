@@ -72,7 +72,8 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/EquipSuitPanel/ScaleContainer/Toggles/01Strong");
             Assert.Equal("装备强化大师[ffffff]0[-]级", MainScreenSession.Label("UIRoot/EquipSuitPanel/ScaleContainer/Pages/01Strong/CurLevelTitle"));
 
-            // The league's store (the league screen, as the main screen's league button shows it).
+            // The league's store (the league screen, as the main screen's league button shows it), out of the league's hours.
+            MainScreenSession.ServerClock(new DateTime(2026, 12, 9, 12, 0, 0));
             MainPanelMgr.Instance.ShowPanel("LeaguePanel", true, null);
             MainScreenSession.Frames(10);
             MainScreenSession.Click("UIRoot/LeaguePanel/BtnMall");

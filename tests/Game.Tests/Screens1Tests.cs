@@ -102,6 +102,13 @@ namespace Game.Tests
             Assert.True(done());
         }
 
+        /// <summary>Sets the server's clock as the client keeps it (the league's stages and the like follow it).</summary>
+        public static void ServerClock(DateTime time)
+        {
+            MainRole.Instance.curtime = (uint)(time - MainRole.Instance.ServerRelativeTime).TotalSeconds;
+            MainRole.Instance.localtime = DateTime.Now;
+        }
+
         public static string Label(string path)
         {
             GameObject go = Launcher.Commands.Find(path);
@@ -150,6 +157,26 @@ namespace Game.Tests
         /// and in the list; picked up from the list (a press and an upward drag) and put on slot
         /// 2, it leaves slot 1 and joins slot 2 by the server's answers, and back again.
         /// </summary>
+        /// <summary>
+        /// The main screen names the role's main task (the server's, from the MainTask table); the server refuses
+        /// its award while the stage is not passed, and a touch on the task leads to the stages.
+        /// </summary>
+        [Fact]
+        public void TheMainTaskNamesTheGoalAndLeadsToTheStages()
+        {
+            Assert.Equal("通关据点黄巾之乱", MainScreenSession.Label("UIRoot/PanelMainUI/MainTask/LabelDesc"));
+            MsgData_sGetAchieveAward answer = null;
+            EventMgr.EventFunction onAward = (ge, p) => answer = (MsgData_sGetAchieveAward)p.msgParameter;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_ACHIEVE_GETAWARD, onAward);
+            NetLogicGame.Instance.sendGetAchieveAward(1, 2);
+            MainScreenSession.Until(() => answer != null);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_ACHIEVE_GETAWARD, onAward);
+            Assert.Equal(1, answer.result);
+            Assert.Equal(1, AchieveMgr.Instance.MainTaskID);
+            MainScreenSession.Click("UIRoot/PanelMainUI/MainTask");
+            Assert.Equal("PanelChooseStage", MainPanelMgr.Instance.CurPanelName);
+        }
+
         [Fact]
         public void TheTeamScreenMovesACardBetweenSlotsThroughTheServer()
         {

@@ -287,6 +287,8 @@ namespace Game.Tests
         {
             using (Game g = new Game(level: 35))
             {
+                // A Wednesday noon on the server's clock, out of the league's hours (LeagueTime: weekends' evenings).
+                ServerClock(new DateTime(2026, 12, 9, 12, 0, 0));
                 MainPanelMgr.Instance.ShowPanel("LeaguePanel", true, null);
                 g.Frames(10);
                 Assert.EndsWith("阶段", Label("UIRoot/LeaguePanel/Center/CurStep"));
