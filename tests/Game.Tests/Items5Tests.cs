@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.MainScreenSession;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Items and equipment (fifth part): a card's war-book pages inside BSMainPanel, and the screens that the war books',
+    /// the refining's and the draws' buttons open, with a new role logged in against the game server's stand-in.
+    /// </summary>
+    [Collection("Engine")]
+    public class Items5Tests : IDisposable
+    {
+        private const string Slots = "UIRoot/PanelCardInfo/Equipments/WujiangEquipBingshuContain(Clone)/";
+        private readonly MainScreenSession mSession;
+        private static readonly StringWriter sLog = new StringWriter();
+
+        public Items5Tests()
+        {
+            Console.SetError(sLog);
+            BagMgr.Instance.ClearData();
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            EngineLoop.Quit();
+            CoreEntry.netMgr = null;
+            mSession = new MainScreenSession();
+            Until(() => BagMgr.Instance.GetItemByItemID(1102) != null && CardMgr.Instance.CardList.Count == 1 && MainRole.Instance.money == 1000);
+            Frames(10);
+        }
+
+        public void Dispose()
+        {
+            mSession.Dispose();
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            // The screens reopen on their last page and slot; the other tests' screens start on their first.
+            BSDataMgr.nOperateType = 3;
+            BSDataMgr.nSelIndex = 0;
+        }
+
+        private static void Touch(GameObject go)
+        {
+            UICamera.Notify(go, "OnClick", null);
+            Frames(20);
+        }
+
+        /// <summary>The card screen's empty war-book slot 1, its picker's row of the book, then the slot again: BSMainPanel on it.</summary>
+        private static void WearAndOpen(ulong book)
+        {
+            Click("UIRoot/PanelMainUI/Center/Role1");
+            Click(Slots + "Bingshu1");
+            BingshuItem row = Array.Find(Launcher.Commands.Find("UIRoot/BSChangePanel/Scroll/Drag").GetComponentsInChildren<BingshuItem>(), x => x.index == book);
+            Touch(row.transform.FindChild("BtnChange").gameObject);
+            Until(() => CardMgr.Instance.CardList[0].EquipArray[5] == book);
+            Frames(20);
+            Click(Slots + "Bingshu1");
+        }
+
+        [Fact]
+        public void BSMainPanelStrengthensRefinesAndBreaksThroughTheWornBookAndRefusesTheRefineWithoutMaterial()
+        {
+            ItemDataInfo book = BagMgr.Instance.GetItemByItemID(1101);
+            WearAndOpen(book.Index);
+            Click("UIRoot/BSMainPanel/Toggles/00Strong");
+            Click("UIRoot/BSMainPanel/Sub/BSSubStrong/BtnStrong");
+            Until(() => book.ItemEquipAttr.mLevel == 1 && MainRole.Instance.money == 900);
+            Frames(60);
+
+            Click("UIRoot/BSMainPanel/Toggles/01Refine");
+            Click("UIRoot/BSMainPanel/Sub/BSSubRefine/BtnRefine");
+            Assert.Contains("没有放入精炼材料", Launcher.Commands.Screen());
+            Click("UIRoot/BSMainPanel/Sub/BSSubRefine/Contain/Icons/0");
+            Touch(Launcher.Commands.Find("UIRoot/BSMainPanel/Sub/BSSubRefine/Contain/Select").GetComponentInChildren<BSCompoundItem>().gameObject);
+            Click("UIRoot/BSMainPanel/Sub/BSSubRefine/BtnRefine");
+            Until(() => book.ItemEquipAttr.mRefineLevel == 1 && BagMgr.Instance.GetItemByItemID(1102) == null);
+            Frames(20);
+
+            Click("UIRoot/BSMainPanel/Toggles/02Tupo");
+            Click("UIRoot/BSMainPanel/Sub/BSSubTupo/BtnTupo");
+            Until(() => book.ItemEquipAttr.mStarLevel == 1 && MainRole.Instance.money == 400);
+            Frames(20);
+            Assert.Equal("★1", Label("UIRoot/BSMainPanel/Equip/Icon1/Cultivate/Label"));
+        }
+
+        /// <summary>The war books' break-through page, as the main screen's 宝物 opens it: the book's next star.</summary>
+        private static void BreakThrough(ItemDataInfo book)
+        {
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_baowu");
+            Click("UIRoot/BSBagPanel/Pages/3");
+            Click("UIRoot/BSBagPanel/Sub/3/BtnTupo");
+            Until(() => book.ItemEquipAttr.mStarLevel == 1);
+            Frames(20);
+            MainPanelMgr.Instance.ShowPanel("PanelMainUI");
+            Frames(20);
+        }
+
+        [Fact]
+        public void TheRefiningTakesTheBookBackToItsFirstStarForYuanbaoAndRefusesWhenTheYuanbaoFallShort()
+        {
+            ItemDataInfo book = BagMgr.Instance.GetItemByItemID(1101);
+            BreakThrough(book);
+            Assert.Equal(500, MainRole.Instance.money);
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_lianhua");
+            Click("UIRoot/BSLianHuaPanel/BsContain/Icon0");
+            Touch(Launcher.Commands.Find("UIRoot/RefineSelectPanel/Scroll/Table").GetComponentInChildren<BSCompoundItem>().gameObject);
+            Assert.Equal("30", Label("UIRoot/BSLianHuaPanel/Bg/Yuanbao"));
+            Click("UIRoot/BSLianHuaPanel/BtnLianHua");
+            Until(() => book.ItemEquipAttr.mStarLevel == 0 && MainRole.Instance.yuanbao == 20 && MainRole.Instance.money == 1000
+                && BagMgr.Instance.GetItemCountByItemID(302) == 5);
+            Frames(20);
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/GetItemTips"));
+            // An untouched book is no longer offered.
+            Click("UIRoot/BSLianHuaPanel/BsContain/Icon0");
+            Assert.Contains("没有可炼化的宝物", Launcher.Commands.Screen());
+
+            Click("UIRoot/CommonTopBar/Top/BtnReturn");
+            BreakThrough(book);
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_lianhua");
+            Click("UIRoot/BSLianHuaPanel/BsContain/Icon0");
+            Touch(Launcher.Commands.Find("UIRoot/RefineSelectPanel/Scroll/Table").GetComponentInChildren<BSCompoundItem>().gameObject);
+            Click("UIRoot/BSLianHuaPanel/BtnLianHua");
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/TipsChongZhi"));
+            Frames(20);
+            Assert.Equal(1, book.ItemEquipAttr.mStarLevel);
+            Assert.Equal(20, MainRole.Instance.yuanbao);
+        }
+    }
+}
