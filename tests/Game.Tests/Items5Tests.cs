@@ -125,5 +125,46 @@ namespace Game.Tests
             Assert.Equal(1, book.ItemEquipAttr.mStarLevel);
             Assert.Equal(20, MainRole.Instance.yuanbao);
         }
+
+        [Fact]
+        public void TheDrawsPreviewListsThePreviewCardsCardsAndOpensTheOwnedOnesInfoOrWhereAnotherOnesChipsComeFrom()
+        {
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_zhaomu");
+            Click("UIRoot/ChoukaPanel/BtnPreview");
+            Assert.Equal("招募可得以下武将", Label("UIRoot/PreviewCardPanel/Scroll/Table/PreviewCardItem/Desc1"));
+            PreviewCCardItemIcon[] cards = Launcher.Commands.Find("UIRoot/PreviewCardPanel/Scroll/Table").GetComponentsInChildren<PreviewCCardItemIcon>();
+            Assert.Equal(new[] { "武将一", "武将二", "武将三" }, Array.ConvertAll(cards, c => c.cardName.text));
+            PreviewCCardItemIcon owned = Array.Find(cards, c => CardMgr.Instance.getCard(c.CardAttr.ResID) != null);
+            PreviewCCardItemIcon other = Array.Find(cards, c => c != owned);
+            Assert.False(owned.m_BlackMask.activeSelf);
+            Assert.True(other.m_BlackMask.activeSelf);
+            Touch(other.gameObject);
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/sourceWindow"));
+            MainPanelMgr.Instance.HideDialog("sourceWindow");
+            Touch(owned.gameObject);
+            Assert.Equal("PanelCardInfo", MainPanelMgr.Instance.CurPanelName);
+        }
+
+        [Fact]
+        public void TheDrawsAwardsShowTheChipTheServerGaveAndRefuseAnotherMiddleDrawThatTheYuanbaoDoNotCover()
+        {
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_zhaomu");
+            Click("UIRoot/ChoukaPanel/1Middle");
+            Until(() => BagMgr.Instance.GetItemCountByItemID(801) == 1 && Launcher.Commands.Find("choukaContain") != null);
+            Touch(Launcher.Commands.Find("choukaContain").GetComponentInChildren<SkipTheAnimation>().gameObject);
+            Frames(30);
+            Assert.Equal("choukaAwardPanel", MainPanelMgr.Instance.CurPanelName);
+            Assert.Contains("赵云将魂[-][FFFFFF] x1", Label("UIRoot/choukaAwardPanel/choukaAward/Container/Items/chouKaItem/Name"));
+            Assert.Equal("50/" + ChoukaWnd.schouka1, Label("UIRoot/choukaAwardPanel/choukaAward/Container/MoneyBg/Money"));
+            System.Threading.Thread.Sleep(1100);
+            Click("UIRoot/choukaAwardPanel/choukaAward/Container/onceBtn");
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/TipsChongZhi"));
+            Frames(30);
+            Assert.Equal(1, BagMgr.Instance.GetItemCountByItemID(801));
+            Assert.Equal(50, MainRole.Instance.yuanbao);
+            System.Threading.Thread.Sleep(1100);
+            Click("UIRoot/choukaAwardPanel/choukaAward/Container/okBtn");
+            Assert.Equal("ChoukaPanel", MainPanelMgr.Instance.CurPanelName);
+        }
     }
 }
