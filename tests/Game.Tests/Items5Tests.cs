@@ -37,6 +37,7 @@ namespace Game.Tests
             // The screens reopen on their last page and slot; the other tests' screens start on their first.
             BSDataMgr.nOperateType = 3;
             BSDataMgr.nSelIndex = 0;
+            BSLianHuaPanel.mLianHuaType = 0;
         }
 
         private static void Touch(GameObject go)
@@ -124,6 +125,38 @@ namespace Game.Tests
             Frames(20);
             Assert.Equal(1, book.ItemEquipAttr.mStarLevel);
             Assert.Equal(20, MainRole.Instance.yuanbao);
+        }
+
+        [Fact]
+        public void TheBooksSkillsShowTheOnesItsStarOpensAndTheStarTheOthersWaitFor()
+        {
+            BreakThrough(BagMgr.Instance.GetItemByItemID(1101));
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_lianhua");
+            Click("UIRoot/BSLianHuaPanel/BsContain/Icon0");
+            Touch(Launcher.Commands.Find("UIRoot/RefineSelectPanel/Scroll/Table").GetComponentInChildren<BSCompoundItem>().gameObject);
+            Click("UIRoot/BSLianHuaPanel/BsContain/Item/BtnSkill");
+            Assert.Equal("1", Label("UIRoot/BSSkilllUI/SmallBG/Level"));
+            Assert.Equal("统率:武将攻击提升5%", Label("UIRoot/BSSkilllUI/SmallBG/Grid/BSSkillItem/Active"));
+            Assert.Null(Launcher.Commands.Find("UIRoot/BSSkilllUI/SmallBG/Grid/BSSkillItem[1]/Active"));
+            Assert.Equal("奇谋:武将暴击提升5%  (突破2开启)", Label("UIRoot/BSSkilllUI/SmallBG/Grid/BSSkillItem[1]/NoActive"));
+            Click("UIRoot/BSSkilllUI/MaskBg");
+            Assert.Null(Launcher.Commands.Find("UIRoot/BSSkilllUI/SmallBG/Grid/BSSkillItem"));
+        }
+
+        [Fact]
+        public void TheBooksCompoundOffersNoBookBelowQualityFourAndRefusesFewerThanFive()
+        {
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_lianhua");
+            Click("UIRoot/BSLianHuaPanel/Toggles/3Compound");
+            Assert.Null(Launcher.Commands.Find("UIRoot/BSLianHuaPanel/BsContain"));
+            Click("UIRoot/BSLianHuaPanel/BingshuCompound/Materials/0");
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/BSCompoundSelectPanel/Scroll/Drag"));
+            Assert.Empty(Launcher.Commands.Find("UIRoot/BSCompoundSelectPanel/Scroll/Drag").GetComponentsInChildren<BingshuItem>());
+            Click("UIRoot/BSCompoundSelectPanel/Background");
+            Click("UIRoot/BSLianHuaPanel/BingshuCompound/BtnAuto");
+            Assert.Contains("宝物不足!", Launcher.Commands.Screen());
+            Click("UIRoot/BSLianHuaPanel/BingshuCompound/BtnHecheng");
+            Assert.Contains("请选择合成宝物", Launcher.Commands.Screen());
         }
 
         [Fact]
