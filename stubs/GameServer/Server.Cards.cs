@@ -84,7 +84,7 @@ namespace GameServer
             int old = star;
             if (ok)
             {
-                pieces.count -= need;
+                TakeItem(s, pieces, need);
                 s.actor.petStars[uid] = ++star;
             }
             Send(s, 34, 24, new Writer().U8(ok ? 0 : 1).U8(uid).U8(old).U8(star));

@@ -1,0 +1,121 @@
+// Stand-in for the game server: the card upgrade screen's skill level-ups and break-throughs, and the cards' wake-up.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class Actor
+    {
+        /// <summary>A card's skill levels by (card uid, skill id); a skill not in it has level 0, as a new card's.</summary>
+        public Dictionary<(int, int), int> petSkills = new Dictionary<(int, int), int>();
+        /// <summary>A card's break-through level (its quality) by its uid; a card not in it has the first, 1, as the card list sends it.</summary>
+        public Dictionary<int, int> petTupo = new Dictionary<int, int>();
+        /// <summary>A card's wake-up level by its uid.</summary>
+        public Dictionary<int, int> petWakeup = new Dictionary<int, int>();
+    }
+
+    public partial class Server
+    {
+        /// <summary>
+        /// The skills that go up (the client's SkillUpgrade rows): skill id, its material, the card's star that opens it
+        /// (SkillDesc openStarLevel), and the count each next level costs (level n+1 costs [n+2]); past the last the skill
+        /// is at its top.
+        /// </summary>
+        private static readonly Dictionary<int, int[]> SkillUps = new Dictionary<int, int[]>
+        {
+            { 3002, new[] { 302, 0, 1, 2, 3 } }, { 3003, new[] { 302, 0, 1, 2, 3 } }, { 3006, new[] { 302, 3, 1, 2, 3 } },
+        };
+        /// <summary>The break-throughs (the client's CardBreakthrough rows of job 1): material, count, second material, count, gold; level n+1 is [n-1].</summary>
+        private static readonly int[][] Breaks = { new[] { 302, 2, 0, 0, 200 } };
+        /// <summary>The wake-up levels (the client's Awakenlevel rows): the card pieces level n+1 takes is [n].</summary>
+        private static readonly int[] WakeupPieces = { 5, 10 };
+
+        private Pet PetOf(Session s, int uid)
+        {
+            return s.actor != null ? s.actor.pets.Find(x => x.uid == uid) : null;
+        }
+
+        /// <summary>Whether the role holds count of the item (none needed when the item is 0).</summary>
+        private bool Holds(Session s, int itemid, int count)
+        {
+            Item it = ItemsOf(s.actor).Find(x => x.itemid == itemid);
+            return itemid == 0 || count == 0 || it != null && it.count >= count;
+        }
+
+        private void Take(Session s, int itemid, int count)
+        {
+            if (itemid != 0 && count > 0) TakeItem(s, ItemsOf(s.actor).Find(x => x.itemid == itemid), count);
+        }
+
+        /// <summary>
+        /// cPetSkillUpgrade (34,38) petuid, skill id, skill index: the skill's next level for its material.
+        /// sPetSkillUpgrade (34,39) result, petuid, skill id, index, level; refused (1), the level kept, for a card the
+        /// role has not, a skill that does not go up or that the card's star has not opened, at its top level, or short of
+        /// the material.
+        /// </summary>
+        [Msg(34, 38)]
+        private void OnPetSkillUpgrade(Session s, Reader r)
+        {
+            int uid = r.U8(), skill = r.I32(), index = r.U8();
+            Pet p = PetOf(s, uid);
+            int[] up = null;
+            int level = 0, star;
+            if (p != null) { SkillUps.TryGetValue(skill, out up); s.actor.petSkills.TryGetValue((uid, skill), out level); }
+            if (p == null || !s.actor.petStars.TryGetValue(uid, out star)) star = 1;
+            bool ok = up != null && star >= up[1] && level + 2 < up.Length && Holds(s, up[0], up[level + 2]);
+            if (ok)
+            {
+                Take(s, up[0], up[level + 2]);
+                s.actor.petSkills[(uid, skill)] = ++level;
+            }
+            Send(s, 34, 39, new Writer().U8(ok ? 0 : 1).U8(uid).I32(skill).U8(index).U8(level));
+        }
+
+        /// <summary>
+        /// cPetTupo (34,34) petuid: the card's next break-through for its materials and gold. sPetTupo (34,35) result,
+        /// petuid, old and new level; refused (1), the level kept, for a card the role has not, at the last level, or on a
+        /// shortfall of gold or materials.
+        /// </summary>
+        [Msg(34, 34)]
+        private void OnPetTupo(Session s, Reader r)
+        {
+            int uid = r.U8();
+            Pet p = PetOf(s, uid);
+            int level;
+            if (p == null || !s.actor.petTupo.TryGetValue(uid, out level)) level = 1;
+            int[] b = p != null && level <= Breaks.Length ? Breaks[level - 1] : null;
+            bool ok = b != null && s.actor.money >= b[4] && Holds(s, b[0], b[1]) && Holds(s, b[2], b[3]);
+            int old = level;
+            if (ok)
+            {
+                s.actor.money -= b[4];
+                SendProps(s, PropMoney, s.actor.money);
+                Take(s, b[0], b[1]);
+                Take(s, b[2], b[3]);
+                s.actor.petTupo[uid] = ++level;
+            }
+            Send(s, 34, 35, new Writer().U8(ok ? 0 : 1).U8(uid).U8(old).U8(level));
+        }
+
+        /// <summary>
+        /// cPetJueXing (34,42) petuid: the card's next wake-up level for its pieces. sPetJueXing (34,43) result, petuid,
+        /// old and new level; refused (1, short of items), the level kept, for a card the role has not, at the last
+        /// level, or short of pieces.
+        /// </summary>
+        [Msg(34, 42)]
+        private void OnPetJueXing(Session s, Reader r)
+        {
+            int uid = r.U8();
+            Pet p = PetOf(s, uid);
+            int level = 0;
+            if (p != null) s.actor.petWakeup.TryGetValue(uid, out level);
+            bool ok = p != null && level < WakeupPieces.Length && Holds(s, CardPieceItem, WakeupPieces[level]);
+            int old = level;
+            if (ok)
+            {
+                Take(s, CardPieceItem, WakeupPieces[level]);
+                s.actor.petWakeup[uid] = ++level;
+            }
+            Send(s, 34, 43, new Writer().U8(ok ? 0 : 1).U8(uid).U8(old).U8(level));
+        }
+    }
+}

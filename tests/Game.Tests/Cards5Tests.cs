@@ -1,0 +1,115 @@
+using RENNOTIA;
+using Xunit;
+using static Game.Tests.MainScreenSession;
+
+namespace Game.Tests
+{
+    /// <summary>The card upgrade screen's skill, star and break-through pages and the wake-up, from the card info's buttons.</summary>
+    [Collection("Engine")]
+    public class Cards5Tests : IClassFixture<Cards3Session>
+    {
+        private const string Pages = "UIRoot/PanelCardUpgrade/Pages/";
+
+        public Cards5Tests(Cards3Session session)
+        {
+            session.Session.Home();
+            Click("UIRoot/PanelMainUI/Center/Role1");
+        }
+
+        private static PlayerAttr Card { get { return CardMgr.Instance.getCard(CardMgr.Instance.CurCardItemID); } }
+
+        /// <summary>
+        /// The skill button opens the skill page: the card's skills, the third locked until its third star, and the
+        /// role's iron ores; a skill's add button asks the server, which raises it for the ore its next level costs (1,
+        /// then 2); short of ore (3 for level 3) the page shows where to get it and asks nothing. The server refuses the
+        /// locked skill.
+        /// </summary>
+        [Fact]
+        public void TheSkillPageRaisesASkillForItsOre()
+        {
+            Click("UIRoot/PanelCardInfo/Right/BtnSkillUpGrade");
+            string skill = Pages + "Container skill/";
+            int ore = BagMgr.Instance.GetItemCountByItemID(302);
+            Assert.Equal(ore.ToString(), Label(skill + "Remain"));
+            Assert.Equal("技能三", Label(skill + "Skills/1/Name"));
+            Assert.Equal("武将3星开启", Label(skill + "Skills/2/OpenStar"));
+            Click(skill + "Skills/1/BtnAdd");
+            Until(() => Card.GetSkillLevel(3003) == 1);
+            Frames(5);
+            Assert.Equal("等级 1", Label(skill + "Skills/1/Level"));
+            Click(skill + "Skills/1/BtnAdd");
+            Until(() => Card.GetSkillLevel(3003) == 2);
+            Frames(5);
+            Assert.Equal((ore - 3).ToString(), Label(skill + "Remain"));
+            Click(skill + "Skills/1/BtnAdd");
+            Assert.NotNull(MainPanelMgr.Instance.GetDialog("sourceWindow"));
+            Assert.Equal(2, Card.GetSkillLevel(3003));
+
+            int result = -1;
+            EventMgr.EventFunction answer = (ge, p) => result = ((MsgData_sPetSkillUpgrade)p.msgParameter).result;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_CARD_SKILLUPGRADE, answer);
+            NetLogicGame.Instance.sendPetSkillUpgrade((byte)Card.ServerID, 3006, 3);
+            Until(() => result >= 0);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_CARD_SKILLUPGRADE, answer);
+            Assert.Equal(1, result);
+        }
+
+        /// <summary>
+        /// The break button opens the break-through page with its costs (two iron ores of five, 200 gold); its button
+        /// asks the server, which breaks the card through (quality 1 to 2) for them and shows the effect; that break is
+        /// the last (no next CardBreakthroughSpecial row), so the next press is refused with the code's tip.
+        /// </summary>
+        [Fact]
+        public void TheBreakPageBreaksTheCardThroughOnceForOreAndGold()
+        {
+            Click("UIRoot/PanelCardInfo/Right/BtnBreak");
+            string page = Pages + "Container CUBreakThrough/";
+            Assert.Equal("[00ff00] 5 / 2", Label(page + "Need1/Count"));
+            Assert.Equal("200", Label(page + "Money"));
+            Assert.Equal("初露锋芒", Label(page + "TuPo/Name"));
+            int money = MainRole.Instance.money;
+            Click(page + "BtnTupo");
+            Until(() => Card.TuPoLevel == 2);
+            Until(() => MainRole.Instance.money == money - 200);
+            Assert.NotNull(MainPanelMgr.Instance.GetDialog("PanelTupoEffect"));
+            Click(page + "BtnTupo");
+            Assert.Equal("已到最高!", Label("UIRoot/Tips/Content"));
+        }
+
+        /// <summary>The star button opens the star page on the card's pieces against the star's ten; short of them, its button shows where to get them.</summary>
+        [Fact]
+        public void TheStarPageCountsThePiecesAndShowsWhereToGetThem()
+        {
+            Click("UIRoot/PanelCardInfo/Right/BtnStarUpgrade");
+            string page = Pages + "Container  upstar/";
+            Assert.EndsWith("/10", Label(page + "Pieces/Label"));
+            Click(page + "BtnUpStar");
+            Assert.NotNull(MainPanelMgr.Instance.GetDialog("sourceWindow"));
+            Assert.Equal(1, Card.StarLevel);
+        }
+
+        /// <summary>
+        /// The five free draws give the role five of the card's pieces, the first wake-up level's need: the wake-up
+        /// dialog's button asks the server, which wakes the card up for them and the tips show; the next level
+        /// (ten pieces) is refused by the dialog.
+        /// </summary>
+        [Fact]
+        public void TheWakeupTakesTheCardsPiecesFromTheDraws()
+        {
+            for (int i = 0; i < 5; i++) NetLogicGame.Instance.sendReqLottery(0);
+            Until(() => BagMgr.Instance.GetItemCountByItemID(801) == 5);
+            Click("UIRoot/PanelCardInfo/Right/BtnWakeUp");
+            Click("UIRoot/HeroWakeupUI/ButtonWakeup");
+            Click("UIRoot/HeroUpgradeWakeupUI/小黄背景/ButtonUpgrade");
+            Until(() => Card.WakeupLevel == 1);
+            Frames(5);
+            Assert.NotNull(MainPanelMgr.Instance.GetDialog("HeroWakeupTipsUI"));
+            Assert.Equal("1", Label("UIRoot/HeroWakeupUI/Info/LabelWakeupLevel"));
+            Assert.Equal(0, BagMgr.Instance.GetItemCountByItemID(801));
+            MainPanelMgr.Instance.HideAllDialog();
+            Click("UIRoot/HeroWakeupUI/ButtonWakeup");
+            Click("UIRoot/HeroUpgradeWakeupUI/小黄背景/ButtonUpgrade");
+            Assert.Equal("材料不足", Label("UIRoot/Tips/Content"));
+        }
+    }
+}
