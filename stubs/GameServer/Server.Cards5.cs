@@ -1,5 +1,6 @@
-// Stand-in for the game server: the card upgrade screen's skill level-ups and break-throughs, and the cards' wake-up.
+// Stand-in for the game server: the card upgrade screen's skill level-ups and break-throughs, and the cards' wake-up (its levels, refreshes and stones).
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GameServer
 {
@@ -11,6 +12,11 @@ namespace GameServer
         public Dictionary<int, int> petTupo = new Dictionary<int, int>();
         /// <summary>A card's wake-up level by its uid.</summary>
         public Dictionary<int, int> petWakeup = new Dictionary<int, int>();
+        /// <summary>A woken card's 27 wake-up percents by its uid (all 100 at the first level), and its refresh not yet saved.</summary>
+        public Dictionary<int, int[]> petWakeupProps = new Dictionary<int, int[]>();
+        public Dictionary<int, int[]> petWakeupRoll = new Dictionary<int, int[]>();
+        /// <summary>The awakening stones set in a card's talent holes, by (card uid, stone item id).</summary>
+        public HashSet<(int, int)> petStones = new HashSet<(int, int)>();
     }
 
     public partial class Server
@@ -28,6 +34,8 @@ namespace GameServer
         private static readonly int[][] Breaks = { new[] { 302, 2, 0, 0, 200 } };
         /// <summary>The wake-up levels (the client's Awakenlevel rows): the card pieces level n+1 takes is [n].</summary>
         private static readonly int[] WakeupPieces = { 5, 10 };
+        /// <summary>A wake-up refresh (the client's GlobalConfigure xilian*): gold, item and count it takes, the percents' range.</summary>
+        private const int RefreshGold = 100, RefreshItem = 301, RefreshItemCount = 1, RefreshMin = 50, RefreshMax = 100, WakeupProps = 27;
 
         private Pet PetOf(Session s, int uid)
         {
@@ -114,8 +122,61 @@ namespace GameServer
             {
                 Take(s, CardPieceItem, WakeupPieces[level]);
                 s.actor.petWakeup[uid] = ++level;
+                if (level == 1) s.actor.petWakeupProps[uid] = Enumerable.Repeat(100, WakeupProps).ToArray();
             }
             Send(s, 34, 43, new Writer().U8(ok ? 0 : 1).U8(uid).U8(old).U8(level));
+        }
+
+        private static Writer Props(int uid, int[] props)
+        {
+            Writer w = new Writer().U8(uid).U8(props.Length);
+            foreach (int v in props) w.U16(v);
+            return w;
+        }
+
+        /// <summary>
+        /// cReqAptRand (34,19) petuid: a woken card's percents drawn anew, for gold and an item, kept until saved.
+        /// sAptRand (34,22) petuid and the drawn percents; unanswered for a card not woken or on a shortfall.
+        /// </summary>
+        [Msg(34, 19)]
+        private void OnWakeupRefresh(Session s, Reader r)
+        {
+            int uid = r.U8();
+            if (PetOf(s, uid) == null || !s.actor.petWakeupProps.ContainsKey(uid) || s.actor.money < RefreshGold || !Holds(s, RefreshItem, RefreshItemCount)) return;
+            s.actor.money -= RefreshGold;
+            SendProps(s, PropMoney, s.actor.money);
+            Take(s, RefreshItem, RefreshItemCount);
+            int[] roll = new int[WakeupProps];
+            for (int i = 0; i < roll.Length; i++) roll[i] = mRandom.Next(RefreshMin, RefreshMax + 1);
+            s.actor.petWakeupRoll[uid] = roll;
+            Send(s, 34, 22, Props(uid, roll));
+        }
+
+        /// <summary>cReqAptRandSave (34,20) petuid: the drawn percents become the card's. sAptRandSave (34,23) petuid and its percents; unanswered with no draw to save.</summary>
+        [Msg(34, 20)]
+        private void OnWakeupRefreshSave(Session s, Reader r)
+        {
+            int uid = r.U8();
+            int[] roll;
+            if (s.actor == null || !s.actor.petWakeupRoll.TryGetValue(uid, out roll)) return;
+            s.actor.petWakeupRoll.Remove(uid);
+            s.actor.petWakeupProps[uid] = roll;
+            Send(s, 34, 23, Props(uid, roll));
+        }
+
+        /// <summary>
+        /// cPetDoJuexing (34,43) petuid, stone item id, type: 1 sets a stone of the bag in the card's hole, 2 forgets a set
+        /// one (the stone is gone). sPetDoJuexing (34,44) petuid, stone, type; unanswered (the message has no result) for a
+        /// card not woken, a stone not held or not set, or another type.
+        /// </summary>
+        [Msg(34, 43)]
+        private void OnWakeupStone(Session s, Reader r)
+        {
+            int uid = r.U8(), stone = r.I32(), type = r.U8();
+            if (PetOf(s, uid) == null || !s.actor.petWakeup.ContainsKey(uid)) return;
+            if (type == 1 && Holds(s, stone, 1) && s.actor.petStones.Add((uid, stone))) Take(s, stone, 1);
+            else if (type != 2 || !s.actor.petStones.Remove((uid, stone))) return;
+            Send(s, 34, 44, new Writer().U8(uid).U32((uint)stone).U8(type));
         }
     }
 }

@@ -91,7 +91,8 @@ namespace Game.Tests
         /// <summary>
         /// The five free draws give the role five of the card's pieces, the first wake-up level's need: the wake-up
         /// dialog's button asks the server, which wakes the card up for them and the tips show; the next level
-        /// (ten pieces) is refused by the dialog.
+        /// (ten pieces) is refused by the dialog. The refresh draws the woken card's percents anew on the server for gold
+        /// and a stamina pill, and its save makes them the card's.
         /// </summary>
         [Fact]
         public void TheWakeupTakesTheCardsPiecesFromTheDraws()
@@ -110,6 +111,41 @@ namespace Game.Tests
             Click("UIRoot/HeroWakeupUI/ButtonWakeup");
             Click("UIRoot/HeroUpgradeWakeupUI/小黄背景/ButtonUpgrade");
             Assert.Equal("材料不足", Label("UIRoot/Tips/Content"));
+
+            MainPanelMgr.Instance.HideAllDialog();
+            Click("UIRoot/HeroWakeupUI/ButtonRefresh");
+            const string Refresh = "UIRoot/HeroWakeupRefreshUI/小黄背景/";
+            Assert.Equal("100%", Label(Refresh + "Now/LabelHpPercent"));
+            int money = MainRole.Instance.money;
+            Click(Refresh + "ButtonRefresh");
+            Until(() => Launcher.Commands.Find(Refresh + "ButtonSave") != null);
+            Assert.Equal(money - 100, MainRole.Instance.money);
+            string rolled = Label(Refresh + "Next/LabelHpPercentNext");
+            Click(Refresh + "ButtonSave");
+            Until(() => Launcher.Commands.Find(Refresh + "ButtonSave") == null);
+            Assert.Equal(rolled, Card.WakeupPropPercentList[0] + "%");
+            Assert.Equal(rolled, Label(Refresh + "Now/LabelHpPercent"));
+        }
+
+        /// <summary>
+        /// The card detail's skill tab shows its page with the card's first skill; a skill button shows that skill (the
+        /// third, locked until the third star); the talent tab lists the nine break-through talents, those past the
+        /// card's break-through unlit.
+        /// </summary>
+        [Fact]
+        public void TheDetailsSkillAndTalentTabsShowTheirPages()
+        {
+            const string Detail = "UIRoot/PanelCardInfoDetail/";
+            Click("UIRoot/PanelCardInfo/Left/BtnViewDetail");
+            Click(Detail + "Toggles/2");
+            Assert.Equal("技能二", Label(Detail + "Pages/2/Name"));
+            Click(Detail + "Pages/2/Skills/2");
+            Assert.Equal("技能六", Label(Detail + "Pages/2/Name"));
+            Assert.Equal("(3星开启)", Label(Detail + "Pages/2/OpenCondition"));
+            Click(Detail + "Toggles/3");
+            Assert.Null(Launcher.Commands.Find(Detail + "Pages/2"));
+            Assert.Equal("[6983b0]小有所成", Label(Detail + "Pages/3/Scroll/Grid/TianFuItem(Clone)[2]/name"));
+            Assert.EndsWith("生命+800(突破+9) 激活", Label(Detail + "Pages/3/Scroll/Grid/TianFuItem(Clone)[8]/desc"));
         }
     }
 }
