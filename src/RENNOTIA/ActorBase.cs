@@ -736,6 +736,10 @@ namespace RENNOTIA
                 damage -= absorbed;
             }
             m_curHp = Mathf.Clamp(m_curHp - damage, 0, Mathf.Max(maxHp, m_curHp));
+            if (attacker != null && hp > 0)
+            {
+                ReportDamage(attacker, behitParam.damgageInfo.skillID, hp);
+            }
 
             if (behitParam != null && attacker != null)
             {
@@ -754,6 +758,35 @@ namespace RENNOTIA
             if (m_curHp <= 0)
             {
                 Die(hitActorObject);
+            }
+        }
+
+        /// <summary>
+        /// A hit told to the fight (GE_DAMAGE_CHANGE: the one hit and its object, the attacker and its object, the
+        /// one hit's entity id, its hp left, the damage) and, when the role's own side struck, to the server's
+        /// damage check (cDamageValidate), which keeps the blood of the bosses it holds.
+        /// </summary>
+        private void ReportDamage(ActorBase attacker, int skillID, int hp)
+        {
+            EventParameter hit = new EventParameter();
+            hit.goParameter = gameObject;
+            hit.goParameter1 = attacker.gameObject;
+            hit.objParameter = this;
+            hit.objParameter1 = attacker;
+            hit.intParameter = entityid;
+            hit.intParameter1 = m_curHp;
+            hit.intParameter2 = hp;
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_DAMAGE_CHANGE, hit);
+            if (attacker.IsLocalPlayer() && CoreEntry.netMgr != null)
+            {
+                MsgData_damageValidateUnit unit = new MsgData_damageValidateUnit();
+                unit.damage = hp;
+                unit.skillid = skillID;
+                unit.attacktype = (byte)attacker.m_actorType;
+                unit.attackid = attacker.entityid;
+                unit.behittype = (byte)m_actorType;
+                unit.behitid = entityid;
+                NetLogicGame.Instance.sendDamageValidate(new[] { unit });
             }
         }
 

@@ -137,9 +137,15 @@ namespace RENNOTIA
             InFightScene = true;
         }
 
+        /// <summary>Out of the fight: the stage it was in is left (GE_FuBen_exit; its result listeners go).</summary>
         public static void leaveFight()
         {
+            bool inFight = InFightScene;
             InFightScene = false;
+            if (inFight && gEventMgr != null)
+            {
+                gEventMgr.TriggerEvent(GameEvent.GE_FuBen_exit, null);
+            }
         }
 
         public static Camera GetMainCamera()

@@ -40,7 +40,7 @@ namespace GameServer
             Guild g = GuildOf(s.actor);
             if (g == null) return;
             int cd = Math.Max(0, (int)Math.Ceiling((s.actor.bossCdEnd - DateTime.UtcNow).TotalSeconds));
-            Writer w = new Writer().U8(GuildBossState(g)).U32(g.bossHp).U32((uint)cd).U32(1).U32(s.actor.bossHurt).U32(0)
+            Writer w = new Writer().U8(GuildBossState(g)).U32(g.bossHp).U32((uint)cd).U32(1).U32(s.actor.bossHurt).U32((uint)g.bossLastHit)
                 .U32(s.actor.bossBuffOn == DateTime.Today ? 1u : 0u).U8(g.bossBuffs.Count);
             foreach (KeyValuePair<int, int> b in g.bossBuffs) w.U8(b.Key).U8(b.Value);
             Send(s, 10, 29, w);
@@ -101,14 +101,16 @@ namespace GameServer
 
         /// <summary>
         /// cGuildBossAwardInfo (10,60); sGBBossAwardInfo (10,53): whether this role may flip a card (0 it may: it hurt the
-        /// fallen boss; 2 it may not), the cards flipped (none: no boss has fallen here).
+        /// fallen boss; 1 it flipped one; 2 it may not), the cards flipped (index, item, count, who).
         /// </summary>
         [Msg(10, 60)]
         private void OnGuildBossAwards(Session s, Reader r)
         {
             Guild g = GuildOf(s.actor);
             if (g == null) return;
-            Send(s, 10, 53, new Writer().U32(g.bossHp == 0 && s.actor.bossHurt > 0 ? 0u : 2u).U8(0));
+            Writer w = new Writer().U32(GuildBossAwardState(g, s.actor)).U8(g.bossFlips.Count);
+            foreach (Tuple<int, int, int, string> f in g.bossFlips) w.U8(f.Item1).U32((uint)f.Item2).U32((uint)f.Item3).Str(f.Item4);
+            Send(s, 10, 53, w);
         }
     }
 }

@@ -1,0 +1,115 @@
+using System;
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.MainScreenSession;
+
+namespace Game.Tests
+{
+    /// <summary>The guild boss's fight to its end and what follows it, and the activities of the main screen, against the game server's stand-in.</summary>
+    [Collection("Engine")]
+    public class Social5Tests : IClassFixture<MainScreenSession>
+    {
+        private const string Boss = "UIRoot/GuildBossPanel";
+
+        public Social5Tests(MainScreenSession session)
+        {
+            session.Home();
+        }
+
+        private static bool Shows(string path, string text)
+        {
+            GameObject go = Launcher.Commands.Find(path);
+            return go != null && go.GetComponent<UILabel>().text == text;
+        }
+
+        /// <summary>A blow of the team's hero to the boss of the fight, as a skill's hit lands (ActorBase.OnDamage).</summary>
+        private static void HitBoss(int hp)
+        {
+            ActorBase hero = CoreEntry.gTeamMgr.MainPlayer.GetComponent<ActorBase>();
+            DamageParam skill = new DamageParam();
+            skill.attackActorBase = hero;
+            skill.skillID = 3001;
+            CoreEntry.gGameMgr.GetBossActorBase().OnDamage(hp, 3001, true, new BehitParam { hp = hp, damgageInfo = skill });
+        }
+
+        private static GameObject Result()
+        {
+            FrameManager.FM.QueryFrameWithName("Guild/GuildBosslResult", out GameObject result);
+            return result != null && result.activeInHierarchy ? result : null;
+        }
+
+        /// <summary>Leaves the fight's result for the city, where the guild boss's page opens again.</summary>
+        private static void Continue(GameObject result)
+        {
+            Until(() => { Frames(1); return CoreEntry.netMgr != null; });
+            Frames(20);
+            UICamera.Notify(result.transform.Find("ContinueBtn").gameObject, "OnClick", null);
+            Until(() => Launcher.Commands.Find(Boss) != null && !CoreEntry.InFightScene);
+            Frames(30);
+        }
+
+        /// <summary>
+        /// A member's hits in the guild boss's fight go to the server, which takes them off the boss's blood: the fight
+        /// that ends with the hero fallen shows its hurt and the blood left, the hurt ranking lists the member; the next
+        /// fight's blow fells the boss, and then its flip cards give their award once.
+        /// </summary>
+        [Fact]
+        public void TheGuildBossTakesTheReportedHurtFallsAndItsFlipCardsGiveTheirAwardOnce()
+        {
+            const string create = "UIRoot/CreateGuildPanel/ScaleContainer";
+            MainPanelMgr.Instance.ShowDialog("CreateGuildPanel");
+            Frames(10);
+            Click(create + "/CreateBtn");
+            Run("type " + create + "/Create/Name 黄巾");
+            Click(create + "/Create/OKBtn");
+            Until(() => Shows("UIRoot/GuildPanel/Info/Name", "黄巾"));
+            Click("UIRoot/GuildPanel/Places/spriteGuidBoss");
+            Until(() => Shows(Boss + "/Challenge/Blood/Label", "500000/500000"));
+
+            Click(Boss + "/Challenge/ChallengeBtn");
+            Until(() => CoreEntry.gGameMgr.GetBossActorBase() != null && CoreEntry.gTeamMgr.MainPlayer != null);
+            Frames(10);
+            HitBoss(100000);
+            ActorBase hero = CoreEntry.gTeamMgr.MainPlayer.GetComponent<ActorBase>();
+            hero.OnDamage(hero.curHp, 0, false, null);
+            Until(() => Result() != null);
+            Assert.Equal("100000", Result().transform.Find("ShangHai").GetComponent<UILabel>().text);
+            Assert.Equal("80%", Result().transform.Find("Blood/Label").GetComponent<UILabel>().text);
+            Continue(Result());
+            Until(() => Shows(Boss + "/Challenge/Blood/Label", "400000/500000"));
+
+            Click(Boss + "/Challenge/HurtBtn");
+            const string row = "UIRoot/BossHurtRankPanel/ScaleContainer/Scroll/List/BossHurtRankItem";
+            Until(() => Shows(row + "/Hurt", "伤害量:  100000"));
+            Assert.Equal(MainRole.Instance.name, Label(row + "/Name"));
+            Click("UIRoot/BossHurtRankPanel/ScaleContainer/ReturnBtn");
+
+            // The server let the role wait after its challenge; ending the wait costs 10 yuanbao, then the blow that fells it.
+            Click(Boss + "/Challenge/ClearCdBtn");
+            Until(() => Launcher.Commands.Find(Boss + "/Challenge/ChallengeBtn") != null);
+            Click(Boss + "/Challenge/ChallengeBtn");
+            Until(() => CoreEntry.gGameMgr.GetBossActorBase() != null && CoreEntry.gGameMgr.GetBossActorBase().curHp == 400000);
+            Frames(10);
+            HitBoss(400000);
+            Until(() => Result() != null);
+            Assert.Equal("400000", Result().transform.Find("ShangHai").GetComponent<UILabel>().text);
+            Continue(Result());
+            Until(() => GuildDataMgr.Instance.mDataBossInfo.state == 2 && Launcher.Commands.Find(Boss + "/OpenTime") != null);
+            Assert.Equal((uint)MainRole.Instance.actorid, GuildDataMgr.Instance.mDataBossInfo.LastHitID);
+
+            int gems = BagMgr.Instance.GetItemCountByItemID(1401);
+            Click(Boss + "/OpenTime/AwardBtn");
+            const string awards = "UIRoot/BossAwardRankPanel/ScaleContainer/Scroll/Grid/AwardFanPaiItem";
+            Until(() => Launcher.Commands.Find(awards + "[3]") != null);
+            Click(awards + "[3]");
+            Until(() => BagMgr.Instance.GetItemCountByItemID(1401) == gems + 2 && GuildDataMgr.Instance.ISGetAward());
+            Click(awards + "[5]");
+            Assert.Equal("你已经领取了奖励", Label("UIRoot/Tips/Content"));
+            // GuildDataMgr keeps the guild and its boss (nothing of the game clears them): the next tests' roles have none.
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_GUILD_INFO, new EventParameter((MsgData)null));
+            GuildDataMgr.Instance.mDataBossInfo = null;
+            GuildDataMgr.Instance.mGuildBossAwardInfo = null;
+        }
+    }
+}
