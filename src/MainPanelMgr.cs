@@ -450,7 +450,6 @@ public class MainPanelMgr : PanelManager
         RegPanel("UI/Prefabs/Girl/JourneyTeamSetUI", "JourneyTeamSetUI");
 
         RegPanel("UI/Prefabs/Girl/GirlJourneyStartUI", "GirlJourneyStartUI");
-        RegPanel("UI/Prefabs/Girl/JourneyTeamSetUI", "GirlJourneyStartUI");
 
         //抢亲
         RegPanel("UI/Prefabs/Girl/GirlJourneyRobUI", "GirlJourneyRobUI");

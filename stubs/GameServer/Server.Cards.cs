@@ -95,7 +95,7 @@ namespace GameServer
         private void OnBeautyInfo(Session s, Reader r)
         {
             if (s.actor == null) return;
-            Writer w = new Writer().U16(1).U32(0).U16(0).U16(s.actor.beauties.Count);
+            Writer w = new Writer().U16(s.actor.beautyLevel).U32((uint)s.actor.beautyExp).U16(0).U16(s.actor.beauties.Count);
             foreach (int id in s.actor.beauties) w.U32((uint)id);
             Send(s, 51, 1, w);
         }

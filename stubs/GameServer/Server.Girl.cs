@@ -1,6 +1,19 @@
-// Stand-in for the game server: the beauties' state (the one out on an outing, the yuanbao favours left today) sent after a role enters.
+// Stand-in for the game server: the beauties' part (the beauties' state sent after a role enters, the favour that the
+// beauty's gifts raise and the beauties it wins, the outings: their start, list and prizes), answered from the role's state kept here.
+using System;
+using System.Collections.Generic;
+
 namespace GameServer
 {
+    /// <summary>One beauty's outing: its hours (4, 8 or 12), the beauty, when it left, the cards that escort her (card ids, 0 none).</summary>
+    public class Journey
+    {
+        public int hours;
+        public int beauty;
+        public DateTime start;
+        public int[] pos = new int[3];
+    }
+
     public partial class Actor
     {
         /// <summary>The yuanbao favours (元宝宠幸) the role has left today.</summary>
@@ -9,15 +22,149 @@ namespace GameServer
         public int beautyStateId;
         /// <summary>The robberies of the beauties' outings the role has left today.</summary>
         public int beautyRobs;
+        /// <summary>The favour (好感) level and its exp; a new role is at level 1.</summary>
+        public int beautyLevel = 1;
+        public int beautyExp;
+        /// <summary>The beauties out on an outing now.</summary>
+        public List<Journey> journeys = new List<Journey>();
     }
 
     public partial class Server
     {
+        /// <summary>The outings' clock: seconds since 2010-01-01 00:00 (local time), as the client reads them.</summary>
+        private static readonly DateTime JourneyEpoch = new DateTime(2010, 1, 1);
+        /// <summary>The outing slots (GlobalConfigure MeirenTeamOpenLV / MeirenTeamOpenVIP): a slot opens at its level or its VIP level.</summary>
+        private static readonly int[] JourneySlotLevels = { 1, 30, 50 }, JourneySlotVips = { 0, 3, 6 };
+        /// <summary>An outing's prize (BeautyTravelPrize) by beauty, then by hours 4, 8, 12: item, count, item, count.</summary>
+        private static readonly Dictionary<int, int[][]> JourneyPrizes = new Dictionary<int, int[][]>
+        {
+            { 1, new[] { new[] { 302, 4, 301, 1 }, new[] { 302, 8, 301, 2 }, new[] { 302, 12, 301, 3 } } },
+            { 2, new[] { new[] { 302, 8, 301, 2 }, new[] { 302, 16, 301, 4 }, new[] { 302, 24, 301, 6 } } },
+        };
+        /// <summary>The beauty's gifts (GlobalConfigure HaremMaterial, HaremMaterialNum, HaremMaterialPrize): item (2 yuanbao), count, favour exp.</summary>
+        private static readonly int[][] BeautyGifts = { new[] { 302, 1, 10 }, new[] { 301, 1, 20 }, new[] { 1401, 1, 50 }, new[] { 2, 10, 100 } };
+        /// <summary>The favour levels (HaremExp): the exp each needs for the next; the last has no next.</summary>
+        private static readonly int[] FavourExp = { 0, 100, 200, 300 };
+        /// <summary>The beauty each favour level wins (Harem haremlevel: femeID); level 1's is won in the first chapter.</summary>
+        private static readonly Dictionary<int, int> BeautyOfLevel = new Dictionary<int, int> { { 2, 2 } };
+
+        /// <summary>The role of that name, for what no request of the game's sets (a beauty won in a chapter, hours gone by).</summary>
+        public Actor Role(string name)
+        {
+            lock (mLock)
+            {
+                foreach (Account a in mAccounts.Values)
+                {
+                    Actor actor = a.actors.Find(x => x.name == name);
+                    if (actor != null) return actor;
+                }
+                return null;
+            }
+        }
+
         /// <summary>sBeautyStates (51,8): robberies left, the beauty of the state, yuanbao favours left.</summary>
         [AfterLogin]
         private void SendBeautyStates(Session s)
         {
             Send(s, 51, 8, new Writer().U16(s.actor.beautyRobs).U32((uint)s.actor.beautyStateId).U16(s.actor.beautyFlowers));
+        }
+
+        /// <summary>
+        /// cBeautyUpgrade (51,2) opt, item, beauty: a gift (opt 0) of a beauty the role has takes the gift's count of the
+        /// item (or the yuanbao and a yuanbao favour) and gives its favour exp; a level reached wins its beauty
+        /// (sAddNewBeauty 51,9). sBeautyUpgradeResult (51,2) opt, item, level, exp, no awards. Not answered (nothing
+        /// changes) for a beauty not won, an item that is no gift, a shortfall, or at the last level.
+        /// </summary>
+        [Msg(51, 2)]
+        private void OnBeautyUpgrade(Session s, Reader r)
+        {
+            int opt = r.U8(), itemid = r.I32(), beauty = r.I32();
+            Actor a = s.actor;
+            int[] gift = Array.Find(BeautyGifts, g => g[0] == itemid);
+            if (a == null || opt != 0 || gift == null || !a.beauties.Contains(beauty) || a.beautyLevel >= FavourExp.Length - 1) return;
+            Item stock = itemid == 2 ? null : ItemsOf(a).Find(x => x.itemid == itemid);
+            if (itemid == 2 ? a.yuanbao < gift[1] || a.beautyFlowers < 1 : stock == null || stock.count < gift[1]) return;
+            if (itemid == 2)
+            {
+                a.yuanbao -= gift[1];
+                a.beautyFlowers--;
+                SendProps(s, PropYuanbao, a.yuanbao);
+                SendBeautyStates(s);
+            }
+            else TakeItem(s, stock, gift[1]);
+            a.beautyExp += gift[2];
+            List<int> won = new List<int>();
+            while (a.beautyLevel < FavourExp.Length - 1 && a.beautyExp >= FavourExp[a.beautyLevel])
+            {
+                a.beautyExp -= FavourExp[a.beautyLevel++];
+                int id;
+                if (BeautyOfLevel.TryGetValue(a.beautyLevel, out id) && !a.beauties.Contains(id)) won.Add(id);
+            }
+            Send(s, 51, 2, new Writer().U8(opt).U32((uint)itemid).U16(a.beautyLevel).U32((uint)a.beautyExp).U16(0));
+            foreach (int id in won)
+            {
+                a.beauties.Add(id);
+                Send(s, 51, 9, new Writer().U16(id));
+            }
+        }
+
+        /// <summary>cBeautyTravelInfo (51,10): sBeautyTravelList (51,11), the role's outings.</summary>
+        [Msg(51, 10)]
+        private void OnJourneyList(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer().U16(s.actor.journeys.Count);
+            foreach (Journey j in s.actor.journeys)
+            {
+                int cards = Array.FindAll(j.pos, p => p != 0).Length;
+                w.U8(j.hours).U32((uint)j.beauty).U32((uint)(j.start - JourneyEpoch).TotalSeconds).U8(cards).U32(0);
+                w.U8(j.pos[0]).U8(j.pos[1]).U8(j.pos[2]).U32(0).U32(0).Str("");
+            }
+            Send(s, 51, 11, w);
+        }
+
+        /// <summary>
+        /// cSelectBeautyTravel (51,12) hours, beauty, three card ids: the beauty leaves with the cards now.
+        /// sSelectBeautyTravelResult (51,13): 0 gone; refused: -1 hours that are no outing's or a beauty the role has not
+        /// or one already out, -2 no card or a card not the role's or already escorting, -3 every open slot taken.
+        /// </summary>
+        [Msg(51, 12)]
+        private void OnJourneyStart(Session s, Reader r)
+        {
+            int hours = r.U8(), beauty = r.I32();
+            int[] pos = { r.U8(), r.U8(), r.U8() };
+            Actor a = s.actor;
+            if (a == null) return;
+            int result = 0;
+            int slots = 0;
+            for (int i = 0; i < JourneySlotLevels.Length; i++)
+                if (a.level >= JourneySlotLevels[i] || a.viplevel >= JourneySlotVips[i]) slots++;
+            if (hours % 4 != 0 || hours < 4 || hours > 12 || !a.beauties.Contains(beauty) || a.journeys.Exists(j => j.beauty == beauty)) result = -1;
+            else if (pos[0] == 0 || Array.Exists(pos, p => p != 0 && (!a.pets.Exists(x => x.petid == p) || a.journeys.Exists(j => Array.IndexOf(j.pos, p) >= 0)))) result = -2;
+            else if (a.journeys.Count >= slots) result = -3;
+            if (result == 0) a.journeys.Add(new Journey { hours = hours, beauty = beauty, start = DateTime.Now, pos = pos });
+            Send(s, 51, 13, new Writer().U8(result));
+        }
+
+        /// <summary>
+        /// cGetBeautyTravelPrize (51,13) beauty: an outing that has reached its city ends, its prize goes to the bag.
+        /// sBeautyTravelPrizeResult (51,14) result, the prize; refused: -1 no outing of that beauty, -2 not there yet.
+        /// </summary>
+        [Msg(51, 13)]
+        private void OnJourneyPrize(Session s, Reader r)
+        {
+            int beauty = r.I32();
+            Journey j = s.actor != null ? s.actor.journeys.Find(x => x.beauty == beauty) : null;
+            int result = j == null ? -1 : DateTime.Now < j.start.AddHours(j.hours) ? -2 : 0;
+            int[] prize = result == 0 ? JourneyPrizes[beauty][j.hours / 4 - 1] : new int[0];
+            Writer w = new Writer().U8(result).U16(prize.Length / 2);
+            for (int i = 0; i < prize.Length; i += 2)
+            {
+                GiveItem(s, prize[i], prize[i + 1]);
+                w.I32(prize[i]).I32(prize[i + 1]);
+            }
+            if (result == 0) s.actor.journeys.Remove(j);
+            Send(s, 51, 14, w);
         }
     }
 }
