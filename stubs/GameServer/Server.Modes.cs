@@ -65,7 +65,7 @@ namespace GameServer
         {
             if (s.actor == null) return;
             Actor a = s.actor;
-            Send(s, 45, 5, new Writer().U8(1).U8(a.arenaTimes).U8(a.arenaBuyTimes).I32(0).I32(0).I32(a.arenaJifen).I32(a.arenaVictory));
+            Send(s, 45, 5, new Writer().U8(1).U8(a.arenaTimes).U8(a.arenaBuyTimes).I32(0).I32(a.arenaJifenClaimed).I32(a.arenaJifen).I32(a.arenaVictory));
         }
 
         /// <summary>The campaigns' counts (142,26): sZhengzhantianxiaData (142,31), this week's then the totals.</summary>
@@ -143,7 +143,7 @@ namespace GameServer
 
         /// <summary>
         /// A sign-up: the role waits in the queue; once two wait, each gets its side in
-        /// sRealTimePK1v1TargetInfo (group 142, the mode's type), the first camp 1 and the second camp 2.
+        /// sRealTimePK1v1TargetInfo (group 142, the mode's type), the first camp 1 and the second camp 2, the other its target.
         /// </summary>
         private void SignUp(Session s, List<Session> queue, int targetInfoType)
         {
@@ -152,8 +152,8 @@ namespace GameServer
             if (queue.Count < 2) return;
             Session first = queue[0], second = queue[1];
             queue.RemoveRange(0, 2);
-            Send(first, 142, targetInfoType, new Writer().I32(1).U8(0).I32(0));
-            Send(second, 142, targetInfoType, new Writer().I32(2).U8(0).I32(0));
+            Send(first, 142, targetInfoType, new Writer().I32(1).U8(0).I32(1).I32(second.actor.id).I32(0).I32(2).U8(0));
+            Send(second, 142, targetInfoType, new Writer().I32(2).U8(0).I32(1).I32(first.actor.id).I32(0).I32(1).U8(0));
         }
 
         /// <summary>The real-time duel's sign-up (142,53), its answer sRealTimePK1v1TargetInfo (142,48); a cancel (142,54) leaves the queue.</summary>

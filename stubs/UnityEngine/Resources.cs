@@ -65,6 +65,7 @@ namespace UnityEngine
         {
             if (string.IsNullOrEmpty(path)) return null;
             string full = Path.GetFullPath(Path.Combine(root, path.Replace('\\', '/').TrimStart('/')));
+            full = Path.Combine(MatchCase(Path.GetDirectoryName(full)), Path.GetFileName(full));
             Object o;
             if (!s_Cache.TryGetValue(full, out o) || !o)
             {
@@ -79,6 +80,18 @@ namespace UnityEngine
             if (o == null || type.IsInstanceOfType(o)) return o;
             if (o is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
             return null;
+        }
+
+        // Unity's asset paths ignore case: a folder named in another case (UI/Prefabs/item) is the one there (UI/Prefabs/Item).
+        static string MatchCase(string dir)
+        {
+            string parent = Path.GetDirectoryName(dir);
+            if (Directory.Exists(dir) || parent == null) return dir;
+            parent = MatchCase(parent);
+            if (!Directory.Exists(parent)) return dir;
+            foreach (string d in Directory.GetDirectories(parent))
+                if (string.Equals(Path.GetFileName(d), Path.GetFileName(dir), StringComparison.OrdinalIgnoreCase)) return d;
+            return dir;
         }
 
         // Art and sound are blank placeholders: an image file gives a Texture2D of its size (PNG) or 1x1,

@@ -1,0 +1,65 @@
+// Stand-in for the game server: the PvP modes' awards and the beasts' team challenge (issue 13): the arena's points of
+// the day (a fight's end adds them) and their claims, and the team challenge's day count.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>A role's arena points' claims (a bit an award id) and its team challenges of the day.</summary>
+    public partial class Actor
+    {
+        public int arenaJifenClaimed;
+        public int teamBossTimes;
+    }
+
+    public partial class Server
+    {
+        /// <summary>The arena's point awards (BiwuDayAward): id, the points it needs, its item and count.</summary>
+        private static readonly int[][] ArenaPointAwards = { new[] { 1, 10, 301, 1 }, new[] { 2, 20, 302, 10 } };
+
+        /// <summary>An arena fight's end (45,9): a win gives two points and a victory, a loss one point; the state follows.</summary>
+        [Msg(45, 9)]
+        private void OnSkyLadderFinish(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            bool win = r.U8() == 1;
+            s.actor.arenaJifen += win ? 2 : 1;
+            if (win) s.actor.arenaVictory++;
+            SendSkyLadderState(s);
+        }
+
+        /// <summary>
+        /// A claim of the arena's point awards (45,23), one id or 0 for all: sSkyLadderjifenAward (45,23), the ids
+        /// given (none for one not reached or claimed before); their items go to the bag, the state follows.
+        /// </summary>
+        [Msg(45, 23)]
+        private void OnSkyLadderJifenAward(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int id = r.I32();
+            List<int> given = new List<int>();
+            foreach (int[] award in ArenaPointAwards)
+            {
+                int bit = 1 << award[0];
+                if ((id != 0 && id != award[0]) || s.actor.arenaJifen < award[1] || (s.actor.arenaJifenClaimed & bit) != 0) continue;
+                s.actor.arenaJifenClaimed |= bit;
+                GiveItem(s, award[2], award[3]);
+                given.Add(award[0]);
+            }
+            Writer w = new Writer().I32(given.Count);
+            foreach (int g in given) w.I32(g);
+            Send(s, 45, 23, w);
+            SendSkyLadderState(s);
+        }
+
+        /// <summary>The team challenge of the beasts (PK row 14); its sign-up is the KOF match's (Server.Modes.cs).</summary>
+        private const int TeamBossActivity = 14;
+
+        /// <summary>The team challenge's day (142,55): sTeamBossData (142,59), the challenges used and whether it is open (PK row 14).</summary>
+        [Msg(142, 55)]
+        private void OnTeamBossData(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Send(s, 142, 59, new Writer().I32(s.actor.teamBossTimes).U8(ClosedActivities.Contains(TeamBossActivity) ? 0 : 1));
+        }
+    }
+}
