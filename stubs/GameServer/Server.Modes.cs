@@ -252,12 +252,14 @@ namespace GameServer
             OnRichangData(s, r);
         }
 
-        /// <summary>The beasts' runs (20,39): sGetTeamBossInfo (20,33): the day's runs, no joins, each beast's runs, the runs bought.</summary>
+        /// <summary>The beasts' runs (20,39): sGetTeamBossInfo (20,33): the day's runs, the cards sent (Server.Indiana5.cs), each beast's runs, the runs bought.</summary>
         [Msg(20, 39)]
         private void OnTeamBossInfo(Session s, Reader r)
         {
             if (s.actor == null) return;
-            Writer w = new Writer().U32((uint)s.actor.teamBossRuns).U8(0).U8(s.actor.teamBossFubenRuns.Length);
+            Writer w = new Writer().U32((uint)s.actor.teamBossRuns).U8(s.actor.teamBossJoins.Count);
+            foreach (int card in s.actor.teamBossJoins) w.I32(card);
+            w.U8(s.actor.teamBossFubenRuns.Length);
             foreach (int runs in s.actor.teamBossFubenRuns) w.I32(runs);
             Send(s, 20, 33, w.I32(s.actor.teamBossBought));
         }

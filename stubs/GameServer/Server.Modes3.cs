@@ -9,7 +9,6 @@ namespace GameServer
     public partial class Actor
     {
         public int duobaoJifen;
-        public int duobaoNotWarLeft;
         public HashSet<int> wangzheChallenged = new HashSet<int>();
     }
 
@@ -18,15 +17,15 @@ namespace GameServer
         /// <summary>Treasure item id: the pieces that make it (the client's Duobao table names the same).</summary>
         private static readonly Dictionary<int, int[]> DuobaoPieces = new Dictionary<int, int[]>
         {
-            { 1, new[] { 101, 102, 103 } },
+            { 1, new[] { 1001, 1002, 1003 } },
         };
 
-        /// <summary>The treasure hunt's data (130,6): sDuoBaoData (130,9): the protection's seconds left, the points' awards taken, the points.</summary>
+        /// <summary>The treasure hunt's data (130,6): sDuoBaoData (130,9) (Server.Indiana5.cs).</summary>
         [Msg(130, 6)]
         private void OnDuoBaoData(Session s, Reader r)
         {
             if (s.actor == null) return;
-            Send(s, 130, 9, new Writer().I32(s.actor.duobaoNotWarLeft).I32(0).I32(s.actor.duobaoJifen));
+            SendDuoBaoData(s);
         }
 
         /// <summary>

@@ -1,0 +1,390 @@
+// Stand-in for the game server: the treasure hunt's snatches (issue 13, indiana5): the targets that hold a piece (other
+// roles, then the robots of Resources/Config/robot.txt), the snatch and its fight's end, the sweep, the truce tokens,
+// the battle records and the day's points and their awards; and the beasts' rooms: the cards a role sends, the rooms of
+// a beast's hall, creating, entering and leaving one.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>A role's snatch state.</summary>
+    public partial class Actor
+    {
+        public int huoli = 100;
+        public DateTime duobaoNotWarUntil;
+        public DateTime duobaoDay;
+        public int duobaoJifenTaken;
+        public int duobaoChance;
+        public int duobaoFlips;
+        public int[] duobaoPending;
+        public List<DuobaoRecord> duobaoRecords = new List<DuobaoRecord>();
+        /// <summary>The cards (card ids) the role sends to the beasts, up to six.</summary>
+        public List<int> teamBossJoins = new List<int>();
+    }
+
+    /// <summary>A room of a beast's hall: its beast's map, its members, the host first.</summary>
+    public class TeamBossRoom
+    {
+        public int id, map;
+        public List<Actor> members = new List<Actor>();
+    }
+
+    /// <summary>One snatch: won or lost, 0 the role's own, 1 made on it; the piece, the other side, the time.</summary>
+    public class DuobaoRecord
+    {
+        public int iswin, type, itemid, target, time;
+        public string name;
+    }
+
+    public partial class Server
+    {
+        private const int PropHuoli = 6;
+        /// <summary>GlobalConfigure's duobaohuoli (a snatch's cost) and DuoBao_fen (a snatch's points).</summary>
+        private const int DuobaoHuoli = 2, DuobaoFen = 50;
+        /// <summary>robot.txt: each robot's level and score (its power); robot n is actor id n.</summary>
+        private static readonly int[][] Robots = { new[] { 30, 5000 }, new[] { 28, 4700 }, new[] { 26, 4400 }, new[] { 24, 4100 }, new[] { 22, 3800 }, new[] { 20, 3500 }, new[] { 18, 3200 }, new[] { 16, 2900 }, new[] { 14, 2600 }, new[] { 12, 2300 } };
+        /// <summary>DuobaoRate (quality 4): the chance in percent that a won snatch takes the piece from a robot, from a role.</summary>
+        private const int RobotRate = 50, RoleRate = 30;
+        /// <summary>DuobaoMianzhan: token item, seconds of truce, price in yuanbao.</summary>
+        private static readonly int[][] Truces = { new[] { 1201, 3600, 20 }, new[] { 1202, 14400, 50 } };
+        /// <summary>DuobaoDayAward: id, points, item (1 money), count.</summary>
+        private static readonly int[][] DuobaoAwards = { new[] { 1, 100, 1, 1000 } };
+        /// <summary>The cards a won fight lets the role turn: item, count.</summary>
+        private static readonly int[][] FlipAwards = { new[] { 302, 2 }, new[] { 301, 1 }, new[] { 1401, 1 } };
+        private const int TargetsShown = 4;
+
+        private static int Now() { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+
+        private void DayReset(Actor a)
+        {
+            if (a.duobaoDay == DateTime.Today) return;
+            a.duobaoDay = DateTime.Today;
+            a.duobaoJifen = 0;
+            a.duobaoJifenTaken = 0;
+        }
+
+        private static int NotWarLeft(Actor a)
+        {
+            return Math.Max(0, (int)(a.duobaoNotWarUntil - DateTime.Now).TotalSeconds);
+        }
+
+        /// <summary>sDuoBaoData (130,9): the truce's seconds left, the point awards taken (bit n: award n), the day's points.</summary>
+        private void SendDuoBaoData(Session s)
+        {
+            DayReset(s.actor);
+            Send(s, 130, 9, new Writer().I32(NotWarLeft(s.actor)).I32(s.actor.duobaoJifenTaken).I32(s.actor.duobaoJifen));
+        }
+
+        private static bool Holds(Actor a, int itemid)
+        {
+            return ItemsOf(a).Exists(x => x.itemid == itemid && x.count > 0);
+        }
+
+        /// <summary>
+        /// cReqDuoBaoTarget (130,4): sDuoBaoTarget (130,7), up to four that the piece may be taken from: the other
+        /// roles that hold it and are not under truce, then the robots nearest the role's level.
+        /// </summary>
+        [Msg(130, 4)]
+        private void OnDuoBaoTarget(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int itemid = r.I32();
+            Writer w = new Writer();
+            int n = 0;
+            foreach (Account account in mAccounts.Values)
+                foreach (Actor a in account.actors)
+                    if (n < TargetsShown && a != s.actor && Holds(a, itemid) && NotWarLeft(a) == 0)
+                    {
+                        w.I32(a.id).Str(a.name).U8(a.level).I32(a.level * 100);
+                        n++;
+                    }
+            List<int> robots = new List<int>();
+            for (int i = 1; i <= Robots.Length; i++) robots.Add(i);
+            robots.Sort((x, y) => Math.Abs(Robots[x - 1][0] - s.actor.level).CompareTo(Math.Abs(Robots[y - 1][0] - s.actor.level)));
+            for (int i = 0; n < TargetsShown; i++, n++)
+                w.I32(robots[i]).Str(RobotNames[robots[i] - 1]).U8(Robots[robots[i] - 1][0]).I32(Robots[robots[i] - 1][1]);
+            Writer all = new Writer().U8(n);
+            foreach (byte b in w.ToArray()) all.U8(b);
+            Send(s, 130, 7, all);
+        }
+
+        /// <summary>Whether the role may snatch the piece from the target: a robot, or a role that holds it and is not under truce; the role lacks it and has the huoli.</summary>
+        private bool MaySnatch(Actor a, int itemid, int target)
+        {
+            Actor t = target > Robots.Length ? FindActor(target) : null;
+            bool targetOk = target >= 1 && (target <= Robots.Length || (t != null && t != a && Holds(t, itemid) && NotWarLeft(t) == 0));
+            bool piece = false;
+            foreach (int[] pieces in DuobaoPieces.Values) piece |= Array.IndexOf(pieces, itemid) >= 0;
+            return targetOk && piece && !Holds(a, itemid) && a.huoli >= DuobaoHuoli;
+        }
+
+        /// <summary>
+        /// cReqDuoBao (130,5): sDuoBaoStartResult (130,12), 0 and the target when the fight may start (the role's truce
+        /// ends), else 1; the fight's end (130,10) settles it. The stand-in runs no fight scene of its own.
+        /// </summary>
+        [Msg(130, 5)]
+        private void OnDuoBao(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int itemid = r.I32(), target = r.I32();
+            bool ok = MaySnatch(s.actor, itemid, target);
+            s.actor.duobaoPending = ok ? new[] { itemid, target } : null;
+            if (ok) s.actor.duobaoNotWarUntil = DateTime.MinValue;
+            Send(s, 130, 12, new Writer().U8(ok ? 0 : 1).I32(target));
+        }
+
+        /// <summary>cReqDuoBaoFinish (130,10): the end of the fight that (130,5) started; its result follows.</summary>
+        [Msg(130, 10)]
+        private void OnDuoBaoFinish(Session s, Reader r)
+        {
+            if (s.actor == null || s.actor.duobaoPending == null) return;
+            int[] p = s.actor.duobaoPending;
+            s.actor.duobaoPending = null;
+            Snatch(s, p[0], p[1], r.U8() == 1);
+        }
+
+        /// <summary>cReqDuoBaoSweep (130,9): a snatch won without a fight (the role is the stronger), refused (no answer) as (130,5) refuses.</summary>
+        [Msg(130, 9)]
+        private void OnDuoBaoSweep(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int itemid = r.I32(), target = r.I32();
+            if (!MaySnatch(s.actor, itemid, target)) return;
+            s.actor.duobaoNotWarUntil = DateTime.MinValue;
+            Snatch(s, itemid, target, true);
+        }
+
+        /// <summary>
+        /// A snatch's end: the huoli and the day's points are taken and given; a win takes the piece at the rate of the
+        /// target's kind (the chances add up, so a rate of 50 takes it every second win) and turns a card of FlipAwards,
+        /// whose other two are shown unturned. sDuoBaoResult (130,8): win, 0 taken / 1 not, the piece, the target, exp,
+        /// gold, the card turned, the two others.
+        /// </summary>
+        private void Snatch(Session s, int itemid, int target, bool win)
+        {
+            Actor a = s.actor;
+            DayReset(a);
+            a.huoli -= DuobaoHuoli;
+            a.duobaoJifen += DuobaoFen;
+            Actor victim = target > Robots.Length ? FindActor(target) : null;
+            bool taken = false;
+            if (win)
+            {
+                a.duobaoChance += victim == null ? RobotRate : RoleRate;
+                taken = a.duobaoChance >= 100;
+                if (taken) a.duobaoChance -= 100;
+            }
+            if (taken)
+            {
+                GiveItem(s, itemid, 1);
+                Item lost = victim != null ? ItemsOf(victim).Find(x => x.itemid == itemid) : null;
+                if (lost != null && --lost.count <= 0) victim.items.Remove(lost);
+            }
+            int gold = win ? a.level * 10 : a.level * 5;
+            a.money += gold;
+            SendProps(s, PropHuoli, a.huoli, PropMoney, a.money);
+            string name = victim != null ? victim.name : RobotNames[target - 1];
+            a.duobaoRecords.Insert(0, new DuobaoRecord { iswin = win ? 1 : 0, type = 0, itemid = itemid, target = target, time = Now(), name = name });
+            if (victim != null)
+                victim.duobaoRecords.Insert(0, new DuobaoRecord { iswin = win ? 0 : 1, type = 1, itemid = itemid, target = a.id, time = Now(), name = a.name });
+            Writer w = new Writer().U8(win ? 1 : 0).U8(taken ? 0 : 1).I32(itemid).I32(target).I32(0).I32(gold);
+            int turn = a.duobaoFlips++ % FlipAwards.Length;
+            int[] got = FlipAwards[turn];
+            if (win) GiveItem(s, got[0], got[1]);
+            w.U32((uint)(win ? got[0] : 0)).U32((uint)(win ? got[1] : 0)).U8(FlipAwards.Length - 1);
+            for (int i = 1; i < FlipAwards.Length; i++)
+            {
+                int[] other = FlipAwards[(turn + i) % FlipAwards.Length];
+                w.U32((uint)other[0]).U32((uint)other[1]);
+            }
+            Send(s, 130, 8, w);
+        }
+
+        /// <summary>cReqDuoBaoBattleList (130,11): sDuoBaoBattleList (130,13), the role's last ten snatches, the newest first.</summary>
+        [Msg(130, 11)]
+        private void OnDuoBaoBattleList(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            List<DuobaoRecord> list = s.actor.duobaoRecords.GetRange(0, Math.Min(10, s.actor.duobaoRecords.Count));
+            Writer w = new Writer().U8(list.Count);
+            foreach (DuobaoRecord d in list) w.U8(d.iswin).U8(d.type).I32(d.itemid).I32(d.target).Str(d.name).I32(d.time);
+            Send(s, 130, 13, w);
+        }
+
+        /// <summary>
+        /// cReqDuoBaoBuyNotWarItem (130,7): type 0 buys a truce token for its price in yuanbao and uses it, 1 uses one
+        /// of the bag; the truce runs its seconds from now (or from the end of the one running). sDuoBaoNotWarItem
+        /// (130,10): 0 done, 1 refused (an unknown token, too few yuanbao, none in the bag), the type, the token.
+        /// </summary>
+        [Msg(130, 7)]
+        private void OnDuoBaoNotWarItem(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int type = r.I32(), itemid = r.I32();
+            int[] truce = Array.Find(Truces, t => t[0] == itemid);
+            Item held = ItemsOf(s.actor).Find(x => x.itemid == itemid && x.count > 0);
+            bool ok = truce != null && (type == 0 ? s.actor.yuanbao >= truce[2] : held != null);
+            if (ok)
+            {
+                if (type == 0)
+                {
+                    s.actor.yuanbao -= truce[2];
+                    SendProps(s, PropYuanbao, s.actor.yuanbao);
+                }
+                else TakeItem(s, held, 1);
+                DateTime from = s.actor.duobaoNotWarUntil > DateTime.Now ? s.actor.duobaoNotWarUntil : DateTime.Now;
+                s.actor.duobaoNotWarUntil = from.AddSeconds(truce[1]);
+            }
+            Send(s, 130, 10, new Writer().U8(ok ? 0 : 1).I32(type).I32(itemid));
+            SendDuoBaoData(s);
+        }
+
+        /// <summary>
+        /// cReqDouBaoJifenAward (130,12): an award of the day's points (0: every one reached and not taken), each taken
+        /// once a day. sDouBaojifenAward (130,14): the awards given (none when refused), then the data.
+        /// </summary>
+        [Msg(130, 12)]
+        private void OnDuoBaoJifenAward(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            DayReset(s.actor);
+            int id = r.I32();
+            List<int> given = new List<int>();
+            foreach (int[] award in DuobaoAwards)
+            {
+                int bit = 1 << award[0];
+                if ((id != 0 && id != award[0]) || s.actor.duobaoJifen < award[1] || (s.actor.duobaoJifenTaken & bit) != 0) continue;
+                s.actor.duobaoJifenTaken |= bit;
+                given.Add(award[0]);
+                if (award[2] == 1)
+                {
+                    s.actor.money += award[3];
+                    SendProps(s, PropMoney, s.actor.money);
+                }
+                else GiveItem(s, award[2], award[3]);
+            }
+            Writer w = new Writer().I32(given.Count);
+            foreach (int g in given) w.I32(g);
+            Send(s, 130, 14, w);
+            SendDuoBaoData(s);
+        }
+
+        private readonly Dictionary<int, TeamBossRoom> mTeamBossRooms = new Dictionary<int, TeamBossRoom>();
+        private int mNextTeamBossRoom = 1;
+        private const int TeamBossRoomSize = 3;
+
+        /// <summary>
+        /// cReqSetTeamInfoByTeamBoss (16,8): six card ids, 0 for an empty place; the role's own cards are kept.
+        /// sSetTeamInfoByTeamBoss (16,8): the cards kept.
+        /// </summary>
+        [Msg(16, 8)]
+        private void OnTeamBossAdjust(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int count = r.U8();
+            List<int> joins = new List<int>();
+            for (int i = 0; i < count; i++)
+            {
+                int id = r.I32();
+                if (id != 0 && joins.Count < 6 && !joins.Contains(id) && s.actor.pets.Exists(p => p.petid == id)) joins.Add(id);
+            }
+            s.actor.teamBossJoins = joins;
+            Writer w = new Writer().U8(joins.Count);
+            foreach (int id in joins) w.U32((uint)id);
+            Send(s, 16, 8, w);
+        }
+
+        private TeamBossRoom RoomOf(Actor a)
+        {
+            foreach (TeamBossRoom room in mTeamBossRooms.Values)
+                if (room.members.Contains(a)) return room;
+            return null;
+        }
+
+        private void SendToRoom(TeamBossRoom room, Actor except, int type, int actorId)
+        {
+            foreach (Actor m in room.members)
+            {
+                Session other = m != except ? Online(m) : null;
+                if (other != null) Send(other, 20, type, new Writer().I32(actorId));
+            }
+        }
+
+        /// <summary>Takes the role out of its room: the others hear (20,38), a new host (20,39); an empty room closes.</summary>
+        private bool LeaveTeamBossRoom(Actor a)
+        {
+            TeamBossRoom room = RoomOf(a);
+            if (room == null) return false;
+            bool host = room.members[0] == a;
+            room.members.Remove(a);
+            if (room.members.Count == 0)
+            {
+                mTeamBossRooms.Remove(room.id);
+                return true;
+            }
+            SendToRoom(room, null, 38, a.id);
+            if (host) SendToRoom(room, null, 39, room.members[0].id);
+            return true;
+        }
+
+        /// <summary>cReqJoinDaTing (20,38): a beast's map; sJoinDaTing (20,32): its rooms, each with its host's name, guild and members.</summary>
+        [Msg(20, 38)]
+        private void OnTeamBossRoomList(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int map = r.I32();
+            List<TeamBossRoom> rooms = new List<TeamBossRoom>(mTeamBossRooms.Values).FindAll(x => x.map == map);
+            Writer w = new Writer().U32((uint)rooms.Count);
+            foreach (TeamBossRoom room in rooms)
+                w.U32((uint)room.id).Str(room.members[0].name).Str(string.Empty).U32((uint)room.members.Count);
+            Send(s, 20, 32, w);
+        }
+
+        /// <summary>cReqCreatRoom (20,40): a beast's map; the role (with a card sent and a run left) leaves its room and hosts a new one, sCreatRoom (20,34); else no answer.</summary>
+        [Msg(20, 40)]
+        private void OnTeamBossCreate(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int map = r.I32();
+            if (s.actor.teamBossJoins.Count == 0 || s.actor.teamBossRuns < 1) return;
+            LeaveTeamBossRoom(s.actor);
+            TeamBossRoom room = new TeamBossRoom { id = mNextTeamBossRoom++, map = map };
+            room.members.Add(s.actor);
+            mTeamBossRooms[room.id] = room;
+            Send(s, 20, 34, new Writer().U32((uint)room.id));
+        }
+
+        /// <summary>
+        /// cReqEnterRoom (20,41): map, room. sEnterRoom (20,35): 1 and the members already there when the room is
+        /// that beast's, not full and the role has a card sent (the members hear (20,37)); else 0.
+        /// </summary>
+        [Msg(20, 41)]
+        private void OnTeamBossEnter(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int map = r.I32(), id = r.I32();
+            TeamBossRoom room;
+            bool ok = mTeamBossRooms.TryGetValue(id, out room) && room.map == map && room.members.Count < TeamBossRoomSize
+                && !room.members.Contains(s.actor) && s.actor.teamBossJoins.Count > 0;
+            if (!ok)
+            {
+                Send(s, 20, 35, new Writer().U8(0).U8(0));
+                return;
+            }
+            LeaveTeamBossRoom(s.actor);
+            Writer w = new Writer().U8(1).U8(room.members.Count);
+            foreach (Actor m in room.members) w.I32(m.id);
+            SendToRoom(room, null, 37, s.actor.id);
+            room.members.Add(s.actor);
+            Send(s, 20, 35, w);
+        }
+
+        /// <summary>cReqLeaveRoom (20,42): sLeaveRoom (20,36), 1 when the role was in a room, else 0.</summary>
+        [Msg(20, 42)]
+        private void OnTeamBossLeave(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Send(s, 20, 36, new Writer().U8(LeaveTeamBossRoom(s.actor) ? 1 : 0));
+        }
+    }
+}
