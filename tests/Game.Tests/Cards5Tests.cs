@@ -99,6 +99,10 @@ namespace Game.Tests
         {
             for (int i = 0; i < 5; i++) NetLogicGame.Instance.sendReqLottery(0);
             Until(() => BagMgr.Instance.GetItemCountByItemID(801) == 5);
+            // The draws' award screen took the card's place: back to it from the main screen.
+            MainPanelMgr.Instance.ShowPanel("PanelMainUI");
+            Frames(20);
+            Click("UIRoot/PanelMainUI/Center/Role1");
             Click("UIRoot/PanelCardInfo/Right/BtnWakeUp");
             Click("UIRoot/HeroWakeupUI/ButtonWakeup");
             Click("UIRoot/HeroUpgradeWakeupUI/小黄背景/ButtonUpgrade");
