@@ -14,6 +14,14 @@ namespace GameServer
         public int[] pos = new int[3];
     }
 
+    /// <summary>One outing of the role's robbing page: whose (a role, or a robot of the client's robot table: ids 1 to 10), her outing.</summary>
+    public class RobTarget
+    {
+        public int actorid;
+        public string name = "";
+        public Journey journey;
+    }
+
     public partial class Actor
     {
         /// <summary>The yuanbao favours (元宝宠幸) the role has left today.</summary>
@@ -21,12 +29,16 @@ namespace GameServer
         /// <summary>The beauty that the role's state names (Harem femeID), 0 none.</summary>
         public int beautyStateId;
         /// <summary>The robberies of the beauties' outings the role has left today.</summary>
-        public int beautyRobs;
+        public int beautyRobs = 3;
         /// <summary>The favour (好感) level and its exp; a new role is at level 1.</summary>
         public int beautyLevel = 1;
         public int beautyExp;
         /// <summary>The beauties out on an outing now.</summary>
         public List<Journey> journeys = new List<Journey>();
+        /// <summary>The outings of its robbing page, as last sent.</summary>
+        public List<RobTarget> robTargets = new List<RobTarget>();
+        /// <summary>The team (card ids) set for its next robbery.</summary>
+        public List<int> robTeam = new List<int>();
     }
 
     public partial class Server
@@ -47,6 +59,11 @@ namespace GameServer
         private static readonly int[] FavourExp = { 0, 100, 200, 300 };
         /// <summary>The beauty each favour level wins (Harem haremlevel: femeID); level 1's is won in the first chapter.</summary>
         private static readonly Dictionary<int, int> BeautyOfLevel = new Dictionary<int, int> { { 2, 2 } };
+
+        /// <summary>The robbing page's slots; the take-love fight's map (MapDesc functionSystem 2).</summary>
+        private const int RobSlots = 3, RobMap = 5001;
+        /// <summary>The robots of the client's robot table that fill the robbing page: one a slot, their beauty, hours, hours gone.</summary>
+        private static readonly int[][] RobRobots = { new[] { 1, 1, 12, 2 }, new[] { 2, 2, 8, 3 }, new[] { 3, 1, 4, 1 } };
 
         /// <summary>The role of that name, for what no request of the game's sets (a beauty won in a chapter, hours gone by).</summary>
         public Actor Role(string name)
@@ -165,6 +182,75 @@ namespace GameServer
             }
             if (result == 0) s.actor.journeys.Remove(j);
             Send(s, 51, 14, w);
+        }
+   
+        /// <summary>
+        /// cBeautyRobList (51,11): sBeautyRobList (51,12), the robbing page: the outings of other roles, then robots, three in all: robbed time (0), owner, name, beauty, start, hours, power, escort.
+        /// </summary>
+        [Msg(51, 11)]
+        private void OnRobList(Session s, Reader r)
+        {
+            Actor a = s.actor;
+            if (a == null) return;
+            a.robTargets.Clear();
+            lock (mLock)
+                foreach (Account account in mAccounts.Values)
+                    foreach (Actor other in account.actors)
+                        foreach (Journey j in other.journeys)
+                            if (other != a && a.robTargets.Count < RobSlots)
+                                a.robTargets.Add(new RobTarget { actorid = other.id, name = other.name, journey = j });
+            for (int i = 0; a.robTargets.Count < RobSlots; i++)
+            {
+                int[] bot = RobRobots[i];
+                a.robTargets.Add(new RobTarget { actorid = bot[0], journey = new Journey { beauty = bot[1], hours = bot[2], start = DateTime.Now.AddHours(-bot[3]) } });
+            }
+            Writer w = new Writer().U16(a.robTargets.Count);
+            foreach (RobTarget t in a.robTargets)
+            {
+                Journey j = t.journey;
+                w.U32(0).U32((uint)t.actorid).Str(t.name).U32((uint)j.beauty).U32((uint)(j.start - JourneyEpoch).TotalSeconds).U8(j.hours).U32(0);
+                w.U8(j.pos[0]).U8(j.pos[1]).U8(j.pos[2]);
+            }
+            Send(s, 51, 12, w);
+        }
+
+        /// <summary>
+        /// cSetBeautyRobTeamInfo (51,15) kind (0 rob), beauty, the cards: the team of the next robbery.
+        /// sSetBeautyRobTeamResult (51,16): 0 set; -1 no card, a card not the role's, or no such outing on its page (a
+        /// strike back too: no robbery of the role's outings is kept, the fight's end not being answered).
+        /// </summary>
+        [Msg(51, 15)]
+        private void OnSetRobTeam(Session s, Reader r)
+        {
+            int kind = r.U8(), beauty = r.I32(), count = r.U8();
+            List<int> team = new List<int>();
+            for (int i = 0; i < count; i++) team.Add(r.U8());
+            Actor a = s.actor;
+            if (a == null) return;
+            bool target = kind == 0 && a.robTargets.Exists(t => t.journey.beauty == beauty);
+            bool ok = target && team.Count > 0 && team.TrueForAll(id => a.pets.Exists(p => p.petid == id));
+            if (ok) a.robTeam = team;
+            Send(s, 51, 16, new Writer().U8(ok ? 0 : -1));
+        }
+
+        /// <summary>
+        /// cBeautyWarTar (51,5) kind (0 rob), the owner, beauty: the robbery's fight begins, taking one of the day's
+        /// robberies; sBeautyWarResult (51,5) result, kind, the owner, beauty, then sEnterScene (0,13) into the take-love
+        /// fight's map. Refused (1) for no such outing on the role's page, no team set, or no robbery left today.
+        /// </summary>
+        [Msg(51, 5)]
+        private void OnBeautyWar(Session s, Reader r)
+        {
+            int kind = r.U8(), target = r.I32(), beauty = r.I32();
+            Actor a = s.actor;
+            if (a == null) return;
+            bool ok = kind == 0 && a.robTargets.Exists(t => t.actorid == target && t.journey.beauty == beauty) && a.robTeam.Count > 0 && a.beautyRobs > 0;
+            Send(s, 51, 5, new Writer().U8(ok ? 0 : 1).U8(kind).I32(target).U32((uint)beauty));
+            if (!ok) return;
+            a.beautyRobs--;
+            a.robTeam = new List<int>();
+            SendBeautyStates(s);
+            Send(s, 0, 13, new Writer().U16(RobMap).U16(RobMap).F32(0).F32(0));
         }
     }
 }

@@ -48,10 +48,10 @@ namespace Game.Tests
                 Click("UIRoot/GirlJourneyStartUI/小黄背景/GridPhoto/1");
                 Assert.Equal("可获得: 精铁X4、体力丹X1、", Label("UIRoot/GirlJourneyStartUI/小黄背景/LabelAward"));
                 Click("UIRoot/GirlJourneyStartUI/小黄背景/ButtonJourney");
-                Frames(20);
+                int card = CardMgr.Instance.CardList[0].ResID;
+                Until(() => Launcher.Commands.Find("UIRoot/JourneyTeamSetUI/小黄背景/Scroll View/GridAllHeroes/" + card) != null);
                 Click("UIRoot/JourneyTeamSetUI/小黄背景/ButtonOK");
                 Assert.Equal("请选择上阵武将", Label("UIRoot/Tips/Content"));
-                int card = CardMgr.Instance.CardList[0].ResID;
                 Click("UIRoot/JourneyTeamSetUI/小黄背景/Scroll View/GridAllHeroes/" + card);
                 Assert.NotNull(Launcher.Commands.Find("UIRoot/JourneyTeamSetUI/小黄背景/GridTeam/" + card));
                 Click("UIRoot/JourneyTeamSetUI/小黄背景/ButtonOK");
@@ -65,8 +65,8 @@ namespace Game.Tests
                 // Four hours later: the page asked again shows her there, and her button takes the prize.
                 role.journeys[0].start = role.journeys[0].start.AddHours(-4);
                 NetLogicGame.Instance.sendGirlJourneyInfo();
-                Frames(60);
-                Assert.Equal("抵达目的地", Label(Journeys + "JourneyInfoItem0/JourneyInfo/LabelLeftTime"));
+                Until(() => Label(Journeys + "JourneyInfoItem0/JourneyInfo/LabelLeftTime") == "抵达目的地");
+                Until(() => Launcher.Commands.Find(Journeys + "JourneyInfoItem0/JourneyInfo/0") != null);
                 int iron = role.items.Find(x => x.itemid == 302).count;
                 Click(Journeys + "JourneyInfoItem0/JourneyInfo/0");
                 Until(() => BagMgr.Instance.GetItemCountByItemID(302) == iron + 4);
@@ -102,6 +102,53 @@ namespace Game.Tests
                 Frames(100);
                 Click("UIRoot/GirlUI/ButtonContainer/ButtonGift3");
                 Assert.Equal("今日宠幸次数不足", Label("UIRoot/Tips/Content"));
+            }
+        }
+
+        /// <summary>
+        /// The robbing page lists others' outings, robots where none: a robot's outing opens its robbery (owner, prize an
+        /// hour, escort); its team sent, the server starts the take-love fight, taking one of the day's robberies; with
+        /// none left it is refused and the team stays.
+        /// </summary>
+        [Fact]
+        public void ARobberyOfARobotsOutingStartsItsFight()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = WinFirstBeauty(session);
+                CardMgr.Instance.CardList[0].Level = 20;
+                Click("UIRoot/GirlUI/ButtonContainer/ButtonTakeLove");
+                Click("UIRoot/GirlJourneyUI/ButtonTakeLove");
+                Assert.Equal("GirlJourneyRobUI", MainPanelMgr.Instance.CurPanelName);
+                const string rob = "UIRoot/GirlJourneyRobUI/Journeys/JourneyInfoItem0/JourneyInfo/";
+                Until(() => Launcher.Commands.Find(rob + "LabelInfo") != null && Label(rob + "LabelInfo") == "貂蝉出游中\n占领获得奖励:\n精铁X1\n体力丹X0\n");
+                Assert.Equal("占领", Label(rob + "0/LabelButtonText"));
+
+                Click(rob + "0");
+                const string start = "UIRoot/GirlRobStartUI/小黄背景/";
+                Assert.Equal("黄巾力士", Label(start + "LabelName"));
+                Assert.Equal("Lv.30", Label(start + "LabelLevel"));
+                Assert.Equal("精铁X1、体力丹X0、", Label(start + "LabelResource"));
+                Assert.Equal(3, Launcher.Commands.Find(start + "Grid").transform.childCount);
+                Click(start + "ButtonRob");
+                string card = "UIRoot/JourneyTeamSetUI/小黄背景/Scroll View/GridAllHeroes/" + CardMgr.Instance.CardList[0].ResID;
+                Until(() => Launcher.Commands.Find(card) != null);
+                Click(card);
+
+                role.beautyRobs = 0;
+                Click("UIRoot/JourneyTeamSetUI/小黄背景/ButtonOK");
+                Frames(30);
+                Assert.Equal(1, MainRole.Instance.mapid);
+                Assert.NotNull(MainPanelMgr.Instance.GetDialog("JourneyTeamSetUI"));
+
+                role.beautyRobs = 3;
+                Click("UIRoot/JourneyTeamSetUI/小黄背景/ButtonOK");
+                Until(() => MainRole.Instance.mapid == 5001);
+                Assert.Equal(PVP_TYPE.PVP_TYPE_TAKE_LOVE, CoreEntry.gGameMgr.PvpType);
+                Assert.Equal(2, role.beautyRobs);
+                Until(() => Application.loadedLevelName == "Fuben101");
+                // The fight's end is not played out here: the game leaves the fight as its end would.
+                CoreEntry.leaveFight();
             }
         }
     }
