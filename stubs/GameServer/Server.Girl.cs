@@ -59,6 +59,8 @@ namespace GameServer
         private static readonly int[] FavourExp = { 0, 100, 200, 300 };
         /// <summary>The beauty each favour level wins (Harem haremlevel: femeID); level 1's is won in the first chapter.</summary>
         private static readonly Dictionary<int, int> BeautyOfLevel = new Dictionary<int, int> { { 2, 2 } };
+        /// <summary>The first chapter's first stage, whose pass wins 貂蝉 (Harem 1: 闯关第一章获得).</summary>
+        private const int FirstChapterStage = 101, FirstChapterBeauty = 1;
 
         /// <summary>The robbing page's slots; the take-love fight's map (MapDesc functionSystem 2).</summary>
         private const int RobSlots = 3, RobMap = 5001;
@@ -77,6 +79,13 @@ namespace GameServer
                 }
                 return null;
             }
+        }
+
+        /// <summary>A role that has passed the first chapter's stage has won 貂蝉 when it enters and asks for its beauties (51,1).</summary>
+        [AfterLogin]
+        private void WinChapterBeauty(Session s)
+        {
+            if (s.actor.passedStages.ContainsKey(FirstChapterStage) && !s.actor.beauties.Contains(FirstChapterBeauty)) s.actor.beauties.Add(FirstChapterBeauty);
         }
 
         /// <summary>sBeautyStates (51,8): robberies left, the beauty of the state, yuanbao favours left.</summary>
