@@ -1,4 +1,4 @@
-// Stand-in for the game server: the card upgrade screen's skill level-ups and break-throughs, and the cards' wake-up (its levels, refreshes and stones).
+// Stand-in for the game server: the card upgrade screen's skill level-ups and break-throughs, the cards' wake-up (its levels, refreshes and stones) and the wings (their levels and skill stones).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -17,6 +17,8 @@ namespace GameServer
         public Dictionary<int, int[]> petWakeupRoll = new Dictionary<int, int[]>();
         /// <summary>The awakening stones set in a card's talent holes, by (card uid, stone item id).</summary>
         public HashSet<(int, int)> petStones = new HashSet<(int, int)>();
+        /// <summary>The skill stones set in a wing's holes: (wing guid, hole) to the stone's guid.</summary>
+        public Dictionary<(ulong, int), ulong> wingStones = new Dictionary<(ulong, int), ulong>();
     }
 
     public partial class Server
@@ -35,6 +37,14 @@ namespace GameServer
         /// <summary>The wake-up levels (the client's Awakenlevel rows): the card pieces level n+1 takes is [n].</summary>
         private static readonly int[] WakeupPieces = { 5, 10 };
         /// <summary>A wake-up refresh (the client's GlobalConfigure xilian*): gold, item and count it takes, the percents' range.</summary>
+        /// <summary>
+        /// A wing's next level (the client's Wing rows, id its small category * 1000 + level): wing item id, then by level
+        /// n the material, its count and the gold that level n+1 takes ([3n-2 .. 3n]); past the last the wing is at its top.
+        /// </summary>
+        private static readonly int[] WingUps = { 2001, 302, 2, 100, 302, 3, 200 };
+        /// <summary>A wing's skill holes, the yuanbao a stone's skill redraw takes (GlobalConfigure wingskillyuanbao) and the skills drawn (Wingskill).</summary>
+        private const int WingHoles = 3, WingSkillYuanbao = 20;
+        private static readonly int[] WingSkills = { 1, 2, 3 };
         private const int RefreshGold = 100, RefreshItem = 301, RefreshItemCount = 1, RefreshMin = 50, RefreshMax = 100, WakeupProps = 27;
 
         private Pet PetOf(Session s, int uid)
@@ -177,6 +187,61 @@ namespace GameServer
             if (type == 1 && Holds(s, stone, 1) && s.actor.petStones.Add((uid, stone))) Take(s, stone, 1);
             else if (type != 2 || !s.actor.petStones.Remove((uid, stone))) return;
             Send(s, 34, 44, new Writer().U8(uid).U32((uint)stone).U8(type));
+        }
+
+        /// <summary>
+        /// cReqPetWingUpLevel (34,46) wing guid: the wing's next level for its material and gold. sPetWingUpLevel (34,48)
+        /// guid, level, exp, crit: the level kept for a wing at its top or on a shortfall; unanswered for no wing of the role's.
+        /// </summary>
+        [Msg(34, 46)]
+        private void OnWingUpLevel(Session s, Reader r)
+        {
+            Item wing = FindItem(s, U64(r));
+            if (wing == null || wing.itemid != WingUps[0]) return;
+            int n = 3 * wing.level - 2;
+            if (n + 2 < WingUps.Length && s.actor.money >= WingUps[n + 2] && Holds(s, WingUps[n], WingUps[n + 1]))
+            {
+                s.actor.money -= WingUps[n + 2];
+                SendProps(s, PropMoney, s.actor.money);
+                Take(s, WingUps[n], WingUps[n + 1]);
+                wing.level++;
+            }
+            Send(s, 34, 48, new Writer().U64(wing.guid).U32((uint)wing.level).U32(0).U8(0));
+        }
+
+        /// <summary>
+        /// cReqPetWingSkill (34,47) type, wing guid, hole, stone guid: 1 sets a stone of the bag in an empty hole, 2 takes the
+        /// stone in the hole out. sPetWingSkill (34,49) type, wing guid, stone guid, hole; unanswered otherwise.
+        /// </summary>
+        [Msg(34, 47)]
+        private void OnWingSkill(Session s, Reader r)
+        {
+            int type = r.U8();
+            ulong wingGuid = U64(r), stoneGuid = U64(r);
+            int hole = r.U8();
+            Item wing = FindItem(s, wingGuid), stone = FindItem(s, stoneGuid);
+            ulong set = 0;
+            bool has = s.actor != null && s.actor.wingStones.TryGetValue((wingGuid, hole), out set);
+            if (wing == null || wing.itemid != WingUps[0] || stone == null || hole >= WingHoles) return;
+            if (type == 1 && !has && !s.actor.wingStones.ContainsValue(stoneGuid)) s.actor.wingStones[(wingGuid, hole)] = stoneGuid;
+            else if (type != 2 || !has || set != stoneGuid || !s.actor.wingStones.Remove((wingGuid, hole))) return;
+            Send(s, 34, 49, new Writer().U8(type).U64(wingGuid).U64(stoneGuid).U8(hole));
+        }
+
+        /// <summary>
+        /// cReqPetWingReSkill (34,48) stone guid: a stone set in a wing draws its skill anew for yuanbao. sPetWingReSkill
+        /// (34,50) stone guid, skill; unanswered for a stone not set or short of yuanbao.
+        /// </summary>
+        [Msg(34, 48)]
+        private void OnWingSkillRefresh(Session s, Reader r)
+        {
+            ulong guid = U64(r);
+            Item stone = FindItem(s, guid);
+            if (stone == null || !s.actor.wingStones.ContainsValue(guid) || s.actor.yuanbao < WingSkillYuanbao) return;
+            s.actor.yuanbao -= WingSkillYuanbao;
+            SendProps(s, PropYuanbao, s.actor.yuanbao);
+            stone.refineExp = WingSkills[mRandom.Next(WingSkills.Length)];
+            Send(s, 34, 50, new Writer().U64(guid).U32((uint)stone.refineExp));
         }
     }
 }

@@ -10,9 +10,12 @@ namespace Game.Tests
     {
         private const string Pages = "UIRoot/PanelCardUpgrade/Pages/";
 
+        private readonly MainScreenSession mSession;
+
         public Cards5Tests(Cards3Session session)
         {
-            session.Session.Home();
+            mSession = session.Session;
+            mSession.Home();
             Click("UIRoot/PanelMainUI/Center/Role1");
         }
 
@@ -146,6 +149,25 @@ namespace Game.Tests
             Assert.Null(Launcher.Commands.Find(Detail + "Pages/2"));
             Assert.Equal("[6983b0]小有所成", Label(Detail + "Pages/3/Scroll/Grid/TianFuItem(Clone)[2]/name"));
             Assert.EndsWith("生命+800(突破+9) 激活", Label(Detail + "Pages/3/Scroll/Grid/TianFuItem(Clone)[8]/desc"));
+        }
+
+        /// <summary>
+        /// The dragon balls' page of the kits screen lists the kits of the chosen ball; one opens its details: its name,
+        /// effect and the five balls of its group that the role holds; the close button hides it.
+        /// </summary>
+        [Fact]
+        public void AKitOfTheDragonBallsPageOpensItsDetails()
+        {
+            mSession.Home();
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_wujiang");
+            Click("UIRoot/PanelCardTeam/Left/BtnJinNang");
+            Click("UIRoot/PanelJinNangUp/Tabs/DragonBall");
+            Click("UIRoot/PanelJinNangUp/Right/Container/JinNangs/JinNangDrogItem(Clone)");
+            Assert.EndsWith("锦囊一", Label("UIRoot/DialogViewJinNang/Name"));
+            Assert.Equal("对前方敌人造成物理伤害", Label("UIRoot/DialogViewJinNang/Effect"));
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/DialogViewJinNang/Balls/JinNangDrogBar(Clone)[4]"));
+            Click("UIRoot/DialogViewJinNang/BtnClose");
+            Assert.Null(Launcher.Commands.Find("UIRoot/DialogViewJinNang"));
         }
     }
 }
