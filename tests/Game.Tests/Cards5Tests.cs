@@ -169,5 +169,42 @@ namespace Game.Tests
             Click("UIRoot/DialogViewJinNang/BtnClose");
             Assert.Null(Launcher.Commands.Find("UIRoot/DialogViewJinNang"));
         }
+
+        /// <summary>
+        /// The kits' page's team button opens the kits' team: its kit slot lists the kits, one of which the server puts in
+        /// the team; a ball slot lists the role's dragon balls, one of which goes in that place and is marked in the team. The
+        /// server refuses a kit in a ball's place, and the place keeps its ball.
+        /// </summary>
+        [Fact]
+        public void TheKitsTeamTakesAKitAndADragonBallThroughTheServer()
+        {
+            const string Team = "UIRoot/PanelJinNangChangeTeam/";
+            mSession.Home();
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_wujiang");
+            Click("UIRoot/PanelCardTeam/Left/BtnJinNang");
+            Click("UIRoot/PanelJinNangUp/Tabs/JinNang");
+            Click("UIRoot/PanelJinNangUp/Left/BtnUpTeam");
+            Click(Team + "Team/Kit");
+            Click(Team + "Kits/Grid/TeamJinNangBar(Clone)");
+            Until(() => JinNangMgr.Instance.TeamList[0] == 1);
+            Frames(10);
+            Assert.Equal("锦囊一", Label(Team + "Name"));
+
+            Click(Team + "Team/Ball0");
+            int ball = JinNangMgr.Instance.DragonBallList[0].ItemID;
+            Click(Team + "Balls/Grid/TeamDragonBallBar(Clone)");
+            Until(() => JinNangMgr.Instance.TeamList[1] == ball);
+            Frames(10);
+            Assert.NotNull(Launcher.Commands.Find(Team + "Balls/Grid/TeamDragonBallBar(Clone)/InTeam"));
+
+            int result = -1;
+            EventMgr.EventFunction answer = (ge, p) => result = ((MsgData_sUpdateJinNang)p.msgParameter).result;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_UPDATEJINNANG, answer);
+            NetLogicGame.Instance.sendUpdateJinNang(0, 0, 2, 1);
+            Until(() => result >= 0);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_UPDATEJINNANG, answer);
+            Assert.Equal(1, result);
+            Assert.Equal(ball, JinNangMgr.Instance.TeamList[1]);
+        }
     }
 }
