@@ -42,7 +42,7 @@ namespace GameServer
     {
         private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8;
 
-        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1102 a lesser one, 1401 a gem.</summary>
+        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1102 a lesser one, 1401 a gem, 2001 a wing, 2002 its piece.</summary>
         private static readonly Dictionary<int, ItemRow> ItemRows = new Dictionary<int, ItemRow>
         {
             { 301, new ItemRow { price = 10, tili = 10 } },
@@ -56,6 +56,8 @@ namespace GameServer
             { 1401, new ItemRow { price = 100 } },
             { 191, new ItemRow { price = 10 } },
             { 801, new ItemRow { price = 5 } },
+            { 2001, new ItemRow { price = 500 } },
+            { 2002, new ItemRow { price = 10 } },
         };
 
         /// <summary>
@@ -68,6 +70,7 @@ namespace GameServer
             { 2, new[] { 1401, 80, PropYuanbao } },
             { 3, new[] { 1401, 30, PropXiyubi } },
             { 4, new[] { 1401, 10, PropJuntuanbi } },
+            { 5, new[] { 2002, 10, PropYuanbao } },
         };
 
         /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened).</summary>
@@ -180,6 +183,11 @@ namespace GameServer
         {
             Item it = FindItem(s, U64(r));
             int count = r.I32();
+            if (it != null && ChipRecipes.ContainsKey(it.itemid))
+            {
+                CombineChips(s, it, count);
+                return;
+            }
             if (it == null || count < 1 || count > it.count || ItemRows[it.itemid].tili == 0)
             {
                 Send(s, 8, 10, new Writer().I32(it != null ? it.itemid : 0).U8(1).U8(0));

@@ -1,4 +1,4 @@
-// Stand-in for the game server: refining a war book back (its levels, stars and refines undone for what they took).
+// Stand-in for the game server: refining a war book back (its levels, stars and refines undone for what they took), and pieces combined.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -62,6 +62,27 @@ namespace GameServer
             w.U8(back.Count);
             foreach (int[] b in back) w.I32(b[0]).I32(b[1]);
             Send(s, 34, 40, w);
+        }
+
+        /// <summary>A piece: how many make one, and what they make (the client's FunctionItemConfig names the same).</summary>
+        private static readonly Dictionary<int, int[]> ChipRecipes = new Dictionary<int, int[]> { { 2002, new[] { 3, 2001 } } };
+
+        /// <summary>
+        /// cUseItem (8,8) of pieces, count: count times the pieces that make one go for what they make. sUseItemResult (8,10)
+        /// piece id, result, what it gave; refused (1) for fewer pieces than that.
+        /// </summary>
+        private void CombineChips(Session s, Item chip, int count)
+        {
+            int[] recipe = ChipRecipes[chip.itemid];
+            int itemid = chip.itemid;
+            if (count < 1 || chip.count < recipe[0] * count)
+            {
+                Send(s, 8, 10, new Writer().I32(itemid).U8(1).U8(0));
+                return;
+            }
+            TakeItem(s, chip, recipe[0] * count);
+            GiveItem(s, recipe[1], count);
+            Send(s, 8, 10, new Writer().I32(itemid).U8(0).U8(1).I32(recipe[1]).I32(count));
         }
     }
 }

@@ -144,9 +144,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheBooksCompoundOffersNoBookBelowQualityFourAndRefusesFewerThanFive()
+        public void TheRefiningsCardsOfferNoneBelowLevelTenAndTheBooksCompoundNoBookBelowQualityFourAndRefusesFewerThanFive()
         {
             Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_lianhua");
+            Click("UIRoot/BSLianHuaPanel/Toggles/1Card");
+            Click("UIRoot/BSLianHuaPanel/CardContain/Icon0");
+            Assert.Contains("没有可重生的武将", Launcher.Commands.Screen());
+            Assert.Null(Launcher.Commands.Find("UIRoot/RefineSelectPanel"));
             Click("UIRoot/BSLianHuaPanel/Toggles/3Compound");
             Assert.Null(Launcher.Commands.Find("UIRoot/BSLianHuaPanel/BsContain"));
             Click("UIRoot/BSLianHuaPanel/BingshuCompound/Materials/0");
@@ -157,6 +161,33 @@ namespace Game.Tests
             Assert.Contains("宝物不足!", Launcher.Commands.Screen());
             Click("UIRoot/BSLianHuaPanel/BingshuCompound/BtnHecheng");
             Assert.Contains("请选择合成宝物", Launcher.Commands.Screen());
+        }
+
+        [Fact]
+        public void ThreeWingPiecesFromTheMallMakeTheWingInTheBagsCombiningAndNoMoreWithoutPieces()
+        {
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_shangcheng");
+            for (int n = 1; n <= 3; n++)
+            {
+                Click("UIRoot/MallUI/Pages/1/Grid/5/BtnBuy");
+                Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
+                Until(() => BagMgr.Instance.GetItemCountByItemID(2002) == n);
+            }
+            Until(() => MainRole.Instance.yuanbao == 20);
+            Click("UIRoot/CommonTopBar/Top/BtnReturn");
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_baoguo");
+            ulong chip = BagMgr.Instance.GetItemByItemID(2002).Index;
+            Touch(Array.Find(Launcher.Commands.Find("UIRoot/BagUI").GetComponentsInChildren<BagItemDynamic>(), c => c.index == chip).gameObject);
+            Assert.Equal("合成", Label("UIRoot/BagUI/Tips/BtnSell/Label"));
+            Click("UIRoot/BagUI/Tips/BtnSell");
+            Assert.Equal("合成青龙翼", Label("UIRoot/ChipPanel/ScaleContainer/Title"));
+            Assert.Equal("3/3", Label("UIRoot/ChipPanel/ScaleContainer/Chip/Number"));
+            Click("UIRoot/ChipPanel/ScaleContainer/BtnHecheng");
+            Until(() => BagMgr.Instance.GetItemCountByItemID(2001) == 1 && BagMgr.Instance.GetItemCountByItemID(2002) == 0);
+            Frames(20);
+            Assert.Equal("0/3", Label("UIRoot/ChipPanel/ScaleContainer/Chip/Number"));
+            Click("UIRoot/ChipPanel/ScaleContainer/BtnHecheng");
+            Assert.Contains("材料不足，合成失败", Launcher.Commands.Screen());
         }
 
         [Fact]
