@@ -72,14 +72,15 @@ namespace RENNOTIA
 		
 		
 		/// <summary>
-		/// Both events do nothing if the ChallengeStart frame is not currently known to
-		/// FrameManager.
+		/// EU_FIGHT_GO shows the ChallengeStart frame (loading it the first time); EU_FIGHT_INIT does
+		/// nothing if the frame is not currently known to FrameManager.
 		/// </summary>
 		public static void OnStaticEvent()
 		{		
 			if(EventToUI.sEvent.CompareTo("EU_FIGHT_GO")==0)
 			{
 				GameObject gObj = null;
+				FrameManager.FM.ShowUIByName("ChallengeStart");
 				if(FrameManager.FM.QueryFrameWithName("ChallengeStart",out gObj))
 				{
 					ChallengeStart gSc =  gObj.GetComponent<ChallengeStart>();

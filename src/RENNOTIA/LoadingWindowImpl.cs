@@ -8,7 +8,7 @@ namespace RENNOTIA
     /// LoadingWindowRoot then shows the loading window (this component, on
     /// PanelFightUI/PanelLoadingWindow) above all other UI, which is hidden. Once the scene's objects
     /// have started, the window marks the load done, brings the hidden UI back, hides itself and
-    /// sends GE_AFTER_LOADSCENE, then GE_EVENT_AFTER_ALL_LOADED_OF_SCENE.
+    /// sends GE_AFTER_LOADSCENE, then GE_EVENT_AFTER_ALL_LOADED_OF_SCENE and GE_FuBen_loading_end.
     /// </summary>
     public class LoadingWindowImpl : MonoBehaviour
     {
@@ -50,6 +50,8 @@ namespace RENNOTIA
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_AFTER_LOADSCENE, null);
             // The scene's actors are up (its GE_AFTER_LOADSCENE handlers placed them): the bosses take the server's blood.
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_EVENT_AFTER_ALL_LOADED_OF_SCENE, null);
+            // The loading is over: the modes' intros (ChallengeStart, LeagueStart, the countdown) start on it.
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_FuBen_loading_end, null);
         }
     }
 }

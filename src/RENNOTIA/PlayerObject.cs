@@ -35,6 +35,24 @@ namespace RENNOTIA
             return ActorType.AT_LOCAL_PLAYER;
         }
 
+        /// <summary>
+        /// A hero of a challenged team (ChallengeTeamManager spawns them as NPCs) takes its card's attributes in that
+        /// team (its ChallengeHero of the creature), not the role's card of the same creature, and is played by its PVP tree.
+        /// </summary>
+        public override void Init(int resID, int entityID, string strEnterAction = "", bool isNpc = false)
+        {
+            ChallengeHero hero = isNpc && CoreEntry.gChallengeTeamMgr != null ? CoreEntry.gChallengeTeamMgr.m_HeroesList.Find(h => h.m_iCreatureID == resID) : null;
+            if (hero != null)
+            {
+                CardAttr = hero.m_Attr;
+            }
+            base.Init(resID, entityID, strEnterAction, isNpc);
+            if (hero != null)
+            {
+                InitPlayerPVPAgent();
+            }
+        }
+
         /// <summary>The team's card of the creature, else the creature's own attributes.</summary>
         protected override BaseAttr CreateAttr(int resID)
         {

@@ -21,6 +21,9 @@ namespace GameServer
         /// <summary>The expedition's opponents, one a stage: the game's robots (actor ids 1..3, rows of its robot table).</summary>
         private static readonly int[] YuanZhengTargets = { 1, 2, 3 };
 
+        /// <summary>The expedition's fight map (the client's MapDesc row of function system 2).</summary>
+        private const int YuanZhengMap = 5001;
+
         /// <summary>The abilities that a challenge chooses one from (skillBuff ids); two are offered (Server.Expedition.cs).</summary>
         private static readonly int[] YuanZhengBuffs = { 801, 802, 803 };
 
@@ -40,7 +43,7 @@ namespace GameServer
 
         /// <summary>
         /// A challenge (142,39): sYuanZhengChallenge (142,44), allowed (0) for the stage after the last one passed
-        /// once its prize is taken, else refused (1). The fight itself is not run here.
+        /// once its prize is taken, else refused (1); allowed, the role enters the expedition's map (sEnterScene 0,13).
         /// </summary>
         [Msg(142, 39)]
         private void OnYuanZhengChallenge(Session s, Reader r)
@@ -51,6 +54,9 @@ namespace GameServer
             bool ok = id == a.yuanzhengProgress + 1 && a.yuanzhengAwards == a.yuanzhengProgress && id <= YuanZhengTargets.Length;
             a.yuanzhengChallenge = ok ? id : 0;
             Send(s, 142, 44, new Writer().U8(ok ? 0 : 1).U8(id));
+            if (!ok) return;
+            a.fubenMap = YuanZhengMap;
+            Send(s, 0, 13, new Writer().U16(YuanZhengMap).U16(YuanZhengMap).F32(0).F32(0));
         }
 
         /// <summary>The campaigns by activity id (Activity rows 6, 7, 9, 16), in the order of their counts.</summary>

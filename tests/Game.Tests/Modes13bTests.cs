@@ -53,14 +53,10 @@ namespace Game.Tests
                 Assert.Equal("20", Label(ready + "ButtonUse/LabelPrice"));
                 g.Until(() => MainRole.Instance.yuanbao == 40);
 
-                // Stage 1 is fought and won (the fight's end goes to the server as YuanZhengMgr.CalculateResult sends it).
-                Click(g, ready + "Buffs/1");
-                Click(g, ready + "ButtonChallenge");
-                NetLogicGame.Instance.sendReqYuanZhengFinish(1, new MsgData_cardhp[0], new MsgData_cardhp[0]);
+                // Stage 1 is fought and won.
                 MainPanelMgr.Instance.HideDialog("ChallengeReady");
-                MainPanelMgr.Instance.ShowPanel("HuoDong");
                 g.Frames(5);
-                MainPanelMgr.Instance.ShowPanel("YuanZhengUI");
+                Fights5Tests.FightTheExpeditionsStage(g, win: true);
                 g.Until(() => Active(ui + "Scroll View/Grid/0/SpriteBox/SpriteHint"));
                 int money = MainRole.Instance.money;
                 Click(g, ui + "Scroll View/Grid/0");
@@ -69,19 +65,17 @@ namespace Game.Tests
 
                 Click(g, ui + "Right/ButtonReset");
                 g.Until(() => Label(ui + "Right/LabelNameCur") == "第1/3关" && Label(ui + "Right/LabelResetTimes") == "剩余重置次数: 0");
-                NetLogicGame.Instance.sendReqYuanZhengChallenge(1);
-                NetLogicGame.Instance.sendReqYuanZhengFinish(1, new MsgData_cardhp[0], new MsgData_cardhp[0]);
+                Fights5Tests.FightTheExpeditionsStage(g, win: true);
                 Click(g, ui + "Right/ButtonReset");
                 g.Until(() => Active(ui + "Scroll View/Grid/0/SpriteBox/SpriteHint"));
                 Assert.Equal("剩余重置次数: 0", Label(ui + "Right/LabelResetTimes"));
-                typeof(YuanZhengMgr).GetField("m_CanEnterFuben", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(YuanZhengMgr.Instance, false);
             }
         }
 
         /// <summary>
         /// A mine's detail shows its row and robot and the server's attempts left; its challenge opens the team (the
-        /// role's team first), refuses an empty one, sends the team, then the challenge, which the server allows (the
-        /// fight itself, map 808, is not shipped); won, the screen asks to move in, and its claim makes the mine the role's.
+        /// role's team first), refuses an empty one, sends the team, then the challenge, which the server allows (its fight,
+        /// map 808); won, the screen asks to move in, and its claim makes the mine the role's.
         /// </summary>
         [Fact]
         public void MineDetailSetsTheTeamChallengesAndClaimsTheWonMine()
@@ -108,16 +102,11 @@ namespace Game.Tests
                 Click(g, team + "GoBtn");
                 g.Until(() => MiningcrackData.Instance.mMiningIndex == 101 && CoreEntry.PanelNameBeforeEnterGame == "MinecrackPanel");
 
-                // The fight is won (as MinecrackResult tells MiningcrackData) and the game is back on the mine's screen; the
-                // mine's fight type, which nothing in the game sets back, is put back for the tests that follow.
+                // The fight is won and its result's return goes back to the mine's screen; the mine's fight type, which
+                // nothing in the game sets back, is put back for the tests that follow.
                 string robot = MiningcrackData.Instance.TempKuangDongRoleName;
-                MiningcrackData.Instance.OnBattleResult(true);
+                Fights5Tests.WinTheMinesFight(g);
                 PvpPlayerDataSource.Instance.GongChengType = PvpPlayerDataSource.GONGCHENG_TYPE.NORMAL;
-                CoreEntry.leaveFight();
-                CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
-                MainPanelMgr.Instance.ShowPanel("PKPanel");
-                g.Frames(5);
-                MainPanelMgr.Instance.ShowPanel("MinecrackPanel");
                 g.Until(() => Active(mine + "SelectMinecrackMsgBox"));
                 Assert.Contains(robot, Label(mine + "SelectMinecrackMsgBox/Msg"));
                 Assert.Equal("[aeccff]当日剩余次数[-]：[25ea00]3/3[-]", Label(mine + "SelectMinecrackMsgBox/LeftNum"));

@@ -299,7 +299,7 @@ namespace Game.Tests
         /// <summary>
         /// The expedition opens from the battles screen on the server's progress (the first of the
         /// table's three stages, the robot the server names); its challenge shows the server's
-        /// abilities, is refused until one is chosen, then asks the server, which allows stage 1.
+        /// abilities, is refused until one is chosen, then asks the server, which lets the role into stage 1's fight.
         /// </summary>
         [Fact]
         public void ExpeditionShowsTheServersStageAndItsChallengeNeedsAnAbility()
@@ -309,8 +309,6 @@ namespace Game.Tests
                 // The expedition's team is the team's cards from level 20 up.
                 ((PlayerAttr)CardMgr.Instance.CurTeam[0]).SetLevel(20);
                 YuanZhengMgr.Instance.InitTeamData();
-                System.Reflection.FieldInfo allowed = typeof(YuanZhengMgr).GetField("m_CanEnterFuben", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                allowed.SetValue(YuanZhengMgr.Instance, false);
                 MainPanelMgr.Instance.ShowPanel("HuoDong");
                 g.Frames(10);
                 Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem8");
@@ -323,7 +321,8 @@ namespace Game.Tests
                 Assert.Equal("请选择一项能力进入战斗", TipText());
                 Click(g, "UIRoot/ChallengeReady/SmallBG/Buffs/1");
                 Click(g, "UIRoot/ChallengeReady/SmallBG/ButtonChallenge");
-                g.Until(() => (bool)allowed.GetValue(YuanZhengMgr.Instance));
+                // Allowed, the role enters the stage's fight (and leaves it as the game does, for the tests that follow).
+                Fights5Tests.EndTheExpeditionsFight(g, win: true);
             }
         }
 
@@ -414,6 +413,8 @@ namespace Game.Tests
             public Game(int level = 1)
             {
                 Server.Start();
+                // The frames of an earlier start (FrameManager's: a fight's loading window, its result) are gone with its engine.
+                if (FrameManager.Inited) FrameManager.FM.DestroyRoot();
                 Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), mData);
                 Launcher.Program.RunFrames(Launcher.Program.StartFrames);
                 // The login screen's own path is the login part's; here the role logs in as the net layer does.
