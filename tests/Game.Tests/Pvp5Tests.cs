@@ -109,5 +109,97 @@ namespace Game.Tests
                 Assert.Equal("讨伐黄巾余党", Label("UIRoot/TeamBossMatching/Title"));
             }
         }
+            /// <summary>
+        /// The ladder's ranking opens the whole list, a row a role of the server's ranking (the role alone, first), and the
+        /// week's prizes, a row a PvpWeekAward.
+        /// </summary>
+        [Fact]
+        public void LadderRankingListsTheServersRanksAndTheWeeksPrizes()
+        {
+            using (Session g = new Session(level: 10))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a1");
+                g.Until(() => Shown("UIRoot/PvpRankPanel/Right/MyRank/MyRank/MyRank") && Label("UIRoot/PvpRankPanel/Right/MyRank/MyRank/MyRank") == "1");
+                Click(g, "UIRoot/PvpRankPanel/Right/ButtonRank");
+                const string row = "UIRoot/PvpRankListPanel/BG/Panel/ItemRoot/PvpRankItem";
+                g.Until(() => Shown(row + "/LabelBg/Label_Name"));
+                Assert.Equal(MainRole.Instance.name, Label(row + "/LabelBg/Label_Name"));
+                Assert.Equal("1", Label("UIRoot/PvpRankListPanel/BG/My/MyRank"));
+                Assert.False(Shown(row + "[1]"));
+                Click(g, "UIRoot/PvpRankListPanel/BG/BtnClose");
+                Click(g, "UIRoot/PvpRankPanel/Right/LabelNextAward");
+                const string rows = "UIRoot/PvpRankAwardPanel/ScaleContainer/Scroll/Grid/PvpRankAwardItem";
+                g.Until(() => Shown(rows + "[2]/Rank"));
+                Assert.Equal("第1名", Label(rows + "/Rank"));
+                Assert.Equal("第11-100名", Label(rows + "[2]/Rank"));
+                Assert.Equal("x10", Label(rows + "/Grid/CommonItem/Number"));
+            }
+        }
+            /// <summary>
+        /// The inheritance's heir slot opens the chooser of the role's cards of the master's quality, the master left out (a
+        /// new role's one card gives none); its cancel closes it and the inheritance is still refused without an heir.
+        /// </summary>
+        [Fact]
+        public void HeirChooserLeavesTheMasterOutAndTheInheritanceNeedsAnHeir()
+        {
+            using (Session g = new Session(level: 35))
+            {
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem11");
+                Click(g, "UIRoot/SimritiPanel/ScaleContainer/PrenticBottom");
+                g.Until(() => Shown("UIRoot/SimritiChoosePanel/Bg/Toggles/1"));
+                g.Frames(20);
+                Assert.Equal(0, Launcher.Commands.Find("UIRoot/SimritiChoosePanel/Bg/Scroll/Items").transform.childCount);
+                Click(g, "UIRoot/SimritiChoosePanel/Bg/Toggles/1");
+                Click(g, "UIRoot/SimritiChoosePanel/Bg/BtnCancel");
+                g.Frames(20);
+                Assert.False(Shown("UIRoot/SimritiChoosePanel/Bg/Toggles/1"));
+                Click(g, "UIRoot/SimritiPanel/ScaleContainer/BtnOk");
+                Assert.Equal("请选择武将", TipText());
+            }
+        }
+            /// <summary>
+        /// An item's sources (iron ore's: the invasion from level 20, the team fight) open the invasion's map, a stage a pair of
+        /// Nanmanruqin rows; a stage above the role's level is refused, another opens the invasion with the server's runs.
+        /// </summary>
+        [Fact]
+        public void ItemSourceOpensTheInvasionsMapWhoseStageAboveTheLevelIsRefused()
+        {
+            using (Session g = new Session(level: 35))
+            {
+                sourceWindow.ShowSourceItem(302);
+                const string row = "UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem";
+                g.Until(() => Shown(row + "[1]/Goto/Label"));
+                Assert.Equal("南蛮入侵", Label(row + "/Title"));
+                Assert.Equal("前往", Label(row + "/Goto/Label"));
+                Click(g, row + "/Goto");
+                g.Until(() => Shown("UIRoot/NanManMapUI/Grid/1/Level"));
+                Assert.Equal("南蛮入侵·简单", Label("UIRoot/NanManMapUI/Grid/0/Name"));
+                Assert.False(Shown("UIRoot/NanManMapUI/Grid/0/Level"));
+                Assert.Equal("50级开启", Label("UIRoot/NanManMapUI/Grid/1/Level"));
+                Click(g, "UIRoot/NanManMapUI/Grid/1");
+                Assert.Equal("等级不足", TipText());
+                Click(g, "UIRoot/NanManMapUI/Grid/0");
+                g.Until(() => Shown("UIRoot/NanManUI/SmallBG/Challenge/LeftTimes") && Label("UIRoot/NanManUI/SmallBG/Challenge/LeftTimes") == "1");
+            }
+        }
+
+        /// <summary>An item's source above the role's level shows the level it opens at and is refused when touched.</summary>
+        [Fact]
+        public void ItemSourceAboveTheRolesLevelIsRefused()
+        {
+            using (Session g = new Session(level: 10))
+            {
+                sourceWindow.ShowSourceItem(302);
+                const string row = "UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem";
+                g.Until(() => Shown(row + "/Goto/Label") && Label(row + "/Goto/Label") == "20级开启");
+                Click(g, row + "/Goto");
+                Assert.Equal("等级20级开放", TipText());
+                Assert.False(Shown("UIRoot/NanManMapUI"));
+            }
+        }
     }
 }
