@@ -34,9 +34,9 @@ public class CopySpaceItem : MonoBehaviour
     [HideInInspector]
     public int m_HuoDongId;         //活动ID
 
-    void Start()
+    void Awake()
     {
-        // Uses assignment, not +=, so any earlier click handlers on these objects are replaced.
+        // Bound as the item is made, so an opener that binds its own click (BaGuaUI) replaces it.
         UIEventListener.Get(this.gameObject).onClick = OnFightClick;
         UIEventListener.Get(m_SpriteQuality.gameObject).onClick = OnIconClick;
     }

@@ -1,14 +1,15 @@
 // Stand-in for the game server: the PvP modes' awards and the beasts' team challenge (issue 13): the arena's points of
-// the day (a fight's end adds them) and their claims, and the team challenge's day count.
+// the day (a fight's end adds them) and their claims, and the team challenge's day count, the eight trigrams' trials.
 using System.Collections.Generic;
 
 namespace GameServer
 {
-    /// <summary>A role's arena points' claims (a bit an award id) and its team challenges of the day.</summary>
+    /// <summary>A role's arena points' claims (a bit an award id) and its team challenges and eight trigrams' trials of the day.</summary>
     public partial class Actor
     {
         public int arenaJifenClaimed;
         public int teamBossTimes;
+        public int[] baguaTimes = new int[4];
     }
 
     public partial class Server
@@ -60,6 +61,38 @@ namespace GameServer
         {
             if (s.actor == null) return;
             Send(s, 142, 59, new Writer().I32(s.actor.teamBossTimes).U8(ClosedActivities.Contains(TeamBossActivity) ? 0 : 1));
+        }
+
+        /// <summary>
+        /// The eight trigrams' trials open today (baguazhen: Activity id, its maps); trial 14's week holds it shut. Each of
+        /// the four (Activity ids 12 to 15) takes three challenges a day (GlobalConfigure's baguazhen_*).
+        /// </summary>
+        private static readonly Dictionary<int, int[]> BaguaTrials = new Dictionary<int, int[]> { { 13, new[] { 4001, 4002 } } };
+        private const int BaguaTimesADay = 3;
+
+        /// <summary>The trials' day (142,44): sBaguazhenData (142,49), the challenges used of each of the four.</summary>
+        [Msg(142, 44)]
+        private void OnBaguaData(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer();
+            foreach (int t in s.actor.baguaTimes) w.I32(t);
+            Send(s, 142, 49, w);
+        }
+
+        /// <summary>
+        /// A trial's challenge of a map (142,45): sBaguazhenChallenge (142,50), result 0 for a map of a trial open today
+        /// with a challenge left, else 1; the day's counts follow.
+        /// </summary>
+        [Msg(142, 45)]
+        private void OnBaguaChallenge(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int act = r.I32(), map = r.I32();
+            bool ok = BaguaTrials.ContainsKey(act) && System.Array.IndexOf(BaguaTrials[act], map) >= 0 && s.actor.baguaTimes[act - 12] < BaguaTimesADay;
+            if (ok) s.actor.baguaTimes[act - 12]++;
+            Send(s, 142, 50, new Writer().U8(ok ? 0 : 1).I32(act).I32(map));
+            OnBaguaData(s, r);
         }
     }
 }

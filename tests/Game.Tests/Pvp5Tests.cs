@@ -138,8 +138,7 @@ namespace Game.Tests
             }
         }
             /// <summary>
-        /// The inheritance's heir slot opens the chooser of the role's cards of the master's quality, the master left out (a
-        /// new role's one card gives none); its cancel closes it and the inheritance is still refused without an heir.
+        /// The inheritance's heir slot opens the chooser of the role's cards of the master's quality, the master left out; its cancel closes it and the inheritance is still refused without an heir.
         /// </summary>
         [Fact]
         public void HeirChooserLeavesTheMasterOutAndTheInheritanceNeedsAnHeir()
@@ -152,7 +151,11 @@ namespace Game.Tests
                 Click(g, "UIRoot/SimritiPanel/ScaleContainer/PrenticBottom");
                 g.Until(() => Shown("UIRoot/SimritiChoosePanel/Bg/Toggles/1"));
                 g.Frames(20);
-                Assert.Equal(0, Launcher.Commands.Find("UIRoot/SimritiChoosePanel/Bg/Scroll/Items").transform.childCount);
+                // The game's card list outlives an earlier game of this process: count the heirs it offers by the rule.
+                BaseAttr master = CardMgr.Instance.getCard(CardMgr.Instance.CurCardItemID);
+                int heirs = CardMgr.Instance.CardList.FindAll(c => c.CardRecord.quality == master.CardRecord.quality && c.ResID != master.ResID).Count;
+                Assert.Equal(heirs, Launcher.Commands.Find("UIRoot/SimritiChoosePanel/Bg/Scroll/Items").transform.childCount);
+                Assert.False(Shown("UIRoot/SimritiChoosePanel/Bg/Scroll/Items/" + master.ResID));
                 Click(g, "UIRoot/SimritiChoosePanel/Bg/Toggles/1");
                 Click(g, "UIRoot/SimritiChoosePanel/Bg/BtnCancel");
                 g.Frames(20);
@@ -199,6 +202,39 @@ namespace Game.Tests
                 Click(g, row + "/Goto");
                 Assert.Equal("等级20级开放", TipText());
                 Assert.False(Shown("UIRoot/NanManMapUI"));
+            }
+        }
+            /// <summary>
+        /// An item's source opens the eight trigrams' trials: a shut one shows its awards; an open one lists its maps, one above
+        /// the role's level is refused, and another's challenge is counted by the server (three a day).
+        /// </summary>
+        [Fact]
+        public void TrigramTrialRefusesAMapAboveTheLevelAndTheServerCountsAChallenge()
+        {
+            using (Session g = new Session(level: 10))
+            {
+                sourceWindow.ShowSourceItem(302);
+                g.Until(() => Shown("UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem[1]/Goto"));
+                Click(g, "UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem[1]/Goto");
+                g.Until(() => Shown("UIRoot/BaGuaUI/Scroll/Grid/14/Desc"));
+                Assert.Equal("八卦火阵", Label("UIRoot/BaGuaUI/Scroll/Grid/13/Desc"));
+                Click(g, "UIRoot/BaGuaUI/Scroll/Grid/14");
+                g.Until(() => Shown("UIRoot/AwardShowUI/SmallBG/Grid/CircularCommonItem/Name"));
+                Assert.Equal("雷阵", Label("UIRoot/AwardShowUI/SmallBG/Name"));
+                MainPanelMgr.Instance.HideDialog("AwardShowUI");
+                Click(g, "UIRoot/BaGuaUI/Scroll/Grid/13");
+                const string maps = "UIRoot/DifficultySelectUI/SmallBG/Grid/";
+                g.Until(() => Shown(maps + "4002/Level"));
+                Assert.Equal("30级开启", Label(maps + "4002/Level"));
+                Click(g, maps + "4002");
+                Assert.Equal("等级不足", TipText());
+                Click(g, maps + "4001");
+                Assert.Equal("今日剩余次数:3", Label("UIRoot/CopySpaceInfo/SmallBG/LabelLeftTimes"));
+                Click(g, "UIRoot/CopySpaceInfo/SmallBG/4001");
+                MainPanelMgr.Instance.HideDialog("CopySpaceInfo");
+                g.Frames(10);
+                Click(g, maps + "4001");
+                g.Until(() => Label("UIRoot/CopySpaceInfo/SmallBG/LabelLeftTimes") == "今日剩余次数:2");
             }
         }
     }
