@@ -115,15 +115,21 @@ namespace RENNOTIA
             reserved4 = db.reserved4;
             heropoints = db.heropoints;
             teams = msg.teams;
+            mTeamData.Clear();
         }
 
+        private Dictionary<TeamType, TeamData> mTeamData = new Dictionary<TeamType, TeamData>();
+
         /// <summary>
-        /// The saved lineup of a team type (slot type - 1 of the teams sCreateMainActor gave):
-        /// three positions holding card ids, 0 where empty.
+        /// The role's lineup of a team type, kept once asked for (the team screens write into it before
+        /// their save is answered): at first slot type - 1 of the teams sCreateMainActor gave, three
+        /// positions holding card ids, 0 where empty.
         /// </summary>
         public TeamData GetTeamByType(TeamType type)
         {
-            TeamData data = new TeamData();
+            TeamData data;
+            if (mTeamData.TryGetValue(type, out data)) return data;
+            data = mTeamData[type] = new TeamData();
             int index = (int)type - 1;
             MsgData_TeamItem team = index >= 0 && index < teams.Count ? teams[index] : null;
             int[] ids = team != null ? new int[] { team.pos1, team.pos2, team.pos3 } : new int[3];

@@ -104,7 +104,7 @@ namespace GameServer
 
         /// <summary>
         /// The guild battle's state for the role's guild (10,61): sRetGuildWarBaseInfo (10,54): the city it signed up for
-        /// (0 none), no award waiting, no points, no cities held (no battle is played here).
+        /// (0 none), no award waiting, no points, the role's food exchanges today, no cities held (no battle is played here).
         /// </summary>
         [Msg(10, 61)]
         private void OnGuildWarBaseInfo(Session s, Reader r)
@@ -112,7 +112,7 @@ namespace GameServer
             if (s.actor == null) return;
             int city;
             mGuildWarSignUps.TryGetValue(s.actor.guildid, out city);
-            Send(s, 10, 54, new Writer().U32((uint)city).U8(0).U32(0).U32(0).U32(0).U8(0));
+            Send(s, 10, 54, new Writer().U32((uint)city).U8(0).U32(0).U32(0).U32((uint)ForageExchangesToday(s.actor)).U8(0));
         }
 
         /// <summary>Who holds the cities (10,62): sRetGuildTroopsInfo (10,55): none holds one before a battle is played.</summary>
@@ -122,15 +122,16 @@ namespace GameServer
             Send(s, 10, 55, new Writer().U8(0));
         }
 
-        /// <summary>A city's sign-ups (10,63): sRetGuildWarSignUpList (10,56): the city, then each guild signed up (id, name, food).</summary>
+        /// <summary>A city's sign-ups (10,63): sRetGuildWarSignUpList (10,56): the city, then each guild signed up (id, name, food bid), the highest bid first.</summary>
         [Msg(10, 63)]
         private void OnGuildWarSignUpList(Session s, Reader r)
         {
             int city = r.I32();
             Writer w = new Writer().U32((uint)city);
             List<Guild> guilds = mGuilds.FindAll(g => mGuildWarSignUps.TryGetValue(g.id, out int c) && c == city);
+            guilds.Sort((x, y) => y.warBid.CompareTo(x.warBid));
             w.U8(guilds.Count);
-            foreach (Guild g in guilds) w.U32((uint)g.id).Str(g.name).U32(0);
+            foreach (Guild g in guilds) w.U32((uint)g.id).Str(g.name).U32(g.warBid);
             Send(s, 10, 56, w);
         }
 

@@ -436,7 +436,7 @@ namespace GameServer
             Guild g = s.actor != null ? mGuilds.Find(x => x.id == s.actor.guildid) : null;
             if (g == null) return;
             Writer w = new Writer().I32(g.id).U32((uint)(mGuilds.IndexOf(g) + 1)).U8(g.level).U8(1).U32(g.boom).U32(0).U16(g.members.Count).U32(g.createtime);
-            w.U32(g.joinpower).U32(g.joinlevel).U8(g.needcheck).U32(0).U8(PosOf(g, s.actor)).U32(s.actor.guildGx).U8(s.actor.offeredOn == DateTime.Today ? 1 : 0).Str(g.name).Str(g.leader).Str(g.notice).U8(0).U8(0);
+            w.U32(g.joinpower).U32(g.joinlevel).U8(g.needcheck).U32(g.food).U8(PosOf(g, s.actor)).U32(s.actor.guildGx).U8(s.actor.offeredOn == DateTime.Today ? 1 : 0).Str(g.name).Str(g.leader).Str(g.notice).U8(0).U8(0);
             Send(s, 10, 4, w);
         }
 

@@ -287,6 +287,7 @@ namespace Game.Tests
         {
             using (Game g = new Game(level: 35))
             {
+                League5Tests.OnAWednesday();
                 MainPanelMgr.Instance.ShowPanel("LeaguePanel", true, null);
                 g.Frames(10);
                 Assert.EndsWith("阶段", Label("UIRoot/LeaguePanel/Center/CurStep"));
