@@ -177,5 +177,31 @@ namespace Game.Tests
                 Click(g, pool + "BtnClose");
             }
         }
+
+        /// <summary>
+        /// The guild war map's points button shows the guild's points from the server (none before a battle), the ranking of
+        /// the war's points with this role's place, and GuildFightReward's box; its award is shown, and not asked for while
+        /// the points fall short.
+        /// </summary>
+        [Fact]
+        public void GuildWarPointsShowTheRankingAndKeepTheBoxShut()
+        {
+            using (TestGame g = Start(level: 40))
+            {
+                const string points = "UIRoot/CorpsBattlePointUI/Bg/";
+                MakeGuild(g);
+                Click(g, "UIRoot/GuildPanel/Places/spriteGuidBattle");
+                g.Until(() => CorpsBattleMgr.Instance.BaseInfo != null);
+                Click(g, "UIRoot/CorpsBattleMapUI/ButtonPoints");
+                g.Until(() => Label(points + "MyRank") == "1");
+                Assert.Equal("0", Label(points + "MyScore"));
+                Assert.Equal("100", Label(points + "Process/Box1/Progress"));
+                Assert.Equal(MainRole.Instance.name, Label(points + "Scroll/Grid/CorpsBattlePointItem/Name"));
+                Click(g, points + "Process/Box1");
+                Assert.NotNull(Launcher.Commands.Find("UIRoot/GetItemTipsEx"));
+                Click(g, points + "BtnReturn");
+                CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_GUILD_INFO, new EventParameter((MsgData)null));
+            }
+        }
     }
 }
