@@ -38,7 +38,8 @@ namespace Game.Tests
         /// <summary>
         /// A missing piece opens the hunt for it: the robots nearest the role's level, from the server; a snatch
         /// costs 2 huoli and starts the fight, whose end the server settles: the first won fight misses the piece
-        /// (IndianaResult says so), the second takes it into the bag (the robots' rate is one in two).
+        /// (IndianaResult says so and goes back to the hunt), the second takes it into the bag (the robots' rate is
+        /// one in two) and goes back to the treasures; the result's OK waits for a card to be turned.
         /// </summary>
         [Fact]
         public void HuntListsTheServersTargetsAndAWonSnatchTakesThePieceAtItsRate()
@@ -52,31 +53,44 @@ namespace Game.Tests
                 Assert.Equal("白波军", Label("UIRoot/IndianaFight/Enemies/Enemy1/PlayerNameLabel"));
                 for (int round = 0; round < 2; round++)
                 {
-                    MainPanelMgr.Instance.ShowPanel("IndianaFight");
-                    g.Frames(5);
                     Click(g, "UIRoot/IndianaFight/Enemies/Enemy0/BtnQiangDuo");
                     // The fight itself is not run here: its end reports a win, as the fight's managers do.
                     NetLogicGame.Instance.sendReqDuoBaoFinish(1);
                     g.Until(() => Launcher.Commands.Find("UIRoot/IndianaResult/Result2/YiHuoDeLabel") != null);
                     Assert.Equal(round == 0 ? "没有获得碎片!" : "你获得了：", Label("UIRoot/IndianaResult/Result2/YiHuoDeLabel"));
-                    MainPanelMgr.Instance.GetPanel("IndianaResult").Hide(true);
+                    // OK before a card is turned asks for one; a turned card shows the server's award.
+                    Click(g, "UIRoot/IndianaResult/BtnOk");
+                    Assert.NotNull(Launcher.Commands.Find("UIRoot/IndianaResult/PanelTips"));
+                    g.Until(() => Launcher.Commands.Find("UIRoot/IndianaResult/Result2/card1") != null);
+                    Click(g, "UIRoot/IndianaResult/Result2/card1");
+                    g.Frames(60);
+                    Assert.Equal(round == 0 ? 302 : 301, Launcher.Commands.Find("UIRoot/IndianaResult/Result2/resultItem1").GetComponent<DropItemIcon>().ItemResID);
+                    Click(g, "UIRoot/IndianaResult/BtnOk");
+                    Assert.Equal(round == 0 ? "IndianaFight" : "IndianaPanel", MainPanelMgr.Instance.CurPanelName);
                 }
                 g.Until(() => BagMgr.Instance.GetItemCountByItemID(1001) == 1);
                 Assert.Equal(96, MainRole.Instance.huoli);
-                Click(g, "UIRoot/IndianaFight/BtnClose");
+                // The hunt's listeners outlive this game's objects unless its panel is closed.
+                MainPanelMgr.Instance.GetPanel("IndianaFight").Hide(true);
                 BagMgr.Instance.ClearData();
             }
         }
 
-        /// <summary>Without 2 huoli a snatch is refused before any request.</summary>
+        /// <summary>A lost fight's result (IndianaResultFail) goes back to the hunt; without 2 huoli a snatch is refused before any request.</summary>
         [Fact]
-        public void SnatchWithoutHuoliIsRefused()
+        public void LostSnatchGoesBackToTheHuntAndOneWithoutHuoliIsRefused()
         {
             using (TestGame g = Start(level: 10))
             {
                 OpenHunt(g);
                 Click(g, "UIRoot/IndianaPanel/Pieces/Piece1");
                 g.Until(() => Label("UIRoot/IndianaFight/Enemies/Enemy0/PlayerNameLabel") == "黑山贼");
+                Click(g, "UIRoot/IndianaFight/Enemies/Enemy0/BtnQiangDuo");
+                NetLogicGame.Instance.sendReqDuoBaoFinish(0);
+                g.Until(() => Launcher.Commands.Find("UIRoot/IndianaResultFail/BtnOk") != null);
+                Click(g, "UIRoot/IndianaResultFail/BtnOk");
+                Assert.Equal("IndianaFight", MainPanelMgr.Instance.CurPanelName);
+                Assert.Equal(0, BagMgr.Instance.GetItemCountByItemID(1002));
                 MainRole.Instance.huoli = 1;
                 Click(g, "UIRoot/IndianaFight/Enemies/Enemy0/BtnQiangDuo");
                 Assert.Equal("活力不足!", Label("UIRoot/TipsDialog/Content"));
@@ -154,6 +168,76 @@ namespace Game.Tests
                 Assert.Equal(money + 1000, MainRole.Instance.money);
                 MainPanelMgr.Instance.GetPanel("DuoBaoUI").Hide(true);
                 BagMgr.Instance.ClearData();
+            }
+        }
+
+        /// <summary>
+        /// A beast's hall refuses a room until a card is sent; the team screen sends the role's card to the server,
+        /// the hall shows it, and a room hosted by the role opens with it; back in the hall the role has left it, so
+        /// the server lists no room; a room that is not there is refused as full.
+        /// </summary>
+        [Fact]
+        public void BeastHallSendsTheTeamAndHostsARoom()
+        {
+            using (TestGame g = Start(level: 25))
+            {
+                const string hall = "UIRoot/TeamBossHallUI/";
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                Click(g, "UIRoot/PKPanel/Scroll/Grid/a3");
+                g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossSelectUI/Info/GridBossInfo/0") != null);
+                Click(g, "UIRoot/TeamBossSelectUI/Info/GridBossInfo/0");
+                Click(g, "UIRoot/TeamBossSelectUI/ButtonEnter");
+                Assert.Equal("TeamBossHallUI", MainPanelMgr.Instance.CurPanelName);
+                Click(g, hall + "Rooms/ButtonCreate");
+                Assert.Equal("至少要上阵一名武将", TipText());
+                Click(g, hall + "Team/ButtonAdjust");
+                string card = CardMgr.Instance.CardList[0].ResID.ToString();
+                g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossAdjustUI/SmallBG/Scroll/GridHeroes/" + card) != null);
+                Click(g, "UIRoot/TeamBossAdjustUI/SmallBG/Scroll/GridHeroes/" + card);
+                Assert.NotNull(Launcher.Commands.Find("UIRoot/TeamBossAdjustUI/SmallBG/GridTeam/" + card));
+                Click(g, "UIRoot/TeamBossAdjustUI/SmallBG/ButtonOK");
+                g.Until(() => Launcher.Commands.Find(hall + "Team/GridHeroes/TeamSetItemEx") != null);
+                Click(g, hall + "Rooms/ButtonCreate");
+                g.Until(() => MainPanelMgr.Instance.CurPanelName == "TeamBossRoomUI");
+                g.Until(() => Label("UIRoot/TeamBossRoomUI/Roles/Role1/LabelBG/Label") == MainRole.Instance.name);
+                int room = TeamBossHallUI.RoomId;
+                MainPanelMgr.Instance.ShowPanel("TeamBossHallUI");
+                g.Frames(10);
+                Assert.Null(Launcher.Commands.Find(hall + "Rooms/Scroll/GridRoom/" + room));
+                NetLogicGame.Instance.sendEnterTeamBossRoom(room, TeamBossHallUI.MapId);
+                g.Until(() => TipText() == "房间已满");
+            }
+        }
+
+        /// <summary>
+        /// The pieces' screen's truce tokens: the first is bought for its yuanbao and the server's truce shows on the
+        /// screen; the dearer one, with too few yuanbao left, opens the recharge instead. The treasure's info opens
+        /// from the treasure.
+        /// </summary>
+        [Fact]
+        public void PiecesScreenBuysATruceTokenAndShowsTheTreasuresInfo()
+        {
+            using (TestGame g = Start(level: 10))
+            {
+                AchieveMgr.Instance.OnGoToActiveTarget("DuoBaoUI");
+                g.Frames(10);
+                g.Until(() => MainRole.Instance.yuanbao == 50);
+                Assert.Equal("未开启免战保护", Label("UIRoot/DuoBaoUI/MianZhan/Tips"));
+                Click(g, "UIRoot/DuoBaoUI/ButtonMianZhan");
+                g.Until(() => Launcher.Commands.Find("UIRoot/DuoBaoMianZhanUI/SmallBG/Grid/1/Price") != null);
+                Assert.Equal("20", Label("UIRoot/DuoBaoMianZhanUI/SmallBG/Grid/1/Price"));
+                Click(g, "UIRoot/DuoBaoMianZhanUI/SmallBG/Grid/1/1");
+                g.Until(() => TipText() == "进入免战状态");
+                Assert.Equal(30, MainRole.Instance.yuanbao);
+                Click(g, "UIRoot/DuoBaoMianZhanUI/SmallBG/Grid/2/2");
+                Assert.NotNull(Launcher.Commands.Find("UIRoot/TipsChongZhi"));
+                Assert.Equal(30, MainRole.Instance.yuanbao);
+                Click(g, "UIRoot/DuoBaoMianZhanUI/大黑背景");
+                g.Until(() => Label("UIRoot/DuoBaoUI/MianZhan/Tips") == "免战剩余时间:");
+                Click(g, "UIRoot/DuoBaoUI/Container/1");
+                Assert.EndsWith("孙子兵法", Label("UIRoot/DuoBaoBookInfo/SmallBG/Name"));
+                MainPanelMgr.Instance.GetPanel("DuoBaoUI").Hide(true);
             }
         }
 
