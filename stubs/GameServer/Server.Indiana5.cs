@@ -178,7 +178,9 @@ namespace GameServer
             {
                 GiveItem(s, itemid, 1);
                 Item lost = victim != null ? ItemsOf(victim).Find(x => x.itemid == itemid) : null;
-                if (lost != null && --lost.count <= 0) victim.items.Remove(lost);
+                Session online = victim != null ? Online(victim) : null;
+                if (lost != null && online != null) TakeItem(online, lost, 1);
+                else if (lost != null && --lost.count <= 0) victim.items.Remove(lost);
             }
             int gold = win ? a.level * 10 : a.level * 5;
             a.money += gold;
