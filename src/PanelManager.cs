@@ -64,6 +64,11 @@ public class PanelManager : MonoBehaviour
             {
                 m_uiRoot = new GameObject("UIRoot");
             }
+            // The screens' root is NGUI's root (screens look it up by type, e.g. to put an effect under it).
+            if (m_uiRoot.GetComponent<UIRoot>() == null)
+            {
+                m_uiRoot.AddComponent<UIRoot>();
+            }
             UnityEngine.Object.DontDestroyOnLoad(m_uiRoot);
         }
         if (m_camera == null)

@@ -38,8 +38,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The schedule: the login activity (13) runs the server's first week; the single recharge
-        /// activity (11) ran the week before it opened and is over.
+        /// The schedule: the login activity (13), the fortune cat (3) and the lucky wheel (15) run the server's first week;
+        /// the single recharge activity (11) ran the week before it opened and is over.
         /// </summary>
         private List<ScheduledActivity> Schedule()
         {
@@ -49,6 +49,8 @@ namespace GameServer
                 {
                     new ScheduledActivity { id = 1, type = 13, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
                     new ScheduledActivity { id = 2, type = 11, start = mOpened.AddDays(-8), end = mOpened.AddDays(-1) },
+                    new ScheduledActivity { id = 3, type = 3, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
+                    new ScheduledActivity { id = 4, type = 15, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
                 };
             }
             return mSchedule;

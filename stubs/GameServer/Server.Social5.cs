@@ -1,5 +1,6 @@
 // Stand-in for the game server: the guild boss's fight (the hits its members report, the boss's fall, the flip cards of
-// its awards), answered from the guilds' and roles' state kept here.
+// its awards), the fortune cat (AcitiveZcjb) and the lucky wheel (type_Wheel) of the schedule, answered from the guilds'
+// and roles' state kept here.
 using System;
 using System.Collections.Generic;
 
@@ -12,8 +13,114 @@ namespace GameServer
         public List<Tuple<int, int, int, string>> bossFlips = new List<Tuple<int, int, int, string>>();
     }
 
+    public partial class Actor
+    {
+        /// <summary>The fortune cat's buys of this role (its activity id, how many).</summary>
+        public int catActivity, catBuys;
+    }
+
     public partial class Server
     {
+        private const int CatActivityType = 3, WheelActivityType = 15, WheelOneCost = 10, WheelFiveCost = 45;
+
+        /// <summary>
+        /// The fortune cat's buys (Resources/Config/zhaocaijinbao.txt): the n-th buy's cost, then its yuanbao ranges and
+        /// their weights (min, max, weight) x3; how many a role may buy: VIPEffect param1_16 (VIP 0: 2, VIP 1: 3).
+        /// </summary>
+        private static readonly int[][] CatBuys = { new[] { 10, 10, 15, 60, 16, 20, 30, 21, 30, 10 }, new[] { 20, 20, 30, 60, 31, 40, 30, 41, 60, 10 }, new[] { 30, 30, 45, 60, 46, 60, 30, 61, 90, 10 } };
+        private static readonly int[] CatMaxBuys = { 2, 3 };
+        /// <summary>The fortune cat's last winners: name, yuanbao.</summary>
+        private readonly List<Tuple<string, int>> mCatRecords = new List<Tuple<string, int>>();
+
+        /// <summary>The lucky wheel's sixteen places: item, count.</summary>
+        private static readonly int[][] WheelItems =
+        {
+            new[] { 301, 1 }, new[] { 302, 2 }, new[] { 1401, 1 }, new[] { 191, 1 }, new[] { 301, 2 }, new[] { 302, 3 }, new[] { 501, 1 }, new[] { 2002, 1 },
+            new[] { 301, 3 }, new[] { 302, 5 }, new[] { 1401, 2 }, new[] { 191, 2 }, new[] { 502, 1 }, new[] { 503, 1 }, new[] { 504, 1 }, new[] { 2002, 2 },
+        };
+
+        /// <summary>The schedule's running activity of a type, or null.</summary>
+        private ScheduledActivity RunningActivity(int type)
+        {
+            return Schedule().Find(a => a.type == type && a.start <= DateTime.UtcNow && DateTime.UtcNow < a.end);
+        }
+
+        /// <summary>cReqZCJBInfo (48,30); sZCJBInfo (48,30): this role's buys in the running fortune cat, the last winners (name, yuanbao).</summary>
+        [Msg(48, 30)]
+        private void OnFortuneCatInfo(Session s, Reader r)
+        {
+            ScheduledActivity a = RunningActivity(CatActivityType);
+            int buys = a != null && s.actor.catActivity == a.id ? s.actor.catBuys : 0;
+            Writer w = new Writer().U32((uint)buys).U32((uint)mCatRecords.Count);
+            foreach (Tuple<string, int> rec in mCatRecords) w.Str(rec.Item1).U32((uint)rec.Item2);
+            Send(s, 48, 30, w);
+        }
+
+        /// <summary>
+        /// cReqZCJBAward (48,31): a buy. While the fortune cat runs and the role has buys left and the yuanbao of the next
+        /// one, it pays them and wins yuanbao drawn from that buy's ranges: sZCJBAward (48,31) the yuanbao won. Else the
+        /// info again (48,30).
+        /// </summary>
+        [Msg(48, 31)]
+        private void OnFortuneCatBuy(Session s, Reader r)
+        {
+            ScheduledActivity a = RunningActivity(CatActivityType);
+            if (a != null && s.actor.catActivity != a.id)
+            {
+                s.actor.catActivity = a.id;
+                s.actor.catBuys = 0;
+            }
+            int max = CatMaxBuys[Math.Min(s.actor.viplevel, CatMaxBuys.Length - 1)];
+            if (a == null || s.actor.catBuys >= Math.Min(max, CatBuys.Length) || s.actor.yuanbao < CatBuys[s.actor.catBuys][0])
+            {
+                OnFortuneCatInfo(s, r);
+                return;
+            }
+            int[] buy = CatBuys[s.actor.catBuys++];
+            int pick = mRandom.Next(buy[3] + buy[6] + buy[9]), range = pick < buy[3] ? 1 : pick < buy[3] + buy[6] ? 4 : 7;
+            int won = mRandom.Next(buy[range], buy[range + 1] + 1);
+            s.actor.yuanbao += won - buy[0];
+            mCatRecords.Insert(0, Tuple.Create(s.actor.name, won));
+            if (mCatRecords.Count > 5) mCatRecords.RemoveAt(5);
+            SendProps(s, PropYuanbao, s.actor.yuanbao);
+            Send(s, 48, 31, new Writer().U32((uint)won));
+        }
+
+        /// <summary>cGetTurnTableInfo (48,46); sGetTurnTableInfo (48,46): one turn's and five turns' yuanbao, the sixteen places (item, count).</summary>
+        [Msg(48, 46)]
+        private void OnWheelInfo(Session s, Reader r)
+        {
+            Writer w = new Writer().U32(WheelOneCost).U32(WheelFiveCost).U8(WheelItems.Length);
+            foreach (int[] it in WheelItems) w.U32((uint)it[0]).U32((uint)it[1]);
+            Send(s, 48, 46, w);
+        }
+
+        /// <summary>
+        /// cReqGetTurnTable (48,47): 1 one turn, else five. While the wheel runs and the role has the yuanbao, it pays them
+        /// and each turn's place (drawn evenly) gives its item to the bag: sGetTurnTable (48,47) the places. Else nothing
+        /// turns: no places.
+        /// </summary>
+        [Msg(48, 47)]
+        private void OnWheelTurn(Session s, Reader r)
+        {
+            int turns = r.U8() == 1 ? 1 : 5, cost = turns == 1 ? WheelOneCost : WheelFiveCost;
+            if (RunningActivity(WheelActivityType) == null || s.actor.yuanbao < cost)
+            {
+                Send(s, 48, 47, new Writer().U8(0));
+                return;
+            }
+            s.actor.yuanbao -= cost;
+            SendProps(s, PropYuanbao, s.actor.yuanbao);
+            Writer w = new Writer().U8(turns);
+            for (int i = 0; i < turns; i++)
+            {
+                int place = mRandom.Next(WheelItems.Length);
+                GiveItem(s, WheelItems[place][0], WheelItems[place][1]);
+                w.U8(place);
+            }
+            Send(s, 48, 47, w);
+        }
+
         /// <summary>The flip cards' awards of guild level 1 (the client's GuildLevel prize): item, count, one card each.</summary>
         private static readonly int[][] GuildBossPrizes = { new[] { 1401, 2 }, new[] { 301, 5 }, new[] { 301, 3 } };
 

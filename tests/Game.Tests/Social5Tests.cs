@@ -111,5 +111,52 @@ namespace Game.Tests
             GuildDataMgr.Instance.mDataBossInfo = null;
             GuildDataMgr.Instance.mGuildBossAwardInfo = null;
         }
+
+        /// <summary>
+        /// The fortune cat and the lucky wheel run in the server's schedule and open from their main screen icons: the cat
+        /// sells its two buys of VIP 0 for the yuanbao its table names and pays back what the server draws, then refuses a
+        /// third; the wheel shows the server's sixteen places and a turn gives the bag the item of the place it stops on.
+        /// </summary>
+        [Fact]
+        public void TheFortuneCatAndTheWheelOfTheScheduleSellTheirBuysAndTurns()
+        {
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_fortunecat");
+            const string cat = "UIRoot/FortuneCatPanel/ScaleContainer/GameObject";
+            Until(() => Shows(cat + "/leftCountBg/leftCountValue", "2"));
+            Assert.Equal("10", Label(cat + "/YuanbaoBg/yuanbaoValue"));
+            Assert.Equal("10~30", Label(cat + "/YuanbaoCanGetBg/YuanbaoCanGetValue"));
+            int yuanbao = MainRole.Instance.yuanbao;
+            Click(cat + "/ButtonGetCat");
+            Until(() => Shows(cat + "/leftCountBg/leftCountValue", "1"));
+            Until(() => MainRole.Instance.yuanbao != yuanbao);
+            int won = MainRole.Instance.yuanbao - yuanbao + 10;
+            Assert.InRange(won, 10, 30);
+            Assert.Equal(MainRole.Instance.name + "获得" + won + "元宝", Label(cat + "/LabelRecord"));
+            Assert.Equal("20", Label(cat + "/YuanbaoBg/yuanbaoValue"));
+            Click(cat + "/ButtonGetCat");
+            Until(() => Shows(cat + "/leftCountBg/leftCountValue", "0"));
+            Click(cat + "/ButtonGetCat");
+            Assert.Equal("次数不足!", Label("UIRoot/Tips/Content"));
+            // Asked past the buys, the server sells none: it answers the buys again.
+            yuanbao = MainRole.Instance.yuanbao;
+            NetLogicGame.Instance.SendReqZCJBAward();
+            Frames(30);
+            Assert.Equal(yuanbao, MainRole.Instance.yuanbao);
+            Assert.Equal(2, OperationalActivityMgr.Instance.GetZCJBBuyCount());
+            Click("UIRoot/FortuneCatPanel/ScaleContainer/returnBtn");
+
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_wheel");
+            const string wheel = "UIRoot/WheelPanel";
+            Until(() => Shows(wheel + "/ButtonStart/LabelPrice", "10"));
+            Assert.Equal("45", Label(wheel + "/ButtonStart10/LabelPrice10"));
+            Assert.Equal("2", Label(wheel + "/Items/SimpleItem1/Number"));
+            int[] bag = Array.ConvertAll(new[] { 301, 302, 1401, 191, 501, 502, 503, 504, 2002 }, BagMgr.Instance.GetItemCountByItemID);
+            yuanbao = MainRole.Instance.yuanbao;
+            Click(wheel + "/ButtonStart");
+            Until(() => MainRole.Instance.yuanbao == yuanbao - 10);
+            Until(() => Array.ConvertAll(new[] { 301, 302, 1401, 191, 501, 502, 503, 504, 2002 }, BagMgr.Instance.GetItemCountByItemID) is int[] now
+                && Array.FindIndex(now, n => n != 0) >= 0 && !System.Linq.Enumerable.SequenceEqual(now, bag));
+            Click(wheel + "/ReturnBtn");
+        }
     }
 }
