@@ -1,6 +1,6 @@
 // Stand-in for the game server: the guild boss's fight (the hits its members report, the boss's fall, the flip cards of
-// its awards), the fortune cat (AcitiveZcjb) and the lucky wheel (type_Wheel) of the schedule, answered from the guilds'
-// and roles' state kept here.
+// its awards), the fortune cat (AcitiveZcjb) and the lucky wheel (type_Wheel) of the schedule, the month's sign-in,
+// answered from the guilds' and roles' state kept here.
 using System;
 using System.Collections.Generic;
 
@@ -17,6 +17,9 @@ namespace GameServer
     {
         /// <summary>The fortune cat's buys of this role (its activity id, how many).</summary>
         public int catActivity, catBuys;
+        /// <summary>The month's sign-in: the month, the days signed (from day 1 on, in order), the last day signed, the make-ups bought.</summary>
+        public int signMonth, signedDays, signMakeUps;
+        public DateTime signedOn;
     }
 
     public partial class Server
@@ -186,6 +189,62 @@ namespace GameServer
             foreach (Actor m in AllActors()) if (g.members.Contains(m.id) && m.bossHurt > 0) roles.Add(m);
             roles.Sort((x, y) => y.bossHurt.CompareTo(x.bossHurt));
             return roles;
+        }
+
+        /// <summary>
+        /// The month's sign-in of a role today (its month's days signed, then the day it may sign now and the day it may
+        /// make up for yuanbao: after today's sign, while it signed fewer days than today's date).
+        /// </summary>
+        private static int[] SignState(Actor a)
+        {
+            DateTime now = DateTime.UtcNow;
+            if (a.signMonth != now.Month)
+            {
+                a.signMonth = now.Month;
+                a.signedDays = a.signMakeUps = 0;
+            }
+            bool today = a.signedOn == now.Date;
+            int next = a.signedDays < now.Day ? a.signedDays + 1 : 0;
+            return new[] { a.signMonth, a.signedDays, today ? 0 : next, today ? next : 0, now.Day - a.signedDays };
+        }
+
+        /// <summary>cReqSignInfo (129,10); sSignInfo (129,4): month, days signed, the day it may sign, the day it may make up, the days missed, make-ups bought, no week sign.</summary>
+        [Msg(129, 10)]
+        private void OnSignInfo(Session s, Reader r)
+        {
+            int[] st = SignState(s.actor);
+            Send(s, 129, 4, new Writer().U8(st[0]).U8(st[1]).U8(st[2]).U8(st[3]).U8(st[4]).U8(s.actor.signMakeUps).U8(0).U8(0));
+        }
+
+        /// <summary>
+        /// cSign (129,11): sign type (0 the month's), make-up flag. The month's next day is signed once a day; a make-up
+        /// signs one more after it for (make-ups + 1) x 10 yuanbao, at most 50 (GlobalConfigure monthbuqianyuanbao1,
+        /// monthbuqianlimit). The day's item (Resources/Config/SignMonth.txt), twice for a role of the day's VIP level,
+        /// goes to the bag. sSignResult (129,5): result (0 signed, 1 refused), type, flag, the items; then the sign-in again.
+        /// </summary>
+        [Msg(129, 11)]
+        private void OnSign(Session s, Reader r)
+        {
+            int type = r.U8(), makeUp = r.U8();
+            int[] st = SignState(s.actor);
+            int day = makeUp == 0 ? st[2] : st[3], cost = Math.Min((s.actor.signMakeUps + 1) * 10, 50);
+            if (type != 0 || day == 0 || (makeUp != 0 && s.actor.yuanbao < cost))
+            {
+                Send(s, 129, 5, new Writer().U8(1).U8(type).U8(makeUp).U8(0));
+                return;
+            }
+            if (makeUp != 0)
+            {
+                s.actor.signMakeUps++;
+                s.actor.yuanbao -= cost;
+                SendProps(s, PropYuanbao, s.actor.yuanbao);
+            }
+            s.actor.signedDays = day;
+            s.actor.signedOn = DateTime.UtcNow.Date;
+            int item = day % 7 == 0 ? 1401 : day % 3 == 0 ? 302 : 301, count = (day % 7 == 0 || day % 3 != 0 ? 1 : 2) * (day % 5 == 0 && s.actor.viplevel >= 1 ? 2 : 1);
+            GiveItem(s, item, count);
+            Send(s, 129, 5, new Writer().U8(0).U8(type).U8(makeUp).U8(1).I32(item).I32(count));
+            OnSignInfo(s, r);
         }
     }
 }

@@ -158,5 +158,48 @@ namespace Game.Tests
                 && Array.FindIndex(now, n => n != 0) >= 0 && !System.Linq.Enumerable.SequenceEqual(now, bag));
             Click(wheel + "/ReturnBtn");
         }
+
+        /// <summary>
+        /// The month's sign-in from its main screen icon: the month's cells of the SignMonth table, the first day to sign
+        /// now; its touch signs it and the day's item reaches the bag; the server signs no second day today, and a missed
+        /// day is made up for 10 yuanbao once the player confirms it.
+        /// </summary>
+        [Fact]
+        public void TheMonthsSignInSignsTodaysDayOnceAndMakesUpAMissedOneForYuanbao()
+        {
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_yueqian");
+            const string grid = "UIRoot/MonthSignInPanel/SmallBG/Record/Grid/SignInAwardItem";
+            Until(() => Shows(grid + "1/Day", "第1天") && Launcher.Commands.Find(grid + "1/Hint") != null);
+            Assert.Equal("1", Label(grid + "1/Item/Number"));
+            Assert.Equal("V1翻倍", Label(grid + "5/Vip"));
+            Assert.Equal("0", Label("UIRoot/MonthSignInPanel/SmallBG/Record/SignCount"));
+            int pills = BagMgr.Instance.GetItemCountByItemID(301);
+            Click(grid + "1");
+            Until(() => BagMgr.Instance.GetItemCountByItemID(301) == pills + 1 && Shows("UIRoot/MonthSignInPanel/SmallBG/Record/SignCount", "1"));
+            Assert.NotNull(Launcher.Commands.Find(grid + "1/Getted"));
+            Assert.Null(Launcher.Commands.Find(grid + "1/Hint"));
+
+            // Today's day is signed: the server signs no other.
+            MsgData_sSignResult answer = null;
+            EventMgr.EventFunction onSign = (ge, p) => answer = (MsgData_sSignResult)p.msgParameter;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_SIGN_RESULT, onSign);
+            NetLogicGame.Instance.sendReqSign(0, 0);
+            Until(() => answer != null);
+            Assert.Equal(1, answer.result);
+            if (MainRole.Instance.GetServerCurTime().Day > 1)
+            {
+                // The days before today were missed: the next one is made up for yuanbao.
+                Until(() => Launcher.Commands.Find(grid + "2/Retroactive") != null);
+                int yuanbao = MainRole.Instance.yuanbao;
+                Click(grid + "2");
+                Assert.Equal("是否花费10元宝进行补签?", Label("UIRoot/ConfirmTips/SmallBG/Text"));
+                answer = null;
+                Click("UIRoot/ConfirmTips/SmallBG/OKBtn");
+                Until(() => answer != null && MainRole.Instance.yuanbao == yuanbao - 10 && BagMgr.Instance.GetItemCountByItemID(301) == pills + 2);
+                Assert.Equal(0, answer.result);
+            }
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_SIGN_RESULT, onSign);
+            Click("UIRoot/MonthSignInPanel/SmallBG/CloseBtn");
+        }
     }
 }
