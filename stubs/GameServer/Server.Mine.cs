@@ -102,6 +102,9 @@ namespace GameServer
             Send(s, 50, 6, new Writer().U8(result));
         }
 
+        /// <summary>The mine's fight map (the client's MapDesc row of function system 17).</summary>
+        private const int MineMap = 808;
+
         /// <summary>
         /// A challenge of a mine (50,2): its holder (0 for the mine's robot), mine; sMineralIsCanChallenge (50,2): 0 allowed
         /// (an attempt of the day is used), 1 no such mine, not that holder's or the role's own, 2 no attempts left; holder, mine.
@@ -118,6 +121,8 @@ namespace GameServer
             {
                 s.actor.mineWars--;
                 s.actor.mineChallenge = index;
+                // The client enters the mine's fight map itself; its exit (20,10) then leads back to the city.
+                s.actor.fubenMap = MineMap;
             }
             Send(s, 50, 2, new Writer().U8(result).I32(target).U32((uint)index));
         }
