@@ -1,5 +1,6 @@
 // Stand-in for the game server: the beauties' part (the beauties' state sent after a role enters, the favour that the
-// beauty's gifts raise and the beauties it wins, the outings: their start, list and prizes), answered from the role's state kept here.
+// beauty's gifts raise and the beauties it wins, the outings: their start, list and prizes; robbing others' outings and
+// striking back), answered from the role's state kept here.
 using System;
 using System.Collections.Generic;
 
@@ -12,14 +13,20 @@ namespace GameServer
         public int beauty;
         public DateTime start;
         public int[] pos = new int[3];
+        /// <summary>The role that robbed her outing (null none).</summary>
+        public Actor robber;
     }
 
-    /// <summary>One outing of the role's robbing page: whose (a role, or a robot of the client's robot table: ids 1 to 10), her outing.</summary>
+    /// <summary>
+    /// One outing of the role's robbing page: whose (a role, or a robot of the client's robot table: ids 1 to 10), her
+    /// outing, when the role robbed it (its prize an hour after).
+    /// </summary>
     public class RobTarget
     {
         public int actorid;
         public string name = "";
         public Journey journey;
+        public DateTime robTime;
     }
 
     public partial class Actor
@@ -37,8 +44,11 @@ namespace GameServer
         public List<Journey> journeys = new List<Journey>();
         /// <summary>The outings of its robbing page, as last sent.</summary>
         public List<RobTarget> robTargets = new List<RobTarget>();
-        /// <summary>The team (card ids) set for its next robbery.</summary>
+        /// <summary>The team (card ids) set for its next robbery or strike back; the fight under way: kind, the other role, beauty.</summary>
         public List<int> robTeam = new List<int>();
+        public int[] beautyWar;
+        /// <summary>The outings the role robbed, whose prize it has not taken.</summary>
+        public List<RobTarget> robbed = new List<RobTarget>();
     }
 
     public partial class Server
@@ -144,7 +154,7 @@ namespace GameServer
             {
                 int cards = Array.FindAll(j.pos, p => p != 0).Length;
                 w.U8(j.hours).U32((uint)j.beauty).U32((uint)(j.start - JourneyEpoch).TotalSeconds).U8(cards).U32(0);
-                w.U8(j.pos[0]).U8(j.pos[1]).U8(j.pos[2]).U32(0).U32(0).Str("");
+                w.U8(j.pos[0]).U8(j.pos[1]).U8(j.pos[2]).U32(j.robber != null ? (uint)j.robber.id : 0).U32(0).Str(j.robber != null ? j.robber.name : "");
             }
             Send(s, 51, 11, w);
         }
@@ -194,39 +204,49 @@ namespace GameServer
         }
    
         /// <summary>
-        /// cBeautyRobList (51,11): sBeautyRobList (51,12), the robbing page: the outings of other roles, then robots, three in all: robbed time (0), owner, name, beauty, start, hours, power, escort.
+        /// cBeautyRobList (51,11): sBeautyRobList (51,12), the robbing page: the outings the role robbed, the outings of
+        /// other roles that nobody robbed, then robots, three in all: robbed time, owner, name, beauty, start, hours, power, escort.
         /// </summary>
         [Msg(51, 11)]
         private void OnRobList(Session s, Reader r)
         {
             Actor a = s.actor;
             if (a == null) return;
-            a.robTargets.Clear();
+            a.robTargets = new List<RobTarget>(a.robbed);
             lock (mLock)
                 foreach (Account account in mAccounts.Values)
                     foreach (Actor other in account.actors)
                         foreach (Journey j in other.journeys)
-                            if (other != a && a.robTargets.Count < RobSlots)
+                            if (other != a && j.robber == null && a.robTargets.Count < RobSlots)
                                 a.robTargets.Add(new RobTarget { actorid = other.id, name = other.name, journey = j });
-            for (int i = 0; a.robTargets.Count < RobSlots; i++)
-            {
-                int[] bot = RobRobots[i];
-                a.robTargets.Add(new RobTarget { actorid = bot[0], journey = new Journey { beauty = bot[1], hours = bot[2], start = DateTime.Now.AddHours(-bot[3]) } });
-            }
+            foreach (int[] bot in RobRobots)
+                if (a.robTargets.Count < RobSlots && !a.robTargets.Exists(t => t.actorid == bot[0]))
+                    a.robTargets.Add(new RobTarget { actorid = bot[0], journey = new Journey { beauty = bot[1], hours = bot[2], start = DateTime.Now.AddHours(-bot[3]) } });
             Writer w = new Writer().U16(a.robTargets.Count);
             foreach (RobTarget t in a.robTargets)
             {
                 Journey j = t.journey;
-                w.U32(0).U32((uint)t.actorid).Str(t.name).U32((uint)j.beauty).U32((uint)(j.start - JourneyEpoch).TotalSeconds).U8(j.hours).U32(0);
+                w.U32(Since2010(t.robTime)).U32((uint)t.actorid).Str(t.name).U32((uint)j.beauty).U32(Since2010(j.start)).U8(j.hours).U32(0);
                 w.U8(j.pos[0]).U8(j.pos[1]).U8(j.pos[2]);
             }
             Send(s, 51, 12, w);
         }
 
+        private static uint Since2010(DateTime t)
+        {
+            return t < JourneyEpoch ? 0 : (uint)(t - JourneyEpoch).TotalSeconds;
+        }
+
+        /// <summary>The role's own outing of that beauty that another role robbed, null none.</summary>
+        private static Journey RobbedJourney(Actor a, int beauty)
+        {
+            return a.journeys.Find(j => j.beauty == beauty && j.robber != null);
+        }
+
         /// <summary>
-        /// cSetBeautyRobTeamInfo (51,15) kind (0 rob), beauty, the cards: the team of the next robbery.
-        /// sSetBeautyRobTeamResult (51,16): 0 set; -1 no card, a card not the role's, or no such outing on its page (a
-        /// strike back too: no robbery of the role's outings is kept, the fight's end not being answered).
+        /// cSetBeautyRobTeamInfo (51,15) kind (0 rob, 1 strike back), beauty, the cards: the team of the next fight.
+        /// sSetBeautyRobTeamResult (51,16): 0 set; -1 no card, a card not the role's, or no such outing on its page (rob)
+        /// or no robbed outing of its own (strike back).
         /// </summary>
         [Msg(51, 15)]
         private void OnSetRobTeam(Session s, Reader r)
@@ -236,16 +256,17 @@ namespace GameServer
             for (int i = 0; i < count; i++) team.Add(r.U8());
             Actor a = s.actor;
             if (a == null) return;
-            bool target = kind == 0 && a.robTargets.Exists(t => t.journey.beauty == beauty);
+            bool target = kind == 0 ? a.robTargets.Exists(t => t.journey.beauty == beauty && t.robTime == default(DateTime)) : RobbedJourney(a, beauty) != null;
             bool ok = target && team.Count > 0 && team.TrueForAll(id => a.pets.Exists(p => p.petid == id));
             if (ok) a.robTeam = team;
             Send(s, 51, 16, new Writer().U8(ok ? 0 : -1));
         }
 
         /// <summary>
-        /// cBeautyWarTar (51,5) kind (0 rob), the owner, beauty: the robbery's fight begins, taking one of the day's
-        /// robberies; sBeautyWarResult (51,5) result, kind, the owner, beauty, then sEnterScene (0,13) into the take-love
-        /// fight's map. Refused (1) for no such outing on the role's page, no team set, or no robbery left today.
+        /// cBeautyWarTar (51,5) kind, the owner (rob) or the robber (strike back), beauty: the fight begins, a robbery
+        /// taking one of the day's; sBeautyWarResult (51,5) result, kind, that role, beauty, then sEnterScene (0,13) into
+        /// the take-love fight's map. Refused: 1 no such outing (or not robbed by that role), no team set, or no robbery
+        /// left today; 2 the outing was robbed by another meanwhile.
         /// </summary>
         [Msg(51, 5)]
         private void OnBeautyWar(Session s, Reader r)
@@ -253,13 +274,68 @@ namespace GameServer
             int kind = r.U8(), target = r.I32(), beauty = r.I32();
             Actor a = s.actor;
             if (a == null) return;
-            bool ok = kind == 0 && a.robTargets.Exists(t => t.actorid == target && t.journey.beauty == beauty) && a.robTeam.Count > 0 && a.beautyRobs > 0;
-            Send(s, 51, 5, new Writer().U8(ok ? 0 : 1).U8(kind).I32(target).U32((uint)beauty));
-            if (!ok) return;
-            a.beautyRobs--;
+            RobTarget rob = kind == 0 ? a.robTargets.Find(t => t.actorid == target && t.journey.beauty == beauty && t.robTime == default(DateTime)) : null;
+            Journey own = kind == 1 ? RobbedJourney(a, beauty) : null;
+            int result = (rob == null && (own == null || own.robber.id != target)) || a.robTeam.Count == 0 || (kind == 0 && a.beautyRobs < 1) ? 1 : 0;
+            if (result == 0 && rob != null && rob.journey.robber != null) result = 2;
+            Send(s, 51, 5, new Writer().U8(result).U8(kind).I32(target).U32((uint)beauty));
+            if (result != 0) return;
+            if (kind == 0) a.beautyRobs--;
             a.robTeam = new List<int>();
+            a.beautyWar = new[] { kind, target, beauty };
             SendBeautyStates(s);
             Send(s, 0, 13, new Writer().U16(RobMap).U16(RobMap).F32(0).F32(0));
+        }
+
+        /// <summary>
+        /// cChallengBeautyResult (51,6) result (0 won), kind, the other role, beauty: the end of the fight under way. A
+        /// robbery won holds the outing (its owner's shows the robber); a strike back won takes it back from the robber.
+        /// sRetChallengBeautyResult (51,6) result, kind; a fight not under way is answered lost (1).
+        /// </summary>
+        [Msg(51, 6)]
+        private void OnBeautyWarEnd(Session s, Reader r)
+        {
+            int won = r.U8(), kind = r.U8(), target = r.I32(), beauty = r.I32();
+            Actor a = s.actor;
+            if (a == null) return;
+            bool ours = a.beautyWar != null && a.beautyWar[0] == kind && a.beautyWar[1] == target && a.beautyWar[2] == beauty;
+            a.beautyWar = null;
+            if (ours && won == 0 && kind == 0)
+            {
+                RobTarget t = a.robTargets.Find(x => x.actorid == target && x.journey.beauty == beauty);
+                t.robTime = DateTime.Now;
+                a.robbed.Add(t);
+                if (t.actorid > RobRobots.Length) t.journey.robber = a;
+            }
+            else if (ours && won == 0)
+            {
+                Journey j = RobbedJourney(a, beauty);
+                j.robber.robbed.RemoveAll(x => x.journey == j);
+                j.robber = null;
+            }
+            Send(s, 51, 6, new Writer().U8(ours ? won : 1).U8(kind));
+        }
+
+        /// <summary>
+        /// cGetBeautyRobPrize (51,14) owner, beauty: an hour after the robbery, its prize (an hour's of the outing's)
+        /// goes to the bag. sGetBeautyRobPrizeResult (51,15) result, the prize; refused: -1 no such robbery, -2 too soon.
+        /// </summary>
+        [Msg(51, 14)]
+        private void OnRobPrize(Session s, Reader r)
+        {
+            int owner = r.I32(), beauty = r.I32();
+            RobTarget t = s.actor != null ? s.actor.robbed.Find(x => x.actorid == owner && x.journey.beauty == beauty) : null;
+            int result = t == null ? -1 : DateTime.Now < t.robTime.AddHours(1) ? -2 : 0;
+            int[] prize = result == 0 ? JourneyPrizes[beauty][t.journey.hours / 4 - 1] : new int[0];
+            Writer w = new Writer().U8(result).U16(prize.Length / 2);
+            for (int i = 0; i < prize.Length; i += 2)
+            {
+                int count = prize[i + 1] / t.journey.hours;
+                if (count > 0) GiveItem(s, prize[i], count);
+                w.I32(prize[i]).I32(count);
+            }
+            if (result == 0) s.actor.robbed.Remove(t);
+            Send(s, 51, 15, w);
         }
     }
 }
