@@ -90,6 +90,7 @@ namespace Game.Tests
                 Click("UIRoot/GirlUI/ButtonContainer/ButtonGift0");
                 Until(() => Label("UIRoot/GirlUI/Level/LabelExp") == "10/100");
                 Assert.Equal(iron - 1, BagMgr.Instance.GetItemCountByItemID(302));
+                Assert.Equal((iron - 1).ToString(), Label("UIRoot/GirlUI/ButtonContainer/ButtonGift0/Number"));
 
                 Assert.Equal("剩余次数:1", Label("UIRoot/GirlUI/ButtonContainer/ButtonGift3/Award"));
                 Click("UIRoot/GirlUI/ButtonContainer/ButtonGift3");
