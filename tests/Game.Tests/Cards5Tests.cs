@@ -4,7 +4,11 @@ using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests
 {
-    /// <summary>The card upgrade screen's skill, star and break-through pages and the wake-up, from the card info's buttons.</summary>
+    /// <summary>
+    /// The card upgrade screen's skill, star and break-through pages, the wake-up and the card details' skill and talent
+    /// pages, from the card info's buttons; the kits' details and team from the kits screen. One role for all: the tests
+    /// share its iron ores (five: a skill's two levels take three, the break two) and draws.
+    /// </summary>
     [Collection("Engine")]
     public class Cards5Tests : IClassFixture<Cards3Session>
     {
@@ -58,7 +62,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The break button opens the break-through page with its costs (two iron ores of five, 200 gold); its button
+        /// The break button opens the break-through page with its costs (two iron ores, 200 gold); its button
         /// asks the server, which breaks the card through (quality 1 to 2) for them and shows the effect; that break is
         /// the last (no next CardBreakthroughSpecial row), so the next press is refused with the code's tip.
         /// </summary>
@@ -67,7 +71,7 @@ namespace Game.Tests
         {
             Click("UIRoot/PanelCardInfo/Right/BtnBreak");
             string page = Pages + "Container CUBreakThrough/";
-            Assert.Equal("[00ff00] 5 / 2", Label(page + "Need1/Count"));
+            Assert.Equal("[00ff00] " + BagMgr.Instance.GetItemCountByItemID(302) + " / 2", Label(page + "Need1/Count"));
             Assert.Equal("200", Label(page + "Money"));
             Assert.Equal("初露锋芒", Label(page + "TuPo/Name"));
             int money = MainRole.Instance.money;
