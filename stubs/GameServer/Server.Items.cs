@@ -42,7 +42,7 @@ namespace GameServer
     {
         private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8;
 
-        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1102 a lesser one, 1401 a gem, 2001 a wing, 2002 its piece.</summary>
+        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1102 a lesser one, 1401 a gem, 801 a card's chips, 802 the common souls, 2001 a wing, 2002 its piece.</summary>
         private static readonly Dictionary<int, ItemRow> ItemRows = new Dictionary<int, ItemRow>
         {
             { 301, new ItemRow { price = 10, tili = 10 } },
@@ -56,6 +56,7 @@ namespace GameServer
             { 1401, new ItemRow { price = 100 } },
             { 191, new ItemRow { price = 10 } },
             { 801, new ItemRow { price = 5 } },
+            { 802, new ItemRow { price = 5 } },
             { 2001, new ItemRow { price = 500 } },
             { 2002, new ItemRow { price = 10 } },
         };

@@ -1,4 +1,4 @@
-// Stand-in for the game server: refining a war book back (its levels, stars and refines undone for what they took), and pieces combined.
+// Stand-in for the game server: refining a war book back (its levels, stars and refines undone for what they took), pieces combined, and card chips turned into common souls.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -83,6 +83,36 @@ namespace GameServer
             TakeItem(s, chip, recipe[0] * count);
             GiveItem(s, recipe[1], count);
             Send(s, 8, 10, new Writer().I32(itemid).U8(0).U8(1).I32(recipe[1]).I32(count));
+        }
+
+        /// <summary>The common souls (item 802, the client's GlobalConfigure commonsoul) that each card chip turns into (its CardTrans names the same).</summary>
+        private static readonly Dictionary<int, int> ChipSouls = new Dictionary<int, int> { { 801, 1 } };
+
+        /// <summary>
+        /// cChangeHunItems (34,41) count, chip id and count each: the role's card chips turn into common souls.
+        /// sRetChangeHun (34,42) the souls' item id and count; none for chips that are no card's or more than the role holds.
+        /// </summary>
+        [Msg(34, 41)]
+        private void OnChangeHun(Session s, Reader r)
+        {
+            int n = r.U8(), souls = 0;
+            List<int[]> chips = new List<int[]>();
+            for (int i = 0; i < n; i++) chips.Add(new[] { r.I32(), r.U16() });
+            bool ok = s.actor != null && chips.Count > 0 && chips.TrueForAll(c =>
+            {
+                Item it = ItemsOf(s.actor).Find(x => x.itemid == c[0]);
+                return ChipSouls.ContainsKey(c[0]) && c[1] > 0 && it != null && it.count >= c[1];
+            });
+            if (ok)
+            {
+                foreach (int[] c in chips)
+                {
+                    TakeItem(s, ItemsOf(s.actor).Find(x => x.itemid == c[0]), c[1]);
+                    souls += ChipSouls[c[0]] * c[1];
+                }
+                GiveItem(s, 802, souls);
+            }
+            Send(s, 34, 42, new Writer().U32(802).U16(souls));
         }
     }
 }

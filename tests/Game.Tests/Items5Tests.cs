@@ -191,6 +191,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheDrawnCardChipsTurnIntoCommonSoulsOnceChosenAndConfirmedForTheCardThatFights()
+        {
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_zhaomu");
+            Click("UIRoot/ChoukaPanel/1Middle");
+            Until(() => BagMgr.Instance.GetItemCountByItemID(801) == 1 && Launcher.Commands.Find("choukaContain") != null);
+            Click("UIRoot/ChoukaPanel/BtnReturn");
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_lianhua");
+            Click("UIRoot/BSLianHuaPanel/Toggles/2Chip");
+            Click("UIRoot/BSLianHuaPanel/ChipConvert/BtnCharge");
+            Assert.Contains("主公还没有选择任何将魂", Launcher.Commands.Screen());
+            Assert.Equal("x0", Label("UIRoot/BSLianHuaPanel/ChipConvert/Souls"));
+            Click("UIRoot/BSLianHuaPanel/ChipConvert/Scroll/Grid/cardChipConvertItem0");
+            Assert.Equal("随机获得1～2个通用将魂", Label("UIRoot/BSLianHuaPanel/ChipConvert/Result"));
+            Click("UIRoot/BSLianHuaPanel/ChipConvert/BtnCharge");
+            Assert.Contains("包含已上阵武将", Launcher.Commands.Screen());
+            Click("UIRoot/TipsDialog/Background/OKBtn");
+            Until(() => BagMgr.Instance.GetItemCountByItemID(801) == 0 && BagMgr.Instance.GetItemCountByItemID(802) == 1);
+            Frames(40);
+            Assert.Equal("x1", Label("UIRoot/BSLianHuaPanel/ChipConvert/Souls"));
+            Assert.Contains("获得1个通用将魂", Launcher.Commands.Screen());
+        }
+
+        [Fact]
         public void TheDrawsPreviewListsThePreviewCardsCardsAndOpensTheOwnedOnesInfoOrWhereAnotherOnesChipsComeFrom()
         {
             Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_zhaomu");
