@@ -82,6 +82,11 @@ namespace Game.Tests
             Until(() => book.ItemEquipAttr.mStarLevel == 1 && MainRole.Instance.money == 400);
             Frames(20);
             Assert.Equal("★1", Label("UIRoot/BSMainPanel/Equip/Icon1/Cultivate/Label"));
+            // The refining never offers a worn book; sent all the same, the server refuses it.
+            NetLogicGame.Instance.sendPetBingshuLianhua((byte)CardMgr.Instance.CardList[0].ServerID, book.Index);
+            for (int i = 0; i < 40; i++) { Frames(1); System.Threading.Thread.Sleep(5); }
+            Assert.Equal(1, book.ItemEquipAttr.mStarLevel);
+            Assert.Equal(50, MainRole.Instance.yuanbao);
         }
 
         /// <summary>The war books' break-through page, as the main screen's 宝物 opens it: the book's next star.</summary>
