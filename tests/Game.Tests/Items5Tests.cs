@@ -82,6 +82,11 @@ namespace Game.Tests
             Until(() => book.ItemEquipAttr.mStarLevel == 1 && MainRole.Instance.money == 400);
             Frames(20);
             Assert.Equal("★1", Label("UIRoot/BSMainPanel/Equip/Icon1/Cultivate/Label"));
+            // The refining never offers a worn book; sent all the same, the server refuses it.
+            NetLogicGame.Instance.sendPetBingshuLianhua((byte)CardMgr.Instance.CardList[0].ServerID, book.Index);
+            for (int i = 0; i < 40; i++) { Frames(1); System.Threading.Thread.Sleep(5); }
+            Assert.Equal(1, book.ItemEquipAttr.mStarLevel);
+            Assert.Equal(50, MainRole.Instance.yuanbao);
         }
 
         /// <summary>The war books' break-through page, as the main screen's 宝物 opens it: the book's next star.</summary>
@@ -188,6 +193,29 @@ namespace Game.Tests
             Assert.Equal("0/3", Label("UIRoot/ChipPanel/ScaleContainer/Chip/Number"));
             Click("UIRoot/ChipPanel/ScaleContainer/BtnHecheng");
             Assert.Contains("材料不足，合成失败", Launcher.Commands.Screen());
+        }
+
+        [Fact]
+        public void TheDrawnCardChipsTurnIntoCommonSoulsOnceChosenAndConfirmedForTheCardThatFights()
+        {
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_zhaomu");
+            Click("UIRoot/ChoukaPanel/1Middle");
+            Until(() => BagMgr.Instance.GetItemCountByItemID(801) == 1 && Launcher.Commands.Find("choukaContain") != null);
+            Click("UIRoot/ChoukaPanel/BtnReturn");
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_lianhua");
+            Click("UIRoot/BSLianHuaPanel/Toggles/2Chip");
+            Click("UIRoot/BSLianHuaPanel/ChipConvert/BtnCharge");
+            Assert.Contains("主公还没有选择任何将魂", Launcher.Commands.Screen());
+            Assert.Equal("x0", Label("UIRoot/BSLianHuaPanel/ChipConvert/Souls"));
+            Click("UIRoot/BSLianHuaPanel/ChipConvert/Scroll/Grid/cardChipConvertItem0");
+            Assert.Equal("随机获得1～2个通用将魂", Label("UIRoot/BSLianHuaPanel/ChipConvert/Result"));
+            Click("UIRoot/BSLianHuaPanel/ChipConvert/BtnCharge");
+            Assert.Contains("包含已上阵武将", Launcher.Commands.Screen());
+            Click("UIRoot/TipsDialog/Background/OKBtn");
+            Until(() => BagMgr.Instance.GetItemCountByItemID(801) == 0 && BagMgr.Instance.GetItemCountByItemID(802) == 1);
+            Frames(40);
+            Assert.Equal("x1", Label("UIRoot/BSLianHuaPanel/ChipConvert/Souls"));
+            Assert.Contains("获得1个通用将魂", Launcher.Commands.Screen());
         }
 
         [Fact]
