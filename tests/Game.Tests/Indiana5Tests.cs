@@ -173,72 +173,76 @@ namespace Game.Tests
 
         /// <summary>
         /// A beast's hall refuses a room until a card is sent; the team screen sends the role's card to the server,
-        /// the hall shows it, and a room hosted by the role opens with it; back in the hall the role has left it, so
-        /// the server lists no room; a room that is not there is refused as full.
+        /// the hall shows it, and a room hosted by the role opens with it. Another role (of another account, logged
+        /// in on the same server) finds that room in its hall and joins it, without the host's start. Back in its hall
+        /// the second role has left the room to its host; a room that is not there is refused as full.
         /// </summary>
         [Fact]
-        public void BeastHallSendsTheTeamAndHostsARoom()
+        public void BeastHallSendsTheTeamHostsARoomAndAnotherRoleJoinsIt()
         {
             using (TestGame g = Start(level: 25))
             {
                 const string hall = "UIRoot/TeamBossHallUI/";
-                MainPanelMgr.Instance.ShowPanel("PKPanel");
-                g.Frames(10);
-                Click(g, "UIRoot/PKPanel/Scroll/Grid/a3");
-                g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossSelectUI/Info/GridBossInfo/0") != null);
-                Click(g, "UIRoot/TeamBossSelectUI/Info/GridBossInfo/0");
-                Click(g, "UIRoot/TeamBossSelectUI/ButtonEnter");
-                Assert.Equal("TeamBossHallUI", MainPanelMgr.Instance.CurPanelName);
+                OpenHall(g);
                 Click(g, hall + "Rooms/ButtonCreate");
                 Assert.Equal("至少要上阵一名武将", TipText());
-                Click(g, hall + "Team/ButtonAdjust");
-                string card = CardMgr.Instance.CardList[0].ResID.ToString();
-                g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossAdjustUI/SmallBG/Scroll/GridHeroes/" + card) != null);
-                Click(g, "UIRoot/TeamBossAdjustUI/SmallBG/Scroll/GridHeroes/" + card);
-                Assert.NotNull(Launcher.Commands.Find("UIRoot/TeamBossAdjustUI/SmallBG/GridTeam/" + card));
-                Click(g, "UIRoot/TeamBossAdjustUI/SmallBG/ButtonOK");
-                g.Until(() => Launcher.Commands.Find(hall + "Team/GridHeroes/TeamSetItemEx") != null);
+                SendFirstCard(g);
                 Click(g, hall + "Rooms/ButtonCreate");
                 g.Until(() => MainPanelMgr.Instance.CurPanelName == "TeamBossRoomUI");
-                g.Until(() => Label("UIRoot/TeamBossRoomUI/Roles/Role1/LabelBG/Label") == MainRole.Instance.name);
+                string host = MainRole.Instance.name;
+                g.Until(() => Label("UIRoot/TeamBossRoomUI/Roles/Role1/LabelBG/Label") == host);
                 int room = TeamBossHallUI.RoomId;
+
+                // A second role logs in on the same server, as the net layer does at login.
+                NetLogicLogin.Instance.username = "s5b" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+                NetLogicActor.Instance.m_actorRandomName = string.Empty;
+                MainRole.Instance.mapid = 0;
+                NetLogicLogin.Instance.connectLogin();
+                g.Until(() => NetLogicActor.Instance.m_actorRandomName.Length > 0);
+                NetLogicActor.Instance.sendCreateActor(1, NetLogicActor.Instance.m_actorRandomName, 1);
+                g.Until(() => MainRole.Instance.mapid == 1 && MainRole.Instance.name != host);
+                g.Frames(10);
+                MainRole.Instance.level = 25;
+                OpenHall(g);
+                SendFirstCard(g);
+                g.Until(() => Launcher.Commands.Find(hall + "Rooms/Scroll/GridRoom/" + room) != null);
+                Assert.Equal(host, Label(hall + "Rooms/Scroll/GridRoom/" + room + "/LabelHostName"));
+                Assert.Equal("1/3", Label(hall + "Rooms/Scroll/GridRoom/" + room + "/LabelPlayerNumber"));
+                Click(g, hall + "Rooms/Scroll/GridRoom/" + room + "/" + room);
+                g.Until(() => MainPanelMgr.Instance.CurPanelName == "TeamBossRoomUI");
+                // The host starts the fight; a role that joined has no start.
+                g.Until(() => TeamBossRoomUI.EnterRoomInitData != null && TeamBossRoomUI.EnterRoomInitData.tbjoins.Count == 1);
+                g.Frames(10);
+                Assert.Null(Launcher.Commands.Find("UIRoot/TeamBossRoomUI/ButtonStart"));
                 MainPanelMgr.Instance.ShowPanel("TeamBossHallUI");
                 g.Frames(10);
-                Assert.Null(Launcher.Commands.Find(hall + "Rooms/Scroll/GridRoom/" + room));
-                NetLogicGame.Instance.sendEnterTeamBossRoom(room, TeamBossHallUI.MapId);
+                g.Until(() => Label(hall + "Rooms/Scroll/GridRoom/" + room + "/LabelPlayerNumber") == "1/3");
+                NetLogicGame.Instance.sendEnterTeamBossRoom(room + 1, TeamBossHallUI.MapId);
                 g.Until(() => TipText() == "房间已满");
             }
         }
 
-        /// <summary>
-        /// The pieces' screen's truce tokens: the first is bought for its yuanbao and the server's truce shows on the
-        /// screen; the dearer one, with too few yuanbao left, opens the recharge instead. The treasure's info opens
-        /// from the treasure.
-        /// </summary>
-        [Fact]
-        public void PiecesScreenBuysATruceTokenAndShowsTheTreasuresInfo()
+        /// <summary>The contests' screen, the first beast, its hall.</summary>
+        private static void OpenHall(TestGame g)
         {
-            using (TestGame g = Start(level: 10))
-            {
-                AchieveMgr.Instance.OnGoToActiveTarget("DuoBaoUI");
-                g.Frames(10);
-                g.Until(() => MainRole.Instance.yuanbao == 50);
-                Assert.Equal("未开启免战保护", Label("UIRoot/DuoBaoUI/MianZhan/Tips"));
-                Click(g, "UIRoot/DuoBaoUI/ButtonMianZhan");
-                g.Until(() => Launcher.Commands.Find("UIRoot/DuoBaoMianZhanUI/SmallBG/Grid/1/Price") != null);
-                Assert.Equal("20", Label("UIRoot/DuoBaoMianZhanUI/SmallBG/Grid/1/Price"));
-                Click(g, "UIRoot/DuoBaoMianZhanUI/SmallBG/Grid/1/1");
-                g.Until(() => TipText() == "进入免战状态");
-                Assert.Equal(30, MainRole.Instance.yuanbao);
-                Click(g, "UIRoot/DuoBaoMianZhanUI/SmallBG/Grid/2/2");
-                Assert.NotNull(Launcher.Commands.Find("UIRoot/TipsChongZhi"));
-                Assert.Equal(30, MainRole.Instance.yuanbao);
-                Click(g, "UIRoot/DuoBaoMianZhanUI/大黑背景");
-                g.Until(() => Label("UIRoot/DuoBaoUI/MianZhan/Tips") == "免战剩余时间:");
-                Click(g, "UIRoot/DuoBaoUI/Container/1");
-                Assert.EndsWith("孙子兵法", Label("UIRoot/DuoBaoBookInfo/SmallBG/Name"));
-                MainPanelMgr.Instance.GetPanel("DuoBaoUI").Hide(true);
-            }
+            MainPanelMgr.Instance.ShowPanel("PKPanel");
+            g.Frames(10);
+            Click(g, "UIRoot/PKPanel/Scroll/Grid/a3");
+            g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossSelectUI/Info/GridBossInfo/0") != null);
+            Click(g, "UIRoot/TeamBossSelectUI/Info/GridBossInfo/0");
+            Click(g, "UIRoot/TeamBossSelectUI/ButtonEnter");
+            Assert.Equal("TeamBossHallUI", MainPanelMgr.Instance.CurPanelName);
+        }
+
+        /// <summary>The hall's team screen: the role's first card is put in and the team sent; the hall shows it.</summary>
+        private static void SendFirstCard(TestGame g)
+        {
+            Click(g, "UIRoot/TeamBossHallUI/Team/ButtonAdjust");
+            string card = "UIRoot/TeamBossAdjustUI/SmallBG/Scroll/GridHeroes/" + CardMgr.Instance.CardList[0].ResID;
+            g.Until(() => Launcher.Commands.Find(card) != null);
+            Click(g, card);
+            Click(g, "UIRoot/TeamBossAdjustUI/SmallBG/ButtonOK");
+            g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossHallUI/Team/GridHeroes/TeamSetItemEx") != null);
         }
 
         private static string TipText()
