@@ -1,6 +1,6 @@
 // Stand-in for the game server: the guild boss's fight (the hits its members report, the boss's fall, the flip cards of
-// its awards), the fortune cat (AcitiveZcjb) and the lucky wheel (type_Wheel) of the schedule, the month's sign-in,
-// answered from the guilds' and roles' state kept here.
+// its awards), the god card boxes (AcitiveBox), the fortune cat (AcitiveZcjb) and the lucky wheel (type_Wheel) of the
+// schedule, the month's sign-in, answered from the guilds' and roles' state kept here.
 using System;
 using System.Collections.Generic;
 
@@ -17,6 +17,8 @@ namespace GameServer
     {
         /// <summary>The fortune cat's buys of this role (its activity id, how many).</summary>
         public int catActivity, catBuys;
+        /// <summary>The god card boxes: the activity the points are of, the points (a box opened, one), the point boxes taken (bit id-1).</summary>
+        public int boxActivity, boxScore, boxTaken;
         /// <summary>The month's sign-in: the month, the days signed (from day 1 on, in order), the last day signed, the make-ups bought.</summary>
         public int signMonth, signedDays, signMakeUps;
         public DateTime signedOn;
@@ -245,6 +247,112 @@ namespace GameServer
             GiveItem(s, item, count);
             Send(s, 129, 5, new Writer().U8(0).U8(type).U8(makeUp).U8(1).I32(item).I32(count));
             OnSignInfo(s, r);
+        }
+
+        private const int BoxActivityType = 1, GodCardBoxRank = 24;
+
+        /// <summary>The god card boxes' yuanbao for 1, 10 and 50; what a box opened gives (item, count, weight).</summary>
+        private static readonly int[] BoxCosts = { 5, 45, 200 };
+        private static readonly int[][] BoxDraws = { new[] { 301, 1, 60 }, new[] { 302, 2, 30 }, new[] { 1401, 1, 10 } };
+
+        /// <summary>The point boxes: id, the points they need, item, count (the fifth holds the card's soul).</summary>
+        private static readonly int[][] BoxPrizes =
+        {
+            new[] { 1, 1, 301, 2 }, new[] { 2, 5, 302, 3 }, new[] { 3, 10, 1401, 1 }, new[] { 4, 20, 191, 1 }, new[] { 5, 50, 801, 5 },
+        };
+
+        /// <summary>The ranking's awards: from place, to place, item, count.</summary>
+        private static readonly int[][] BoxRankPrizes = { new[] { 1, 1, 801, 10 }, new[] { 2, 10, 801, 3 } };
+
+        /// <summary>
+        /// sGodCardBoxCfg (48,49), the god card boxes' data of a scheduled activity: the yuanbao of 1, 10, 50 boxes, the box
+        /// item (none: a box opens as it is bought), the point boxes (index, id, activity, points, items), the ranking's awards
+        /// (index, id, activity, from, to, items).
+        /// </summary>
+        private void SendGodCardBoxData(Session s, ScheduledActivity a)
+        {
+            Writer w = new Writer().U32((uint)BoxCosts[0]).U32((uint)BoxCosts[1]).U32((uint)BoxCosts[2]).U32(0).U16(BoxPrizes.Length).U16(BoxRankPrizes.Length);
+            foreach (int[] b in BoxPrizes) w.U32((uint)b[0]).U32((uint)b[0]).U32((uint)a.id).U32((uint)b[1]).U8(1).I32(b[2]).I32(b[3]);
+            for (int i = 0; i < BoxRankPrizes.Length; i++)
+            {
+                int[] p = BoxRankPrizes[i];
+                w.U32((uint)i + 1).U32((uint)i + 1).U32((uint)a.id).U32((uint)p[0]).U32((uint)p[1]).U8(1).I32(p[2]).I32(p[3]);
+            }
+            Send(s, 48, 49, w);
+        }
+
+        /// <summary>The roles by their points in the running god card boxes (those who opened one), for its ranking (kind 24).</summary>
+        private List<Actor> GodCardBoxRanking()
+        {
+            ScheduledActivity a = RunningActivity(BoxActivityType);
+            List<Actor> roles = new List<Actor>();
+            foreach (Actor m in AllActors()) if (a != null && m.boxActivity == a.id && m.boxScore > 0) roles.Add(m);
+            roles.Sort((x, y) => y.boxScore.CompareTo(x.boxScore));
+            return roles;
+        }
+
+        /// <summary>The role's god card boxes' points, of the running activity (a new one starts from none).</summary>
+        private static void BoxOf(Actor actor, ScheduledActivity a)
+        {
+            if (a == null || actor.boxActivity == a.id) return;
+            actor.boxActivity = a.id;
+            actor.boxScore = actor.boxTaken = 0;
+        }
+
+        /// <summary>cGetGodCardBoxInfo (48,22); sGodCardBoxInfo (48,22): the role's points, the point boxes taken, its place in the ranking (0 none).</summary>
+        [Msg(48, 22)]
+        private void OnGodCardBoxInfo(Session s, Reader r)
+        {
+            BoxOf(s.actor, RunningActivity(BoxActivityType));
+            int place = GodCardBoxRanking().IndexOf(s.actor) + 1;
+            Send(s, 48, 22, new Writer().U32((uint)s.actor.boxScore).U32((uint)s.actor.boxTaken).U32((uint)place));
+        }
+
+        /// <summary>
+        /// cGodCardBoxOpen (48,23): 1, 10 or 50 boxes. While the boxes run and the role has their yuanbao, it pays them, each
+        /// box gives a point and an item drawn from the boxes' items to the bag; sRetGodCardBoxOpen (48,23): 0, else 1.
+        /// </summary>
+        [Msg(48, 23)]
+        private void OnGodCardBoxOpen(Session s, Reader r)
+        {
+            int num = r.U8(), cost = num == 1 ? BoxCosts[0] : num == 10 ? BoxCosts[1] : num == 50 ? BoxCosts[2] : -1;
+            ScheduledActivity a = RunningActivity(BoxActivityType);
+            if (a == null || cost < 0 || s.actor.yuanbao < cost)
+            {
+                Send(s, 48, 23, new Writer().U8(1));
+                return;
+            }
+            BoxOf(s.actor, a);
+            s.actor.yuanbao -= cost;
+            s.actor.boxScore += num;
+            SendProps(s, PropYuanbao, s.actor.yuanbao);
+            for (int i = 0; i < num; i++)
+            {
+                int pick = mRandom.Next(100);
+                int[] d = pick < BoxDraws[0][2] ? BoxDraws[0] : pick < BoxDraws[0][2] + BoxDraws[1][2] ? BoxDraws[1] : BoxDraws[2];
+                GiveItem(s, d[0], d[1]);
+            }
+            Send(s, 48, 23, new Writer().U8(0));
+        }
+
+        /// <summary>
+        /// cGetGodCardPrize (48,24): a point box's id. When the role has its points and has not taken it, its item goes to
+        /// the bag: sRetGodCardPrize (48,24) 0, the id, the items; else 1, the id, none.
+        /// </summary>
+        [Msg(48, 24)]
+        private void OnGodCardPrize(Session s, Reader r)
+        {
+            int id = r.U8(), bit = 1 << (id - 1);
+            BoxOf(s.actor, RunningActivity(BoxActivityType));
+            int[] b = Array.Find(BoxPrizes, x => x[0] == id);
+            if (b == null || s.actor.boxScore < b[1] || (s.actor.boxTaken & bit) != 0)
+            {
+                Send(s, 48, 24, new Writer().U8(1).U8(id).U8(0));
+                return;
+            }
+            s.actor.boxTaken |= bit;
+            GiveItem(s, b[2], b[3]);
+            Send(s, 48, 24, new Writer().U8(0).U8(id).U8(1).I32(b[2]).I32(b[3]));
         }
     }
 }

@@ -201,5 +201,50 @@ namespace Game.Tests
             CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_SIGN_RESULT, onSign);
             Click("UIRoot/MonthSignInPanel/SmallBG/CloseBtn");
         }
+
+        /// <summary>
+        /// The god card boxes of the server's schedule, from their main screen icon: the server's data (the boxes' yuanbao, the
+        /// point boxes, the ranking's awards); a box opened for its yuanbao gives a point and an item, the role enters the
+        /// ranking, and the first point box, now reached, gives its award once; the server refuses one not reached.
+        /// </summary>
+        [Fact]
+        public void TheGodCardBoxesOpenForYuanbaoAndTheirPointBoxGivesItsAward()
+        {
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_acitivebox");
+            const string box = "UIRoot/AcitiveBoxPanel";
+            Until(() => Shows(box + "/Open/Btn1/Cost", "5") && Shows(box + "/Boxes/Box5/Score", "50"));
+            Assert.Equal("45", Label(box + "/Open/Btn10/Cost"));
+            Assert.Equal("当前积分:  0", Label(box + "/Boxes/Points"));
+            Assert.Equal("未上榜", Label(box + "/Rank/MyRank"));
+            int yuanbao = MainRole.Instance.yuanbao;
+            int[] ids = { 301, 302, 1401 };
+            int items = System.Linq.Enumerable.Sum(ids, BagMgr.Instance.GetItemCountByItemID);
+            Click(box + "/Open/Btn1");
+            Until(() => Shows(box + "/Boxes/Points", "当前积分:  1") && Shows(box + "/Rank/MyRank", "我的排名:    1"));
+            Assert.Equal(yuanbao - 5, MainRole.Instance.yuanbao);
+            Assert.True(System.Linq.Enumerable.Sum(ids, BagMgr.Instance.GetItemCountByItemID) > items);
+            Until(() => Shows(box + "/Rank/Points", "积分:1"));
+            Assert.Equal(MainRole.Instance.name, Label(box + "/Rank/Names"));
+
+            // The server gives no point box that the points do not reach.
+            MsgData_sRetGodCardPrize answer = null;
+            EventMgr.EventFunction onPrize = (ge, p) => answer = (MsgData_sRetGodCardPrize)p.msgParameter;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_RETGODCARDPRIZE, onPrize);
+            NetLogicGame.Instance.SendGetGodCardPrize(2);
+            Until(() => answer != null);
+            Assert.Equal(1, answer.result);
+            int pills = BagMgr.Instance.GetItemCountByItemID(301);
+            answer = null;
+            Click(box + "/Boxes/Box1");
+            Click("UIRoot/GetItemTipsEx/SmallBG/OKBtn");
+            Until(() => answer != null && BagMgr.Instance.GetItemCountByItemID(301) == pills + 2);
+            Assert.Equal(0, answer.result);
+            Until(() => OperationalActivityMgr.Instance.ISAward(1));
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_RETGODCARDPRIZE, onPrize);
+
+            Click(box + "/Open/Rank");
+            Until(() => Shows("UIRoot/AcitiveBoxRankPanel/ScaleContainer/Scroll/List/AcitiveBoxRankItem/Rank", "第1名"));
+            Click("UIRoot/AcitiveBoxRankPanel/ScaleContainer/ReturnBtn");
+        }
     }
 }
