@@ -49,6 +49,7 @@ public class ArenaUI : PanelBase
         RENNOTIA.NetLogicGame.Instance.sendReqSkyLadderChallengeList();
         MainPanelMgr.Instance.ShowDialog("WaitDialogEx");
         Invoke("OverTime", 10);
+        Invoke("DelayShowTopBar", 0.1f);
         UpdateShengWang();
     }
 

@@ -64,7 +64,10 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>The arena's next award opens the rank awards: a row an ArenaAward tier, from the first place down.</summary>
+        /// <summary>
+        /// The arena's next award opens the rank awards: a row an ArenaAward tier, from the first place down; the top bar's
+        /// return leaves the arena for the battles.
+        /// </summary>
         [Fact]
         public void ArenaRankAwardsListTheTiers()
         {
@@ -78,9 +81,13 @@ namespace Game.Tests
                 Assert.Equal("第2-10名", Label(rows + "[1]/Rank"));
                 Assert.Equal("第11-5000名", Label(rows + "[2]/Rank"));
                 Assert.Equal("x30", Label(rows + "/Grid/CommonItem[1]/Number"));
+                Click(g, "UIRoot/ArenaRankAwardPanel/ScaleContainer/BtnReturn");
+                Click(g, "UIRoot/CommonTopBar/Top/BtnReturn");
+                g.Until(() => MainPanelMgr.Instance.CurPanelName == "HuoDong");
             }
         }
-            /// <summary>
+
+        /// <summary>
         /// The contests' team fight opens the beasts' team challenge with the day's challenges from the server and this role's
         /// card; its start signs up (the KOF match's sign-up, as the game's debug switch has it) and searches; its return lists the challenges, where one above the role's
         /// level is refused and another opens its own challenge.
@@ -109,7 +116,8 @@ namespace Game.Tests
                 Assert.Equal("讨伐黄巾余党", Label("UIRoot/TeamBossMatching/Title"));
             }
         }
-            /// <summary>
+
+        /// <summary>
         /// The ladder's ranking opens the whole list, a row a role of the server's ranking (the role alone, first), and the
         /// week's prizes, a row a PvpWeekAward.
         /// </summary>
@@ -137,14 +145,18 @@ namespace Game.Tests
                 Assert.Equal("x10", Label(rows + "/Grid/CommonItem/Number"));
             }
         }
-            /// <summary>
-        /// The inheritance's heir slot opens the chooser of the role's cards of the master's quality, the master left out; its cancel closes it and the inheritance is still refused without an heir.
+
+        /// <summary>
+        /// The inheritance's heir slot opens the chooser of the role's cards of the master's quality, the master left out;
+        /// its cancel closes it and the inheritance is still refused without an heir.
         /// </summary>
         [Fact]
         public void HeirChooserLeavesTheMasterOutAndTheInheritanceNeedsAnHeir()
         {
             using (Session g = new Session(level: 35))
             {
+                // The chosen card outlives an earlier game of this process: the master is this role's first card.
+                CardMgr.Instance.CurCardItemID = -1;
                 MainPanelMgr.Instance.ShowPanel("HuoDong");
                 g.Frames(10);
                 Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem11");
@@ -164,7 +176,8 @@ namespace Game.Tests
                 Assert.Equal("请选择武将", TipText());
             }
         }
-            /// <summary>
+
+        /// <summary>
         /// An item's sources (iron ore's: the invasion from level 20, the team fight) open the invasion's map, a stage a pair of
         /// Nanmanruqin rows; a stage above the role's level is refused, another opens the invasion with the server's runs.
         /// </summary>
@@ -204,7 +217,8 @@ namespace Game.Tests
                 Assert.False(Shown("UIRoot/NanManMapUI"));
             }
         }
-            /// <summary>
+
+        /// <summary>
         /// An item's source opens the eight trigrams' trials: a shut one shows its awards; an open one lists its maps, one above
         /// the role's level is refused, and another's challenge is counted by the server (three a day).
         /// </summary>
