@@ -203,5 +203,35 @@ namespace Game.Tests
                 CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_GUILD_INFO, new EventParameter((MsgData)null));
             }
         }
+
+        /// <summary>
+        /// Iron's source (ItemSource: the siege battles, from level 10) takes the player from the bag to the siege battles,
+        /// which list the GongChengZhan rows with the full-award plays the server counts; one above the role's level is
+        /// refused, an open one shows its battlefield.
+        /// </summary>
+        [Fact]
+        public void SiegeBattlesOpenFromAnItemsSourceAndRefuseOneAboveTheLevel()
+        {
+            using (TestGame g = Start(level: 10))
+            {
+                const string list = "UIRoot/GongChengUI/Scroll/Grid/";
+                MainPanelMgr.Instance.ShowPanel("BagUI");
+                g.Frames(10);
+                foreach (BagItemDynamic cell in Launcher.Commands.Find("UIRoot/BagUI").GetComponentsInChildren<BagItemDynamic>())
+                    if (cell.index == BagMgr.Instance.GetItemByItemID(302).Index) UICamera.Notify(cell.gameObject, "OnClick", null);
+                g.Frames(5);
+                Click(g, "UIRoot/BagUI/Tips/BtnDetail");
+                g.Until(() => Launcher.Commands.Find("UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem/GotoIcon") != null);
+                Assert.Equal("攻城战", Label("UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem/Title"));
+                Click(g, "UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem/GotoIcon");
+                Assert.Equal("GongChengUI", MainPanelMgr.Instance.CurPanelName);
+                g.Until(() => Label("UIRoot/GongChengUI/LabelTimes") == "剩余全额奖励次数:5/5");
+                Assert.Equal("50级开启", Label(list + "a2/Level"));
+                Click(g, list + "a2");
+                Assert.Equal("等级不足", TipText());
+                Click(g, list + "a1");
+                Assert.Equal("BattlefieldUI", MainPanelMgr.Instance.CurPanelName);
+            }
+        }
     }
 }
