@@ -206,11 +206,11 @@ namespace Game.Tests
 
         /// <summary>
         /// Iron's source (ItemSource: the siege battles, from level 10) takes the player from the bag to the siege battles,
-        /// which list the GongChengZhan rows with the full-award plays the server counts; one above the role's level is
-        /// refused, an open one shows its battlefield.
+        /// which list the GongChengZhan rows with the full-award plays the server counts; the duel (level 50) is refused
+        /// below its level, and at it opens and asks the server for an opponent.
         /// </summary>
         [Fact]
-        public void SiegeBattlesOpenFromAnItemsSourceAndRefuseOneAboveTheLevel()
+        public void SiegeBattlesOpenFromAnItemsSourceAndTheDuelFromItsLevel()
         {
             using (TestGame g = Start(level: 10))
             {
@@ -229,8 +229,10 @@ namespace Game.Tests
                 Assert.Equal("50级开启", Label(list + "a2/Level"));
                 Click(g, list + "a2");
                 Assert.Equal("等级不足", TipText());
-                Click(g, list + "a1");
-                Assert.Equal("BattlefieldUI", MainPanelMgr.Instance.CurPanelName);
+                MainRole.Instance.level = 50;
+                Click(g, list + "a2");
+                Assert.Equal("SoloGongChengUI", MainPanelMgr.Instance.CurPanelName);
+                g.Until(() => Label("UIRoot/SoloGongChengUI/Right/LabelEnemyName") == "等级:30 黄巾力士");
             }
         }
     }
