@@ -207,7 +207,8 @@ namespace Game.Tests
         /// <summary>
         /// Iron's source (ItemSource: the siege battles, from level 10) takes the player from the bag to the siege battles,
         /// which list the GongChengZhan rows with the full-award plays the server counts; the duel (level 50) is refused
-        /// below its level, and at it opens and asks the server for an opponent.
+        /// below its level, and at it opens and asks the server for an opponent; back on the list, so does the three
+        /// against three (level 60).
         /// </summary>
         [Fact]
         public void SiegeBattlesOpenFromAnItemsSourceAndTheDuelFromItsLevel()
@@ -233,6 +234,12 @@ namespace Game.Tests
                 Click(g, list + "a2");
                 Assert.Equal("SoloGongChengUI", MainPanelMgr.Instance.CurPanelName);
                 g.Until(() => Label("UIRoot/SoloGongChengUI/Right/LabelEnemyName") == "等级:30 黄巾力士");
+                Click(g, "UIRoot/CommonTopBar/Top/BtnReturn");
+                g.Until(() => MainPanelMgr.Instance.CurPanelName == "GongChengUI");
+                MainRole.Instance.level = 60;
+                Click(g, list + "a3");
+                Assert.Equal("LolGongChengUI", MainPanelMgr.Instance.CurPanelName);
+                g.Until(() => Label("UIRoot/LolGongChengUI/Right/LabelEnemyName").StartsWith("等级:"));
             }
         }
     }
