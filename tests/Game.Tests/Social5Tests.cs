@@ -128,7 +128,7 @@ namespace Game.Tests
             int yuanbao = MainRole.Instance.yuanbao;
             Click(cat + "/ButtonGetCat");
             Until(() => Shows(cat + "/leftCountBg/leftCountValue", "1"));
-            Until(() => MainRole.Instance.yuanbao != yuanbao);
+            // The yuanbao came before the buy's answer (a win of the buy's own 10 leaves them as they were).
             int won = MainRole.Instance.yuanbao - yuanbao + 10;
             Assert.InRange(won, 10, 30);
             Assert.Equal(MainRole.Instance.name + "获得" + won + "元宝", Label(cat + "/LabelRecord"));
