@@ -122,11 +122,11 @@ namespace GameServer
             Send(s, 20, 16, FubenResult(s.actor.fubenMap, 0));
         }
 
-        /// <summary>cExitFuben (20,10): back to the main city; a role that is in no fuben (a mode's screen leaves any as it shows) stays.</summary>
+        /// <summary>cExitFuben (20,10): back to the main city.</summary>
         [Msg(20, 10)]
         private void OnExitFuben(Session s, Reader r)
         {
-            if (s.actor == null || s.actor.fubenMap == 0) return;
+            if (s.actor == null) return;
             s.actor.fubenMap = 0;
             Send(s, 0, 13, new Writer().U16(MainCityMap).U16(MainCityMap).F32(0).F32(0));
         }

@@ -88,32 +88,27 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The contests' team fight opens the beasts' team challenge with the day's challenges from the server and this role's
-        /// card; its start signs up (the KOF match's sign-up, as the game's debug switch has it) and searches; its return lists the challenges, where one above the role's
-        /// level is refused and another opens its own challenge.
+        /// The beasts' challenges (as the team challenge's top bar return opens them; the contests' a14 opens the hall, which
+        /// leaves any fuben, and the stand-in answers that from the city too) show the day's challenges from the server; one
+        /// above the role's level is refused, another opens its team challenge with this role's card, whose start signs up
+        /// (the KOF match's sign-up, as the game's debug switch has it) and searches.
         /// </summary>
         [Fact]
-        public void TeamChallengeSignsUpAndItsListRefusesOneAboveTheRolesLevel()
+        public void TeamChallengeListRefusesOneAboveTheRolesLevelAndAnotherSignsUp()
         {
             using (Session g = new Session(level: 10))
             {
-                MainPanelMgr.Instance.ShowPanel("PKPanel");
-                g.Frames(10);
-                Click(g, "UIRoot/PKPanel/Scroll/Grid/a14");
-                g.Until(() => Shown("UIRoot/TeamBossPanel/BtnTiaoZhan"));
-                Click(g, "UIRoot/TeamBossPanel/BtnTiaoZhan");
-                g.Until(() => Shown("UIRoot/TeamBossMatching/Left_Times/Left_Times_Num") && Label("UIRoot/TeamBossMatching/Left_Times/Left_Times_Num") == "2/2");
-                Assert.Equal(MainRole.Instance.name, Label("UIRoot/TeamBossMatching/TeamBossPlayerInfo_0/PlayerNameLabel"));
-                Click(g, "UIRoot/TeamBossMatching/BtnStart");
-                Assert.Equal("正在匹配：0秒", Label("UIRoot/TeamBossMatching/PanelTips/Countdown"));
-                Click(g, "UIRoot/CommonTopBar/Top/BtnReturn");
+                MainPanelMgr.Instance.ShowPanel("TeamBossUIPanel");
                 g.Until(() => Shown("UIRoot/TeamBossUIPanel/Info/LabelTimes") && Label("UIRoot/TeamBossUIPanel/Info/LabelTimes") == "2/2");
                 Assert.Equal("40级开启", Label("UIRoot/TeamBossUIPanel/Scroll/ItemGrid/451/LabelLevel"));
                 Click(g, "UIRoot/TeamBossUIPanel/Scroll/ItemGrid/451");
                 Assert.Equal("等级不足", TipText());
                 Click(g, "UIRoot/TeamBossUIPanel/Scroll/ItemGrid/450");
-                g.Until(() => Shown("UIRoot/TeamBossMatching/Title"));
+                g.Until(() => Shown("UIRoot/TeamBossMatching/Left_Times/Left_Times_Num") && Label("UIRoot/TeamBossMatching/Left_Times/Left_Times_Num") == "2/2");
                 Assert.Equal("讨伐黄巾余党", Label("UIRoot/TeamBossMatching/Title"));
+                Assert.Equal(MainRole.Instance.name, Label("UIRoot/TeamBossMatching/TeamBossPlayerInfo_0/PlayerNameLabel"));
+                Click(g, "UIRoot/TeamBossMatching/BtnStart");
+                Assert.Equal("正在匹配：0秒", Label("UIRoot/TeamBossMatching/PanelTips/Countdown"));
             }
         }
 
