@@ -94,6 +94,15 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The league, as the contests screen opens it (its PK row 10, while GlobalConfigure's LiansaiSwitch is on).</summary>
+        private static void OpenLeague(TestGame g)
+        {
+            MainPanelMgr.Instance.ShowPanel("PKPanel");
+            g.Frames(10);
+            Click(g, "UIRoot/PKPanel/Scroll/Grid/a10");
+            Assert.Equal("LeaguePanel", MainPanelMgr.Instance.CurPanelName);
+        }
+
         /// <summary>The server's time is a Wednesday noon, out of the league's hours (LeagueTime: Saturday and Sunday evenings).</summary>
         internal static void OnAWednesday()
         {
@@ -113,7 +122,7 @@ namespace Game.Tests
             {
                 const string team = "UIRoot/LeagueTeamPanel/BG/", set = "UIRoot/LeagueTeamSetUI/BG/";
                 OnAWednesday();
-                MainPanelMgr.Instance.ShowPanel("LeaguePanel", true, null);
+                OpenLeague(g);
                 g.Frames(10);
                 Click(g, "UIRoot/LeaguePanel/BtnTeam");
                 Click(g, team + "Tabs/0");
@@ -144,7 +153,7 @@ namespace Game.Tests
                 const string trial = "UIRoot/LeaguePanel/Center/TrialSubPanel/Normal/";
                 MainRole.Instance.curtime = (uint)(new System.DateTime(2026, 12, 12, 19, 5, 0) - MainRole.Instance.ServerRelativeTime).TotalSeconds;
                 MainRole.Instance.localtime = System.DateTime.Now;
-                MainPanelMgr.Instance.ShowPanel("LeaguePanel", true, null);
+                OpenLeague(g);
                 g.Until(() => Launcher.Commands.Find(trial + "SignBtn/Label") != null && Label(trial + "SignBtn/Label") == "报名参赛");
                 Assert.Equal("报名阶段", Label("UIRoot/LeaguePanel/Center/CurStep"));
                 Click(g, trial + "SignBtn");
@@ -166,7 +175,7 @@ namespace Game.Tests
             {
                 const string pool = "UIRoot/LeaguePoolPanel/BG/";
                 OnAWednesday();
-                MainPanelMgr.Instance.ShowPanel("LeaguePanel", true, null);
+                OpenLeague(g);
                 g.Frames(10);
                 Click(g, "UIRoot/LeaguePanel/BtnPool");
                 Assert.Equal("5714", Label(pool + "Others/Gold"));
