@@ -214,7 +214,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Iron's source (ItemSource: the siege battles, from level 10) takes the player from the bag to the siege battles,
+        /// Iron's fourth source (ItemSource: the siege battles, from level 10) takes the player from the bag to the siege battles,
         /// which list the GongChengZhan rows with the full-award plays the server counts; the duel (level 50) is refused
         /// below its level, and at it opens and asks the server for an opponent; back on the list, so does the three
         /// against three (level 60).
@@ -231,9 +231,9 @@ namespace Game.Tests
                     if (cell.index == BagMgr.Instance.GetItemByItemID(302).Index) UICamera.Notify(cell.gameObject, "OnClick", null);
                 g.Frames(5);
                 Click(g, "UIRoot/BagUI/Tips/BtnDetail");
-                g.Until(() => Launcher.Commands.Find("UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem/GotoIcon") != null);
-                Assert.Equal("攻城战", Label("UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem/Title"));
-                Click(g, "UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem/GotoIcon");
+                g.Until(() => Launcher.Commands.Find("UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem[3]/Goto") != null);
+                Assert.Equal("攻城战", Label("UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem[3]/Title"));
+                Click(g, "UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem[3]/Goto");
                 Assert.Equal("GongChengUI", MainPanelMgr.Instance.CurPanelName);
                 g.Until(() => Label("UIRoot/GongChengUI/LabelTimes") == "剩余全额奖励次数:5/5");
                 Assert.Equal("50级开启", Label(list + "a2/Level"));
