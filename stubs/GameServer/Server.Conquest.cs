@@ -1,5 +1,6 @@
 // Stand-in for the game server: the conquest (ConquerMapPanel): its daily resets, the team it keeps (card id, blood), which of its
-// stages the role may challenge (the first not passed since the last reset) and the sweep of the chapters passed before.
+// stages the role may challenge (the first not passed since the last reset), the sweep of the chapters passed before, the stages'
+// scores and the chapters' boxes.
 // The conquest's state (20,29) is answered in Server.Modes.cs.
 using System.Collections.Generic;
 
@@ -11,6 +12,9 @@ namespace GameServer
         public List<int[]> conquerTeam = new List<int[]>();
         /// <summary>1 when the role swept since the last reset (the pass list's bushidosweep).</summary>
         public int conquerSwept;
+        /// <summary>The best score of each conquest stage (map id: score), the chapters' boxes taken (last map ids).</summary>
+        public Dictionary<int, int> conquerScores = new Dictionary<int, int>();
+        public HashSet<int> conquerBoxes = new HashSet<int>();
     }
 
     public partial class Server
@@ -18,6 +22,9 @@ namespace GameServer
         /// <summary>The resets a day by VIP level, and the price in yuanbao of the first, second ... reset (the client's VIPEffect and BuyTili name the same).</summary>
         private static readonly int[] ConquerResetsByVip = { 1, 2 };
         private static readonly int[] ConquerResetYuanbao = { 20, 50, 100 };
+
+        /// <summary>What a chapter's box (its last stage's) holds: item id, count (the client's ConquerTheWorld libao row 1, Libao, names the same).</summary>
+        private static readonly int[][] ConquerBoxItems = { new[] { 301, 2 } };
 
         /// <summary>The conquest's stages: twelve chapters (the client's ConquerTheWorld rows) of eight, map ids from 15001 on.</summary>
         private const int ConquerFirstMap = 15001, ConquerStages = 8, ConquerChapters = 12;
@@ -124,6 +131,49 @@ namespace GameServer
             }
             Send(s, 20, 22, w);
             if (swept.Count > 0) SendProps(s, PropExp, a.exp, PropMoney, a.money);
+        }
+
+        /// <summary>
+        /// cBushidoScore (20,27): mapid, score: the score of the conquest stage the role is in and won (once a stay) adds to the total
+        /// score (as the client counts it, each clear) and is the stage's best when better; the state, sBushidoState (20,23),
+        /// goes back. Another map's score counts nothing.
+        /// </summary>
+        [Msg(20, 27)]
+        private void OnConquerScore(Session s, Reader r)
+        {
+            Actor a = s.actor;
+            if (a == null) return;
+            int mapid = r.I32(), score = r.U16();
+            // A conquest stage is entered only when not passed since the last reset: passed now, it was won in this stay.
+            if (IsConquerMap(mapid) && mapid == a.fubenMap && a.passedStages.TryGetValue(mapid, out int[] passed) && passed[1] > 0)
+            {
+                a.fubenMap = 0;
+                a.conquerScore += score;
+                if (!a.conquerScores.TryGetValue(mapid, out int best) || score > best) a.conquerScores[mapid] = score;
+            }
+            SendConquerState(s);
+        }
+
+        /// <summary>
+        /// cGetBushidoPassPrize (20,34) fbid: sBushidoPassPrizeResult (20,28) fbid, result, the items: a chapter's box (its last
+        /// stage) is given once (0) when that stage is passed since the last reset; else refused (1) with nothing.
+        /// </summary>
+        [Msg(20, 34)]
+        private void OnConquerBox(Session s, Reader r)
+        {
+            Actor a = s.actor;
+            if (a == null) return;
+            int fbid = r.U16();
+            bool ok = IsConquerMap(fbid) && (fbid - ConquerFirstMap) % ConquerStages == ConquerStages - 1 && !a.conquerBoxes.Contains(fbid)
+                && a.passedStages.TryGetValue(fbid, out int[] p) && p[1] > 0;
+            Writer w = new Writer().U16(fbid).U8(ok ? 0 : 1).U16(ok ? ConquerBoxItems.Length : 0);
+            if (ok)
+            {
+                a.conquerBoxes.Add(fbid);
+                foreach (int[] it in ConquerBoxItems) w.I32(it[0]).U16(it[1]);
+            }
+            Send(s, 20, 28, w);
+            if (ok) foreach (int[] it in ConquerBoxItems) GiveItem(s, it[0], it[1]);
         }
     }
 }

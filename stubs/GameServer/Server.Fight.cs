@@ -109,7 +109,8 @@ namespace GameServer
             foreach (KeyValuePair<int, int[]> p in s.actor.passedStages)
             {
                 // fbid, grade, passtimes, resettimes, totaltimes, score, passprize
-                w.U16(p.Key).U8(p.Value[0]).U8(p.Value[1]).U8(0).U8(p.Value[1]).U16(0).U8(0);
+                s.actor.conquerScores.TryGetValue(p.Key, out int score);
+                w.U16(p.Key).U8(p.Value[0]).U8(p.Value[1]).U8(0).U8(p.Value[1]).U16(score).U8(s.actor.conquerBoxes.Contains(p.Key) ? 1 : 0);
             }
             Send(s, 20, 11, w);
         }

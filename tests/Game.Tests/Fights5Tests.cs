@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using RENNOTIA;
 using UnityEngine;
 using Xunit;
@@ -168,6 +169,164 @@ namespace Game.Tests
                 {
                     // The mine's fight type, which nothing in the game sets back, is put back for the tests that follow.
                     PvpPlayerDataSource.Instance.GongChengType = PvpPlayerDataSource.GONGCHENG_TYPE.NORMAL;
+                }
+            }
+        }
+
+        private const string Map = "UIRoot/ConquerMapPanel/", Chapter = "UIRoot/ConquerChapterPanel/";
+
+        /// <summary>A started game, online, whose role's first card (102) is of level 20 (the least the conquest takes); no conquest team of an earlier test stays.</summary>
+        private static TestGame StartConquest()
+        {
+            ConquerMgr.Instance.CardIdList.Clear();
+            ConquerMgr.Instance.TeamHPDict.Clear();
+            ConquerChapterPanel.ResetJump();
+            NetLogicLogin.Instance.usenet = 1;
+            TestGame g = Start(level: 25);
+            g.Until(() => CardMgr.Instance.CardList.Count > 0);
+            CardMgr.Instance.getCard(102).SetLevel(20);
+            return g;
+        }
+
+        private static void OpenConquest(TestGame g)
+        {
+            MainPanelMgr.Instance.ShowPanel("HuoDong");
+            g.Frames(10);
+            Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem18");
+            g.Until(() => Launcher.Commands.Find(Map + "ResetTime") != null && Label(Map + "ResetTime").StartsWith("今日可重置次数"));
+        }
+
+        /// <summary>
+        /// With the first chapter passed, the conquest's second chapter opens on its stages (its MapDesc rows); the team set
+        /// there (card 102, in the protocol's one byte) is the server's; the first chapter's box gives its Libao items once
+        /// (a second claim is refused); after a later login the conquest's map brings the team back from the server.
+        /// </summary>
+        [Fact]
+        public void TheConquestsNextChapterOpensItsBoxIsGivenOnceAndItsTeamSurvivesALaterLogin()
+        {
+            List<int> boxes = new List<int>();
+            EventMgr.EventFunction onBox = (ge, p) => boxes.Add((p.msgParameter as MsgData_sBushidoPassPrizeResult).result);
+            using (TestGame g = StartConquest())
+            {
+                try
+                {
+                    for (ushort m = 15001; m <= 15008; m++)
+                    {
+                        NetLogicGame.Instance.sendEnterFuben(m);
+                        NetLogicGame.Instance.sendCompleteFubenTarget(m, 0, 1);
+                        NetLogicGame.Instance.sendFinishFuben(m, 1, 0, new List<MsgData_cCheckProp>());
+                    }
+                    NetLogicGame.Instance.sendGetFubenPassList();
+                    g.Until(() => FbPassMgr.Instance.GetPassData(15008)?.times == 1);
+                    // A stage's detail that an earlier test left open (its listener stays) takes the server's entries into
+                    // its fight: the game leaves it as its result does.
+                    g.Frames(10);
+                    if (CoreEntry.InFightScene)
+                    {
+                        g.Until(() => LoadingWindowImpl.getIsLoaded());
+                        GameMgr.QuitGame();
+                        g.Until(() => MainRole.Instance.mapid == 1 && !CoreEntry.InFightScene);
+                    }
+                    OpenConquest(g);
+                    Click(g, Map + "Texture/1");
+                    g.Until(() => Launcher.Commands.Find(Chapter + "MapName") != null && Label(Chapter + "MapName") == "讨伐董卓");
+                    Assert.Equal("第1关", Label(Chapter + "Scroll/Grid/2/Stages/2-0/Name"));
+                    Assert.Equal("第8关", Label(Chapter + "BoxPanel/Box/Num"));
+
+                    Click(g, Chapter + "TeamPanel/TeamSet");
+                    g.Until(() => Launcher.Commands.Find("UIRoot/ConquerTeamUI/BG/Items/102") != null);
+                    Click(g, "UIRoot/ConquerTeamUI/BG/Items/102");
+                    Click(g, "UIRoot/ConquerTeamUI/BG/BtnOK");
+                    g.Until(() => ConquerMgr.Instance.CardIdList.Count == 1);
+
+                    // The first chapter's box: its Libao row's items, once.
+                    int pills = BagMgr.Instance.GetItemCountByItemID(301);
+                    CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_CONQUER_PASSREWARD, onBox);
+                    Click(g, Chapter + "BtnPre");
+                    g.Until(() => Label(Chapter + "MapName") == "黄巾之乱" && Label(Chapter + "BoxPanel/Box/Num") == "黄巾覆灭");
+                    Click(g, Chapter + "BoxPanel/Box");
+                    Assert.Equal("可以领取奖励", Label("UIRoot/GetItemTipsEx/SmallBG/Text"));
+                    Click(g, "UIRoot/GetItemTipsEx/SmallBG/OKBtn");
+                    g.Until(() => boxes.Count == 1 && BagMgr.Instance.GetItemCountByItemID(301) == pills + 2);
+                    Assert.True(FbPassMgr.Instance.IsPassReward(15008));
+                    NetLogicGame.Instance.sendReqConquerPassReward(15008);
+                    g.Until(() => boxes.Count == 2);
+                    Assert.Equal(new[] { 0, 1 }, boxes.ToArray());
+
+                    // A later login: the client starts with no conquest team; the conquest's map asks the server for it.
+                    ConquerMgr.Instance.CardIdList.Clear();
+                    ConquerMgr.Instance.TeamHPDict.Clear();
+                    string name = MainRole.Instance.name;
+                    GameObject mainScreen = Launcher.Commands.Find("UIRoot/PanelMainUI");
+                    MainRole.Instance.name = string.Empty;
+                    NetLogicLogin.Instance.connectLogin();
+                    g.Until(() => MainRole.Instance.name == name && MainRole.Instance.mapid == 1);
+                    g.Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI") != null && Launcher.Commands.Find("UIRoot/PanelMainUI") != mainScreen);
+                    g.Frames(5);
+                    // The levels of the test (which the server does not keep) again: the conquest drops a card below 20.
+                    MainRole.Instance.level = 25;
+                    CardMgr.Instance.getCard(102).SetLevel(20);
+                    OpenConquest(g);
+                    g.Until(() => ConquerMgr.Instance.CardIdList.Count == 1);
+                    Assert.Equal(102, ConquerMgr.Instance.CardIdList[0]);
+                }
+                finally
+                {
+                    CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_CONQUER_PASSREWARD, onBox);
+                    NetLogicLogin.Instance.usenet = 0;
+                }
+            }
+        }
+
+        /// <summary>
+        /// A conquest stage fought from its chapter: its monsters fall, the score of its time goes to the server with the
+        /// end, which counts it in the total that the state brings back, and the result (ConquerResult) shows it; its return
+        /// leaves the fight for the main city.
+        /// </summary>
+        [Fact]
+        public void AConquestStagesWinReportsItsScoreWhichTheServerCountsInTheTotal()
+        {
+            using (TestGame g = StartConquest())
+            {
+                try
+                {
+                    OpenConquest(g);
+                    Click(g, Map + "Texture/0");
+                    g.Until(() => Launcher.Commands.Find(Chapter + "Scroll/Grid/1/Stages/1-0") != null);
+                    Click(g, Chapter + "TeamPanel/TeamSet");
+                    g.Until(() => Launcher.Commands.Find("UIRoot/ConquerTeamUI/BG/Items/102") != null);
+                    Click(g, "UIRoot/ConquerTeamUI/BG/Items/102");
+                    Click(g, "UIRoot/ConquerTeamUI/BG/BtnOK");
+                    Click(g, Chapter + "Scroll/Grid/1/Stages/1-0");
+                    Click(g, Chapter + "StageDetail/BtnFight");
+                    g.Until(() => CoreEntry.InFightScene && CoreEntry.GameStart && MainRole.Instance.mapid == 15001 && CoreEntry.gGameMgr.ActorBaseList.Count > 1);
+                    Assert.Equal(0, FbPassMgr.Instance.GetConquerAllScore());
+                    foreach (ActorBase monster in CoreEntry.gGameMgr.ActorBaseList.FindAll(a => a.m_resID == 9001))
+                    {
+                        monster.OnDamage(monster.curHp, 0, false, null);
+                    }
+                    const string result = "UI/UIRoot/ConquerTheWorld/ConquerResult/";
+                    g.Until(() => Active(result + "Win/Score") && FbPassMgr.Instance.GetConquerAllScore() > 0);
+                    Assert.Equal(Label(result + "Win/Score"), FbPassMgr.Instance.GetConquerAllScore().ToString());
+                    g.Until(() => Active(result + "GoNext"));
+                    Click(g, result + "GoNext");
+                    g.Until(() => MainRole.Instance.mapid == 1 && !CoreEntry.InFightScene);
+                    // Back on the chapter, its stage's detail closes (and stops listening for entries).
+                    g.Until(() => Active(Chapter + "StageDetail/BtnClose"));
+                    Click(g, Chapter + "StageDetail/BtnClose");
+
+                    // A score for a stage the role is not in counts nothing: the state comes back with the same total.
+                    int total = FbPassMgr.Instance.GetConquerAllScore(), states = 0;
+                    EventMgr.EventFunction onState = (ge, p) => states++;
+                    CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_CONQUER_STATE, onState);
+                    NetLogicGame.Instance.sendReqConquerScore(15002, 5000);
+                    g.Until(() => states == 1);
+                    CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_CONQUER_STATE, onState);
+                    Assert.Equal(total, FbPassMgr.Instance.GetConquerAllScore());
+                }
+                finally
+                {
+                    NetLogicLogin.Instance.usenet = 0;
                 }
             }
         }
