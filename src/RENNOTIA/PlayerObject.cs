@@ -30,9 +30,10 @@ namespace RENNOTIA
             get { return m_bMainPlayer; }
         }
 
+        /// <summary>The role's own hero; a challenged team's (spawned as an NPC) a PVP player.</summary>
         public override ActorType GetActorType(bool isNpc)
         {
-            return ActorType.AT_LOCAL_PLAYER;
+            return isNpc ? ActorType.AT_PVP_PLAYER : ActorType.AT_LOCAL_PLAYER;
         }
 
         /// <summary>
@@ -49,6 +50,8 @@ namespace RENNOTIA
             base.Init(resID, entityID, strEnterAction, isNpc);
             if (hero != null)
             {
+                // The other side (as the moba's enemies): the heroes of each side fight those of the other.
+                actorBase.TeamType = 3;
                 InitPlayerPVPAgent();
             }
         }
