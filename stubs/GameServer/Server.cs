@@ -367,7 +367,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// sPetSendList (34,1): the role's cards; none sends the client to choose its first.
+        /// sPetSendList (34,1): the role's cards, each with the state the parts keep (Server.CardState6.cs); none sends the client to choose its first.
         /// </summary>
         private void OnPetList(Session s)
         {
@@ -375,12 +375,11 @@ namespace GameServer
             Writer w = new Writer().U8(s.actor.pets.Count);
             foreach (Pet p in s.actor.pets)
             {
-                w.U8(p.uid).U8(1).U32(0).U16(p.petid).U8(1).I32(p.teamlist).U8(1).U8(0).U8(0).I32(100);
+                PetState(s, p, w.U8(p.uid)).U8(0).I32(100);
                 for (int i = 0; i < 12; i++) w.U16(0);
-                w.U32(0).U32(0);
-                for (int i = 0; i < 7; i++) w.U16(0);
+                PetSkillsAndStones(s, p, w.U32(0).U32(0));
                 foreach (ulong g in EquipOf(s, p.uid)) w.U64(g);
-                w.U8(0);
+                PetWakeupProps(s, p, w);
             }
             Send(s, 34, 1, w);
         }
