@@ -38,7 +38,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The schedule: the login activity (13), the god card boxes (1), the fortune cat (3) and the lucky wheel (15) run the
+        /// The schedule: the login activity (13), the god card boxes (1), the recruiting stage (2), the fortune cat (3) and the lucky wheel (15) run the
         /// server's first week;
         /// the single recharge activity (11) ran the week before it opened and is over.
         /// </summary>
@@ -53,6 +53,7 @@ namespace GameServer
                     new ScheduledActivity { id = 3, type = 3, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
                     new ScheduledActivity { id = 4, type = 15, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
                     new ScheduledActivity { id = 5, type = 1, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
+                    new ScheduledActivity { id = 6, type = 2, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
                 };
             }
             return mSchedule;

@@ -21,7 +21,7 @@ namespace GameServer
         /// <summary>
         /// cReqActivityDataCfg (48,49): an activity type. Of the types the schedule holds, the login activity's gifts:
         /// sDengluPrizeCfg (48,53), a row a gift (index, id, the activity, days, its items); the god card boxes' data (48,49,
-        /// Server.Social5.cs); no other type is run here.
+        /// Server.Social5.cs); the recruiting stage's (48,50, Server.Activity6.cs); no other type is run here.
         /// </summary>
         [Msg(48, 49)]
         private void OnActivityData(Session s, Reader r)
@@ -29,6 +29,7 @@ namespace GameServer
             int type = r.U16();
             ScheduledActivity a = Schedule().Find(x => x.type == type);
             if (a != null && type == BoxActivityType) SendGodCardBoxData(s, a);
+            if (a != null && type == StageActivityType) SendStageData(s, a);
             if (a == null || type != LoginActivityType) return;
             Writer w = new Writer().U16(LoginActivityGifts.Length);
             foreach (int[] g in LoginActivityGifts) w.U32((uint)g[0]).U32((uint)g[0]).U32((uint)a.id).U32((uint)g[1]).U8(1).I32(g[2]).I32(g[3]);

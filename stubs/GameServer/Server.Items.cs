@@ -72,6 +72,7 @@ namespace GameServer
             { 3, new[] { 1401, 30, PropXiyubi } },
             { 4, new[] { 1401, 10, PropJuntuanbi } },
             { 5, new[] { 2002, 10, PropYuanbao } },
+            { 6, new[] { 192, 10, PropYuanbao } },
         };
 
         /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened).</summary>
