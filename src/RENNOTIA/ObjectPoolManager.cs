@@ -13,15 +13,18 @@ namespace RENNOTIA
     public class ObjectPoolManager : MonoBehaviour
     {
         private Dictionary<int, GameObjectPool> m_pools = new Dictionary<int, GameObjectPool>();
+        private Dictionary<int, string> m_extNames = new Dictionary<int, string>();
         private GameObject m_poolRoot;
 
         /// <summary>
-        /// Pools the creature's model; a creature already pooled stays as it is unless reload is
-        /// set, which loads the model again (e.g. with another suffix).
+        /// Pools the creature's model; a creature already pooled with the same suffix stays as it is
+        /// unless reload is set, which loads the model again; another suffix (the main city's "_ZC"
+        /// walkers, then a fight's plain model) loads it again too.
         /// </summary>
         public void PushToPool(int creatureID, string extName = "", bool reload = false)
         {
-            if (m_pools.ContainsKey(creatureID) && !reload)
+            string pooledExt;
+            if (m_pools.ContainsKey(creatureID) && !reload && m_extNames.TryGetValue(creatureID, out pooledExt) && pooledExt == extName)
             {
                 return;
             }
@@ -42,6 +45,7 @@ namespace RENNOTIA
                 DontDestroyOnLoad(m_poolRoot);
             }
             m_pools[creatureID] = new GameObjectPool(prefab, m_poolRoot, 1);
+            m_extNames[creatureID] = extName;
         }
 
         public GameObject ObtainObject(int creatureID)

@@ -30,7 +30,13 @@ namespace GameServer
         /// <summary>sActorViewActorDataSimple (26,8): the role's id, name and cards, each as the card list (34,1) writes it.</summary>
         private static Writer ShortView(Actor a)
         {
-            Writer w = new Writer().I32(a.id).Str(a.name).U8(a.pets.Count);
+            return ViewPets(new Writer().I32(a.id).Str(a.name), a);
+        }
+
+        /// <summary>The role's cards in a view (stPetData), each as the card list (34,1) writes it.</summary>
+        private static Writer ViewPets(Writer w, Actor a)
+        {
+            w.U8(a.pets.Count);
             foreach (Pet p in a.pets)
             {
                 w.U8(p.uid).U8(1).U32(0).U16(p.petid).U8(1).I32(p.teamlist).U8(1).U8(0).U8(0).I32(100);

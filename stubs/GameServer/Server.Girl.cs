@@ -13,8 +13,10 @@ namespace GameServer
         public int beauty;
         public DateTime start;
         public int[] pos = new int[3];
-        /// <summary>The role that robbed her outing (null none).</summary>
+        /// <summary>The role that robbed her outing (null none), when, and its team that holds her (card ids, as the strike back meets them).</summary>
         public Actor robber;
+        public DateTime robTime;
+        public int[] robberPos = new int[3];
     }
 
     /// <summary>
@@ -47,6 +49,7 @@ namespace GameServer
         /// <summary>The team (card ids) set for its next robbery or strike back; the fight under way: kind, the other role, beauty.</summary>
         public List<int> robTeam = new List<int>();
         public int[] beautyWar;
+        public List<int> warTeam = new List<int>();
         /// <summary>The outings the role robbed, whose prize it has not taken.</summary>
         public List<RobTarget> robbed = new List<RobTarget>();
     }
@@ -144,7 +147,7 @@ namespace GameServer
             }
         }
 
-        /// <summary>cBeautyTravelInfo (51,10): sBeautyTravelList (51,11), the role's outings.</summary>
+        /// <summary>cBeautyTravelInfo (51,10): sBeautyTravelList (51,11), the role's outings (a robbed one: its robber, the robbery's time and the robber's team).</summary>
         [Msg(51, 10)]
         private void OnJourneyList(Session s, Reader r)
         {
@@ -154,7 +157,8 @@ namespace GameServer
             {
                 int cards = Array.FindAll(j.pos, p => p != 0).Length;
                 w.U8(j.hours).U32((uint)j.beauty).U32((uint)(j.start - JourneyEpoch).TotalSeconds).U8(cards).U32(0);
-                w.U8(j.pos[0]).U8(j.pos[1]).U8(j.pos[2]).U32(j.robber != null ? (uint)j.robber.id : 0).U32(0).Str(j.robber != null ? j.robber.name : "");
+                int[] pos = j.robber != null ? j.robberPos : j.pos;
+                w.U8(pos[0]).U8(pos[1]).U8(pos[2]).U32(j.robber != null ? (uint)j.robber.id : 0).U32(Since2010(j.robTime)).Str(j.robber != null ? j.robber.name : "");
             }
             Send(s, 51, 11, w);
         }
@@ -266,7 +270,7 @@ namespace GameServer
         /// cBeautyWarTar (51,5) kind, the owner (rob) or the robber (strike back), beauty: the fight begins, a robbery
         /// taking one of the day's; sBeautyWarResult (51,5) result, kind, that role, beauty, then sEnterScene (0,13) into
         /// the take-love fight's map. Refused: 1 no such outing (or not robbed by that role), no team set, or no robbery
-        /// left today; 2 the outing was robbed by another meanwhile.
+        /// left today; 2 the outing was robbed by another meanwhile. The role is in that map until it exits (20,10).
         /// </summary>
         [Msg(51, 5)]
         private void OnBeautyWar(Session s, Reader r)
@@ -281,15 +285,17 @@ namespace GameServer
             Send(s, 51, 5, new Writer().U8(result).U8(kind).I32(target).U32((uint)beauty));
             if (result != 0) return;
             if (kind == 0) a.beautyRobs--;
+            a.warTeam = a.robTeam;
             a.robTeam = new List<int>();
             a.beautyWar = new[] { kind, target, beauty };
+            a.fubenMap = RobMap;
             SendBeautyStates(s);
             Send(s, 0, 13, new Writer().U16(RobMap).U16(RobMap).F32(0).F32(0));
         }
 
         /// <summary>
         /// cChallengBeautyResult (51,6) result (0 won), kind, the other role, beauty: the end of the fight under way. A
-        /// robbery won holds the outing (its owner's shows the robber); a strike back won takes it back from the robber.
+        /// robbery won holds the outing (its owner's shows the robber and the team it fought with); a strike back won takes it back from the robber.
         /// sRetChallengBeautyResult (51,6) result, kind; a fight not under way is answered lost (1).
         /// </summary>
         [Msg(51, 6)]
@@ -305,7 +311,12 @@ namespace GameServer
                 RobTarget t = a.robTargets.Find(x => x.actorid == target && x.journey.beauty == beauty);
                 t.robTime = DateTime.Now;
                 a.robbed.Add(t);
-                if (t.actorid > RobRobots.Length) t.journey.robber = a;
+                if (t.actorid > RobRobots.Length)
+                {
+                    t.journey.robber = a;
+                    t.journey.robTime = t.robTime;
+                    for (int i = 0; i < 3; i++) t.journey.robberPos[i] = i < a.warTeam.Count ? a.warTeam[i] : 0;
+                }
             }
             else if (ours && won == 0)
             {

@@ -1,10 +1,8 @@
 extern alias server;
-using System.Net.Sockets;
 using RENNOTIA;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.MainScreenSession;
-using Writer = server::GameServer.Writer;
 
 namespace Game.Tests
 {
@@ -17,7 +15,7 @@ namespace Game.Tests
         private const string Journeys = "UIRoot/GirlJourneyUI/";
 
         /// <summary>A role that has won 貂蝉 in the first chapter (the server told, the client asks again), on her screen.</summary>
-        private static server::GameServer.Actor WinFirstBeauty(MainScreenSession session)
+        internal static server::GameServer.Actor WinFirstBeauty(MainScreenSession session)
         {
             server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
             role.beauties.Add(1);
@@ -152,52 +150,6 @@ namespace Game.Tests
                 Until(() => Application.loadedLevelName == "Fuben101");
                 // The fight's end is not played out here: the game leaves the fight as its end would.
                 CoreEntry.leaveFight();
-            }
-        }
-
-        /// <summary>
-        /// Another role robs her outing (its robbery's fight won): her slot shows the robber and 反击, which opens the
-        /// strike back with the robber's view; its team sent, the server starts the fight against the robber.
-        /// </summary>
-        [Fact]
-        public void ARobbedOutingShowsItsRobberAndStrikesBack()
-        {
-            using (MainScreenSession session = new MainScreenSession())
-            {
-                server::GameServer.Actor role = WinFirstBeauty(session);
-                CardMgr.Instance.CardList[0].Level = 20;
-                int card = CardMgr.Instance.CardList[0].ResID;
-                NetLogicGame.Instance.sendStartJourney(4, 1, card, 0, 0);
-                Until(() => role.journeys.Count == 1);
-                // Roles seen by earlier starts in this process (a static cache) may share the robber's id.
-                GameMgr.ActorViewDict.Clear();
-                using (Socket other = Main11Tests.EnterAnotherRole(session.Server.Port, "抢亲客"))
-                {
-                    other.Send(Writer.Packet(34, 25, new Writer().U16(101)));
-                    other.Send(Writer.Packet(51, 11, new Writer()));
-                    other.Send(Writer.Packet(51, 15, new Writer().U8(0).U32(1).U8(1).U8(101)));
-                    other.Send(Writer.Packet(51, 5, new Writer().U8(0).I32(role.id).U32(1)));
-                    other.Send(Writer.Packet(51, 6, new Writer().U8(0).U8(0).I32(role.id).U32(1)));
-                    Until(() => role.journeys[0].robber != null);
-
-                    Click("UIRoot/GirlUI/ButtonContainer/ButtonTakeLove");
-                    Until(() => Launcher.Commands.Find(Journeys + "JourneyInfoItem0/JourneyInfo/0") != null);
-                    Assert.Equal("抢亲客", Label("UIRoot/GirlJourneyUI/Roads/ProgessBar0/LabelRobName"));
-                    Assert.Equal("反击", Label(Journeys + "JourneyInfoItem0/JourneyInfo/0/LabelButtonText"));
-
-                    Click(Journeys + "JourneyInfoItem0/JourneyInfo/0");
-                    Until(() => Label("UIRoot/GirlBeatBackUI/小黄背景/LabelName") == "抢亲客");
-                    Assert.Equal("Lv.1", Label("UIRoot/GirlBeatBackUI/小黄背景/LabelLevel"));
-                    Click("UIRoot/GirlBeatBackUI/小黄背景/ButtonRob");
-                    string hero = "UIRoot/JourneyTeamSetUI/小黄背景/Scroll View/GridAllHeroes/" + card;
-                    Until(() => Launcher.Commands.Find(hero) != null);
-                    Click(hero);
-                    Click("UIRoot/JourneyTeamSetUI/小黄背景/ButtonOK");
-                    Until(() => MainRole.Instance.mapid == 5001);
-                    Assert.Equal(new[] { 1, role.journeys[0].robber.id, 1 }, role.beautyWar);
-                    Until(() => Application.loadedLevelName == "Fuben101");
-                    CoreEntry.leaveFight();
-                }
             }
         }
     }
