@@ -115,14 +115,18 @@ public class PanelManager : MonoBehaviour
 
     /// <summary>
     /// Destroys every loaded screen and forgets the registrations, the current panel and the
-    /// history.
+    /// history. A screen still shown is hidden first, so what its Show set up (its listeners) goes.
     /// </summary>
     public void Release()
     {
-        foreach (PanelBase panel in m_panels.Values)
+        foreach (PanelBase panel in new List<PanelBase>(m_panels.Values))
         {
             if (panel != null)
             {
+                if (panel.IsShown)
+                {
+                    panel.Hide(false);
+                }
                 UnityEngine.Object.Destroy(panel.gameObject);
             }
         }
