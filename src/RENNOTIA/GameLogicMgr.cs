@@ -336,8 +336,9 @@ namespace RENNOTIA
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_FuBen_enter, null);
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_TASK_Initiaze, null);
             CoreEntry.gTeamMgr.LoadPlayer();
-            // An arena's map (the expedition's too) and the mine's put up the challenged team (PvpPlayerDataSource's) against the team.
-            if (CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.ARENA || CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.KUANGDONG)
+            // An arena's map (the expedition's too), the mine's and the snatch's put up the challenged team (PvpPlayerDataSource's) against the team.
+            if (CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.ARENA || CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.KUANGDONG
+                || CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.DUOBAO)
             {
                 CoreEntry.gChallengeTeamMgr.LoadPlayer();
             }

@@ -52,6 +52,8 @@ namespace GameServer
         /// <summary>The cards a won fight lets the role turn: item, count.</summary>
         private static readonly int[][] FlipAwards = { new[] { 302, 2 }, new[] { 301, 1 }, new[] { 1401, 1 } };
         private const int TargetsShown = 4;
+        /// <summary>The snatch's fight map (the client's MapDesc row of function system 10).</summary>
+        private const int DuobaoMap = 6001;
 
         private static int Now() { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
 
@@ -120,7 +122,7 @@ namespace GameServer
 
         /// <summary>
         /// cReqDuoBao (130,5): sDuoBaoStartResult (130,12), 0 and the target when the fight may start (the role's truce
-        /// ends), else 1; the fight's end (130,10) settles it. The stand-in runs no fight scene of its own.
+        /// ends), else 1; allowed, the role enters the snatch's map (sEnterScene 0,13), whose fight's end (130,10) settles it.
         /// </summary>
         [Msg(130, 5)]
         private void OnDuoBao(Session s, Reader r)
@@ -131,6 +133,9 @@ namespace GameServer
             s.actor.duobaoPending = ok ? new[] { itemid, target } : null;
             if (ok) s.actor.duobaoNotWarUntil = DateTime.MinValue;
             Send(s, 130, 12, new Writer().U8(ok ? 0 : 1).I32(target));
+            if (!ok) return;
+            s.actor.fubenMap = DuobaoMap;
+            Send(s, 0, 13, new Writer().U16(DuobaoMap).U16(DuobaoMap).F32(0).F32(0));
         }
 
         /// <summary>cReqDuoBaoFinish (130,10): the end of the fight that (130,5) started; its result follows.</summary>

@@ -127,7 +127,7 @@ namespace Game.Tests
 
         /// <summary>
         /// The pieces' screen (a task's goto opens it) shows the treasure's pieces the bag holds; a missing one lists the
-        /// server's targets, and a challenge starts the fight. Each snatch gives the day's points: at 100 the award is
+        /// server's targets, and a challenge fights the snatch. Each snatch gives the day's points: at 100 the award is
         /// claimed once (money from the server), and claiming again is refused. The record lists the snatches.
         /// </summary>
         [Fact]
@@ -144,11 +144,8 @@ namespace Game.Tests
                     Click(g, "UIRoot/DuoBaoUI/Container/Parts/1003");
                     g.Until(() => Launcher.Commands.Find(enemy + "Name") != null);
                     Assert.Equal("黑山贼", Label(enemy + "Name"));
-                    Click(g, enemy + "ButtonChallenge");
-                    // The fight itself is not run here: its end reports a win, as the fight's managers do.
-                    NetLogicGame.Instance.sendReqDuoBaoFinish(1);
+                    Indiana6Tests.FightTheSnatch(g, win: true);
                     g.Until(() => MainRole.Instance.huoli == 98 - 2 * round);
-                    Click(g, "UIRoot/DuoBaoEnemyUI/SmallBG/ButtonReturn");
                 }
                 g.Until(() => DuoBaoMgr.Instance.GetDuoBaoPoint() == 100);
                 Click(g, "UIRoot/DuoBaoUI/ButtonRecord");
