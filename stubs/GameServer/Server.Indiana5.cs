@@ -42,7 +42,7 @@ namespace GameServer
         /// <summary>GlobalConfigure's duobaohuoli (a snatch's cost) and DuoBao_fen (a snatch's points).</summary>
         private const int DuobaoHuoli = 2, DuobaoFen = 50;
         /// <summary>robot.txt: each robot's level and score (its power); robot n is actor id n.</summary>
-        private static readonly int[][] Robots = { new[] { 30, 5000 }, new[] { 28, 4700 }, new[] { 26, 4400 }, new[] { 24, 4100 }, new[] { 22, 3800 }, new[] { 20, 3500 }, new[] { 18, 3200 }, new[] { 16, 2900 }, new[] { 14, 2600 }, new[] { 12, 2300 } };
+        private static readonly int[][] Robots = { new[] { 30, 5000 }, new[] { 28, 4700 }, new[] { 26, 4400 }, new[] { 24, 4100 }, new[] { 22, 3800 }, new[] { 20, 3500 }, new[] { 18, 3200 }, new[] { 16, 2900 }, new[] { 14, 2600 }, new[] { 12, 900 } };
         /// <summary>DuobaoRate (quality 4): the chance in percent that a won snatch takes the piece from a robot, from a role.</summary>
         private const int RobotRate = 50, RoleRate = 30;
         /// <summary>DuobaoMianzhan: token item, seconds of truce, price in yuanbao.</summary>

@@ -150,7 +150,7 @@ namespace Game.Tests
                 g.Until(() => DuoBaoMgr.Instance.GetDuoBaoPoint() == 100);
                 Click(g, "UIRoot/DuoBaoUI/ButtonRecord");
                 g.Until(() => Launcher.Commands.Find("UIRoot/DuoBaoRecordUI/SmallBG/Scroll/Grid/DuoBaoRecordItem/Label0") != null);
-                Assert.Contains("黑山贼", Label("UIRoot/DuoBaoRecordUI/SmallBG/Scroll/Grid/DuoBaoRecordItem/Label0"));
+                Assert.Contains("白波军", Label("UIRoot/DuoBaoRecordUI/SmallBG/Scroll/Grid/DuoBaoRecordItem/Label0"));
                 Click(g, "UIRoot/DuoBaoRecordUI/大黑背景");
                 Click(g, "UIRoot/DuoBaoUI/ButtonJiFen");
                 Assert.Equal("100", Label("UIRoot/DuoBaoPointAwardPanel/ScaleContainer/LabelCurrPoint"));

@@ -10,7 +10,7 @@ namespace Game.Tests
     [Collection("Engine")]
     public class Indiana6Tests
     {
-        private const string Enemy = "UIRoot/DuoBaoEnemyUI/SmallBG/Scroll/Grid/10/", Result = "UI/UIRoot/IndianaPanel/DuoBaoResult/";
+        private const string Enemy = "UIRoot/DuoBaoEnemyUI/SmallBG/Scroll/Grid/9/", Weaker = "UIRoot/DuoBaoEnemyUI/SmallBG/Scroll/Grid/10/", Result = "UI/UIRoot/IndianaPanel/DuoBaoResult/";
 
         private static bool Active(string path)
         {
@@ -34,7 +34,7 @@ namespace Game.Tests
             return new TestGame(level);
         }
 
-        /// <summary>The pieces' screen (a task's goto) and the targets of treasure 1003's missing piece.</summary>
+        /// <summary>The pieces' screen (a task's goto) and the targets of treasure 1003's missing piece: robot 9 stronger than the role's team, robot 10 weaker.</summary>
         internal static void OpenTargets(TestGame g)
         {
             AchieveMgr.Instance.OnGoToActiveTarget("DuoBaoUI");
@@ -77,7 +77,8 @@ namespace Game.Tests
         /// <summary>
         /// The challenge of a robot enters the snatch's fight; the robot's team falls, the server's end shows the result:
         /// the first win misses the piece (the robots' rate is one in two), the card turned shows the server's award
-        /// (in the bag), and the return goes back to the pieces' screen; the second win takes the piece.
+        /// (in the bag), and the return goes back to the pieces' screen; the second win takes the piece, and the day's
+        /// points it reached claim their award from its row.
         /// </summary>
         [Fact]
         public void ASnatchsChallengeEntersItsFightWhoseEndShowsTheResultAndGoesBack()
@@ -95,6 +96,15 @@ namespace Game.Tests
                 Assert.StartsWith("恭喜获得碎片", FightTheSnatch(g, win: true)[0]);
                 g.Until(() => BagMgr.Instance.GetItemCountByItemID(1003) == 1);
                 Assert.Equal(96, MainRole.Instance.huoli);
+                // The two snatches' 100 points reach the day's award: its row shows its award (UI/Prefabs/item/CommonItem) and claims it.
+                g.Until(() => DuoBaoMgr.Instance.GetDuoBaoPoint() == 100);
+                Click(g, "UIRoot/DuoBaoUI/ButtonJiFen");
+                DuoBaoPointAwardItem row = System.Array.Find(Launcher.Commands.Find("UIRoot/DuoBaoPointAwardPanel").GetComponentsInChildren<DuoBaoPointAwardItem>(), r => r.m_AwardParent.activeSelf);
+                Assert.Equal(1, row.m_AwardGrid.transform.childCount);
+                int money = MainRole.Instance.money;
+                UICamera.Notify(row.m_CanReceive, "OnClick", null);
+                g.Until(() => MainRole.Instance.money == money + 1000);
+                MainPanelMgr.Instance.GetPanel("DuoBaoPointAwardPanel").Hide(true);
                 MainPanelMgr.Instance.GetPanel("DuoBaoUI").Hide(true);
                 BagMgr.Instance.ClearData();
             }
@@ -109,6 +119,36 @@ namespace Game.Tests
                 OpenTargets(g);
                 FightTheSnatch(g, win: false);
                 Assert.Equal(0, BagMgr.Instance.GetItemCountByItemID(1003));
+                MainPanelMgr.Instance.GetPanel("DuoBaoUI").Hide(true);
+                BagMgr.Instance.ClearData();
+            }
+        }
+
+        /// <summary>
+        /// A team stronger than the robot (GlobalConfigure's power_* weigh its cards) at the VIP level of Duobao5timesVip is
+        /// offered the sweep: without the huoli it is refused before any request; else five snatches without a fight,
+        /// answered by the server until the piece is taken (the second).
+        /// </summary>
+        [Fact]
+        public void AStrongerTeamSweepsTheSnatchAndOneWithoutHuoliIsRefused()
+        {
+            using (TestGame g = Start(level: 10))
+            {
+                MainRole.Instance.viplevel = 3;
+                OpenTargets(g);
+                Assert.Equal("抢夺", Label(Enemy + "ButtonChallenge/Label"));
+                Assert.False(Active(Enemy + "ButtonSweep"));
+                Assert.Equal("一键抢夺", Label(Weaker + "ButtonChallenge/Label"));
+                MainRole.Instance.huoli = 1;
+                Click(g, Weaker + "ButtonSweep");
+                Assert.Equal("精力不足", Label("UIRoot/Tips/Content"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/DuoBaoSweepUI"));
+                MainRole.Instance.huoli = 100;
+                Click(g, Weaker + "ButtonSweep");
+                g.Until(() => BagMgr.Instance.GetItemCountByItemID(1003) == 1 && Active("UIRoot/DuoBaoSweepUI/SmallBG/ButtonFinish"));
+                Assert.Equal(96, MainRole.Instance.huoli);
+                Assert.False(CoreEntry.InFightScene);
+                MainPanelMgr.Instance.HideDialog("DuoBaoSweepUI", true);
                 MainPanelMgr.Instance.GetPanel("DuoBaoUI").Hide(true);
                 BagMgr.Instance.ClearData();
             }

@@ -374,7 +374,7 @@ namespace Game.Tests
                 info.SetDesc(4001);
                 g.Frames(5);
                 Assert.Equal("攻城·简单", Label("UIRoot/CopySpaceInfo/SmallBG/LabelMapName"));
-                Assert.Equal("50", Label("UIRoot/CopySpaceInfo/SmallBG/LabelPower"));
+                Assert.Equal("3000", Label("UIRoot/CopySpaceInfo/SmallBG/LabelPower"));
                 Assert.Equal("element1", info.m_SpriteNatures[0].spriteName);
                 Assert.Equal(1, info.m_GridAward.transform.childCount);
                 Assert.Equal(1, info.m_GridEnemy.transform.childCount);
