@@ -127,7 +127,7 @@ namespace Game.Tests
 
         /// <summary>
         /// The pieces' screen (a task's goto opens it) shows the treasure's pieces the bag holds; a missing one lists the
-        /// server's targets, and a challenge starts the fight. Each snatch gives the day's points: at 100 the award is
+        /// server's targets, and a challenge fights the snatch. Each snatch gives the day's points: at 100 the award is
         /// claimed once (money from the server), and claiming again is refused. The record lists the snatches.
         /// </summary>
         [Fact]
@@ -144,16 +144,13 @@ namespace Game.Tests
                     Click(g, "UIRoot/DuoBaoUI/Container/Parts/1003");
                     g.Until(() => Launcher.Commands.Find(enemy + "Name") != null);
                     Assert.Equal("黑山贼", Label(enemy + "Name"));
-                    Click(g, enemy + "ButtonChallenge");
-                    // The fight itself is not run here: its end reports a win, as the fight's managers do.
-                    NetLogicGame.Instance.sendReqDuoBaoFinish(1);
+                    Indiana6Tests.FightTheSnatch(g, win: true);
                     g.Until(() => MainRole.Instance.huoli == 98 - 2 * round);
-                    Click(g, "UIRoot/DuoBaoEnemyUI/SmallBG/ButtonReturn");
                 }
                 g.Until(() => DuoBaoMgr.Instance.GetDuoBaoPoint() == 100);
                 Click(g, "UIRoot/DuoBaoUI/ButtonRecord");
                 g.Until(() => Launcher.Commands.Find("UIRoot/DuoBaoRecordUI/SmallBG/Scroll/Grid/DuoBaoRecordItem/Label0") != null);
-                Assert.Contains("黑山贼", Label("UIRoot/DuoBaoRecordUI/SmallBG/Scroll/Grid/DuoBaoRecordItem/Label0"));
+                Assert.Contains("白波军", Label("UIRoot/DuoBaoRecordUI/SmallBG/Scroll/Grid/DuoBaoRecordItem/Label0"));
                 Click(g, "UIRoot/DuoBaoRecordUI/大黑背景");
                 Click(g, "UIRoot/DuoBaoUI/ButtonJiFen");
                 Assert.Equal("100", Label("UIRoot/DuoBaoPointAwardPanel/ScaleContainer/LabelCurrPoint"));
