@@ -212,7 +212,7 @@ namespace GameServer
         private void SendConquerState(Session s)
         {
             if (s.actor == null) return;
-            Send(s, 20, 23, new Writer().U8(s.actor.conquerState).U16(0).U8(s.actor.conquerResets).U32((uint)s.actor.conquerScore));
+            Send(s, 20, 23, new Writer().U8(ConquerRewardState(s.actor)).U16(ConquerRanking().IndexOf(s.actor) + 1).U8(s.actor.conquerResets).U32((uint)s.actor.conquerScore));
         }
 
         /// <summary>The server's daily challenges (RichangfubenChallenge ids); a refresh turns the list by one.</summary>

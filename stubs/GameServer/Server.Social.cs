@@ -455,7 +455,7 @@ namespace GameServer
         /// cReqRankingPage (26,4): kind, page (from 1). sRankingPage (26,6): kind, page, count, this role's
         /// place, then the page's roles (points, place, id, level, job, power, name): the roles by level,
         /// then by who came first; the guild boss's hurt (kind 100): the guild's members by their hurt, the hurt their points;
-        /// the god card boxes' (kind 24): the roles by their boxes' points.
+        /// the god card boxes' (kind 24): the roles by their boxes' points; the conquest's (kind 21): the roles by their conquest score.
         /// The guilds' ranking is their list (10,2).
         /// </summary>
         [Msg(26, 4)]
@@ -463,14 +463,14 @@ namespace GameServer
         {
             int kind = r.U8();
             int page = Math.Max(1, r.U8());
-            List<Actor> roles = kind == GuildBossHurtRank ? GuildBossHurtRanking(s.actor) : kind == GodCardBoxRank ? GodCardBoxRanking() : new List<Actor>(AllActors());
-            if (kind != GuildBossHurtRank && kind != GodCardBoxRank) roles.Sort((a, b) => a.level != b.level ? b.level.CompareTo(a.level) : a.id.CompareTo(b.id));
+            List<Actor> roles = kind == GuildBossHurtRank ? GuildBossHurtRanking(s.actor) : kind == GodCardBoxRank ? GodCardBoxRanking() : kind == ConquerRank ? ConquerRanking() : new List<Actor>(AllActors());
+            if (kind != GuildBossHurtRank && kind != GodCardBoxRank && kind != ConquerRank) roles.Sort((a, b) => a.level != b.level ? b.level.CompareTo(a.level) : a.id.CompareTo(b.id));
             int from = (page - 1) * RankPageSize;
             int count = Math.Max(0, Math.Min(RankPageSize, roles.Count - from));
             Writer w = new Writer().U8(kind).U8(page).U16(roles.Count).U16(s.actor != null ? roles.IndexOf(s.actor) + 1 : 0).U8(count);
             for (int i = from; i < from + count; i++)
             {
-                w.U32(kind == GuildBossHurtRank ? roles[i].bossHurt : kind == GodCardBoxRank ? (uint)roles[i].boxScore : 0).U16(i + 1).U32((uint)roles[i].id).U8(roles[i].level).U8(roles[i].job).U32(0).Str(roles[i].name).Str(string.Empty);
+                w.U32(kind == GuildBossHurtRank ? roles[i].bossHurt : kind == GodCardBoxRank ? (uint)roles[i].boxScore : kind == ConquerRank ? (uint)roles[i].conquerScore : 0).U16(i + 1).U32((uint)roles[i].id).U8(roles[i].level).U8(roles[i].job).U32(0).Str(roles[i].name).Str(string.Empty);
             }
             Send(s, 26, 6, w);
         }
