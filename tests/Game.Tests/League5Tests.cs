@@ -106,8 +106,7 @@ namespace Game.Tests
         /// <summary>The server's time is a Wednesday noon, out of the league's hours (LeagueTime: Saturday and Sunday evenings).</summary>
         internal static void OnAWednesday()
         {
-            MainRole.Instance.curtime = (uint)(new System.DateTime(2026, 12, 9, 12, 0, 0) - MainRole.Instance.ServerRelativeTime).TotalSeconds;
-            MainRole.Instance.localtime = System.DateTime.Now;
+            ServerClock(new System.DateTime(2026, 12, 9, 12, 0, 0));
         }
 
         /// <summary>
