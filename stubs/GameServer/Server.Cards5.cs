@@ -57,9 +57,9 @@ namespace GameServer
         }
 
         /// <summary>Whether the role holds count of the item (none needed when the item is 0).</summary>
-        private bool Holds(Session s, int itemid, int count)
+        private static bool Holds(Actor a, int itemid, int count)
         {
-            Item it = ItemsOf(s.actor).Find(x => x.itemid == itemid);
+            Item it = ItemsOf(a).Find(x => x.itemid == itemid);
             return itemid == 0 || count == 0 || it != null && it.count >= count;
         }
 
@@ -83,7 +83,7 @@ namespace GameServer
             int level = 0, star;
             if (p != null) { SkillUps.TryGetValue(skill, out up); s.actor.petSkills.TryGetValue((uid, skill), out level); }
             if (p == null || !s.actor.petStars.TryGetValue(uid, out star)) star = 1;
-            bool ok = up != null && star >= up[1] && level + 2 < up.Length && Holds(s, up[0], up[level + 2]);
+            bool ok = up != null && star >= up[1] && level + 2 < up.Length && Holds(s.actor, up[0], up[level + 2]);
             if (ok)
             {
                 Take(s, up[0], up[level + 2]);
@@ -105,7 +105,7 @@ namespace GameServer
             int level;
             if (p == null || !s.actor.petTupo.TryGetValue(uid, out level)) level = 1;
             int[] b = p != null && level <= Breaks.Length ? Breaks[level - 1] : null;
-            bool ok = b != null && s.actor.money >= b[4] && Holds(s, b[0], b[1]) && Holds(s, b[2], b[3]);
+            bool ok = b != null && s.actor.money >= b[4] && Holds(s.actor, b[0], b[1]) && Holds(s.actor, b[2], b[3]);
             int old = level;
             if (ok)
             {
@@ -130,7 +130,7 @@ namespace GameServer
             Pet p = PetOf(s, uid);
             int level = 0;
             if (p != null) s.actor.petWakeup.TryGetValue(uid, out level);
-            bool ok = p != null && level < WakeupPieces.Length && Holds(s, CardPieceItem, WakeupPieces[level]);
+            bool ok = p != null && level < WakeupPieces.Length && Holds(s.actor, CardPieceItem, WakeupPieces[level]);
             int old = level;
             if (ok)
             {
@@ -156,7 +156,7 @@ namespace GameServer
         private void OnWakeupRefresh(Session s, Reader r)
         {
             int uid = r.U8();
-            if (PetOf(s, uid) == null || !s.actor.petWakeupProps.ContainsKey(uid) || s.actor.money < RefreshGold || !Holds(s, RefreshItem, RefreshItemCount)) return;
+            if (PetOf(s, uid) == null || !s.actor.petWakeupProps.ContainsKey(uid) || s.actor.money < RefreshGold || !Holds(s.actor, RefreshItem, RefreshItemCount)) return;
             s.actor.money -= RefreshGold;
             SendProps(s, PropMoney, s.actor.money);
             Take(s, RefreshItem, RefreshItemCount);
@@ -188,7 +188,7 @@ namespace GameServer
         {
             int uid = r.U8(), stone = r.I32(), type = r.U8();
             if (PetOf(s, uid) == null || !s.actor.petWakeup.ContainsKey(uid)) return;
-            if (type == 1 && Holds(s, stone, 1) && s.actor.petStones.Add((uid, stone))) Take(s, stone, 1);
+            if (type == 1 && Holds(s.actor, stone, 1) && s.actor.petStones.Add((uid, stone))) Take(s, stone, 1);
             else if (type != 2 || !s.actor.petStones.Remove((uid, stone))) return;
             Send(s, 34, 44, new Writer().U8(uid).U32((uint)stone).U8(type));
         }
@@ -203,7 +203,7 @@ namespace GameServer
             Item wing = FindItem(s, U64(r));
             if (wing == null || wing.itemid != WingUps[0]) return;
             int n = 3 * wing.level - 2;
-            if (n + 2 < WingUps.Length && s.actor.money >= WingUps[n + 2] && Holds(s, WingUps[n], WingUps[n + 1]))
+            if (n + 2 < WingUps.Length && s.actor.money >= WingUps[n + 2] && Holds(s.actor, WingUps[n], WingUps[n + 1]))
             {
                 s.actor.money -= WingUps[n + 2];
                 SendProps(s, PropMoney, s.actor.money);
@@ -261,7 +261,7 @@ namespace GameServer
             int oldpos = r.U8(), oldid = r.I32(), newpos = r.U8(), newid = r.I32();
             if (s.actor == null || newpos < 1 || newpos > s.actor.jinNangTeam.Count) return;
             List<int> team = s.actor.jinNangTeam;
-            bool ok = newpos == 1 ? Array.IndexOf(Kits, newid) >= 0 : Array.IndexOf(DragonBalls, newid) >= 0 && Holds(s, newid, 1);
+            bool ok = newpos == 1 ? Array.IndexOf(Kits, newid) >= 0 : Array.IndexOf(DragonBalls, newid) >= 0 && Holds(s.actor, newid, 1);
             ok = ok && (oldid == 0 || oldpos >= 1 && oldpos <= team.Count && team[oldpos - 1] == oldid);
             if (ok)
             {

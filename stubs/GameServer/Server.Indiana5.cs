@@ -77,11 +77,6 @@ namespace GameServer
             Send(s, 130, 9, new Writer().I32(NotWarLeft(s.actor)).I32(s.actor.duobaoJifenTaken).I32(s.actor.duobaoJifen));
         }
 
-        private static bool Holds(Actor a, int itemid)
-        {
-            return ItemsOf(a).Exists(x => x.itemid == itemid && x.count > 0);
-        }
-
         /// <summary>
         /// cReqDuoBaoTarget (130,4): sDuoBaoTarget (130,7), up to four that the piece may be taken from: the other
         /// roles that hold it and are not under truce, then the robots nearest the role's level.
@@ -95,7 +90,7 @@ namespace GameServer
             int n = 0;
             foreach (Account account in mAccounts.Values)
                 foreach (Actor a in account.actors)
-                    if (n < TargetsShown && a != s.actor && Holds(a, itemid) && NotWarLeft(a) == 0)
+                    if (n < TargetsShown && a != s.actor && Holds(a, itemid, 1) && NotWarLeft(a) == 0)
                     {
                         w.I32(a.id).Str(a.name).U8(a.level).I32(a.level * 100);
                         n++;
@@ -114,10 +109,10 @@ namespace GameServer
         private bool MaySnatch(Actor a, int itemid, int target)
         {
             Actor t = target > Robots.Length ? FindActor(target) : null;
-            bool targetOk = target >= 1 && (target <= Robots.Length || (t != null && t != a && Holds(t, itemid) && NotWarLeft(t) == 0));
+            bool targetOk = target >= 1 && (target <= Robots.Length || (t != null && t != a && Holds(t, itemid, 1) && NotWarLeft(t) == 0));
             bool piece = false;
             foreach (int[] pieces in DuobaoPieces.Values) piece |= Array.IndexOf(pieces, itemid) >= 0;
-            return targetOk && piece && !Holds(a, itemid) && a.huoli >= DuobaoHuoli;
+            return targetOk && piece && !Holds(a, itemid, 1) && a.huoli >= DuobaoHuoli;
         }
 
         /// <summary>
