@@ -55,8 +55,6 @@ namespace GameServer
         /// <summary>The snatch's fight map (the client's MapDesc row of function system 10).</summary>
         private const int DuobaoMap = 6001;
 
-        private static int Now() { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
-
         private void DayReset(Actor a)
         {
             if (a.duobaoDay == DateTime.Today) return;
@@ -186,9 +184,9 @@ namespace GameServer
             a.money += gold;
             SendProps(s, PropHuoli, a.huoli, PropMoney, a.money);
             string name = victim != null ? victim.name : RobotNames[target - 1];
-            a.duobaoRecords.Insert(0, new DuobaoRecord { iswin = win ? 1 : 0, type = 0, itemid = itemid, target = target, time = Now(), name = name });
+            a.duobaoRecords.Insert(0, new DuobaoRecord { iswin = win ? 1 : 0, type = 0, itemid = itemid, target = target, time = (int)Unix(DateTime.UtcNow), name = name });
             if (victim != null)
-                victim.duobaoRecords.Insert(0, new DuobaoRecord { iswin = win ? 0 : 1, type = 1, itemid = itemid, target = a.id, time = Now(), name = a.name });
+                victim.duobaoRecords.Insert(0, new DuobaoRecord { iswin = win ? 0 : 1, type = 1, itemid = itemid, target = a.id, time = (int)Unix(DateTime.UtcNow), name = a.name });
             Writer w = new Writer().U8(win ? 1 : 0).U8(taken ? 0 : 1).I32(itemid).I32(target).I32(0).I32(gold);
             int turn = a.duobaoFlips++ % FlipAwards.Length;
             int[] got = FlipAwards[turn];
