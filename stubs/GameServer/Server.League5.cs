@@ -79,7 +79,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A lineup's save (16,1): team type, three card ids, power; kept when each card is one of the role's (0 empty) and
+        /// A lineup's save (16,1): team type, three card ids, power; kept (the power too) when each card is one of the role's (0 empty) and
         /// one is there, then sCreateTeam (16,1) with the team type; nothing is answered to another.
         /// </summary>
         [Msg(16, 1)]
@@ -87,21 +87,23 @@ namespace GameServer
         {
             int type = r.I32();
             int[] ids = { r.I32(), r.I32(), r.I32() };
+            int power = r.I32();
             if (s.actor == null || Array.TrueForAll(ids, id => id == 0)) return;
             if (!Array.TrueForAll(ids, id => id == 0 || s.actor.pets.Exists(p => p.petid == id))) return;
             s.actor.savedTeams[type] = ids;
+            s.actor.savedTeamPowers[type] = power;
             Send(s, 16, 1, new Writer().I32(type));
         }
 
         /// <summary>
-        /// The league's trial (45,13): sGetLiansaistep1 (45,15): whether the role signed up, group step 1, not among the last
-        /// sixteen and no fights reported (no league is played here).
+        /// The league's trial (45,13): sGetLiansaistep1 (45,15): whether the role signed up, group step 1, whether it was drawn
+        /// into the last sixteen (Server.League7.cs) and no trial fights reported.
         /// </summary>
         [Msg(45, 13)]
         private void OnLeagueTrialInfo(Session s, Reader r)
         {
             if (s.actor == null) return;
-            Send(s, 45, 15, new Writer().U8(s.actor.leagueSigned ? 1 : 0).U8(1).U8(0).U16(0));
+            Send(s, 45, 15, new Writer().U8(s.actor.leagueSigned ? 1 : 0).U8(1).U8(LeagueIn16(s.actor)).U16(0));
         }
 
         /// <summary>The league's sign-up (45,14): taken for a role with a card; the trial's state (45,15) follows.</summary>
@@ -111,13 +113,6 @@ namespace GameServer
             if (s.actor == null) return;
             if (s.actor.pets.Count > 0) s.actor.leagueSigned = true;
             OnLeagueTrialInfo(s, r);
-        }
-
-        /// <summary>The league's finals (45,15): sLiansaiJuesaiInfo (45,16): no finalists and no rooms before a league was played.</summary>
-        [Msg(45, 15)]
-        private void OnLeagueFinalInfo(Session s, Reader r)
-        {
-            Send(s, 45, 16, new Writer().U8(0).U8(0));
         }
 
         /// <summary>The league's champion (45,22): sLiansaiWinActor (45,22): none, and no wins, before a league was played.</summary>

@@ -13,13 +13,13 @@ namespace Game.Tests
     [Collection("Engine")]
     public class League5Tests
     {
-        private static string TipText()
+        internal static string TipText()
         {
             Tips tips = MainPanelMgr.Instance.GetPanel("Tips") as Tips;
             return tips != null && tips.gameObject.activeInHierarchy ? tips.mContent.text : null;
         }
 
-        private static TestGame Start(int level)
+        internal static TestGame Start(int level)
         {
             // An earlier test's page, connection and frames would carry over into this start.
             CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
@@ -28,7 +28,7 @@ namespace Game.Tests
             return new TestGame(level);
         }
 
-        private static void Click(TestGame g, string path)
+        internal static void Click(TestGame g, string path)
         {
             Assert.StartsWith("ok", Launcher.Commands.Click(path));
             g.Frames(10);
@@ -95,7 +95,7 @@ namespace Game.Tests
         }
 
         /// <summary>The league, as the contests screen opens it (its PK row 10, while GlobalConfigure's LiansaiSwitch is on).</summary>
-        private static void OpenLeague(TestGame g)
+        internal static void OpenLeague(TestGame g)
         {
             MainPanelMgr.Instance.ShowPanel("PKPanel");
             g.Frames(10);
