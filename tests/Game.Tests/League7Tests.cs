@@ -49,7 +49,7 @@ namespace Game.Tests
         /// Before the last sixteen the board holds the two roles signed up in the order they were made, in room 1 (seats 0
         /// and 1), the other seats empty;
         /// a place opens its room's fights (none fought yet, 0:0), its head the player's five finals teams (card 101 in the
-        /// first, the others empty).
+        /// first, with its power, the others empty).
         /// </summary>
         [Fact]
         public void TheLastSixteenShowTheirRoomAndTeams()
@@ -71,6 +71,7 @@ namespace Game.Tests
                 const string team = "UIRoot/LeagueEnemyTeamPanel/BG/";
                 g.Until(() => Launcher.Commands.Find(team + "Name") != null && Label(team + "Name") == "[ADCBFE]" + Other + "[-] [00FF00]Lv.1[-]");
                 Assert.Equal("武将一", Label(team + "Teams/0/Name"));
+                Assert.Equal("350", Label(team + "Teams/0/Power"));
                 Assert.Null(Launcher.Commands.Find(team + "Teams/Empty0"));
                 Assert.NotNull(Launcher.Commands.Find(team + "Teams/Empty1"));
                 League5Tests.Click(g, team + "BtnClose");
