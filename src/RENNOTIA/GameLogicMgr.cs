@@ -336,9 +336,9 @@ namespace RENNOTIA
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_FuBen_enter, null);
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_TASK_Initiaze, null);
             CoreEntry.gTeamMgr.LoadPlayer();
-            // An arena's map (the expedition's too), the mine's and the snatch's put up the challenged team (PvpPlayerDataSource's) against the team.
+            // An arena's map (the expedition's too), the mine's, the snatch's and the guild war's put up the challenged team (PvpPlayerDataSource's) against the team.
             if (CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.ARENA || CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.KUANGDONG
-                || CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.DUOBAO)
+                || CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.DUOBAO || CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.GF)
             {
                 CoreEntry.gChallengeTeamMgr.LoadPlayer();
             }

@@ -101,26 +101,6 @@ namespace GameServer
         /// <summary>The guild battle's sign-ups: the guild's id and the city it signed up for.</summary>
         private readonly Dictionary<int, int> mGuildWarSignUps = new Dictionary<int, int>();
 
-        /// <summary>
-        /// The guild battle's state for the role's guild (10,61): sRetGuildWarBaseInfo (10,54): the city it signed up for
-        /// (0 none), no award waiting, no points, the role's food exchanges today, no cities held (no battle is played here).
-        /// </summary>
-        [Msg(10, 61)]
-        private void OnGuildWarBaseInfo(Session s, Reader r)
-        {
-            if (s.actor == null) return;
-            int city;
-            mGuildWarSignUps.TryGetValue(s.actor.guildid, out city);
-            Send(s, 10, 54, new Writer().U32((uint)city).U8(0).U32(0).U32(0).U32((uint)ForageExchangesToday(s.actor)).U8(0));
-        }
-
-        /// <summary>Who holds the cities (10,62): sRetGuildTroopsInfo (10,55): none holds one before a battle is played.</summary>
-        [Msg(10, 62)]
-        private void OnGuildWarTroopsInfo(Session s, Reader r)
-        {
-            Send(s, 10, 55, new Writer().U8(0));
-        }
-
         /// <summary>A city's sign-ups (10,63): sRetGuildWarSignUpList (10,56): the city, then each guild signed up (id, name, food bid), the highest bid first.</summary>
         [Msg(10, 63)]
         private void OnGuildWarSignUpList(Session s, Reader r)

@@ -13,13 +13,13 @@ namespace Game.Tests
     [Collection("Engine")]
     public class League5Tests
     {
-        private static string TipText()
+        internal static string TipText()
         {
             Tips tips = MainPanelMgr.Instance.GetPanel("Tips") as Tips;
             return tips != null && tips.gameObject.activeInHierarchy ? tips.mContent.text : null;
         }
 
-        private static TestGame Start(int level)
+        internal static TestGame Start(int level)
         {
             // An earlier test's page, connection and frames would carry over into this start.
             CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
@@ -35,7 +35,7 @@ namespace Game.Tests
         }
 
         /// <summary>The role makes a guild of a new name and leads it; the guild screen opens.</summary>
-        private static void MakeGuild(TestGame g)
+        internal static void MakeGuild(TestGame g)
         {
             string name = "蜀" + System.Guid.NewGuid().ToString("N").Substring(0, 6);
             // GuildDataMgr keeps an earlier test's guild (nothing of the game clears it): this role has none.
@@ -60,6 +60,7 @@ namespace Game.Tests
             {
                 const string food = "UIRoot/CorpsBattleFoodExchangeUI/Bg/", bid = "UIRoot/CorpsBattleBidUI/小黄背景/";
                 const string city = "UIRoot/CorpsBattleEnteredUI/小黄背景/";
+                OnAWednesday();
                 MakeGuild(g);
                 Click(g, "UIRoot/GuildPanel/Info/Food/AddBtn");
                 Assert.Equal("2", Label(food + "Count"));
@@ -103,7 +104,7 @@ namespace Game.Tests
             Assert.Equal("LeaguePanel", MainPanelMgr.Instance.CurPanelName);
         }
 
-        /// <summary>The server's time is a Wednesday noon, out of the league's hours (LeagueTime: Saturday and Sunday evenings).</summary>
+        /// <summary>The server's time is a Wednesday noon, out of the league's hours (LeagueTime: Saturday and Sunday evenings), a guild war's sign-up day (Activity 20).</summary>
         internal static void OnAWednesday()
         {
             ServerClock(new System.DateTime(2026, 12, 9, 12, 0, 0));

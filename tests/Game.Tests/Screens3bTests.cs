@@ -96,6 +96,7 @@ namespace Game.Tests
             {
                 const string map = "UIRoot/CorpsBattleMapUI/Map/Texture/", city = "UIRoot/CorpsBattleEnteredUI/小黄背景/";
                 string name = "魏" + System.Guid.NewGuid().ToString("N").Substring(0, 6);
+                League5Tests.OnAWednesday();
                 MainPanelMgr.Instance.ShowDialog("CreateGuildPanel");
                 g.Frames(10);
                 Click(g, "UIRoot/CreateGuildPanel/ScaleContainer/CreateBtn");
