@@ -55,10 +55,10 @@ namespace RENNOTIA
             return mgr;
         }
 
-        /// <summary>True while a MOBA mode (1v1, 3v3) is played.</summary>
+        /// <summary>True while a MOBA mode (1v1, 3v3) or a siege battle (its duel's kills decide it, FightUIKillInfo) is played.</summary>
         public static bool IsMobaGamePlay()
         {
-            return GetCurrentOnlineGameMgr() is MobaBaseMgr;
+            return GetCurrentOnlineGameMgr() is MobaBaseMgr || (gCurrentMapDesc != null && gCurrentMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.BATTLEFIELD);
         }
     }
 }

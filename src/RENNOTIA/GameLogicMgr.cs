@@ -313,6 +313,10 @@ namespace RENNOTIA
             {
                 return;
             }
+            // The goals that name a monster (a camp, a boss to kill) hear which one fell.
+            EventParameter killed = new EventParameter();
+            killed.intParameter1 = actorBase.resid;
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_TASK_KILL_MONSTER, killed);
             if (IsMonsterAllDeath())
             {
                 CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_TASK_ALLMONSTER_DEATH, null);
@@ -336,9 +340,9 @@ namespace RENNOTIA
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_FuBen_enter, null);
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_TASK_Initiaze, null);
             CoreEntry.gTeamMgr.LoadPlayer();
-            // An arena's map (the expedition's too), the mine's and the snatch's put up the challenged team (PvpPlayerDataSource's) against the team.
+            // An arena's map (the expedition's too), the mine's, the snatch's and the siege's put up the challenged team (PvpPlayerDataSource's) against the team.
             if (CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.ARENA || CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.KUANGDONG
-                || CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.DUOBAO)
+                || CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.DUOBAO || CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.BATTLEFIELD)
             {
                 CoreEntry.gChallengeTeamMgr.LoadPlayer();
             }

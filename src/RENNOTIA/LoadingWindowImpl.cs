@@ -7,8 +7,8 @@ namespace RENNOTIA
     /// Scene changes into fights and other maps. LoadScene switches the scene; the new scene's
     /// LoadingWindowRoot then shows the loading window (this component, on
     /// PanelFightUI/PanelLoadingWindow) above all other UI, which is hidden. Once the scene's objects
-    /// have started, the window marks the load done, brings the hidden UI back, hides itself and
-    /// sends GE_AFTER_LOADSCENE, then GE_EVENT_AFTER_ALL_LOADED_OF_SCENE and GE_FuBen_loading_end.
+    /// have started, the window marks the load done, sends GE_AFTER_LOADSCENE (the actors are placed),
+    /// brings the hidden UI back, hides itself, then sends GE_EVENT_AFTER_ALL_LOADED_OF_SCENE and GE_FuBen_loading_end.
     /// </summary>
     public class LoadingWindowImpl : MonoBehaviour
     {
@@ -45,9 +45,10 @@ namespace RENNOTIA
             // One frame lets the new scene's objects run Awake and Start first.
             yield return null;
             sIsLoaded = true;
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_AFTER_LOADSCENE, null);
+            // The hidden UI comes back over the placed actors (the fight screen's kill tally counts those it finds).
             FrameManager.FM.ResumeAllHideUI();
             gameObject.SetActive(false);
-            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_AFTER_LOADSCENE, null);
             // The scene's actors are up (its GE_AFTER_LOADSCENE handlers placed them): the bosses take the server's blood.
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_EVENT_AFTER_ALL_LOADED_OF_SCENE, null);
             // The loading is over: the modes' intros (ChallengeStart, LeagueStart, the countdown) start on it.

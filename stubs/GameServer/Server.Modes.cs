@@ -127,7 +127,7 @@ namespace GameServer
             return 1;
         }
 
-        /// <summary>The battlefield's match (142,50): sZhanchangChallenge (142,55), refused (1) once the day's five are used.</summary>
+        /// <summary>The battlefield's match (142,50): sZhanchangChallenge (142,55), refused (1) once the day's five are used; allowed, the duel's map is entered.</summary>
         [Msg(142, 50)]
         private void OnZhanchangChallenge(Session s, Reader r)
         {
@@ -136,6 +136,7 @@ namespace GameServer
             bool ok = s.actor.zhanchangTimes < 5;
             if (ok) s.actor.zhanchangTimes++;
             Send(s, 142, 55, new Writer().U8(ok ? 0 : 1).I32(ok ? FindOpponent(s) : 0));
+            if (ok) EnterBattlefield(s);
         }
 
         /// <summary>The roles signed up for a real-time duel (142,53), waiting for an opponent.</summary>
