@@ -186,6 +186,7 @@ namespace RENNOTIA
             }
 
             CardMgr.Instance.ClearData();
+            StoryDlg.StoryTiggerMgr.Instance.ClearData();
 
             CancelInvoke("OnConnectTimeOut");
         }

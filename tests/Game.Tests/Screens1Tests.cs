@@ -174,6 +174,8 @@ namespace Game.Tests
             Assert.Equal(1, answer.result);
             Assert.Equal(1, AchieveMgr.Instance.MainTaskID);
             MainScreenSession.Click("UIRoot/PanelMainUI/MainTask");
+            // A new role's first task starts its guide (Guide rows of level 20001), whose first step is the stages' button.
+            MainScreenSession.Click("UIRoot/GuidPanel/transformRoot/RightRoot_icon_chuangguan(Clone)");
             Assert.Equal("PanelChooseStage", MainPanelMgr.Instance.CurPanelName);
         }
 

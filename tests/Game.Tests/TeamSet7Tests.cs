@@ -50,7 +50,7 @@ namespace Game.Tests
                 LogInAgain();
                 BaseAttr first = CardMgr.Instance.TeamDict[1][0], second = CardMgr.Instance.getCard(102);
 
-                Click("UIRoot/PanelMainUI/MainTask");
+                Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_chuangguan");
                 const string stage = "UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001";
                 Until(() => Launcher.Commands.Find(stage) != null);
                 Frames(5);

@@ -1,0 +1,118 @@
+extern alias server;
+using System.Collections.Generic;
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.MainScreenSession;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The guide of a new role's first main task (Guide rows of level 20000 + the task, which the main task's touch starts) and the
+    /// story of stage 1-2's start (a StoryTigger row the fight's start reaches), against the game server's stand-in.
+    /// </summary>
+    [Collection("Engine")]
+    public class Guide7Tests : System.IDisposable
+    {
+        private const string Guide = "UIRoot/GuidPanel/", Story = "UI/UIRoot/StoryDlgSmall/StoryDlgSmall/";
+
+        /// <summary>The game's page and its fight outlive the engine in this process: the fight is left, the next start begins on the login page.</summary>
+        public void Dispose()
+        {
+            if (CoreEntry.InFightScene)
+            {
+                CoreEntry.GameStart = false;
+                CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_FuBen_exit, null);
+                CoreEntry.leaveFight();
+            }
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+        }
+
+        /// <summary>The guided copy of the control and the step's text, once the overlay has put them up (a step shown again redoes both).</summary>
+        private static string StepOn(string control)
+        {
+            Until(() => Launcher.Commands.Find(Guide + "transformRoot/" + control + "(Clone)") != null && Launcher.Commands.Find(Guide + "storyRoot/Text") != null);
+            return Label(Guide + "storyRoot/Text");
+        }
+
+        /// <summary>From the main task's touch to stage 1-1's fight, one guided control at a time; the stage's steps wait for its end.</summary>
+        private static server::GameServer.Actor GuideIntoTheFirstStage(MainScreenSession session)
+        {
+            Click("UIRoot/PanelMainUI/MainTask");
+            Assert.Equal("主公，点击这里出征", StepOn("RightRoot_icon_chuangguan"));
+            Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
+            Click(Guide + "transformRoot/RightRoot_icon_chuangguan(Clone)");
+            Assert.Equal("攻打第一个据点黄巾之乱", StepOn("stage001001"));
+            Assert.Equal("PanelChooseStage", MainPanelMgr.Instance.CurPanelName);
+            Click(Guide + "transformRoot/stage001001(Clone)");
+            Assert.Equal("点击出战", StepOn("BtnFight"));
+            Click(Guide + "transformRoot/BtnFight(Clone)");
+            Until(() => CoreEntry.GameStart && CoreEntry.InFightScene);
+            Assert.Equal(101, MainRole.Instance.mapid);
+            server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+            Assert.Equal(new[] { 20101 }, role.guides);
+            return role;
+        }
+
+        [Fact]
+        public void ANewRolesMainTaskGuidesItIntoTheFirstStageWhoseWinEndsTheGuide()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = GuideIntoTheFirstStage(session);
+                NetLogicGame.Instance.sendCompleteFubenTarget(101, 0, 1);
+                NetLogicGame.Instance.sendFinishFuben(101, 1, 0, new List<MsgData_cCheckProp>());
+                Until(() => role.guides.Count == 3);
+                Assert.Equal(new[] { 20101, 20102, 20103 }, role.guides);
+                Assert.Null(GuidMgr.Instance.CurrState.mStep);
+            }
+        }
+
+        /// <summary>A lost stage records none of its steps: the guide goes back to the stage's own step.</summary>
+        [Fact]
+        public void ALostStagePutsTheGuideBackOnTheStage()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = GuideIntoTheFirstStage(session);
+                NetLogicGame.Instance.sendFinishFuben(101, 0, 0, new List<MsgData_cCheckProp>());
+                Until(() => GuidMgr.Instance.CurrState.mStep != null);
+                Assert.Equal(20102, GuidMgr.Instance.CurrState.mStep.mGData.id);
+                Frames(30);
+                Assert.Equal(new[] { 20101 }, role.guides);
+            }
+        }
+
+        /// <summary>
+        /// Stage 1-2's story (StoryTigger's FIGHTFRONT row for map 102, Data/StoryDlg's lines) opens as its fight starts and holds the
+        /// fight until it is stopped.
+        /// </summary>
+        [Fact]
+        public void TheSecondStagesStoryHoldsItsFightUntilStopped()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                session.Server.Role(MainRole.Instance.name).passedStages[101] = new[] { 1, 1 };
+                NetLogicGame.Instance.sendGetFubenPassList();
+                Until(() => FbPassMgr.Instance.IsPass(101));
+                Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_chuangguan");
+                const string stage = "UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001002";
+                Until(() => Launcher.Commands.Find(stage) != null);
+                Frames(5);
+                Click(stage);
+                Frames(30);
+                Click("UIRoot/PanelChooseStage/DialogStageDetail/BtnFight");
+                Until(() => Launcher.Commands.Find(Story + "Words") != null);
+                Assert.Equal("张宝", Label(Story + "SpeakerName"));
+                Assert.Equal("大哥虽败，我张宝还在！", Label(Story + "Words"));
+                Assert.Equal(0f, Time.timeScale);
+                Frames(150);
+                Assert.Equal("大哥虽败，我张宝还在！", Label(Story + "Words"));
+
+                Click(Story + "StopBtn");
+                Assert.Null(Launcher.Commands.Find(Story + "Words"));
+                Assert.Equal(1f, Time.timeScale);
+            }
+        }
+    }
+}
