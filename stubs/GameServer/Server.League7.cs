@@ -29,8 +29,8 @@ namespace GameServer
         private Actor[] mLeagueSeats;
         /// <summary>The rooms decided, by room id: one bout a round.</summary>
         private readonly Dictionary<int, List<LeagueBout>> mLeagueRooms = new Dictionary<int, List<LeagueBout>>();
-        /// <summary>The rooms each finalist won, by role id.</summary>
-        private readonly Dictionary<int, int> mLeagueWins = new Dictionary<int, int>();
+        /// <summary>The winners of the rooms fought, by room id.</summary>
+        private readonly Dictionary<int, Actor> mLeagueRoomWinners = new Dictionary<int, Actor>();
 
         /// <summary>The draw: the roles signed up, in the order they were made, seat by seat (the first two made meet in room 1).</summary>
         private Actor[] LeagueDraw()
@@ -49,9 +49,21 @@ namespace GameServer
             return mLeagueSeats == null ? 0 : mLeagueSeats.Contains(a) ? 2 : 1;
         }
 
+        /// <summary>
+        /// The rooms a finalist won: each room fought that it won, and each whose other half has no role drawn (won
+        /// without a fight, as LeagueEnterGameMgr.CheckRound gives a round whose other side has no lineup).
+        /// </summary>
         private int LeagueWinsOf(Actor a)
         {
-            return a != null && mLeagueWins.TryGetValue(a.id, out int wins) ? wins : 0;
+            int seat = mLeagueSeats == null || a == null ? -1 : System.Array.IndexOf(mLeagueSeats, a), level = 0;
+            for (; seat >= 0 && level < LeagueRoomBase.Length; level++)
+            {
+                int size = 2 << level, other = seat - seat % size + (seat % size < size / 2 ? size / 2 : 0);
+                bool won = mLeagueRoomWinners.TryGetValue(LeagueRoom(seat, level), out Actor winner) ? winner == a
+                    : mLeagueSeats.Skip(other).Take(size / 2).All(x => x == null);
+                if (!won) break;
+            }
+            return level;
         }
 
         /// <summary>The room of a seat at a level (0 the sixteen ... 3 the final), as LeagueMgr.GetFinalInfoByRoomId reads rooms.</summary>
@@ -100,14 +112,15 @@ namespace GameServer
 
         /// <summary>
         /// A finalist's fight check (45,17), sent in the rounds' hours: sLiansaiJuesaiCanFight (45,17): 1 and the opponent
-        /// of its next room; 2 when that room was fought; 0 (no opponent) for a role out of the finals or facing an empty half.
+        /// of its next room; 2 when that room was fought; 0 (no opponent) for a role out of the finals, the champion, or one
+        /// whose opponent is still to be decided.
         /// </summary>
         [Msg(45, 17)]
         private void OnLeagueFightCheck(Session s, Reader r)
         {
             int room = LeagueRoomOf(s.actor, out int side);
             Actor other = room == 0 ? null : LeagueSide(room, 3 - side);
-            int canin = room == 0 || other == null ? 0 : mLeagueRooms.ContainsKey(room) ? 2 : 1;
+            int canin = room == 0 || other == null ? 0 : mLeagueRoomWinners.ContainsKey(room) ? 2 : 1;
             Send(s, 45, 17, new Writer().U8(canin).U32(canin == 1 ? (uint)other.id : 0));
         }
 
@@ -135,11 +148,10 @@ namespace GameServer
                 }
                 bouts.Add(bout);
             }
-            if (other == null || mLeagueRooms.ContainsKey(room)) return;
+            if (other == null || mLeagueRoomWinners.ContainsKey(room)) return;
             mLeagueRooms[room] = bouts;
             int won1 = bouts.Count(b => b.whowin == 1), won2 = bouts.Count(b => b.whowin == 2);
-            Actor winner = LeagueSide(room, won1 > won2 ? 1 : 2);
-            mLeagueWins[winner.id] = LeagueWinsOf(winner) + 1;
+            mLeagueRoomWinners[room] = LeagueSide(room, won1 > won2 ? 1 : 2);
             OnLeagueFinalInfo(s, r);
         }
 

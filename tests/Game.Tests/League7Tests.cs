@@ -81,7 +81,8 @@ namespace Game.Tests
 
         /// <summary>
         /// A finals fight's result (the game's own report, as LeagueEnterGameMgr sends it: the other role's card won round 1,
-        /// the rounds without lineups drawn) decides room 1: the board counts the other role's win, and the room shows 0:1
+        /// the rounds without lineups drawn) decides room 1: the board counts the other role's win (and the later rooms, which no one else
+        /// holds), and the room shows 0:1
         /// with the round's card on side 2.
         /// </summary>
         [Fact]
@@ -97,7 +98,9 @@ namespace Game.Tests
                     rounds.Add(new MsgData_cReqLiansaiJuesaiHuifangInfo { count = 1, items = new List<MsgData_cReqLiansaiJuesaiHuifang> { fallen } });
                 }
                 NetLogicGame.Instance.sendReqLeagueFinalResult(new List<byte> { 2, 0, 0, 0, 0 }, rounds);
-                g.Until(() => Label(Board + "1/WinCount") == "1");
+                // Rooms 9, 13 and 15 have no one in their other halves: the winner of room 1 takes them without a fight.
+                g.Until(() => Label(Board + "1/WinCount") == "4");
+                Assert.Equal("0", Label(Board + "0/WinCount"));
                 League5Tests.Click(g, Board + "0");
                 g.Until(() => Launcher.Commands.Find(Battle + "Score") != null && Label(Battle + "Score") == "0:1");
                 Assert.Equal("TXWDH_Font_02", Launcher.Commands.Find(Battle + "Player2/Result").GetComponent<UISprite>().spriteName);
