@@ -16,8 +16,8 @@ namespace GameServer
     {
         /// <summary>The exp pills (the client's GlobalConfigure jingyanshuid and ItemExp rows): item id, the exp one gives.</summary>
         private static readonly Dictionary<int, int> ExpPills = new Dictionary<int, int> { { 1301, 100 }, { 1302, 300 } };
-        /// <summary>The exp a card's level n takes to the next (the client's Expcard rows): [n-1]; the last row's level is the top.</summary>
-        private static readonly int[] CardLevelExp = { 100, 200 };
+        /// <summary>The exp a card's level n takes to the next (the client's Expcard rows, level n 100*n): [n-1]; the last row's level is the top.</summary>
+        private static readonly int[] CardLevelExp = Enumerable.Range(1, 30).Select(n => 100 * n).ToArray();
         /// <summary>The cards' skills that go up, by their index 1..3 (the client's SkillComboDesc rows of buttons 2 to 4): [index-1].</summary>
         private static readonly int[] BigSkills = { 3002, 3003, 3006 };
         /// <summary>A new role's exp pills: item id, count.</summary>

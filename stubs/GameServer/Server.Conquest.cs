@@ -130,7 +130,9 @@ namespace GameServer
                 foreach (int[] it in drops) GiveItem(s, it[0], it[1]);
             }
             Send(s, 20, 22, w);
-            if (swept.Count > 0) SendProps(s, PropExp, a.exp, PropMoney, a.money);
+            if (swept.Count == 0) return;
+            SendProps(s, PropMoney, a.money);
+            LevelRole(s);
         }
 
         /// <summary>

@@ -5,12 +5,14 @@ namespace GameServer
 {
     /// <summary>
     /// The stage the role is in and the goals the client reported done there (bit n: goal n); the
-    /// role's experience; the stages it passed: stage id, its best grade and how often it was passed.
+    /// role's experience; the stages it passed: stage id, its best grade and how often it was passed; whether the stage
+    /// entered has paid its awards (once an entry).
     /// </summary>
     public partial class Actor
     {
         public int fubenMap;
         public int fubenTargets;
+        public bool fubenPaid;
         public int exp;
         public Dictionary<int, int[]> passedStages = new Dictionary<int, int[]>();
     }
@@ -52,6 +54,7 @@ namespace GameServer
             if (s.actor == null || !MayEnter(s.actor, mapid)) return;
             s.actor.fubenMap = mapid;
             s.actor.fubenTargets = 0;
+            s.actor.fubenPaid = false;
             Send(s, 0, 13, new Writer().U16(mapid).U16(mapid).F32(0).F32(0));
         }
 
@@ -67,7 +70,7 @@ namespace GameServer
 
         /// <summary>
         /// cFinishFuben (20,20): the result, sSynFuBenResult (20,9). The grade holds the goals done;
-        /// it is 0 (lost) when no hero stood (param1 0) or the main goal (0) was not done.
+        /// it is 0 (lost) when no hero stood (param1 0) or the main goal (0) was not done. A won stage pays once an entry (a second end is not answered).
         /// </summary>
         [Msg(20, 20)]
         private void OnFinishFuben(Session s, Reader r)
@@ -80,6 +83,8 @@ namespace GameServer
                 Send(s, 20, 9, FubenResult(mapid, grade));
                 return;
             }
+            if (s.actor.fubenPaid) return;
+            s.actor.fubenPaid = true;
             int[] passed;
             if (!s.actor.passedStages.TryGetValue(mapid, out passed)) s.actor.passedStages[mapid] = passed = new int[2];
             if (Stars(grade) > Stars(passed[0])) passed[0] = grade;
@@ -94,7 +99,8 @@ namespace GameServer
             Send(s, 20, 9, w.U8(0));
             s.actor.exp += row.roleExp;
             s.actor.money += row.gold;
-            SendProps(s, PropExp, s.actor.exp, PropMoney, s.actor.money);
+            SendProps(s, PropMoney, s.actor.money);
+            LevelRole(s);
             foreach (int[] it in drops) GiveItem(s, it[0], it[1]);
         }
 

@@ -1,0 +1,38 @@
+// Stand-in for the game server: the role's level, raised by the exp the server gives (stage wins, the conquest's sweeps) by
+// the client's ExpChar rows (Resources/Config/ExpChar.txt), and the role's exp and stamina sent again on the next login.
+using System.Linq;
+
+namespace GameServer
+{
+    public partial class Server
+    {
+        private const int PropLevel = 1;
+
+        /// <summary>The ExpChar rows, [level-1]: the exp the level takes to the next (level n 100*n; 0 at the top, level 30) and the tili reaching it gives.</summary>
+        private static readonly int[][] RoleLevels = Enumerable.Range(1, 30).Select(n => new[] { n < 30 ? 100 * n : 0, n > 1 ? 10 : 0 }).ToArray();
+
+        /// <summary>
+        /// The role's exp fills its levels: while it holds its level's exp below the top it takes it and rises a level, whose
+        /// tili it gains. The exp goes to the client (0,7), with the level and tili when a level is gained (MainRole tells it).
+        /// </summary>
+        private static void LevelRole(Session s)
+        {
+            Actor a = s.actor;
+            int level = a.level;
+            while (a.level < RoleLevels.Length && a.exp >= RoleLevels[a.level - 1][0])
+            {
+                a.exp -= RoleLevels[a.level - 1][0];
+                a.tili += RoleLevels[a.level++][1];
+            }
+            if (a.level == level) SendProps(s, PropExp, a.exp);
+            else SendProps(s, PropLevel, a.level, PropExp, a.exp, PropTili, a.tili);
+        }
+
+        /// <summary>The role's exp and tili, once it has entered the game (its level comes with the role).</summary>
+        [AfterLogin]
+        private void SendRoleExp(Session s)
+        {
+            SendProps(s, PropExp, s.actor.exp, PropTili, s.actor.tili);
+        }
+    }
+}
