@@ -1,5 +1,6 @@
 extern alias server;
 using System.Collections.Generic;
+using System.IO;
 using RENNOTIA;
 using UnityEngine;
 using Xunit;
@@ -112,6 +113,62 @@ namespace Game.Tests
                 Click(Story + "StopBtn");
                 Assert.Null(Launcher.Commands.Find(Story + "Words"));
                 Assert.Equal(1f, Time.timeScale);
+            }
+        }
+    
+
+        /// <summary>
+        /// A new account (the server has no role for it) hears the opening story (GlobalConfigure.LoginStoryID's Login story, on
+        /// StoryDlgLoginPanel) before the role screen; its stop button goes on to the role screen.
+        /// </summary>
+        [Fact]
+        public void ANewAccountsOpeningStoryComesBeforeTheRoleScreen()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "GameTests-" + System.Guid.NewGuid().ToString("N")), resources = data + "-res";
+            server::GameServer.Server srv = new server::GameServer.Server(0);
+            srv.Start();
+            try
+            {
+                // The game's own settings, its server list pointed at this server.
+                string repo = Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources");
+                foreach (string file in Directory.GetFiles(repo, "*", SearchOption.AllDirectories))
+                {
+                    string copy = Path.Combine(resources, Path.GetRelativePath(repo, file));
+                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                    File.Copy(file, copy);
+                }
+                string list = Path.Combine(resources, "Data", "ServerList.xml");
+                File.WriteAllText(list, File.ReadAllText(list).Replace("port=\"17001\"", "port=\"" + srv.Port + "\""));
+                EngineLoop.Quit();
+                CoreEntry.netMgr = null;
+                if (FrameManager.Inited) FrameManager.FM.DestroyRoot();
+                Launcher.Boot.Start(resources, data);
+                Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+                // An account that logged in before in this process is offered again, past the login type (new on this server too).
+                if (Launcher.Commands.Find("UIRoot/LoginPanel/LoginType/accountLoginBtn") != null)
+                {
+                    Click("UIRoot/LoginPanel/LoginType/accountLoginBtn");
+                    Run("type UIRoot/LoginPanel/UserInfo/Sprite/user guide7story");
+                    Run("type UIRoot/LoginPanel/UserInfo/Sprite/password pw");
+                    Click("UIRoot/LoginPanel/UserInfo/loginBtn");
+                }
+                Until(() => Launcher.Commands.Find("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn") != null);
+                Click("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn");
+                const string story = "UIRoot/StoryDlgLoginPanel/";
+                Until(() => Launcher.Commands.Find(story + "Words") != null);
+                Assert.Equal("东汉末年，黄巾四起，天下大乱。", Label(story + "Words"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/RolePanel"));
+
+                Click(story + "StopBtn");
+                Until(() => Launcher.Commands.Find("UIRoot/RolePanel/CreateRole") != null);
+                Assert.Null(Launcher.Commands.Find(story + "Words"));
+            }
+            finally
+            {
+                srv.Stop();
+                EngineLoop.Quit();
+                Directory.Delete(data, true);
+                Directory.Delete(resources, true);
             }
         }
     }
