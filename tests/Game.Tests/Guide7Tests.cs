@@ -84,6 +84,29 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>A guide left after its first step is picked up at the next login (GuidMgr.EnterGame, from the server's record): the main screen shows it again.</summary>
+        [Fact]
+        public void AGuideLeftAfterItsFirstStepIsPickedUpAtTheNextLogin()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                Click("UIRoot/PanelMainUI/MainTask");
+                Click(Guide + "transformRoot/RightRoot_icon_chuangguan(Clone)");
+                Assert.Equal("攻打第一个据点黄巾之乱", StepOn("stage001001"));
+
+                string resources = Application.dataPath, data = Path.GetDirectoryName(Application.persistentDataPath);
+                CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+                EngineLoop.Quit();
+                CoreEntry.netMgr = null;
+                if (FrameManager.Inited) FrameManager.FM.DestroyRoot();
+                Launcher.Boot.Start(resources, data);
+                Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+                Click("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn");
+                Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI/Center/Role1") != null);
+                Assert.Equal("主公，点击这里出征", StepOn("RightRoot_icon_chuangguan"));
+            }
+        }
+
         /// <summary>
         /// Stage 1-2's story (StoryTigger's FIGHTFRONT row for map 102, Data/StoryDlg's lines) opens as its fight starts and holds the
         /// fight until it is stopped.
