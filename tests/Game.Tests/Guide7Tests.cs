@@ -109,10 +109,10 @@ namespace Game.Tests
 
         /// <summary>
         /// Stage 1-2's story (StoryTigger's FIGHTFRONT row for map 102, Data/StoryDlg's lines) opens as its fight starts and holds the
-        /// fight until it is stopped.
+        /// fight until it is stopped; its after-story holds the result until stopped.
         /// </summary>
         [Fact]
-        public void TheSecondStagesStoryHoldsItsFightUntilStopped()
+        public void TheSecondStagesStoriesHoldItsFightAndItsResultUntilStopped()
         {
             using (MainScreenSession session = new MainScreenSession())
             {
@@ -136,6 +136,18 @@ namespace Game.Tests
                 Click(Story + "StopBtn");
                 Assert.Null(Launcher.Commands.Find(Story + "Words"));
                 Assert.Equal(1f, Time.timeScale);
+
+                // Won (the hero's buttons touched as they come off cooldown), the stage's after-story (its FIGHTAFTER row) comes before the result.
+                SkillButtonImpl[] buttons = System.Array.ConvertAll(Object.FindObjectsOfType(typeof(SkillButtonImpl)), o => (SkillButtonImpl)o);
+                for (int frame = 1; frame < 20000 && Launcher.Commands.Find(Story + "Words") == null; frame++)
+                {
+                    if (frame % 10 == 0) UICamera.Notify(buttons[frame / 10 % buttons.Length].gameObject, "OnClick", null);
+                    EngineLoop.RunFrame();
+                }
+                Assert.Equal("大势已去，撤！", Label(Story + "Words"));
+                Assert.False(FrameManager.FM.QueryFrameWithName("StageResult/PanelResult1", out GameObject _));
+                Click(Story + "StopBtn");
+                Until(() => FrameManager.FM.QueryFrameWithName("StageResult/PanelResult1", out GameObject _));
             }
         }
     
