@@ -1,5 +1,6 @@
 extern alias server;
 using System.Collections.Generic;
+using System.IO;
 using RENNOTIA;
 using UnityEngine;
 using Xunit;
@@ -83,12 +84,35 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>A guide left after its first step is picked up at the next login (GuidMgr.EnterGame, from the server's record): the main screen shows it again.</summary>
+        [Fact]
+        public void AGuideLeftAfterItsFirstStepIsPickedUpAtTheNextLogin()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                Click("UIRoot/PanelMainUI/MainTask");
+                Click(Guide + "transformRoot/RightRoot_icon_chuangguan(Clone)");
+                Assert.Equal("攻打第一个据点黄巾之乱", StepOn("stage001001"));
+
+                string resources = Application.dataPath, data = Path.GetDirectoryName(Application.persistentDataPath);
+                CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+                EngineLoop.Quit();
+                CoreEntry.netMgr = null;
+                if (FrameManager.Inited) FrameManager.FM.DestroyRoot();
+                Launcher.Boot.Start(resources, data);
+                Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+                Click("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn");
+                Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI/Center/Role1") != null);
+                Assert.Equal("主公，点击这里出征", StepOn("RightRoot_icon_chuangguan"));
+            }
+        }
+
         /// <summary>
         /// Stage 1-2's story (StoryTigger's FIGHTFRONT row for map 102, Data/StoryDlg's lines) opens as its fight starts and holds the
-        /// fight until it is stopped.
+        /// fight until it is stopped; its after-story holds the result until stopped.
         /// </summary>
         [Fact]
-        public void TheSecondStagesStoryHoldsItsFightUntilStopped()
+        public void TheSecondStagesStoriesHoldItsFightAndItsResultUntilStopped()
         {
             using (MainScreenSession session = new MainScreenSession())
             {
@@ -112,6 +136,74 @@ namespace Game.Tests
                 Click(Story + "StopBtn");
                 Assert.Null(Launcher.Commands.Find(Story + "Words"));
                 Assert.Equal(1f, Time.timeScale);
+
+                // Won (the hero's buttons touched as they come off cooldown), the stage's after-story (its FIGHTAFTER row) comes before the result.
+                SkillButtonImpl[] buttons = System.Array.ConvertAll(Object.FindObjectsOfType(typeof(SkillButtonImpl)), o => (SkillButtonImpl)o);
+                for (int frame = 1; frame < 20000 && Launcher.Commands.Find(Story + "Words") == null; frame++)
+                {
+                    if (frame % 10 == 0) UICamera.Notify(buttons[frame / 10 % buttons.Length].gameObject, "OnClick", null);
+                    EngineLoop.RunFrame();
+                }
+                Assert.Equal("大势已去，撤！", Label(Story + "Words"));
+                Assert.False(FrameManager.FM.QueryFrameWithName("StageResult/PanelResult1", out GameObject _));
+                Click(Story + "StopBtn");
+                Until(() => FrameManager.FM.QueryFrameWithName("StageResult/PanelResult1", out GameObject _));
+            }
+        }
+    
+
+        /// <summary>
+        /// A new account (the server has no role for it) hears the opening story (GlobalConfigure.LoginStoryID's Login story, on
+        /// StoryDlgLoginPanel) before the role screen; its stop button goes on to the role screen.
+        /// </summary>
+        [Fact]
+        public void ANewAccountsOpeningStoryComesBeforeTheRoleScreen()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "GameTests-" + System.Guid.NewGuid().ToString("N")), resources = data + "-res";
+            server::GameServer.Server srv = new server::GameServer.Server(0);
+            srv.Start();
+            try
+            {
+                // The game's own settings, its server list pointed at this server.
+                string repo = Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources");
+                foreach (string file in Directory.GetFiles(repo, "*", SearchOption.AllDirectories))
+                {
+                    string copy = Path.Combine(resources, Path.GetRelativePath(repo, file));
+                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                    File.Copy(file, copy);
+                }
+                string list = Path.Combine(resources, "Data", "ServerList.xml");
+                File.WriteAllText(list, File.ReadAllText(list).Replace("port=\"17001\"", "port=\"" + srv.Port + "\""));
+                EngineLoop.Quit();
+                CoreEntry.netMgr = null;
+                if (FrameManager.Inited) FrameManager.FM.DestroyRoot();
+                Launcher.Boot.Start(resources, data);
+                Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+                // An account that logged in before in this process is offered again, past the login type (new on this server too).
+                if (Launcher.Commands.Find("UIRoot/LoginPanel/LoginType/accountLoginBtn") != null)
+                {
+                    Click("UIRoot/LoginPanel/LoginType/accountLoginBtn");
+                    Run("type UIRoot/LoginPanel/UserInfo/Sprite/user guide7story");
+                    Run("type UIRoot/LoginPanel/UserInfo/Sprite/password pw");
+                    Click("UIRoot/LoginPanel/UserInfo/loginBtn");
+                }
+                Until(() => Launcher.Commands.Find("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn") != null);
+                Click("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn");
+                const string story = "UIRoot/StoryDlgLoginPanel/";
+                Until(() => Launcher.Commands.Find(story + "Words") != null);
+                Assert.Equal("东汉末年，黄巾四起，天下大乱。", Label(story + "Words"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/RolePanel"));
+
+                Click(story + "StopBtn");
+                Until(() => Launcher.Commands.Find("UIRoot/RolePanel/CreateRole") != null);
+                Assert.Null(Launcher.Commands.Find(story + "Words"));
+            }
+            finally
+            {
+                srv.Stop();
+                EngineLoop.Quit();
+                Directory.Delete(data, true);
+                Directory.Delete(resources, true);
             }
         }
     }
