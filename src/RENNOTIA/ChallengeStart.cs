@@ -57,14 +57,15 @@ namespace RENNOTIA
         }
 
         /// <summary>
-        /// Only arena, duobao and yuanzheng maps start the intro automatically once loading ends;
+        /// Only arena, duobao, yuanzheng and guild war maps start the intro automatically once loading ends;
         /// other modes must send EU_FIGHT_GO themselves.
         /// </summary>
         private static void OnFuBenLoadingEnd(GameEvent ge, EventParameter paramter)
         {
             if (CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_ARENA
                 || CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_DUOBAO
-                || CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_YUANZHENG)
+                || CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_YUANZHENG
+                || CoreEntry.gCurrentMapDesc.functionSystem == (ushort)Configs.MapDesc.FunctionSystemEnum.GF)
             {
                 EventToUI.SendEvent("EU_FIGHT_GO");
             }

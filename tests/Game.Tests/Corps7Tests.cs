@@ -83,7 +83,7 @@ namespace Game.Tests
                     Assert.Equal(MainRole.Instance.name, Label(Fight + "My/GridMyCorps/" + MainRole.Instance.actorid + "/LabelName"));
 
                     Click(g, enemy);
-                    g.Until(() => CoreEntry.InFightScene && CoreEntry.gChallengeTeamMgr.playerList.Count > 0);
+                    g.Until(() => CoreEntry.InFightScene && CoreEntry.gTeamMgr.playerList.Count > 0 && CoreEntry.gChallengeTeamMgr.playerList.Count > 0 && PvpPlayerDataSource.Instance.FightStart);
                     foreach (GameObject go in CoreEntry.gChallengeTeamMgr.playerList.ToArray())
                     {
                         ActorBase a = go.GetComponent<ActorBase>();
