@@ -40,8 +40,11 @@ namespace GameServer
         public DateTime? WarClock;
         private DateTime WarNow { get { return WarClock ?? DateTime.Now; } }
 
-        /// <summary>Who holds each city: city, guild id; the wars ended so far, the day of the last.</summary>
+        /// <summary>Who holds each city: city, guild id; since when, and the guild it took the city from (empty: none held it).</summary>
         private readonly Dictionary<int, int> mCityHolders = new Dictionary<int, int>();
+        private readonly Dictionary<int, DateTime> mCityTaken = new Dictionary<int, DateTime>();
+        private readonly Dictionary<int, string> mCityTakenFrom = new Dictionary<int, string>();
+        /// <summary>The wars ended so far, the day of the last.</summary>
         private int mWarsEnded;
         private DateTime mWarEndedOn;
         private Timer mWarTimer;
@@ -103,6 +106,11 @@ namespace GameServer
                 if (holder == attacker) holder = null;
                 bool won = holder == null || attacker.warStars > holder.warStars;
                 mCityHolders[city] = (won ? attacker : holder).id;
+                if (won)
+                {
+                    mCityTaken[city] = now;
+                    mCityTakenFrom[city] = holder != null ? holder.name : string.Empty;
+                }
                 SendToMembers(attacker, 10, 67, new Writer().U8(won ? 0 : 1).U32(attacker.warStars).U32(holder != null ? holder.warStars : 0).Str(holder != null ? holder.name : string.Empty));
                 if (holder != null) SendToMembers(holder, 10, 67, new Writer().U8(won ? 1 : 0).U32(holder.warStars).U32(attacker.warStars).Str(attacker.name));
             }
@@ -140,12 +148,16 @@ namespace GameServer
             Send(s, 10, 54, w);
         }
 
-        /// <summary>Who holds the cities (10,62): sRetGuildTroopsInfo (10,55): city, guild, name, power (not kept: 0), days, last city, 0 (not fallen).</summary>
+        /// <summary>
+        /// Who holds the cities (10,62): sRetGuildTroopsInfo (10,55): city, guild, name, power (not kept: 0), the days it held it,
+        /// the guild it took it from (the city's last record), 0 (not fallen).
+        /// </summary>
         [Msg(10, 62)]
         private void OnGuildWarTroopsInfo(Session s, Reader r)
         {
             Writer w = new Writer().U8(mCityHolders.Count);
-            foreach (KeyValuePair<int, int> held in mCityHolders) w.U32((uint)held.Key).U32((uint)held.Value).Str(Holder(held.Key).name).U32(0).U32(0).Str(string.Empty).U8(0);
+            foreach (KeyValuePair<int, int> held in mCityHolders)
+                w.U32((uint)held.Key).U32((uint)held.Value).Str(Holder(held.Key).name).U32(0).U32((uint)Math.Max(0, (WarNow - mCityTaken[held.Key]).Days)).Str(mCityTakenFrom[held.Key]).U8(0);
             Send(s, 10, 55, w);
         }
 

@@ -55,7 +55,7 @@ namespace Game.Tests
         /// The role's guild signs up for city 1, held by another's guild; in the war's hours the map offers the fight, whose
         /// screen lists both sides; a touch on the other's member challenges it: the server enters the war's fight, won when the
         /// other's team falls; its result's return leads back to the fight screen with the points and the news; the next
-        /// challenge waits (refused), the wait cleared for yuanbao; at the hours' end the war's end shows the win and the city is held.
+        /// challenge waits (refused), the wait cleared for yuanbao; at the hours' end the war's end shows the win and the city is held, its last record naming the guild it was taken from.
         /// </summary>
         [Fact]
         public void GuildWarFightsInItsHoursAndEnds()
@@ -107,6 +107,9 @@ namespace Game.Tests
                     Assert.Equal("军团: " + holder, Label("UIRoot/GuildWarCloseUI/LabelOtherName"));
                     Click(g, "UIRoot/GuildWarCloseUI");
                     g.Until(() => Active(Map + "Map/Texture/1/SpriteSelftCapture"));
+                    Click(g, Map + "Map/Texture/1");
+                    Click(g, "UIRoot/CorpsBattleEnteredUI/小黄背景/ButtonLastRecord");
+                    Assert.Equal(GuildDataMgr.Instance.GuildInfo.guildname + "军团战胜了" + holder + "军团\n获得了该城池的控制权", League5Tests.TipText());
                 }
                 CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_GUILD_INFO, new EventParameter((MsgData)null));
             }
