@@ -26,8 +26,8 @@ namespace GameServer
 
     public partial class Server
     {
-        /// <summary>Activity 20's and 21's weeks (Sunday first): the guilds sign up on Monday, Wednesday and Friday, the war is fought the day after, 20:00 to 21:00.</summary>
-        private static readonly int[] WarSignUpWeek = { 0, 1, 0, 1, 0, 1, 0 }, WarWeek = { 0, 0, 1, 0, 1, 0, 1 };
+        /// <summary>Activity 21's week (Sunday first) and hours: the war is fought on Tuesday, Thursday and Saturday (the day after activity 20's sign-up), 20:00 to 21:00.</summary>
+        private static readonly int[] WarWeek = { 0, 0, 1, 0, 1, 0, 1 };
         private static readonly TimeSpan WarStart = new TimeSpan(20, 0, 0), WarEnd = new TimeSpan(21, 0, 0);
         /// <summary>GlobalConfigure's GuildFightNum, GuildFightMoney, GuildFightCd: challenges a war, the wait's clear in yuanbao, the wait in seconds.</summary>
         private const int WarFightsAWar = 5, WarClearCdCost = 10, WarCdSeconds = 60;
