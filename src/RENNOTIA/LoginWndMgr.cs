@@ -186,6 +186,8 @@ namespace RENNOTIA
             }
 
             CardMgr.Instance.ClearData();
+            BagMgr.Instance.ClearData();
+            FbPassMgr.Instance.ClearData();
             StoryDlg.StoryTiggerMgr.Instance.ClearData();
 
             CancelInvoke("OnConnectTimeOut");

@@ -37,6 +37,7 @@ namespace Game.Tests
             Assert.Equal(net.getActorId(), MainRole.Instance.actorid);
             Assert.Equal(1, MainRole.Instance.sex);
             srv.Stop();
+            EngineLoop.Quit();
         }
 
         /// <summary>
@@ -68,6 +69,23 @@ namespace Game.Tests
             {
                 EngineLoop.Quit();
                 System.IO.Directory.Delete(data, true);
+            }
+        }
+
+        /// <summary>
+        /// The login screen drops the last role's bag: a role entered next in the same process holds only what its
+        /// own server sent (an earlier role's item stayed in the bag and hid the new role's item of its place).
+        /// </summary>
+        [Fact]
+        public void TheNextRoleEnteredHoldsOnlyTheBagItsServerSent()
+        {
+            using (new MainScreenSession())
+            {
+                BagMgr.Instance.AddItem(new ItemDataInfo { ItemID = 2002, Count = 1, Index = 999 });
+            }
+            using (new MainScreenSession())
+            {
+                Assert.Equal(0, BagMgr.Instance.GetItemCountByItemID(2002));
             }
         }
 
