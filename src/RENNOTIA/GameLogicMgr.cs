@@ -255,7 +255,7 @@ namespace RENNOTIA
             return obj;
         }
 
-        /// <summary>Puts the monsters of the map (GameDBMgr) on it, as the first wave.</summary>
+        /// <summary>Puts the monsters of the map (GameDBMgr) on it, as the first wave, and tells it (GE_EVENT_AFTER_MONSTER_LOADED).</summary>
         public void LoadMonster()
         {
             SpawnMonster[] monsters = CoreEntry.gGameDBMgr.GetSpawnMonsterInfo(MainRole.Instance.mapid);
@@ -272,6 +272,8 @@ namespace RENNOTIA
                 }
             }
             CurMonsterWaveSeq = 1;
+            // The modes that mark their monsters (the beasts' boss takes the server's handle) hear that the wave is up.
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_EVENT_AFTER_MONSTER_LOADED, null);
         }
 
         /// <summary>The map's waves, and one: its monsters come as a single wave.</summary>
