@@ -48,7 +48,7 @@ namespace Game.Tests
             {
                 server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
                 role.exp = MainRole.Instance.exp = 95;
-                Click("UIRoot/PanelMainUI/MainTask");
+                Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_chuangguan");
                 const string stage = "UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001";
                 Until(() => Launcher.Commands.Find(stage) != null);
                 Frames(5);
