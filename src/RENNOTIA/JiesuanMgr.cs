@@ -55,14 +55,14 @@ namespace RENNOTIA
             OnEnableMsg(GameEvent.GE_FuBen_enter, null);
         }
         /// <summary>
-        /// This removes only the Awake listeners. The ones added by OnEnableMsg are removed only in
-        /// OnDisableMsg.
+        /// Removes the Awake listeners and the ones added by OnEnableMsg.
         /// </summary>
         void OnDestroy()
         {
             CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_FBMAP_OVER, EventFunction);
             CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_FuBen_enter, OnEnableMsg);
             CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_FuBen_exit, OnDisableMsg);
+            OnDisableMsg(GameEvent.GE_FuBen_exit, null);
         }
         void OnEnableMsg(GameEvent ge, EventParameter parameter)
         {
