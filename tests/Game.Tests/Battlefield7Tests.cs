@@ -130,7 +130,7 @@ namespace Game.Tests
 
         /// <summary>
         /// The first beast's hall, the role's first card sent, a room hosted and started: the server puts the room into the
-        /// beast's map (4101), where the sent card stands against the beast.
+        /// beast's map (4201), where the sent card stands against the beast.
         /// </summary>
         private static void StartTheBeastsFight(TestGame g)
         {
@@ -149,7 +149,7 @@ namespace Game.Tests
             Click(g, "UIRoot/TeamBossHallUI/Rooms/ButtonCreate");
             g.Until(() => Active("UIRoot/TeamBossRoomUI/ButtonStart"));
             Click(g, "UIRoot/TeamBossRoomUI/ButtonStart");
-            g.Until(() => CoreEntry.InFightScene && MainRole.Instance.mapid == 4101 && CoreEntry.gTeamMgr.playerList.Count > 0
+            g.Until(() => CoreEntry.InFightScene && MainRole.Instance.mapid == 4201 && CoreEntry.gTeamMgr.playerList.Count > 0
                 && CoreEntry.gGameMgr.GetActorObjectByResID(9101) != null);
         }
 
