@@ -59,12 +59,13 @@ public class PanelResultHuodong : NGUI_Base
 
     /// <summary>
     /// Pauses the game and plays the monster death actions, then jumps straight to the drop-item
-    /// step.
+    /// step; the time scale goes back to 1, as PanelResult1's does, so that the step's waits run.
     /// </summary>
     private void startAnimation()
     {
         CoreEntry.gGameMgr.pauseGame();
         CoreEntry.gGameMgr.PlayAllMonsterDeathAction();
+        CoreEntry.gTimeMgr.TimeScale = 1.0f;
         m_curStep = AnimStep.STEP_ShowDropItem_Start;
         ShowDropItem();
     }

@@ -50,6 +50,7 @@ namespace RENNOTIA {
         }
         public void onGetTeamBossInfo(MsgData msg) {
             MsgData_sGetTeamBossInfo retVal = msg as MsgData_sGetTeamBossInfo;
+            MainRole.Instance.teambossTeam = retVal.tbjoins;
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_TEAMBOSS_INFO, (EventParameter)(new EventParameter(msg)));
         }
         public void sendCreateTeamBossRoom(int mapid) {

@@ -67,7 +67,7 @@ namespace GameServer
         /// The eight trigrams' trials open today (baguazhen: Activity id, its maps); trial 14's week holds it shut. Each of
         /// the four (Activity ids 12 to 15) takes three challenges a day (GlobalConfigure's baguazhen_*).
         /// </summary>
-        private static readonly Dictionary<int, int[]> BaguaTrials = new Dictionary<int, int[]> { { 13, new[] { 4001, 4002 } } };
+        private static readonly Dictionary<int, int[]> BaguaTrials = new Dictionary<int, int[]> { { 13, new[] { 4101, 4102 } } };
         private const int BaguaTimesADay = 3;
 
         /// <summary>The trials' day (142,44): sBaguazhenData (142,49), the challenges used of each of the four.</summary>
@@ -82,7 +82,8 @@ namespace GameServer
 
         /// <summary>
         /// A trial's challenge of a map (142,45): sBaguazhenChallenge (142,50), result 0 for a map of a trial open today
-        /// with a challenge left, else 1; the day's counts follow.
+        /// with a challenge left, else 1; the day's counts follow, then an allowed role enters the map (sEnterScene 0,13),
+        /// whose fight ends as a stage's (Server.Fight.cs).
         /// </summary>
         [Msg(142, 45)]
         private void OnBaguaChallenge(Session s, Reader r)
@@ -93,6 +94,10 @@ namespace GameServer
             if (ok) s.actor.baguaTimes[act - 12]++;
             Send(s, 142, 50, new Writer().U8(ok ? 0 : 1).I32(act).I32(map));
             OnBaguaData(s, r);
+            if (!ok) return;
+            s.actor.fubenMap = map;
+            s.actor.fubenTargets = 0;
+            Send(s, 0, 13, new Writer().U16(map).U16(map).F32(0).F32(0));
         }
     }
 }

@@ -220,7 +220,7 @@ namespace Game.Tests
         }
 
         /// <summary>The contests' screen, the first beast, its hall.</summary>
-        private static void OpenHall(TestGame g)
+        internal static void OpenHall(TestGame g)
         {
             MainPanelMgr.Instance.ShowPanel("PKPanel");
             g.Frames(10);
@@ -232,7 +232,7 @@ namespace Game.Tests
         }
 
         /// <summary>The hall's team screen: the role's first card is put in and the team sent; the hall shows it.</summary>
-        private static void SendFirstCard(TestGame g)
+        internal static void SendFirstCard(TestGame g)
         {
             Click(g, "UIRoot/TeamBossHallUI/Team/ButtonAdjust");
             string card = "UIRoot/TeamBossAdjustUI/SmallBG/Scroll/GridHeroes/" + CardMgr.Instance.CardList[0].ResID;

@@ -215,10 +215,10 @@ namespace Game.Tests
 
         /// <summary>
         /// An item's source opens the eight trigrams' trials: a shut one shows its awards; an open one lists its maps, one above
-        /// the role's level is refused, and another's challenge is counted by the server (three a day).
+        /// the role's level is refused, another shows the day's challenges left (its fight: Boss7Tests).
         /// </summary>
         [Fact]
-        public void TrigramTrialRefusesAMapAboveTheLevelAndTheServerCountsAChallenge()
+        public void TrigramTrialRefusesAMapAboveTheLevelAndShowsTheChallengesLeft()
         {
             using (Session g = new Session(level: 10))
             {
@@ -233,17 +233,12 @@ namespace Game.Tests
                 MainPanelMgr.Instance.HideDialog("AwardShowUI");
                 Click(g, "UIRoot/BaGuaUI/Scroll/Grid/13");
                 const string maps = "UIRoot/DifficultySelectUI/SmallBG/Grid/";
-                g.Until(() => Shown(maps + "4002/Level"));
-                Assert.Equal("30级开启", Label(maps + "4002/Level"));
-                Click(g, maps + "4002");
+                g.Until(() => Shown(maps + "4102/Level"));
+                Assert.Equal("30级开启", Label(maps + "4102/Level"));
+                Click(g, maps + "4102");
                 Assert.Equal("等级不足", TipText());
-                Click(g, maps + "4001");
+                Click(g, maps + "4101");
                 Assert.Equal("今日剩余次数:3", Label("UIRoot/CopySpaceInfo/SmallBG/LabelLeftTimes"));
-                Click(g, "UIRoot/CopySpaceInfo/SmallBG/4001");
-                MainPanelMgr.Instance.HideDialog("CopySpaceInfo");
-                g.Frames(10);
-                Click(g, maps + "4001");
-                g.Until(() => Label("UIRoot/CopySpaceInfo/SmallBG/LabelLeftTimes") == "今日剩余次数:2");
             }
         }
     }

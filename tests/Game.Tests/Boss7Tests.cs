@@ -1,0 +1,158 @@
+extern alias server;
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.MainScreenSession;
+using TestGame = Game.Tests.Screens3Tests.Game;
+
+namespace Game.Tests
+{
+    /// <summary>The eight trigrams' trials' and the beasts' fights (issue 13), played through the game's code against the server's stand-in.</summary>
+    [Collection("Engine")]
+    public class Boss7Tests
+    {
+        private const string Maps = "UIRoot/DifficultySelectUI/SmallBG/Grid/", Result = "UI/UIRoot/StageResult/PanelResultHuodong/";
+
+        private static void Click(TestGame g, string path)
+        {
+            Assert.StartsWith("ok", Launcher.Commands.Click(path));
+            g.Frames(10);
+        }
+
+        /// <summary>A started game: no connection or page that an earlier test of the process left stays.</summary>
+        private static TestGame Start(int level)
+        {
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            EngineLoop.Quit();
+            CoreEntry.netMgr = null;
+            return new TestGame(level);
+        }
+
+        /// <summary>A started game on the trigrams' open trial 13, its maps listed.</summary>
+        private static TestGame OpenTrial()
+        {
+            TestGame g = Start(level: 10);
+            sourceWindow.ShowSourceItem(302);
+            g.Until(() => Launcher.Commands.Find("UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem[1]/Goto") != null);
+            Click(g, "UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem[1]/Goto");
+            g.Until(() => Launcher.Commands.Find("UIRoot/BaGuaUI/Scroll/Grid/13") != null);
+            Click(g, "UIRoot/BaGuaUI/Scroll/Grid/13");
+            g.Until(() => Launcher.Commands.Find(Maps + "4101") != null);
+            return g;
+        }
+
+        /// <summary>The trial's map challenged from its details: the server lets the role in and the map's fight (its scene, team and monster) comes up.</summary>
+        private static void Challenge(TestGame g)
+        {
+            Click(g, Maps + "4101");
+            Click(g, "UIRoot/CopySpaceInfo/SmallBG/4101");
+            g.Until(() => CoreEntry.InFightScene && CoreEntry.GameStart && MainRole.Instance.mapid == 4101 && CoreEntry.gGameMgr.ActorBaseList.Exists(a => a.m_resID == 9001));
+        }
+
+        /// <summary>
+        /// A trial's challenge enters its map's fight; its monster falls, the server gives the map's award and the activity's
+        /// result (PanelResultHuodong) comes up; its OK leaves the fight for the trials' screen, where the challenge is counted.
+        /// </summary>
+        [Fact]
+        public void TrigramChallengeEntersItsFightWhoseWinGivesTheAwardAndGoesBack()
+        {
+            using (TestGame g = OpenTrial())
+            {
+                int ore = BagMgr.Instance.GetItemCountByItemID(302);
+                Challenge(g);
+                foreach (ActorBase monster in CoreEntry.gGameMgr.ActorBaseList.FindAll(a => a.m_resID == 9001))
+                {
+                    monster.OnDamage(monster.curHp, 0, false, null);
+                }
+                // The map's award goes to the bag (the result's row is not checked: the result handlers that earlier games of the
+                // test process leave ask for the end again and clear the row).
+                g.Until(() => Launcher.Commands.Find(Result + "BtnOk") != null && BagMgr.Instance.GetItemCountByItemID(302) >= ore + 5);
+                Click(g, Result + "BtnOk");
+                g.Until(() => MainRole.Instance.mapid == 1 && !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "BaGuaUI");
+                g.Until(() => Launcher.Commands.Find("UIRoot/BaGuaUI/Scroll/Grid/13") != null);
+                Click(g, "UIRoot/BaGuaUI/Scroll/Grid/13");
+                g.Until(() => Launcher.Commands.Find(Maps + "4101") != null);
+                Click(g, Maps + "4101");
+                Assert.Equal("今日剩余次数:2", Label("UIRoot/CopySpaceInfo/SmallBG/LabelLeftTimes"));
+            }
+        }
+
+        /// <summary>A fallen team loses the trial's fight: the stage's fail result, no award; its OK goes back to the trials.</summary>
+        [Fact]
+        public void AFallenTeamLosesTheTrigramFightWithoutTheAward()
+        {
+            using (TestGame g = OpenTrial())
+            {
+                int ore = BagMgr.Instance.GetItemCountByItemID(302);
+                Challenge(g);
+                foreach (GameObject go in CoreEntry.gTeamMgr.playerList.ToArray())
+                {
+                    ActorBase a = go.GetComponent<ActorBase>();
+                    a.OnDamage(a.curHp, 0, false, null);
+                }
+                g.Until(() => Launcher.Commands.Find("UI/UIRoot/StageResult/PanelResultFail/BtnOk") != null);
+                Click(g, "UI/UIRoot/StageResult/PanelResultFail/BtnOk");
+                g.Until(() => MainRole.Instance.mapid == 1 && !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "BaGuaUI");
+                Assert.Equal(ore, BagMgr.Instance.GetItemCountByItemID(302));
+            }
+        }
+
+        /// <summary>A beasts' room hosted by the role, with its card sent; the host's start takes it into the beast's map (4201), whose beast comes up.</summary>
+        private static ActorBase EnterBeastFight(TestGame g)
+        {
+            Indiana5Tests.OpenHall(g);
+            Indiana5Tests.SendFirstCard(g);
+            Click(g, "UIRoot/TeamBossHallUI/Rooms/ButtonCreate");
+            g.Until(() => MainPanelMgr.Instance.CurPanelName == "TeamBossRoomUI" && Launcher.Commands.Find("UIRoot/TeamBossRoomUI/ButtonStart") != null);
+            Click(g, "UIRoot/TeamBossRoomUI/ButtonStart");
+            g.Until(() => CoreEntry.InFightScene && CoreEntry.GameStart && MainRole.Instance.mapid == 4201 && CoreEntry.gGameMgr.ActorBaseList.Exists(a => a.m_resID == 9101));
+            return CoreEntry.gGameMgr.ActorBaseList.Find(a => a.m_resID == 9101);
+        }
+
+        private static void Strike(ActorBase attacker, ActorBase hit)
+        {
+            hit.OnDamage(hit.curHp, 0, false, new BehitParam { hp = hit.curHp, damgageInfo = new DamageParam { attackActorBase = attacker } });
+        }
+
+        /// <summary>
+        /// The beasts' fight: the beast falls to the role's hero; the server ends the fight and TeamBossBalanceUI names the
+        /// role first and the last hit, whose awards the server gives; its return leaves the fight.
+        /// </summary>
+        [Fact]
+        public void BeastRoomsStartEntersTheFightWhoseBeastsFallShowsTheAwards()
+        {
+            using (TestGame g = Start(level: 25))
+            {
+                ActorBase beast = EnterBeastFight(g);
+                Strike(CoreEntry.gTeamMgr.playerList[0].GetComponent<ActorBase>(), beast);
+                const string result = "UI/UIRoot/Balance/TeamBossBalanceUI/";
+                g.Until(() => Launcher.Commands.Find(result + "Rank0/LabelName0") != null && Label(result + "Rank0/LabelName0") == "第一名:" + MainRole.Instance.name);
+                Assert.Equal("白金奖励", Label(result + "LabelAward"));
+                Assert.Equal("最后一击:" + MainRole.Instance.name, Label(result + "LastHit/LabelLastHitName"));
+                // First place's Libao (ten card chips) and the last hit's (a gem) go to the role's items on the server.
+                server::GameServer.Actor role = g.Server.Role(MainRole.Instance.name);
+                g.Until(() => role.items.Exists(i => i.itemid == 801 && i.count >= 10) && role.items.Exists(i => i.itemid == 1401));
+                Click(g, result + "ButtonReturn");
+                // (The screen then shown is TeamBossSelectUI, but after many games in one test process the city's second entry
+                // may put the main screen over it, so only the way out of the fight is checked.)
+                g.Until(() => MainRole.Instance.mapid == 1 && !CoreEntry.InFightScene);
+            }
+        }
+
+        /// <summary>Once the room's cards fall the server ends the beasts' fight lost: the fail result, no award; its OK leaves the fight.</summary>
+        [Fact]
+        public void TheBeastsFightIsLostOnceTheCardsFall()
+        {
+            using (TestGame g = Start(level: 25))
+            {
+                ActorBase beast = EnterBeastFight(g);
+                int souls = BagMgr.Instance.GetItemCountByItemID(801);
+                Strike(beast, CoreEntry.gTeamMgr.playerList[0].GetComponent<ActorBase>());
+                g.Until(() => Launcher.Commands.Find("UI/UIRoot/StageResult/PanelResultFail/BtnOk") != null);
+                Click(g, "UI/UIRoot/StageResult/PanelResultFail/BtnOk");
+                g.Until(() => MainRole.Instance.mapid == 1 && !CoreEntry.InFightScene);
+                Assert.Equal(souls, BagMgr.Instance.GetItemCountByItemID(801));
+            }
+        }
+    }
+}
