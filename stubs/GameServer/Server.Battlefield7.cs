@@ -31,10 +31,8 @@ namespace GameServer
         /// <summary>An allowed match: the role enters the duel's map (sEnterScene 0,13), which the duel's screen loads once its challenge is pressed.</summary>
         private void EnterBattlefield(Session s)
         {
-            s.actor.fubenMap = BattlefieldMap;
-            s.actor.fubenTargets = 0;
             s.actor.zhanchangPending = true;
-            Send(s, 0, 13, new Writer().U16(BattlefieldMap).U16(BattlefieldMap).F32(0).F32(0));
+            EnterFightMap(s, BattlefieldMap);
         }
 
         /// <summary>

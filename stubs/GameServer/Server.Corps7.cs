@@ -214,8 +214,7 @@ namespace GameServer
             Send(s, 10, 62, new Writer().U8(result).U32((uint)target));
             if (result != 0) return;
             a.warTarget = target;
-            a.fubenMap = WarMap;
-            Send(s, 0, 13, new Writer().U16(WarMap).U16(WarMap).F32(0).F32(0));
+            EnterFightMap(s, WarMap);
         }
 
         /// <summary>

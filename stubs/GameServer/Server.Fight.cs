@@ -54,10 +54,16 @@ namespace GameServer
         {
             int mapid = r.I32();
             if (s.actor == null || !MayEnter(s.actor, mapid)) return;
-            s.actor.fubenMap = mapid;
-            s.actor.fubenTargets = 0;
             s.actor.fubenPaid = false;
-            Send(s, 0, 13, new Writer().U16(mapid).U16(mapid).F32(0).F32(0));
+            EnterFightMap(s, mapid);
+        }
+
+        /// <summary>The role enters a fight's map, its goals not done yet: sEnterScene (0,13).</summary>
+        private void EnterFightMap(Session s, int map)
+        {
+            s.actor.fubenMap = map;
+            s.actor.fubenTargets = 0;
+            Send(s, 0, 13, new Writer().U16(map).U16(map).F32(0).F32(0));
         }
 
         /// <summary>cCompleteFubenTarget (20,21): goal targetNo of the stage done or not.</summary>

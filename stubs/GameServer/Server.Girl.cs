@@ -288,9 +288,8 @@ namespace GameServer
             a.warTeam = a.robTeam;
             a.robTeam = new List<int>();
             a.beautyWar = new[] { kind, target, beauty };
-            a.fubenMap = RobMap;
             SendBeautyStates(s);
-            Send(s, 0, 13, new Writer().U16(RobMap).U16(RobMap).F32(0).F32(0));
+            EnterFightMap(s, RobMap);
         }
 
         /// <summary>

@@ -85,9 +85,8 @@ namespace GameServer
             bool waits = s.actor.bossCdEnd > DateTime.UtcNow;
             if (type == 1 && GuildBossState(g) == 1 && !waits)
             {
-                s.actor.fubenMap = GuildBossMap;
                 s.actor.bossCdEnd = DateTime.UtcNow.AddSeconds(GuildBossCd);
-                Send(s, 0, 13, new Writer().U16(GuildBossMap).U16(GuildBossMap).F32(0).F32(0));
+                EnterFightMap(s, GuildBossMap);
                 return;
             }
             if (type == 2 && waits && s.actor.yuanbao >= GuildBossClearCd)

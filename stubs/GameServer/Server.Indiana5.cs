@@ -127,8 +127,7 @@ namespace GameServer
             if (ok) s.actor.duobaoNotWarUntil = DateTime.MinValue;
             Send(s, 130, 12, new Writer().U8(ok ? 0 : 1).I32(target));
             if (!ok) return;
-            s.actor.fubenMap = DuobaoMap;
-            Send(s, 0, 13, new Writer().U16(DuobaoMap).U16(DuobaoMap).F32(0).F32(0));
+            EnterFightMap(s, DuobaoMap);
         }
 
         /// <summary>cReqDuoBaoFinish (130,10): the end of the fight that (130,5) started; its result follows.</summary>

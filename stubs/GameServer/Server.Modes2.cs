@@ -55,8 +55,7 @@ namespace GameServer
             a.yuanzhengChallenge = ok ? id : 0;
             Send(s, 142, 44, new Writer().U8(ok ? 0 : 1).U8(id));
             if (!ok) return;
-            a.fubenMap = YuanZhengMap;
-            Send(s, 0, 13, new Writer().U16(YuanZhengMap).U16(YuanZhengMap).F32(0).F32(0));
+            EnterFightMap(s, YuanZhengMap);
         }
 
         /// <summary>The campaigns by activity id (Activity rows 6, 7, 9, 16), in the order of their counts.</summary>

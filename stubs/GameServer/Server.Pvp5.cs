@@ -95,9 +95,7 @@ namespace GameServer
             Send(s, 142, 50, new Writer().U8(ok ? 0 : 1).I32(act).I32(map));
             OnBaguaData(s, r);
             if (!ok) return;
-            s.actor.fubenMap = map;
-            s.actor.fubenTargets = 0;
-            Send(s, 0, 13, new Writer().U16(map).U16(map).F32(0).F32(0));
+            EnterFightMap(s, map);
         }
     }
 }
