@@ -72,7 +72,7 @@ namespace RENNOTIA
 
         /// <summary>
         /// Succeeds when the actor is free to attack and has a live target: the one it already
-        /// hates, else the nearest actor of aimActorType within its view (AT_NONE: any enemy).
+        /// hates, else the nearest enemy within its view (FindNearest).
         /// </summary>
         public behaviac.EBTStatus CanAttack(ActorType aimActorType)
         {
@@ -340,7 +340,7 @@ namespace RENNOTIA
             return StepTowardsEnemy(ActorType.AT_NONE);
         }
 
-        /// <summary>The auto-fighting player walks towards the nearest monster on the map: a step, or failure when none is left.</summary>
+        /// <summary>The auto-fighting player walks towards the nearest enemy on the map: a step, or failure when none is left.</summary>
         public behaviac.EBTStatus PlayerAutoMove()
         {
             return StepTowardsEnemy(ActorType.AT_MONSTER);
@@ -452,7 +452,11 @@ namespace RENNOTIA
             return behaviac.EBTStatus.BT_SUCCESS;
         }
 
-        /// <summary>The nearest live actor of that type (AT_NONE: any enemy) nearer than fMaxDist, other than this one.</summary>
+        /// <summary>
+        /// The nearest live enemy nearer than fMaxDist that can be attacked (not AT_NON_ATTACK, such as the siege's camps).
+        /// The trees' kinds name whom the tree fights, not a filter: the player tree's AT_MONSTER also takes the bosses and
+        /// the challenged heroes (the arena's auto fight, ChallengeStart), the PVP tree's AT_PVP_PLAYER the role's heroes.
+        /// </summary>
         private IActorObject FindNearest(ActorType aimActorType, float fMaxDist)
         {
             IActorObject nearest = null;
@@ -469,7 +473,7 @@ namespace RENNOTIA
                 {
                     continue;
                 }
-                bool bAim = aimActorType == ActorType.AT_NONE ? m_actorBase.IsAimActorType(actorObject.actorBase) : actorObject.actorBase.actorType == aimActorType;
+                bool bAim = m_actorBase.IsAimActorType(actorObject.actorBase) && actorObject.actorBase.actorType != ActorType.AT_NON_ATTACK;
                 float fDistance = Vector3.Distance(m_transform.position, actorList[i].transform.position);
                 if (bAim && fDistance < fNearest)
                 {

@@ -21,8 +21,8 @@ namespace RENNOTIA
         }
 
         /// <summary>
-        /// The ground under (or over) the point: where a ray cast down from above it hits; the point
-        /// itself when nothing is hit.
+        /// The ground under (or over) the point: where a ray cast down from above it hits; Vector3.zero
+        /// when nothing is hit (the callers' sign of no ground: they fall back to a spawn point).
         /// </summary>
         public Vector3 GetGroundPoint(Vector3 point)
         {
@@ -32,7 +32,7 @@ namespace RENNOTIA
             {
                 return hit.point;
             }
-            return point;
+            return Vector3.zero;
         }
 
         /// <summary>

@@ -15,7 +15,25 @@ namespace RENNOTIA
     public class GameLogicMgr : MonoBehaviour
     {
         public PVP_TYPE PvpType = PVP_TYPE.PVP_TYPE_NOPE;
-        public bool AutoFight;
+        private bool m_bAutoFight;
+        /// <summary>
+        /// Auto fight. Turned on in a fight, the main hero's agent runs again (TeamMgr turns it off for a hero led by
+        /// hand; m_bUseAI then lets its tree act), and the auto button shows the state (UI_AutoFight_status).
+        /// </summary>
+        public bool AutoFight
+        {
+            get { return m_bAutoFight; }
+            set
+            {
+                m_bAutoFight = value;
+                GameObject main = CoreEntry.gTeamMgr != null ? CoreEntry.gTeamMgr.MainPlayer : null;
+                if (value && CoreEntry.InFightScene && main != null && main.GetComponent<PlayerAgent>() != null)
+                {
+                    main.GetComponent<PlayerAgent>().enabled = true;
+                }
+                EventToUI.SendEvent("UI_AutoFight_status");
+            }
+        }
         /// <summary>The auto-fight choice to go back to after a scripted start (ChallengeStart, CountDownStart).</summary>
         public bool RecordAutoFight;
         /// <summary>The map's background music (the result screen fades it out).</summary>

@@ -9,9 +9,9 @@ namespace GameServer
     public static class Program
     {
         /// <summary>
-        /// GameServer [--port N] [--http-port N] [--www DIR]: TCP on 127.0.0.1:N (0 or none picks a
+        /// GameServer [--port N] [--http-port N] [--www DIR] [--level N]: TCP on 127.0.0.1:N (0 or none picks a
         /// free port up to 32767, which the client's Int16 port fields can carry), HTTP on
-        /// 127.0.0.1 from DIR (default: the www folder beside the program). Prints the ports, then
+        /// 127.0.0.1 from DIR (default: the www folder beside the program); new roles start at level N (default 1). Prints the ports, then
         /// serves until standard input closes or reads "quit".
         /// </summary>
         public static int Main(string[] args)
@@ -26,6 +26,7 @@ namespace GameServer
                     case "--port": port = int.Parse(args[i + 1]); break;
                     case "--http-port": httpPort = int.Parse(args[i + 1]); break;
                     case "--www": www = args[i + 1]; break;
+                    case "--level": Server.StartLevel = int.Parse(args[i + 1]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
