@@ -166,7 +166,7 @@ namespace GameServer
             return Math.Max(0, (int)Math.Ceiling((a.warCdEnd - WarNow).TotalSeconds));
         }
 
-        /// <summary>The role's side (10,67): sReMyGuildMemberList (10,60): the guild's points, the role's wait, each member (id, name, level, sex, power 0, points, wins in a row).</summary>
+        /// <summary>The role's side (10,67): sReMyGuildMemberList (10,60): the guild's points, the role's wait, each member (id, name, level, sex, power (Server.Reach8's), points, wins in a row).</summary>
         [Msg(10, 67)]
         private void OnGuildWarSelfMembers(Session s, Reader r)
         {
@@ -177,12 +177,12 @@ namespace GameServer
                 foreach (int id in g.members)
                 {
                     Actor m = FindActor(id, null);
-                    w.U32((uint)m.id).Str(m.name).U32((uint)m.level).U8(m.sex).U32(0).U32(m.warScore).U8(m.warWins);
+                    w.U32((uint)m.id).Str(m.name).U32((uint)m.level).U8(m.sex).U32((uint)Power(m)).U32(m.warScore).U8(m.warWins);
                 }
             Send(s, 10, 60, w);
         }
 
-        /// <summary>The other side (10,68): sReTarGuildMemberList (10,61): its points, name, each member (id, name, level, sex, power 0); none when the guild is in no war.</summary>
+        /// <summary>The other side (10,68): sReTarGuildMemberList (10,61): its points, name, each member (id, name, level, sex, power); none when the guild is in no war.</summary>
         [Msg(10, 68)]
         private void OnGuildWarEnemyMembers(Session s, Reader r)
         {
@@ -192,7 +192,7 @@ namespace GameServer
                 foreach (int id in e.members)
                 {
                     Actor m = FindActor(id, null);
-                    w.U32((uint)m.id).Str(m.name).U32((uint)m.level).U8(m.sex).U32(0);
+                    w.U32((uint)m.id).Str(m.name).U32((uint)m.level).U8(m.sex).U32((uint)Power(m));
                 }
             Send(s, 10, 61, w);
         }

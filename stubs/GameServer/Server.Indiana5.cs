@@ -90,7 +90,7 @@ namespace GameServer
                 foreach (Actor a in account.actors)
                     if (n < TargetsShown && a != s.actor && Holds(a, itemid, 1) && NotWarLeft(a) == 0)
                     {
-                        w.I32(a.id).Str(a.name).U8(a.level).I32(a.level * 100);
+                        w.I32(a.id).Str(a.name).U8(a.level).I32(Power(a));
                         n++;
                     }
             List<int> robots = new List<int>();

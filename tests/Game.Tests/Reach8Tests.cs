@@ -1,9 +1,12 @@
+extern alias server;
 using System;
+using System.Net.Sockets;
 using System.Threading;
 using RENNOTIA;
 using UnityEngine;
 using Xunit;
 using TestGame = Game.Tests.Screens3Tests.Game;
+using Writer = server::GameServer.Writer;
 
 namespace Game.Tests
 {
@@ -125,6 +128,42 @@ namespace Game.Tests
                     BagMgr.Instance.ClearData();
                     // The beasts' manager, which outlives the game, keeps the fight's scene entry: a later test's room screen would load it again.
                     TeamBossMgr.Instance.SimulatedClientMapId(0);
+                }
+            }
+        }
+
+        /// <summary>The guild war's fight screen lists the other side's members with their fight power (a hundred a level), as the snatch's targets show a role's.</summary>
+        [Fact]
+        public void TheGuildWarsOtherSideShowsItsMembersPower()
+        {
+            using (TestGame g = League5Tests.Start(level: 40))
+            {
+                using (Socket other = Main11Tests.EnterAnotherRole(g.Server.Port, "守城客"))
+                {
+                    other.Send(Writer.Packet(34, 25, new Writer().U16(101)));
+                    other.Send(Writer.Packet(10, 1, new Writer().U8(0).Str("守" + Guid.NewGuid().ToString("N").Substring(0, 6)).U8(1)));
+                    other.Send(Writer.Packet(10, 64, new Writer().U32(1)));
+                    g.Frames(10);
+                    // A war day's end gives the other's guild city 1; the role's guild signs up the next day and fights in the war's hours.
+                    g.Server.WarClock = new DateTime(2026, 12, 8, 21, 0, 5);
+                    g.Frames(40);
+                    GameMgr.ActorViewDict.Clear();
+                    CorpsBattleMgr.Instance.BattleInfoList.Clear();
+                    g.Server.WarClock = new DateTime(2026, 12, 9, 12, 0, 0);
+                    League5Tests.MakeGuild(g);
+                    NetLogicGame.Instance.sendGuildWarSignUp(1);
+                    g.Frames(10);
+                    DateTime war = new DateTime(2026, 12, 10, 20, 30, 0);
+                    MainScreenSession.ServerClock(war);
+                    g.Server.WarClock = war;
+                    server::GameServer.Actor rival = g.Server.Role("守城客");
+                    rival.level = 12;
+                    Click(g, "UIRoot/GuildPanel/Places/spriteGuidBattle");
+                    g.Until(() => Active("UIRoot/CorpsBattleMapUI/Button"));
+                    Click(g, "UIRoot/CorpsBattleMapUI/Button");
+                    string enemy = "UIRoot/CorpsBattleFightUI/Other/GridOtherCorps/" + rival.id;
+                    g.Until(() => Active(enemy));
+                    Assert.Equal("战力:1200", MainScreenSession.Label(enemy + "/LabelPowerOrTimes"));
                 }
             }
         }
