@@ -6,11 +6,13 @@ namespace GameServer
     /// <summary>
     /// The stage the role is in and the goals the client reported done there (bit n: goal n); the
     /// role's experience; the stages it passed: stage id, its best grade and how often it was passed; whether the stage
-    /// entered has paid its awards (once an entry).
+    /// entered has paid its awards (once an entry); whether it left the main city (a fight map was set) and has not exited since.
     /// </summary>
     public partial class Actor
     {
-        public int fubenMap;
+        public int fubenMap { get { return mFubenMap; } set { mFubenMap = value; if (value != 0) outOfCity = true; } }
+        private int mFubenMap;
+        public bool outOfCity;
         public int fubenTargets;
         public bool fubenPaid;
         public int exp;
@@ -139,11 +141,12 @@ namespace GameServer
             Send(s, 20, 16, FubenResult(s.actor.fubenMap, 0));
         }
 
-        /// <summary>cExitFuben (20,10): back to the main city.</summary>
+        /// <summary>cExitFuben (20,10): back to the main city; a role in the city (a mode's screen sends it as it shows) is not sent there again.</summary>
         [Msg(20, 10)]
         private void OnExitFuben(Session s, Reader r)
         {
-            if (s.actor == null) return;
+            if (s.actor == null || !s.actor.outOfCity) return;
+            s.actor.outOfCity = false;
             s.actor.fubenMap = 0;
             Send(s, 0, 13, new Writer().U16(MainCityMap).U16(MainCityMap).F32(0).F32(0));
         }
