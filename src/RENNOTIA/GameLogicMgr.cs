@@ -220,6 +220,9 @@ namespace RENNOTIA
             {
                 actorObject = obj.AddComponent<MonsterObject>();
             }
+            // A spawned creature has its creature's attributes, whatever body its model carries (a pooled body keeps its last
+            // actor's, and a hero's body would take the team's card of that creature: another role's avatar then shared the role's hero's).
+            actorObject.CardAttr = new MonsterAttr(creatureID);
             actorObject.Init(creatureID, CoreEntry.gBaseTool.GetIntQueueValue());
             ActorBase actorBase = actorObject.actorBase;
             actorBase.m_bSummonMonster = bSummon;

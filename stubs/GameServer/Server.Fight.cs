@@ -37,6 +37,9 @@ namespace GameServer
         {
             { 101, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 2, 100 }, new[] { 302, 1, 100 } } } },
             { 102, new StageRow { roleExp = 12, cardExp = 12, gold = 60, items = new[] { new[] { 301, 2, 100 } } } },
+            { 3001, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 2, 100 } } } },
+            { 3002, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 3, 100 } } } },
+            { 3003, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 4, 100 } } } },
             { 4101, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 5, 100 } } } },
             { 4102, new StageRow { roleExp = 20, cardExp = 20, gold = 0, items = new[] { new[] { 301, 2, 100 } } } },
             { 9, new StageRow { roleExp = 15, cardExp = 15, gold = 80, items = new[] { new[] { 302, 1, 100 } } } },
@@ -56,13 +59,13 @@ namespace GameServer
         {
             int mapid = r.I32();
             if (s.actor == null || !MayEnter(s.actor, mapid)) return;
-            s.actor.fubenPaid = false;
             EnterFightMap(s, mapid);
         }
 
-        /// <summary>The role enters a fight's map, its goals not done yet: sEnterScene (0,13).</summary>
+        /// <summary>The role enters a fight's map, its goals not done and its awards not paid yet: sEnterScene (0,13).</summary>
         private void EnterFightMap(Session s, int map)
         {
+            s.actor.fubenPaid = false;
             s.actor.fubenMap = map;
             s.actor.fubenTargets = 0;
             Send(s, 0, 13, new Writer().U16(map).U16(map).F32(0).F32(0));

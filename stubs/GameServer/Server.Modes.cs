@@ -230,7 +230,7 @@ namespace GameServer
             Send(s, 142, 40, w);
         }
 
-        /// <summary>A daily challenge (142,35): sRichangfubenChallengeResult (142,41), refused (1) for a challenge not listed or none left today.</summary>
+        /// <summary>A daily challenge (142,35): sRichangfubenChallengeResult (142,41), refused (1) for a challenge not listed or none left today; allowed, the role enters its map's fight (Server.Audit13.cs).</summary>
         [Msg(142, 35)]
         private void OnRichangChallenge(Session s, Reader r)
         {
@@ -240,6 +240,7 @@ namespace GameServer
             if (ok) s.actor.richangTimes++;
             Send(s, 142, 41, new Writer().U8(ok ? 0 : 1).I32(id));
             OnRichangData(s, r);
+            if (ok) EnterFightMap(s, RichangMaps[id]);
         }
 
         /// <summary>A refresh of the daily challenges (142,37): sRichangfubenRefresh (142,42), then the new list and counts.</summary>

@@ -27,6 +27,13 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/PKPanel/Scroll/Grid/" + item);
         }
 
+        /// <summary>Frames at the engine's pace (a fight's waits are in game time) until done holds, twenty seconds at most.</summary>
+        private static void Paced(Func<bool> done)
+        {
+            for (int i = 0; i < 600 && !done(); i++) Launcher.Program.RunFramesPaced(1);
+            Assert.True(done());
+        }
+
         /// <summary>Reads the other client's packets until one of group/type comes; its body.</summary>
         private static byte[] Receive(Socket socket, int group, int type)
         {
@@ -77,6 +84,38 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/TeamBossPanel/BtnTiaoZhan");
             MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/TeamBossMatching/TeamBossPlayerInfo_0/PlayerNameLabel") != null);
             Assert.Equal(MainRole.Instance.name, MainScreenSession.Label("UIRoot/TeamBossMatching/TeamBossPlayerInfo_0/PlayerNameLabel"));
+        }
+
+        /// <summary>
+        /// The daily instance (the main screen's battles, HuoDongItem3) shows each challenge's map awards; a take enters the
+        /// challenge's map (3001); its monster falls, the server gives the map's award, the activity's result shows it and
+        /// its OK goes back to the daily instance, where the server counted the take. Another role that stood in the city
+        /// and leaves meanwhile takes nothing of the fight (its body came from the pool that held the role's hero's).
+        /// </summary>
+        [Fact]
+        public void TheDailyChallengeEntersItsFightWhoseWinGivesTheMapsAward()
+        {
+            GameMgr.ActorViewDict.Clear();
+            Socket other = Main11Tests.EnterAnotherRole(mSession.Server.Port, "路人客");
+            MainScreenSession.Until(() => Launcher.Commands.Find("UI/UIRoot/MainCity/PanelPlayerNames/PlayerHead/LabelName") != null);
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_zhanyi");
+            MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/HuoDong/Scroll/Grid/HuoDongItem3") != null);
+            MainScreenSession.Click("UIRoot/HuoDong/Scroll/Grid/HuoDongItem3");
+            MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/richangPanel/Items/Item0/Award0/number") != null && MainScreenSession.Label("UIRoot/richangPanel/Items/Item0/Award0/number") == "2");
+            int ore = BagMgr.Instance.GetItemCountByItemID(302);
+            MainScreenSession.Click("UIRoot/richangPanel/Items/Item0/BtnLingqu");
+            Paced(() => CoreEntry.InFightScene && CoreEntry.GameStart && MainRole.Instance.mapid == 3001 && CoreEntry.gGameMgr.ActorBaseList.Exists(a => a.m_resID == 9001));
+            other.Close();
+            Launcher.Program.RunFramesPaced(30);
+            foreach (ActorBase monster in CoreEntry.gGameMgr.ActorBaseList.FindAll(a => a.m_resID == 9001))
+            {
+                monster.OnDamage(monster.curHp, 0, false, null);
+            }
+            const string result = "UI/UIRoot/StageResult/PanelResultHuodong/";
+            Paced(() => Launcher.Commands.Find(result + "BtnOk") != null && BagMgr.Instance.GetItemCountByItemID(302) == ore + 2);
+            MainScreenSession.Click(result + "BtnOk");
+            Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "richangPanel" && Launcher.Commands.Find("UIRoot/richangPanel/TaskCount") != null);
+            MainScreenSession.Until(() => MainScreenSession.Label("UIRoot/richangPanel/TaskCount") == "2/3");
         }
     }
 }

@@ -140,10 +140,10 @@ namespace Game.Tests
 
         /// <summary>
         /// The daily instance lists the server's challenges and counts the day's takes; a take
-        /// once the day's three are used is refused without asking the server.
+        /// once the day's three are used (the server's count) is refused without asking the server (a take's fight: Audit13Tests).
         /// </summary>
         [Fact]
-        public void DailyInstanceTakesAChallengeAndRefusesOnceTheDaysAreUsed()
+        public void DailyInstanceListsTheChallengesAndRefusesOnceTheDaysAreUsed()
         {
             using (Game g = new Game(level: 10))
             {
@@ -152,11 +152,11 @@ namespace Game.Tests
                 Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem3");
                 g.Until(() => Launcher.Commands.Find("UIRoot/richangPanel/Items/Item2/Name") != null && Label("UIRoot/richangPanel/TaskCount") == "3/3");
                 Assert.Equal("西凉铁骑", Label("UIRoot/richangPanel/Items/Item1/Name"));
-                for (int left = 2; left >= 0; left--)
-                {
-                    Click(g, "UIRoot/richangPanel/Items/Item1/BtnLingqu");
-                    g.Until(() => Label("UIRoot/richangPanel/TaskCount") == left + "/3");
-                }
+                g.Server.Role(MainRole.Instance.name).richangTimes = 3;
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(5);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem3");
+                g.Until(() => Label("UIRoot/richangPanel/TaskCount") == "0/3");
                 Click(g, "UIRoot/richangPanel/Items/Item1/BtnLingqu");
                 Assert.Equal("今日挑战次数已用完", TipText());
             }
@@ -238,7 +238,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The barbarian invasion refuses the hard map before the easy one is passed; the easy run
+        /// The barbarian invasion (its map, then the first stage) refuses the hard map before the easy one is passed; the easy run
         /// goes to the server, which counts the day's one run, and a second is refused.
         /// </summary>
         [Fact]
@@ -249,6 +249,8 @@ namespace Game.Tests
                 MainPanelMgr.Instance.ShowPanel("HuoDong");
                 g.Frames(10);
                 Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem10");
+                g.Until(() => Launcher.Commands.Find("UIRoot/NanManMapUI/Grid/0") != null);
+                Click(g, "UIRoot/NanManMapUI/Grid/0");
                 g.Until(() => Launcher.Commands.Find("UIRoot/NanManUI/SmallBG/Challenge/LeftTimes") != null && Label("UIRoot/NanManUI/SmallBG/Challenge/LeftTimes") == "1");
                 Click(g, "UIRoot/NanManUI/SmallBG/2");
                 Assert.Equal("南蛮入侵·困难", Label("UIRoot/NanManUI/SmallBG/Name"));
