@@ -63,7 +63,7 @@ namespace GameServer
 
         /// <summary>
         /// A campaign's challenge (142,27) actid, mapid: sZhengzhantianxiaChallengeResult (142,32), allowed (0) while the
-        /// week's three takes of that campaign are not used (the take is counted), else refused (1). The fight is not run here.
+        /// week's three takes of that campaign are not used (the take is counted), else refused (1); allowed, the role enters a map of the campaign's (Server.Audit13.cs), whose fight ends as a stage's.
         /// </summary>
         [Msg(142, 27)]
         private void OnZhengzhanChallenge(Session s, Reader r)
@@ -78,6 +78,7 @@ namespace GameServer
                 s.actor.zhengzhanTotal[i]++;
             }
             Send(s, 142, 32, new Writer().U8(ok ? 0 : 1).I32(actid).I32(mapid));
+            if (ok && ZhengzhanMaps.TryGetValue(actid, out int[] maps) && Array.IndexOf(maps, mapid) >= 0) EnterFightMap(s, mapid);
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace Game.Tests
 {
     /// <summary>The audit of the stages and modes (issue 13): the modes that no other test went through, each from the main screen's own button.</summary>
     [Collection("Engine")]
-    public class Audit13Tests : IClassFixture<MainScreenSession>
+    public class Audit13Tests : IClassFixture<MainScreenSession>, IDisposable
     {
         private readonly MainScreenSession mSession;
 
@@ -17,6 +17,12 @@ namespace Game.Tests
         {
             mSession = session;
             mSession.Home();
+        }
+
+        /// <summary>A won fight leaves GameStart set in the city, as the game does; the tests after these start as a new process would.</summary>
+        public void Dispose()
+        {
+            if (!CoreEntry.InFightScene) CoreEntry.GameStart = false;
         }
 
         /// <summary>The main screen's contests button, then a contest's row of the PK table.</summary>
@@ -97,7 +103,8 @@ namespace Game.Tests
         {
             GameMgr.ActorViewDict.Clear();
             Socket other = Main11Tests.EnterAnotherRole(mSession.Server.Port, "路人客");
-            MainScreenSession.Until(() => Launcher.Commands.Find("UI/UIRoot/MainCity/PanelPlayerNames/PlayerHead/LabelName") != null);
+            // Its avatar stands in the city under its own handle.
+            Paced(() => CoreEntry.gGameMgr.ActorBaseList.Exists(a => a.CardAttr != null && a.CardAttr.ServerHandle != 0 && a.CardAttr.ServerHandle != (ulong)MainRole.Instance.handle));
             MainScreenSession.Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_zhanyi");
             MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/HuoDong/Scroll/Grid/HuoDongItem3") != null);
             MainScreenSession.Click("UIRoot/HuoDong/Scroll/Grid/HuoDongItem3");
@@ -116,6 +123,36 @@ namespace Game.Tests
             MainScreenSession.Click(result + "BtnOk");
             Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "richangPanel" && Launcher.Commands.Find("UIRoot/richangPanel/TaskCount") != null);
             MainScreenSession.Until(() => MainScreenSession.Label("UIRoot/richangPanel/TaskCount") == "2/3");
+        }
+
+        /// <summary>
+        /// A campaign (the battles' HuoDongItem5) shows the week's takes; its stage's challenge, asked first below the stage's
+        /// power, enters the stage's map (4001) when the server counts the take; the win gives the map's award in the activity's
+        /// result, whose OK goes back to the campaigns with the take counted.
+        /// </summary>
+        [Fact]
+        public void TheCampaignsChallengeEntersItsStagesFightAndCountsTheTake()
+        {
+            const string item = "UIRoot/ZhenZhan/Scroll/Grid/ZhengZhanHuoDongItem";
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_zhanyi");
+            MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/HuoDong/Scroll/Grid/HuoDongItem5") != null);
+            MainScreenSession.Click("UIRoot/HuoDong/Scroll/Grid/HuoDongItem5");
+            MainScreenSession.Until(() => Launcher.Commands.Find(item + "/Times") != null && MainScreenSession.Label(item + "/Times") == "3/3");
+            MainScreenSession.Click(item);
+            MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/DifficultySelectUI/SmallBG/Grid/CopySpaceItem") != null);
+            MainScreenSession.Click("UIRoot/DifficultySelectUI/SmallBG/Grid/CopySpaceItem");
+            int ore = BagMgr.Instance.GetItemCountByItemID(302);
+            MainScreenSession.Click("UIRoot/ConfirmTips/SmallBG/4001");
+            Paced(() => CoreEntry.InFightScene && CoreEntry.GameStart && MainRole.Instance.mapid == 4001 && CoreEntry.gGameMgr.ActorBaseList.Exists(a => a.m_resID == 9001));
+            foreach (ActorBase monster in CoreEntry.gGameMgr.ActorBaseList.FindAll(a => a.m_resID == 9001))
+            {
+                monster.OnDamage(monster.curHp, 0, false, null);
+            }
+            const string result = "UI/UIRoot/StageResult/PanelResultHuodong/";
+            Paced(() => Launcher.Commands.Find(result + "BtnOk") != null && BagMgr.Instance.GetItemCountByItemID(302) == ore + 5);
+            MainScreenSession.Click(result + "BtnOk");
+            Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "ZhenZhan" && Launcher.Commands.Find(item + "/Times") != null);
+            MainScreenSession.Until(() => MainScreenSession.Label(item + "/Times") == "2/3");
         }
     }
 }

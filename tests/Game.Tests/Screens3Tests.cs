@@ -333,10 +333,10 @@ namespace Game.Tests
         /// <summary>
         /// The campaigns list the zhengzhantianxia rows with the week's takes that the server counts;
         /// a campaign's stages come from MapDesc/MapDescNum, one above the role's level is refused,
-        /// and a stage's challenge (asked first below its recommended power) is counted by the server.
+        /// and a stage's challenge is asked first below its recommended power (its OK's fight: Audit13Tests).
         /// </summary>
         [Fact]
-        public void CampaignRefusesAStageAboveTheRolesLevelAndTheServerCountsAChallenge()
+        public void CampaignRefusesAStageAboveTheRolesLevelAndAsksBelowItsPower()
         {
             using (Game g = new Game(level: 10))
             {
@@ -354,12 +354,6 @@ namespace Game.Tests
                 // Below the stage's recommended power the challenge asks first; its OK sends it.
                 Click(g, stage + "[0]");
                 Assert.Equal("当前关卡需要较高的战力，你确定要进行挑战吗？", Label("UIRoot/ConfirmTips/SmallBG/Text"));
-                Click(g, "UIRoot/ConfirmTips/SmallBG/4001");
-                MainPanelMgr.Instance.HideDialog("DifficultySelectUI");
-                MainPanelMgr.Instance.ShowPanel("HuoDong");
-                g.Frames(5);
-                MainPanelMgr.Instance.ShowPanel("ZhenZhan");
-                g.Until(() => Label(item + "/Times") == "2/3");
             }
         }
 
