@@ -6,11 +6,13 @@ namespace GameServer
     /// <summary>
     /// The stage the role is in and the goals the client reported done there (bit n: goal n); the
     /// role's experience; the stages it passed: stage id, its best grade and how often it was passed; whether the stage
-    /// entered has paid its awards (once an entry).
+    /// entered has paid its awards (once an entry); whether it left the main city (a fight map was set) and has not exited since.
     /// </summary>
     public partial class Actor
     {
-        public int fubenMap;
+        public int fubenMap { get { return mFubenMap; } set { mFubenMap = value; if (value != 0) outOfCity = true; } }
+        private int mFubenMap;
+        public bool outOfCity;
         public int fubenTargets;
         public bool fubenPaid;
         public int exp;
@@ -35,6 +37,12 @@ namespace GameServer
         {
             { 101, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 2, 100 }, new[] { 302, 1, 100 } } } },
             { 102, new StageRow { roleExp = 12, cardExp = 12, gold = 60, items = new[] { new[] { 301, 2, 100 } } } },
+            { 3001, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 2, 100 } } } },
+            { 3002, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 3, 100 } } } },
+            { 3003, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 4, 100 } } } },
+            { 4001, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 5, 100 } } } },
+            { 4002, new StageRow { roleExp = 20, cardExp = 20, gold = 0, items = new[] { new[] { 301, 2, 100 } } } },
+            { 4003, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 5, 100 } } } },
             { 4101, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 5, 100 } } } },
             { 4102, new StageRow { roleExp = 20, cardExp = 20, gold = 0, items = new[] { new[] { 301, 2, 100 } } } },
             { 9, new StageRow { roleExp = 15, cardExp = 15, gold = 80, items = new[] { new[] { 302, 1, 100 } } } },
@@ -54,13 +62,13 @@ namespace GameServer
         {
             int mapid = r.I32();
             if (s.actor == null || !MayEnter(s.actor, mapid)) return;
-            s.actor.fubenPaid = false;
             EnterFightMap(s, mapid);
         }
 
-        /// <summary>The role enters a fight's map, its goals not done yet: sEnterScene (0,13).</summary>
+        /// <summary>The role enters a fight's map, its goals not done and its awards not paid yet: sEnterScene (0,13).</summary>
         private void EnterFightMap(Session s, int map)
         {
+            s.actor.fubenPaid = false;
             s.actor.fubenMap = map;
             s.actor.fubenTargets = 0;
             Send(s, 0, 13, new Writer().U16(map).U16(map).F32(0).F32(0));
@@ -139,11 +147,12 @@ namespace GameServer
             Send(s, 20, 16, FubenResult(s.actor.fubenMap, 0));
         }
 
-        /// <summary>cExitFuben (20,10): back to the main city.</summary>
+        /// <summary>cExitFuben (20,10): back to the main city; a role in the city (a mode's screen sends it as it shows) is not sent there again.</summary>
         [Msg(20, 10)]
         private void OnExitFuben(Session s, Reader r)
         {
-            if (s.actor == null) return;
+            if (s.actor == null || !s.actor.outOfCity) return;
+            s.actor.outOfCity = false;
             s.actor.fubenMap = 0;
             Send(s, 0, 13, new Writer().U16(MainCityMap).U16(MainCityMap).F32(0).F32(0));
         }
