@@ -428,8 +428,8 @@ public class PanelMainUI : PanelBase
     }
 
     /// <summary>
-    /// GE_MSG_CARD_CHANGETEAM_OPERATE_OVER is added both in Init and in Show, and this is the only
-    /// place it is removed. bGoing is reset so the top text does not resume mid-scroll on the next
+    /// GE_MSG_CARD_CHANGETEAM_OPERATE_OVER is added both in Init and in Show; this removes Show's,
+    /// OnDestroy Init's. bGoing is reset so the top text does not resume mid-scroll on the next
     /// enable.
     /// </summary>
     void OnDisable()
@@ -453,6 +453,7 @@ public class PanelMainUI : PanelBase
 
     void OnDestroy()
     {
+        CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_CARD_CHANGETEAM_OPERATE_OVER, OnChangeTeamOpOver);
         if (mPanel3D != null)
         {
             Destroy(mPanel3D);

@@ -115,7 +115,9 @@ public class PanelManager : MonoBehaviour
 
     /// <summary>
     /// Destroys every loaded screen and forgets the registrations, the current panel and the
-    /// history. A screen still shown is hidden first, so what its Show set up (its listeners) goes.
+    /// history. A screen still shown is hidden (made inactive) first, so what its Show set up (its
+    /// listeners) goes and its waits stop: the main screen's entry, released by the main city's load
+    /// again, asked for its top bar after the registrations went.
     /// </summary>
     public void Release()
     {
@@ -125,7 +127,7 @@ public class PanelManager : MonoBehaviour
             {
                 if (panel.IsShown)
                 {
-                    panel.Hide(false);
+                    panel.Hide();
                 }
                 UnityEngine.Object.Destroy(panel.gameObject);
             }

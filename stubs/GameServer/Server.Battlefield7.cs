@@ -82,6 +82,7 @@ namespace GameServer
             foreach (Actor m in room.members)
             {
                 m.fubenMap = room.map;
+                m.inFightMap = true;
                 Session o = Online(m);
                 if (o == null) continue;
                 Send(o, 0, 13, new Writer().U16(room.map).U16(room.map).F32(0).F32(0));

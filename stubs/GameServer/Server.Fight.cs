@@ -6,11 +6,12 @@ namespace GameServer
     /// <summary>
     /// The stage the role is in and the goals the client reported done there (bit n: goal n); the
     /// role's experience; the stages it passed: stage id, its best grade and how often it was passed; whether the stage
-    /// entered has paid its awards (once an entry).
+    /// entered has paid its awards (once an entry); whether the role is in a fight's map (its exit leads back to the city).
     /// </summary>
     public partial class Actor
     {
         public int fubenMap;
+        public bool inFightMap;
         public int fubenTargets;
         public bool fubenPaid;
         public int exp;
@@ -62,6 +63,7 @@ namespace GameServer
         private void EnterFightMap(Session s, int map)
         {
             s.actor.fubenMap = map;
+            s.actor.inFightMap = true;
             s.actor.fubenTargets = 0;
             Send(s, 0, 13, new Writer().U16(map).U16(map).F32(0).F32(0));
         }
@@ -139,11 +141,12 @@ namespace GameServer
             Send(s, 20, 16, FubenResult(s.actor.fubenMap, 0));
         }
 
-        /// <summary>cExitFuben (20,10): back to the main city.</summary>
+        /// <summary>cExitFuben (20,10): back to the main city; a role already there is not entered again (the beasts' return sends two exits).</summary>
         [Msg(20, 10)]
         private void OnExitFuben(Session s, Reader r)
         {
-            if (s.actor == null) return;
+            if (s.actor == null || !s.actor.inFightMap) return;
+            s.actor.inFightMap = false;
             s.actor.fubenMap = 0;
             Send(s, 0, 13, new Writer().U16(MainCityMap).U16(MainCityMap).F32(0).F32(0));
         }

@@ -123,6 +123,7 @@ namespace GameServer
                 s.actor.mineChallenge = index;
                 // The client enters the mine's fight map itself; its exit (20,10) then leads back to the city.
                 s.actor.fubenMap = MineMap;
+                s.actor.inFightMap = true;
             }
             Send(s, 50, 2, new Writer().U8(result).I32(target).U32((uint)index));
         }

@@ -132,7 +132,7 @@ namespace Game.Tests
         /// The first beast's hall, the role's first card sent, a room hosted and started: the server puts the room into the
         /// beast's map (4201), where the sent card stands against the beast.
         /// </summary>
-        private static void StartTheBeastsFight(TestGame g)
+        internal static void StartTheBeastsFight(TestGame g)
         {
             MainPanelMgr.Instance.ShowPanel("PKPanel");
             g.Frames(10);

@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.MainScreenSession;
+using TestGame = Game.Tests.Screens3Tests.Game;
+
+namespace Game.Tests
+{
+    /// <summary>The start's faults: the main screen's entry at a new role's login and at a relogin in the same process; the beasts' return.</summary>
+    [Collection("Engine")]
+    public class Start8Tests
+    {
+        /// <summary>
+        /// A new role's login loads the main city three times, the main screen opening on each; the screens released by
+        /// the next load stop their waits (the main screen's entry asked for the top bar after its registration went).
+        /// The role's login again in the same process opens the main screen with its top bar, and neither logs an exception.
+        /// </summary>
+        [Fact]
+        public void TheMainScreenOpensItsTopBarAtALoginAndARelogin()
+        {
+            TextWriter old = Console.Error;
+            StringWriter log = new StringWriter();
+            Console.SetError(log);
+            try
+            {
+                using (MainScreenSession session = new MainScreenSession())
+                {
+                    Assert.Equal(MainRole.Instance.name + " Lv.1", Label("UIRoot/CommonTopBar/Top/RoleName"));
+                    string resources = Application.dataPath, data = Path.GetDirectoryName(Application.persistentDataPath);
+                    CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+                    EngineLoop.Quit();
+                    CoreEntry.netMgr = null;
+                    if (FrameManager.Inited) FrameManager.FM.DestroyRoot();
+                    Launcher.Boot.Start(resources, data);
+                    Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+                    Click("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn");
+                    Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI/Center/Role1") != null);
+                    Frames(30);
+                    Assert.Equal(MainRole.Instance.name + " Lv.1", Label("UIRoot/CommonTopBar/Top/RoleName"));
+                }
+            }
+            finally
+            {
+                Console.SetError(old);
+            }
+            string text = log.ToString();
+            int at = text.IndexOf("Exception:");
+            Assert.True(at < 0, at < 0 ? "" : text.Substring(at, Math.Min(800, text.Length - at)));
+            Assert.DoesNotContain("panel not registered", text);
+        }
+
+        /// <summary>
+        /// The beasts' won fight's return sends two exits (the beasts' mode's end and the game's quit): the server enters the
+        /// role into the city once, a role already there is not entered again, and the beasts' screen comes back.
+        /// </summary>
+        [Fact]
+        public void TheBeastsReturnEntersTheCityOnce()
+        {
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            EngineLoop.Quit();
+            CoreEntry.netMgr = null;
+            using (TestGame g = new TestGame(level: 25))
+            {
+                Battlefield7Tests.StartTheBeastsFight(g);
+                ActorBase beast = CoreEntry.gGameMgr.GetActorObjectByResID(9101).GetComponent<ActorBase>();
+                BehitParam hit = new BehitParam();
+                hit.damgageInfo = new DamageParam();
+                hit.damgageInfo.attackActorBase = CoreEntry.gTeamMgr.MainPlayer.GetComponent<ActorBase>();
+                beast.OnDamage(beast.curHp, 0, true, hit);
+                string back = "UI/UIRoot/Balance/TeamBossBalanceUI/ButtonReturn";
+                g.Until(() => Launcher.Commands.Find(back) != null && Launcher.Commands.Find(back).activeInHierarchy);
+                g.Frames(10);
+                int entries = 0;
+                EventMgr.EventFunction onEnter = (ge, p) => entries++;
+                CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_FUBEN_ON_ENTER_SCENE, onEnter);
+                Assert.StartsWith("ok", Launcher.Commands.Click(back));
+                g.Frames(150);
+                CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_FUBEN_ON_ENTER_SCENE, onEnter);
+                Assert.Equal(1, entries);
+                Assert.Equal("TeamBossSelectUI", MainPanelMgr.Instance.CurPanelName);
+                BagMgr.Instance.ClearData();
+                // The beasts' mode keeps the fight's entry, which a room shown later in the process would enter again.
+                TeamBossMgr.Instance.SimulatedClientMapId(0);
+            }
+        }
+    }
+}
