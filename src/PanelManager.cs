@@ -114,10 +114,10 @@ public class PanelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Destroys every loaded screen and forgets the registrations, the current panel and the
-    /// history. A screen still shown is hidden (made inactive) first, so what its Show set up (its
-    /// listeners) goes and its waits stop: the main screen's entry, released by the main city's load
-    /// again, asked for its top bar after the registrations went.
+    /// Destroys every loaded screen and forgets the current panel and the history; the registrations
+    /// stay (a fight's scene, whose load releases the screens, shows the wait and tips dialogs).
+    /// A screen still shown is hidden (made inactive) first, so what its Show set up (its
+    /// listeners) goes and its waits stop (the main screen's entry, released by the city's load again).
     /// </summary>
     public void Release()
     {
@@ -133,7 +133,6 @@ public class PanelManager : MonoBehaviour
             }
         }
         m_panels.Clear();
-        m_panelPaths.Clear();
         m_shownDialogs.Clear();
         m_panelNameStack.Clear();
         m_curPanelName = null;
