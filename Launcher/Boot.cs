@@ -7,15 +7,14 @@ namespace Launcher
 {
     /// <summary>
     /// Starts the game as Unity would: points the engine at the repository's Resources folder and a
-    /// data folder, then puts up what the first scene holds: the objects of its view (FirstScene),
-    /// the boot object with CoreEntry, and the scene's "logic" object (its music source and LoginMgr).
+    /// data folder, then puts up what the first scene holds: the objects of its view (FirstScene: the
+    /// "logic" object, its music source and LoginMgr) and the boot object with CoreEntry.
     /// The game's own code does the rest.
     /// Types of the game are looked up by name, so a part of it that is not built yet is skipped.
     /// </summary>
     public static class Boot
     {
         public const string CoreEntryType = "RENNOTIA.CoreEntry";
-        public const string LoginMgrType = "RENNOTIA.LoginMgr";
         /// <summary>The first scene: the objects of its view (Resources/Scenes/LoginUI, when there is one) come up with those below.</summary>
         public const string FirstScene = "LoginUI";
 
@@ -54,14 +53,6 @@ namespace Launcher
             EngineLoop.PutUpScene(FirstScene);
             GameObject boot = new GameObject("CoreEntry");
             boot.AddComponent(coreEntry);
-
-            GameObject logic = new GameObject("logic");
-            logic.AddComponent<AudioSource>();
-            Type loginMgr = FindType(LoginMgrType);
-            if (loginMgr != null)
-            {
-                logic.AddComponent(loginMgr);
-            }
             return boot;
         }
 

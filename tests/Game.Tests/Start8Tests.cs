@@ -15,7 +15,10 @@ namespace Game.Tests
         /// <summary>
         /// A new role's login loads the main city three times, the main screen opening on each; the screens released by
         /// the next load stop their waits (the main screen's entry asked for the top bar after its registration went).
-        /// The role's login again in the same process opens the main screen with its top bar, and neither logs an exception.
+        /// Back to the login screen in the same process: a stage's fight left (its fail result's OK) with the connection
+        /// lost ends its exit's wait in the reconnect window (a fight's scene keeps the dialogs' registrations), whose
+        /// 返回登陆 opens the login screen; the role's login again, and a new start's, open the main screen with its top
+        /// bar, and none logs an exception.
         /// </summary>
         [Fact]
         public void TheMainScreenOpensItsTopBarAtALoginAndARelogin()
@@ -27,6 +30,26 @@ namespace Game.Tests
             {
                 using (MainScreenSession session = new MainScreenSession())
                 {
+                    Assert.Equal(MainRole.Instance.name + " Lv.1", Label("UIRoot/CommonTopBar/Top/RoleName"));
+                    Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_chuangguan");
+                    Click("UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001");
+                    Click("UIRoot/PanelChooseStage/DialogStageDetail/BtnFight");
+                    Until(() => CoreEntry.GameStart && CoreEntry.InFightScene);
+                    ActorBase hero = CoreEntry.gTeamMgr.MainPlayer.GetComponent<ActorBase>();
+                    BehitParam hit = new BehitParam();
+                    hit.damgageInfo = new DamageParam();
+                    hit.damgageInfo.attackActorBase = hero;
+                    hero.OnDamage(hero.curHp, 0, false, hit);
+                    Until(() => Launcher.Commands.Find("UI/UIRoot/StageResult/PanelResultFail/BtnOk") != null);
+                    Frames(30);
+                    CoreEntry.netMgr.disconnect();
+                    Click("UI/UIRoot/StageResult/PanelResultFail/BtnOk");
+                    Until(() => Launcher.Commands.Find("UIRoot/TipsDialog/Background/CancelBtn") != null);
+                    Click("UIRoot/TipsDialog/Background/CancelBtn");
+                    Until(() => Launcher.Commands.Find("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn") != null);
+                    Click("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn");
+                    Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI/Center/Role1") != null);
+                    Frames(30);
                     Assert.Equal(MainRole.Instance.name + " Lv.1", Label("UIRoot/CommonTopBar/Top/RoleName"));
                     string resources = Application.dataPath, data = Path.GetDirectoryName(Application.persistentDataPath);
                     CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
