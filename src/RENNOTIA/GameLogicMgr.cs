@@ -354,6 +354,13 @@ namespace RENNOTIA
             {
                 mgr.OnSceneLoaded();
             }
+            // A standalone mode (the league's fight and replay) puts up the other side itself and its own start screens.
+            StandaloneGameMgr standalone = CoreEntry.GetCurrentStandaloneMgr();
+            if (standalone != null)
+            {
+                standalone.OnLoadOtherPlayer();
+                standalone.HandleUIWhenStart();
+            }
             if (mgr == null || mgr.IsNeedLoadMonster)
             {
                 LoadMonster();

@@ -22,7 +22,7 @@ namespace Game.Tests
         /// Another role, made after this one, signs up with card 101 in its first finals team, then this role signs up on the
         /// trial's page (Saturday 19:05); at 19:50 (LeagueTime's row 4, before the last sixteen) the league shows the board the server drew.
         /// </summary>
-        private static Socket DrawTheLastSixteen(TestGame g)
+        internal static Socket DrawTheLastSixteen(TestGame g)
         {
             // The game keeps rooms' fights and viewed teams by room and role id, which a fresh server gives out again.
             LeagueMgr.Intance.FightInfo.Clear();
