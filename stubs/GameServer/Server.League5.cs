@@ -114,12 +114,5 @@ namespace GameServer
             if (s.actor.pets.Count > 0) s.actor.leagueSigned = true;
             OnLeagueTrialInfo(s, r);
         }
-
-        /// <summary>The league's champion (45,22): sLiansaiWinActor (45,22): none, and no wins, before a league was played.</summary>
-        [Msg(45, 22)]
-        private void OnLeagueChampion(Session s, Reader r)
-        {
-            Send(s, 45, 22, new Writer().U32(0).U32(0));
-        }
     }
 }

@@ -95,7 +95,7 @@ namespace GameServer
 
         /// <summary>
         /// The finals (45,15): sLiansaiJuesaiInfo (45,16): the sixteen seats (id, the finals teams' power, rooms won, sex,
-        /// level, name; an empty seat id 0) and no guess rooms; none before a role signed up.
+        /// level, name; an empty seat id 0) and the guess rooms (Server.League8.cs); none before a role signed up.
         /// </summary>
         [Msg(45, 15)]
         private void OnLeagueFinalInfo(Session s, Reader r)
@@ -107,7 +107,7 @@ namespace GameServer
                 int power = Enumerable.Range(0, LeagueRounds).Sum(i => LeagueTeamPower(a, i));
                 w.U32((uint)(a?.id ?? 0)).U32((uint)power).U32((uint)LeagueWinsOf(a)).U8(a?.sex ?? 0).U32((uint)(a?.level ?? 0)).Str(a?.name ?? string.Empty);
             }
-            Send(s, 45, 16, w.U8(0));
+            Send(s, 45, 16, LeagueGuessBoard(w));
         }
 
         /// <summary>

@@ -377,13 +377,5 @@ namespace GameServer
             if (ok) s.actor.nanmanTimes++;
             Send(s, 142, 52, new Writer().U8(ok ? 0 : 1));
         }
-
-        /// <summary>The league's worship (45,20): sLiansaiMobaiInfo (45,20); no league has been played on this server, so no champion.</summary>
-        [Msg(45, 20)]
-        private void OnLeagueAdmireInfo(Session s, Reader r)
-        {
-            if (s.actor == null) return;
-            Send(s, 45, 20, new Writer().U32(0).U32(0).U32(0).U32(0).U32(0));
-        }
     }
 }
