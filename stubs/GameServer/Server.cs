@@ -327,7 +327,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// sCreateMainActor (0,3) with the role's own values and a new role's starting ones, then
+        /// sCreateMainActor (0,3) with the role's own values (its saved lineups too) and a new role's starting ones, then
         /// sEnterScene (0,13) into the main city.
         /// </summary>
         private void OnLoginGame(Session s, int accountId, int actorId)
@@ -360,7 +360,8 @@ namespace GameServer
             }
             // tail: resUpLimit, camplevel, envoy, line
             w.I32(ResUpLimit).I32(0).I32(0).I32(1);
-            w.Str(actor.name).U32(0).U8(0);
+            // showname, leftGuildTime, the role's saved lineups (Server.League7.cs's ViewTeams: the team types' cards)
+            ViewTeams(w.Str(actor.name).U32(0), actor);
             Send(s, 0, 3, w);
             Send(s, 0, 13, new Writer().U16(MainCityMap).U16(MainCityMap).F32(0).F32(0));
             foreach (System.Reflection.MethodInfo m in AfterLogin) m.Invoke(this, new object[] { s });
