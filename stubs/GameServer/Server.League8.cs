@@ -69,7 +69,7 @@ namespace GameServer
             SendProps(s, PropMoney, s.actor.money);
             Send(s, 45, 21, LeagueWorshipInfo(s.actor));
         }
-    
+
         /// <summary>The rooms of the last sixteen, whose winners are guessed.</summary>
         private const int LeagueGuessRooms = 8;
 

@@ -73,6 +73,33 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The call turned down (BtnClose): the league screen asks for the fight no more while it is up (its check every 5
+        /// seconds), and calls again once the screen is shown again.
+        /// </summary>
+        [Fact]
+        public void ATurnedDownCallComesBackWithTheLeagueScreen()
+        {
+            using (TestGame g = League5Tests.Start(level: 10))
+            using (Socket other = League7Tests.DrawTheLastSixteen(g))
+            {
+                ServerClock(new DateTime(2026, 12, 12, 20, 5, 0));
+                MainPanelMgr.Instance.ShowPanel("PanelMainUI");
+                g.Frames(10);
+                League5Tests.OpenLeague(g);
+                g.Until(() => Active(Dialog + "BtnClose"));
+                League5Tests.Click(g, Dialog + "BtnClose");
+                g.Frames(240);
+                Assert.False(Active(Dialog + "BtnOk"));
+                MainPanelMgr.Instance.ShowPanel("PanelMainUI");
+                g.Frames(10);
+                League5Tests.OpenLeague(g);
+                g.Until(() => Active(Dialog + "BtnOk"));
+                League5Tests.Click(g, Dialog + "BtnClose");
+                ServerClock(new DateTime(2026, 12, 9, 12, 0, 0));
+            }
+        }
+
+        /// <summary>
         /// The champion: the prize pool names its gold (60% of the pool and 1000 for each of its 4 rooms won); out of the league's hours the
         /// league screen shows it for worship, once a day, for LeagueAward's 1000 gold.
         /// </summary>

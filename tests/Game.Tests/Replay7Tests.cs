@@ -51,7 +51,8 @@ namespace Game.Tests
             Click(stage);
             Frames(30);
             Click("UIRoot/PanelChooseStage/DialogStageDetail/BtnFight");
-            Until(() => CoreEntry.GameStart && CoreEntry.InFightScene);
+            // GameStart outlives an earlier fight: the fight screen's skill buttons show that this one's scene is up.
+            Until(() => CoreEntry.GameStart && CoreEntry.InFightScene && UnityEngine.Object.FindObjectsOfType(typeof(SkillButtonImpl)).Length > 0);
             mFinishes = 0;
             SkillButtonImpl[] buttons = Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(SkillButtonImpl)), o => (SkillButtonImpl)o);
             int frame = 0;
