@@ -212,9 +212,9 @@ namespace GameServer
             if (target != null) AddMail(target, s.actor.id, PlainText + ";" + s.actor.name, PlainText + ";" + title, PlainText + ";" + body);
         }
 
-        private Writer FriendItem(Writer w, Actor a)
+        private Writer FriendItem(Writer w, Actor a, Actor me = null)
         {
-            return w.U32((uint)a.id).U8(a.level).U8(a.job).U8(a.sex).U8(1).U32(0).U8(Online(a) != null ? 1 : 0).Str(a.name).U32(0).U8(1).U8(0);
+            return w.U32((uint)a.id).U8(a.level).U8(a.job).U8(a.sex).U8(1).U32(0).U8(Online(a) != null ? 1 : 0).Str(a.name).U32(0).U8(me == null || CanGift(me, a) ? 1 : 0).U8(me != null && GiftWaits(me, a) ? 1 : 0);
         }
 
         /// <summary>sFriendList (25,1): the friends, the roles that asked, the times left to take a gift.</summary>
@@ -223,10 +223,10 @@ namespace GameServer
         {
             if (s.actor == null) return;
             Writer w = new Writer().U8(s.actor.friends.Count);
-            foreach (int id in s.actor.friends) FriendItem(w, FindActor(id, null));
+            foreach (int id in s.actor.friends) FriendItem(w, FindActor(id, null), s.actor);
             w.U8(s.actor.friendAsks.Count);
             foreach (int id in s.actor.friendAsks) FriendItem(w, FindActor(id, null));
-            Send(s, 25, 1, w.U16(0));
+            Send(s, 25, 1, w.U16(GiftTakesLeft(s.actor)));
         }
 
         /// <summary>sFriendRecommendList (25,9): roles that are not yet friends.</summary>
