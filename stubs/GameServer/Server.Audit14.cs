@@ -1,5 +1,6 @@
 // Stand-in for the game server: the friends' requests beyond the list and the asks (Server.Social.cs): ending a
-// friendship (a friend's card) and the day's huoli gifts between friends (the friends' screen), answered from the roles' state kept here.
+// friendship (a friend's card) and the day's huoli gifts between friends (the friends' screen); the daily tasks' prizes
+// and their activity points' chests (the daily tasks' screen), answered from the roles' state kept here.
 using System;
 using System.Collections.Generic;
 
@@ -12,12 +13,32 @@ namespace GameServer
         public List<int> giftsGiven = new List<int>();
         public List<int> giftsWaiting = new List<int>();
         public int giftsTaken;
+        /// <summary>The activity points that the daily tasks' awards gave, and the chests taken (bit n: DailyTaskActive row n).</summary>
+        public int huoyue;
+        public uint huoyueChests;
+        /// <summary>When the role was last seen: its last entry, or its leaving the main city.</summary>
+        public DateTime lastSeen = DateTime.Now;
     }
 
     public partial class Server
     {
         /// <summary>The huoli a friend's gift gives and the gifts a role may take a day (the client's GlobalConfigure names them friend_giveasphy_value, friend_acceptphy_times).</summary>
         private const int FriendGiftHuoli = 2, FriendGiftTakes = 10;
+
+        /// <summary>The daily tasks' prizes (Resources/Config/DailyTask.txt, by id from 1): gold, yuanbao, activity points.</summary>
+        private static readonly int[][] DailyTaskPrizes = { new[] { 1000, 0, 10 }, new[] { 500, 0, 10 }, new[] { 0, 100, 0 }, new[] { 0, 100, 0 }, new[] { 0, 100, 0 } };
+
+        /// <summary>The activity chests (Resources/Config/DailyTaskActive.txt, by id from 1): the points each needs, its item and count.</summary>
+        private static readonly int[][] HuoyueChests = { new[] { 20, 301, 1 }, new[] { 40, 302, 5 }, new[] { 60, 1401, 1 }, new[] { 80, 301, 2 } };
+
+        /// <summary>An offline friend's time out of the game as the client reads it: seconds from 2010-01-01, its local time.</summary>
+        private static uint LastSeen(Actor a) => (uint)(a.lastSeen - new DateTime(2010, 1, 1)).TotalSeconds;
+
+        [AfterLogin]
+        private void SeenNow(Session s)
+        {
+            s.actor.lastSeen = DateTime.Now;
+        }
 
         private static Actor GiftDay(Actor a)
         {
@@ -108,6 +129,34 @@ namespace GameServer
             Writer w = new Writer().U16(taken.Count);
             foreach (int id in taken) w.U32((uint)id);
             Send(s, 25, 14, w);
+        }
+
+        /// <summary>A daily task's award taken: its gold and yuanbao to the role, its activity points to the day's.</summary>
+        private void DailyTaskPrize(Session s, int id)
+        {
+            int[] prize = DailyTaskPrizes[id - 1];
+            s.actor.money += prize[0];
+            s.actor.yuanbao += prize[1];
+            s.actor.huoyue += prize[2];
+            SendProps(s, PropMoney, s.actor.money, PropYuanbao, s.actor.yuanbao);
+        }
+
+        /// <summary>
+        /// cReqEveryDayhuoyueGetAward (129,63): the chest. One the activity points reach and not yet taken gives its item;
+        /// sGetEveryDayhuoyueAward (129,60): 0 (else 1), the chest, the chests taken.
+        /// </summary>
+        [Msg(129, 63)]
+        private void OnHuoyueChest(Session s, Reader r)
+        {
+            int id = r.U8();
+            if (s.actor == null) return;
+            bool ok = id >= 1 && id <= HuoyueChests.Length && s.actor.huoyue >= HuoyueChests[id - 1][0] && (s.actor.huoyueChests >> id & 1) == 0;
+            if (ok)
+            {
+                s.actor.huoyueChests |= 1u << id;
+                GiveItem(s, HuoyueChests[id - 1][1], HuoyueChests[id - 1][2]);
+            }
+            Send(s, 129, 60, new Writer().U8(ok ? 0 : 1).U8(id).U32(s.actor.huoyueChests));
         }
     }
 }

@@ -67,6 +67,7 @@ namespace GameServer
         private void Leave(Session gone)
         {
             mCity.Remove(gone);
+            gone.actor.lastSeen = System.DateTime.Now;
             foreach (Session o in mCity) if (o.socket.Connected) Send(o, 0, 5, new Writer().U64((ulong)gone.actor.id).U32((uint)gone.actor.id));
         }
     }

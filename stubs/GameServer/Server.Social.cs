@@ -214,7 +214,7 @@ namespace GameServer
 
         private Writer FriendItem(Writer w, Actor a, Actor me = null)
         {
-            return w.U32((uint)a.id).U8(a.level).U8(a.job).U8(a.sex).U8(1).U32(0).U8(Online(a) != null ? 1 : 0).Str(a.name).U32(0).U8(me == null || CanGift(me, a) ? 1 : 0).U8(me != null && GiftWaits(me, a) ? 1 : 0);
+            return w.U32((uint)a.id).U8(a.level).U8(a.job).U8(a.sex).U8(1).U32(0).U8(Online(a) != null ? 1 : 0).Str(a.name).U32(LastSeen(a)).U8(me == null || CanGift(me, a) ? 1 : 0).U8(me != null && GiftWaits(me, a) ? 1 : 0);
         }
 
         /// <summary>sFriendList (25,1): the friends, the roles that asked, the times left to take a gift.</summary>
@@ -306,7 +306,7 @@ namespace GameServer
 
         /// <summary>
         /// cDailyTaskInfo (129,35); sGetEveryDayActivityInfo (129,36): done flags, awards taken,
-        /// finish counts, activity points and chests, tasks taken.
+        /// finish counts, activity points and chests taken (Server.Audit14.cs), tasks taken.
         /// </summary>
         [Msg(129, 35)]
         private void OnDailyTaskInfo(Session s, Reader r)
@@ -315,12 +315,12 @@ namespace GameServer
             Writer w = Bytes(new Writer(), s.actor.taskDone);
             Bytes(w, s.actor.taskAward);
             Bytes(w, s.actor.taskDone);
-            Send(s, 129, 36, w.U32(0).U32(0).U8(0));
+            Send(s, 129, 36, w.U32((uint)s.actor.huoyue).U32(s.actor.huoyueChests).U8(0));
         }
 
         /// <summary>
         /// cReqEveryDayActivityGetAward (129,36): task id. sGetEveryDayActivityAward (129,37):
-        /// 0 and the awards taken when the task is done and its award not yet taken, else 1.
+        /// 0 and the awards taken when the task is done and its award not yet taken (its prize: Server.Audit14.cs), else 1.
         /// </summary>
         [Msg(129, 36)]
         private void OnDailyTaskAward(Session s, Reader r)
@@ -329,6 +329,7 @@ namespace GameServer
             if (s.actor == null) return;
             bool ok = id >= 1 && id <= Actor.DailyTaskCount && s.actor.taskDone[id - 1] != 0 && s.actor.taskAward[id - 1] == 0;
             if (ok) s.actor.taskAward[id - 1] = 1;
+            if (ok) DailyTaskPrize(s, id);
             Send(s, 129, 37, Bytes(new Writer().U8(ok ? 0 : 1).U8(id), s.actor.taskAward));
         }
 

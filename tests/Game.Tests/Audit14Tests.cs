@@ -140,10 +140,82 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AReadMailsButtonDeletesItFromTheBox()
+        {
+            Enter("陆逊");
+            Touch("UIRoot/PanelMainUI/Items/LeftBottomRoot/LeftBottomRoot_icon_youjian");
+            const string list = "UIRoot/MailPanel/SmallBG/SystemList/Grid";
+            Wait(() => Launcher.Commands.Find(list + "/MailItem") != null);
+            Touch(list + "/MailItem");
+            Wait(() => Label("UIRoot/MailPanel/SmallBG/MailItem/Context") != string.Empty);
+            // A mail with no attachment: its button deletes it.
+            Touch("UIRoot/MailPanel/SmallBG/MailItem/OptBtn");
+            Wait(() => Launcher.Commands.Find(list + "/MailItem") == null);
+
+            // The server's box has it no more.
+            MainPanelMgr.Instance.HideDialog("MailPanel");
+            Frames(10);
+            MsgData_sMailPage page = null;
+            EventMgr.EventFunction onPage = (ge, p) => page = (MsgData_sMailPage)p.msgParameter;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_MAIL_PAGE, onPage);
+            Touch("UIRoot/PanelMainUI/Items/LeftBottomRoot/LeftBottomRoot_icon_youjian");
+            Wait(() => page != null);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_MAIL_PAGE, onPage);
+            Assert.Empty(page.items);
+            Assert.Null(Launcher.Commands.Find(list + "/MailItem"));
+        }
+
+        [Fact]
+        public void TheDailyTasksAwardsGiveTheirGoldAndPointsWhichOpenTheFirstChestOnce()
+        {
+            Enter("黄盖");
+            int money = MainRole.Instance.money;
+            // The chat task: a line in the world channel.
+            NetLogicGame.Instance.sendChat("出发", 10, 0, 0);
+            Frames(10);
+            Touch("UIRoot/PanelMainUI/Items/LeftBottomRoot/LeftBottomRoot_icon_renwu");
+            const string list = "UIRoot/DailyTaskPanel/DailyList/Grid/";
+            Wait(() => Launcher.Commands.Find(list + "DailyTaskItem/ActionBtn") != null);
+            Touch(list + "DailyTaskItem/ActionBtn");
+            Wait(() => MainRole.Instance.money == money + 1000);
+            // The claimed row goes last; the rows made again take touches from their next frame.
+            Wait(() => Label(list + "DailyTaskItem/Name") == "在世界频道聊天一次");
+            Frames(2);
+            Touch(list + "DailyTaskItem/ActionBtn");
+            Wait(() => MainRole.Instance.money == money + 1500 && Label("UIRoot/DailyTaskPanel/Progress/Current") == "当前活跃度：20");
+
+            // The first chest's 20 points are reached: its item, once; the second's 40 are not.
+            var answers = new System.Collections.Generic.List<MsgData_sGetEveryDayhuoyueAward>();
+            EventMgr.EventFunction onChest = (ge, p) => answers.Add((MsgData_sGetEveryDayhuoyueAward)p.msgParameter);
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_DAILYTASK_HUOYUE_AWARD, onChest);
+            int pills = BagMgr.Instance.GetItemCountByItemID(301);
+            Touch("UIRoot/DailyTaskPanel/Progress/Box1");
+            Wait(() => answers.Count == 1 && BagMgr.Instance.GetItemCountByItemID(301) == pills + 1);
+            Assert.Equal(0, answers[0].result);
+            Assert.True(DailyTaskMgr.Instance.IsDailyTaskActiveGet(1));
+            NetLogicGame.Instance.sendReqHuoyueGetAward(1);
+            NetLogicGame.Instance.sendReqHuoyueGetAward(2);
+            Wait(() => answers.Count == 3);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_DAILYTASK_HUOYUE_AWARD, onChest);
+            Assert.Equal(1, answers[1].result);
+            Assert.Equal(1, answers[2].result);
+            Assert.Equal(pills + 1, BagMgr.Instance.GetItemCountByItemID(301));
+
+            // The points and the chest taken come back at the next login.
+            MainPanelMgr.Instance.HideAllDialog();
+            DailyTaskMgr.Instance.mDailyTaskData.huoyue = 0;
+            Enter("黄盖");
+            Wait(() => DailyTaskMgr.Instance.mDailyTaskData != null && DailyTaskMgr.Instance.mDailyTaskData.huoyue == 20);
+            Assert.True(DailyTaskMgr.Instance.IsDailyTaskActiveGet(1));
+        }
+
+        [Fact]
         public void AFriendsCardOpensFromItsHeadAndItsDeleteEndsTheFriendshipOnBothSides()
         {
             Friends("甘宁", "凌统", out int ganning, out int lingtong);
             string row = OpenFriends(ganning);
+            // The friend left the game a moment ago.
+            Assert.Equal("[6983B0]刚刚", Label(row + "/State"));
             Touch(row + "/" + ganning);
             const string card = "UIRoot/FriendViewUI/SmallBG";
             Assert.Equal("甘宁", Label(card + "/Name"));
