@@ -11,8 +11,9 @@ namespace Game.Tests
 {
     /// <summary>
     /// The social screens' parts that no other test goes through, started as the Launcher starts the
-    /// game, against the game server's stand-in: the notices, a friend's card, the friends' gifts, the
-    /// GM button and the tips that other screens open.
+    /// game, against the game server's stand-in: the notices, a read mail's delete, the daily tasks'
+    /// prizes and chests, a friend's card, the friends' gifts, the god boxes' browse, the wait dialog
+    /// and the tips that other screens open.
     /// </summary>
     [Collection("Engine")]
     public class Audit14Tests : IDisposable
