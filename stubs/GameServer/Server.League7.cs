@@ -132,6 +132,7 @@ namespace GameServer
         [Msg(45, 16)]
         private void OnLeagueFightResult(Session s, Reader r)
         {
+            s.actor.outOfCity = true; // the client entered the league's map itself (LeagueEnterGameMgr): its exit leads back to the city
             int[] wins = Enumerable.Range(0, r.U8()).Select(i => r.U8()).ToArray();
             List<LeagueBout> bouts = new List<LeagueBout>();
             int room = LeagueRoomOf(s.actor, out int side);
