@@ -346,9 +346,21 @@ public class PanelManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Whether a dialog is open over the current panel: one shown, not hidden since (Hide) and still active (a dialog
+    /// that switched itself off is not), the top bar aside (a panel that has one shows it with itself, as its own part).
+    /// </summary>
     public bool HasDialog()
     {
-        return m_shownDialogs.Count > 0;
+        foreach (string name in m_shownDialogs)
+        {
+            PanelBase dialog;
+            if (m_panels.TryGetValue(name, out dialog) && dialog != null && dialog.IsShown && dialog.gameObject.activeSelf && !(dialog is CommonTopBar))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>The dialog if it is shown now, else null.</summary>

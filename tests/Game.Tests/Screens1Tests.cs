@@ -38,6 +38,8 @@ namespace Game.Tests
 
             // The game's own statics outlive an engine quit in this process: a new start begins on the login page.
             CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            // So does the main screen's show of newly opened buttons (which hides reward tips while on), if an engine quit cut it short.
+            MainUIItemMgr.IsShowNow = false;
             // And the connection of an earlier test's own client (LoginTests'), which the new start would keep.
             CoreEntry.netMgr = null;
             // So do the frames of an earlier start (FrameManager's), gone with its engine.
