@@ -40,6 +40,8 @@ namespace Game.Tests
             CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
             // So does the main screen's show of newly opened buttons (which hides reward tips while on), if an engine quit cut it short.
             MainUIItemMgr.IsShowNow = false;
+            // And its record of the buttons open so far (an earlier start's: its rows would all show again as newly opened).
+            typeof(MainUIUnlockItemData).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             // And the connection of an earlier test's own client (LoginTests'), which the new start would keep.
             CoreEntry.netMgr = null;
             // So do the frames of an earlier start (FrameManager's), gone with its engine.
