@@ -219,7 +219,8 @@ namespace Game.Tests
             Assert.Equal("[6983B0]刚刚", Label(row + "/State"));
             Touch(row + "/" + ganning);
             const string card = "UIRoot/FriendViewUI/SmallBG";
-            Assert.Equal("甘宁", Label(card + "/Name"));
+            // The card first shows the last role's view (an earlier test's): it takes the friend's when the server's answer comes.
+            Wait(() => Label(card + "/Name") == "甘宁");
             Assert.Equal("未加入军团", Label(card + "/ArmyGroup"));
 
             Touch(card + "/DeleteBtn");
