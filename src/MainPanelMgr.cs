@@ -139,8 +139,8 @@ public class MainPanelMgr : PanelManager
     /// </summary>
     public override void Init()
     {
-        // Release comes first so that calling Init again starts from an empty registry, rather
-        // than stacking a second copy of every entry.
+        // Release comes first so that calling Init again starts with no screen loaded; registering
+        // again overwrites each entry rather than stacking a second copy.
         Release();
         base.Init();
 
