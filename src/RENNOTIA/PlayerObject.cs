@@ -39,13 +39,16 @@ namespace RENNOTIA
         /// <summary>
         /// A hero of a challenged team (ChallengeTeamManager spawns them as NPCs) takes its card's attributes in that
         /// team (its ChallengeHero of the creature), not the role's card of the same creature, and is played by its PVP tree.
+        /// On the league's maps a hero takes its card's attributes in the league's lineups (LeagueHeroes).
         /// </summary>
         public override void Init(int resID, int entityID, string strEnterAction = "", bool isNpc = false)
         {
-            ChallengeHero hero = isNpc && CoreEntry.gChallengeTeamMgr != null ? CoreEntry.gChallengeTeamMgr.m_HeroesList.Find(h => h.m_iCreatureID == resID) : null;
-            if (hero != null)
+            System.Collections.Generic.List<ChallengeHero> league = LeagueHeroes(isNpc);
+            ChallengeHero hero = league == null && isNpc && CoreEntry.gChallengeTeamMgr != null ? CoreEntry.gChallengeTeamMgr.m_HeroesList.Find(h => h.m_iCreatureID == resID) : null;
+            ChallengeHero card = league != null ? league.Find(h => h.m_iCreatureID == resID) : hero;
+            if (card != null)
             {
-                CardAttr = hero.m_Attr;
+                CardAttr = card.m_Attr;
             }
             base.Init(resID, entityID, strEnterAction, isNpc);
             if (hero != null)
@@ -54,6 +57,23 @@ namespace RENNOTIA
                 actorBase.TeamType = 3;
                 InitPlayerPVPAgent();
             }
+        }
+
+        /// <summary>
+        /// The league's heroes of a side: the other side's lineup in its fight (LeagueGameMgr, spawned as NPCs), a replay's
+        /// side 2 (spawned as NPCs) or side 1 (LeagueReplayGameMgr); null on other maps. Their cards' ResID is what the fight's
+        /// result and a replay name.
+        /// </summary>
+        private static System.Collections.Generic.List<ChallengeHero> LeagueHeroes(bool isNpc)
+        {
+            StandaloneGameMgr mgr = CoreEntry.GetCurrentStandaloneMgr();
+            LeagueReplayGameMgr replay = mgr as LeagueReplayGameMgr;
+            if (replay != null)
+            {
+                return isNpc ? replay.HeroList2 : replay.HeroList1;
+            }
+            LeagueGameMgr fight = mgr as LeagueGameMgr;
+            return fight != null && isNpc ? fight.m_OtherHeroList : null;
         }
 
         /// <summary>The team's card of the creature, else the creature's own attributes.</summary>
