@@ -38,20 +38,23 @@ namespace RENNOTIA
 
         /// <summary>
         /// A hero of a challenged team (ChallengeTeamManager spawns them as NPCs) takes its card's attributes in that
-        /// team (its ChallengeHero of the creature), not the role's card of the same creature, and is played by its PVP tree.
-        /// On the league's maps a hero takes its card's attributes in the league's lineups (LeagueHeroes).
+        /// team (its ChallengeHero of the creature), not the role's card of the same creature, and is played by its PVP tree;
+        /// so does the league's other side (LeagueHeroes), and a league replay's side 1 takes its card's attributes.
         /// </summary>
         public override void Init(int resID, int entityID, string strEnterAction = "", bool isNpc = false)
         {
-            System.Collections.Generic.List<ChallengeHero> league = LeagueHeroes(isNpc);
-            ChallengeHero hero = league == null && isNpc && CoreEntry.gChallengeTeamMgr != null ? CoreEntry.gChallengeTeamMgr.m_HeroesList.Find(h => h.m_iCreatureID == resID) : null;
-            ChallengeHero card = league != null ? league.Find(h => h.m_iCreatureID == resID) : hero;
-            if (card != null)
+            System.Collections.Generic.List<ChallengeHero> heroes = LeagueHeroes(isNpc);
+            if (heroes == null && isNpc && CoreEntry.gChallengeTeamMgr != null)
             {
-                CardAttr = card.m_Attr;
+                heroes = CoreEntry.gChallengeTeamMgr.m_HeroesList;
+            }
+            ChallengeHero hero = heroes != null ? heroes.Find(h => h.m_iCreatureID == resID) : null;
+            if (hero != null)
+            {
+                CardAttr = hero.m_Attr;
             }
             base.Init(resID, entityID, strEnterAction, isNpc);
-            if (hero != null)
+            if (hero != null && isNpc)
             {
                 // The other side (as the moba's enemies): the heroes of each side fight those of the other.
                 actorBase.TeamType = 3;
