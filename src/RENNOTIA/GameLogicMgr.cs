@@ -370,6 +370,11 @@ namespace RENNOTIA
             {
                 CoreEntry.gChallengeTeamMgr.LoadPlayer();
             }
+            // The kings' contest's challenge (its id set by the team's entry) puts up its challenger.
+            if (CoreEntry.WangZheMgr.isInWangZheBaYe())
+            {
+                CoreEntry.WangZheMgr.LoadTarget();
+            }
             GameMgr mgr = CoreEntry.GetCurrentGameMgr();
             if (mgr != null)
             {

@@ -94,6 +94,7 @@ namespace GameServer
             int mapid = r.I32(), param1 = r.I32();
             if (s.actor == null || mapid != s.actor.fubenMap) return;
             int grade = param1 != 0 && (s.actor.fubenTargets & 1) != 0 ? s.actor.fubenTargets : 0;
+            if (mapid == WangzheMap) { FinishWangzheFight(s, grade); return; }
             if (grade == 0 || !StageRows.TryGetValue(mapid, out StageRow row))
             {
                 Send(s, 20, 9, FubenResult(mapid, grade));

@@ -80,7 +80,7 @@ namespace GameServer
 
         /// <summary>
         /// A challenge (142,29): sWangzhebayeChallengeResult (142,35), 0 taken (one of the day's attempts used), 1 refused
-        /// (a challenger no state lists, or no attempts left); then the counts. The fight itself is not played here.
+        /// (a challenger no state lists, or no attempts left); then the counts, and a taken one's fight (Server.Wzby9.cs).
         /// </summary>
         [Msg(142, 29)]
         private void OnWangzheChallenge(Session s, Reader r)
@@ -93,6 +93,7 @@ namespace GameServer
             if (ok) s.actor.wangzheTimes++;
             Send(s, 142, 35, new Writer().U8(ok ? 0 : 1).I32(id));
             OnWangzheData(s, r);
+            if (ok) EnterWangzheFight(s, id);
         }
 
         /// <summary>The guild battle's cities: the guild level each needs (the client's GuildFight table names the same).</summary>

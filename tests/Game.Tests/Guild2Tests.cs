@@ -22,6 +22,8 @@ namespace Game.Tests
             // An earlier test's page and connection would carry over into this start.
             CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
             CoreEntry.netMgr = null;
+            // The frames of an earlier start (FrameManager's: a fight's loading window, its result) are gone with its engine.
+            if (FrameManager.Inited) FrameManager.FM.DestroyRoot();
             Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), mData);
             Launcher.Program.RunFrames(Launcher.Program.StartFrames);
         }

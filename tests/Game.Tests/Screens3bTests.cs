@@ -78,8 +78,8 @@ namespace Game.Tests
                 Click(g, "UIRoot/WangZheTeamUI/Bg/BtnOk");
                 Assert.Equal("请至少选择一个上阵武将", TipText());
                 Click(g, "UIRoot/WangZheTeamUI/Bg/Items/102");
-                Click(g, "UIRoot/WangZheTeamUI/Bg/BtnOk");
                 DialogWangZheDetail contest = MainPanelMgr.Instance.GetPanel("PanelWangZheBaYe") as DialogWangZheDetail;
+                Click(g, "UIRoot/WangZheTeamUI/Bg/BtnOk");
                 g.Until(() => contest.Times == 1);
             }
         }
