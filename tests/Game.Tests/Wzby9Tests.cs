@@ -1,7 +1,6 @@
 extern alias server;
 using System;
 using RENNOTIA;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
