@@ -18,6 +18,8 @@ namespace RENNOTIA
         public bool enable;
         public Vector3 pos;
         public Vector3 angle;
+        /// <summary>The wave it comes with, from 1 (the map's monsters that come after the earlier waves fell).</summary>
+        public int wave = 1;
     }
 
     /// <summary>How a skill class is shown: the prefab of its effect object, and the steps (damage ...) of its cast.</summary>
@@ -33,7 +35,7 @@ namespace RENNOTIA
     /// display of the skill classes. loadDatas reads the text asset Data/GameDB, one record a line,
     /// fields split by blanks, '#' starting a comment:
     ///   player|enemy|other|challenge MAPID X Y Z AX AY AZ   (spawn points of a map, in order)
-    ///   monster MAPID RESID ENABLE(0/1) X Y Z AX AY AZ      (monsters placed on a map)
+    ///   monster MAPID RESID ENABLE(0/1) X Y Z AX AY AZ [WAVE] (monsters placed on a map; WAVE from 1, 1 when not given)
     ///   skilldisplay ID PREFABPATH                         (skill class display)
     /// The points asked for without a map are those of the map being played (MainRole.mapid).
     /// </summary>
@@ -80,6 +82,7 @@ namespace RENNOTIA
                         monster.enable = f[3] != "0";
                         monster.pos = ReadVector(f, 4);
                         monster.angle = ReadVector(f, 7);
+                        if (f.Length > 10) monster.wave = int.Parse(f[10]);
                         GetList(m_monsters, int.Parse(f[1])).Add(monster);
                         break;
                     case "skilldisplay":

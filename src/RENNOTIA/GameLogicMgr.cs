@@ -40,6 +40,8 @@ namespace RENNOTIA
         public AudioSource m_audioSource;
         /// <summary>The wave of monsters now fighting, from 1; 0 before the first.</summary>
         public int CurMonsterWaveSeq;
+        /// <summary>The waves of the map being played (its monsters' GameDB waves).</summary>
+        private int m_waveCount = 1;
 
         private List<GameObject> m_actorGameObjectList = new List<GameObject>();
         private List<ActorBase> m_actorBaseList = new List<ActorBase>();
@@ -136,6 +138,8 @@ namespace RENNOTIA
             m_actorGameObjectList.Clear();
             m_actorBaseList.Clear();
             CurMonsterWaveSeq = 0;
+            m_waveCount = 1;
+            CancelInvoke("SpawnWave");
         }
 
         /// <summary>An object that is still on the map and shown.</summary>
@@ -276,13 +280,29 @@ namespace RENNOTIA
             return obj;
         }
 
-        /// <summary>Puts the monsters of the map (GameDBMgr) on it, as the first wave, and tells it (GE_EVENT_AFTER_MONSTER_LOADED).</summary>
+        /// <summary>Puts the first wave of the map's monsters (GameDBMgr) on it; the later waves come as each falls.</summary>
         public void LoadMonster()
         {
+            m_waveCount = 1;
+            foreach (SpawnMonster monster in CoreEntry.gGameDBMgr.GetSpawnMonsterInfo(MainRole.Instance.mapid))
+            {
+                m_waveCount = Mathf.Max(m_waveCount, monster.wave);
+            }
+            CurMonsterWaveSeq = 1;
+            SpawnWave();
+        }
+
+        /// <summary>Puts the monsters of wave CurMonsterWaveSeq on the map and tells it (GE_EVENT_AFTER_MONSTER_LOADED).</summary>
+        private void SpawnWave()
+        {
+            if (!CoreEntry.InFightScene)
+            {
+                return;
+            }
             SpawnMonster[] monsters = CoreEntry.gGameDBMgr.GetSpawnMonsterInfo(MainRole.Instance.mapid);
             for (int i = 0; i < monsters.Length; i++)
             {
-                if (!monsters[i].enable)
+                if (!monsters[i].enable || monsters[i].wave != CurMonsterWaveSeq)
                 {
                     continue;
                 }
@@ -292,15 +312,14 @@ namespace RENNOTIA
                     obj.transform.eulerAngles = monsters[i].angle;
                 }
             }
-            CurMonsterWaveSeq = 1;
-            // The modes that mark their monsters (the beasts' boss takes the server's handle) hear that the wave is up.
+            // The modes that mark their monsters (the beasts' boss takes the server's handle) and the wave's count hear that the wave is up.
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_EVENT_AFTER_MONSTER_LOADED, null);
         }
 
-        /// <summary>The map's waves, and one: its monsters come as a single wave.</summary>
+        /// <summary>The map's waves, and one (MissionShow and the waves' count take one off).</summary>
         public int GetWaveMonsterCount()
         {
-            return 2;
+            return m_waveCount + 1;
         }
 
         public bool IsMonsterAllDeath()
@@ -340,10 +359,19 @@ namespace RENNOTIA
             EventParameter killed = new EventParameter();
             killed.intParameter1 = actorBase.resid;
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_TASK_KILL_MONSTER, killed);
-            if (IsMonsterAllDeath())
+            if (!IsMonsterAllDeath())
             {
-                CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_TASK_ALLMONSTER_DEATH, null);
+                return;
             }
+            if (CurMonsterWaveSeq > 0 && CurMonsterWaveSeq < m_waveCount)
+            {
+                // The next wave comes three seconds on, as the invasion's banner (NanManRound, NEXT_ROUND) shows its number.
+                CurMonsterWaveSeq++;
+                EventToUI.SendEvent("NEXT_ROUND");
+                Invoke("SpawnWave", 3f);
+                return;
+            }
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_TASK_ALLMONSTER_DEATH, null);
         }
         #endregion
 
@@ -381,6 +409,11 @@ namespace RENNOTIA
             {
                 standalone.OnLoadOtherPlayer();
                 standalone.HandleUIWhenStart();
+            }
+            // The invasion's maps put up their waves' banner (NanManRound), which NEXT_ROUND shows.
+            if (CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.NANMAN)
+            {
+                FrameManager.FM.LoadUIWithName("NanManRound", FRAMESTRATA_T.FS_FULLSCREEN_DIALOG, true, false);
             }
             if (mgr == null || mgr.IsNeedLoadMonster)
             {

@@ -45,6 +45,11 @@ namespace GameServer
             { 4003, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 5, 100 } } } },
             { 4101, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 5, 100 } } } },
             { 4102, new StageRow { roleExp = 20, cardExp = 20, gold = 0, items = new[] { new[] { 301, 2, 100 } } } },
+            // The invasion's maps (Nanmanruqin's rows: their itemid/itemcnt, MapDescNum's exp).
+            { 3101, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 301, 1, 100 }, new[] { 302, 5, 100 } } } },
+            { 3102, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 301, 2, 100 }, new[] { 302, 10, 100 } } } },
+            { 3103, new StageRow { roleExp = 20, cardExp = 20, gold = 0, items = new[] { new[] { 301, 1, 100 }, new[] { 302, 5, 100 } } } },
+            { 3104, new StageRow { roleExp = 20, cardExp = 20, gold = 0, items = new[] { new[] { 301, 2, 100 }, new[] { 302, 10, 100 } } } },
             { 9, new StageRow { roleExp = 15, cardExp = 15, gold = 80, items = new[] { new[] { 302, 1, 100 } } } },
             { 15001, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 1, 100 } } } },
             { 15002, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 1, 100 } } } },

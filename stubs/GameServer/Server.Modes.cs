@@ -364,19 +364,5 @@ namespace GameServer
             if (s.actor == null) return;
             Send(s, 142, 51, new Writer().I32(s.actor.nanmanTimes).I32(s.actor.nanmanBought));
         }
-
-        /// <summary>
-        /// A barbarian invasion run of a map (142,47): sNanmanruqinChallenge (142,52), result 0
-        /// when a run is left today (one, and one more a run bought), else 1.
-        /// </summary>
-        [Msg(142, 47)]
-        private void OnNanmanChallenge(Session s, Reader r)
-        {
-            if (s.actor == null) return;
-            r.I32();
-            bool ok = s.actor.nanmanTimes < 1 + s.actor.nanmanBought;
-            if (ok) s.actor.nanmanTimes++;
-            Send(s, 142, 52, new Writer().U8(ok ? 0 : 1));
-        }
     }
 }

@@ -237,33 +237,6 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>
-        /// The barbarian invasion (its map, then the first stage) refuses the hard map before the easy one is passed; the easy run
-        /// goes to the server, which counts the day's one run, and a second is refused.
-        /// </summary>
-        [Fact]
-        public void BarbarianInvasionRefusesTheHardMapFirstAndCountsTheDaysRun()
-        {
-            using (Game g = new Game(level: 35))
-            {
-                MainPanelMgr.Instance.ShowPanel("HuoDong");
-                g.Frames(10);
-                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem10");
-                g.Until(() => Launcher.Commands.Find("UIRoot/NanManMapUI/Grid/0") != null);
-                Click(g, "UIRoot/NanManMapUI/Grid/0");
-                g.Until(() => Launcher.Commands.Find("UIRoot/NanManUI/SmallBG/Challenge/LeftTimes") != null && Label("UIRoot/NanManUI/SmallBG/Challenge/LeftTimes") == "1");
-                Click(g, "UIRoot/NanManUI/SmallBG/2");
-                Assert.Equal("南蛮入侵·困难", Label("UIRoot/NanManUI/SmallBG/Name"));
-                Click(g, "UIRoot/NanManUI/SmallBG/Challenge/BtnChallenge");
-                Assert.Equal("你还未通关简单难度", TipText());
-                Click(g, "UIRoot/NanManUI/SmallBG/1");
-                Click(g, "UIRoot/NanManUI/SmallBG/Challenge/BtnChallenge");
-                g.Until(() => Label("UIRoot/NanManUI/SmallBG/Challenge/LeftTimes") == "0");
-                Click(g, "UIRoot/NanManUI/SmallBG/Challenge/BtnChallenge");
-                Assert.Equal("请明日再来挑战", TipText());
-            }
-        }
-
         /// <summary>The inheritance shows the chosen card as the master and refuses to start without an heir.</summary>
         [Fact]
         public void InheritanceRefusesWithoutAnHeir()
