@@ -1,3 +1,4 @@
+extern alias server;
 using RENNOTIA;
 using UnityEngine;
 using Xunit;
@@ -8,9 +9,15 @@ namespace Game.Tests
 {
     /// <summary>The barbarian invasion's fight (issue 13), played through the game's code against the server's stand-in.</summary>
     [Collection("Engine")]
-    public class Nanman9Tests
+    public class Nanman9Tests : System.IDisposable
     {
         private const string Stage = "UIRoot/NanManUI/SmallBG/", Result = "UI/UIRoot/Balance/BalanceNoAward/";
+
+        /// <summary>The game's page outlives the engine in this process: the next start begins on the login page.</summary>
+        public void Dispose()
+        {
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+        }
 
         private static void Click(TestGame g, string path)
         {
@@ -87,6 +94,69 @@ namespace Game.Tests
                 Click(g, Stage + "2");
                 Click(g, Stage + "Challenge/BtnChallenge");
                 Assert.Equal("请明日再来挑战", TipText());
+            }
+        }
+
+        /// <summary>
+        /// The run's heroes come one at a time: as the first falls the team's next card takes its place; the last one's fall
+        /// loses the fight (BalanceNoAward's fail), with no award.
+        /// </summary>
+        [Fact]
+        public void TheInvasionsHeroesComeOneByOneAndTheLastFallLosesWithoutAward()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                // The role's second card in the team's second slot, sent at the next entry.
+                session.Server.Role(MainRole.Instance.name).pets.Add(new server::GameServer.Pet { uid = 2, petid = 102, teamlist = 2 });
+                string resources = Application.dataPath, data = System.IO.Path.GetDirectoryName(Application.persistentDataPath);
+                CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+                EngineLoop.Quit();
+                CoreEntry.netMgr = null;
+                if (FrameManager.Inited) FrameManager.FM.DestroyRoot();
+                Launcher.Boot.Start(resources, data);
+                Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+                MainScreenSession.Click("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn");
+                Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI/Center/Role1") != null && CardMgr.Instance.TeamDict[1][1] != null);
+                Frames(30);
+                MainScreenSession.Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_zhanyi");
+                Until(() => Launcher.Commands.Find("UIRoot/HuoDong/Scroll/Grid/HuoDongItem10") != null);
+                MainScreenSession.Click("UIRoot/HuoDong/Scroll/Grid/HuoDongItem10");
+                Until(() => Launcher.Commands.Find("UIRoot/NanManMapUI/Grid/0") != null);
+                MainScreenSession.Click("UIRoot/NanManMapUI/Grid/0");
+                Until(() => Launcher.Commands.Find(Stage + "Challenge/LeftTimes") != null);
+                int ore = BagMgr.Instance.GetItemCountByItemID(302);
+                MainScreenSession.Click(Stage + "Challenge/BtnChallenge");
+                Until(() => CoreEntry.InFightScene && CoreEntry.GameStart && MainRole.Instance.mapid == 3101 && Monsters().Count == 1);
+                for (int card = 0; card < 2; card++)
+                {
+                    Assert.Single(CoreEntry.gTeamMgr.playerList);
+                    ActorBase hero = CoreEntry.gTeamMgr.playerList[0].GetComponent<ActorBase>();
+                    Assert.Equal(CardMgr.Instance.TeamDict[1][card].CreatureDesc.ID, hero.resid);
+                    hero.OnDamage(hero.curHp, 0, false, null);
+                    if (card == 0) Until(() => CoreEntry.gTeamMgr.playerList.Count == 1 && !CoreEntry.gTeamMgr.playerList[0].GetComponent<ActorBase>().IsDeath());
+                }
+                Until(() => Launcher.Commands.Find(Result + "Failed") != null);
+                Assert.Null(Launcher.Commands.Find(Result + "Win"));
+                Assert.Equal(ore, BagMgr.Instance.GetItemCountByItemID(302));
+            }
+        }
+
+        /// <summary>The server lets no run of a map above the role's level in (result 2): no entry, and the day's run is not used.</summary>
+        [Fact]
+        public void TheServerRefusesARunOfAMapAboveTheLevel()
+        {
+            using (TestGame g = OpenStage())
+            {
+                MsgData_sNanmanruqinChallenge answer = null;
+                EventMgr.EventFunction onAnswer = (ge, p) => answer = (MsgData_sNanmanruqinChallenge)p.msgParameter;
+                CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_NANMANRUQIN_CHALLENGE, onAnswer);
+                NetLogicGame.Instance.sendReqNanmanruqinChallenge(3103);
+                g.Until(() => answer != null);
+                CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_NANMANRUQIN_CHALLENGE, onAnswer);
+                Assert.Equal(2, answer.result);
+                g.Frames(30);
+                Assert.False(CoreEntry.InFightScene);
+                Assert.Equal("1", Label(Stage + "Challenge/LeftTimes"));
             }
         }
     }
