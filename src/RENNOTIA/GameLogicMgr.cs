@@ -7,9 +7,9 @@ namespace RENNOTIA
     /// <summary>
     /// The rules and objects of the map being played (CoreEntry.gGameMgr): the actors on it
     /// (added as they spawn, taken off as they leave), the kind of fight (PvpType), auto fight,
-    /// pausing, spawning monsters from their creature rows, and the end of a wave: when the last
-    /// monster of the map dies it raises GE_TASK_ALLMONSTER_DEATH, which the stage's task waits
-    /// for. After a fight scene has loaded it brings in the team and the map's monsters, then
+    /// pausing, spawning monsters from their creature rows, and the waves: when the last monster
+    /// of a wave dies the map's next wave comes (NEXT_ROUND), and after the last wave it raises
+    /// GE_TASK_ALLMONSTER_DEATH, which the stage's task waits for. After a fight scene has loaded it brings in the team and the map's monsters, then
     /// starts the stage (GE_FuBen_enter), its goals (GE_TASK_Initiaze) and its opening story.
     /// </summary>
     public class GameLogicMgr : MonoBehaviour
