@@ -370,17 +370,13 @@ namespace RENNOTIA
             {
                 CoreEntry.gChallengeTeamMgr.LoadPlayer();
             }
+            // The mode puts up the other side itself (the league's fight and replay, the real-time KOF's opponent) and its own start screens.
             GameMgr mgr = CoreEntry.GetCurrentGameMgr();
             if (mgr != null)
             {
                 mgr.OnSceneLoaded();
-            }
-            // A standalone mode (the league's fight and replay) puts up the other side itself and its own start screens.
-            StandaloneGameMgr standalone = CoreEntry.GetCurrentStandaloneMgr();
-            if (standalone != null)
-            {
-                standalone.OnLoadOtherPlayer();
-                standalone.HandleUIWhenStart();
+                mgr.OnLoadOtherPlayer();
+                mgr.HandleUIWhenStart();
             }
             if (mgr == null || mgr.IsNeedLoadMonster)
             {

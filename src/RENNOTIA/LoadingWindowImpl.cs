@@ -7,7 +7,7 @@ namespace RENNOTIA
     /// Scene changes into fights and other maps. LoadScene switches the scene; the new scene's
     /// LoadingWindowRoot then shows the loading window (this component, on
     /// PanelFightUI/PanelLoadingWindow) above all other UI, which is hidden. Once the scene's objects
-    /// have started, the window marks the load done, sends GE_AFTER_LOADSCENE (the actors are placed),
+    /// have started, the window marks the load done, sends GE_AFTER_LOADSCENE (the actors are placed), waits for an online mode's other side,
     /// brings the hidden UI back, hides itself, then sends GE_EVENT_AFTER_ALL_LOADED_OF_SCENE and GE_FuBen_loading_end.
     /// </summary>
     public class LoadingWindowImpl : MonoBehaviour
@@ -46,6 +46,16 @@ namespace RENNOTIA
             yield return null;
             sIsLoaded = true;
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_AFTER_LOADSCENE, null);
+            // An online mode holds the loading until its other side has loaded too (or it gives up waiting).
+            OnlineGameMgr online = CoreEntry.GetCurrentOnlineGameMgr();
+            if (online != null)
+            {
+                online.StartWaitingRemotePlayer();
+                while (online.NeedWaitingRemotePlayer())
+                {
+                    yield return null;
+                }
+            }
             // The hidden UI comes back over the placed actors (the fight screen's kill tally counts those it finds).
             FrameManager.FM.ResumeAllHideUI();
             gameObject.SetActive(false);

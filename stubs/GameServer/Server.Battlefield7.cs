@@ -93,7 +93,7 @@ namespace GameServer
 
         /// <summary>
         /// cUseSkill (5,2): attacker handle, card, skill, place, the hit units (handle, card, hp, damage, kind, creature).
-        /// In a beast's fight a member's hits on the beast take its blood, at none the fight is won; the hits its own cards
+        /// In a beast's fight (out of one, a real-time fight's: Server.Realtime9.cs) a member's hits on the beast take its blood, at none the fight is won; the hits its own cards
         /// took tell which fell: once every member's cards sent have fallen it is lost.
         /// </summary>
         [Msg(5, 2)]
@@ -101,7 +101,7 @@ namespace GameServer
         {
             TeamBossRoom room = s.actor != null ? RoomOf(s.actor) : null;
             TeamBossFight fight;
-            if (room == null || !mTeamBossFights.TryGetValue(room, out fight)) return;
+            if (room == null || !mTeamBossFights.TryGetValue(room, out fight)) { OnRealtimeSkill(s, r); return; }
             r.I32(); r.I32(); r.U8();
             int skill = r.I32();
             r.I32(); r.I32(); r.I32();

@@ -155,6 +155,7 @@ namespace GameServer
             queue.RemoveRange(0, 2);
             Send(first, 142, targetInfoType, new Writer().I32(1).U8(0).I32(1).I32(second.actor.id).I32(0).I32(2).U8(0));
             Send(second, 142, targetInfoType, new Writer().I32(2).U8(0).I32(1).I32(first.actor.id).I32(0).I32(1).U8(0));
+            if (queue == mKofQueue) EnterRealtimeFight(first, second);
         }
 
         /// <summary>The real-time duel's sign-up (142,53), its answer sRealTimePK1v1TargetInfo (142,48); a cancel (142,54) leaves the queue.</summary>
@@ -164,7 +165,7 @@ namespace GameServer
         [Msg(142, 54)]
         private void OnDuelCancel(Session s, Reader r) { mDuelQueue.Remove(s); }
 
-        /// <summary>The KOF match's sign-up (20,13), answered as the duel's (142,48); a cancel (20,14) leaves the queue.</summary>
+        /// <summary>The KOF match's sign-up (20,13), answered as the duel's (142,48), the pair then entering its fight (Server.Realtime9.cs); a cancel (20,14) leaves the queue.</summary>
         private readonly List<Session> mKofQueue = new List<Session>();
 
         [Msg(20, 13)]

@@ -1,0 +1,124 @@
+// Stand-in for the game server: the real-time KOF fight (issue 13, realtime9). Two roles paired by the KOF match
+// (20,13) enter its map; the server relays what each client sends of its fight to the other (moves, skills and the
+// hits it dealt, card switches, its ready) and ends the fight when one side's team has fallen by the other's hits.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>A real-time fight under way: its two sides (camp 1 and 2), which sent their ready, the cards (uids) each side lost.</summary>
+    public class RealtimeFight
+    {
+        public Actor[] sides = new Actor[2];
+        public bool[] ready = new bool[2];
+        public HashSet<int>[] fallen = { new HashSet<int>(), new HashSet<int>() };
+    }
+
+    public partial class Server
+    {
+        /// <summary>The KOF's map (the sign-up id that KofMatching sends, a MapDesc row of function system 6) and its camps' points (GameDB's player and enemy points).</summary>
+        private const int KofMap = 440;
+        private static readonly float[][] KofCampPoints = { new[] { 0f, 0f }, new[] { 0f, 8f } };
+        private readonly Dictionary<Actor, RealtimeFight> mRealtimeFights = new Dictionary<Actor, RealtimeFight>();
+
+        /// <summary>
+        /// A KOF pair (their target info sent): each side enters the map at its camp's point (sEnterScene 0,13) and hears
+        /// the other appear at its own (sOtherActorAppear 0,4: handle and id the role's id); the client asks its view (26,5).
+        /// </summary>
+        private void EnterRealtimeFight(Session first, Session second)
+        {
+            RealtimeFight fight = new RealtimeFight();
+            fight.sides[0] = first.actor;
+            fight.sides[1] = second.actor;
+            for (int i = 0; i < 2; i++)
+            {
+                mRealtimeFights[fight.sides[i]] = fight;
+                fight.sides[i].fubenMap = KofMap;
+            }
+            Send(first, 0, 13, new Writer().U16(KofMap).U16(KofMap).F32(KofCampPoints[0][0]).F32(KofCampPoints[0][1]));
+            Send(second, 0, 13, new Writer().U16(KofMap).U16(KofMap).F32(KofCampPoints[1][0]).F32(KofCampPoints[1][1]));
+            Send(first, 0, 4, new Writer().U64((ulong)second.actor.id).U32((uint)second.actor.id).F32(KofCampPoints[1][0]).F32(KofCampPoints[1][1]));
+            Send(second, 0, 4, new Writer().U64((ulong)first.actor.id).U32((uint)first.actor.id).F32(KofCampPoints[0][0]).F32(KofCampPoints[0][1]));
+        }
+
+        /// <summary>The other side of the role's fight, connected; null when none (it left).</summary>
+        private Session RealtimeOpponent(Session s, out RealtimeFight fight)
+        {
+            if (s.actor == null || !mRealtimeFights.TryGetValue(s.actor, out fight)) { fight = null; return null; }
+            Session other = Online(fight.sides[fight.sides[0] == s.actor ? 1 : 0]);
+            return other != null && other.socket.Connected ? other : null;
+        }
+
+        /// <summary>cRealTimePK1v1Ready (142,62): the client has loaded its opponent; once both have, each hears the other's (sRealTimePK1v1Ready 142,65: its id).</summary>
+        [Msg(142, 62)]
+        private void OnRealtimeReady(Session s, Reader r)
+        {
+            Session other = RealtimeOpponent(s, out RealtimeFight fight);
+            if (fight == null) return;
+            fight.ready[fight.sides[0] == s.actor ? 0 : 1] = true;
+            if (!fight.ready[0] || !fight.ready[1] || other == null) return;
+            Send(s, 142, 65, new Writer().U32((uint)other.actor.id));
+            Send(other, 142, 65, new Writer().U32((uint)s.actor.id));
+        }
+
+        /// <summary>cMove (1,1): scene, place, facing, destination, kind, handle; the opponent hears sEntityMove (1,1): the mover's handle, place, facing, destination.</summary>
+        [Msg(1, 1)]
+        private void OnRealtimeMove(Session s, Reader r)
+        {
+            Session other = RealtimeOpponent(s, out RealtimeFight fight);
+            if (other == null) return;
+            r.U16();
+            Writer w = new Writer().U64((ulong)s.actor.id);
+            for (int i = 0; i < 5; i++) w.I32(r.I32());
+            Send(other, 1, 1, w);
+        }
+
+        /// <summary>cSwitchCard (0,19): the card now fighting; the opponent hears sSwitchCard (0,50): the role's handle and the card.</summary>
+        [Msg(0, 19)]
+        private void OnRealtimeSwitchCard(Session s, Reader r)
+        {
+            Session other = RealtimeOpponent(s, out RealtimeFight fight);
+            if (other != null) Send(other, 0, 50, new Writer().U64((ulong)s.actor.id).U8(r.U8()));
+        }
+
+        /// <summary>
+        /// cUseSkill (5,2) in a real-time fight: the opponent hears it as sSkillResult (5,10), the sender's handle first.
+        /// A hit (ReplicatedDamage) that left one of the opponent's cards with no hp is that card's fall; once every card of
+        /// the opponent's team has fallen the sender has won; so has it when the opponent has left.
+        /// </summary>
+        private void OnRealtimeSkill(Session s, Reader r)
+        {
+            Session other = RealtimeOpponent(s, out RealtimeFight fight);
+            if (fight == null) return;
+            int side = fight.sides[0] == s.actor ? 0 : 1;
+            Actor enemy = fight.sides[1 - side];
+            Writer w = new Writer().U64((ulong)s.actor.id).I32(r.I32()).I32(r.I32()).U8(r.U8());
+            int skill = r.I32();
+            w.I32(skill).I32(r.I32()).I32(r.I32()).I32(r.I32());
+            int count = r.U8();
+            w.U8(count);
+            for (int i = 0; i < count; i++)
+            {
+                int low = r.I32(), high = r.I32(), uid = r.U8(), hp = r.I32();
+                w.I32(low).I32(high).U8(uid).I32(hp).I32(r.I32()).U8(r.U8()).I32(r.I32());
+                if (skill == ReplicatedDamage && low == enemy.id && hp <= 0) fight.fallen[1 - side].Add(uid);
+            }
+            if (other == null) FinishRealtime(fight, side);
+            else Send(other, 5, 10, w);
+            if (other != null && enemy.pets.FindAll(p => (p.teamlist & 0xFF) != 0).TrueForAll(p => fight.fallen[1 - side].Contains(p.uid))) FinishRealtime(fight, side);
+        }
+
+        /// <summary>The fight's end: each side hears sRealTimePK1v1Finish (142,58): won, the opponent's id and name, no items, kind 0; the winner's victories count.</summary>
+        private void FinishRealtime(RealtimeFight fight, int winner)
+        {
+            fight.sides[winner].pk1v1Victory++;
+            for (int i = 0; i < 2; i++)
+            {
+                Actor a = fight.sides[i], o = fight.sides[1 - i];
+                mRealtimeFights.Remove(a);
+                a.pk1v1Times++;
+                Session s = Online(a);
+                if (s != null && s.socket.Connected) Send(s, 142, 58, new Writer().U8(i == winner ? 1 : 0).I32(o.id).Str(o.name).I32(0).I32(0));
+            }
+        }
+    }
+}

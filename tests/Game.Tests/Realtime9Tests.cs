@@ -1,0 +1,80 @@
+extern alias server;
+using System;
+using System.Net.Sockets;
+using RENNOTIA;
+using Xunit;
+using Writer = server::GameServer.Writer;
+
+namespace Game.Tests
+{
+    /// <summary>The real-time fights (issue 13): the KOF's fight against another role's client, which the server relays.</summary>
+    [Collection("Engine")]
+    public class Realtime9Tests : IClassFixture<MainScreenSession>
+    {
+        private readonly MainScreenSession mSession;
+
+        public Realtime9Tests(MainScreenSession session)
+        {
+            mSession = session;
+            mSession.Home();
+        }
+
+        /// <summary>Frames at the engine's pace (the countdown's and the result's waits are in game time) until done holds, thirty seconds at most.</summary>
+        private static void Paced(Func<bool> done)
+        {
+            for (int i = 0; i < 900 && !done(); i++) Launcher.Program.RunFramesPaced(1);
+            Assert.True(done());
+        }
+
+        /// <summary>Reads the other client's packets until one of group/type comes, the game running meanwhile; its body.</summary>
+        private static byte[] Receive(Socket socket, int group, int type)
+        {
+            byte[] head = new byte[4];
+            while (true)
+            {
+                Paced(() => socket.Available >= 4);
+                for (int got = 0; got < 4;) got += socket.Receive(head, got, 4 - got, SocketFlags.None);
+                byte[] body = new byte[BitConverter.ToUInt16(head, 0) - 4];
+                for (int got = 0; got < body.Length;) got += socket.Receive(body, got, body.Length - got, SocketFlags.None);
+                if (head[2] == group && head[3] == type) return body;
+            }
+        }
+
+        /// <summary>
+        /// The KOF match (the contests' a7) paired with another role that signs up: both enter the map 440, each sees the
+        /// other's name and loads its card; the fight starts once both have loaded (142,62). The role's hits on auto reach
+        /// the other client (5,10); the other's blow that fells the role's only card ends it at the server (142,58): lost,
+        /// PanelResultHuodong, whose OK leaves the fight.
+        /// </summary>
+        [Fact]
+        public void TheKofFightIsRelayedToTheOtherRoleAndEndsWhenATeamFalls()
+        {
+            KofMgr.Instance.targetactorid = 0;
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_jingji");
+            MainScreenSession.Click("UIRoot/PKPanel/Scroll/Grid/a7");
+            MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/KofMatching/Myself/PlayerNameLabel") != null);
+            using (Socket other = Main11Tests.EnterAnotherRole(mSession.Server.Port, "拳皇宿敌"))
+            {
+                other.Send(Writer.Packet(34, 25, new Writer().U16(101)));
+                other.Send(Writer.Packet(20, 13, new Writer().I32(440)));
+                Assert.Equal((int)MainRole.Instance.actorid, BitConverter.ToInt32(Receive(other, 142, 48), 9));
+                Assert.Equal(440, BitConverter.ToUInt16(Receive(other, 0, 13), 0));
+                Assert.Equal((int)MainRole.Instance.actorid, BitConverter.ToInt32(Receive(other, 0, 4), 8));
+                Paced(() => Launcher.Commands.Find("UIRoot/KofMatching/Enemy/PlayerNameLabel") != null);
+                Assert.Equal("拳皇宿敌", MainScreenSession.Label("UIRoot/KofMatching/Enemy/PlayerNameLabel"));
+                other.Send(Writer.Packet(142, 62, null));
+                Receive(other, 142, 65);
+                Paced(() => KofMgr.Instance.IsKofStart() && Launcher.Commands.Find("UI/UIRoot/PanelFightUI/PanelFightUI/Container AutoBtn/AutoBtn") != null);
+                MainScreenSession.Run("click UI/UIRoot/PanelFightUI/PanelFightUI/Container AutoBtn/AutoBtn");
+                Assert.Equal((long)MainRole.Instance.handle, BitConverter.ToInt64(Receive(other, 5, 10), 8));
+                BaseAttr card = Array.Find(CardMgr.Instance.CurTeam, c => c != null);
+                Writer blow = new Writer().U64((ulong)KofMgr.Instance.targetactorid).U8(1).I32(-10000).I32(0).I32(0).I32(0).U8(1);
+                other.Send(Writer.Packet(5, 2, blow.U64(MainRole.Instance.handle).U8(card.ServerID).I32(0).I32(9999).U8(0).I32(card.ResID)));
+                Assert.Equal(1, Receive(other, 142, 58)[0]);
+                Paced(() => Launcher.Commands.Find("UI/UIRoot/StageResult/PanelResultHuodong") != null);
+            }
+            MainScreenSession.Run("click UI/UIRoot/StageResult/PanelResultHuodong/BtnOk");
+            Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "SoloMatchUI");
+        }
+    }
+}
