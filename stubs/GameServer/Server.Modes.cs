@@ -139,8 +139,8 @@ namespace GameServer
             if (ok) EnterBattlefield(s);
         }
 
-        /// <summary>The roles signed up for a real-time duel (142,53), waiting for an opponent.</summary>
-        private readonly List<Session> mDuelQueue = new List<Session>();
+        /// <summary>The roles signed up for a real-time duel (142,53), waiting for an opponent: a queue a map.</summary>
+        private readonly Dictionary<int, List<Session>> mDuelQueues = new Dictionary<int, List<Session>>();
 
         /// <summary>
         /// A sign-up: the role waits in the queue; once two wait, each gets its side in
@@ -153,17 +153,25 @@ namespace GameServer
             if (queue.Count < 2) return;
             Session first = queue[0], second = queue[1];
             queue.RemoveRange(0, 2);
-            Send(first, 142, targetInfoType, new Writer().I32(1).U8(0).I32(1).I32(second.actor.id).I32(0).I32(2).U8(0));
-            Send(second, 142, targetInfoType, new Writer().I32(2).U8(0).I32(1).I32(first.actor.id).I32(0).I32(1).U8(0));
-            if (queue == mKofQueue) EnterRealtimeFight(first, second);
+            Send(first, 142, targetInfoType, RealtimeTargetInfo(first, second, 1, queue));
+            Send(second, 142, targetInfoType, RealtimeTargetInfo(second, first, 2, queue));
+            RealtimePaired(first, second, queue);
         }
 
-        /// <summary>The real-time duel's sign-up (142,53), its answer sRealTimePK1v1TargetInfo (142,48); a cancel (142,54) leaves the queue.</summary>
+        /// <summary>The real-time duel's sign-up (142,53) for a map, its answer sRealTimePK1v1TargetInfo (142,48), the pair then entering its fight (Server.Realtime9.cs); a cancel (142,54) leaves every queue.</summary>
         [Msg(142, 53)]
-        private void OnDuelSignUp(Session s, Reader r) { SignUp(s, mDuelQueue, 48); }
+        private void OnDuelSignUp(Session s, Reader r)
+        {
+            int map = r.I32();
+            if (!mDuelQueues.ContainsKey(map)) mDuelQueues[map] = new List<Session>();
+            SignUp(s, mDuelQueues[map], 48);
+        }
 
         [Msg(142, 54)]
-        private void OnDuelCancel(Session s, Reader r) { mDuelQueue.Remove(s); }
+        private void OnDuelCancel(Session s, Reader r)
+        {
+            foreach (List<Session> queue in mDuelQueues.Values) queue.Remove(s);
+        }
 
         /// <summary>The KOF match's sign-up (20,13), answered as the duel's (142,48), the pair then entering its fight (Server.Realtime9.cs); a cancel (20,14) leaves the queue.</summary>
         private readonly List<Session> mKofQueue = new List<Session>();

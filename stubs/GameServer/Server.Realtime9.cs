@@ -1,6 +1,7 @@
-// Stand-in for the game server: the real-time KOF fight (issue 13, realtime9). Two roles paired by the KOF match
-// (20,13) enter its map; the server relays what each client sends of its fight to the other (moves, skills and the
-// hits it dealt, card switches, its ready) and ends the fight when one side's team has fallen by the other's hits.
+// Stand-in for the game server: the real-time KOF fights (issue 13, realtime9). Two roles paired by the KOF match (20,13),
+// or by the duel (142,53) on the KOF's map or the 3v3's, enter that map; the server relays what each client sends of its
+// fight to the other (moves, skills and the hits it dealt, card switches, its ready) and ends the fight when one side's
+// team has fallen by the other's hits, or it left.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -15,16 +16,50 @@ namespace GameServer
 
     public partial class Server
     {
-        /// <summary>The KOF's map (the sign-up id that KofMatching sends, a MapDesc row of function system 6) and its camps' points (GameDB's player and enemy points).</summary>
-        private const int KofMap = 440;
+        /// <summary>
+        /// The KOF's map (the sign-up id of KofMatching and of the duel's SoloMatchUI, a MapDesc row of function system 6), the
+        /// 3v3's (SoloMatch3v3UI's, function system 24) and their camps' points (GameDB's player and enemy points).
+        /// </summary>
+        private const int KofMap = 440, Kof3v3Map = 864;
         private static readonly float[][] KofCampPoints = { new[] { 0f, 0f }, new[] { 0f, 8f } };
         private readonly Dictionary<Actor, RealtimeFight> mRealtimeFights = new Dictionary<Actor, RealtimeFight>();
+        private System.Threading.Timer mRealtimeWatch;
+
+        /// <summary>A pair of a real-time queue (Server.Modes.cs, their target info sent): the KOF match's, or the duel's of the KOF's or the 3v3's map, enter their fight.</summary>
+        private void RealtimePaired(Session first, Session second, List<Session> queue)
+        {
+            if (queue == mKofQueue) EnterRealtimeFight(first, second, KofMap);
+            foreach (int map in new[] { KofMap, Kof3v3Map })
+            {
+                if (mDuelQueues.TryGetValue(map, out List<Session> duel) && queue == duel) EnterRealtimeFight(first, second, map);
+            }
+        }
 
         /// <summary>
-        /// A KOF pair (their target info sent): each side enters the map at its camp's point (sEnterScene 0,13) and hears
-        /// the other appear at its own (sOtherActorAppear 0,4: handle and id the role's id); the client asks its view (26,5).
+        /// sRealTimePK1v1TargetInfo: the side's camp and its cards' handles, one target: its id, no robot, its camp and its
+        /// cards' handles. Only in the 3v3 does each card fight under its own handle (the team's, in order); elsewhere none.
         /// </summary>
-        private void EnterRealtimeFight(Session first, Session second)
+        private Writer RealtimeTargetInfo(Session self, Session target, int camp, List<Session> queue)
+        {
+            bool cards = mDuelQueues.TryGetValue(Kof3v3Map, out List<Session> q) && q == queue;
+            Writer w = CardHandles(new Writer().I32(camp), self.actor, cards).I32(1).I32(target.actor.id).I32(0).I32(3 - camp);
+            return CardHandles(w, target.actor, cards);
+        }
+
+        private static Writer CardHandles(Writer w, Actor a, bool cards)
+        {
+            List<Pet> team = a.pets.FindAll(p => cards && (p.teamlist & 0xFF) != 0);
+            team.Sort((x, y) => (x.teamlist & 0xFF).CompareTo(y.teamlist & 0xFF));
+            w.U8(team.Count);
+            foreach (Pet p in team) w.U64((ulong)a.id << 8 | (uint)p.uid);
+            return w;
+        }
+
+        /// <summary>
+        /// A KOF pair: each side enters the map at its camp's point (sEnterScene 0,13) and hears the other appear at its
+        /// own (sOtherActorAppear 0,4: handle and id the role's id); the client asks its view (26,5).
+        /// </summary>
+        private void EnterRealtimeFight(Session first, Session second, int map)
         {
             RealtimeFight fight = new RealtimeFight();
             fight.sides[0] = first.actor;
@@ -32,10 +67,11 @@ namespace GameServer
             for (int i = 0; i < 2; i++)
             {
                 mRealtimeFights[fight.sides[i]] = fight;
-                fight.sides[i].fubenMap = KofMap;
+                fight.sides[i].fubenMap = map;
             }
-            Send(first, 0, 13, new Writer().U16(KofMap).U16(KofMap).F32(KofCampPoints[0][0]).F32(KofCampPoints[0][1]));
-            Send(second, 0, 13, new Writer().U16(KofMap).U16(KofMap).F32(KofCampPoints[1][0]).F32(KofCampPoints[1][1]));
+            if (mRealtimeWatch == null) mRealtimeWatch = new System.Threading.Timer(_ => { lock (mLock) try { RealtimeLeft(); } catch (System.Exception) { } }, null, 500, 500);
+            Send(first, 0, 13, new Writer().U16(map).U16(map).F32(KofCampPoints[0][0]).F32(KofCampPoints[0][1]));
+            Send(second, 0, 13, new Writer().U16(map).U16(map).F32(KofCampPoints[1][0]).F32(KofCampPoints[1][1]));
             Send(first, 0, 4, new Writer().U64((ulong)second.actor.id).U32((uint)second.actor.id).F32(KofCampPoints[1][0]).F32(KofCampPoints[1][1]));
             Send(second, 0, 4, new Writer().U64((ulong)first.actor.id).U32((uint)first.actor.id).F32(KofCampPoints[0][0]).F32(KofCampPoints[0][1]));
         }
@@ -60,15 +96,18 @@ namespace GameServer
             Send(other, 142, 65, new Writer().U32((uint)s.actor.id));
         }
 
-        /// <summary>cMove (1,1): scene, place, facing, destination, kind, handle; the opponent hears sEntityMove (1,1): the mover's handle, place, facing, destination.</summary>
+        /// <summary>cMove (1,1): scene, place, facing, destination, kind, handle (the card's, 0 for the role's); the opponent hears sEntityMove (1,1): the mover's handle, place, facing, destination.</summary>
         [Msg(1, 1)]
         private void OnRealtimeMove(Session s, Reader r)
         {
             Session other = RealtimeOpponent(s, out RealtimeFight fight);
             if (other == null) return;
             r.U16();
-            Writer w = new Writer().U64((ulong)s.actor.id);
-            for (int i = 0; i < 5; i++) w.I32(r.I32());
+            int[] place = { r.I32(), r.I32(), r.I32(), r.I32(), r.I32() };
+            r.U8();
+            uint low = (uint)r.I32(), high = (uint)r.I32();
+            Writer w = low != 0 || high != 0 ? new Writer().U32(low).U32(high) : new Writer().U64((ulong)s.actor.id);
+            foreach (int v in place) w.I32(v);
             Send(other, 1, 1, w);
         }
 
@@ -82,8 +121,8 @@ namespace GameServer
 
         /// <summary>
         /// cUseSkill (5,2) in a real-time fight: the opponent hears it as sSkillResult (5,10), the sender's handle first.
-        /// A hit (ReplicatedDamage) that left one of the opponent's cards with no hp is that card's fall; once every card of
-        /// the opponent's team has fallen the sender has won; so has it when the opponent has left.
+        /// A hit (ReplicatedDamage) that left one of the opponent's cards (its role's handle, or in the 3v3 the card's) with no hp is that card's fall; once every card of
+        /// the opponent's team has fallen the sender has won.
         /// </summary>
         private void OnRealtimeSkill(Session s, Reader r)
         {
@@ -100,11 +139,30 @@ namespace GameServer
             {
                 int low = r.I32(), high = r.I32(), uid = r.U8(), hp = r.I32();
                 w.I32(low).I32(high).U8(uid).I32(hp).I32(r.I32()).U8(r.U8()).I32(r.I32());
-                if (skill == ReplicatedDamage && low == enemy.id && hp <= 0) fight.fallen[1 - side].Add(uid);
+                long handle = (uint)low | (long)high << 32;
+                if (skill == ReplicatedDamage && (handle == enemy.id || handle >> 8 == enemy.id) && hp <= 0) fight.fallen[1 - side].Add(uid);
             }
-            if (other == null) FinishRealtime(fight, side);
-            else Send(other, 5, 10, w);
-            if (other != null && enemy.pets.FindAll(p => (p.teamlist & 0xFF) != 0).TrueForAll(p => fight.fallen[1 - side].Contains(p.uid))) FinishRealtime(fight, side);
+            if (other != null) Send(other, 5, 10, w);
+            if (enemy.pets.FindAll(p => (p.teamlist & 0xFF) != 0).TrueForAll(p => fight.fallen[1 - side].Contains(p.uid))) FinishRealtime(fight, side);
+        }
+
+        /// <summary>
+        /// A side whose client has left (the other's client takes its card away, sEntityDisappear) loses a begun fight; one
+        /// not begun (both ready) is called off. A watch looks twice a second.
+        /// </summary>
+        private void RealtimeLeft()
+        {
+            foreach (RealtimeFight fight in new HashSet<RealtimeFight>(mRealtimeFights.Values))
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    Session s = Online(fight.sides[i]);
+                    if (s != null && s.socket.Connected) continue;
+                    if (fight.ready[0] && fight.ready[1]) FinishRealtime(fight, 1 - i);
+                    else foreach (Actor a in fight.sides) mRealtimeFights.Remove(a);
+                    break;
+                }
+            }
         }
 
         /// <summary>The fight's end: each side hears sRealTimePK1v1Finish (142,58): won, the opponent's id and name, no items, kind 0; the winner's victories count.</summary>

@@ -20,14 +20,14 @@ namespace Game.Tests
         }
 
         /// <summary>Frames at the engine's pace (the countdown's and the result's waits are in game time) until done holds, thirty seconds at most.</summary>
-        private static void Paced(Func<bool> done)
+        internal static void Paced(Func<bool> done)
         {
             for (int i = 0; i < 900 && !done(); i++) Launcher.Program.RunFramesPaced(1);
             Assert.True(done());
         }
 
         /// <summary>Reads the other client's packets until one of group/type comes, the game running meanwhile; its body.</summary>
-        private static byte[] Receive(Socket socket, int group, int type)
+        internal static byte[] Receive(Socket socket, int group, int type)
         {
             byte[] head = new byte[4];
             while (true)
@@ -75,6 +75,76 @@ namespace Game.Tests
             }
             MainScreenSession.Run("click UI/UIRoot/StageResult/PanelResultHuodong/BtnOk");
             Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "SoloMatchUI");
+        }
+
+        /// <summary>
+        /// The duel's challenge (the contests' a4, SoloMatchUI) signs up on the KOF's map (142,53) and is paired into the same
+        /// fight; the other role's client leaving once both have loaded, the role has won it (142,58), and the result's OK goes back.
+        /// </summary>
+        [Fact]
+        public void TheDuelsChallengeEntersTheKofFightWonWhenTheOtherLeaves()
+        {
+            KofMgr.Instance.targetactorid = 0;
+            WinningStreakMgr.Instance.FightWin = false;
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_jingji");
+            MainScreenSession.Click("UIRoot/PKPanel/Scroll/Grid/a4");
+            MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/SoloMatchUI/ButtonChallenge") != null);
+            MainScreenSession.Click("UIRoot/SoloMatchUI/ButtonChallenge");
+            using (Socket other = Main11Tests.EnterAnotherRole(mSession.Server.Port, "单挑宿敌"))
+            {
+                other.Send(Writer.Packet(34, 25, new Writer().U16(101)));
+                other.Send(Writer.Packet(142, 53, new Writer().I32(440).U8(0)));
+                Assert.Equal((int)MainRole.Instance.actorid, BitConverter.ToInt32(Receive(other, 142, 48), 9));
+                Paced(() => Launcher.Commands.Find("UIRoot/SoloMatchUI/Right/LabelEnemyName") != null && MainScreenSession.Label("UIRoot/SoloMatchUI/Right/LabelEnemyName").EndsWith("单挑宿敌"));
+                other.Send(Writer.Packet(142, 62, null));
+                Receive(other, 142, 65);
+            }
+            Paced(() => Launcher.Commands.Find("UI/UIRoot/StageResult/PanelResultHuodong") != null);
+            Assert.True(WinningStreakMgr.Instance.FightWin);
+            MainScreenSession.Run("click UI/UIRoot/StageResult/PanelResultHuodong/BtnOk");
+            Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "SoloMatchUI");
+        }
+    }
+
+    /// <summary>The real-time 3v3 (issue 13), in a game of its own: its screen opens at level 30.</summary>
+    [Collection("Engine")]
+    public class Realtime9ThreeTests
+    {
+        /// <summary>
+        /// The 3v3 (the contests' a13, SoloMatch3v3UI, level 30) signs up on its map 864 (142,53): paired, each side's cards
+        /// fight under their own handles (the target info's); the other's blow that fells the role's only card ends it (142,58).
+        /// </summary>
+        [Fact]
+        public void TheThreeAgainstThreeFightsUnderTheCardsHandlesAndEndsWhenATeamFalls()
+        {
+            using (Screens3Tests.Game g = new Screens3Tests.Game(level: 30))
+            {
+                MainPanelMgr.Instance.ShowPanel("PKPanel");
+                g.Frames(10);
+                MainScreenSession.Run("click UIRoot/PKPanel/Scroll/Grid/a13");
+                g.Until(() => Launcher.Commands.Find("UIRoot/SoloMatch3v3UI/ButtonChallenge") != null);
+                MainScreenSession.Run("click UIRoot/SoloMatch3v3UI/ButtonChallenge");
+                g.Frames(10);
+                using (Socket other = Main11Tests.EnterAnotherRole(g.Server.Port, "仙魔宿敌"))
+                {
+                    other.Send(Writer.Packet(34, 25, new Writer().U16(101)));
+                    other.Send(Writer.Packet(142, 53, new Writer().I32(864).U8(0)));
+                    byte[] target = Realtime9Tests.Receive(other, 142, 48);
+                    ulong card = BitConverter.ToUInt64(target, target.Length - 8);
+                    Assert.Equal((long)MainRole.Instance.actorid, (long)(card >> 8));
+                    other.Send(Writer.Packet(142, 62, null));
+                    Realtime9Tests.Receive(other, 142, 65);
+                    Realtime9Tests.Paced(() => CoreEntry.InFightScene && LoadingWindowImpl.getIsLoaded() && CoreEntry.gTeamMgr.MainPlayer != null);
+                    ActorBase mine = CoreEntry.gTeamMgr.MainPlayer.GetComponent<ActorBase>();
+                    Assert.Equal(card, mine.CardAttr.ServerHandle);
+                    Writer blow = new Writer().U64((ulong)KofMgr.Instance.targetactorid << 8 | 1).U8(1).I32(-10000).I32(0).I32(0).I32(0).U8(1);
+                    other.Send(Writer.Packet(5, 2, blow.U64(card).U8(mine.CardAttr.ServerID).I32(0).I32(9999).U8(0).I32(mine.CardAttr.ResID)));
+                    Assert.Equal(1, Realtime9Tests.Receive(other, 142, 58)[0]);
+                    Realtime9Tests.Paced(() => Launcher.Commands.Find("UI/UIRoot/StageResult/PanelResultHuodong") != null);
+                }
+                MainScreenSession.Run("click UI/UIRoot/StageResult/PanelResultHuodong/BtnOk");
+                Realtime9Tests.Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "SoloMatch3v3UI");
+            }
         }
     }
 }
