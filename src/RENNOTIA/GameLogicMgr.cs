@@ -403,17 +403,13 @@ namespace RENNOTIA
             {
                 CoreEntry.WangZheMgr.LoadTarget();
             }
+            // The mode puts up the other side itself (the league's fight and replay, the real-time KOF's opponent) and its own start screens.
             GameMgr mgr = CoreEntry.GetCurrentGameMgr();
             if (mgr != null)
             {
                 mgr.OnSceneLoaded();
-            }
-            // A standalone mode (the league's fight and replay) puts up the other side itself and its own start screens.
-            StandaloneGameMgr standalone = CoreEntry.GetCurrentStandaloneMgr();
-            if (standalone != null)
-            {
-                standalone.OnLoadOtherPlayer();
-                standalone.HandleUIWhenStart();
+                mgr.OnLoadOtherPlayer();
+                mgr.HandleUIWhenStart();
             }
             // The invasion's maps put up their waves' banner (NanManRound), which NEXT_ROUND shows.
             if (CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.NANMAN)
