@@ -143,12 +143,13 @@ namespace GameServer
         private readonly List<Session> mDuelQueue = new List<Session>();
 
         /// <summary>
-        /// A sign-up: the role waits in the queue; once two wait, each gets its side in
+        /// A sign-up: the role waits in the queue (a role whose connection closed leaves it); once two wait, each gets its side in
         /// sRealTimePK1v1TargetInfo (group 142, the mode's type), the first camp 1 and the second camp 2, the other its target.
         /// </summary>
         private void SignUp(Session s, List<Session> queue, int targetInfoType)
         {
             if (s.actor == null || queue.Contains(s)) return;
+            queue.RemoveAll(q => !q.socket.Connected);
             queue.Add(s);
             if (queue.Count < 2) return;
             Session first = queue[0], second = queue[1];
