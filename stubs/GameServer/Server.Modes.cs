@@ -311,7 +311,7 @@ namespace GameServer
 
         /// <summary>
         /// An arena challenge (45,2) of the actor at a rank: sReqSkyLadderDekaron (45,1), result 0
-        /// and the target when it still holds that rank and a challenge is left today, else 1.
+        /// and the target when it still holds that rank and a challenge is left today, else 1; allowed, the role enters the arena's fight (Server.Audit9.cs).
         /// </summary>
         [Msg(45, 2)]
         private void OnSkyLadderChallenge(Session s, Reader r)
@@ -322,6 +322,7 @@ namespace GameServer
             if (ok) s.actor.arenaTimes++;
             Send(s, 45, 1, new Writer().U8(ok ? 0 : 1).I32(ok ? target : 0));
             SendSkyLadderState(s);
+            if (ok) EnterArena(s, target);
         }
 
         /// <summary>The world boss (activity 17): boss 1 at level 30; its blood is the server's, shared by the roles that attack it.</summary>

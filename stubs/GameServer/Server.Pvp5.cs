@@ -17,7 +17,7 @@ namespace GameServer
         /// <summary>The arena's point awards (BiwuDayAward): id, the points it needs, its item and count.</summary>
         private static readonly int[][] ArenaPointAwards = { new[] { 1, 10, 301, 1 }, new[] { 2, 20, 302, 10 } };
 
-        /// <summary>An arena fight's end (45,9): a win gives two points and a victory, a loss one point; the state follows.</summary>
+        /// <summary>An arena fight's end (45,9): a win gives two points and a victory, a loss one point; the fight's result (Server.Audit9.cs) and the state follow.</summary>
         [Msg(45, 9)]
         private void OnSkyLadderFinish(Session s, Reader r)
         {
@@ -25,6 +25,7 @@ namespace GameServer
             bool win = r.U8() == 1;
             s.actor.arenaJifen += win ? 2 : 1;
             if (win) s.actor.arenaVictory++;
+            if (s.actor.arenaTarget != 0) SendArenaResult(s, win);
             SendSkyLadderState(s);
         }
 

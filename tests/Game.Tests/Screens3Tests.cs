@@ -202,7 +202,11 @@ namespace Game.Tests
                 for (int left = 4; left >= 0; left--)
                 {
                     Click(g, list + "1/ButtonPK");
-                    g.Until(() => Label("UIRoot/ArenaUI/比武背景/左边背景/LabelLeftTimes") == left + "/5");
+                    // The server enters the arena's fight (map 2); leaving it goes back to the arena.
+                    g.Until(() => CoreEntry.InFightScene && MainRole.Instance.mapid == 2 && LoadingWindowImpl.getIsLoaded());
+                    GameMgr.QuitGame();
+                    g.Until(() => MainPanelMgr.Instance.CurPanelName == "ArenaUI" && Launcher.Commands.Find("UIRoot/ArenaUI/比武背景/左边背景/LabelLeftTimes") != null && Label("UIRoot/ArenaUI/比武背景/左边背景/LabelLeftTimes") == left + "/5");
+                    g.Frames(10);
                 }
                 Click(g, "UIRoot/ArenaUI/比武背景/GameObject/a1");
                 Assert.Equal("挑战次数不足，请购买次数", TipText());

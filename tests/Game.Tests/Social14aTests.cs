@@ -153,7 +153,8 @@ namespace Game.Tests
 
             // Its OK button challenges that robot: the server takes one of the day's five.
             Click(tips + "b1");
-            Until(() => Label(arena + "左边背景/LabelLeftTimes") == "4/5");
+            // The server takes one of the day's five and enters the arena's fight (map 2; the fight: Audit9Tests).
+            Until(() => ArenaMgr.Instance.m_ArenaState.times == 1 && MainRole.Instance.mapid == 2);
             Assert.Equal("匈奴骑士", ArenaMgr.Instance.m_RobotPlayerDesc.name);
         }
     }
