@@ -143,12 +143,13 @@ namespace GameServer
         private readonly Dictionary<int, List<Session>> mDuelQueues = new Dictionary<int, List<Session>>();
 
         /// <summary>
-        /// A sign-up: the role waits in the queue; once two wait, each gets its side in
+        /// A sign-up: the role waits in the queue (a role whose connection closed leaves it); once two wait, each gets its side in
         /// sRealTimePK1v1TargetInfo (group 142, the mode's type), the first camp 1 and the second camp 2, the other its target.
         /// </summary>
         private void SignUp(Session s, List<Session> queue, int targetInfoType)
         {
             if (s.actor == null || queue.Contains(s)) return;
+            queue.RemoveAll(q => !q.socket.Connected);
             queue.Add(s);
             if (queue.Count < 2) return;
             Session first = queue[0], second = queue[1];
@@ -319,7 +320,7 @@ namespace GameServer
 
         /// <summary>
         /// An arena challenge (45,2) of the actor at a rank: sReqSkyLadderDekaron (45,1), result 0
-        /// and the target when it still holds that rank and a challenge is left today, else 1.
+        /// and the target when it still holds that rank and a challenge is left today, else 1; allowed, the role enters the arena's fight (Server.Audit9.cs).
         /// </summary>
         [Msg(45, 2)]
         private void OnSkyLadderChallenge(Session s, Reader r)
@@ -330,6 +331,7 @@ namespace GameServer
             if (ok) s.actor.arenaTimes++;
             Send(s, 45, 1, new Writer().U8(ok ? 0 : 1).I32(ok ? target : 0));
             SendSkyLadderState(s);
+            if (ok) EnterArena(s, target);
         }
 
         /// <summary>The world boss (activity 17): boss 1 at level 30; its blood is the server's, shared by the roles that attack it.</summary>
