@@ -101,13 +101,14 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Each real-time match's challenge (the duel, the 3v3 duel, the 3v3 moba) asks the server
+        /// Each real-time match's challenge (the duel, the 3v3 duel, the moba, the 3v3 moba) asks the server
         /// whether its activity is open, then signs up: the button turns into the cancel of the
         /// search.
         /// </summary>
         [Theory]
         [InlineData("a4", "SoloMatchUI", "5/5")]
         [InlineData("a13", "SoloMatch3v3UI", "5/5")]
+        [InlineData("a5", "RealMoba1v1UI", "4/4")]
         [InlineData("a6", "RealMoba3v3UI", "4/4")]
         public void MatchChallengeSignsUpWhenTheActivityIsOpen(string item, string panel, string attempts)
         {
