@@ -13,6 +13,8 @@ namespace Game.Tests
         /// <summary>
         /// A new start on the data folder that remembers the account opens on the server choice; its enter puts up the
         /// loading screen with a LoadingTipsDecs tip as the role logs in, and the screen goes once the main city is in.
+        /// It stands from the login's answer to the stages' pass list's (whose enter-scene loads the city and releases
+        /// the screens): a frame or two, so every frame is looked at.
         /// </summary>
         [Fact]
         public void EnteringFromTheServerChoiceShowsTheLoadingScreenWithItsTip()
