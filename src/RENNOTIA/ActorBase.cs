@@ -10,7 +10,8 @@ namespace RENNOTIA
     /// dizzy, limit, fear, death ...) changed through RequestChangeState, its skills with their
     /// cooldowns (a cast makes a SkillBase), the buffs on it, and its hate list (AIInfo) that
     /// the agents read for their targets. Its death raises the death events of its kind and,
-    /// through the game manager, the end of the wave.
+    /// through the game manager, the end of the wave. A local player's runs (GE_PLAYER_MOVE_BEGIN/STOP)
+    /// and casts (the current online mode's AttackStateEnter) are what an online mode sends of it.
     /// </summary>
     public class ActorBase : MonoBehaviour
     {
@@ -285,6 +286,10 @@ namespace RENNOTIA
         /// <summary>Sets the state as it is, with no check; standing ends a run and a timed state.</summary>
         public void ChangeState(ACTOR_STATE state)
         {
+            if (m_curState == ACTOR_STATE.AS_RUN && state != ACTOR_STATE.AS_RUN)
+            {
+                RaisePlayerMove(GameEvent.GE_PLAYER_MOVE_STOP);
+            }
             if (state != ACTOR_STATE.AS_RUN)
             {
                 m_fMoveSpeed = 0f;
@@ -399,11 +404,38 @@ namespace RENNOTIA
             {
                 return false;
             }
+            bool begin = m_curState != ACTOR_STATE.AS_RUN || m_vMoveTarget != pos;
             m_vMoveTarget = pos;
             m_fMoveSpeed = fSpeed;
             FaceTo(pos);
             ChangeState(ACTOR_STATE.AS_RUN);
+            if (begin)
+            {
+                RaisePlayerMove(GameEvent.GE_PLAYER_MOVE_BEGIN);
+            }
             return true;
+        }
+
+        /// <summary>
+        /// A local player's run begun (a new destination) or ended: GE_PLAYER_MOVE_BEGIN/STOP with the object and the move
+        /// (place, facing, destination on the ground's x/z), which the online modes send to the server (OnlineGameMgr.PlayerBeginToMove/PlayerEndMoving).
+        /// </summary>
+        private void RaisePlayerMove(GameEvent ge)
+        {
+            if (!IsLocalPlayer() || CoreEntry.gEventMgr == null)
+            {
+                return;
+            }
+            MsgData_sEntityMove move = new MsgData_sEntityMove();
+            move.posx = m_transform.position.x;
+            move.posy = m_transform.position.z;
+            move.dir = m_transform.eulerAngles.y;
+            move.destx = m_vMoveTarget.x;
+            move.desty = m_vMoveTarget.z;
+            EventParameter param = new EventParameter();
+            param.goParameter = gameObject;
+            param.msgParameter = move;
+            CoreEntry.gEventMgr.TriggerEvent(ge, param);
         }
 
         public void StopMove(bool bStand)
@@ -560,6 +592,11 @@ namespace RENNOTIA
             m_curSkill = skill;
             PlayAction(desc.attackAction, true);
             skill.Init(gameObject, skillID, false);
+            OnlineGameMgr online = CoreEntry.GetCurrentOnlineGameMgr();
+            if (online != null)
+            {
+                online.AttackStateEnter(mainActorObject, skillID);
+            }
             return true;
         }
 
