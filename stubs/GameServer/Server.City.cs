@@ -1,6 +1,5 @@
 // Stand-in for the game server: the main city's part, which tells each role in the city of the other roles there.
 using System.Collections.Generic;
-using System.Threading;
 
 namespace GameServer
 {
@@ -8,7 +7,6 @@ namespace GameServer
     {
         /// <summary>The sessions whose roles stand in the main city (every role that entered the game).</summary>
         private readonly List<Session> mCity = new List<Session>();
-        private Timer mCityWatch;
 
         /// <summary>
         /// A role enters the city (its earlier session, if any, leaves it): sOtherActorAppear (0,4)
@@ -24,7 +22,6 @@ namespace GameServer
                 Send(o, 0, 4, Appear(s.actor));
             }
             mCity.Add(s);
-            if (mCityWatch == null) mCityWatch = new Timer(_ => { lock (mLock) try { LeaveCity(); } catch (System.Exception) { } }, null, 500, 500);
         }
 
         /// <summary>sActorViewActorDataSimple (26,8): the role's id, name and cards, each as the card list (34,1) writes it.</summary>
@@ -57,7 +54,7 @@ namespace GameServer
 
         /// <summary>
         /// A role whose connection closed leaves the city: the others get sEntityDisappear (0,5), its
-        /// handle and id. A watch looks for them twice a second.
+        /// handle and id, as its connection ends.
         /// </summary>
         private void LeaveCity()
         {

@@ -23,7 +23,6 @@ namespace GameServer
         private const int KofMap = 440, Kof3v3Map = 864;
         private static readonly float[][] KofCampPoints = { new[] { 0f, 0f }, new[] { 0f, 8f } };
         private readonly Dictionary<Actor, RealtimeFight> mRealtimeFights = new Dictionary<Actor, RealtimeFight>();
-        private System.Threading.Timer mRealtimeWatch;
 
         /// <summary>A pair of a real-time queue (Server.Modes.cs, their target info sent): the KOF match's, or the duel's of the KOF's or the 3v3's map, enter their fight.</summary>
         private void RealtimePaired(Session first, Session second, List<Session> queue)
@@ -69,7 +68,6 @@ namespace GameServer
                 mRealtimeFights[fight.sides[i]] = fight;
                 fight.sides[i].fubenMap = map;
             }
-            if (mRealtimeWatch == null) mRealtimeWatch = new System.Threading.Timer(_ => { lock (mLock) try { RealtimeLeft(); } catch (System.Exception) { } }, null, 500, 500);
             Send(first, 0, 13, new Writer().U16(map).U16(map).F32(KofCampPoints[0][0]).F32(KofCampPoints[0][1]));
             Send(second, 0, 13, new Writer().U16(map).U16(map).F32(KofCampPoints[1][0]).F32(KofCampPoints[1][1]));
             Send(first, 0, 4, new Writer().U64((ulong)second.actor.id).U32((uint)second.actor.id).F32(KofCampPoints[1][0]).F32(KofCampPoints[1][1]));
@@ -148,7 +146,7 @@ namespace GameServer
 
         /// <summary>
         /// A side whose client has left (the other's client takes its card away, sEntityDisappear) loses a begun fight; one
-        /// not begun (both ready) is called off. A watch looks twice a second.
+        /// not begun (both ready) is called off, as its connection ends.
         /// </summary>
         private void RealtimeLeft()
         {

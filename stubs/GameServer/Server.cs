@@ -147,6 +147,8 @@ namespace GameServer
                 Console.Error.WriteLine("connection dropped: " + ex.Message);
             }
             socket.Close();
+            // Its role leaves the city and its real-time fight: the others hear it.
+            lock (mLock) try { LeaveCity(); RealtimeLeft(); } catch (Exception) { }
         }
 
         private static bool ReadFull(Socket socket, byte[] buf, int count)
