@@ -163,12 +163,14 @@ namespace GameServer
             Send(s, 0, 13, new Writer().U16(MainCityMap).U16(MainCityMap).F32(0).F32(0));
         }
 
-        /// <summary>sSynFuBenResult: fbid, grade, use time, kills, deaths, the awards (none), no items.</summary>
-        private static Writer FubenResult(int mapid, int grade)
+        /// <summary>sSynFuBenResult: fbid, grade, use time, kills, deaths, the awards (none), the items given (item, count pairs).</summary>
+        private static Writer FubenResult(int mapid, int grade, params int[] items)
         {
             Writer w = new Writer().U16(mapid).U8(grade).U32(0).U16(0).U16(0).I32(0).U16(0);
             for (int i = 0; i < 6; i++) w.I32(0);
-            return w.U8(0).U8(0);
+            w.U8(items.Length / 2);
+            foreach (int v in items) w.I32(v);
+            return w.U8(0);
         }
     }
 }

@@ -45,10 +45,7 @@ namespace GameServer
                 return;
             }
             s.actor.wangzheChallenged.Add(id);
-            Writer w = new Writer().U16(WangzheMap).U8(grade).U32(0).U16(0).U16(0).I32(0).U16(0);
-            for (int i = 0; i < 6; i++) w.I32(0);
-            w.U8(2).I32(prizes[0]).I32(prizes[1]).I32(prizes[2]).I32(prizes[3]);
-            Send(s, 20, 9, w.U8(0));
+            Send(s, 20, 9, FubenResult(WangzheMap, grade, prizes));
             GiveItem(s, prizes[0], prizes[1]);
             GiveItem(s, prizes[2], prizes[3]);
         }
