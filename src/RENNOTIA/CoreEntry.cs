@@ -63,6 +63,8 @@ namespace RENNOTIA
             DontDestroyOnLoad(gameObject);
             CoreInit();
             LoadSetting();
+            // The store's SDK answers payments to this object (GAnalyser's callbacks).
+            DataAnalyser.instance.InitThirdParty(gameObject, true);
         }
 
         public static void SetGamePage(GAME_PAGE page)

@@ -121,9 +121,8 @@ namespace RENNOTIA {
                 return ChapterCtrl.findMapDesc(1, 1, functionSystem).iD;
             }
 
-            // Assumes the next stage's id is the furthest map's id plus one.
-            int id = maxmap.iD + 1;
-            MapDesc tarmap = CsvLoader.GetRecordMapDesc(id);
+            // The next stage is the furthest map's next section in its chapter.
+            MapDesc tarmap = ChapterCtrl.findMapDesc(maxmap.clientChapter, maxmap.section + 1, functionSystem);
             if (tarmap != null) {
                 // If the player's level is below the next map's level, the current furthest map is
                 // returned instead.

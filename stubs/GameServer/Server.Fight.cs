@@ -19,9 +19,10 @@ namespace GameServer
         public Dictionary<int, int[]> passedStages = new Dictionary<int, int[]>();
     }
 
-    /// <summary>The server's row of a stage's awards (the client's MapDescNum names the same): role and card exp, gold, drops.</summary>
+    /// <summary>The server's row of a stage's awards (the client's MapDescNum names the same): role and card exp, gold, drops; and the stamina a win takes (MapDesc's energyCost).</summary>
     public class StageRow
     {
+        public int tili;
         public int roleExp;
         public int cardExp;
         public int gold;
@@ -35,8 +36,8 @@ namespace GameServer
 
         private static readonly Dictionary<int, StageRow> StageRows = new Dictionary<int, StageRow>
         {
-            { 101, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 2, 100 }, new[] { 302, 1, 100 } } } },
-            { 102, new StageRow { roleExp = 12, cardExp = 12, gold = 60, items = new[] { new[] { 301, 2, 100 } } } },
+            { 101, new StageRow { tili = 6, roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 2, 100 }, new[] { 302, 1, 100 } } } },
+            { 102, new StageRow { tili = 6, roleExp = 12, cardExp = 12, gold = 60, items = new[] { new[] { 301, 2, 100 } } } },
             { 3001, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 2, 100 } } } },
             { 3002, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 3, 100 } } } },
             { 3003, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 302, 4, 100 } } } },
@@ -50,7 +51,7 @@ namespace GameServer
             { 3102, new StageRow { roleExp = 10, cardExp = 10, gold = 0, items = new[] { new[] { 301, 2, 100 }, new[] { 302, 10, 100 } } } },
             { 3103, new StageRow { roleExp = 20, cardExp = 20, gold = 0, items = new[] { new[] { 301, 1, 100 }, new[] { 302, 5, 100 } } } },
             { 3104, new StageRow { roleExp = 20, cardExp = 20, gold = 0, items = new[] { new[] { 301, 2, 100 }, new[] { 302, 10, 100 } } } },
-            { 9, new StageRow { roleExp = 15, cardExp = 15, gold = 80, items = new[] { new[] { 302, 1, 100 } } } },
+            { 9, new StageRow { tili = 6, roleExp = 15, cardExp = 15, gold = 80, items = new[] { new[] { 302, 1, 100 } } } },
             { 15001, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 1, 100 } } } },
             { 15002, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 1, 100 } } } },
             { 15003, new StageRow { roleExp = 10, cardExp = 10, gold = 50, items = new[] { new[] { 301, 1, 100 } } } },
@@ -91,7 +92,7 @@ namespace GameServer
 
         /// <summary>
         /// cFinishFuben (20,20): the result, sSynFuBenResult (20,9). The grade holds the goals done;
-        /// it is 0 (lost) when no hero stood (param1 0) or the main goal (0) was not done. A won stage pays once an entry (a second end is not answered).
+        /// it is 0 (lost) when no hero stood (param1 0) or the main goal (0) was not done. A won stage pays once an entry (a second end is not answered) and takes its stamina.
         /// </summary>
         [Msg(20, 20)]
         private void OnFinishFuben(Session s, Reader r)
@@ -121,7 +122,8 @@ namespace GameServer
             Send(s, 20, 9, w.U8(0));
             s.actor.exp += row.roleExp;
             s.actor.money += row.gold;
-            SendProps(s, PropMoney, s.actor.money);
+            s.actor.tili -= row.tili;
+            SendProps(s, PropMoney, s.actor.money, PropTili, s.actor.tili);
             LevelRole(s);
             foreach (int[] it in drops) GiveItem(s, it[0], it[1]);
         }

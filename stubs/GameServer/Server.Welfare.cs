@@ -27,6 +27,7 @@ namespace GameServer
             new[] { 101, EventStagePassed, 101, 100, 0, 0, 0 },
             new[] { 201, EventLevel, 1, 0, 10, 301, 1 },
             new[] { 202, EventLevel, 10, 0, 20, 0, 0 },
+            new[] { 301, EventLevel, 5, 500, 0, 0, 0 },
         };
 
         /// <summary>Main tasks (Resources/Config/MainTask.txt): id, event, target, then the award: gold, yuanbao, item, count, next.</summary>

@@ -167,7 +167,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheDailyTasksAwardsGiveTheirGoldAndPointsWhichOpenTheFirstChestOnce()
+        public void TheDailyTasksAwardsGiveTheirGoldAndPointsWhichOpenTheFirstChestOnceAndTheAchievementsAreListed()
         {
             Enter("黄盖");
             int money = MainRole.Instance.money;
@@ -185,7 +185,10 @@ namespace Game.Tests
             Touch(list + "DailyTaskItem/ActionBtn");
             Wait(() => MainRole.Instance.money == money + 1500 && Label("UIRoot/DailyTaskPanel/Progress/Current") == "当前活跃度：20");
 
-            // The first chest's 20 points are reached: its item, once; the second's 40 are not.
+            // The first chest's 20 points are reached: as the award's tips go, its guide (ClientSetting's CrateDropGuidID) points at
+            // the chest, whose touch gives its item, once; the second's 40 are not.
+            Wait(() => Launcher.Commands.Find("UIRoot/GuidPanel/transformRoot/Box1(Clone)") != null);
+            Assert.Equal("活跃度已满，快打开宝箱领取奖励", Label("UIRoot/GuidPanel/storyRoot/Text"));
             var answers = new System.Collections.Generic.List<MsgData_sGetEveryDayhuoyueAward>();
             EventMgr.EventFunction onChest = (ge, p) => answers.Add((MsgData_sGetEveryDayhuoyueAward)p.msgParameter);
             CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_DAILYTASK_HUOYUE_AWARD, onChest);
@@ -201,6 +204,11 @@ namespace Game.Tests
             Assert.Equal(1, answers[1].result);
             Assert.Equal(1, answers[2].result);
             Assert.Equal(pills + 1, BagMgr.Instance.GetItemCountByItemID(301));
+
+            // The achievements' tab lists those that no activity shows (isActivity 0).
+            Touch("UIRoot/DailyTaskPanel/Background/AchieveTab");
+            Wait(() => Launcher.Commands.Find("UIRoot/DailyTaskPanel/AchieveList/Grid/DailyTaskItem/Name") != null);
+            Assert.Equal("主公等级达到5级", Label("UIRoot/DailyTaskPanel/AchieveList/Grid/DailyTaskItem/Name"));
 
             // The points and the chest taken come back at the next login.
             MainPanelMgr.Instance.HideAllDialog();

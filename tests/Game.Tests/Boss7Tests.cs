@@ -38,6 +38,7 @@ namespace Game.Tests
             g.Until(() => Launcher.Commands.Find("UIRoot/BaGuaUI/Scroll/Grid/13") != null);
             Click(g, "UIRoot/BaGuaUI/Scroll/Grid/13");
             g.Until(() => Launcher.Commands.Find(Maps + "4101") != null);
+            Assert.Equal("简单", Label(Maps + "4101/Diff"));
             return g;
         }
 

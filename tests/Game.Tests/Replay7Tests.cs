@@ -70,25 +70,26 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Stage 1-1 won, then touched again from the stage screen the fight's return left: a passed stage is refused with a tip until
-        /// chapter 1's last stage 1-3 (map 9) is passed; 1-2 passed, 1-3 is won (its result opens: the next chapter's row is there), then
-        /// stage 1-1's detail opens again and it is won again.
+        /// Stage 1-2 passed, stage 1-1 won: the stage screen the fight's return left marks 1-3 (map 9, the next section) as the next
+        /// stage; 1-1 touched again is refused with a tip until chapter 1's last stage 1-3 is passed; 1-3 is won (its result opens: the
+        /// next chapter's row is there), then stage 1-1's detail opens again and it is won again.
         /// </summary>
         [Fact]
         public void AStageWonIsFoughtAgainOnceChapterOnesLastStageIsWon()
         {
             using (MainScreenSession session = new MainScreenSession())
             {
-                Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_chuangguan");
-                WinStage();
-                Frames(30);
-                Click(Stage);
-                Assert.Equal("完成第一章后，才可攻打前面回合", Label("UIRoot/Tips/Content"));
-                Assert.Null(Launcher.Commands.Find("UIRoot/PanelChooseStage/DialogStageDetail/BtnFight"));
                 server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
                 role.passedStages[102] = new[] { 1, 1 };
                 NetLogicGame.Instance.sendGetFubenPassList();
                 Until(() => FbPassMgr.Instance.IsPass(102));
+                Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_chuangguan");
+                WinStage();
+                Until(() => Launcher.Commands.Find("UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001003/LightPoint") != null);
+                Frames(30);
+                Click(Stage);
+                Assert.Equal("完成第一章后，才可攻打前面回合", Label("UIRoot/Tips/Content"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/PanelChooseStage/DialogStageDetail/BtnFight"));
                 WinStage("UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001003");
                 Assert.True(LockRoleMgr.LockRoleFubenPass());
                 WinStage();

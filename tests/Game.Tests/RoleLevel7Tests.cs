@@ -38,7 +38,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A role 5 exp short of level 2 wins stage 1-1 (10 exp): the result's level-up dialog shows 1 to 2 and the stamina
+        /// A role 5 exp short of level 2 wins stage 1-1 (10 exp, 6 stamina): the result's level-up dialog shows 1 to 2 and the stamina
         /// before the level's 10, its OK closes it; the server keeps level 2, the 5 exp over and the stamina for the next login.
         /// </summary>
         [Fact]
@@ -69,7 +69,7 @@ namespace Game.Tests
                 Assert.Equal("2", Label(dialog + "Content/LevelNext"));
                 Assert.Equal(new[] { 2, 1 }, new[] { role.level, role.passedStages[101][1] });
                 Assert.Equal(5, MainRole.Instance.exp);
-                Assert.Equal("100", Label(dialog + "Content/TiLiPre"));
+                Assert.Equal("94", Label(dialog + "Content/TiLiPre"));
                 Click(dialog + "BtnOk");
                 Assert.Null(Launcher.Commands.Find(dialog + "BtnOk"));
                 // The result goes on to its OK, which leaves the fight for the stage screen.
@@ -80,7 +80,7 @@ namespace Game.Tests
                 Until(() => Launcher.Commands.Find(stage) != null && !CoreEntry.InFightScene);
                 // The next login brings the level, its exp and the stamina back.
                 LogInAgain();
-                Assert.Equal(new[] { 2, 5, 110 }, new[] { MainRole.Instance.level, MainRole.Instance.exp, MainRole.Instance.tili });
+                Assert.Equal(new[] { 2, 5, 104 }, new[] { MainRole.Instance.level, MainRole.Instance.exp, MainRole.Instance.tili });
             }
         }
     }

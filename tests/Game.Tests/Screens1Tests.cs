@@ -46,6 +46,8 @@ namespace Game.Tests
             CoreEntry.netMgr = null;
             // So do the frames of an earlier start (FrameManager's), gone with its engine.
             if (FrameManager.Inited) FrameManager.FM.DestroyRoot();
+            // And the store's SDK, on an earlier start's CoreEntry (the new one gets its own).
+            typeof(DataAnalyser).GetField("thirdPartySDK", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(DataAnalyser.instance, null);
             Launcher.Boot.Start(mResources, mData);
             Launcher.Program.RunFrames(Launcher.Program.StartFrames);
             // An account that logged in before in this process is offered again, past the login type.

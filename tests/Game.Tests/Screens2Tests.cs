@@ -156,7 +156,10 @@ namespace Game.Tests
             MainPanelMgr.Instance.ShowDialog("RechargePanel");
             Wait(20);
             Assert.Contains("60元宝", Launcher.Commands.Screen());
+            int logStart = sLog.ToString().Length;
             ClickObject(Launcher.Commands.Find("UIRoot/RechargePanel").GetComponentInChildren<RechargeItem>().gameObject);
+            // The store's SDK (joined at the start) answers unpaid.
+            Assert.Contains("payCallback:{\"resultCode\":6}", sLog.ToString().Substring(logStart));
             Wait(20);
             Assert.Equal(50, MainRole.Instance.yuanbao);
             Assert.Equal(0, MainRole.Instance.viplevel);

@@ -328,7 +328,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSettingsTurnTheMusicOffAndOnAndKeepIt()
+        public void TheSettingsTurnTheMusicOffAndOnAndKeepItAndTheFeedbackWantsAText()
         {
             Enter("庞统");
             Click("UIRoot/PanelMainUI/Buttons/BtnSysConfig");
@@ -344,6 +344,12 @@ namespace Game.Tests
             Click(settings + "/MusicBtn");
             Assert.True(CoreEntry.cfg_bMusicToggle);
             Assert.NotNull(Launcher.Commands.Find(settings + "/MusicBtn/On"));
+
+            // The info tab's feedback: its submit refuses an empty text.
+            Click("UIRoot/GameOptions/SmallBG/Tabs/Info");
+            Click("UIRoot/GameOptions/SmallBG/Info/m_FeedbackBtn");
+            Click("UIRoot/GameOptions/SmallBG/Info/m_Feedback/SubmitBtn");
+            Assert.Equal("请输入内容", Label("UIRoot/Tips/Content"));
         }
 
         [Fact]
