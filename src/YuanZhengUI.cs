@@ -185,7 +185,7 @@ public class YuanZhengUI : PanelBase
         NetLogicGame.Instance.sendReqYuanZhengData();
         MainPanelMgr.Instance.ShowDialog("WaitDialogEx");
         Invoke("GetDataFailed", 5);
-        m_LabelXiYuBi.text = MainRole.Instance.xuezhanbi.ToString();
+        m_LabelXiYuBi.text = MainRole.Instance.xiyubi.ToString();
 
         // Text shown until the opponent's real name loads.
         m_LabelEnemyName.text = "军团: 星河";
@@ -433,7 +433,7 @@ public class YuanZhengUI : PanelBase
     /// </summary>
     void UpdatePage()
     {
-        m_LabelXiYuBi.text = MainRole.Instance.xuezhanbi.ToString();
+        m_LabelXiYuBi.text = MainRole.Instance.xiyubi.ToString();
         // Reset cost comes from the row for the next reset, resettime + 1; with no row, or a zero
         // cost, the cost label is hidden.
         BuyTili mTili = CsvLoader.GetRecordBuyTili(YuanZhengMgr.Instance.YuanZhengData.resettime + 1);
@@ -695,7 +695,7 @@ public class YuanZhengUI : PanelBase
 
     void onMainRoleProperty(GameEvent ge, EventParameter parameter)
     {
-        m_LabelXiYuBi.text = MainRole.Instance.xuezhanbi.ToString();
+        m_LabelXiYuBi.text = MainRole.Instance.xiyubi.ToString();
     }
 
     void OnShopClick(GameObject obj)

@@ -178,7 +178,8 @@ namespace RENNOTIA
                     case NetPropSet.PropId.reserved4: reserved4 = prop.Value; break;
                 }
             }
-            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_MAINROLE_PROPERTY, new EventParameter(msg));
+            // No parameter: EquipMainPanel's handler shares it with GE_UI_EQUIP_UP and takes a null one for "not a level-up".
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_MAINROLE_PROPERTY, null);
             // A level gained: the old and the new level, as RoleLeveUpMgr and DataAnalyser read them.
             if (level > oldLevel)
             {

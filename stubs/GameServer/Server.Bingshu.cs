@@ -27,10 +27,11 @@ namespace GameServer
         /// <summary>Each next star of a piece of equipment: gold, item id and count (the client's EquipStrong table names the same for each piece).</summary>
         private static readonly int[][] EquipStars = { new[] { 100, 302, 2 }, new[] { 200, 302, 4 } };
 
-        /// <summary>Each piece that promotes: the next piece, the material and its count (the client's EquipJinjie table names the same).</summary>
+        /// <summary>Each piece that promotes: the next piece, the material, its count and gold (the client's EquipJinjie table names the same).</summary>
         private static readonly Dictionary<int, int[]> EquipPromotes = new Dictionary<int, int[]>
         {
-            { 501, new[] { 505, 302, 3 } }, { 502, new[] { 506, 302, 3 } }, { 503, new[] { 507, 302, 3 } }, { 504, new[] { 508, 302, 3 } },
+            { 501, new[] { 505, 302, 3, 300 } }, { 502, new[] { 506, 302, 3, 300 } }, { 503, new[] { 507, 302, 3, 300 } }, { 504, new[] { 508, 302, 3, 300 } },
+            { 505, new[] { 509, 302, 3, 300 } },
         };
 
         /// <summary>The books that a refine or break-through uses up: the role's own, unworn, untouched war books, each once, not the book itself.</summary>
@@ -131,7 +132,7 @@ namespace GameServer
 
         /// <summary>
         /// cPetEquipJinjie (34,29) petuid, equipindex, guid: the piece that the card wears there gives way to its next piece,
-        /// which keeps its level and star, for the material. sPetEquipJinjie (34,32) result, petuid, equipindex, old and new
+        /// which keeps its level and star, for the material and gold. sPetEquipJinjie (34,32) result, petuid, equipindex, old and new
         /// guid; refused (1) for a piece not worn there, one with no next piece, or on a shortfall.
         /// </summary>
         [Msg(34, 29)]
@@ -146,10 +147,12 @@ namespace GameServer
                 EquipPromotes.TryGetValue(piece.itemid, out next);
             }
             Item stock = next != null ? ItemsOf(s.actor).Find(x => x.itemid == next[1]) : null;
-            Item promoted = stock != null && stock.count >= next[2]
+            Item promoted = stock != null && stock.count >= next[2] && s.actor.money >= next[3]
                 ? new Item { guid = s.actor.nextItemGuid++, itemid = next[0], count = 1, level = piece.level, strong = piece.strong } : null;
             if (promoted != null)
             {
+                s.actor.money -= next[3];
+                SendProps(s, PropMoney, s.actor.money);
                 TakeItem(s, stock, next[2]);
                 ItemsOf(s.actor).Add(promoted);
                 Send(s, 8, 2, ItemInfo(new Writer(), promoted));

@@ -17,7 +17,7 @@ namespace GameServer
         /// <summary>Treasure item id: the pieces that make it (the client's Duobao table names the same).</summary>
         private static readonly Dictionary<int, int[]> DuobaoPieces = new Dictionary<int, int[]>
         {
-            { 1, new[] { 1001, 1002, 1003 } },
+            { 1103, new[] { 1001, 1002, 1003 } },
         };
 
         /// <summary>The treasure hunt's data (130,6): sDuoBaoData (130,9) (Server.Indiana5.cs).</summary>

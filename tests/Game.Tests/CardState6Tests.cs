@@ -120,6 +120,7 @@ namespace Game.Tests
             using (MainScreenSession session = new MainScreenSession())
             {
                 Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_shangcheng");
+                Click("UIRoot/MallUI/Toggles/1");
                 for (int n = 1; n <= 3; n++)
                 {
                     Click("UIRoot/MallUI/Pages/1/Grid/5/BtnBuy");

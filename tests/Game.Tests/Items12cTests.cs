@@ -119,11 +119,12 @@ namespace Game.Tests
             Click(Slots + "Equip0");
             Click("UIRoot/EquipMainPanel/Toggles/1Jinjie");
             Assert.Equal("5/3", Label("UIRoot/EquipMainPanel/Sub/1/Metrial0/Number"));
+            int money = MainRole.Instance.money;
             Click("UIRoot/EquipMainPanel/Sub/1/BtnJinjie");
-            Until(() => card.EquipArray[0] != sword && BagMgr.Instance.GetItemCountByItemID(302) == 2);
+            Until(() => card.EquipArray[0] != sword && BagMgr.Instance.GetItemCountByItemID(302) == 2 && MainRole.Instance.money == money - 300);
             Assert.Equal(505, BagMgr.Instance.GetItemByIndex(card.EquipArray[0]).ItemID);
             Assert.Null(BagMgr.Instance.GetItemByIndex(sword));
-            Wait(20);
+            Until(() => Label("UIRoot/EquipMainPanel/Sub/1/ItemNext/Name") == "黄金剑");
             Click("UIRoot/EquipMainPanel/Equip/Icon1");
             Assert.Equal("2/3", Label("UIRoot/EquipMainPanel/Sub/1/Metrial0/Number"));
             Click("UIRoot/EquipMainPanel/Sub/1/BtnJinjie");

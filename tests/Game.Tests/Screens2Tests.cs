@@ -104,7 +104,8 @@ namespace Game.Tests
             Click("UIRoot/BagUI/Tips/BtnSell");
             Click("UIRoot/BagUI/SellWindow/Window/BtnMax");
             Click("UIRoot/BagUI/SellWindow/Window/BtnSell");
-            Until(() => MainRole.Instance.money == 1250);
+            // The sale's gold shows as item 1, gold.
+            Until(() => MainRole.Instance.money == 1250 && Launcher.Commands.Screen().Contains("Grid/Item/Name  label=\"[EEEEEE]铜钱\""));
             Assert.Equal(0, Count(302));
         }
 
@@ -133,15 +134,19 @@ namespace Game.Tests
         public void TheMallSellsAPillForYuanbao()
         {
             Open("MallUI");
+            Click("UIRoot/MallUI/Toggles/1");
+            // The props' tab is the only page up.
+            Assert.Null(Launcher.Commands.Find("UIRoot/MallUI/Pages/0/Grid"));
             Click("UIRoot/MallUI/Pages/1/Grid/1/BtnBuy");
             Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
-            Until(() => Count(301) == 4 && MainRole.Instance.yuanbao == 30);
+            Until(() => Count(301) == 4 && MainRole.Instance.yuanbao == 30 && Launcher.Commands.Screen().Contains("你获得了[00cd12]体力丹"));
         }
 
         [Fact]
         public void TheMallRefusesWhatTheYuanbaoDoNotCoverAndOffersRecharge()
         {
             Open("MallUI");
+            Click("UIRoot/MallUI/Toggles/2");
             Click("UIRoot/MallUI/Pages/2/Grid/2/BtnBuy");
             Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
             Assert.NotNull(Launcher.Commands.Find("UIRoot/TipsChongZhi"));
@@ -245,6 +250,19 @@ namespace Game.Tests
             Assert.Equal(2, Count(1401));
         }
         [Fact]
+        public void TheExpeditionsStoreShowsAndChecksTheXiyubiThatTheServerCharges()
+        {
+            CommonMallUI.m_StoreType = 2;
+            Open("CommonMallUI");
+            Assert.Equal("100", Launcher.Commands.Find("UIRoot/CommonMallUI/Money").GetComponent<UILabel>().text);
+            Assert.Equal("Prop_xiyubi", Launcher.Commands.Find("UIRoot/CommonMallUI/Scroll/Grid/3/PriceBG/MoneyType").GetComponent<UISprite>().spriteName);
+            Click("UIRoot/CommonMallUI/Scroll/Grid/3/BtnBuy");
+            for (int i = 0; i < 3; i++) Click("UIRoot/CommonPurchaseTips/BG/BtnAdd");
+            Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
+            Assert.Contains("你的西域币不足", Launcher.Commands.Screen());
+        }
+
+        [Fact]
         public void TheRechargeBackAsksForItsDaysAndClosesWhileNoRechargeBackActivityRuns()
         {
             MainPanelMgr.Instance.ShowDialog("RechargeBackPanel");
@@ -321,7 +339,10 @@ namespace Game.Tests
             System.Collections.Generic.List<ItemDataInfo> pieces = CardMgr.Instance.CardList[0].AllEquipInfo;
             Assert.Equal(4, pieces.Count);
             Click("UIRoot/EquipMainPanel/Sub/0/BtnUpgrade");
-            Until(() => pieces.TrueForAll(p => p.ItemEquipAttr.mLevel == 1) && MainRole.Instance.money == 600);
+            Until(() => pieces.TrueForAll(p => p.ItemEquipAttr.mLevel == 1) && MainRole.Instance.money == 600
+                && Launcher.Commands.Find("UIRoot/EquipMainPanel/Sub/0/EquipItem/Level").GetComponent<UILabel>().text == "[fce2b1]等级:[fffc00]1");
+            // The money's change is no level-up to the screen.
+            Assert.DoesNotContain("EquipMainPanel.onEvenUpgrade", sLog.ToString());
             Wait(60);
             Click("UIRoot/EquipMainPanel/Sub/0/BtnUpgrade");
             Wait(20);

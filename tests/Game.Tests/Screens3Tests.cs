@@ -297,6 +297,7 @@ namespace Game.Tests
                 g.Until(() => Launcher.Commands.Find("UIRoot/YuanZhengUI/Enemy/LabelPower") != null && Label("UIRoot/YuanZhengUI/Enemy/LabelPower") == "5000");
                 Assert.Equal("黄巾力士", Label("UIRoot/YuanZhengUI/Enemy/LabelEnemyName"));
                 Assert.Equal("第1/3关", Label("UIRoot/YuanZhengUI/Right/LabelNameCur"));
+                Assert.Equal("100", Label("UIRoot/YuanZhengUI/Currency/LabelXiYuBi"));
                 Click(g, "UIRoot/YuanZhengUI/Right/ButtonChallenge");
                 Assert.Equal("护体", Label("UIRoot/ChallengeReady/SmallBG/Buffs/1/Desc"));
                 Click(g, "UIRoot/ChallengeReady/SmallBG/ButtonChallenge");

@@ -133,6 +133,8 @@ namespace Game.Tests
             Assert.InRange(won, 10, 30);
             Assert.Equal(MainRole.Instance.name + "获得" + won + "元宝", Label(cat + "/LabelRecord"));
             Assert.Equal("20", Label(cat + "/YuanbaoBg/yuanbaoValue"));
+            // The win's popup names item 2, yuanbao.
+            Until(() => Shows("UIRoot/GetItemTips/SmallBG/ScrollViewAwardItems/Grid/Item/Name", "[EEEEEE]元宝"));
             Click(cat + "/ButtonGetCat");
             Until(() => Shows(cat + "/leftCountBg/leftCountValue", "0"));
             Click(cat + "/ButtonGetCat");
