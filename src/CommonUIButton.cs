@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// A button of the game's own prefabs: a background sprite (mUiSprite), an optional second sprite
 /// (mUiSprite_2, e.g. a "can claim" mark), a label, and an index the owner may use. A click calls
-/// the callback set last with SetClickCallBack, with its argument if one was given.
+/// the callback set last with SetClickCallBack, with its argument if one was given; the click comes
+/// through UIEventListener, as the guide passes on a touch of its copy to the original's.
 /// </summary>
 public class CommonUIButton : MonoBehaviour
 {
@@ -47,7 +48,12 @@ public class CommonUIButton : MonoBehaviour
         }
     }
 
-    void OnClick()
+    void Awake()
+    {
+        UIEventListener.Get(gameObject).onClick = OnClick;
+    }
+
+    void OnClick(GameObject go)
     {
         if (mClickCallBackWithParam != null)
         {

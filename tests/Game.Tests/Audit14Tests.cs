@@ -193,7 +193,7 @@ namespace Game.Tests
             EventMgr.EventFunction onChest = (ge, p) => answers.Add((MsgData_sGetEveryDayhuoyueAward)p.msgParameter);
             CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_DAILYTASK_HUOYUE_AWARD, onChest);
             int pills = BagMgr.Instance.GetItemCountByItemID(301);
-            Touch("UIRoot/DailyTaskPanel/Progress/Box1");
+            Touch("UIRoot/GuidPanel/transformRoot/Box1(Clone)");
             Wait(() => answers.Count == 1 && BagMgr.Instance.GetItemCountByItemID(301) == pills + 1);
             Assert.Equal(0, answers[0].result);
             Assert.True(DailyTaskMgr.Instance.IsDailyTaskActiveGet(1));
