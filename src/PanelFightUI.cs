@@ -1,5 +1,6 @@
 using UnityEngine;
 using RENNOTIA;
+using Configs;
 
 public class PanelFightUI : NGUI_Base
 {
@@ -36,7 +37,21 @@ public class PanelFightUI : NGUI_Base
         CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_UI_JingJIChang_Hide, RefreshState);
     }
 
+    /// <summary>
+    /// The parts that the map's fight shows, as the panel is kept from one fight to the next: an arena's (the
+    /// expedition's too) and the league's (ChallengeStart, LeagueStart) the sides' blood bars and not the hero's
+    /// skills, pause bar, auto button and goals; every other map the reverse.
+    /// </summary>
     void RefreshState(GameEvent ge, EventParameter parameter)
     {
+        MapDesc map = CsvLoader.GetRecordMapDesc(parameter.intParameter);
+        bool pvp = map.functionSystem == (int)MapDesc.FunctionSystemEnum.ARENA
+            || map.functionSystem == (int)MapDesc.FunctionSystemEnum.LG || map.functionSystem == (int)MapDesc.FunctionSystemEnum.LR;
+        string[] parts = { "PvpPlayerBloodMgr", "SkillUI", "PauseBar", "Container AutoBtn", "Container map mission" };
+        for (int i = 0; i < parts.Length; i++)
+        {
+            Transform part = GuidMgr.FindTransformInChild(transform, parts[i]);
+            if (part != null) part.gameObject.SetActive(pvp == (i == 0));
+        }
     }
 }

@@ -52,6 +52,8 @@ namespace Game.Tests
             MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/ArenaConfirmTips/小黄背景/b1") != null);
             MainScreenSession.Click("UIRoot/ArenaConfirmTips/小黄背景/b1");
             Paced(() => CoreEntry.InFightScene && CoreEntry.GameStart && MainRole.Instance.mapid == 2 && CoreEntry.gChallengeTeamMgr.playerList.Count > 0);
+            // The intro over, the fight panel shows the arena's parts (ChallengeStart).
+            Paced(() => PvpPlayerDataSource.Instance.FightStart);
             int ore = BagMgr.Instance.GetItemCountByItemID(302);
             foreach (GameObject enemy in CoreEntry.gChallengeTeamMgr.playerList.ToArray())
             {
@@ -66,6 +68,19 @@ namespace Game.Tests
             MainScreenSession.Click(result + "ButtonReturn");
             Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "ArenaUI" && Launcher.Commands.Find(arena + "左边背景/下蓝条条/LabelCurrentRank") != null);
             MainScreenSession.Until(() => MainScreenSession.Label(arena + "左边背景/下蓝条条/LabelCurrentRank") == rank);
+
+            // Stage 1-1 fought after it: the fight panel, kept, shows the hero's skills again and not the arena's blood bars.
+            const string stage = "UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001", fight = "UI/UIRoot/PanelFightUI/PanelFightUI/";
+            mSession.Home();
+            MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_chuangguan") != null);
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_chuangguan");
+            MainScreenSession.Until(() => Launcher.Commands.Find(stage) != null);
+            MainScreenSession.Click(stage);
+            MainScreenSession.Click("UIRoot/PanelChooseStage/DialogStageDetail/BtnFight");
+            Paced(() => CoreEntry.InFightScene && MainRole.Instance.mapid == 101 && Launcher.Commands.Find(fight + "SkillUI/Attack") != null);
+            Assert.Null(Launcher.Commands.Find(fight + "PvpPlayerBloodMgr"));
+            GameMgr.QuitGame();
+            Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.getCurPanelObj() != null);
         }
 
         /// <summary>
