@@ -120,7 +120,7 @@ public class WorldBossDataMGr
 
             MonsterHeath mh = actor.GetComponent<MonsterHeath> ();
 
-            mh.ResetHp ( ( int ) TempBossHp, ( int ) MaxBossHp );
+            mh.ResetHp ( ( int ) MaxBossHp, ( int ) TempBossHp );
 
         }
 

@@ -341,7 +341,7 @@ namespace GameServer
 
         /// <summary>
         /// The world boss's state (20,24): sGetWorldBoss (20,19): 0 waiting while the server holds
-        /// activity 17 closed, 1 open, 2 dead once its blood is gone; the role's attacks and hurt.
+        /// activity 17 closed, 1 open, 2 dead once its blood is gone; the role's attacks and hurt, who struck the last blow.
         /// </summary>
         [Msg(20, 24)]
         private void OnWorldBossInfo(Session s, Reader r)
@@ -349,23 +349,22 @@ namespace GameServer
             if (s.actor == null) return;
             int state = mWorldBossHp == 0 ? 2 : ClosedActivities.Contains(WorldBossActivity) ? 0 : 1;
             Send(s, 20, 19, new Writer().U8(state).U32(mWorldBossHp).U32((uint)s.actor.worldBossAttacks).U32((uint)s.actor.worldBossBought)
-                .U32(30).U8(1).U32((uint)s.actor.worldBossHurt).U32(0).U32(0).Str(s.actor.name));
+                .U32(30).U8(1).U32((uint)s.actor.worldBossHurt).U32(0).U32(0).Str(mWorldBossLastHit));
         }
 
         /// <summary>
         /// An attack on the world boss (20,25; 0 normal, 1 with full force): taken while the boss
-        /// is open and the role has attacks left today; the state follows.
+        /// is open and the role has attacks left today; the state follows, and a taken one enters the boss's map (Server.WorldBoss.cs).
         /// </summary>
         [Msg(20, 25)]
         private void OnWorldBossFight(Session s, Reader r)
         {
             if (s.actor == null) return;
             r.U8();
-            if (mWorldBossHp > 0 && !ClosedActivities.Contains(WorldBossActivity) && s.actor.worldBossAttacks < WorldBossFreeAttacks + s.actor.worldBossBought)
-            {
-                s.actor.worldBossAttacks++;
-            }
+            bool taken = mWorldBossHp > 0 && !ClosedActivities.Contains(WorldBossActivity) && s.actor.worldBossAttacks < WorldBossFreeAttacks + s.actor.worldBossBought;
+            if (taken) s.actor.worldBossAttacks++;
             OnWorldBossInfo(s, r);
+            if (taken) EnterFightMap(s, WorldBossMap);
         }
 
         /// <summary>The barbarian invasion's runs (142,46): sNanmanruqinData (142,51), runs used and bought.</summary>

@@ -132,7 +132,8 @@ namespace GameServer
         /// <summary>
         /// cDamageValidate (0,18): the hits the role's side struck (damage, skill, attacker, the one hit ...). In its guild
         /// boss's map while the boss stands, the damage comes off the boss's blood and counts as the role's hurt; the
-        /// blow that takes the last blood fells it and is the role's last hit. Elsewhere the hits are only checked.
+        /// blow that takes the last blood fells it and is the role's last hit; in the world boss's map they take its blood
+        /// (Server.WorldBoss.cs). Elsewhere the hits are only checked.
         /// </summary>
         [Msg(0, 18)]
         private void OnDamageValidate(Session s, Reader r)
@@ -143,6 +144,7 @@ namespace GameServer
             {
                 int damage = r.I32();
                 r.I32(); r.U8(); r.I32(); r.U8(); r.I32(); r.I32(); r.I32(); r.I32(); r.I32();
+                WorldBossHit(s, damage);
                 if (g == null || s.actor.fubenMap != GuildBossMap || GuildBossState(g) != 1 || damage <= 0) continue;
                 uint taken = Math.Min((uint)damage, g.bossHp);
                 g.bossHp -= taken;

@@ -216,7 +216,9 @@ namespace Game.Tests
 
         /// <summary>
         /// The world boss waits, showing its time, while the server holds it closed; open, it shows
-        /// its blood and the day's attacks, and an attack sends its request and uses one.
+        /// its blood and the day's attacks, and an attack uses one and enters the boss's map: a blow's
+        /// hurt goes to the server, which takes it off the boss's blood; the fallen hero's result shows
+        /// the hurt, and its continue goes back to the boss with the blood left.
         /// </summary>
         [Fact]
         public void WorldBossWaitsWhileClosedAndTakesAnAttackWhenOpen()
@@ -238,7 +240,20 @@ namespace Game.Tests
                 g.Until(() => Launcher.Commands.Find("UIRoot/WordBossPanel/Active/Root/TimeLeft/Label") != null);
                 Assert.Equal("今日剩余挑战次数：3", Label("UIRoot/WordBossPanel/Active/Root/TimeLeft/Label"));
                 Click(g, "UIRoot/WordBossPanel/Active/Root/NormalAtk");
-                g.Until(() => Label("UIRoot/WordBossPanel/Active/Root/TimeLeft/Label") == "今日剩余挑战次数：2");
+                g.Until(() => CoreEntry.InFightScene && MainRole.Instance.mapid == 7101 && CoreEntry.gGameMgr.GetBossActorBase() != null
+                    && CoreEntry.gGameMgr.GetBossActorBase().curHp == 3900000 && CoreEntry.gTeamMgr.MainPlayer != null);
+                ActorBase hero = CoreEntry.gTeamMgr.MainPlayer.GetComponent<ActorBase>();
+                CoreEntry.gGameMgr.GetBossActorBase().OnDamage(100000, 3001, true, new BehitParam { hp = 100000, damgageInfo = new DamageParam { attackActorBase = hero, skillID = 3001 } });
+                hero.OnDamage(hero.curHp, 0, false, null);
+                GameObject result = null;
+                g.Until(() => FrameManager.FM.QueryFrameWithName("WordBoss/WorldBosslResult", out result) && result.activeInHierarchy);
+                Assert.Equal("100000", result.transform.Find("ShangHai").GetComponent<UILabel>().text);
+                // Its continue is taken half a second after it shows.
+                g.Frames(20);
+                UICamera.Notify(result.transform.Find("ContinueBtn").gameObject, "OnClick", null);
+                g.Until(() => !CoreEntry.InFightScene && Launcher.Commands.Find("UIRoot/WordBossPanel/Active/Root/Blood/Label") != null
+                    && Label("UIRoot/WordBossPanel/Active/Root/Blood/Label") == "3800000/3900000");
+                Assert.Equal("今日剩余挑战次数：2", Label("UIRoot/WordBossPanel/Active/Root/TimeLeft/Label"));
             }
         }
 
