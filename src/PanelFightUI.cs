@@ -38,9 +38,9 @@ public class PanelFightUI : NGUI_Base
     }
 
     /// <summary>
-    /// The parts that the map's fight shows, as the panel is kept from one fight to the next: an arena's (the
-    /// expedition's too) and the league's (ChallengeStart, LeagueStart) the sides' blood bars and not the hero's
-    /// skills, pause bar, auto button and goals; every other map the reverse.
+    /// The parts that the map's fight shows, as the panel is kept from one fight to the next: the arena's and the
+    /// league's maps (ChallengeStart, LeagueStart) the sides' blood bars and not the hero's skills, pause bar, auto
+    /// button and goals; every other map the reverse.
     /// </summary>
     void RefreshState(GameEvent ge, EventParameter parameter)
     {
