@@ -16,7 +16,7 @@ namespace RENNOTIA
     public class ActorBase : MonoBehaviour
     {
         public ActorType m_actorType = ActorType.AT_NONE;
-        /// <summary>The side the actor fights for: heroes 1, monsters 3; actors of the same side do not fight.</summary>
+        /// <summary>The side the actor fights for: heroes 1, monsters 3 (a tower its camp, from its model); actors of the same side do not fight.</summary>
         public int m_TeamType;
         public int entityid;
         public int m_resID;
@@ -151,7 +151,12 @@ namespace RENNOTIA
             m_creatureDesc = CsvLoader.GetRecordCreatureDesc(resID);
             m_creatureDisplayDesc = CsvLoader.GetRecordCreatureDisplayDesc(resID);
             m_actorType = actorObject.GetActorType(isNpc);
-            m_TeamType = SkillTargetSelector.IsPlayer(this) ? 1 : 3;
+            // A tower fights for the camp its model gives it (a moba's, which MobaBaseMgr matches with the towers' appear messages).
+            MonsterObject monster = actorObject as MonsterObject;
+            if (monster == null || !monster.m_bIsTower)
+            {
+                m_TeamType = SkillTargetSelector.IsPlayer(this) ? 1 : 3;
+            }
             m_curHp = maxHp;
             m_skillCDBegin.Clear();
             ClearBuff();

@@ -1,5 +1,5 @@
 // Stand-in for the game server: the real-time KOF fights (issue 13, realtime9). Two roles paired by the KOF match (20,13),
-// or by the duel (142,53) on the KOF's map or the 3v3's, enter that map; the server relays what each client sends of its
+// or by the duel (142,53) on the KOF's map or the 3v3's (or by the moba's sign-up, Server.Moba.cs), enter that map; the server relays what each client sends of its
 // fight to the other (moves, skills and the hits it dealt, card switches, its ready) and ends the fight when one side's
 // team has fallen by the other's hits, or it left.
 using System.Collections.Generic;
@@ -24,7 +24,7 @@ namespace GameServer
         private static readonly float[][] KofCampPoints = { new[] { 0f, 0f }, new[] { 0f, 8f } };
         private readonly Dictionary<Actor, RealtimeFight> mRealtimeFights = new Dictionary<Actor, RealtimeFight>();
 
-        /// <summary>A pair of a real-time queue (Server.Modes.cs, their target info sent): the KOF match's, or the duel's of the KOF's or the 3v3's map, enter their fight.</summary>
+        /// <summary>A pair of a real-time queue (Server.Modes.cs, their target info sent): the KOF match's, or the duel's of the KOF's or the 3v3's map, enter their fight; the moba's its map's (Server.Moba.cs).</summary>
         private void RealtimePaired(Session first, Session second, List<Session> queue)
         {
             if (queue == mKofQueue) EnterRealtimeFight(first, second, KofMap);
@@ -32,15 +32,19 @@ namespace GameServer
             {
                 if (mDuelQueues.TryGetValue(map, out List<Session> duel) && queue == duel) EnterRealtimeFight(first, second, map);
             }
+            foreach (KeyValuePair<int, List<Session>> moba in mMobaQueues)
+            {
+                if (queue == moba.Value) EnterMobaFight(first, second, moba.Key);
+            }
         }
 
         /// <summary>
         /// sRealTimePK1v1TargetInfo: the side's camp and its cards' handles, one target: its id, no robot, its camp and its
-        /// cards' handles. Only in the 3v3 does each card fight under its own handle (the team's, in order); elsewhere none.
+        /// cards' handles. Only in the 3v3s (the duel's, the moba's) does each card fight under its own handle (the team's, in order); elsewhere none.
         /// </summary>
         private Writer RealtimeTargetInfo(Session self, Session target, int camp, List<Session> queue)
         {
-            bool cards = mDuelQueues.TryGetValue(Kof3v3Map, out List<Session> q) && q == queue;
+            bool cards = mDuelQueues.TryGetValue(Kof3v3Map, out List<Session> q) && q == queue || mMobaQueues.TryGetValue(Moba3v3Map, out q) && q == queue;
             Writer w = CardHandles(new Writer().I32(camp), self.actor, cards).I32(1).I32(target.actor.id).I32(0).I32(3 - camp);
             return CardHandles(w, target.actor, cards);
         }
@@ -58,9 +62,9 @@ namespace GameServer
         /// A KOF pair: each side enters the map at its camp's point (sEnterScene 0,13) and hears the other appear at its
         /// own (sOtherActorAppear 0,4: handle and id the role's id); the client asks its view (26,5).
         /// </summary>
-        private void EnterRealtimeFight(Session first, Session second, int map)
+        private void EnterRealtimeFight(Session first, Session second, int map, RealtimeFight fight = null)
         {
-            RealtimeFight fight = new RealtimeFight();
+            fight = fight ?? new RealtimeFight();
             fight.sides[0] = first.actor;
             fight.sides[1] = second.actor;
             for (int i = 0; i < 2; i++)
@@ -82,7 +86,7 @@ namespace GameServer
             return other != null && other.socket.Connected ? other : null;
         }
 
-        /// <summary>cRealTimePK1v1Ready (142,62): the client has loaded its opponent; once both have, each hears the other's (sRealTimePK1v1Ready 142,65: its id).</summary>
+        /// <summary>cRealTimePK1v1Ready (142,62): the client has loaded its opponent; once both have, each hears the other's (sRealTimePK1v1Ready 142,65: its id; a moba's 142,73).</summary>
         [Msg(142, 62)]
         private void OnRealtimeReady(Session s, Reader r)
         {
@@ -90,8 +94,9 @@ namespace GameServer
             if (fight == null) return;
             fight.ready[fight.sides[0] == s.actor ? 0 : 1] = true;
             if (!fight.ready[0] || !fight.ready[1] || other == null) return;
-            Send(s, 142, 65, new Writer().U32((uint)other.actor.id));
-            Send(other, 142, 65, new Writer().U32((uint)s.actor.id));
+            int type = fight is MobaFight ? 73 : 65;
+            Send(s, 142, type, new Writer().U32((uint)other.actor.id));
+            Send(other, 142, type, new Writer().U32((uint)s.actor.id));
         }
 
         /// <summary>cMove (1,1): scene, place, facing, destination, kind, handle (the card's, 0 for the role's); the opponent hears sEntityMove (1,1): the mover's handle, place, facing, destination.</summary>
@@ -120,7 +125,7 @@ namespace GameServer
         /// <summary>
         /// cUseSkill (5,2) in a real-time fight: the opponent hears it as sSkillResult (5,10), the sender's handle first.
         /// A hit (ReplicatedDamage) that left one of the opponent's cards (its role's handle, or in the 3v3 the card's) with no hp is that card's fall; once every card of
-        /// the opponent's team has fallen the sender has won.
+        /// the opponent's team has fallen the sender has won; a moba is lost by the side whose hero or tower a hit left with no hp (Server.Moba.cs).
         /// </summary>
         private void OnRealtimeSkill(Session s, Reader r)
         {
@@ -128,6 +133,7 @@ namespace GameServer
             if (fight == null) return;
             int side = fight.sides[0] == s.actor ? 0 : 1;
             Actor enemy = fight.sides[1 - side];
+            MobaFight moba = fight as MobaFight;
             Writer w = new Writer().U64((ulong)s.actor.id).I32(r.I32()).I32(r.I32()).U8(r.U8());
             int skill = r.I32();
             w.I32(skill).I32(r.I32()).I32(r.I32()).I32(r.I32());
@@ -139,9 +145,14 @@ namespace GameServer
                 w.I32(low).I32(high).U8(uid).I32(hp).I32(r.I32()).U8(r.U8()).I32(r.I32());
                 long handle = (uint)low | (long)high << 32;
                 if (skill == ReplicatedDamage && (handle == enemy.id || handle >> 8 == enemy.id) && hp <= 0) fight.fallen[1 - side].Add(uid);
+                if (skill == ReplicatedDamage && hp <= 0 && moba != null && moba.loser < 0) moba.loser = MobaFallen(moba, handle);
             }
             if (other != null) Send(other, 5, 10, w);
-            if (enemy.pets.FindAll(p => (p.teamlist & 0xFF) != 0).TrueForAll(p => fight.fallen[1 - side].Contains(p.uid))) FinishRealtime(fight, side);
+            if (moba != null)
+            {
+                if (moba.loser >= 0) FinishRealtime(fight, 1 - moba.loser);
+            }
+            else if (enemy.pets.FindAll(p => (p.teamlist & 0xFF) != 0).TrueForAll(p => fight.fallen[1 - side].Contains(p.uid))) FinishRealtime(fight, side);
         }
 
         /// <summary>
@@ -163,7 +174,7 @@ namespace GameServer
             }
         }
 
-        /// <summary>The fight's end: each side hears sRealTimePK1v1Finish (142,58): won, the opponent's id and name, no items, kind 0; the winner's victories count.</summary>
+        /// <summary>The fight's end: each side hears sRealTimePK1v1Finish (142,58; a moba's 142,72): won, the opponent's id and name, no items, kind 0; the winner's victories count.</summary>
         private void FinishRealtime(RealtimeFight fight, int winner)
         {
             fight.sides[winner].pk1v1Victory++;
@@ -173,7 +184,7 @@ namespace GameServer
                 mRealtimeFights.Remove(a);
                 a.pk1v1Times++;
                 Session s = Online(a);
-                if (s != null && s.socket.Connected) Send(s, 142, 58, new Writer().U8(i == winner ? 1 : 0).I32(o.id).Str(o.name).I32(0).I32(0));
+                if (s != null && s.socket.Connected) Send(s, 142, fight is MobaFight ? 72 : 58, new Writer().U8(i == winner ? 1 : 0).I32(o.id).Str(o.name).I32(0).I32(0));
             }
         }
     }
