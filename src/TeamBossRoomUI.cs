@@ -196,10 +196,12 @@ public class TeamBossRoomUI : PanelBase
     }
 
     /// <summary>
-    /// Waits for the actor view data requested just before, polling every 0.1 s. It stops if the
-    /// panel is deactivated, since OnDisable no longer delivers events.
+    /// Waits for the actor view data requested just before (an older view of the actor, without
+    /// the cards it sends now, is dropped), polling every 0.1 s. It stops if the panel is
+    /// deactivated, since OnDisable no longer delivers events.
     /// </summary>
     IEnumerator OtherStartEnterRoom(int actorid){
+        GameMgr.ActorViewDict.Remove(actorid);
 
         while(!GameMgr.ActorViewDict.ContainsKey(actorid)){
             if (!gameObject.activeInHierarchy) yield break;

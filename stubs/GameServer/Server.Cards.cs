@@ -1,4 +1,4 @@
-// Stand-in for the game server: the card requests (raising a card's star with the card pieces the role holds), the role's beauties, its kits' team and dragon balls.
+// Stand-in for the game server: the card requests (raising a card's star with the card pieces the role holds, the inheritance), the role's beauties, its kits' team and dragon balls.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -90,6 +90,29 @@ namespace GameServer
             Send(s, 34, 24, new Writer().U8(ok ? 0 : 1).U8(uid).U8(old).U8(star));
         }
     
+        /// <summary>
+        /// cPetSmriti (34,44) the master's card id, the heir's (the inheritance): the two cards of the role's trade their card
+        /// ids, so the heir becomes what the master was (its level, exp, star, break-through, wake-up, skills, equipment and
+        /// team place) and the master what the heir was; the client's SimritiLevel and SimritiYuanbao have no column: it
+        /// opens at any level and costs nothing. sPetDataUpdate (34,47) both cards, then sPetSmriti (34,45) master, heir,
+        /// result; refused (1) unless both are cards of the role's, two.
+        /// </summary>
+        [Msg(34, 44)]
+        private void OnPetSmriti(Session s, Reader r)
+        {
+            int master = r.I8(), heir = r.I8();
+            Pet m = s.actor != null ? s.actor.pets.Find(x => x.petid == master) : null;
+            Pet h = s.actor != null ? s.actor.pets.Find(x => x.petid == heir) : null;
+            bool ok = m != null && h != null && m != h;
+            if (ok)
+            {
+                m.petid = heir;
+                h.petid = master;
+                Send(s, 34, 47, PetData(s, h, PetData(s, m, new Writer().U8(2))));
+            }
+            Send(s, 34, 45, new Writer().U8(master).U8(heir).U8(ok ? 0 : 1));
+        }
+
         /// <summary>cGetBeautyInfo (51,1): sRetBeautyInfo (51,1) level, exp, skill index, the beauties' ids.</summary>
         [Msg(51, 1)]
         private void OnBeautyInfo(Session s, Reader r)

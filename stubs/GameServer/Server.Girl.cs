@@ -110,7 +110,8 @@ namespace GameServer
 
         /// <summary>
         /// cBeautyUpgrade (51,2) opt, item, beauty: a gift (opt 0) of a beauty the role has takes the gift's count of the
-        /// item (or the yuanbao and a yuanbao favour) and gives its favour exp; a level reached wins its beauty
+        /// item (or the yuanbao and a yuanbao favour) and gives its favour exp; the recovery (opt 1, item 0) takes every whole
+        /// count of each bag gift the role holds and gives their favour exp. A level reached wins its beauty
         /// (sAddNewBeauty 51,9). sBeautyUpgradeResult (51,2) opt, item, level, exp, no awards. Not answered (nothing
         /// changes) for a beauty not won, an item that is no gift, a shortfall, or at the last level.
         /// </summary>
@@ -120,18 +121,33 @@ namespace GameServer
             int opt = r.U8(), itemid = r.I32(), beauty = r.I32();
             Actor a = s.actor;
             int[] gift = Array.Find(BeautyGifts, g => g[0] == itemid);
-            if (a == null || opt != 0 || gift == null || !a.beauties.Contains(beauty) || a.beautyLevel >= FavourExp.Length - 1) return;
-            Item stock = itemid == 2 ? null : ItemsOf(a).Find(x => x.itemid == itemid);
-            if (itemid == 2 ? a.yuanbao < gift[1] || a.beautyFlowers < 1 : stock == null || stock.count < gift[1]) return;
-            if (itemid == 2)
+            if (a == null || opt > 1 || opt == 0 && gift == null || !a.beauties.Contains(beauty) || a.beautyLevel >= FavourExp.Length - 1) return;
+            if (opt == 1)
             {
-                a.yuanbao -= gift[1];
-                a.beautyFlowers--;
-                SendProps(s, PropYuanbao, a.yuanbao);
-                SendBeautyStates(s);
+                int exp = a.beautyExp;
+                foreach (int[] g in BeautyGifts)
+                {
+                    Item held = g[0] == 2 ? null : ItemsOf(a).Find(x => x.itemid == g[0] && x.count >= g[1]);
+                    if (held == null) continue;
+                    a.beautyExp += held.count / g[1] * g[2];
+                    TakeItem(s, held, held.count / g[1] * g[1]);
+                }
+                if (a.beautyExp == exp) return;
             }
-            else TakeItem(s, stock, gift[1]);
-            a.beautyExp += gift[2];
+            else
+            {
+                Item stock = itemid == 2 ? null : ItemsOf(a).Find(x => x.itemid == itemid);
+                if (itemid == 2 ? a.yuanbao < gift[1] || a.beautyFlowers < 1 : stock == null || stock.count < gift[1]) return;
+                if (itemid == 2)
+                {
+                    a.yuanbao -= gift[1];
+                    a.beautyFlowers--;
+                    SendProps(s, PropYuanbao, a.yuanbao);
+                    SendBeautyStates(s);
+                }
+                else TakeItem(s, stock, gift[1]);
+                a.beautyExp += gift[2];
+            }
             List<int> won = new List<int>();
             while (a.beautyLevel < FavourExp.Length - 1 && a.beautyExp >= FavourExp[a.beautyLevel])
             {

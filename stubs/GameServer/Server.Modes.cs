@@ -15,6 +15,7 @@ namespace GameServer
         public int richangTimes;
         public int wangzheTimes;
         public int wangzheBuyTimes;
+        public int wangzheRefreshes;
         public int zhanchangTimes;
         public int zhanchangVictory;
         public int pk1v1Times;
@@ -92,7 +93,7 @@ namespace GameServer
         private void OnWangzheData(Session s, Reader r)
         {
             if (s.actor == null) return;
-            Send(s, 142, 33, new Writer().I32(s.actor.wangzheTimes).I32(s.actor.wangzheBuyTimes).I32(0).I32(0).I32(0));
+            Send(s, 142, 33, new Writer().I32(s.actor.wangzheTimes).I32(s.actor.wangzheBuyTimes).I32(s.actor.wangzheRefreshes).I32(0).I32(0));
         }
 
         /// <summary>The battlefield's counts (142,49): sZhanchangData (142,54).</summary>

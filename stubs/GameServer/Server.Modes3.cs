@@ -1,5 +1,6 @@
 // Stand-in for the game server: the treasure hunt's, the kings' contest's and the guild battle's
-// requests (issue 13, second part): each mode's data from the role's state, and the entries and challenges their screens send.
+// requests (issue 13, second part): each mode's data from the role's state, and the entries and challenges their screens send
+// (the kings' contest's buys of attempts and refreshes of its challengers too).
 using System;
 using System.Collections.Generic;
 
@@ -94,6 +95,62 @@ namespace GameServer
             Send(s, 142, 35, new Writer().U8(ok ? 0 : 1).I32(id));
             OnWangzheData(s, r);
             if (ok) EnterWangzheFight(s, id);
+        }
+
+        /// <summary>
+        /// The contest's buys of attempts a day by VIP level (the client's VIPEffect param1_6) and the price in yuanbao of
+        /// the first, second ... (BuyTili resetDianJiangTai_yuanbao); its free refreshes a day and a later one's price
+        /// (GlobalConfigure wzbyFreeNumber, wzbyFreshCast).
+        /// </summary>
+        private static readonly int[] WangzheBuysByVip = { 1, 2 }, WangzheBuyYuanbao = { 20, 50, 100 };
+        private const int WangzheFreeRefreshes = 1, WangzheRefreshYuanbao = 20;
+
+        /// <summary>
+        /// A buy of an attempt (142,31): the counts (142,33), then sWangzhebayeBuyTimes (142,36), 0 bought (for its price)
+        /// or 1 refused, with no buy left at the role's VIP level or too few yuanbao.
+        /// </summary>
+        [Msg(142, 31)]
+        private void OnWangzheBuyTimes(Session s, Reader r)
+        {
+            Actor a = s.actor;
+            if (a == null) return;
+            int allowed = WangzheBuysByVip[Math.Min(a.viplevel, WangzheBuysByVip.Length - 1)];
+            bool ok = a.wangzheBuyTimes < allowed && a.wangzheBuyTimes < WangzheBuyYuanbao.Length && a.yuanbao >= WangzheBuyYuanbao[a.wangzheBuyTimes];
+            if (ok)
+            {
+                a.yuanbao -= WangzheBuyYuanbao[a.wangzheBuyTimes++];
+                SendProps(s, PropYuanbao, a.yuanbao);
+            }
+            OnWangzheData(s, r);
+            Send(s, 142, 36, new Writer().I32(ok ? 0 : 1));
+        }
+
+        /// <summary>
+        /// A refresh of a state's challengers (142,32): they are drawn anew, the state's challengers none beaten today;
+        /// free at first, then for its price. sWangzhebayeRefresh (142,37): 0 done, 1 refused (a state with no challengers, too
+        /// few yuanbao); then the counts (142,33) and the state's challengers (142,34).
+        /// </summary>
+        [Msg(142, 32)]
+        private void OnWangzheRefresh(Session s, Reader r)
+        {
+            Actor a = s.actor;
+            if (a == null) return;
+            int state = r.I32();
+            int cost = a.wangzheRefreshes < WangzheFreeRefreshes ? 0 : WangzheRefreshYuanbao;
+            bool ok = WangzheChallengers.TryGetValue(state, out int[] ids) && a.yuanbao >= cost;
+            if (ok)
+            {
+                a.wangzheRefreshes++;
+                a.wangzheChallenged.ExceptWith(ids);
+                if (cost > 0)
+                {
+                    a.yuanbao -= cost;
+                    SendProps(s, PropYuanbao, a.yuanbao);
+                }
+            }
+            Send(s, 142, 37, new Writer().U8(ok ? 0 : 1));
+            OnWangzheData(s, r);
+            OnWangzheChallengeList(s, new Reader(BitConverter.GetBytes(state)));
         }
 
         /// <summary>The guild battle's cities: the guild level each needs (the client's GuildFight table names the same).</summary>

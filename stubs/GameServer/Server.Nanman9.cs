@@ -1,4 +1,4 @@
-// Stand-in for the game server: the barbarian invasion's fight (a run's challenge enters its map; its end is a stage's, Server.Fight.cs).
+// Stand-in for the game server: the barbarian invasion's fight (a run's challenge enters its map; its end is a stage's, Server.Fight.cs) and the runs bought.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -22,6 +22,24 @@ namespace GameServer
             if (result != 0) return;
             s.actor.nanmanTimes++;
             EnterFightMap(s, mapid);
+        }
+
+        /// <summary>The runs a role may buy a day by VIP level (the client's VIPEffect param1_13) and the price in yuanbao of the first, second ... (BuyTili resetNanManRuQin_yuanbao).</summary>
+        private static readonly int[] NanmanBuysByVip = { 1, 1 }, NanmanBuyYuanbao = { 50, 100, 200 };
+
+        /// <summary>A buy of a run (142,68): one more run for its price, none with no buy left at the role's VIP level or too few yuanbao; the runs (142,51).</summary>
+        [Msg(142, 68)]
+        private void OnNanmanBuy(Session s, Reader r)
+        {
+            Actor a = s.actor;
+            if (a == null) return;
+            int allowed = NanmanBuysByVip[System.Math.Min(a.viplevel, NanmanBuysByVip.Length - 1)];
+            if (a.nanmanBought < allowed && a.nanmanBought < NanmanBuyYuanbao.Length && a.yuanbao >= NanmanBuyYuanbao[a.nanmanBought])
+            {
+                a.yuanbao -= NanmanBuyYuanbao[a.nanmanBought++];
+                SendProps(s, PropYuanbao, a.yuanbao);
+            }
+            OnNanmanData(s, r);
         }
     }
 }

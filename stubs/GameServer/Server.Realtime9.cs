@@ -1,17 +1,19 @@
 // Stand-in for the game server: the real-time KOF fights (issue 13, realtime9). Two roles paired by the KOF match (20,13),
 // or by the duel (142,53) on the KOF's map or the 3v3's, enter that map; the server relays what each client sends of its
 // fight to the other (moves, skills and the hits it dealt, card switches, its ready) and ends the fight when one side's
-// team has fallen by the other's hits, or it left.
+// team has fallen by the other's hits, it left, or the fight's time is up.
 using System.Collections.Generic;
 
 namespace GameServer
 {
-    /// <summary>A real-time fight under way: its two sides (camp 1 and 2), which sent their ready, the cards (uids) each side lost.</summary>
+    /// <summary>A real-time fight under way: its two sides (camp 1 and 2), which sent their ready, the cards (uids) each side lost, the damage each dealt, its time limit.</summary>
     public class RealtimeFight
     {
         public Actor[] sides = new Actor[2];
         public bool[] ready = new bool[2];
         public HashSet<int>[] fallen = { new HashSet<int>(), new HashSet<int>() };
+        public int[] damage = new int[2];
+        public System.Threading.Timer limit;
     }
 
     public partial class Server
@@ -22,6 +24,8 @@ namespace GameServer
         /// </summary>
         private const int KofMap = 440, Kof3v3Map = 864;
         private static readonly float[][] KofCampPoints = { new[] { 0f, 0f }, new[] { 0f, 8f } };
+        /// <summary>A fight's time from its start, in seconds (the client's GlobalConfigure PVP_time; a test may shorten it).</summary>
+        public int RealtimeSeconds = 30;
         private readonly Dictionary<Actor, RealtimeFight> mRealtimeFights = new Dictionary<Actor, RealtimeFight>();
 
         /// <summary>A pair of a real-time queue (Server.Modes.cs, their target info sent): the KOF match's, or the duel's of the KOF's or the 3v3's map, enter their fight.</summary>
@@ -82,7 +86,10 @@ namespace GameServer
             return other != null && other.socket.Connected ? other : null;
         }
 
-        /// <summary>cRealTimePK1v1Ready (142,62): the client has loaded its opponent; once both have, each hears the other's (sRealTimePK1v1Ready 142,65: its id).</summary>
+        /// <summary>
+        /// cRealTimePK1v1Ready (142,62): the client has loaded its opponent; once both have, each hears the other's (sRealTimePK1v1Ready 142,65: its id)
+        /// and the fight's time runs: at its end the side that dealt more damage (camp 1 at a tie) has won, a time's end (kind 1).
+        /// </summary>
         [Msg(142, 62)]
         private void OnRealtimeReady(Session s, Reader r)
         {
@@ -92,6 +99,8 @@ namespace GameServer
             if (!fight.ready[0] || !fight.ready[1] || other == null) return;
             Send(s, 142, 65, new Writer().U32((uint)other.actor.id));
             Send(other, 142, 65, new Writer().U32((uint)s.actor.id));
+            fight.limit = new System.Threading.Timer(_ => { lock (mLock) if (mRealtimeFights.ContainsValue(fight)) FinishRealtime(fight, fight.damage[0] >= fight.damage[1] ? 0 : 1, 1); },
+                null, RealtimeSeconds * 1000, System.Threading.Timeout.Infinite);
         }
 
         /// <summary>cMove (1,1): scene, place, facing, destination, kind, handle (the card's, 0 for the role's); the opponent hears sEntityMove (1,1): the mover's handle, place, facing, destination.</summary>
@@ -119,7 +128,7 @@ namespace GameServer
 
         /// <summary>
         /// cUseSkill (5,2) in a real-time fight: the opponent hears it as sSkillResult (5,10), the sender's handle first.
-        /// A hit (ReplicatedDamage) that left one of the opponent's cards (its role's handle, or in the 3v3 the card's) with no hp is that card's fall; once every card of
+        /// A hit (ReplicatedDamage) on one of the opponent's cards (its role's handle, or in the 3v3 the card's) counts its damage; one that left it with no hp is that card's fall; once every card of
         /// the opponent's team has fallen the sender has won.
         /// </summary>
         private void OnRealtimeSkill(Session s, Reader r)
@@ -135,10 +144,12 @@ namespace GameServer
             w.U8(count);
             for (int i = 0; i < count; i++)
             {
-                int low = r.I32(), high = r.I32(), uid = r.U8(), hp = r.I32();
-                w.I32(low).I32(high).U8(uid).I32(hp).I32(r.I32()).U8(r.U8()).I32(r.I32());
+                int low = r.I32(), high = r.I32(), uid = r.U8(), hp = r.I32(), damage = r.I32();
+                w.I32(low).I32(high).U8(uid).I32(hp).I32(damage).U8(r.U8()).I32(r.I32());
                 long handle = (uint)low | (long)high << 32;
-                if (skill == ReplicatedDamage && (handle == enemy.id || handle >> 8 == enemy.id) && hp <= 0) fight.fallen[1 - side].Add(uid);
+                if (skill != ReplicatedDamage || handle != enemy.id && handle >> 8 != enemy.id) continue;
+                fight.damage[side] += damage;
+                if (hp <= 0) fight.fallen[1 - side].Add(uid);
             }
             if (other != null) Send(other, 5, 10, w);
             if (enemy.pets.FindAll(p => (p.teamlist & 0xFF) != 0).TrueForAll(p => fight.fallen[1 - side].Contains(p.uid))) FinishRealtime(fight, side);
@@ -163,8 +174,8 @@ namespace GameServer
             }
         }
 
-        /// <summary>The fight's end: each side hears sRealTimePK1v1Finish (142,58): won, the opponent's id and name, no items, kind 0; the winner's victories count.</summary>
-        private void FinishRealtime(RealtimeFight fight, int winner)
+        /// <summary>The fight's end: each side hears sRealTimePK1v1Finish (142,58): won, the opponent's id and name, no items, kind (1 the time's end, else 0); the winner's victories count.</summary>
+        private void FinishRealtime(RealtimeFight fight, int winner, int kind = 0)
         {
             fight.sides[winner].pk1v1Victory++;
             for (int i = 0; i < 2; i++)
@@ -173,7 +184,7 @@ namespace GameServer
                 mRealtimeFights.Remove(a);
                 a.pk1v1Times++;
                 Session s = Online(a);
-                if (s != null && s.socket.Connected) Send(s, 142, 58, new Writer().U8(i == winner ? 1 : 0).I32(o.id).Str(o.name).I32(0).I32(0));
+                if (s != null && s.socket.Connected) Send(s, 142, 58, new Writer().U8(i == winner ? 1 : 0).I32(o.id).Str(o.name).I32(0).I32(kind));
             }
         }
     }

@@ -147,8 +147,8 @@ namespace GameServer
                 Console.Error.WriteLine("connection dropped: " + ex.Message);
             }
             socket.Close();
-            // Its role leaves the city and its real-time fight: the others hear it.
-            lock (mLock) try { LeaveCity(); RealtimeLeft(); } catch (Exception) { }
+            // Its role is no longer online, leaves the city and its real-time fight: the others hear it.
+            lock (mLock) try { mInGame.Remove(s); LeaveCity(); RealtimeLeft(); } catch (Exception) { }
         }
 
         private static bool ReadFull(Socket socket, byte[] buf, int count)
@@ -376,15 +376,18 @@ namespace GameServer
         {
             if (s.actor == null) return;
             Writer w = new Writer().U8(s.actor.pets.Count);
-            foreach (Pet p in s.actor.pets)
-            {
-                PetState(s, p, w.U8(p.uid)).U8(0).I32(100);
-                for (int i = 0; i < 12; i++) w.U16(0);
-                PetSkillsAndStones(s, p, w.U32(0).U32(0));
-                foreach (ulong g in EquipOf(s, p.uid)) w.U64(g);
-                PetWakeupProps(s, p, w);
-            }
+            foreach (Pet p in s.actor.pets) PetData(s, p, w);
             Send(s, 34, 1, w);
+        }
+
+        /// <summary>A card as the card list writes it (stPetData): its id, its state, skills and stones, equipment, wake-up percents.</summary>
+        private Writer PetData(Session s, Pet p, Writer w)
+        {
+            PetState(s, p, w.U8(p.uid)).U8(0).I32(100);
+            for (int i = 0; i < 12; i++) w.U16(0);
+            PetSkillsAndStones(s, p, w.U32(0).U32(0));
+            foreach (ulong g in EquipOf(s, p.uid)) w.U64(g);
+            return PetWakeupProps(s, p, w);
         }
 
         /// <summary>

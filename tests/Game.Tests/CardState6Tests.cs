@@ -72,6 +72,37 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The inheritance (the activities' HuoDongItem11, SimritiPanel, on the card chosen): the heir chosen (a card of the master's
+        /// quality) becomes what the master was, its level, star and team place, and the master what the heir was; the server keeps it.
+        /// </summary>
+        [Fact]
+        public void TheInheritanceGivesTheHeirWhatTheMasterWas()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+                role.pets.Add(new server::GameServer.Pet { uid = 2, petid = 12 });
+                role.petLevel[1] = 5;
+                role.petStars[1] = 2;
+                LogInAgain();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                Frames(10);
+                Click("UIRoot/HuoDong/Scroll/Grid/HuoDongItem11");
+                Click("UIRoot/SimritiPanel/ScaleContainer/PrenticBottom");
+                Until(() => Launcher.Commands.Find("UIRoot/SimritiChoosePanel/Bg/Scroll/Items/12") != null);
+                Click("UIRoot/SimritiChoosePanel/Bg/Scroll/Items/12");
+                Click("UIRoot/SimritiPanel/ScaleContainer/BtnOk");
+                Until(() => CardMgr.Instance.getCard(12).ServerID == 1);
+                Assert.Equal(5, CardMgr.Instance.getCard(12).Level);
+                Assert.Equal(2, CardMgr.Instance.getCard(12).StarLevel);
+                Assert.Equal(1, CardMgr.Instance.getCard(101).Level);
+                Assert.Same(CardMgr.Instance.getCard(12), CardMgr.Instance.TeamDict[1][0]);
+                Assert.Equal(new[] { 12, 101 }, role.pets.ConvertAll(p => p.petid));
+            }
+        }
+
+        /// <summary>
         /// The level page (the card info's BtnAddExp): the role's first exp pill asks the server, which takes it and
         /// levels the card up to the role's level 2; the next is refused by the page at the role's level; a pill the
         /// role has none of shows where to get it; the server refuses an item that is no exp pill.

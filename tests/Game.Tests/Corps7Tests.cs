@@ -55,7 +55,7 @@ namespace Game.Tests
         /// The role's guild signs up for city 1, held by another's guild; in the war's hours the map offers the fight, whose
         /// screen lists both sides; a touch on the other's member challenges it: the server enters the war's fight, won when the
         /// other's team falls; its result's return leads back to the fight screen with the points and the news; the next
-        /// challenge waits (refused), the wait cleared for yuanbao; at the hours' end the war's end shows the win and the city is held, its last record naming the guild it was taken from.
+        /// challenge waits (refused), the wait cleared for yuanbao; the other's client quits; at the hours' end the war's end shows the win and the city is held, its last record naming the guild it was taken from.
         /// </summary>
         [Fact]
         public void GuildWarFightsInItsHoursAndEnds()
@@ -101,6 +101,10 @@ namespace Game.Tests
                     Click(g, Fight + "ButtonRefresh");
                     g.Until(() => Label(Fight + "LabelFightTime") == "可挑战");
 
+                    // The holder's client quits before the war's end, which the server's stand-in outlives.
+                    DateTime seen = rival.lastSeen;
+                    other.Close();
+                    g.Until(() => rival.lastSeen != seen);
                     Clock(g, WarOver);
                     g.Until(() => Active("UIRoot/GuildWarCloseUI/WinEffect"));
                     Assert.Equal("积分: 10", Label("UIRoot/GuildWarCloseUI/LabelSelfStars"));

@@ -77,7 +77,8 @@ namespace Game.Tests
 
         /// <summary>
         /// The favour: a gift of 精铁 takes one and gives its favour exp; the yuanbao favour takes ten yuanbao and the
-        /// day's one favour, reaches favour level 2 and wins 小乔; a second yuanbao favour is refused, none being left.
+        /// day's one favour, reaches favour level 2 and wins 小乔; a second yuanbao favour is refused, none being left; the
+        /// recovery (option 1) gives every whole count of the bag's gifts at once.
         /// </summary>
         [Fact]
         public void GiftsRaiseTheFavourThatWinsTheNextBeauty()
@@ -103,6 +104,12 @@ namespace Game.Tests
                 Frames(100);
                 Click("UIRoot/GirlUI/ButtonContainer/ButtonGift3");
                 Assert.Equal("今日宠幸次数不足", Label("UIRoot/Tips/Content"));
+
+                // The recovery takes all the bag's gifts (4 精铁, 3 体力丹, 2 of 1401: 200 exp) and reaches the last level.
+                Click("UIRoot/GirlUI/ButtonContainer/ButtonGift4");
+                Until(() => GirlMgr.Instance.GirlInfo.level == 3);
+                Assert.Equal(10u, GirlMgr.Instance.GirlInfo.exp);
+                Assert.Equal(0, BagMgr.Instance.GetItemCountByItemID(302) + BagMgr.Instance.GetItemCountByItemID(301) + BagMgr.Instance.GetItemCountByItemID(1401));
             }
         }
 

@@ -171,7 +171,7 @@ namespace Game.Tests
         /// <summary>
         /// A beast's hall refuses a room until a card is sent; the team screen sends the role's card to the server,
         /// the hall shows it, and a room hosted by the role opens with it. Another role (of another account, logged
-        /// in on the same server) finds that room in its hall and joins it, without the host's start. Back in its hall
+        /// in on the same server) finds that room in its hall and joins it, the host in a seat, without the host's start. Back in its hall
         /// the second role has left the room to its host; a room that is not there is refused as full.
         /// </summary>
         [Fact]
@@ -187,6 +187,7 @@ namespace Game.Tests
                 Click(g, hall + "Rooms/ButtonCreate");
                 g.Until(() => MainPanelMgr.Instance.CurPanelName == "TeamBossRoomUI");
                 string host = MainRole.Instance.name;
+                int hostId = (int)MainRole.Instance.actorid;
                 g.Until(() => Label("UIRoot/TeamBossRoomUI/Roles/Role1/LabelBG/Label") == host);
                 int room = TeamBossHallUI.RoomId;
 
@@ -205,11 +206,20 @@ namespace Game.Tests
                 g.Until(() => Launcher.Commands.Find(hall + "Rooms/Scroll/GridRoom/" + room) != null);
                 Assert.Equal(host, Label(hall + "Rooms/Scroll/GridRoom/" + room + "/LabelHostName"));
                 Assert.Equal("1/3", Label(hall + "Rooms/Scroll/GridRoom/" + room + "/LabelPlayerNumber"));
+                // The host seen before it sent its cards (as the city shows it): an older view without them.
+                var hostRole = g.Server.Role(host);
+                var sent = hostRole.teamBossJoins;
+                hostRole.teamBossJoins = new System.Collections.Generic.List<int>();
+                GameMgr.ActorViewDict.Remove(hostId);
+                NetLogicGame.Instance.sendReqActorViewData((uint)hostId, 2);
+                g.Until(() => GameMgr.ActorViewDict.ContainsKey(hostId));
+                hostRole.teamBossJoins = sent;
                 Click(g, hall + "Rooms/Scroll/GridRoom/" + room + "/" + room);
                 g.Until(() => MainPanelMgr.Instance.CurPanelName == "TeamBossRoomUI");
                 // The host starts the fight; a role that joined has no start.
                 g.Until(() => TeamBossRoomUI.EnterRoomInitData != null && TeamBossRoomUI.EnterRoomInitData.tbjoins.Count == 1);
-                g.Frames(10);
+                // The host's seat is named from its view, which holds the cards it sends to the beasts.
+                g.Until(() => Label("UIRoot/TeamBossRoomUI/Roles/Role2/LabelBG/Label") == host);
                 Assert.Null(Launcher.Commands.Find("UIRoot/TeamBossRoomUI/ButtonStart"));
                 MainPanelMgr.Instance.ShowPanel("TeamBossHallUI");
                 g.Frames(10);

@@ -57,10 +57,11 @@ namespace Game.Tests
         /// The hard map is refused before the easy one is passed; the easy run enters its map (3101), one hero at a time, whose
         /// seven waves come one after another, each announced by the banner (NanManRound, NanManWave's count); the last one's
         /// fall ends the fight at the server, which pays the map's award once, and BalanceNoAward tells it; its return goes back
-        /// to the invasion's map, where the hard map is now refused only for the day's run used.
+        /// to the invasion's map, where the day's run used offers one to buy (VIPEffect param1_13, one at VIP 0, for BuyTili's
+        /// resetNanManRuQin_yuanbao), which opens the challenge again.
         /// </summary>
         [Fact]
-        public void TheInvasionsRunFightsItsWavesAndItsWinPaysOnceAndGoesBack()
+        public void TheInvasionsRunFightsItsWavesAndItsWinPaysOnceAndGoesBackWhereARunIsBought()
         {
             using (TestGame g = OpenStage())
             {
@@ -90,10 +91,13 @@ namespace Game.Tests
                 Click(g, Result + "ButtonReturn");
                 g.Until(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "NanManMapUI" && Launcher.Commands.Find("UIRoot/NanManMapUI/Grid/0") != null);
                 Click(g, "UIRoot/NanManMapUI/Grid/0");
-                g.Until(() => Launcher.Commands.Find(Stage + "2") != null && Label(Stage + "Challenge/LeftTimes") == "0");
-                Click(g, Stage + "2");
-                Click(g, Stage + "Challenge/BtnChallenge");
-                Assert.Equal("请明日再来挑战", TipText());
+                g.Until(() => Launcher.Commands.Find(Stage + "BuyTime/Yuanbao") != null && Label(Stage + "BuyTime/Yuanbao") == "50");
+                Assert.Null(Launcher.Commands.Find(Stage + "Challenge/BtnChallenge"));
+                int yuanbao = MainRole.Instance.yuanbao;
+                Click(g, Stage + "BuyTime/BtnBuy");
+                Click(g, "UIRoot/TipsDialog/Background/OKBtn");
+                g.Until(() => Launcher.Commands.Find(Stage + "Challenge/LeftTimes") != null && Label(Stage + "Challenge/LeftTimes") == "1" && MainRole.Instance.yuanbao == yuanbao - 50);
+                Assert.Null(Launcher.Commands.Find(Stage + "BuyTime/BtnBuy"));
             }
         }
 

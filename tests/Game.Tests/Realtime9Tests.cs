@@ -78,6 +78,40 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A KOF fight in which no team falls ends at its time (GlobalConfigure PVP_time, shortened here): the other role dealt
+        /// more damage and has won, a time's end (kind 1): the damage screen says 时间终了 before the result.
+        /// </summary>
+        [Fact]
+        public void TheKofFightEndsAtItsTimeWonByTheMoreDamage()
+        {
+            KofMgr.Instance.targetactorid = 0;
+            mSession.Server.RealtimeSeconds = 5;
+            MainScreenSession.Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_jingji");
+            MainScreenSession.Click("UIRoot/PKPanel/Scroll/Grid/a7");
+            using (Socket other = Main11Tests.EnterAnotherRole(mSession.Server.Port, "拳皇计时"))
+            {
+                other.Send(Writer.Packet(34, 25, new Writer().U16(101)));
+                other.Send(Writer.Packet(20, 13, new Writer().I32(440)));
+                Receive(other, 142, 48);
+                other.Send(Writer.Packet(142, 62, null));
+                Receive(other, 142, 65);
+                Paced(() => KofMgr.Instance.IsKofStart());
+                BaseAttr card = Array.Find(CardMgr.Instance.CurTeam, c => c != null);
+                Writer hit = new Writer().U64((ulong)KofMgr.Instance.targetactorid).U8(1).I32(-10000).I32(0).I32(0).I32(0).U8(1);
+                other.Send(Writer.Packet(5, 2, hit.U64(MainRole.Instance.handle).U8(card.ServerID).I32(50).I32(9000).U8(0).I32(card.ResID)));
+                byte[] end = Receive(other, 142, 58);
+                Assert.Equal(1, end[0]);
+                Assert.Equal(1, BitConverter.ToInt32(end, end.Length - 4));
+                Paced(() => Launcher.Commands.Find("UI/UIRoot/Battlefield/GongChengKillFinish/KillHeros") != null);
+                Assert.Equal("时间终了", MainScreenSession.Label("UI/UIRoot/Battlefield/GongChengKillFinish/KillHeros"));
+                Paced(() => Launcher.Commands.Find("UI/UIRoot/StageResult/PanelResultHuodong") != null);
+            }
+            mSession.Server.RealtimeSeconds = 30;
+            MainScreenSession.Run("click UI/UIRoot/StageResult/PanelResultHuodong/BtnOk");
+            Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "SoloMatchUI");
+        }
+
+        /// <summary>
         /// The duel's challenge (the contests' a4, SoloMatchUI) signs up on the KOF's map (142,53) and is paired into the same
         /// fight; the other role's client leaving once both have loaded, the role has won it (142,58), and the result's OK goes back.
         /// </summary>

@@ -96,9 +96,13 @@ namespace Game.Tests
             Assert.False(CoreEntry.WangZheMgr.isInWangZheBaYe());
         }
 
-        /// <summary>With the day's attempts used, a challenger's fight is refused before the team opens, and nothing goes to the server.</summary>
+        /// <summary>
+        /// With the day's attempts used, a challenger's fight is refused before the team opens, and nothing goes to the server;
+        /// an attempt bought (VIPEffect param1_6: one at VIP 0, for BuyTili's resetDianJiangTai_yuanbao) for yuanbao gives one
+        /// back; the next buy is refused.
+        /// </summary>
         [Fact]
-        public void AChallengeWithNoAttemptsLeftIsRefused()
+        public void AChallengeWithNoAttemptsLeftIsRefusedUntilOneIsBought()
         {
             server::GameServer.Actor role = OpenContest(5);
             MainScreenSession.Click(Contest + "Bosses/Boss0/BtnFight");
@@ -107,6 +111,32 @@ namespace Game.Tests
             MainScreenSession.Frames(30);
             Assert.Equal(5, role.wangzheTimes);
             Assert.Equal(0, role.wangzheFight);
+            int yuanbao = role.yuanbao;
+            MainScreenSession.Click(Contest + "BtnAddTimes");
+            Assert.Equal("花费20元宝购买1次挑战机会\n\n可购买1次", MainScreenSession.Label("UIRoot/TipsDialog/Content"));
+            MainScreenSession.Click("UIRoot/TipsDialog/Background/OKBtn");
+            MainScreenSession.Until(() => MainScreenSession.Label(Contest + "Times") == "1/5" && MainRole.Instance.yuanbao == yuanbao - 20);
+            Assert.Equal(1, role.wangzheBuyTimes);
+            MainScreenSession.Click(Contest + "BtnAddTimes");
+            Assert.Equal("次数不足，提升VIP等级可以增加挑战次数!", League5Tests.TipText());
+        }
+
+        /// <summary>
+        /// The refresh (招贤纳士) draws the state's challengers anew, none beaten today: a beaten one is fightable again; the first a
+        /// day is free (GlobalConfigure wzbyFreeNumber), the next costs wzbyFreshCast yuanbao.
+        /// </summary>
+        [Fact]
+        public void ARefreshBringsTheBeatenChallengersBack()
+        {
+            server::GameServer.Actor role = OpenContest(0);
+            role.wangzheChallenged.Add(101);
+            MainScreenSession.Click(Contest + "Tabs/Tab1");
+            MainScreenSession.Until(() => Launcher.Commands.Find(Contest + "Bosses/Boss0/Gray") != null);
+            int yuanbao = MainRole.Instance.yuanbao;
+            MainScreenSession.Click(Contest + "BtnRefresh");
+            MainScreenSession.Until(() => Launcher.Commands.Find(Contest + "Bosses/Boss0/Gray") == null && MainScreenSession.Label(Contest + "BtnRefresh/Cast") == "20");
+            Assert.Empty(role.wangzheChallenged);
+            Assert.Equal(yuanbao, MainRole.Instance.yuanbao);
         }
     }
 }
