@@ -25,7 +25,7 @@ namespace GameServer
         private const int KofMap = 440, Kof3v3Map = 864;
         private static readonly float[][] KofCampPoints = { new[] { 0f, 0f }, new[] { 0f, 8f } };
         /// <summary>A fight's time from its start, in seconds (the client's GlobalConfigure PVP_time; a test may shorten it).</summary>
-        public int RealtimeSeconds = 30;
+        public int RealtimeSeconds = 90;
         private readonly Dictionary<Actor, RealtimeFight> mRealtimeFights = new Dictionary<Actor, RealtimeFight>();
 
         /// <summary>A pair of a real-time queue (Server.Modes.cs, their target info sent): the KOF match's, or the duel's of the KOF's or the 3v3's map, enter their fight.</summary>

@@ -106,7 +106,7 @@ namespace Game.Tests
                 Assert.Equal("时间终了", MainScreenSession.Label("UI/UIRoot/Battlefield/GongChengKillFinish/KillHeros"));
                 Paced(() => Launcher.Commands.Find("UI/UIRoot/StageResult/PanelResultHuodong") != null);
             }
-            mSession.Server.RealtimeSeconds = 30;
+            mSession.Server.RealtimeSeconds = 90;
             MainScreenSession.Run("click UI/UIRoot/StageResult/PanelResultHuodong/BtnOk");
             Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "SoloMatchUI");
         }
