@@ -12,6 +12,7 @@ namespace Launcher
     /// Starts the game (Boot), runs the first frames, then reads one command a line:
     ///   frames N          run N frames at the engine's pace (30 frames = 1 s of game time and of real time)
     ///   click PATH        a touch on the object at the hierarchy path (root/child/...), sent as NGUI sends one
+    ///   drag PATH TOPATH  a touch down on the first object, moved onto the second and lifted there
     ///   type PATH TEXT    put TEXT into the UIInput at PATH
     ///   screen            print the active objects, with their labels' text and sprites' names
     ///   quit              end (exit code 0); the end of input ends the same way
@@ -103,6 +104,8 @@ namespace Launcher
                     return "ok frames " + count;
                 case "click":
                     return Click(arg);
+                case "drag":
+                    return Drag(arg);
                 case "type":
                     return TypeText(arg);
                 case "screen":
@@ -160,7 +163,9 @@ namespace Launcher
             return null;
         }
 
-        /// <summary>A touch as NGUI gives one: UICamera.Notify(go, "OnClick", null).</summary>
+        /// <summary>
+        /// A touch that goes down and up on the object, as UICamera processes one: OnPress, OnPress(false), then OnClick.
+        /// </summary>
         public static string Click(string path)
         {
             GameObject go = Find(path);
@@ -168,15 +173,98 @@ namespace Launcher
             {
                 return "error: no active object at " + path;
             }
-            Type uiCamera = Boot.FindType("UICamera");
-            MethodInfo notify = uiCamera == null ? null : uiCamera.GetMethod("Notify", BindingFlags.Public | BindingFlags.Static,
-                null, new[] { typeof(GameObject), typeof(string), typeof(object) }, null);
-            if (notify == null)
+            if (NotifyMethod() == null)
             {
                 return "error: UICamera.Notify is not in the build";
             }
-            notify.Invoke(null, new object[] { go, "OnClick", null });
+            TouchOver(go);
+            Notify(go, "OnPress", true);
+            Notify(go, "OnPress", false);
+            Notify(go, "OnClick", null);
+            EndTouch();
             return "ok click " + path;
+        }
+
+        /// <summary>
+        /// A touch that goes down on the first object and is lifted on the second, as UICamera processes one: OnPress on
+        /// the first; moved off it, OnDragStart to the dragged object (the pressed one, unless a handler took the touch
+        /// over), OnDragOver and OnDragOut on the first, OnDragOver on the second, OnDrag (the move on screen); lifted,
+        /// OnDragOut on the second, OnDragEnd, OnPress(false) on the first, then OnDrop on the second with the dragged
+        /// object. The two paths are split at the first space where both name active objects.
+        /// </summary>
+        public static string Drag(string arg)
+        {
+            GameObject from = null, to = null;
+            for (int space = arg.IndexOf(' '); space > 0 && to == null; space = arg.IndexOf(' ', space + 1))
+            {
+                from = Find(arg.Substring(0, space));
+                to = from == null ? null : Find(arg.Substring(space + 1));
+            }
+            if (to == null)
+            {
+                return "error: no two active objects in " + arg;
+            }
+            if (NotifyMethod() == null)
+            {
+                return "error: UICamera.Notify is not in the build";
+            }
+            TouchOver(from);
+            Notify(from, "OnPress", true);
+            Vector2 start = (Vector2)TouchMember("pos");
+            TouchOver(to);
+            Notify(TouchMember("dragged"), "OnDragStart", null);
+            Vector2 delta = (Vector2)TouchMember("pos") - start;
+            Notify(from, "OnDragOver", TouchMember("dragged"));
+            Notify(from, "OnDragOut", TouchMember("dragged"));
+            Notify(to, "OnDragOver", TouchMember("dragged"));
+            Notify(TouchMember("dragged"), "OnDrag", delta);
+            Notify(to, "OnDragOut", TouchMember("dragged"));
+            Notify(TouchMember("dragged"), "OnDragEnd", null);
+            Notify(from, "OnPress", false);
+            Notify(to, "OnDrop", TouchMember("dragged"));
+            EndTouch();
+            return "ok drag " + arg;
+        }
+
+        private static MethodInfo NotifyMethod()
+        {
+            Type uiCamera = Boot.FindType("UICamera");
+            return uiCamera == null ? null : uiCamera.GetMethod("Notify", BindingFlags.Public | BindingFlags.Static,
+                null, new[] { typeof(GameObject), typeof(string), typeof(object) }, null);
+        }
+
+        private static void Notify(object go, string message, object arg)
+        {
+            NotifyMethod().Invoke(null, new object[] { go, message, arg });
+        }
+
+        /// <summary>UICamera's current touch (made on first use): the player's one touch.</summary>
+        private static object Touch()
+        {
+            FieldInfo field = Boot.FindType("UICamera").GetField("currentTouch");
+            if (field.GetValue(null) == null)
+            {
+                field.SetValue(null, Activator.CreateInstance(field.FieldType));
+            }
+            return field.GetValue(null);
+        }
+
+        private static object TouchMember(string name)
+        {
+            return GetMember(Touch(), name);
+        }
+
+        /// <summary>The object under the touch, as UICamera finds it where the touch is.</summary>
+        private static void TouchOver(GameObject go)
+        {
+            SetMember(Touch(), "current", go);
+        }
+
+        /// <summary>The touch lifted: it is over nothing and drags nothing.</summary>
+        private static void EndTouch()
+        {
+            SetMember(Touch(), "current", null);
+            SetMember(Touch(), "dragged", null);
         }
 
         public static string TypeText(string arg)

@@ -8,6 +8,8 @@ public class UICamera : MonoBehaviour
     public class MouseOrTouch
     {
         public Vector2 pos;
+        /// <summary>The object under the touch as it moves (the Launcher's touch sets it); none: the notified object.</summary>
+        public GameObject current;
         public GameObject dragged;
     }
 
@@ -39,14 +41,15 @@ public class UICamera : MonoBehaviour
         if (col != null && !col.enabled) return;
 
         if (currentTouch == null) currentTouch = new MouseOrTouch();
-        hoveredObject = go;
+        // The touch is over its current object, else on the notified object itself.
+        GameObject over = currentTouch.current != null ? currentTouch.current : go;
+        hoveredObject = over;
         if (funcName == "OnPress" && obj is bool && (bool)obj) currentTouch.dragged = go;
         // The camera of the UI (the first UICamera's), else the main camera.
         currentCamera = list.Count > 0 ? list[0].cachedCamera : Camera.main;
-        // The touch lands on the object itself.
         RaycastHit hit = new RaycastHit();
-        hit.point = go.transform.position;
-        hit.collider = col;
+        hit.point = over.transform.position;
+        hit.collider = over.GetComponent<Collider>();
         lastHit = hit;
         if (currentCamera != null) currentTouch.pos = currentCamera.WorldToScreenPoint(hit.point);
         go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);

@@ -158,8 +158,8 @@ namespace Game.Tests
 
         /// <summary>
         /// The team screen from the main screen's hero button: the role's card stands in slot 1
-        /// and in the list; picked up from the list (a press and an upward drag) and put on slot
-        /// 2, it leaves slot 1 and joins slot 2 by the server's answers, and back again.
+        /// and in the list; dragged from the list onto slot 2 (the Launcher's drag), it leaves
+        /// slot 1 and joins slot 2 by the server's answers, and back again.
         /// </summary>
         /// <summary>
         /// The main screen names the role's main task (the server's, from the MainTask table); the server refuses
@@ -201,21 +201,18 @@ namespace Game.Tests
 
         private static void MoveTo(BaseAttr card, int slot)
         {
-            GameObject item = Launcher.Commands.Find("UIRoot/PanelCardTeam/Bottom/Scroll/Cards/CardTeamItem0");
-            UICamera.Notify(item, "OnPress", true);
-            UICamera.Notify(item, "OnDrag", new Vector2(0, 10));
-            UICamera.Notify(item, "OnPress", false);
-            MainScreenSession.Run("click UIRoot/PanelCardTeam/Center/Drag" + slot);
+            MainScreenSession.Run("drag UIRoot/PanelCardTeam/Bottom/Scroll/Cards/CardTeamItem0 UIRoot/PanelCardTeam/Center/Drag" + slot);
             MainScreenSession.Until(() => CardMgr.Instance.TeamDict[1][slot - 1] == card);
             MainScreenSession.Frames(10);
         }
 
-        /// <summary>The card gallery from the main screen's button, and its return button back.</summary>
+        /// <summary>The card gallery from the main screen's button shows the role's card; its return button goes back.</summary>
         [Fact]
-        public void TheCardGalleryOpensAndReturns()
+        public void TheCardGalleryShowsTheRolesCardAndReturns()
         {
             MainScreenSession.Click("UIRoot/PanelMainUI/Buttons/BtnCardList");
             Assert.Equal("PanelCardList", MainPanelMgr.Instance.CurPanelName);
+            Assert.Equal(CardMgr.Instance.TeamDict[1][0].CardRecord.name, MainScreenSession.Label("UIRoot/PanelCardList/Info/Name"));
             MainScreenSession.Click("UIRoot/PanelCardList/BtnReturn");
             Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
         }

@@ -314,16 +314,16 @@ namespace Game.Tests
             Assert.Equal("KLQ", Launcher.Commands.Find(grid + "SevendayLoginItem1/Texture").GetComponent<UISprite>().spriteName);
             Assert.Equal("体力丹", Label(grid + "SevendayLoginItem1/name"));
 
-            // A touch: NGUI tells the row it is pressed.
+            // A touch: the row acts on its press, and on its release too while the press's answer is out (the server refuses that one).
             Frames(2);
-            UICamera.Notify(Launcher.Commands.Find(grid + "SevendayLoginItem1"), "OnPress", true);
-            Until(() => answers == 1);
+            Click(grid + "SevendayLoginItem1");
+            Until(() => answers == 2);
             Assert.True(SevendayLoginMgr.Instance.GetLoginAward(1));
             Assert.Equal("YLQ", Launcher.Commands.Find(grid + "SevendayLoginItem1/Texture").GetComponent<UISprite>().spriteName);
             Assert.NotNull(Launcher.Commands.Find(grid + "SevendayLoginItem1/getmask"));
 
             NetLogicGame.Instance.sendReqGetSevendayLoginPrize(2);
-            Until(() => answers == 2);
+            Until(() => answers == 3);
             Assert.False(SevendayLoginMgr.Instance.GetLoginAward(2));
         }
 
