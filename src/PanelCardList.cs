@@ -37,6 +37,8 @@ public class PanelCardList : PanelBase
     public override void Init()
     {
         base.Init();
+        load3D(prefabPath3D);
+        CurSelCard = CardMgr.Instance.getCard(CardMgr.Instance.CurCardItemID);
     }
 
     public override string getPanelName()

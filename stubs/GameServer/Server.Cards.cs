@@ -1,4 +1,4 @@
-// Stand-in for the game server: the card requests (raising a card's star with the card pieces the role holds), the role's beauties, its kits' team and dragon balls.
+// Stand-in for the game server: the card requests (raising a card's star with the card pieces the role holds, making a card from its pieces), the role's beauties, its kits' team and dragon balls.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -88,6 +88,24 @@ namespace GameServer
                 s.actor.petStars[uid] = ++star;
             }
             Send(s, 34, 24, new Writer().U8(ok ? 0 : 1).U8(uid).U8(old).U8(star));
+        }
+
+        /// <summary>
+        /// cPetGet (34,33) card id: the card made from its pieces, at its first star, which costs none (GlobalConfigure's
+        /// cardUpStar[0]; the stars after cost PiecesPerStar each star): sPetAdd (34,2) the new card, in no team, with its
+        /// four pieces. A card the role has already is not made again.
+        /// </summary>
+        [Msg(34, 33)]
+        private void OnPetGet(Session s, Reader r)
+        {
+            int petid = r.U8();
+            if (s.actor == null || s.actor.pets.Exists(x => x.petid == petid)) return;
+            Pet p = new Pet { uid = s.actor.pets.Count + 1, petid = petid };
+            s.actor.pets.Add(p);
+            Writer w = new Writer().U8(p.uid).U8(1).U16(p.petid).U8(1).U8(1).U8(0);
+            for (int i = 0; i < 7; i++) w.U16(0);
+            for (int i = 0; i < 4; i++) w.U64(EquipOf(s, p.uid)[i]);
+            Send(s, 34, 2, w);
         }
     
         /// <summary>cGetBeautyInfo (51,1): sRetBeautyInfo (51,1) level, exp, skill index, the beauties' ids.</summary>

@@ -68,6 +68,11 @@ namespace Game.Tests
                 Assert.Equal(80, Card.WakeupPropPercentList[0]);
                 Click("UIRoot/PanelCardInfo/Right/BtnWakeUp");
                 Assert.Equal("1", Label("UIRoot/HeroWakeupUI/Info/LabelWakeupLevel"));
+                // The star page previews the card's third star.
+                session.Home();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Click("UIRoot/PanelCardInfo/Right/BtnStarUpgrade");
+                Assert.Equal("+" + CardMgr.Instance.getCardBase(Card.ResID, 3).baseMaxHP, Label("UIRoot/PanelCardUpgrade/Pages/Container  upstar/Right/Hp"));
             }
         }
 
@@ -89,7 +94,8 @@ namespace Game.Tests
                 Assert.Equal("5", Label(Page + "Items/Item0/Count"));
                 Click(Page + "Items/Item0");
                 Until(() => Card.Level == 2 && BagMgr.Instance.GetItemCountByItemID(1301) == 4);
-                Frames(10);
+                // The page refreshes with the card's next level (its CardUpgrade rows) and the pills left.
+                Until(() => Label(Page + "Items/Item0/Count") == "4");
                 Assert.Equal("LV:2", Label(Page + "Level"));
                 Click(Page + "Items/Item0");
                 Assert.Equal("武将等级不能超过主公等级!", Label("UIRoot/Tips/Content"));

@@ -26,7 +26,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The team screen's sort menu and the kits screen's pages.</summary>
+    /// <summary>The team screen's sort menu, a card made from its pieces, and the kits screen's pages.</summary>
     [Collection("Engine")]
     public class Cards3Tests : IClassFixture<Cards3Session>
     {
@@ -94,6 +94,37 @@ namespace Game.Tests
             Assert.NotNull(BagMgr.Instance.GetItemByItemID(1502));
             Assert.Null(BagMgr.Instance.GetItemByItemID(1512));
             Assert.Equal(700, MainRole.Instance.money);
+        }
+
+        /// <summary>
+        /// A card the role has not, its pieces enough (可合成), is made at the confirm of its touch: the server adds it,
+        /// the award shows it with its bonds, and its card background goes back to the team screen, where the Launcher's
+        /// drag puts it from the list on slot 2.
+        /// </summary>
+        [Fact]
+        public void AMadeCardIsDraggedFromTheListIntoTheTeam()
+        {
+            const string Cards = "UIRoot/PanelCardTeam/Bottom/Scroll/Cards/";
+            MainScreenSession.Click(Team);
+            MainScreenSession.Click(Cards + ItemOf(102).name);
+            MainScreenSession.Click("UIRoot/TipsDialog/Background/OKBtn");
+            MainScreenSession.Until(() => MainPanelMgr.Instance.GetDialog("DialogJiBanNewCard") != null);
+            PlayerAttr card = CardMgr.Instance.getCard(102);
+            Assert.Equal("武将二", MainScreenSession.Label("UIRoot/choukaAwardPanel/Contain3d/cardNameBackground/Name"));
+            MainScreenSession.Click("UIRoot/choukaAwardPanel/Contain3d/CardBackground");
+            Assert.Equal("PanelCardTeam", MainPanelMgr.Instance.CurPanelName);
+
+            MainScreenSession.Run("drag " + Cards + ItemOf(102).name + " UIRoot/PanelCardTeam/Center/Drag2");
+            MainScreenSession.Until(() => card != null && CardMgr.Instance.TeamDict[1][1] == card);
+        }
+
+        private static CardTeamItem ItemOf(int cardId)
+        {
+            foreach (CardTeamItem item in Launcher.Commands.Find("UIRoot/PanelCardTeam/Bottom/Scroll/Cards").GetComponentsInChildren<CardTeamItem>())
+            {
+                if (item.CardAttr.ResID == cardId) return item;
+            }
+            return null;
         }
     }
 }

@@ -128,6 +128,7 @@ namespace Game.Tests
             const string Refresh = "UIRoot/HeroWakeupRefreshUI/小黄背景/";
             Assert.Equal("100%", Label(Refresh + "Now/LabelHpPercent"));
             int money = MainRole.Instance.money;
+            Assert.Equal(money + "/" + CsvMgr.GetGlobalConfig().xilianGoldCount, Label(Refresh + "1/LabelName"));
             Click(Refresh + "ButtonRefresh");
             Until(() => Launcher.Commands.Find(Refresh + "ButtonSave") != null);
             Assert.Equal(money - 100, MainRole.Instance.money);

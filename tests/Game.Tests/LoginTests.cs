@@ -91,28 +91,40 @@ namespace Game.Tests
 
         /// <summary>
         /// The role screen, from the start as the Launcher runs it, refuses an empty name as its
-        /// code does: the illegal-name tip shows and the create button stays on (no request).
+        /// code does: the illegal-name tip shows and the create button stays on (no request);
+        /// the second hero's touch shows that hero's skills.
         /// </summary>
         [Fact]
-        public void TheRoleScreenRefusesAnEmptyName()
+        public void TheRoleScreenRefusesAnEmptyNameAndShowsTheChosenHerosSkills()
         {
             string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GameTests-" + System.Guid.NewGuid().ToString("N"));
             try
             {
                 Launcher.Boot.Start(System.IO.Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), data);
                 Launcher.Program.RunFrames(Launcher.Program.StartFrames);
-                MainPanelMgr.Instance.ShowPanel("RolePanel");
+                // The role screen in its scene (the heroes' stage), as the login opens it.
+                CoreEntry.gResLoader.LoadLevel("RoleUI", 8);
+                MainPanelMgr.gotoPanel("RolePanel");
+                Launcher.Program.RunFrames(Launcher.Program.StartFrames);
                 const string bottom = "UIRoot/RolePanel/CreateRole/backgroundbottom/";
                 Assert.StartsWith("ok", Launcher.Commands.Run("type " + bottom + "randomname"));
                 Assert.StartsWith("ok", Launcher.Commands.Run("click " + bottom + "EnterMainBtn"));
 
                 Assert.Equal("输入非法字符", Launcher.Commands.Find("UIRoot/Tips/Content").GetComponent<UILabel>().text);
                 Assert.True(Launcher.Commands.Find(bottom + "EnterMainBtn").GetComponent<BoxCollider>().enabled);
+
+                // The second hero shows its own three skills (its CreatureDesc's).
+                const string skills = "UIRoot/RolePanel/CreateRole/skills/";
+                Assert.StartsWith("ok", Launcher.Commands.Run("click UIRoot/RolePanel/CreateRole/heroes/2bg"));
+                MainScreenSession.Until(() => MainScreenSession.Label(skills + "skill3/name") == "技能七");
+                Assert.Equal("技能四", MainScreenSession.Label(skills + "skill2/name"));
             }
             finally
             {
                 EngineLoop.Quit();
                 System.IO.Directory.Delete(data, true);
+                // The chosen hero outlives the engine in this process: the next roles are made with the first.
+                RoleSelectCardMgr.Instance.m_SelectFirstPetId = 1;
             }
         }
     }
