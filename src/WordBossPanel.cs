@@ -211,6 +211,12 @@ public class WordBossPanel : PanelBase
         MainPanelMgr.Instance.ShowPanel("HuoDong");
     }
 
+    /// <summary>The top bar's return (the bar of the activities it came from) goes back as its back button does.</summary>
+    public override void OnReturnPrePanel(bool hasEffect)
+    {
+        OnBackBtnClick(BackButton);
+    }
+
     /// <summary>
     /// The rank popup is created as a child once and reused afterwards. Init re-runs the open
     /// animation each time.

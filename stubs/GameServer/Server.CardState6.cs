@@ -1,4 +1,4 @@
-// Stand-in for the game server: the cards' levels and exp (exp pills fed to a card, no higher than the role's level), a new role's first exp pills, and the card state that the card list sends.
+// Stand-in for the game server: the cards' levels and exp (exp pills fed to a card and the team's card exp of a stage's result, no higher than the role's level; a new role's first card at the role's level, up to the top), a new role's first exp pills, and the card state that the card list sends.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -6,7 +6,7 @@ namespace GameServer
 {
     public partial class Actor
     {
-        /// <summary>A card's level and exp by its uid; a card not in them is at level 1 with no exp, as a new card.</summary>
+        /// <summary>A card's level and exp by its uid; a card not in them is at level 1 with no exp, as a new card (a new role's first starts at the role's level, up to the top).</summary>
         public Dictionary<int, int> petLevel = new Dictionary<int, int>();
         public Dictionary<int, int> petExp = new Dictionary<int, int>();
         public bool expPillsGiven;
@@ -17,7 +17,7 @@ namespace GameServer
         /// <summary>The exp pills (the client's GlobalConfigure jingyanshuid and ItemExp rows): item id, the exp one gives.</summary>
         private static readonly Dictionary<int, int> ExpPills = new Dictionary<int, int> { { 1301, 100 }, { 1302, 300 } };
         /// <summary>The exp a card's level n takes to the next (the client's Expcard rows, level n 100*n): [n-1]; the last row's level is the top.</summary>
-        private static readonly int[] CardLevelExp = Enumerable.Range(1, 30).Select(n => 100 * n).ToArray();
+        private static readonly int[] CardLevelExp = Enumerable.Range(1, 50).Select(n => 100 * n).ToArray();
         /// <summary>The cards' skills that go up, by their index 1..3 (the client's SkillComboDesc rows of buttons 2 to 4): [index-1].</summary>
         private static readonly int[] BigSkills = { 3002, 3003, 3006 };
         /// <summary>A new role's exp pills: item id, count.</summary>
@@ -85,14 +85,30 @@ namespace GameServer
             if (ok)
             {
                 TakeItem(s, pill, 1);
-                exp += ExpPills[pill.itemid];
-                for (; level < cap && exp >= CardLevelExp[level - 1]; level++) exp -= CardLevelExp[level - 1];
-                if (level == cap) exp = System.Math.Min(exp, CardLevelExp[level - 1]);
-                s.actor.petLevel[uid] = level;
-                s.actor.petExp[uid] = exp;
-                Send(s, 34, 11, new Writer().U8(uid).U8(level).U32((uint)exp));
+                AddPetExp(s, uid, ExpPills[pill.itemid]);
             }
             Send(s, 34, 34, new Writer().U8(ok ? 0 : 1).U8(uid).I32(pill != null ? pill.itemid : 0));
+        }
+
+        /// <summary>
+        /// Exp into a card: each level's exp takes it a level up, no higher than the role's level nor the top, where
+        /// the exp stops at the level's full; sPetAddExp (34,11) petuid, level, exp.
+        /// </summary>
+        private void AddPetExp(Session s, int uid, int add)
+        {
+            int level = Of(s.actor.petLevel, uid, 1), exp = Of(s.actor.petExp, uid, 0) + add;
+            int cap = System.Math.Min(s.actor.level, CardLevelExp.Length);
+            for (; level < cap && exp >= CardLevelExp[level - 1]; level++) exp -= CardLevelExp[level - 1];
+            if (level == cap) exp = System.Math.Min(exp, CardLevelExp[level - 1]);
+            s.actor.petLevel[uid] = level;
+            s.actor.petExp[uid] = exp;
+            Send(s, 34, 11, new Writer().U8(uid).U8(level).U32((uint)exp));
+        }
+
+        /// <summary>The card exp that a stage's result shows goes into each card of the role's team (team 1).</summary>
+        private void GiveTeamCardExp(Session s, int exp)
+        {
+            foreach (Pet p in s.actor.pets.FindAll(x => (x.teamlist & 0xFF) != 0)) AddPetExp(s, p.uid, exp);
         }
     }
 }

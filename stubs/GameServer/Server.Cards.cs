@@ -26,7 +26,7 @@ namespace GameServer
         private static readonly Dictionary<int, int[]> DragonBallUps = new Dictionary<int, int[]>
         {
             { 1501, new[] { 1511, 302, 3, 300 } }, { 1502, new[] { 1512, 302, 3, 300 } }, { 1503, new[] { 1513, 302, 3, 300 } },
-            { 1504, new[] { 1514, 302, 3, 300 } }, { 1505, new[] { 1515, 302, 3, 300 } },
+            { 1504, new[] { 1514, 302, 3, 300 } }, { 1505, new[] { 1515, 302, 3, 300 } }, { 1511, new[] { 1521, 302, 3, 300 } },
         };
 
         /// <summary>A new role's dragon balls go into its bag (before the client asks for it); sJinNangList (129,57) the kits' team.</summary>

@@ -111,6 +111,7 @@ namespace GameServer
                 }
             }
             Writer w = new Writer().U16(swept.Count);
+            int cardExp = 0;
             if (swept.Count > 0) a.conquerSwept = 1;
             foreach (int m in swept)
             {
@@ -126,6 +127,7 @@ namespace GameServer
                 foreach (int[] it in drops) w.I32(it[0]).I32(it[1]);
                 w.U8(0);
                 a.exp += row.roleExp;
+                cardExp += row.cardExp;
                 a.money += row.gold;
                 foreach (int[] it in drops) GiveItem(s, it[0], it[1]);
             }
@@ -133,6 +135,7 @@ namespace GameServer
             if (swept.Count == 0) return;
             SendProps(s, PropMoney, a.money);
             LevelRole(s);
+            GiveTeamCardExp(s, cardExp);
         }
 
         /// <summary>

@@ -123,6 +123,7 @@ namespace GameServer
             s.actor.money += row.gold;
             SendProps(s, PropMoney, s.actor.money);
             LevelRole(s);
+            GiveTeamCardExp(s, row.cardExp);
             foreach (int[] it in drops) GiveItem(s, it[0], it[1]);
         }
 

@@ -401,7 +401,8 @@ namespace GameServer
             }
             Pet p = new Pet { uid = 1, petid = petid, teamlist = 1 };
             s.actor.pets.Add(p);
-            Writer w = new Writer().U8(p.uid).U8(1).U16(p.petid).U8(1).U8(1).U8(0);
+            s.actor.petLevel[p.uid] = System.Math.Min(s.actor.level, CardLevelExp.Length);
+            Writer w = new Writer().U8(p.uid).U8(s.actor.petLevel[p.uid]).U16(p.petid).U8(1).U8(1).U8(0);
             for (int i = 0; i < 7; i++) w.U16(0);
             for (int i = 0; i < 4; i++) w.U64(EquipOf(s, p.uid)[i]);
             Send(s, 34, 2, w);

@@ -139,6 +139,10 @@ namespace Game.Tests
                 ItemDataInfo wing = BagMgr.Instance.GetItemByItemID(2001);
                 Until(() => Card.EquipArray[14] == wing.Index);
                 Frames(10);
+                // The worn wing's skill slots: its level's three open, the rest locked.
+                Assert.NotNull(Launcher.Commands.Find("UIRoot/WingPanel/Skills/2/AddBtn"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/WingPanel/Skills/2/Locked"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/WingPanel/Skills/3/AddBtn"));
 
                 int money = MainRole.Instance.money, ore = BagMgr.Instance.GetItemCountByItemID(302);
                 Click("UIRoot/WingPanel/Up/UpBtn");

@@ -80,6 +80,8 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/PanelDragonBallUpgrade/BtnUpgrade");
             MainScreenSession.Until(() => BagMgr.Instance.GetItemByItemID(1511) != null && MainRole.Instance.money == 700);
             Assert.Null(BagMgr.Instance.GetItemByItemID(1501));
+            // The page goes on to the upgraded ball's own upgrade (its EquipJinjie row).
+            MainScreenSession.Until(() => MainScreenSession.Label("UIRoot/PanelDragonBallUpgrade/Need1/Info") == "2/3");
 
             MainScreenSession.Click("UIRoot/CommonTopBar/Top/BtnReturn");
             MainScreenSession.Click(Bars + "[1]/BtnUpgrade");

@@ -185,6 +185,8 @@ namespace Game.Tests
             TestGame g = Start(level: 25);
             g.Until(() => CardMgr.Instance.CardList.Count > 0);
             CardMgr.Instance.getCard(102).SetLevel(20);
+            // The server's too: a stage's win gives the card exp and tells the client its level.
+            g.Server.Role(MainRole.Instance.name).petLevel[CardMgr.Instance.getCard(102).ServerID] = 20;
             return g;
         }
 

@@ -28,16 +28,15 @@ namespace Game.Tests
 
         /// <summary>
         /// The outing: a locked slot refuses; a free one opens the start, a city and 貂蝉 show the prize, the team takes a
-        /// card of level 20 (none chosen is refused), and she leaves: the slot shows her outing under way. Once her hours
+        /// card of level 20 (a role started at 20 has its first card at 20; none chosen is refused), and she leaves: the slot shows her outing under way. Once her hours
         /// are gone the slot's button takes the prize into the bag and the slot is free again.
         /// </summary>
         [Fact]
         public void ABeautyGoesOnAnOutingAndBringsItsPrize()
         {
-            using (MainScreenSession session = new MainScreenSession())
+            using (MainScreenSession session = MainScreenSession.AtLevel(20))
             {
                 server::GameServer.Actor role = WinFirstBeauty(session);
-                CardMgr.Instance.CardList[0].Level = 20;
                 Click("UIRoot/GirlUI/ButtonContainer/ButtonTakeLove");
                 Until(() => Label(Journeys + "JourneyInfoItem1/LabelLimite") == "等级30级或VIP3开启");
                 Click(Journeys + "JourneyInfoItem1");

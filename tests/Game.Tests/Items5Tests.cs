@@ -247,6 +247,11 @@ namespace Game.Tests
             Frames(30);
             Assert.Equal("choukaAwardPanel", MainPanelMgr.Instance.CurPanelName);
             Assert.Contains("赵云将魂[-][FFFFFF] x1", Label("UIRoot/choukaAwardPanel/choukaAward/Container/Items/chouKaItem/Name"));
+            // The award's landing effect takes its quality's colour.
+            ChoukaItem award = Launcher.Commands.Find("UIRoot/choukaAwardPanel/choukaAward/Container/Items/chouKaItem").GetComponent<ChoukaItem>();
+            int quality;
+            int.TryParse(award.mQuality.spriteName, out quality);
+            Until(() => award.mEffect2.GetComponent<UIWidget>().color == ItemCommonFunc.GetWidgetColor(quality));
             Assert.Equal("50/" + ChoukaWnd.schouka1, Label("UIRoot/choukaAwardPanel/choukaAward/Container/MoneyBg/Money"));
             System.Threading.Thread.Sleep(1100);
             Click("UIRoot/choukaAwardPanel/choukaAward/Container/onceBtn");

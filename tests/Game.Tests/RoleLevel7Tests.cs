@@ -40,6 +40,7 @@ namespace Game.Tests
         /// <summary>
         /// A role 5 exp short of level 2 wins stage 1-1 (10 exp): the result's level-up dialog shows 1 to 2 and the stamina
         /// before the level's 10, its OK closes it; the server keeps level 2, the 5 exp over and the stamina for the next login.
+        /// The team's card, 5 exp short of its level 2 too, takes the result's card exp (10) up to the role's new level.
         /// </summary>
         [Fact]
         public void AStageWinFillsTheRolesLevelAndTheResultShowsTheLevelUp()
@@ -48,6 +49,8 @@ namespace Game.Tests
             {
                 server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
                 role.exp = MainRole.Instance.exp = 95;
+                PlayerAttr card = (PlayerAttr)CardMgr.Instance.CurTeam[0];
+                role.petExp[card.ServerID] = 95;
                 Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_chuangguan");
                 const string stage = "UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001";
                 Until(() => Launcher.Commands.Find(stage) != null);
@@ -70,6 +73,8 @@ namespace Game.Tests
                 Assert.Equal(new[] { 2, 1 }, new[] { role.level, role.passedStages[101][1] });
                 Assert.Equal(5, MainRole.Instance.exp);
                 Assert.Equal("100", Label(dialog + "Content/TiLiPre"));
+                Until(() => card.Level == 2);
+                Assert.Equal(5u, card.Exp);
                 Click(dialog + "BtnOk");
                 Assert.Null(Launcher.Commands.Find(dialog + "BtnOk"));
                 // The result goes on to its OK, which leaves the fight for the stage screen.

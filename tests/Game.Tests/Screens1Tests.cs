@@ -21,6 +21,19 @@ namespace Game.Tests
         {
         }
 
+        /// <summary>A start whose new role begins at level (the server's --level), its first card with it.</summary>
+        public static MainScreenSession AtLevel(int level)
+        {
+            try
+            {
+                return new MainScreenSession(s => server::GameServer.Server.StartLevel = level);
+            }
+            finally
+            {
+                server::GameServer.Server.StartLevel = 1;
+            }
+        }
+
         /// <summary>A start whose beforeEntering runs once the server is up, before the game starts (another role enters first ...).</summary>
         protected MainScreenSession(Action<server::GameServer.Server> beforeEntering)
         {

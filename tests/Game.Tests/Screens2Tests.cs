@@ -209,6 +209,10 @@ namespace Game.Tests
             Click("UIRoot/vipPanel/Pack/BtnBuy");
             Until(() => Count(301) == 5 && MainRole.Instance.yuanbao == 10);
             Assert.True(RechargeMgr.Instance.ISVipBag(0));
+            // Its return goes back to the screen before it.
+            Click("UIRoot/vipPanel/BtnReturn");
+            Assert.Equal("PanelMainUI", MainPanelMgr.Instance.CurPanelName);
+            Assert.Null(Launcher.Commands.Find("UIRoot/vipPanel"));
         }
 
         [Fact]

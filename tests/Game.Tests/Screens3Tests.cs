@@ -215,8 +215,8 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The world boss waits, showing its time, while the server holds it closed; open, it shows
-        /// its blood and the day's attacks, and an attack sends its request and uses one.
+        /// The world boss waits, showing its time, while the server holds it closed (the top bar's return goes back to
+        /// the activities); open, it shows its blood and the day's attacks, and an attack sends its request and uses one.
         /// </summary>
         [Fact]
         public void WorldBossWaitsWhileClosedAndTakesAnAttackWhenOpen()
@@ -230,6 +230,9 @@ namespace Game.Tests
                 g.Until(() => Launcher.Commands.Find("UIRoot/WordBossPanel/BossNameDisable") != null && Label("UIRoot/WordBossPanel/BossNameDisable") == "魔神吕布 Lv.30");
                 Assert.Equal("Boss 将在0:00降临", Label("UIRoot/WordBossPanel/DisableTips"));
                 Assert.Null(Launcher.Commands.Find("UIRoot/WordBossPanel/Active"));
+                Click(g, "UIRoot/CommonTopBar/Top/BtnReturn");
+                Assert.Equal("HuoDong", MainPanelMgr.Instance.CurPanelName);
+                Assert.Null(Launcher.Commands.Find("UIRoot/WordBossPanel"));
 
                 g.Server.ClosedActivities.Remove(17);
                 MainPanelMgr.Instance.ShowPanel("HuoDong");
