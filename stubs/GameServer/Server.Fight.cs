@@ -125,6 +125,7 @@ namespace GameServer
             s.actor.tili -= row.tili;
             SendProps(s, PropMoney, s.actor.money, PropTili, s.actor.tili);
             LevelRole(s);
+            GiveTeamCardExp(s, row.cardExp);
             foreach (int[] it in drops) GiveItem(s, it[0], it[1]);
         }
 
