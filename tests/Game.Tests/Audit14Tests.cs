@@ -97,10 +97,10 @@ namespace Game.Tests
             firstId = Enter(first);
             secondId = Enter(second);
             NetLogicGame.Instance.sendReqAddFriend((uint)firstId, first);
-            Frames(10);
+            Wait(() => mServer.Role(first).friendAsks.Contains(mServer.Role(second).id));
             Enter(first);
             NetLogicGame.Instance.sendReqAddFriendAsk((uint)secondId, 0);
-            Frames(10);
+            Wait(() => mServer.Role(second).friends.Contains(mServer.Role(first).id));
             Enter(second);
         }
 
@@ -263,10 +263,12 @@ namespace Game.Tests
             Wait(() => MainRole.Instance.huoli == huoli + 2);
             Assert.Equal("精力 + 2", Label("UIRoot/Tips/Content"));
             // The gift is taken: the row offers a gift back, and a second take gives nothing.
+            MsgData_sFriendList list = FriendMgr.Instance.FriendList;
             NetLogicGame.Instance.sendReqGiveAsPhysicalAsk((uint)taishici, string.Empty);
             NetLogicGame.Instance.sendFriendGetPresentOnkey();
             NetLogicGame.Instance.sendReqFriendList();
-            Frames(20);
+            // The list, asked last, comes after the other answers.
+            Wait(() => FriendMgr.Instance.FriendList != list);
             Assert.Equal(huoli + 2, MainRole.Instance.huoli);
             Assert.Equal(9, FriendMgr.Instance.FriendList.counts);
             Assert.Null(Launcher.Commands.Find(row + "/Sent"));
@@ -309,11 +311,9 @@ namespace Game.Tests
             TextToast.SetText("你出了石头");
             Assert.Equal("你出了石头", Label("UIRoot/TextToast/GameObject/LabelText"));
             Tips.SetTipsHorizontal("全服公告");
-            Frames(2);
-            Assert.Contains("label=\"全服公告\"", Launcher.Commands.Screen());
+            Wait(() => Launcher.Commands.Screen().Contains("label=\"全服公告\""));
             Tips.SetTipsScrollVertical("+100");
-            Frames(5);
-            Assert.Contains("label=\"+100\"", Launcher.Commands.Screen());
+            Wait(() => Launcher.Commands.Screen().Contains("label=\"+100\""));
 
             // A stage above the team's power asks first (DialogStageDetail); its cancel closes.
             bool fought = false;

@@ -79,6 +79,10 @@ namespace Game.Tests
             KofMgr.Instance.targetactorid = 0;
             Socket gone = Main11Tests.EnterAnotherRole(mSession.Server.Port, "离场客");
             gone.Send(Writer.Packet(20, 13, new Writer().I32(440)));
+            // Gone once the server has read its sign-up and closed its end (else the role might sign up first).
+            gone.Shutdown(SocketShutdown.Send);
+            gone.ReceiveTimeout = 20000;
+            while (gone.Receive(new byte[4096]) > 0) { }
             gone.Close();
             MainScreenSession.Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_jingji");
             MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/PKPanel/Scroll/Grid/a7") != null);

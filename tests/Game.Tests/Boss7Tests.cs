@@ -34,11 +34,22 @@ namespace Game.Tests
             TestGame g = Start(level: 10);
             sourceWindow.ShowSourceItem(302);
             g.Until(() => Launcher.Commands.Find("UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem[1]/Goto") != null);
-            Click(g, "UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem[1]/Goto");
-            g.Until(() => Launcher.Commands.Find("UIRoot/BaGuaUI/Scroll/Grid/13") != null);
+            OpenTrialMaps(g, "UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem[1]/Goto");
+            return g;
+        }
+
+        /// <summary>The touch that shows the trials' screen, then trial 13's maps once the day's counts (sBaguazhenData) that its touch reads have come.</summary>
+        private static void OpenTrialMaps(TestGame g, string path)
+        {
+            bool counted = false;
+            EventMgr.EventFunction onData = (ge, p) => counted = true;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_BAGUAZHEN_DATA, onData);
+            Click(g, path);
+            g.Until(() => counted && MainRole.Instance.mapid == 1 && !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "BaGuaUI"
+                && Launcher.Commands.Find("UIRoot/BaGuaUI/Scroll/Grid/13") != null);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_BAGUAZHEN_DATA, onData);
             Click(g, "UIRoot/BaGuaUI/Scroll/Grid/13");
             g.Until(() => Launcher.Commands.Find(Maps + "4101") != null);
-            return g;
         }
 
         /// <summary>The trial's map challenged from its details: the server lets the role in and the map's fight (its scene, team and monster) comes up.</summary>
@@ -67,11 +78,7 @@ namespace Game.Tests
                 // The map's award goes to the bag (the result's row is not checked: the result handlers that earlier games of the
                 // test process leave ask for the end again and clear the row).
                 g.Until(() => Launcher.Commands.Find(Result + "BtnOk") != null && BagMgr.Instance.GetItemCountByItemID(302) >= ore + 5);
-                Click(g, Result + "BtnOk");
-                g.Until(() => MainRole.Instance.mapid == 1 && !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "BaGuaUI");
-                g.Until(() => Launcher.Commands.Find("UIRoot/BaGuaUI/Scroll/Grid/13") != null);
-                Click(g, "UIRoot/BaGuaUI/Scroll/Grid/13");
-                g.Until(() => Launcher.Commands.Find(Maps + "4101") != null);
+                OpenTrialMaps(g, Result + "BtnOk");
                 Click(g, Maps + "4101");
                 Assert.Equal("今日剩余次数:2", Label("UIRoot/CopySpaceInfo/SmallBG/LabelLeftTimes"));
             }

@@ -89,8 +89,7 @@ namespace Game.Tests
                 Assert.Equal("5", Label(Page + "Items/Item0/Count"));
                 Click(Page + "Items/Item0");
                 Until(() => Card.Level == 2 && BagMgr.Instance.GetItemCountByItemID(1301) == 4);
-                Frames(10);
-                Assert.Equal("LV:2", Label(Page + "Level"));
+                Until(() => Label(Page + "Level") == "LV:2");
                 Click(Page + "Items/Item0");
                 Assert.Equal("武将等级不能超过主公等级!", Label("UIRoot/Tips/Content"));
                 role.level = 3;

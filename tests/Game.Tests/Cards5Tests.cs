@@ -42,12 +42,10 @@ namespace Game.Tests
             Assert.Equal("武将3星开启", Label(skill + "Skills/2/OpenStar"));
             Click(skill + "Skills/1/BtnAdd");
             Until(() => Card.GetSkillLevel(3003) == 1);
-            Frames(5);
-            Assert.Equal("等级 1", Label(skill + "Skills/1/Level"));
+            Until(() => Label(skill + "Skills/1/Level") == "等级 1");
             Click(skill + "Skills/1/BtnAdd");
             Until(() => Card.GetSkillLevel(3003) == 2);
-            Frames(5);
-            Assert.Equal((ore - 3).ToString(), Label(skill + "Remain"));
+            Until(() => Label(skill + "Remain") == (ore - 3).ToString());
             Click(skill + "Skills/1/BtnAdd");
             Assert.NotNull(MainPanelMgr.Instance.GetDialog("sourceWindow"));
             Assert.Equal(2, Card.GetSkillLevel(3003));
@@ -104,8 +102,13 @@ namespace Game.Tests
         [Fact]
         public void TheWakeupTakesTheCardsPiecesFromTheDraws()
         {
+            // Each draw's result, after its piece, opens the draws' award screen.
+            int draws = 0;
+            EventMgr.EventFunction onDraw = (ge, p) => draws++;
+            CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_LOTTERY_RESULT, onDraw);
             for (int i = 0; i < 5; i++) NetLogicGame.Instance.sendReqLottery(0);
-            Until(() => BagMgr.Instance.GetItemCountByItemID(801) == 5);
+            Until(() => draws == 5 && BagMgr.Instance.GetItemCountByItemID(801) == 5);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_LOTTERY_RESULT, onDraw);
             // The draws' award screen took the card's place: back to it from the main screen.
             MainPanelMgr.Instance.ShowPanel("PanelMainUI");
             Frames(20);
@@ -195,15 +198,13 @@ namespace Game.Tests
             Click(Team + "Team/Kit");
             Click(Team + "Kits/Grid/TeamJinNangBar(Clone)");
             Until(() => JinNangMgr.Instance.TeamList[0] == 1);
-            Frames(10);
-            Assert.Equal("锦囊一", Label(Team + "Name"));
+            Until(() => Label(Team + "Name") == "锦囊一");
 
             Click(Team + "Team/Ball0");
             int ball = JinNangMgr.Instance.DragonBallList[0].ItemID;
             Click(Team + "Balls/Grid/TeamDragonBallBar(Clone)");
             Until(() => JinNangMgr.Instance.TeamList[1] == ball);
-            Frames(10);
-            Assert.NotNull(Launcher.Commands.Find(Team + "Balls/Grid/TeamDragonBallBar(Clone)/InTeam"));
+            Until(() => Launcher.Commands.Find(Team + "Balls/Grid/TeamDragonBallBar(Clone)/InTeam") != null);
 
             int result = -1;
             EventMgr.EventFunction answer = (ge, p) => result = ((MsgData_sUpdateJinNang)p.msgParameter).result;

@@ -45,9 +45,10 @@ namespace Game.Tests
             other.Send(Writer.Packet(34, 25, new Writer().U16(101)));
             other.Send(Writer.Packet(10, 1, new Writer().U8(0).Str(guild).U8(1)));
             other.Send(Writer.Packet(10, 64, new Writer().U32(1)));
-            g.Frames(10);
+            // Its sign-up's answer (10,57), then the war day's end (the server's clock looks each second) as its member hears it (10,67).
+            Realtime9Tests.Receive(other, 10, 57);
             Clock(g, WarEnded);
-            g.Frames(40);
+            Realtime9Tests.Receive(other, 10, 67);
             return other;
         }
 

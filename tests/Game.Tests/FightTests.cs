@@ -13,11 +13,11 @@ namespace Game.Tests
     {
         private const int StageMap = 101;
 
-        /// <summary>Runs frames until done, for at most maxFrames frames and 20 seconds (the server answers in real time).</summary>
+        /// <summary>Runs frames until done, giving up once maxFrames frames and 20 seconds have both passed (the server answers in real time, slower on a loaded machine).</summary>
         private static void RunUntil(Func<bool> done, int maxFrames)
         {
             DateTime end = DateTime.Now.AddSeconds(20);
-            for (int i = 0; i < maxFrames && !done() && DateTime.Now < end; i++)
+            for (int i = 0; !done() && (i < maxFrames || DateTime.Now < end); i++)
             {
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(1);

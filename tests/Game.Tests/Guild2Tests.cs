@@ -149,6 +149,9 @@ namespace Game.Tests
         {
             mServer.ClosedActivities.Add(19);
             EnterWithGuild("孙策", "吴郡");
+            // The boss's state that the guild screen asked for, which the boss's page shows (an open one an earlier test's role
+            // left would show its challenge, which the closed state does not take back).
+            Until(() => GuildDataMgr.Instance.mDataBossInfo != null && GuildDataMgr.Instance.mDataBossInfo.state == 0);
             Click("UIRoot/GuildPanel/Places/spriteGuidBoss");
             const string boss = "UIRoot/GuildBossPanel";
             const string item = boss + "/OpenTime/Scroll/Grid/BossOpenTimeInfoItem";

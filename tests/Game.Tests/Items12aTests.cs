@@ -42,7 +42,7 @@ namespace Game.Tests
 
         private static void Until(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(10);
+            DateTime end = DateTime.Now.AddSeconds(20);
             while (!done() && DateTime.Now < end)
             {
                 Wait(1);

@@ -108,7 +108,8 @@ namespace Game.Tests
         public void TheMallCountsTheDaysPurchasesLeftOnlyForGoodsWithADailyLimit()
         {
             MainScreenSession.Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_shangcheng");
-            MainScreenSession.Frames(30);
+            // The server's counts of the day's purchases (its answer to the mall's ask) clear the count of goods with no limit.
+            MainScreenSession.Until(() => Array.Find(Launcher.Commands.Find("UIRoot/MallUI").GetComponentsInChildren<GoodsItem>(true), g => g.m_StoreId == 2).m_LabelTimes.text == string.Empty);
             GoodsItem[] goods = Launcher.Commands.Find("UIRoot/MallUI").GetComponentsInChildren<GoodsItem>(true);
             Assert.Equal("今日可购买10次", Array.Find(goods, g => g.m_StoreId == 1).m_LabelTimes.text);
             Assert.Equal(string.Empty, Array.Find(goods, g => g.m_StoreId == 2).m_LabelTimes.text);

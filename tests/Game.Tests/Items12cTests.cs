@@ -47,7 +47,7 @@ namespace Game.Tests
 
         private static void Until(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(10);
+            DateTime end = DateTime.Now.AddSeconds(20);
             while (!done() && DateTime.Now < end)
             {
                 Wait(1);
@@ -120,7 +120,8 @@ namespace Game.Tests
             Click("UIRoot/EquipMainPanel/Toggles/1Jinjie");
             Assert.Equal("5/3", Label("UIRoot/EquipMainPanel/Sub/1/Metrial0/Number"));
             Click("UIRoot/EquipMainPanel/Sub/1/BtnJinjie");
-            Until(() => card.EquipArray[0] != sword && BagMgr.Instance.GetItemCountByItemID(302) == 2);
+            // The old piece leaves the bag after the server's answer.
+            Until(() => card.EquipArray[0] != sword && BagMgr.Instance.GetItemCountByItemID(302) == 2 && BagMgr.Instance.GetItemByIndex(sword) == null);
             Assert.Equal(505, BagMgr.Instance.GetItemByIndex(card.EquipArray[0]).ItemID);
             Assert.Null(BagMgr.Instance.GetItemByIndex(sword));
             Wait(20);

@@ -213,7 +213,8 @@ namespace Game.Tests
             Assert.Contains("包含已上阵武将", Launcher.Commands.Screen());
             Click("UIRoot/TipsDialog/Background/OKBtn");
             Until(() => BagMgr.Instance.GetItemCountByItemID(801) == 0 && BagMgr.Instance.GetItemCountByItemID(802) == 1);
-            Frames(40);
+            // The server's answer, which the screen tells, comes after the items.
+            Until(() => Label("UIRoot/BSLianHuaPanel/ChipConvert/Souls") == "x1" && Launcher.Commands.Screen().Contains("获得1个通用将魂"));
             Assert.Equal("x1", Label("UIRoot/BSLianHuaPanel/ChipConvert/Souls"));
             Assert.Contains("获得1个通用将魂", Launcher.Commands.Screen());
         }

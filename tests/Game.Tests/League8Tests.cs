@@ -121,13 +121,12 @@ namespace Game.Tests
                 MainPanelMgr.Instance.ShowPanel("PanelMainUI");
                 g.Frames(10);
                 League5Tests.OpenLeague(g);
-                g.Frames(60);
-                Assert.Equal(MainRole.Instance.name, Label(Worship + "ChampionName"));
+                // The champion as the server names it.
+                g.Until(() => Active(Worship + "ChampionName") && Label(Worship + "ChampionName") == MainRole.Instance.name && Active(Worship + "AdmireTime"));
                 Assert.True(Active(Worship + "AdmireTime"));
                 long money = MainRole.Instance.money;
                 League5Tests.Click(g, Worship + "BtnAdmire");
-                g.Frames(30);
-                Assert.Equal("1", Label(Worship + "AdmireTotal"));
+                g.Until(() => Label(Worship + "AdmireTotal") == "1" && MainRole.Instance.money == money + 1000 && !Active(Worship + "AdmireTime"));
                 Assert.Equal(money + 1000, MainRole.Instance.money);
                 Assert.False(Active(Worship + "AdmireTime"));
             }

@@ -224,8 +224,13 @@ namespace Game.Tests
             {
                 sourceWindow.ShowSourceItem(302);
                 g.Until(() => Shown("UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem[1]/Goto"));
+                // The trials' screen asks for the day's counts, which an open trial's touch reads.
+                bool counted = false;
+                EventMgr.EventFunction onData = (ge, p) => counted = true;
+                CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_BAGUAZHEN_DATA, onData);
                 Click(g, "UIRoot/sourceWindow/ScaleContainer/Sources/Grid/sourceItem[1]/Goto");
-                g.Until(() => Shown("UIRoot/BaGuaUI/Scroll/Grid/14/Desc"));
+                g.Until(() => counted && Shown("UIRoot/BaGuaUI/Scroll/Grid/14/Desc"));
+                CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_BAGUAZHEN_DATA, onData);
                 Assert.Equal("八卦火阵", Label("UIRoot/BaGuaUI/Scroll/Grid/13/Desc"));
                 Click(g, "UIRoot/BaGuaUI/Scroll/Grid/14");
                 g.Until(() => Shown("UIRoot/AwardShowUI/SmallBG/Grid/CircularCommonItem/Name"));

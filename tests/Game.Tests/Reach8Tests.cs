@@ -38,11 +38,11 @@ namespace Game.Tests
             return new TestGame(level);
         }
 
-        /// <summary>Frames until done holds, for a fight's length of game time (at most a minute of real time).</summary>
+        /// <summary>Frames until done holds, for a fight's length of game time (given up once three minutes of it and a minute of real time have both passed).</summary>
         private static void Fight(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(60);
-            while (!done() && DateTime.Now < end)
+            for (int i = 0; !done() && (i < 5400 || DateTime.Now < end); i++)
             {
                 Launcher.Program.RunFrames(1);
                 Thread.Sleep(1);
@@ -143,10 +143,11 @@ namespace Game.Tests
                     other.Send(Writer.Packet(34, 25, new Writer().U16(101)));
                     other.Send(Writer.Packet(10, 1, new Writer().U8(0).Str("守" + Guid.NewGuid().ToString("N").Substring(0, 6)).U8(1)));
                     other.Send(Writer.Packet(10, 64, new Writer().U32(1)));
-                    g.Frames(10);
-                    // A war day's end gives the other's guild city 1; the role's guild signs up the next day and fights in the war's hours.
+                    Realtime9Tests.Receive(other, 10, 57);
+                    // A war day's end (the server's clock looks each second) gives the other's guild city 1, as its member hears (10,67);
+                    // the role's guild signs up the next day and fights in the war's hours.
                     g.Server.WarClock = new DateTime(2026, 12, 8, 21, 0, 5);
-                    g.Frames(40);
+                    Realtime9Tests.Receive(other, 10, 67);
                     GameMgr.ActorViewDict.Clear();
                     CorpsBattleMgr.Instance.BattleInfoList.Clear();
                     g.Server.WarClock = new DateTime(2026, 12, 9, 12, 0, 0);

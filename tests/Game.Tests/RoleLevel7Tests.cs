@@ -80,7 +80,7 @@ namespace Game.Tests
                 Until(() => Launcher.Commands.Find(stage) != null && !CoreEntry.InFightScene);
                 // The next login brings the level, its exp and the stamina back.
                 LogInAgain();
-                Assert.Equal(new[] { 2, 5, 110 }, new[] { MainRole.Instance.level, MainRole.Instance.exp, MainRole.Instance.tili });
+                Until(() => MainRole.Instance.level == 2 && MainRole.Instance.exp == 5 && MainRole.Instance.tili == 110);
             }
         }
     }

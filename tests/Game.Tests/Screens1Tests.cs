@@ -95,10 +95,11 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>Frames until done, the network's answers coming in meanwhile.</summary>
+        /// <summary>Frames until done, the network's answers coming in meanwhile; given up once 1000 frames and 20 seconds (a loaded machine's) have both passed.</summary>
         public static void Until(Func<bool> done)
         {
-            for (int i = 0; i < 1000 && !done(); i++)
+            DateTime end = DateTime.Now.AddSeconds(20);
+            for (int i = 0; !done() && (i < 1000 || DateTime.Now < end); i++)
             {
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(5);
@@ -168,7 +169,7 @@ namespace Game.Tests
         [Fact]
         public void TheMainTaskNamesTheGoalAndLeadsToTheStages()
         {
-            Assert.Equal("通关据点黄巾之乱", MainScreenSession.Label("UIRoot/PanelMainUI/MainTask/LabelDesc"));
+            MainScreenSession.Until(() => MainScreenSession.Label("UIRoot/PanelMainUI/MainTask/LabelDesc") == "通关据点黄巾之乱");
             MsgData_sGetAchieveAward answer = null;
             EventMgr.EventFunction onAward = (ge, p) => answer = (MsgData_sGetAchieveAward)p.msgParameter;
             CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_ACHIEVE_GETAWARD, onAward);
@@ -409,8 +410,8 @@ namespace Game.Tests
         [Fact]
         public void TheQuickPurchaseKeepsTheStoreListTheServerSentAtLogin()
         {
+            MainScreenSession.Until(() => StoreMgr.Instance.GetGoodData(StoreMgr.Instance.GetStoreIdByItemId(301)) != null);
             GoodsData goods = StoreMgr.Instance.GetGoodData(StoreMgr.Instance.GetStoreIdByItemId(301));
-            Assert.NotNull(goods);
             Assert.Equal(20, goods.Price);
             Assert.Equal(10, goods.MaxBuyTimes);
         }

@@ -39,7 +39,7 @@ namespace Game.Tests
         /// <summary>Runs frames until done holds, the server's answers coming in meanwhile; fails after ten seconds.</summary>
         private static void Until(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(10);
+            DateTime end = DateTime.Now.AddSeconds(20);
             while (!done() && DateTime.Now < end)
             {
                 Wait(1);

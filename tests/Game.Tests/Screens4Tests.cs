@@ -184,7 +184,8 @@ namespace Game.Tests
             Frames(10);
             Type("UIRoot/AddFriendUI/SmallBG/NameInput", "关羽");
             Click("UIRoot/AddFriendUI/SmallBG/AddBtn");
-            Frames(10);
+            // The server holds the request before the next login leaves this connection.
+            Until(() => mServer.Role("关羽").friendAsks.Count == 1);
             MainPanelMgr.Instance.HideDialog("FriendUI");
 
             Enter("关羽");
@@ -261,6 +262,7 @@ namespace Game.Tests
             Assert.Null(GuidMgr.Instance.CurrState.mStep);
 
             // Both steps are on the server now: entering again, the guide does not start.
+            Until(() => mServer.Role("诸葛亮").guides.Count == 2);
             Enter("诸葛亮");
             GuidMgr.Instance.TriggerGuid(1);
             Assert.Null(GuidMgr.Instance.CurrState.mStep);
@@ -405,7 +407,8 @@ namespace Game.Tests
             Type(write + "/Context", "凤仪亭见");
             Click(write + "/SendBtn");
             Assert.Equal("发送成功", Label("UIRoot/Tips/Content"));
-            Frames(10);
+            // The server holds the mail (after the welcome one) before the next login leaves this connection.
+            Until(() => mServer.Role("貂蝉").mails.Count == 2);
             MainPanelMgr.Instance.HideDialog("MailPanel");
 
             Enter("貂蝉");

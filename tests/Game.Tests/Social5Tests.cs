@@ -169,7 +169,8 @@ namespace Game.Tests
         {
             Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_yueqian");
             const string grid = "UIRoot/MonthSignInPanel/SmallBG/Record/Grid/SignInAwardItem";
-            Until(() => Shows(grid + "1/Day", "第1天") && Launcher.Commands.Find(grid + "1/Hint") != null);
+            // The layout (a coroutine that yields once a row) sets the count of signed days last.
+            Until(() => Shows(grid + "1/Day", "第1天") && Launcher.Commands.Find(grid + "1/Hint") != null && Shows("UIRoot/MonthSignInPanel/SmallBG/Record/SignCount", "0"));
             Assert.Equal("1", Label(grid + "1/Item/Number"));
             Assert.Equal("V1翻倍", Label(grid + "5/Vip"));
             Assert.Equal("0", Label("UIRoot/MonthSignInPanel/SmallBG/Record/SignCount"));

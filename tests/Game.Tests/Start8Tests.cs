@@ -99,6 +99,8 @@ namespace Game.Tests
                 EventMgr.EventFunction onEnter = (ge, p) => entries++;
                 CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_FUBEN_ON_ENTER_SCENE, onEnter);
                 Assert.StartsWith("ok", Launcher.Commands.Click(back));
+                // The server's entry into the city, then the time a second one would take.
+                g.Until(() => entries >= 1 && MainPanelMgr.Instance.CurPanelName == "TeamBossSelectUI");
                 g.Frames(150);
                 CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_FUBEN_ON_ENTER_SCENE, onEnter);
                 Assert.Equal(1, entries);
