@@ -217,9 +217,10 @@ namespace Game.Tests
             string row = OpenFriends(ganning);
             // The friend left the game a moment ago.
             Assert.Equal("[6983B0]刚刚", Label(row + "/State"));
+            // The row may stand on an earlier test's role of the same id until the server's view of the friend comes; the card shows the view held at its touch.
+            Wait(() => FriendMgr.Instance.ViewDict[(uint)ganning].actorname == "甘宁");
             Touch(row + "/" + ganning);
             const string card = "UIRoot/FriendViewUI/SmallBG";
-            // The card first shows the last role's view (an earlier test's): it takes the friend's when the server's answer comes.
             Wait(() => Label(card + "/Name") == "甘宁");
             Assert.Equal("未加入军团", Label(card + "/ArmyGroup"));
 

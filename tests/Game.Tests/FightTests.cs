@@ -62,6 +62,8 @@ namespace Game.Tests
             Assert.StartsWith("ok", Launcher.Commands.Click(stage));
             RunUntil(() => Launcher.Commands.Find(fight) != null, 300);
             Launcher.Program.RunFrames(30);
+            // GameStart stays set after an earlier fight in this process: cleared, it tells when this one is up.
+            CoreEntry.GameStart = false;
             Assert.StartsWith("ok", Launcher.Commands.Click(fight));
             RunUntil(() => CoreEntry.GameStart && CoreEntry.InFightScene, 2000);
             Assert.Equal(StageMap, MainRole.Instance.mapid);

@@ -47,10 +47,13 @@ namespace Game.Tests
             Assert.Equal("PanelChooseStage", MainPanelMgr.Instance.CurPanelName);
             Click(Guide + "transformRoot/stage001001(Clone)");
             Assert.Equal("点击出战", StepOn("BtnFight"));
+            // GameStart stays set after an earlier fight in this process: cleared, it tells when this one is up.
+            CoreEntry.GameStart = false;
             Click(Guide + "transformRoot/BtnFight(Clone)");
             Until(() => CoreEntry.GameStart && CoreEntry.InFightScene);
             Assert.Equal(101, MainRole.Instance.mapid);
             server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+            Until(() => role.guides.Count > 0);
             Assert.Equal(new[] { 20101 }, role.guides);
             return role;
         }

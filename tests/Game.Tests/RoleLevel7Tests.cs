@@ -54,6 +54,8 @@ namespace Game.Tests
                 Frames(5);
                 Click(stage);
                 Frames(30);
+                // GameStart stays set after an earlier fight in this process: cleared, it tells when this one is up.
+                CoreEntry.GameStart = false;
                 Click("UIRoot/PanelChooseStage/DialogStageDetail/BtnFight");
                 Until(() => CoreEntry.GameStart && CoreEntry.InFightScene);
                 SkillButtonImpl[] buttons = Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(SkillButtonImpl)), o => (SkillButtonImpl)o);

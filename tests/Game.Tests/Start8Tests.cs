@@ -33,6 +33,8 @@ namespace Game.Tests
                     Assert.Equal(MainRole.Instance.name + " Lv.1", Label("UIRoot/CommonTopBar/Top/RoleName"));
                     Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_chuangguan");
                     Click("UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001");
+                    // GameStart stays set after an earlier fight in this process: cleared, it tells when this one is up.
+                    CoreEntry.GameStart = false;
                     Click("UIRoot/PanelChooseStage/DialogStageDetail/BtnFight");
                     Until(() => CoreEntry.GameStart && CoreEntry.InFightScene);
                     ActorBase hero = CoreEntry.gTeamMgr.MainPlayer.GetComponent<ActorBase>();
