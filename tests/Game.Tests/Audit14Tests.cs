@@ -97,10 +97,10 @@ namespace Game.Tests
             firstId = Enter(first);
             secondId = Enter(second);
             NetLogicGame.Instance.sendReqAddFriend((uint)firstId, first);
-            Frames(10);
+            Wait(() => mServer.Role(first).friendAsks.Contains(mServer.Role(second).id));
             Enter(first);
             NetLogicGame.Instance.sendReqAddFriendAsk((uint)secondId, 0);
-            Frames(10);
+            Wait(() => mServer.Role(second).friends.Contains(mServer.Role(first).id));
             Enter(second);
         }
 
@@ -225,9 +225,10 @@ namespace Game.Tests
             string row = OpenFriends(ganning);
             // The friend left the game a moment ago.
             Assert.Equal("[6983B0]刚刚", Label(row + "/State"));
+            // The row may stand on an earlier test's role of the same id until the server's view of the friend comes; the card shows the view held at its touch.
+            Wait(() => FriendMgr.Instance.ViewDict[(uint)ganning].actorname == "甘宁");
             Touch(row + "/" + ganning);
             const string card = "UIRoot/FriendViewUI/SmallBG";
-            // The card first shows the last role's view (an earlier test's): it takes the friend's when the server's answer comes.
             Wait(() => Label(card + "/Name") == "甘宁");
             Assert.Equal("未加入军团", Label(card + "/ArmyGroup"));
 
@@ -271,10 +272,12 @@ namespace Game.Tests
             Wait(() => MainRole.Instance.huoli == huoli + 2);
             Assert.Equal("精力 + 2", Label("UIRoot/Tips/Content"));
             // The gift is taken: the row offers a gift back, and a second take gives nothing.
+            MsgData_sFriendList list = FriendMgr.Instance.FriendList;
             NetLogicGame.Instance.sendReqGiveAsPhysicalAsk((uint)taishici, string.Empty);
             NetLogicGame.Instance.sendFriendGetPresentOnkey();
             NetLogicGame.Instance.sendReqFriendList();
-            Frames(20);
+            // The list, asked last, comes after the other answers.
+            Wait(() => FriendMgr.Instance.FriendList != list);
             Assert.Equal(huoli + 2, MainRole.Instance.huoli);
             Assert.Equal(9, FriendMgr.Instance.FriendList.counts);
             Assert.Null(Launcher.Commands.Find(row + "/Sent"));
@@ -317,11 +320,9 @@ namespace Game.Tests
             TextToast.SetText("你出了石头");
             Assert.Equal("你出了石头", Label("UIRoot/TextToast/GameObject/LabelText"));
             Tips.SetTipsHorizontal("全服公告");
-            Frames(2);
-            Assert.Contains("label=\"全服公告\"", Launcher.Commands.Screen());
+            Wait(() => Launcher.Commands.Screen().Contains("label=\"全服公告\""));
             Tips.SetTipsScrollVertical("+100");
-            Frames(5);
-            Assert.Contains("label=\"+100\"", Launcher.Commands.Screen());
+            Wait(() => Launcher.Commands.Screen().Contains("label=\"+100\""));
 
             // A stage above the team's power asks first (DialogStageDetail); its cancel closes.
             bool fought = false;

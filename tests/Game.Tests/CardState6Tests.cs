@@ -126,8 +126,7 @@ namespace Game.Tests
                 Click(Page + "Items/Item0");
                 Until(() => Card.Level == 2 && BagMgr.Instance.GetItemCountByItemID(1301) == 4);
                 // The page refreshes with the card's next level (its CardUpgrade rows) and the pills left.
-                Until(() => Label(Page + "Items/Item0/Count") == "4");
-                Assert.Equal("LV:2", Label(Page + "Level"));
+                Until(() => Label(Page + "Items/Item0/Count") == "4" && Label(Page + "Level") == "LV:2");
                 Click(Page + "Items/Item0");
                 Assert.Equal("武将等级不能超过主公等级!", Label("UIRoot/Tips/Content"));
                 role.level = 3;

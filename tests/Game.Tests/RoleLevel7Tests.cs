@@ -57,6 +57,8 @@ namespace Game.Tests
                 Frames(5);
                 Click(stage);
                 Frames(30);
+                // GameStart stays set after an earlier fight in this process: cleared, it tells when this one is up.
+                CoreEntry.GameStart = false;
                 Click("UIRoot/PanelChooseStage/DialogStageDetail/BtnFight");
                 Until(() => CoreEntry.GameStart && CoreEntry.InFightScene);
                 SkillButtonImpl[] buttons = Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(SkillButtonImpl)), o => (SkillButtonImpl)o);
@@ -85,7 +87,7 @@ namespace Game.Tests
                 Until(() => Launcher.Commands.Find(stage) != null && !CoreEntry.InFightScene);
                 // The next login brings the level, its exp and the stamina back.
                 LogInAgain();
-                Assert.Equal(new[] { 2, 5, 104 }, new[] { MainRole.Instance.level, MainRole.Instance.exp, MainRole.Instance.tili });
+                Until(() => MainRole.Instance.level == 2 && MainRole.Instance.exp == 5 && MainRole.Instance.tili == 104);
             }
         }
     }

@@ -33,6 +33,8 @@ namespace Game.Tests
                     Assert.Equal(MainRole.Instance.name + " Lv.1", Label("UIRoot/CommonTopBar/Top/RoleName"));
                     Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_chuangguan");
                     Click("UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001");
+                    // GameStart stays set after an earlier fight in this process: cleared, it tells when this one is up.
+                    CoreEntry.GameStart = false;
                     Click("UIRoot/PanelChooseStage/DialogStageDetail/BtnFight");
                     Until(() => CoreEntry.GameStart && CoreEntry.InFightScene);
                     ActorBase hero = CoreEntry.gTeamMgr.MainPlayer.GetComponent<ActorBase>();
@@ -99,6 +101,8 @@ namespace Game.Tests
                 EventMgr.EventFunction onEnter = (ge, p) => entries++;
                 CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_FUBEN_ON_ENTER_SCENE, onEnter);
                 Assert.StartsWith("ok", Launcher.Commands.Click(back));
+                // The server's entry into the city, then the time a second one would take.
+                g.Until(() => entries >= 1 && MainPanelMgr.Instance.CurPanelName == "TeamBossSelectUI");
                 g.Frames(150);
                 CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_FUBEN_ON_ENTER_SCENE, onEnter);
                 Assert.Equal(1, entries);
