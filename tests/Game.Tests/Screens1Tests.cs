@@ -44,6 +44,8 @@ namespace Game.Tests
             typeof(MainUIUnlockItemData).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             // And the connection of an earlier test's own client (LoginTests'), which the new start would keep.
             CoreEntry.netMgr = null;
+            // And the other roles' views (GameMgr's, by actor id) an earlier start's server sent: this server gives its roles those ids again.
+            GameMgr.ActorViewDict.Clear();
             // So do the frames of an earlier start (FrameManager's), gone with its engine.
             if (FrameManager.Inited) FrameManager.FM.DestroyRoot();
             // And the store's SDK, on an earlier start's CoreEntry (the new one gets its own).
