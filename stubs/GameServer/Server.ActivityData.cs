@@ -21,7 +21,7 @@ namespace GameServer
         /// <summary>
         /// cReqActivityDataCfg (48,49): an activity type. Of the types the schedule holds, the login activity's gifts:
         /// sDengluPrizeCfg (48,53), a row a gift (index, id, the activity, days, its items); the god card boxes' data (48,49,
-        /// Server.Social5.cs); the recruiting stage's (48,50, Server.Activity6.cs); no other type is run here.
+        /// Server.Activity.cs); the recruiting stage's (48,50, Server.RecruitingStage.cs); no other type is run here.
         /// </summary>
         [Msg(48, 49)]
         private void OnActivityData(Session s, Reader r)

@@ -1,4 +1,7 @@
-// Stand-in for the game server: the main city's part, which tells each role in the city of the other roles there.
+// Stand-in for the game server: the main city's part, which tells each role in the city of the other roles there; a
+// role that enters the game stands in the city, and one that asks for a map's drops (20,22), which the client sends
+// after loading any map but the city's, is out of it from then, also on a map the client loaded itself (the league's
+// replay 861).
 using System.Collections.Generic;
 
 namespace GameServer
@@ -66,6 +69,23 @@ namespace GameServer
             mCity.Remove(gone);
             gone.actor.lastSeen = System.DateTime.Now;
             foreach (Session o in mCity) if (o.socket.Connected) Send(o, 0, 5, new Writer().U64((ulong)gone.actor.id).U32((uint)gone.actor.id));
+        }
+
+        /// <summary>The entry into the game puts the role in the main city (sEnterScene map 1), whatever fight its last stay left it in.</summary>
+        [AfterLogin]
+        private void EnterTheCity(Session s)
+        {
+            if (s.actor != null) s.actor.outOfCity = false;
+        }
+
+        /// <summary>
+        /// cGetFubenAwardInfo (20,22): param1 (the hegemony's fight id on its map, else 0), sent after every load of a map but
+        /// the city's (DropMgr). The role is out of the city, so its exit (20,10) leads back there; no drops are answered.
+        /// </summary>
+        [Msg(20, 22)]
+        private void OnGetMapDrops(Session s, Reader r)
+        {
+            if (s.actor != null) s.actor.outOfCity = true;
         }
     }
 }

@@ -1,9 +1,19 @@
-// Stand-in for the game server: the expedition's prizes, resets, ability rerolls and the end of its fights (issue 13),
-// answered from the role's expedition state (Server.Modes2.cs).
+// Stand-in for the game server: the expedition: its progress, opponents, abilities and the challenge of its next stage,
+// its prizes, resets, ability rerolls and the end of its fights, answered from the role's expedition state kept here.
 using System;
 
 namespace GameServer
 {
+    /// <summary>A role's expedition.</summary>
+    public partial class Actor
+    {
+        public int yuanzhengResets;
+        public int yuanzhengProgress;
+        public int yuanzhengAwards;
+        public int yuanzhengChallenge;
+        public int yuanzhengBuffRefreshes;
+    }
+
     public partial class Server
     {
         /// <summary>Each stage's prize: gold and expedition coin (the client's Yuanzheng table names the same).</summary>
@@ -98,6 +108,46 @@ namespace GameServer
             Writer w = new Writer().U8(buffs.Length);
             foreach (int b in buffs) w.I32(b);
             Send(s, 142, 47, w.I32(a.yuanzhengBuffRefreshes));
+        }
+
+        /// <summary>The expedition's opponents, one a stage: the game's robots (actor ids 1..3, rows of its robot table).</summary>
+        private static readonly int[] YuanZhengTargets = { 1, 2, 3 };
+
+        /// <summary>The expedition's fight map (the client's MapDesc row of function system 2).</summary>
+        private const int YuanZhengMap = 5001;
+
+        /// <summary>The abilities that a challenge chooses one from (skillBuff ids); two are offered (Server.Expedition.cs).</summary>
+        private static readonly int[] YuanZhengBuffs = { 801, 802, 803 };
+
+        /// <summary>The expedition's state (142,38): sYuanZhengData (142,43); no health kept yet on either side.</summary>
+        [Msg(142, 38)]
+        private void OnYuanZhengData(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Actor a = s.actor;
+            Writer w = new Writer().U8(a.yuanzhengResets).U8(YuanZhengTargets.Length);
+            foreach (int t in YuanZhengTargets) w.I32(t);
+            int[] buffs = YuanZhengBuffsOf(a);
+            w.U8(0).U8(0).U8(a.yuanzhengProgress).U8(a.yuanzhengAwards).U8(buffs.Length);
+            foreach (int b in buffs) w.I32(b);
+            Send(s, 142, 43, w.I32(a.yuanzhengBuffRefreshes));
+        }
+
+        /// <summary>
+        /// A challenge (142,39): sYuanZhengChallenge (142,44), allowed (0) for the stage after the last one passed
+        /// once its prize is taken, else refused (1); allowed, the role enters the expedition's map (sEnterScene 0,13).
+        /// </summary>
+        [Msg(142, 39)]
+        private void OnYuanZhengChallenge(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Actor a = s.actor;
+            int id = r.U8();
+            bool ok = id == a.yuanzhengProgress + 1 && a.yuanzhengAwards == a.yuanzhengProgress && id <= YuanZhengTargets.Length;
+            a.yuanzhengChallenge = ok ? id : 0;
+            Send(s, 142, 44, new Writer().U8(ok ? 0 : 1).U8(id));
+            if (!ok) return;
+            EnterFightMap(s, YuanZhengMap);
         }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the game server: the role's items and money, and the bag, equipment and shop requests (selling, using, strengthening, buying).
+// Stand-in for the game server: the role's items and money, and the bag, equipment and shop requests (selling, using,
+// strengthening, buying); pieces combined, and card chips turned into common souls.
 using System;
 using System.Collections.Generic;
 
@@ -386,6 +387,57 @@ namespace GameServer
                 SendProps(s, PropMoney, s.actor.money);
             }
             Send(s, 34, 36, new Writer().U8(ok ? 0 : 1).U8(petuid).U64(book != null ? book.guid : 0).U8(old).U8(book != null ? book.level : 0));
+        }
+
+        /// <summary>A piece: how many make one, and what they make (the client's FunctionItemConfig names the same).</summary>
+        private static readonly Dictionary<int, int[]> ChipRecipes = new Dictionary<int, int[]> { { 2002, new[] { 3, 2001 } } };
+
+        /// <summary>
+        /// cUseItem (8,8) of pieces, count: count times the pieces that make one go for what they make. sUseItemResult (8,10)
+        /// piece id, result, what it gave; refused (1) for fewer pieces than that.
+        /// </summary>
+        private void CombineChips(Session s, Item chip, int count)
+        {
+            int[] recipe = ChipRecipes[chip.itemid];
+            int itemid = chip.itemid;
+            if (count < 1 || chip.count < recipe[0] * count)
+            {
+                Send(s, 8, 10, new Writer().I32(itemid).U8(1).U8(0));
+                return;
+            }
+            TakeItem(s, chip, recipe[0] * count);
+            GiveItem(s, recipe[1], count);
+            Send(s, 8, 10, new Writer().I32(itemid).U8(0).U8(1).I32(recipe[1]).I32(count));
+        }
+
+        /// <summary>The common souls (item 802, the client's GlobalConfigure commonsoul) that each card chip turns into (its CardTrans names the same).</summary>
+        private static readonly Dictionary<int, int> ChipSouls = new Dictionary<int, int> { { 801, 1 } };
+
+        /// <summary>
+        /// cChangeHunItems (34,41) count, chip id and count each: the role's card chips turn into common souls.
+        /// sRetChangeHun (34,42) the souls' item id and count; none for chips that are no card's or more than the role holds.
+        /// </summary>
+        [Msg(34, 41)]
+        private void OnChangeHun(Session s, Reader r)
+        {
+            int n = r.U8(), souls = 0;
+            List<int[]> chips = new List<int[]>();
+            for (int i = 0; i < n; i++) chips.Add(new[] { r.I32(), r.U16() });
+            bool ok = s.actor != null && chips.Count > 0 && chips.TrueForAll(c =>
+            {
+                Item it = ItemsOf(s.actor).Find(x => x.itemid == c[0]);
+                return ChipSouls.ContainsKey(c[0]) && c[1] > 0 && it != null && it.count >= c[1];
+            });
+            if (ok)
+            {
+                foreach (int[] c in chips)
+                {
+                    TakeItem(s, ItemsOf(s.actor).Find(x => x.itemid == c[0]), c[1]);
+                    souls += ChipSouls[c[0]] * c[1];
+                }
+                GiveItem(s, 802, souls);
+            }
+            Send(s, 34, 42, new Writer().U32(802).U16(souls));
         }
     }
 }

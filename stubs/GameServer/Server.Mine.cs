@@ -1,4 +1,4 @@
-// Stand-in for the game server: the mine battle's requests (issue 13): a tier's page of mines with their holders,
+// Stand-in for the game server: the mine battle's requests: a tier's page of mines with their holders,
 // the role's own mines and counts, the claim of a mine, the role's team, a challenge and its fight's end, all from the server's state.
 using System;
 using System.Collections.Generic;

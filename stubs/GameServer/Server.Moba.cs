@@ -1,5 +1,5 @@
 // Stand-in for the game server: the real-time moba's fights (the contests' a5, RealMoba1v1UI, and its 3v3's a6, RealMoba3v3UI). A pair of the moba's sign-up
-// (142,70, Server.Modes.cs) enters its map as a real-time fight (Server.Realtime9.cs: moves, casts and hits relayed), where
+// (142,70, Server.Modes.cs) enters its map as a real-time fight (Server.Realtime.cs: moves, casts and hits relayed), where
 // each camp has a tower; the first fall of a side's hero (the client's GlobalConfigure victory_1V1, one kill: its client then
 // brings that side's tower down) or of its tower loses the fight for it (142,72).
 namespace GameServer

@@ -1,5 +1,6 @@
-// Stand-in for the game server: the stages' and game modes' requests (issue 13): each mode's data,
-// whether an activity is open, and the matches, challenges and entries that the modes' screens send.
+// Stand-in for the game server: the stages' and game modes' requests: each mode's data, whether an activity is open,
+// and the matches, challenges and entries that the modes' screens send (the daily challenges' and the campaigns' maps,
+// the campaigns' challenges, the duel's score and the eight trigrams' trials too).
 using System;
 using System.Collections.Generic;
 
@@ -35,6 +36,9 @@ namespace GameServer
         public int conquerState;
         public int conquerResets;
         public int conquerScore;
+        public int pvpScore;
+        /// <summary>The eight trigrams' trials of the day.</summary>
+        public int[] baguaTimes = new int[4];
     }
 
     public partial class Server
@@ -160,7 +164,7 @@ namespace GameServer
             RealtimePaired(first, second, queue);
         }
 
-        /// <summary>The real-time duel's sign-up (142,53) for a map, its answer sRealTimePK1v1TargetInfo (142,48), the pair then entering its fight (Server.Realtime9.cs); a cancel (142,54) leaves every queue.</summary>
+        /// <summary>The real-time duel's sign-up (142,53) for a map, its answer sRealTimePK1v1TargetInfo (142,48), the pair then entering its fight (Server.Realtime.cs); a cancel (142,54) leaves every queue.</summary>
         [Msg(142, 53)]
         private void OnDuelSignUp(Session s, Reader r)
         {
@@ -175,7 +179,7 @@ namespace GameServer
             foreach (List<Session> queue in mDuelQueues.Values) queue.Remove(s);
         }
 
-        /// <summary>The KOF match's sign-up (20,13), answered as the duel's (142,48), the pair then entering its fight (Server.Realtime9.cs); a cancel (20,14) leaves the queue.</summary>
+        /// <summary>The KOF match's sign-up (20,13), answered as the duel's (142,48), the pair then entering its fight (Server.Realtime.cs); a cancel (20,14) leaves the queue.</summary>
         private readonly List<Session> mKofQueue = new List<Session>();
 
         [Msg(20, 13)]
@@ -241,7 +245,7 @@ namespace GameServer
             Send(s, 142, 40, w);
         }
 
-        /// <summary>A daily challenge (142,35): sRichangfubenChallengeResult (142,41), refused (1) for a challenge not listed or none left today; allowed, the role enters its map's fight (Server.Audit13.cs).</summary>
+        /// <summary>A daily challenge (142,35): sRichangfubenChallengeResult (142,41), refused (1) for a challenge not listed or none left today; allowed, the role enters its map's fight (RichangMaps).</summary>
         [Msg(142, 35)]
         private void OnRichangChallenge(Session s, Reader r)
         {
@@ -265,7 +269,7 @@ namespace GameServer
             OnRichangData(s, r);
         }
 
-        /// <summary>The beasts' runs (20,39): sGetTeamBossInfo (20,33): the day's runs, the cards sent (Server.Indiana5.cs), each beast's runs, the runs bought.</summary>
+        /// <summary>The beasts' runs (20,39): sGetTeamBossInfo (20,33): the day's runs, the cards sent (Server.TeamBoss.cs), each beast's runs, the runs bought.</summary>
         [Msg(20, 39)]
         private void OnTeamBossInfo(Session s, Reader r)
         {
@@ -321,7 +325,7 @@ namespace GameServer
 
         /// <summary>
         /// An arena challenge (45,2) of the actor at a rank: sReqSkyLadderDekaron (45,1), result 0
-        /// and the target when it still holds that rank and a challenge is left today, else 1; allowed, the role enters the arena's fight (Server.Audit9.cs).
+        /// and the target when it still holds that rank and a challenge is left today, else 1; allowed, the role enters the arena's fight (Server.Arena.cs).
         /// </summary>
         [Msg(45, 2)]
         private void OnSkyLadderChallenge(Session s, Reader r)
@@ -374,6 +378,87 @@ namespace GameServer
         {
             if (s.actor == null) return;
             Send(s, 142, 51, new Writer().I32(s.actor.nanmanTimes).I32(s.actor.nanmanBought));
+        }
+
+        /// <summary>The daily challenges' maps (the client's RichangfubenChallenge mapid), whose fights end as a stage's (Server.Fight.cs).</summary>
+        private static readonly Dictionary<int, int> RichangMaps = new Dictionary<int, int> { { 1, 3001 }, { 2, 3002 }, { 3, 3003 } };
+
+        /// <summary>The campaigns' maps (the client's zhengzhantianxia mapid), whose fights end as a stage's.</summary>
+        private static readonly Dictionary<int, int[]> ZhengzhanMaps = new Dictionary<int, int[]> { { 6, new[] { 4001, 4002 } }, { 7, new[] { 4003 } } };
+
+        /// <summary>The campaigns by activity id (Activity rows 6, 7, 9, 16), in the order of their counts.</summary>
+        private static readonly int[] ZhengzhanActivities = { 6, 7, 9, 16 };
+
+        /// <summary>
+        /// A campaign's challenge (142,27) actid, mapid: sZhengzhantianxiaChallengeResult (142,32), allowed (0) while the
+        /// week's three takes of that campaign are not used (the take is counted), else refused (1); allowed, the role enters a map of the campaign's, whose fight ends as a stage's.
+        /// </summary>
+        [Msg(142, 27)]
+        private void OnZhengzhanChallenge(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int actid = r.I32(), mapid = r.I32();
+            int i = Array.IndexOf(ZhengzhanActivities, actid);
+            bool ok = i >= 0 && s.actor.zhengzhanTimes[i] < 3;
+            if (ok)
+            {
+                s.actor.zhengzhanTimes[i]++;
+                s.actor.zhengzhanTotal[i]++;
+            }
+            Send(s, 142, 32, new Writer().U8(ok ? 0 : 1).I32(actid).I32(mapid));
+            if (ok && ZhengzhanMaps.TryGetValue(actid, out int[] maps) && Array.IndexOf(maps, mapid) >= 0) EnterFightMap(s, mapid);
+        }
+
+        /// <summary>
+        /// The duel's score and place (142,74): sRetPvpScoreRankInfo (142,74) rank, score: the roles ranked by
+        /// their duel score, a role with no score unranked (0).
+        /// </summary>
+        [Msg(142, 74)]
+        private void OnPvpScoreRank(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int rank = 0;
+            if (s.actor.pvpScore > 0)
+            {
+                rank = 1;
+                foreach (Actor a in AllActors()) if (a.pvpScore > s.actor.pvpScore) rank++;
+            }
+            Send(s, 142, 74, new Writer().U32((uint)rank).U32((uint)s.actor.pvpScore));
+        }
+
+        /// <summary>
+        /// The eight trigrams' trials open today (baguazhen: Activity id, its maps); trial 14's week holds it shut. Each of
+        /// the four (Activity ids 12 to 15) takes three challenges a day (GlobalConfigure's baguazhen_*).
+        /// </summary>
+        private static readonly Dictionary<int, int[]> BaguaTrials = new Dictionary<int, int[]> { { 13, new[] { 4101, 4102 } } };
+        private const int BaguaTimesADay = 3;
+
+        /// <summary>The trials' day (142,44): sBaguazhenData (142,49), the challenges used of each of the four.</summary>
+        [Msg(142, 44)]
+        private void OnBaguaData(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer();
+            foreach (int t in s.actor.baguaTimes) w.I32(t);
+            Send(s, 142, 49, w);
+        }
+
+        /// <summary>
+        /// A trial's challenge of a map (142,45): sBaguazhenChallenge (142,50), result 0 for a map of a trial open today
+        /// with a challenge left, else 1; the day's counts follow, then an allowed role enters the map (sEnterScene 0,13),
+        /// whose fight ends as a stage's (Server.Fight.cs).
+        /// </summary>
+        [Msg(142, 45)]
+        private void OnBaguaChallenge(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            int act = r.I32(), map = r.I32();
+            bool ok = BaguaTrials.ContainsKey(act) && System.Array.IndexOf(BaguaTrials[act], map) >= 0 && s.actor.baguaTimes[act - 12] < BaguaTimesADay;
+            if (ok) s.actor.baguaTimes[act - 12]++;
+            Send(s, 142, 50, new Writer().U8(ok ? 0 : 1).I32(act).I32(map));
+            OnBaguaData(s, r);
+            if (!ok) return;
+            EnterFightMap(s, map);
         }
     }
 }

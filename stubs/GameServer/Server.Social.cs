@@ -1,4 +1,5 @@
-// Stand-in for the game server: the social part (chat, mail, friends, the daily tasks), answered from the roles' state kept here.
+// Stand-in for the game server: the social part (chat, mail, the daily tasks, their prizes and their activity points'
+// chests), answered from the roles' state kept here.
 using System;
 using System.Collections.Generic;
 
@@ -32,13 +33,13 @@ namespace GameServer
         /// <summary>The guild this role is in; 0 none.</summary>
         public int guildid;
         public List<Mail> mails = new List<Mail>();
-        public List<int> friends = new List<int>();
-        /// <summary>Roles that asked to be this role's friend and wait for its answer.</summary>
-        public List<int> friendAsks = new List<int>();
         /// <summary>Daily tasks by id-1: done (flag) and award taken.</summary>
         public byte[] taskDone = new byte[DailyTaskCount];
         public byte[] taskAward = new byte[DailyTaskCount];
         public const int DailyTaskCount = 5;
+        /// <summary>The activity points that the daily tasks' awards gave, and the chests taken (bit n: DailyTaskActive row n).</summary>
+        public int huoyue;
+        public uint huoyueChests;
         /// <summary>Days on which this role logged in (the first seven count), the last one, and the login gifts taken (bit day-1).</summary>
         public int loginDays;
         public DateTime lastLoginDay;
@@ -212,78 +213,9 @@ namespace GameServer
             if (target != null) AddMail(target, s.actor.id, PlainText + ";" + s.actor.name, PlainText + ";" + title, PlainText + ";" + body);
         }
 
-        private Writer FriendItem(Writer w, Actor a, Actor me = null)
-        {
-            return w.U32((uint)a.id).U8(a.level).U8(a.job).U8(a.sex).U8(1).U32(0).U8(Online(a) != null ? 1 : 0).Str(a.name).U32(LastSeen(a)).U8(me == null || CanGift(me, a) ? 1 : 0).U8(me != null && GiftWaits(me, a) ? 1 : 0);
-        }
-
-        /// <summary>sFriendList (25,1): the friends, the roles that asked, the times left to take a gift.</summary>
-        [Msg(25, 1)]
-        private void OnFriendList(Session s, Reader r)
-        {
-            if (s.actor == null) return;
-            Writer w = new Writer().U8(s.actor.friends.Count);
-            foreach (int id in s.actor.friends) FriendItem(w, FindActor(id, null), s.actor);
-            w.U8(s.actor.friendAsks.Count);
-            foreach (int id in s.actor.friendAsks) FriendItem(w, FindActor(id, null));
-            Send(s, 25, 1, w.U16(GiftTakesLeft(s.actor)));
-        }
-
-        /// <summary>sFriendRecommendList (25,9): roles that are not yet friends.</summary>
-        [Msg(25, 7)]
-        private void OnFriendRecommend(Session s, Reader r)
-        {
-            if (s.actor == null) return;
-            List<Actor> others = new List<Actor>();
-            foreach (Actor a in AllActors())
-            {
-                if (a != s.actor && !s.actor.friends.Contains(a.id) && others.Count < 10) others.Add(a);
-            }
-            Writer w = new Writer().U8(others.Count);
-            foreach (Actor a in others) w.U32((uint)a.id).U8(a.level).U8(a.job).U8(a.sex).Str(a.name);
-            Send(s, 25, 9, w);
-        }
-
-        /// <summary>
-        /// cReqAddFriend (25,2): role id (0: by name), name. No such role (or oneself): sAddFriendFail
-        /// (25,15). Else the asker waits in the role's list and, if it is online, it gets sAddFriendAsk (25,3).
-        /// </summary>
-        [Msg(25, 2)]
-        private void OnAddFriend(Session s, Reader r)
-        {
-            int id = (int)(uint)r.I32();
-            string name = r.Str();
-            Actor target = s.actor != null ? FindActor(id, name) : null;
-            if (target == null || target == s.actor)
-            {
-                Send(s, 25, 15, new Writer().U8(1));
-                return;
-            }
-            if (target.friends.Contains(s.actor.id) || target.friendAsks.Contains(s.actor.id)) return;
-            target.friendAsks.Add(s.actor.id);
-            SendToOnline(target, 25, 3, new Writer().U32((uint)s.actor.id).Str(s.actor.name));
-        }
-
-        /// <summary>
-        /// cReqAddFriendAsk (25,3): the asker's id, 0 to accept, else refuse. On accepting both become
-        /// friends and each online one gets sAddFriend (25,2) naming the other.
-        /// </summary>
-        [Msg(25, 3)]
-        private void OnAnswerFriend(Session s, Reader r)
-        {
-            int id = r.I32();
-            int refuse = r.U8();
-            Actor asker = FindActor(id, null);
-            if (s.actor == null || asker == null || !s.actor.friendAsks.Remove(id) || refuse != 0) return;
-            s.actor.friends.Add(asker.id);
-            asker.friends.Add(s.actor.id);
-            Send(s, 25, 2, new Writer().U32((uint)asker.id).Str(asker.name));
-            SendToOnline(asker, 25, 2, new Writer().U32((uint)s.actor.id).Str(s.actor.name));
-        }
-
         /// <summary>
         /// cReqActorViewData (26,5): role id, kind; sActorViewActorData (26,7): the role's look and cards (a beauty's
-        /// robbery or strike back fights them), saved lineups (Server.League7.cs) and the cards it sends to the beasts (a beasts' room shows them), with no equipment; kind 1 (the rankings' ask) gets the short data (26,8) instead.
+        /// robbery or strike back fights them), saved lineups (Server.League.cs) and the cards it sends to the beasts (a beasts' room shows them), with no equipment; kind 1 (the rankings' ask) gets the short data (26,8) instead.
         /// </summary>
         [Msg(26, 5)]
         private void OnViewActor(Session s, Reader r)
@@ -307,7 +239,7 @@ namespace GameServer
 
         /// <summary>
         /// cDailyTaskInfo (129,35); sGetEveryDayActivityInfo (129,36): done flags, awards taken,
-        /// finish counts, activity points and chests taken (Server.Audit14.cs), tasks taken.
+        /// finish counts, activity points and chests taken, tasks taken.
         /// </summary>
         [Msg(129, 35)]
         private void OnDailyTaskInfo(Session s, Reader r)
@@ -321,7 +253,7 @@ namespace GameServer
 
         /// <summary>
         /// cReqEveryDayActivityGetAward (129,36): task id. sGetEveryDayActivityAward (129,37):
-        /// 0 and the awards taken when the task is done and its award not yet taken (its prize: Server.Audit14.cs), else 1.
+        /// 0 and the awards taken when the task is done and its award not yet taken (its prize: DailyTaskPrize), else 1.
         /// </summary>
         [Msg(129, 36)]
         private void OnDailyTaskAward(Session s, Reader r)
@@ -332,6 +264,40 @@ namespace GameServer
             if (ok) s.actor.taskAward[id - 1] = 1;
             if (ok) DailyTaskPrize(s, id);
             Send(s, 129, 37, Bytes(new Writer().U8(ok ? 0 : 1).U8(id), s.actor.taskAward));
+        }
+
+        /// <summary>The daily tasks' prizes (Resources/Config/DailyTask.txt, by id from 1): gold, yuanbao, activity points.</summary>
+        private static readonly int[][] DailyTaskPrizes = { new[] { 1000, 0, 10 }, new[] { 500, 0, 10 }, new[] { 0, 100, 0 }, new[] { 0, 100, 0 }, new[] { 0, 100, 0 } };
+
+        /// <summary>The activity chests (Resources/Config/DailyTaskActive.txt, by id from 1): the points each needs, its item and count.</summary>
+        private static readonly int[][] HuoyueChests = { new[] { 20, 301, 1 }, new[] { 40, 302, 5 }, new[] { 60, 1401, 1 }, new[] { 80, 301, 2 } };
+
+        /// <summary>A daily task's award taken: its gold and yuanbao to the role, its activity points to the day's.</summary>
+        private void DailyTaskPrize(Session s, int id)
+        {
+            int[] prize = DailyTaskPrizes[id - 1];
+            s.actor.money += prize[0];
+            s.actor.yuanbao += prize[1];
+            s.actor.huoyue += prize[2];
+            SendProps(s, PropMoney, s.actor.money, PropYuanbao, s.actor.yuanbao);
+        }
+
+        /// <summary>
+        /// cReqEveryDayhuoyueGetAward (129,63): the chest. One the activity points reach and not yet taken gives its item;
+        /// sGetEveryDayhuoyueAward (129,60): 0 (else 1), the chest, the chests taken.
+        /// </summary>
+        [Msg(129, 63)]
+        private void OnHuoyueChest(Session s, Reader r)
+        {
+            int id = r.U8();
+            if (s.actor == null) return;
+            bool ok = id >= 1 && id <= HuoyueChests.Length && s.actor.huoyue >= HuoyueChests[id - 1][0] && (s.actor.huoyueChests >> id & 1) == 0;
+            if (ok)
+            {
+                s.actor.huoyueChests |= 1u << id;
+                GiveItem(s, HuoyueChests[id - 1][1], HuoyueChests[id - 1][2]);
+            }
+            Send(s, 129, 60, new Writer().U8(ok ? 0 : 1).U8(id).U32(s.actor.huoyueChests));
         }
 
         /// <summary>cGetGuideRecordList (46,1); sGuideDataAck (46,1): the guide steps finished.</summary>

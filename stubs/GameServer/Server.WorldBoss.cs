@@ -1,4 +1,4 @@
-// Stand-in for the game server: the world boss's fight (issue 25): an attack taken enters the boss's map, whose hits take
+// Stand-in for the game server: the world boss's fight: an attack taken enters the boss's map, whose hits take
 // the boss's blood (shared by the roles that attack it) and count as the role's hurt; its end is a stage's (Server.Fight.cs).
 using System;
 

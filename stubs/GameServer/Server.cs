@@ -362,7 +362,7 @@ namespace GameServer
             }
             // tail: resUpLimit, camplevel, envoy, line
             w.I32(ResUpLimit).I32(0).I32(0).I32(1);
-            // showname, leftGuildTime, the role's saved lineups (Server.League7.cs's ViewTeams: the team types' cards)
+            // showname, leftGuildTime, the role's saved lineups (Server.League.cs's ViewTeams: the team types' cards)
             ViewTeams(w.Str(actor.name).U32(0), actor);
             Send(s, 0, 3, w);
             Send(s, 0, 13, new Writer().U16(MainCityMap).U16(MainCityMap).F32(0).F32(0));
@@ -370,7 +370,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// sPetSendList (34,1): the role's cards, each with the state the parts keep (Server.CardState6.cs); none sends the client to choose its first.
+        /// sPetSendList (34,1): the role's cards, each with the state the parts keep (Server.Cards.cs); none sends the client to choose its first.
         /// </summary>
         private void OnPetList(Session s)
         {

@@ -1,9 +1,20 @@
-// Stand-in for the game server: the role's level, raised by the exp the server gives (stage wins, the conquest's sweeps) by
-// the client's ExpChar rows (Resources/Config/ExpChar.txt), and the role's exp and stamina sent again on the next login.
+// Stand-in for the game server: the role's level: the level a new role starts at (--level N, default 1), so that the
+// modes opened at higher levels (the beasts' rooms at 20, the siege duel at 50) can be reached from the Launcher,
+// raised by the exp the server gives (stage wins, the conquest's sweeps) by the client's ExpChar rows
+// (Resources/Config/ExpChar.txt); the role's exp and stamina sent again on the next login; and a role's fight power in
+// the lists that show it (the snatch's targets, the guild war's sides).
 using System.Linq;
 
 namespace GameServer
 {
+    public partial class Actor
+    {
+        public Actor()
+        {
+            level = Server.StartLevel;
+        }
+    }
+
     public partial class Server
     {
         private const int PropLevel = 1;
@@ -33,6 +44,15 @@ namespace GameServer
         private void SendRoleExp(Session s)
         {
             SendProps(s, PropExp, s.actor.exp, PropTili, s.actor.tili);
+        }
+
+        /// <summary>The level of a role created from now on.</summary>
+        public static int StartLevel = 1;
+
+        /// <summary>A role's fight power, as the lists show it: a hundred a level (the server keeps no card attributes).</summary>
+        internal static int Power(Actor a)
+        {
+            return a.level * 100;
         }
     }
 }

@@ -1,6 +1,10 @@
-// Stand-in for the game server: the league's finals: the last sixteen drawn from the roles signed up, the finals' board
-// (45,16), the fight check of a finalist (45,17), a room's fights (45,19) and a fight's result (45,16), answered from the
-// draw, the rooms decided and the roles' finals teams kept here; and the roles' saved lineups in their view (26,7).
+// Stand-in for the game server: the league: the role's saved lineups (the league's teams), the league's trial and
+// sign-up; its finals: the last sixteen drawn from the roles signed up, the finals' board (45,16), the fight check of a
+// finalist (45,17), a room's fights (45,19) and a fight's result (45,16); the league's champion (45,22), its worship
+// (45,20 the worship's state, 45,21 a worship) and the guesses of the last sixteen's rooms (45,18), answered from the
+// draw, the rooms decided, the roles' finals teams and the worships and guesses kept here; and the roles' saved lineups
+// in their view (26,7).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,8 +12,17 @@ namespace GameServer
 {
     public partial class Actor
     {
+        /// <summary>The role's saved lineups by team type (7 the league's trial, 8 to 12 its finals ...): three card ids, 0 where empty.</summary>
+        public Dictionary<int, int[]> savedTeams = new Dictionary<int, int[]>();
+        /// <summary>Whether the role signed up for the league.</summary>
+        public bool leagueSigned;
         /// <summary>The power the client gave with each saved lineup (16,1), by team type.</summary>
         public Dictionary<int, int> savedTeamPowers = new Dictionary<int, int>();
+        /// <summary>The day of the role's last worship of the league's champion, and how often it was worshipped.</summary>
+        public DateTime worshippedOn;
+        public int worshipped;
+        /// <summary>The side (1 or 2) the role guessed to win, by room of the last sixteen.</summary>
+        public Dictionary<int, int> leagueGuesses = new Dictionary<int, int>();
     }
 
     /// <summary>One round of a finals room's fight: who won (1 or 2 the side, 0 none) and each side's card (team 1 or 2).</summary>
@@ -21,6 +34,43 @@ namespace GameServer
 
     public partial class Server
     {
+        /// <summary>
+        /// A lineup's save (16,1): team type, three card ids, power; kept (the power too) when each card is one of the role's (0 empty) and
+        /// one is there, then sCreateTeam (16,1) with the team type; nothing is answered to another.
+        /// </summary>
+        [Msg(16, 1)]
+        private void OnTeamSave(Session s, Reader r)
+        {
+            int type = r.I32();
+            int[] ids = { r.I32(), r.I32(), r.I32() };
+            int power = r.I32();
+            if (s.actor == null || Array.TrueForAll(ids, id => id == 0)) return;
+            if (!Array.TrueForAll(ids, id => id == 0 || s.actor.pets.Exists(p => p.petid == id))) return;
+            s.actor.savedTeams[type] = ids;
+            s.actor.savedTeamPowers[type] = power;
+            Send(s, 16, 1, new Writer().I32(type));
+        }
+
+        /// <summary>
+        /// The league's trial (45,13): sGetLiansaistep1 (45,15): whether the role signed up, group step 1, whether it was drawn
+        /// into the last sixteen and no trial fights reported.
+        /// </summary>
+        [Msg(45, 13)]
+        private void OnLeagueTrialInfo(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Send(s, 45, 15, new Writer().U8(s.actor.leagueSigned ? 1 : 0).U8(1).U8(LeagueIn16(s.actor)).U16(0));
+        }
+
+        /// <summary>The league's sign-up (45,14): taken for a role with a card; the trial's state (45,15) follows.</summary>
+        [Msg(45, 14)]
+        private void OnLeagueSignIn(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            if (s.actor.pets.Count > 0) s.actor.leagueSigned = true;
+            OnLeagueTrialInfo(s, r);
+        }
+
         /// <summary>The finals: sixteen seats, five one-card teams (types 8 to 12) a role, the rooms' first ids by level (16, 8, 4, final).</summary>
         private const int LeagueSeatCount = 16, LeagueRounds = 5, LeagueFinalsTeam = 8;
         private static readonly int[] LeagueRoomBase = { 1, 9, 13, 15 };
@@ -95,7 +145,7 @@ namespace GameServer
 
         /// <summary>
         /// The finals (45,15): sLiansaiJuesaiInfo (45,16): the sixteen seats (id, the finals teams' power, rooms won, sex,
-        /// level, name; an empty seat id 0) and the guess rooms (Server.League8.cs); none before a role signed up.
+        /// level, name; an empty seat id 0) and the guess rooms; none before a role signed up.
         /// </summary>
         [Msg(45, 15)]
         private void OnLeagueFinalInfo(Session s, Reader r)
@@ -184,6 +234,94 @@ namespace GameServer
                 w.I32(ids[0]).I32(ids[1]).I32(ids[2]).I32(a.savedTeamPowers.TryGetValue(type, out int power) ? power : 0);
             }
             return w;
+        }
+
+        /// <summary>A worship's gift in gold (LeagueAward's mobaiitem 1, gold, and mobaicount), and the final's room.</summary>
+        private const int LeagueWorshipGold = 1000, LeagueFinalRoom = 15;
+
+        /// <summary>The finalist who won every room up to the final; null before.</summary>
+        private Actor LeagueChampion()
+        {
+            return mLeagueSeats?.FirstOrDefault(a => a != null && LeagueWinsOf(a) >= LeagueRoomBase.Length);
+        }
+
+        /// <summary>The league's champion (45,22): sLiansaiWinActor (45,22): its id and rooms won (0, 0 before one is known).</summary>
+        [Msg(45, 22)]
+        private void OnLeagueChampion(Session s, Reader r)
+        {
+            Actor champion = LeagueChampion();
+            Send(s, 45, 22, new Writer().U32((uint)(champion?.id ?? 0)).U32((uint)LeagueWinsOf(champion)));
+        }
+
+        /// <summary>
+        /// The worship's state: sLiansaiMobaiInfo: the champion, the final's loser, the champion's rooms won, its worships,
+        /// the role's worships today (all 0 before there is a champion).
+        /// </summary>
+        private Writer LeagueWorshipInfo(Actor a)
+        {
+            Actor champion = LeagueChampion();
+            Actor second = champion == null ? null : LeagueSide(LeagueFinalRoom, LeagueSide(LeagueFinalRoom, 1) == champion ? 2 : 1);
+            return new Writer().U32((uint)(champion?.id ?? 0)).U32((uint)(second?.id ?? 0)).U32((uint)LeagueWinsOf(champion))
+                .U32((uint)(champion?.worshipped ?? 0)).U32(a.worshippedOn == DateTime.Today ? 1u : 0u);
+        }
+
+        /// <summary>The worship's state (45,20): answered (45,20) with LeagueWorshipInfo.</summary>
+        [Msg(45, 20)]
+        private void OnLeagueWorshipInfo(Session s, Reader r)
+        {
+            if (s.actor != null) Send(s, 45, 20, LeagueWorshipInfo(s.actor));
+        }
+
+        /// <summary>
+        /// A worship of the champion (45,21): once a day a role worships it: the champion's count grows, the role gets the
+        /// worship's gold, and the state follows (45,21); nothing is answered with no champion or after the day's worship.
+        /// </summary>
+        [Msg(45, 21)]
+        private void OnLeagueWorship(Session s, Reader r)
+        {
+            Actor champion = LeagueChampion();
+            if (s.actor == null || champion == null || s.actor.worshippedOn == DateTime.Today) return;
+            s.actor.worshippedOn = DateTime.Today;
+            champion.worshipped++;
+            s.actor.money += LeagueWorshipGold;
+            SendProps(s, PropMoney, s.actor.money);
+            Send(s, 45, 21, LeagueWorshipInfo(s.actor));
+        }
+
+        /// <summary>The rooms of the last sixteen, whose winners are guessed.</summary>
+        private const int LeagueGuessRooms = 8;
+
+        /// <summary>
+        /// The board's guess rooms (after its seats, 45,16): once drawn, each room of the last sixteen: 0, and the guesses for
+        /// each side (the roles who guessed it); none before the draw.
+        /// </summary>
+        private Writer LeagueGuessBoard(Writer w)
+        {
+            if (mLeagueSeats == null) return w.U8(0);
+            w.U8(LeagueGuessRooms);
+            for (int room = 1; room <= LeagueGuessRooms; room++)
+            {
+                w.U8(0).U32((uint)AllActors().Count(a => a.leagueGuesses.TryGetValue(room, out int side) && side == 1))
+                    .U32((uint)AllActors().Count(a => a.leagueGuesses.TryGetValue(room, out int side) && side == 2));
+            }
+            return w;
+        }
+
+        /// <summary>
+        /// A guess (45,18): count, then room and side (1 or 2) each; taken before the room is fought, for a room of the last
+        /// sixteen with a role on both sides, once a room a role; the board follows (45,16).
+        /// </summary>
+        [Msg(45, 18)]
+        private void OnLeagueGuess(Session s, Reader r)
+        {
+            for (int i = 0, n = r.U8(); i < n; i++)
+            {
+                int room = r.U8(), side = r.U8();
+                bool open = mLeagueSeats != null && room >= 1 && room <= LeagueGuessRooms && !mLeagueRoomWinners.ContainsKey(room)
+                    && LeagueSide(room, 1) != null && LeagueSide(room, 2) != null;
+                if (s.actor != null && open && (side == 1 || side == 2) && !s.actor.leagueGuesses.ContainsKey(room)) s.actor.leagueGuesses[room] = side;
+            }
+            OnLeagueFinalInfo(s, r);
         }
     }
 }

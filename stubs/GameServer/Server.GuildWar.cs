@@ -1,7 +1,9 @@
-// Stand-in for the game server: the guild war's battle (issue 13). Its days and hours are the client's Activity rows 20 (the
-// guilds' sign-up days) and 21 (the war's days and hours); in the war's hours the city's top bidder fights its holder: the
-// sides' members, a challenge that enters the war's fight map and its end, the challenge's wait and its clear; when the hours
-// end the side with more points holds the city, both sides are told, and the holders' members take the city's prize once.
+// Stand-in for the game server: the guild war: the guilds' sign-ups for a city, the food (the guild buys food with
+// yuanbao, a guild signed up for a city bids food for it); and its battle: its days and hours are the client's Activity
+// rows 20 (the guilds' sign-up days) and 21 (the war's days and hours); in the war's hours the city's top bidder fights
+// its holder: the sides' members, a challenge that enters the war's fight map and its end, the challenge's wait and its
+// clear; when the hours end the side with more points holds the city, both sides are told, and the holders' members
+// take the city's prize once; answered from the guilds' and roles' state kept here.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -12,6 +14,9 @@ namespace GameServer
     {
         /// <summary>The guild's points in the war under way.</summary>
         public uint warStars;
+        /// <summary>The guild's food, and what it bid of it for the city it signed up for.</summary>
+        public uint food;
+        public uint warBid;
     }
 
     public partial class Actor
@@ -22,6 +27,9 @@ namespace GameServer
         public DateTime warCdEnd;
         /// <summary>The member it challenged, while that fight is under way (0 none); the war whose prize it took.</summary>
         public int warTarget, warPrizeOf;
+        /// <summary>The food exchanges this role made, on the day of its last one.</summary>
+        public int forageExchanges;
+        public DateTime forageOn;
     }
 
     public partial class Server
@@ -166,7 +174,7 @@ namespace GameServer
             return Math.Max(0, (int)Math.Ceiling((a.warCdEnd - WarNow).TotalSeconds));
         }
 
-        /// <summary>The role's side (10,67): sReMyGuildMemberList (10,60): the guild's points, the role's wait, each member (id, name, level, sex, power (Server.Reach8's), points, wins in a row).</summary>
+        /// <summary>The role's side (10,67): sReMyGuildMemberList (10,60): the guild's points, the role's wait, each member (id, name, level, sex, power (Server.RoleLevel.cs's), points, wins in a row).</summary>
         [Msg(10, 67)]
         private void OnGuildWarSelfMembers(Session s, Reader r)
         {
@@ -288,6 +296,93 @@ namespace GameServer
                 w.I32(prize[0]).I32(prize[1]);
             }
             Send(s, 10, 64, w);
+        }
+
+        /// <summary>The guild battle's cities: the guild level each needs (the client's GuildFight table names the same).</summary>
+        private static readonly Dictionary<int, int> GuildFightCityLevels = new Dictionary<int, int> { { 1, 1 }, { 2, 3 } };
+
+        /// <summary>The guild battle's sign-ups: the guild's id and the city it signed up for.</summary>
+        private readonly Dictionary<int, int> mGuildWarSignUps = new Dictionary<int, int>();
+
+        /// <summary>A city's sign-ups (10,63): sRetGuildWarSignUpList (10,56): the city, then each guild signed up (id, name, food bid), the highest bid first.</summary>
+        [Msg(10, 63)]
+        private void OnGuildWarSignUpList(Session s, Reader r)
+        {
+            int city = r.I32();
+            Writer w = new Writer().U32((uint)city);
+            List<Guild> guilds = mGuilds.FindAll(g => mGuildWarSignUps.TryGetValue(g.id, out int c) && c == city);
+            guilds.Sort((x, y) => y.warBid.CompareTo(x.warBid));
+            w.U8(guilds.Count);
+            foreach (Guild g in guilds) w.U32((uint)g.id).Str(g.name).U32(g.warBid);
+            Send(s, 10, 56, w);
+        }
+
+        /// <summary>
+        /// A sign-up for a city (10,64): sGuildWarSignUpResult (10,57): 0 and the city when the role leads a guild of the
+        /// level the city needs that has not signed up yet, else 1.
+        /// </summary>
+        [Msg(10, 64)]
+        private void OnGuildWarSignUp(Session s, Reader r)
+        {
+            int city = r.I32();
+            Guild g = s.actor != null ? mGuilds.Find(x => x.id == s.actor.guildid) : null;
+            int level;
+            bool ok = g != null && g.leader == s.actor.name && GuildFightCityLevels.TryGetValue(city, out level) && g.level >= level && !mGuildWarSignUps.ContainsKey(g.id);
+            if (ok) mGuildWarSignUps[g.id] = city;
+            Send(s, 10, 57, new Writer().U8(ok ? 0 : 1).U32((uint)city));
+        }
+
+        /// <summary>A food exchange (GlobalConfigure's ForageMoney, ForageNum, Foragetoplimit, ForageAwarditem, ForageAwardcnt name the same).</summary>
+        private const int ForageMoney = 10, ForageNum = 100, ForageTopLimit = 2, ForageAwardItem = 310, ForageAwardCount = 10;
+
+        /// <summary>The food exchanges the role made today.</summary>
+        private static int ForageExchangesToday(Actor a)
+        {
+            return a.forageOn == DateTime.Today ? a.forageExchanges : 0;
+        }
+
+        /// <summary>
+        /// Buying food for the role's guild (10,66): num exchanges, each ForageMoney yuanbao for ForageNum food to the guild and
+        /// ForageAwardCount of the merit item to the role; sGuildFoodExchangeReuslt (10,59) 0, and the guild's food (10,66);
+        /// 1 when the role has no guild, the yuanbao fall short or the day's exchanges would pass the limit.
+        /// </summary>
+        [Msg(10, 66)]
+        private void OnGuildFoodExchange(Session s, Reader r)
+        {
+            int num = r.I32();
+            Guild g = GuildOf(s.actor);
+            bool ok = g != null && num > 0 && s.actor.yuanbao >= num * ForageMoney && ForageExchangesToday(s.actor) + num <= ForageTopLimit;
+            if (ok)
+            {
+                s.actor.forageExchanges = ForageExchangesToday(s.actor) + num;
+                s.actor.forageOn = DateTime.Today;
+                s.actor.yuanbao -= num * ForageMoney;
+                SendProps(s, PropYuanbao, s.actor.yuanbao);
+                GiveItem(s, ForageAwardItem, num * ForageAwardCount);
+                g.food += (uint)(num * ForageNum);
+            }
+            Send(s, 10, 59, new Writer().U8(ok ? 0 : 1));
+            if (ok) SendToMembers(g, 10, 66, new Writer().U32(g.food));
+        }
+
+        /// <summary>
+        /// A bid of food for the city the role's guild signed up for (10,65): sGuildWarBidResult (10,58) 0 when the role is an
+        /// officer of a signed-up guild that holds that food (taken from its food, added to its bid; the guild's food (10,66)),
+        /// else 1.
+        /// </summary>
+        [Msg(10, 65)]
+        private void OnGuildWarBid(Session s, Reader r)
+        {
+            uint num = (uint)r.I32();
+            Guild g = GuildOf(s.actor);
+            bool ok = g != null && PosOf(g, s.actor) > 0 && mGuildWarSignUps.ContainsKey(g.id) && num > 0 && num <= g.food;
+            if (ok)
+            {
+                g.food -= num;
+                g.warBid += num;
+            }
+            Send(s, 10, 58, new Writer().U8(ok ? 0 : 1));
+            if (ok) SendToMembers(g, 10, 66, new Writer().U32(g.food));
         }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the game server: the card upgrade screen's skill level-ups and break-throughs, the cards' wake-up (its levels, refreshes and stones) the wings (their levels and skill stones) and the kits' team.
+// Stand-in for the game server: the card upgrade screen's skill level-ups and break-throughs, the cards' wake-up (its
+// levels, refreshes and stones) and the wings (their levels and skill stones).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,9 +47,6 @@ namespace GameServer
         /// <summary>A wing's skill holes, the yuanbao a stone's skill redraw takes (GlobalConfigure wingskillyuanbao) and the skills drawn (Wingskill).</summary>
         private const int WingHoles = 3, WingSkillYuanbao = 20;
         private static readonly int[] WingSkills = { 1, 2, 3 };
-        /// <summary>The kits (the client's JingNang rows) and the dragon balls (their item ids) the kits' team takes.</summary>
-        private static readonly int[] Kits = { 1, 2, 3 };
-        private static readonly int[] DragonBalls = { 1501, 1502, 1503, 1504, 1505, 1511, 1512, 1513, 1514, 1515 };
         private const int RefreshGold = 100, RefreshItem = 301, RefreshItemCount = 1, RefreshMin = 50, RefreshMax = 100, WakeupProps = 27;
 
         private Pet PetOf(Session s, int uid)
@@ -246,29 +244,6 @@ namespace GameServer
             SendProps(s, PropYuanbao, s.actor.yuanbao);
             stone.refineExp = WingSkills[mRandom.Next(WingSkills.Length)];
             Send(s, 34, 50, new Writer().U64(guid).U32((uint)stone.refineExp));
-        }
-
-        /// <summary>
-        /// cReqUpdateJinNang (129,61) old place, old id, new place, new id: the kits' team (places 1 the kit, 2..6 the balls)
-        /// takes a kit or one of the role's dragon balls in a place, leaving its old place (0: none). sUpdateJinNang (129,58)
-        /// result and the four; refused (1) with the place's own id again (the client sets the new place whatever the result)
-        /// for a place out of the team, a kit in a ball's place or a ball in the kit's, a ball the role has not, or an old
-        /// place that does not hold the old id.
-        /// </summary>
-        [Msg(129, 61)]
-        private void OnUpdateJinNang(Session s, Reader r)
-        {
-            int oldpos = r.U8(), oldid = r.I32(), newpos = r.U8(), newid = r.I32();
-            if (s.actor == null || newpos < 1 || newpos > s.actor.jinNangTeam.Count) return;
-            List<int> team = s.actor.jinNangTeam;
-            bool ok = newpos == 1 ? Array.IndexOf(Kits, newid) >= 0 : Array.IndexOf(DragonBalls, newid) >= 0 && Holds(s.actor, newid, 1);
-            ok = ok && (oldid == 0 || oldpos >= 1 && oldpos <= team.Count && team[oldpos - 1] == oldid);
-            if (ok)
-            {
-                if (oldid != 0) team[oldpos - 1] = 0;
-                team[newpos - 1] = newid;
-            }
-            Send(s, 129, 58, new Writer().U8(ok ? 0 : 1).U8(ok ? oldpos : 0).I32(ok ? oldid : 0).U8(newpos).I32(team[newpos - 1]));
         }
     }
 }

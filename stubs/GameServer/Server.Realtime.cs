@@ -1,7 +1,7 @@
-// Stand-in for the game server: the real-time KOF fights (issue 13, realtime9). Two roles paired by the KOF match (20,13),
-// or by the duel (142,53) on the KOF's map or the 3v3's (or by the moba's sign-up, Server.Moba.cs), enter that map; the server relays what each client sends of its
-// fight to the other (moves, skills and the hits it dealt, card switches, its ready) and ends the fight when one side's
-// team has fallen by the other's hits, it left, or the fight's time is up.
+// Stand-in for the game server: the real-time KOF fights. Two roles paired by the KOF match (20,13), or by the duel
+// (142,53) on the KOF's map or the 3v3's (or by the moba's sign-up, Server.Moba.cs), enter that map; the server relays
+// what each client sends of its fight to the other (moves, skills and the hits it dealt, card switches, its ready) and
+// ends the fight when one side's team has fallen by the other's hits, it left, or the fight's time is up.
 using System.Collections.Generic;
 
 namespace GameServer

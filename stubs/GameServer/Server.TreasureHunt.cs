@@ -1,7 +1,7 @@
-// Stand-in for the game server: the treasure hunt's snatches (issue 13, indiana5): the targets that hold a piece (other
-// roles, then the robots of Resources/Config/robot.txt), the snatch and its fight's end, the sweep, the truce tokens,
-// the battle records and the day's points and their awards; and the beasts' rooms: the cards a role sends, the rooms of
-// a beast's hall, creating, entering and leaving one.
+// Stand-in for the game server: the treasure hunt: its data, a treasure combined from its pieces, and the snatches: the
+// targets that hold a piece (other roles, then the robots of Resources/Config/robot.txt), the snatch and its fight's
+// end, the sweep, the truce tokens, the battle records and the day's points and their awards, answered from the role's
+// state kept here.
 using System;
 using System.Collections.Generic;
 
@@ -10,6 +10,7 @@ namespace GameServer
     /// <summary>A role's snatch state.</summary>
     public partial class Actor
     {
+        public int duobaoJifen;
         public int huoli = 100;
         public DateTime duobaoNotWarUntil;
         public DateTime duobaoDay;
@@ -18,15 +19,6 @@ namespace GameServer
         public int duobaoFlips;
         public int[] duobaoPending;
         public List<DuobaoRecord> duobaoRecords = new List<DuobaoRecord>();
-        /// <summary>The cards (card ids) the role sends to the beasts, up to six.</summary>
-        public List<int> teamBossJoins = new List<int>();
-    }
-
-    /// <summary>A room of a beast's hall: its beast's map, its members, the host first.</summary>
-    public class TeamBossRoom
-    {
-        public int id, map;
-        public List<Actor> members = new List<Actor>();
     }
 
     /// <summary>One snatch: won or lost, 0 the role's own, 1 made on it; the piece, the other side, the time.</summary>
@@ -268,122 +260,44 @@ namespace GameServer
             SendDuoBaoData(s);
         }
 
-        private readonly Dictionary<int, TeamBossRoom> mTeamBossRooms = new Dictionary<int, TeamBossRoom>();
-        private int mNextTeamBossRoom = 1;
-        private const int TeamBossRoomSize = 3;
+        /// <summary>Treasure item id: the pieces that make it (the client's Duobao table names the same).</summary>
+        private static readonly Dictionary<int, int[]> DuobaoPieces = new Dictionary<int, int[]>
+        {
+            { 1103, new[] { 1001, 1002, 1003 } },
+        };
 
-        /// <summary>
-        /// cReqSetTeamInfoByTeamBoss (16,8): six card ids, 0 for an empty place; the role's own cards are kept.
-        /// sSetTeamInfoByTeamBoss (16,8): the cards kept.
-        /// </summary>
-        [Msg(16, 8)]
-        private void OnTeamBossAdjust(Session s, Reader r)
+        /// <summary>The treasure hunt's data (130,6): sDuoBaoData (130,9).</summary>
+        [Msg(130, 6)]
+        private void OnDuoBaoData(Session s, Reader r)
         {
             if (s.actor == null) return;
-            int count = r.U8();
-            List<int> joins = new List<int>();
-            for (int i = 0; i < count; i++)
-            {
-                int id = r.I32();
-                if (id != 0 && joins.Count < 6 && !joins.Contains(id) && s.actor.pets.Exists(p => p.petid == id)) joins.Add(id);
-            }
-            s.actor.teamBossJoins = joins;
-            Writer w = new Writer().U8(joins.Count);
-            foreach (int id in joins) w.U32((uint)id);
-            Send(s, 16, 8, w);
-        }
-
-        private TeamBossRoom RoomOf(Actor a)
-        {
-            foreach (TeamBossRoom room in mTeamBossRooms.Values)
-                if (room.members.Contains(a)) return room;
-            return null;
-        }
-
-        private void SendToRoom(TeamBossRoom room, Actor except, int type, int actorId)
-        {
-            foreach (Actor m in room.members)
-            {
-                Session other = m != except ? Online(m) : null;
-                if (other != null) Send(other, 20, type, new Writer().I32(actorId));
-            }
-        }
-
-        /// <summary>Takes the role out of its room: the others hear (20,38), a new host (20,39); an empty room closes.</summary>
-        private bool LeaveTeamBossRoom(Actor a)
-        {
-            TeamBossRoom room = RoomOf(a);
-            if (room == null) return false;
-            bool host = room.members[0] == a;
-            room.members.Remove(a);
-            if (room.members.Count == 0)
-            {
-                mTeamBossRooms.Remove(room.id);
-                return true;
-            }
-            SendToRoom(room, null, 38, a.id);
-            if (host) SendToRoom(room, null, 39, room.members[0].id);
-            return true;
-        }
-
-        /// <summary>cReqJoinDaTing (20,38): a beast's map; sJoinDaTing (20,32): its rooms, each with its host's name, guild and members.</summary>
-        [Msg(20, 38)]
-        private void OnTeamBossRoomList(Session s, Reader r)
-        {
-            if (s.actor == null) return;
-            int map = r.I32();
-            List<TeamBossRoom> rooms = new List<TeamBossRoom>(mTeamBossRooms.Values).FindAll(x => x.map == map);
-            Writer w = new Writer().U32((uint)rooms.Count);
-            foreach (TeamBossRoom room in rooms)
-                w.U32((uint)room.id).Str(room.members[0].name).Str(string.Empty).U32((uint)room.members.Count);
-            Send(s, 20, 32, w);
-        }
-
-        /// <summary>cReqCreatRoom (20,40): a beast's map; the role (with a card sent and a run left) leaves its room and hosts a new one, sCreatRoom (20,34); else no answer.</summary>
-        [Msg(20, 40)]
-        private void OnTeamBossCreate(Session s, Reader r)
-        {
-            if (s.actor == null) return;
-            int map = r.I32();
-            if (s.actor.teamBossJoins.Count == 0 || s.actor.teamBossRuns < 1) return;
-            LeaveTeamBossRoom(s.actor);
-            TeamBossRoom room = new TeamBossRoom { id = mNextTeamBossRoom++, map = map };
-            room.members.Add(s.actor);
-            mTeamBossRooms[room.id] = room;
-            Send(s, 20, 34, new Writer().U32((uint)room.id));
+            SendDuoBaoData(s);
         }
 
         /// <summary>
-        /// cReqEnterRoom (20,41): map, room. sEnterRoom (20,35): 1 and the members already there when the room is
-        /// that beast's, not full and the role has a card sent (the members hear (20,37)); else 0.
+        /// Combining a treasure (130,8): sDuoBaoComposeItem (130,11), result 1 when the role holds each of its pieces
+        /// (one of each is taken and the treasure given), else 0.
         /// </summary>
-        [Msg(20, 41)]
-        private void OnTeamBossEnter(Session s, Reader r)
+        [Msg(130, 8)]
+        private void OnDuoBaoComposeItem(Session s, Reader r)
         {
             if (s.actor == null) return;
-            int map = r.I32(), id = r.I32();
-            TeamBossRoom room;
-            bool ok = mTeamBossRooms.TryGetValue(id, out room) && room.map == map && room.members.Count < TeamBossRoomSize
-                && !room.members.Contains(s.actor) && s.actor.teamBossJoins.Count > 0;
-            if (!ok)
+            int baowu = r.I32();
+            int[] pieces;
+            List<Item> held = new List<Item>();
+            if (DuobaoPieces.TryGetValue(baowu, out pieces))
+                foreach (int p in pieces)
+                {
+                    Item it = ItemsOf(s.actor).Find(x => x.itemid == p && x.count > 0);
+                    if (it != null) held.Add(it);
+                }
+            bool ok = pieces != null && held.Count == pieces.Length;
+            if (ok)
             {
-                Send(s, 20, 35, new Writer().U8(0).U8(0));
-                return;
+                foreach (Item it in held) TakeItem(s, it, 1);
+                GiveItem(s, baowu, 1);
             }
-            LeaveTeamBossRoom(s.actor);
-            Writer w = new Writer().U8(1).U8(room.members.Count);
-            foreach (Actor m in room.members) w.I32(m.id);
-            SendToRoom(room, null, 37, s.actor.id);
-            room.members.Add(s.actor);
-            Send(s, 20, 35, w);
-        }
-
-        /// <summary>cReqLeaveRoom (20,42): sLeaveRoom (20,36), 1 when the role was in a room, else 0.</summary>
-        [Msg(20, 42)]
-        private void OnTeamBossLeave(Session s, Reader r)
-        {
-            if (s.actor == null) return;
-            Send(s, 20, 36, new Writer().U8(LeaveTeamBossRoom(s.actor) ? 1 : 0));
+            Send(s, 130, 11, new Writer().U8(ok ? 1 : 0).I32(baowu));
         }
     }
 }

@@ -1,6 +1,6 @@
-// Stand-in for the game server: the friends' requests beyond the list and the asks (Server.Social.cs): ending a
-// friendship (a friend's card) and the day's huoli gifts between friends (the friends' screen); the daily tasks' prizes
-// and their activity points' chests (the daily tasks' screen), answered from the roles' state kept here.
+// Stand-in for the game server: the friends: the list, the recommended roles, the asks and their answers, ending a
+// friendship (a friend's card), the day's huoli gifts between friends (the friends' screen) and when an offline friend
+// was last seen, answered from the roles' state kept here.
 using System;
 using System.Collections.Generic;
 
@@ -8,14 +8,14 @@ namespace GameServer
 {
     public partial class Actor
     {
+        public List<int> friends = new List<int>();
+        /// <summary>Roles that asked to be this role's friend and wait for its answer.</summary>
+        public List<int> friendAsks = new List<int>();
         /// <summary>The day of the gifts below: the friends this role gave one today, the friends whose gift waits for it, the gifts it took today.</summary>
         public DateTime giftDay;
         public List<int> giftsGiven = new List<int>();
         public List<int> giftsWaiting = new List<int>();
         public int giftsTaken;
-        /// <summary>The activity points that the daily tasks' awards gave, and the chests taken (bit n: DailyTaskActive row n).</summary>
-        public int huoyue;
-        public uint huoyueChests;
         /// <summary>When the role was last seen: its last entry, or its leaving the main city.</summary>
         public DateTime lastSeen = DateTime.Now;
     }
@@ -24,12 +24,6 @@ namespace GameServer
     {
         /// <summary>The huoli a friend's gift gives and the gifts a role may take a day (the client's GlobalConfigure names them friend_giveasphy_value, friend_acceptphy_times).</summary>
         private const int FriendGiftHuoli = 2, FriendGiftTakes = 10;
-
-        /// <summary>The daily tasks' prizes (Resources/Config/DailyTask.txt, by id from 1): gold, yuanbao, activity points.</summary>
-        private static readonly int[][] DailyTaskPrizes = { new[] { 1000, 0, 10 }, new[] { 500, 0, 10 }, new[] { 0, 100, 0 }, new[] { 0, 100, 0 }, new[] { 0, 100, 0 } };
-
-        /// <summary>The activity chests (Resources/Config/DailyTaskActive.txt, by id from 1): the points each needs, its item and count.</summary>
-        private static readonly int[][] HuoyueChests = { new[] { 20, 301, 1 }, new[] { 40, 302, 5 }, new[] { 60, 1401, 1 }, new[] { 80, 301, 2 } };
 
         /// <summary>An offline friend's time out of the game as the client reads it: seconds from 2010-01-01, its local time.</summary>
         private static uint LastSeen(Actor a) => (uint)(a.lastSeen - new DateTime(2010, 1, 1)).TotalSeconds;
@@ -57,6 +51,75 @@ namespace GameServer
         private static bool GiftWaits(Actor me, Actor friend) => GiftDay(me).giftsWaiting.Contains(friend.id);
 
         private static int GiftTakesLeft(Actor me) => FriendGiftTakes - GiftDay(me).giftsTaken;
+
+        private Writer FriendItem(Writer w, Actor a, Actor me = null)
+        {
+            return w.U32((uint)a.id).U8(a.level).U8(a.job).U8(a.sex).U8(1).U32(0).U8(Online(a) != null ? 1 : 0).Str(a.name).U32(LastSeen(a)).U8(me == null || CanGift(me, a) ? 1 : 0).U8(me != null && GiftWaits(me, a) ? 1 : 0);
+        }
+
+        /// <summary>sFriendList (25,1): the friends, the roles that asked, the times left to take a gift.</summary>
+        [Msg(25, 1)]
+        private void OnFriendList(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            Writer w = new Writer().U8(s.actor.friends.Count);
+            foreach (int id in s.actor.friends) FriendItem(w, FindActor(id, null), s.actor);
+            w.U8(s.actor.friendAsks.Count);
+            foreach (int id in s.actor.friendAsks) FriendItem(w, FindActor(id, null));
+            Send(s, 25, 1, w.U16(GiftTakesLeft(s.actor)));
+        }
+
+        /// <summary>sFriendRecommendList (25,9): roles that are not yet friends.</summary>
+        [Msg(25, 7)]
+        private void OnFriendRecommend(Session s, Reader r)
+        {
+            if (s.actor == null) return;
+            List<Actor> others = new List<Actor>();
+            foreach (Actor a in AllActors())
+            {
+                if (a != s.actor && !s.actor.friends.Contains(a.id) && others.Count < 10) others.Add(a);
+            }
+            Writer w = new Writer().U8(others.Count);
+            foreach (Actor a in others) w.U32((uint)a.id).U8(a.level).U8(a.job).U8(a.sex).Str(a.name);
+            Send(s, 25, 9, w);
+        }
+
+        /// <summary>
+        /// cReqAddFriend (25,2): role id (0: by name), name. No such role (or oneself): sAddFriendFail
+        /// (25,15). Else the asker waits in the role's list and, if it is online, it gets sAddFriendAsk (25,3).
+        /// </summary>
+        [Msg(25, 2)]
+        private void OnAddFriend(Session s, Reader r)
+        {
+            int id = (int)(uint)r.I32();
+            string name = r.Str();
+            Actor target = s.actor != null ? FindActor(id, name) : null;
+            if (target == null || target == s.actor)
+            {
+                Send(s, 25, 15, new Writer().U8(1));
+                return;
+            }
+            if (target.friends.Contains(s.actor.id) || target.friendAsks.Contains(s.actor.id)) return;
+            target.friendAsks.Add(s.actor.id);
+            SendToOnline(target, 25, 3, new Writer().U32((uint)s.actor.id).Str(s.actor.name));
+        }
+
+        /// <summary>
+        /// cReqAddFriendAsk (25,3): the asker's id, 0 to accept, else refuse. On accepting both become
+        /// friends and each online one gets sAddFriend (25,2) naming the other.
+        /// </summary>
+        [Msg(25, 3)]
+        private void OnAnswerFriend(Session s, Reader r)
+        {
+            int id = r.I32();
+            int refuse = r.U8();
+            Actor asker = FindActor(id, null);
+            if (s.actor == null || asker == null || !s.actor.friendAsks.Remove(id) || refuse != 0) return;
+            s.actor.friends.Add(asker.id);
+            asker.friends.Add(s.actor.id);
+            Send(s, 25, 2, new Writer().U32((uint)asker.id).Str(asker.name));
+            SendToOnline(asker, 25, 2, new Writer().U32((uint)s.actor.id).Str(s.actor.name));
+        }
 
         /// <summary>
         /// cReqDelFriend (25,4): the friend's id. Both lose each other: sDelFriend (25,4) names the friend to the role that
@@ -129,34 +192,6 @@ namespace GameServer
             Writer w = new Writer().U16(taken.Count);
             foreach (int id in taken) w.U32((uint)id);
             Send(s, 25, 14, w);
-        }
-
-        /// <summary>A daily task's award taken: its gold and yuanbao to the role, its activity points to the day's.</summary>
-        private void DailyTaskPrize(Session s, int id)
-        {
-            int[] prize = DailyTaskPrizes[id - 1];
-            s.actor.money += prize[0];
-            s.actor.yuanbao += prize[1];
-            s.actor.huoyue += prize[2];
-            SendProps(s, PropMoney, s.actor.money, PropYuanbao, s.actor.yuanbao);
-        }
-
-        /// <summary>
-        /// cReqEveryDayhuoyueGetAward (129,63): the chest. One the activity points reach and not yet taken gives its item;
-        /// sGetEveryDayhuoyueAward (129,60): 0 (else 1), the chest, the chests taken.
-        /// </summary>
-        [Msg(129, 63)]
-        private void OnHuoyueChest(Session s, Reader r)
-        {
-            int id = r.U8();
-            if (s.actor == null) return;
-            bool ok = id >= 1 && id <= HuoyueChests.Length && s.actor.huoyue >= HuoyueChests[id - 1][0] && (s.actor.huoyueChests >> id & 1) == 0;
-            if (ok)
-            {
-                s.actor.huoyueChests |= 1u << id;
-                GiveItem(s, HuoyueChests[id - 1][1], HuoyueChests[id - 1][2]);
-            }
-            Send(s, 129, 60, new Writer().U8(ok ? 0 : 1).U8(id).U32(s.actor.huoyueChests));
         }
     }
 }

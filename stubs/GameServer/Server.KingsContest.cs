@@ -1,60 +1,20 @@
-// Stand-in for the game server: the treasure hunt's, the kings' contest's and the guild battle's
-// requests (issue 13, second part): each mode's data from the role's state, and the entries and challenges their screens send
-// (the kings' contest's buys of attempts and refreshes of its challengers too).
+// Stand-in for the game server: the kings' contest: a state's challengers, the challenges (a taken one enters the
+// contest's map; the fight's won end pays the challenger's prizes and marks it beaten for the day), the buys of
+// attempts and the refreshes of its challengers, answered from the role's state kept here.
 using System;
 using System.Collections.Generic;
 
 namespace GameServer
 {
-    /// <summary>A role's counts in these modes.</summary>
     public partial class Actor
     {
-        public int duobaoJifen;
         public HashSet<int> wangzheChallenged = new HashSet<int>();
+        /// <summary>The challenger of the role's taken challenge, whose fight has not ended yet (0: none).</summary>
+        public int wangzheFight;
     }
 
     public partial class Server
     {
-        /// <summary>Treasure item id: the pieces that make it (the client's Duobao table names the same).</summary>
-        private static readonly Dictionary<int, int[]> DuobaoPieces = new Dictionary<int, int[]>
-        {
-            { 1103, new[] { 1001, 1002, 1003 } },
-        };
-
-        /// <summary>The treasure hunt's data (130,6): sDuoBaoData (130,9) (Server.Indiana5.cs).</summary>
-        [Msg(130, 6)]
-        private void OnDuoBaoData(Session s, Reader r)
-        {
-            if (s.actor == null) return;
-            SendDuoBaoData(s);
-        }
-
-        /// <summary>
-        /// Combining a treasure (130,8): sDuoBaoComposeItem (130,11), result 1 when the role holds each of its pieces
-        /// (one of each is taken and the treasure given), else 0.
-        /// </summary>
-        [Msg(130, 8)]
-        private void OnDuoBaoComposeItem(Session s, Reader r)
-        {
-            if (s.actor == null) return;
-            int baowu = r.I32();
-            int[] pieces;
-            List<Item> held = new List<Item>();
-            if (DuobaoPieces.TryGetValue(baowu, out pieces))
-                foreach (int p in pieces)
-                {
-                    Item it = ItemsOf(s.actor).Find(x => x.itemid == p && x.count > 0);
-                    if (it != null) held.Add(it);
-                }
-            bool ok = pieces != null && held.Count == pieces.Length;
-            if (ok)
-            {
-                foreach (Item it in held) TakeItem(s, it, 1);
-                GiveItem(s, baowu, 1);
-            }
-            Send(s, 130, 11, new Writer().U8(ok ? 1 : 0).I32(baowu));
-        }
-    
         /// <summary>The kings' contest's challengers of each state (the client's WangzhebayeChallenge table names the same).</summary>
         private static readonly Dictionary<int, int[]> WangzheChallengers = new Dictionary<int, int[]>
         {
@@ -81,7 +41,7 @@ namespace GameServer
 
         /// <summary>
         /// A challenge (142,29): sWangzhebayeChallengeResult (142,35), 0 taken (one of the day's attempts used), 1 refused
-        /// (a challenger no state lists, or no attempts left); then the counts, and a taken one's fight (Server.Wzby9.cs).
+        /// (a challenger no state lists, or no attempts left); then the counts, and a taken one's fight.
         /// </summary>
         [Msg(142, 29)]
         private void OnWangzheChallenge(Session s, Reader r)
@@ -153,38 +113,42 @@ namespace GameServer
             OnWangzheChallengeList(s, new Reader(BitConverter.GetBytes(state)));
         }
 
-        /// <summary>The guild battle's cities: the guild level each needs (the client's GuildFight table names the same).</summary>
-        private static readonly Dictionary<int, int> GuildFightCityLevels = new Dictionary<int, int> { { 1, 1 }, { 2, 3 } };
+        /// <summary>The contest's map (the client's GlobalConfigure wzbyMapId names the same).</summary>
+        private const int WangzheMap = 3201;
 
-        /// <summary>The guild battle's sign-ups: the guild's id and the city it signed up for.</summary>
-        private readonly Dictionary<int, int> mGuildWarSignUps = new Dictionary<int, int>();
-
-        /// <summary>A city's sign-ups (10,63): sRetGuildWarSignUpList (10,56): the city, then each guild signed up (id, name, food bid), the highest bid first.</summary>
-        [Msg(10, 63)]
-        private void OnGuildWarSignUpList(Session s, Reader r)
+        /// <summary>A challenger's prizes: item, count, item, count (the client's WangzhebayeChallenge itemID/itemCnt, itemID1/itemCnt1).</summary>
+        private static readonly Dictionary<int, int[]> WangzhePrizes = new Dictionary<int, int[]>
         {
-            int city = r.I32();
-            Writer w = new Writer().U32((uint)city);
-            List<Guild> guilds = mGuilds.FindAll(g => mGuildWarSignUps.TryGetValue(g.id, out int c) && c == city);
-            guilds.Sort((x, y) => y.warBid.CompareTo(x.warBid));
-            w.U8(guilds.Count);
-            foreach (Guild g in guilds) w.U32((uint)g.id).Str(g.name).U32(g.warBid);
-            Send(s, 10, 56, w);
+            { 101, new[] { 302, 5, 801, 1 } },
+            { 102, new[] { 302, 5, 801, 2 } },
+            { 201, new[] { 302, 5, 801, 2 } },
+        };
+
+        /// <summary>A taken challenge enters the contest's map against its challenger.</summary>
+        private void EnterWangzheFight(Session s, int id)
+        {
+            s.actor.wangzheFight = id;
+            EnterFightMap(s, WangzheMap);
         }
 
         /// <summary>
-        /// A sign-up for a city (10,64): sGuildWarSignUpResult (10,57): 0 and the city when the role leads a guild of the
-        /// level the city needs that has not signed up yet, else 1.
+        /// The end of the contest's fight (cFinishFuben on its map, Server.Fight.cs): sSynFuBenResult; a win (grade not 0)
+        /// gives the challenger's prizes, listed in it, and marks it beaten today. A fight ends once.
         /// </summary>
-        [Msg(10, 64)]
-        private void OnGuildWarSignUp(Session s, Reader r)
+        private void FinishWangzheFight(Session s, int grade)
         {
-            int city = r.I32();
-            Guild g = s.actor != null ? mGuilds.Find(x => x.id == s.actor.guildid) : null;
-            int level;
-            bool ok = g != null && g.leader == s.actor.name && GuildFightCityLevels.TryGetValue(city, out level) && g.level >= level && !mGuildWarSignUps.ContainsKey(g.id);
-            if (ok) mGuildWarSignUps[g.id] = city;
-            Send(s, 10, 57, new Writer().U8(ok ? 0 : 1).U32((uint)city));
+            int id = s.actor.wangzheFight;
+            if (id == 0) return;
+            s.actor.wangzheFight = 0;
+            if (grade == 0 || !WangzhePrizes.TryGetValue(id, out int[] prizes))
+            {
+                Send(s, 20, 9, FubenResult(WangzheMap, 0));
+                return;
+            }
+            s.actor.wangzheChallenged.Add(id);
+            Send(s, 20, 9, FubenResult(WangzheMap, grade, prizes));
+            GiveItem(s, prizes[0], prizes[1]);
+            GiveItem(s, prizes[2], prizes[3]);
         }
     }
 }

@@ -1,0 +1,45 @@
+// Stand-in for the game server: the siege duel's fight: a match (142,50) that is allowed puts the role into the duel's
+// map, whose end (the stage's goals, 20,20) the result screen settles (142,51) with the win's awards.
+namespace GameServer
+{
+    /// <summary>Whether the role's siege fight waits for its settling.</summary>
+    public partial class Actor
+    {
+        public bool zhanchangPending;
+    }
+
+    public partial class Server
+    {
+        /// <summary>The siege duel's map (the client's MapDesc row of function system 8).</summary>
+        private const int BattlefieldMap = 578;
+        /// <summary>A won siege fight's awards (the client's ExpChar GongChengWinItemID_0/_1 and their counts): item, count.</summary>
+        private static readonly int[][] GongChengWinItems = { new[] { 302, 2 }, new[] { 301, 1 } };
+
+        /// <summary>An allowed match: the role enters the duel's map (sEnterScene 0,13), which the duel's screen loads once its challenge is pressed.</summary>
+        private void EnterBattlefield(Session s)
+        {
+            s.actor.zhanchangPending = true;
+            EnterFightMap(s, BattlefieldMap);
+        }
+
+        /// <summary>
+        /// cReqZhanchangFinish (142,51): the result screen's settling of the fight in the duel's map, once. Won when the
+        /// map's main goal was reported done (20,21); a win counts and gives GongChengWinItems. sZhanchangFinish (142,56):
+        /// win, the items, the siege points (none kept).
+        /// </summary>
+        [Msg(142, 51)]
+        private void OnZhanchangFinish(Session s, Reader r)
+        {
+            if (s.actor == null || !s.actor.zhanchangPending || s.actor.fubenMap != BattlefieldMap) return;
+            r.U8();
+            s.actor.zhanchangPending = false;
+            bool win = (s.actor.fubenTargets & 1) != 0;
+            int[][] items = win ? GongChengWinItems : new int[0][];
+            if (win) s.actor.zhanchangVictory++;
+            Writer w = new Writer().U8(win ? 1 : 0).I32(items.Length);
+            foreach (int[] it in items) w.I32(it[0]).I32(it[1]);
+            Send(s, 142, 56, w.I32(0));
+            foreach (int[] it in items) GiveItem(s, it[0], it[1]);
+        }
+    }
+}
