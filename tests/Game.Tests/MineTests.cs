@@ -1,7 +1,7 @@
 using RENNOTIA;
 using UnityEngine;
 using Xunit;
-using TestGame = Game.Tests.Screens3Tests.Game;
+using TestGame = Game.Tests.ModesTests.Game;
 using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests

@@ -37,28 +37,28 @@ namespace Game.Tests
             MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/" + panel + "/ButtonChallenge") != null);
             MainScreenSession.Click("UIRoot/" + panel + "/ButtonChallenge");
             MainScreenSession.Until(() => MainScreenSession.Label("UIRoot/" + panel + "/ButtonChallenge/ButtonChallenge_Label") == "取消匹配");
-            using (Socket other = Main11Tests.EnterAnotherRole(mSession.Server.Port, "王者宿敌" + item))
+            using (Socket other = CityRolesAndTeamButtonsTests.EnterAnotherRole(mSession.Server.Port, "王者宿敌" + item))
             {
                 other.Send(Writer.Packet(34, 25, new Writer().U16(101)));
                 other.Send(Writer.Packet(142, 70, new Writer().I32(map).U8(0)));
-                byte[] target = Realtime9Tests.Receive(other, 142, 70);
+                byte[] target = KofFightTests.Receive(other, 142, 70);
                 Assert.Equal((int)MainRole.Instance.actorid, BitConverter.ToInt32(target, 9 + 8 * target[4]));
-                byte[] tower = Realtime9Tests.Receive(other, 0, 2);
+                byte[] tower = KofFightTests.Receive(other, 0, 2);
                 Assert.Equal(1, tower[tower.Length - 2]);
-                Realtime9Tests.Paced(() => Launcher.Commands.Find("UIRoot/" + panel + "/Right/LabelEnemyName") != null && MainScreenSession.Label("UIRoot/" + panel + "/Right/LabelEnemyName").EndsWith("王者宿敌" + item));
+                KofFightTests.Paced(() => Launcher.Commands.Find("UIRoot/" + panel + "/Right/LabelEnemyName") != null && MainScreenSession.Label("UIRoot/" + panel + "/Right/LabelEnemyName").EndsWith("王者宿敌" + item));
                 other.Send(Writer.Packet(142, 72, null));
-                Realtime9Tests.Receive(other, 142, 73);
-                Realtime9Tests.Paced(() => CoreEntry.InFightScene && LoadingWindowImpl.getIsLoaded() && MainRole.Instance.mapid == map && moba.TowerList.Count == 2);
+                KofFightTests.Receive(other, 142, 73);
+                KofFightTests.Paced(() => CoreEntry.InFightScene && LoadingWindowImpl.getIsLoaded() && MainRole.Instance.mapid == map && moba.TowerList.Count == 2);
                 ActorBase mine = moba.TowerList.Find(t => t.actorBase.TeamType == 1).actorBase;
                 Assert.Equal(BitConverter.ToUInt64(tower, 0), mine.CardAttr.ServerHandle);
                 Writer blow = new Writer().U64((ulong)moba.FindRemotePlayerActorId(0)).U8(1).I32(-10000).I32(0).I32(0).I32(0).U8(1);
                 other.Send(Writer.Packet(5, 2, blow.U64(mine.CardAttr.ServerHandle).U8(0).I32(0).I32(5000).U8(0).I32(mine.resid)));
-                Assert.Equal(1, Realtime9Tests.Receive(other, 142, 72)[0]);
-                Realtime9Tests.Paced(() => mine.IsDeath());
-                Realtime9Tests.Paced(() => Launcher.Commands.Find("UI/UIRoot/StageResult/PanelResultHuodong") != null);
+                Assert.Equal(1, KofFightTests.Receive(other, 142, 72)[0]);
+                KofFightTests.Paced(() => mine.IsDeath());
+                KofFightTests.Paced(() => Launcher.Commands.Find("UI/UIRoot/StageResult/PanelResultHuodong") != null);
             }
             MainScreenSession.Run("click UI/UIRoot/StageResult/PanelResultHuodong/BtnOk");
-            Realtime9Tests.Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == panel);
+            KofFightTests.Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == panel);
         }
     }
 }

@@ -1,0 +1,276 @@
+extern alias server;
+using System;
+using System.IO;
+using System.Threading;
+using RENNOTIA;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.MainScreenSession;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The cards' state as the server keeps it: the card list after a new login, the level page's exp pills and the
+    /// wing screen, from the card info screen's buttons (UIRoot/PanelMainUI/Center/Role1).
+    /// </summary>
+    [Collection("Engine")]
+    public class CardStateTests
+    {
+        public CardStateTests()
+        {
+            // The bag of an earlier start outlives it in this process.
+            BagMgr.Instance.ClearData();
+        }
+
+        private static PlayerAttr Card { get { return CardMgr.Instance.getCard(CardMgr.Instance.CurCardItemID); } }
+
+        /// <summary>The game started anew on the same folders and server: the saved account logs in and enters its role.</summary>
+        private static void LogInAgain()
+        {
+            string resources = Application.dataPath, data = Path.GetDirectoryName(Application.persistentDataPath);
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            EngineLoop.Quit();
+            CoreEntry.netMgr = null;
+            if (FrameManager.Inited) FrameManager.FM.DestroyRoot();
+            Launcher.Boot.Start(resources, data);
+            Launcher.Program.RunFrames(Launcher.Program.StartFrames);
+            Click("UIRoot/LoginPanel/SelectArea/Backgroundarea/enterSeRoleBtn");
+            Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI/Center/Role1") != null);
+            Frames(30);
+        }
+
+        /// <summary>
+        /// A skill raised on the skill page, and a star, break-through and wake-up the server recorded, come back with
+        /// the card list of the next login: the card screen shows them.
+        /// </summary>
+        [Fact]
+        public void TheNextLoginsCardListCarriesTheCardsRecordedState()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Click("UIRoot/PanelCardInfo/Right/BtnSkillUpGrade");
+                Click("UIRoot/PanelCardUpgrade/Pages/Container skill/Skills/1/BtnAdd");
+                Until(() => Card.GetSkillLevel(3003) == 1);
+                server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+                int uid = Card.ServerID;
+                role.petStars[uid] = 2;
+                role.petTupo[uid] = 2;
+                role.petWakeup[uid] = 1;
+                role.petWakeupProps[uid] = new int[27];
+                role.petWakeupProps[uid][0] = 80;
+
+                LogInAgain();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Assert.Equal("PanelCardInfo", MainPanelMgr.Instance.CurPanelName);
+                Assert.Equal(1, Card.GetSkillLevel(3003));
+                Assert.Equal(2, Card.StarLevel);
+                Assert.Equal(2, Card.TuPoLevel);
+                Assert.Equal(1, Card.WakeupLevel);
+                Assert.Equal(80, Card.WakeupPropPercentList[0]);
+                Click("UIRoot/PanelCardInfo/Right/BtnWakeUp");
+                Assert.Equal("1", Label("UIRoot/HeroWakeupUI/Info/LabelWakeupLevel"));
+                // The star page previews the card's third star.
+                session.Home();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Click("UIRoot/PanelCardInfo/Right/BtnStarUpgrade");
+                Assert.Equal("+" + CardMgr.Instance.getCardBase(Card.ResID, 3).baseMaxHP, Label("UIRoot/PanelCardUpgrade/Pages/Container  upstar/Right/Hp"));
+            }
+        }
+
+        /// <summary>
+        /// The inheritance (the activities' HuoDongItem11, SimritiPanel, on the card chosen): the heir chosen (a card of the master's
+        /// quality) becomes what the master was, its level, star and team place, and the master what the heir was; the server keeps it.
+        /// </summary>
+        [Fact]
+        public void TheInheritanceGivesTheHeirWhatTheMasterWas()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+                role.pets.Add(new server::GameServer.Pet { uid = 2, petid = 12 });
+                role.petLevel[1] = 5;
+                role.petStars[1] = 2;
+                LogInAgain();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                Frames(10);
+                Click("UIRoot/HuoDong/Scroll/Grid/HuoDongItem11");
+                Click("UIRoot/SimritiPanel/ScaleContainer/PrenticBottom");
+                Until(() => Launcher.Commands.Find("UIRoot/SimritiChoosePanel/Bg/Scroll/Items/12") != null);
+                Click("UIRoot/SimritiChoosePanel/Bg/Scroll/Items/12");
+                Click("UIRoot/SimritiPanel/ScaleContainer/BtnOk");
+                Until(() => CardMgr.Instance.getCard(12).ServerID == 1);
+                Assert.Equal(5, CardMgr.Instance.getCard(12).Level);
+                Assert.Equal(2, CardMgr.Instance.getCard(12).StarLevel);
+                Assert.Equal(1, CardMgr.Instance.getCard(101).Level);
+                Assert.Same(CardMgr.Instance.getCard(12), CardMgr.Instance.TeamDict[1][0]);
+                Assert.Equal(new[] { 12, 101 }, role.pets.ConvertAll(p => p.petid));
+            }
+        }
+
+        /// <summary>
+        /// The level page (the card info's BtnAddExp): the role's first exp pill asks the server, which takes it and
+        /// levels the card up to the role's level 2; the next is refused by the page at the role's level; a pill the
+        /// role has none of shows where to get it; the server refuses an item that is no exp pill.
+        /// </summary>
+        [Fact]
+        public void TheLevelPagesExpPillsLevelTheCardUpToTheRolesLevel()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+                role.level = MainRole.Instance.level = 2;
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Click("UIRoot/PanelCardInfo/Right/BtnAddExp");
+                const string Page = "UIRoot/PanelCardUpgrade/Pages/Container uplevel/";
+                Assert.Equal("5", Label(Page + "Items/Item0/Count"));
+                Click(Page + "Items/Item0");
+                Until(() => Card.Level == 2 && BagMgr.Instance.GetItemCountByItemID(1301) == 4);
+                // The page refreshes with the card's next level (its CardUpgrade rows) and the pills left.
+                Until(() => Label(Page + "Items/Item0/Count") == "4" && Label(Page + "Level") == "LV:2");
+                Click(Page + "Items/Item0");
+                Assert.Equal("武将等级不能超过主公等级!", Label("UIRoot/Tips/Content"));
+                role.level = 3;
+                MainRole.Instance.level = 3;
+                Click(Page + "Items/Item1");
+                Assert.NotNull(MainPanelMgr.Instance.GetDialog("sourceWindow"));
+
+                int result = -1;
+                EventMgr.EventFunction answer = (ge, p) => result = ((MsgData_sPetUseExpItem)p.msgParameter).result;
+                CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_USEEXPITEM, answer);
+                NetLogicGame.Instance.sendPetUseExpItem((byte)Card.ServerID, BagMgr.Instance.GetItemByItemID(302).Index);
+                Until(() => result >= 0);
+                CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_USEEXPITEM, answer);
+                Assert.Equal(1, result);
+                Assert.Equal(2, Card.Level);
+            }
+        }
+
+        /// <summary>
+        /// The wing from the mall's pieces: the card info's wing button opens the wing screen, which makes the wing of the
+        /// three pieces; its add button wears it on the card, and its upgrade raises it for two iron ores and 100 gold.
+        /// The server refuses the next level on a shortfall of gold, and the wing keeps its level.
+        /// </summary>
+        [Fact]
+        public void TheWingMadeOfTheMallsPiecesLevelsUpOnTheWingScreen()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_shangcheng");
+                Click("UIRoot/MallUI/Toggles/1");
+                for (int n = 1; n <= 3; n++)
+                {
+                    Click("UIRoot/MallUI/Pages/1/Grid/5/BtnBuy");
+                    Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
+                    Until(() => BagMgr.Instance.GetItemCountByItemID(2002) == n);
+                }
+                session.Home();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Click("UIRoot/PanelCardInfo/Equipments/WingBtn");
+                Assert.Equal("3/3", Label("UIRoot/WingPanel/None/ChipNum"));
+                Assert.Equal("合成", Label("UIRoot/WingPanel/None/GetOrCompose/Label"));
+                Click("UIRoot/WingPanel/None/GetOrCompose");
+                Until(() => BagMgr.Instance.GetItemCountByItemID(2001) == 1);
+                Frames(10);
+                Click("UIRoot/WingPanel/Attr/AddBtn");
+                Click("UIRoot/WingSelectPanel/BG/Scroll/Grid/WSPItem/AddBtn");
+                ItemDataInfo wing = BagMgr.Instance.GetItemByItemID(2001);
+                Until(() => Card.EquipArray[14] == wing.Index);
+                Frames(10);
+                // The worn wing's skill slots: its level's three open, the rest locked.
+                Assert.NotNull(Launcher.Commands.Find("UIRoot/WingPanel/Skills/2/AddBtn"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/WingPanel/Skills/2/Locked"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/WingPanel/Skills/3/AddBtn"));
+
+                int money = MainRole.Instance.money, ore = BagMgr.Instance.GetItemCountByItemID(302);
+                Click("UIRoot/WingPanel/Up/UpBtn");
+                Until(() => wing.ItemEquipAttr.mLevel == 2);
+                Until(() => MainRole.Instance.money == money - 100 && BagMgr.Instance.GetItemCountByItemID(302) == ore - 2);
+
+                session.Server.Role(MainRole.Instance.name).money = 0;
+                int answers = 0;
+                EventMgr.EventFunction answer = (ge, p) => answers++;
+                CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_WING_UP, answer);
+                Click("UIRoot/WingPanel/Up/UpBtn");
+                Until(() => answers == 1);
+                CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_WING_UP, answer);
+                Assert.Equal(2, wing.ItemEquipAttr.mLevel);
+                Assert.Equal(ore - 2, BagMgr.Instance.GetItemCountByItemID(302));
+            }
+        }
+    }
+
+    /// <summary>
+    /// The card screen's feature screens: a new role logged in against the game server's stand-in, the card screen
+    /// opened from the main screen (Role1) and its buttons walked into the screens they open.
+    /// </summary>
+    [Collection("Engine")]
+    public class CardInfoButtonsTests : IDisposable
+    {
+        private readonly MainScreenSession mSession;
+        private static readonly StringWriter sLog = new StringWriter();
+
+        public CardInfoButtonsTests()
+        {
+            Console.SetError(sLog);
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            EngineLoop.Quit();
+            CoreEntry.netMgr = null;
+            mSession = new MainScreenSession();
+            Until(() => CardMgr.Instance.CardList.Count >= 1);
+            Wait(10);
+            Click("UIRoot/PanelMainUI/Center/Role1");
+            Wait(30);
+        }
+
+        public void Dispose()
+        {
+            mSession.Dispose();
+            CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+        }
+
+        private static void Until(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!done() && DateTime.Now < end)
+            {
+                Wait(1);
+            }
+            if (!done()) { string l = sLog.ToString(); Assert.Fail(l.Substring(Math.Max(0, l.Length - 6000))); }
+        }
+
+        private static void Wait(int frames)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                Launcher.Program.RunFrames(1);
+                Thread.Sleep(5);
+            }
+        }
+
+        private static void Click(string path)
+        {
+            Assert.StartsWith("ok", Launcher.Commands.Click(path));
+            Wait(20);
+        }
+
+
+        [Fact]
+        public void TheCardScreensButtonsOpenItsFeatureScreens()
+        {
+            BaseAttr card = CardMgr.Instance.CardList[0];
+            string name = CardMgr.Instance.getCard(card.ResID).CardRecord.name;
+
+            Click("UIRoot/PanelCardInfo/Equipments/ButtonSwapEquip");
+            Assert.Equal(name, Label("UIRoot/FastSwapEquipmentUI/小黄背景/SwapEquipmentHero0/LabelName"));
+            Click("UIRoot/FastSwapEquipmentUI/小黄背景/ButtonReturn");
+
+            Click("UIRoot/PanelCardInfo/Left/BtnViewDetail");
+            Wait(10);
+            Assert.StartsWith("资质", Label("UIRoot/PanelCardInfoDetail/Container - Top/ZiZhi"));
+            Assert.Contains(name, Label("UIRoot/PanelCardInfoDetail/Container - Top/Name"));
+            Click("UIRoot/PanelCardInfoDetail/BtnReturn");
+        }
+    }
+}
