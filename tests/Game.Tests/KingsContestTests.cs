@@ -24,11 +24,12 @@ namespace Game.Tests
             if (!CoreEntry.InFightScene) CoreEntry.GameStart = false;
         }
 
-        /// <summary>The contest's screen (the battles' HuoDongItem4) with the day's attempts the server counts (used ones set first).</summary>
+        /// <summary>The contest's screen (the battles' HuoDongItem4) with the day's attempts the server counts (used ones set first, none bought).</summary>
         private server::GameServer.Actor OpenContest(int used)
         {
             server::GameServer.Actor role = mSession.Server.Role(MainRole.Instance.name);
             role.wangzheTimes = used;
+            role.wangzheBuyTimes = 0;
             MainScreenSession.Click("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_zhanyi");
             MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/HuoDong/Scroll/Grid/HuoDongItem4") != null);
             MainScreenSession.Click("UIRoot/HuoDong/Scroll/Grid/HuoDongItem4");

@@ -51,6 +51,7 @@ namespace Game.Tests
 
             // The game's own statics outlive an engine quit in this process: a new start begins on the login page.
             CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
+            LeaveEarlierStart();
             // So does the main screen's show of newly opened buttons (which hides reward tips while on), if an engine quit cut it short.
             MainUIItemMgr.IsShowNow = false;
             // And its record of the buttons open so far (an earlier start's: its rows would all show again as newly opened).
@@ -80,6 +81,29 @@ namespace Game.Tests
             Click("UIRoot/RolePanel/CreateRole/backgroundbottom/EnterMainBtn");
             Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI/Center/Role1") != null);
             Frames(30);
+        }
+
+        /// <summary>
+        /// What an earlier start in this process leaves that a new one would take up: the objects its engine's quit put up
+        /// again (a fight's, as they go, bring the frames' UI root back, where the new start's screens would go); the
+        /// listeners of its objects that went (a screen its test left shown keeps those it added: a gone screen's throw, and
+        /// the listeners after it go unheard); the snatch's result screens' report of a fight's end (static, kept from their
+        /// first show on: the new start's fights would be reported twice); its fight, and the guild boss's screen that the
+        /// boss's fight has the main screen open again after it.
+        /// </summary>
+        internal static void LeaveEarlierStart()
+        {
+            EngineLoop.Quit();
+            if (CoreEntry.gEventMgr != null)
+            {
+                var listeners = (System.Collections.Generic.Dictionary<GameEvent, System.Collections.Generic.List<EventMgr.EventFunction>>)typeof(EventMgr)
+                    .GetField("m_listeners", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(CoreEntry.gEventMgr);
+                foreach (var list in listeners.Values) list.RemoveAll(f => f.Target is UnityEngine.Object gone && gone == null);
+            }
+            EventToUI.UnRegisterEvent("EU_SHOWJIESUANFRAME", IndianaResult.OnStaticEvent);
+            EventToUI.UnRegisterEvent("EU_SHOWJIESUANFRAME", IndianaResultFail.OnStaticEvent);
+            CoreEntry.InFightScene = false;
+            GuildDataMgr.sAgainGuildPanel = false;
         }
 
         public void Dispose()

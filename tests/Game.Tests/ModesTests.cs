@@ -408,6 +408,9 @@ namespace Game.Tests
 
             public Game(int level = 1)
             {
+                // What an earlier start left would carry over into this one, its client of a stopped server too.
+                MainScreenSession.LeaveEarlierStart();
+                CoreEntry.netMgr = null;
                 Server.Start();
                 // The frames of an earlier start (FrameManager's: a fight's loading window, its result) are gone with its engine.
                 if (FrameManager.Inited) FrameManager.FM.DestroyRoot();

@@ -21,6 +21,8 @@ namespace Game.Tests
 
         public SocialTests()
         {
+            // GuildDataMgr keeps an earlier test's guild (nothing of the game clears it): this test's roles have none.
+            CoreEntry.gEventMgr?.TriggerEvent(GameEvent.GE_MSG_GUILD_INFO, new EventParameter((MsgData)null));
             mServer.Start();
             Launcher.Boot.Start(Path.Combine(Launcher.Boot.FindRepoRoot(), "Resources"), mData);
             Launcher.Program.RunFrames(Launcher.Program.StartFrames);
