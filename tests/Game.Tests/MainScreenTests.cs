@@ -89,7 +89,7 @@ namespace Game.Tests
         /// listeners of its objects that went (a screen its test left shown keeps those it added: a gone screen's throw, and
         /// the listeners after it go unheard); the snatch's result screens' report of a fight's end (static, kept from their
         /// first show on: the new start's fights would be reported twice); its fight, and the guild boss's screen that the
-        /// boss's fight has the main screen open again after it.
+        /// boss's fight has the main screen open again after it; the kings' contest's chosen kingdom (its team's).
         /// </summary>
         internal static void LeaveEarlierStart()
         {
@@ -104,6 +104,7 @@ namespace Game.Tests
             EventToUI.UnRegisterEvent("EU_SHOWJIESUANFRAME", IndianaResultFail.OnStaticEvent);
             CoreEntry.InFightScene = false;
             GuildDataMgr.sAgainGuildPanel = false;
+            DialogWangZheDetail.sIntCurToggle = 0;
         }
 
         public void Dispose()
