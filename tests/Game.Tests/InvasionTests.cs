@@ -31,7 +31,7 @@ namespace Game.Tests
             return tips != null && tips.gameObject.activeInHierarchy ? tips.mContent.text : null;
         }
 
-        /// <summary>A started game (no connection or page that an earlier test of the process left) on the invasion's first stage.</summary>
+        /// <summary>A started game (no connection or page that an earlier test of the process left) on the invasion's first stage, its runs left (the server's data, which the challenge reads) shown.</summary>
         private static TestGame OpenStage()
         {
             CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
@@ -43,7 +43,7 @@ namespace Game.Tests
             Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem10");
             g.Until(() => Launcher.Commands.Find("UIRoot/NanManMapUI/Grid/0") != null);
             Click(g, "UIRoot/NanManMapUI/Grid/0");
-            g.Until(() => Launcher.Commands.Find(Stage + "Challenge/LeftTimes") != null);
+            g.Until(() => Launcher.Commands.Find(Stage + "Challenge/LeftTimes") != null && Label(Stage + "Challenge/LeftTimes") == "1");
             return g;
         }
 
@@ -127,7 +127,7 @@ namespace Game.Tests
                 MainScreenSession.Click("UIRoot/HuoDong/Scroll/Grid/HuoDongItem10");
                 Until(() => Launcher.Commands.Find("UIRoot/NanManMapUI/Grid/0") != null);
                 MainScreenSession.Click("UIRoot/NanManMapUI/Grid/0");
-                Until(() => Launcher.Commands.Find(Stage + "Challenge/LeftTimes") != null);
+                Until(() => Launcher.Commands.Find(Stage + "Challenge/LeftTimes") != null && Label(Stage + "Challenge/LeftTimes") == "1");
                 int ore = BagMgr.Instance.GetItemCountByItemID(302);
                 MainScreenSession.Click(Stage + "Challenge/BtnChallenge");
                 Until(() => CoreEntry.InFightScene && CoreEntry.GameStart && MainRole.Instance.mapid == 3101 && Monsters().Count == 1);
