@@ -32,7 +32,6 @@ namespace GameServer
         public int worldBossHurt;
         public int nanmanTimes;
         public int nanmanBought;
-        public HashSet<int> mapsPassed = new HashSet<int>();
         public int conquerState;
         public int conquerResets;
         public int conquerScore;
