@@ -15,10 +15,11 @@ public static class CommonTools
     private static Dictionary<Transform, List<GameObject>> s_hiddenScreens = new Dictionary<Transform, List<GameObject>>();
 
     /// <summary>
-    /// Shows or hides a part of a screen; a null transform is ignored. A screen (PanelBase) is
-    /// hidden by hiding its parts while its own object stays active, so its coroutines and
-    /// listeners keep running (CommonTopBar starts its enter animation before it shows again);
-    /// showing it brings back the parts that were shown.
+    /// Shows or hides a part of a screen; a null transform is ignored. A screen (PanelBase) or a
+    /// card-upgrade tab (CUPanelBase) is hidden by hiding its parts while its own object stays
+    /// active, so its coroutines and listeners keep running (CommonTopBar starts its enter
+    /// animation before it shows again; a hidden tab takes the card chosen meanwhile); showing it
+    /// brings back the parts that were shown.
     /// </summary>
     public static void SetRenderActive(this Transform trans, bool active)
     {
@@ -26,7 +27,7 @@ public static class CommonTools
         {
             return;
         }
-        if (trans.GetComponent<PanelBase>() == null)
+        if (trans.GetComponent<PanelBase>() == null && trans.GetComponent<CUPanelBase>() == null)
         {
             if (trans.gameObject.activeSelf != active)
             {

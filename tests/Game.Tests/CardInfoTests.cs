@@ -148,6 +148,32 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The upgrade screen's pages follow the card picked in its list: the skill page shows the second card's skills
+        /// (their SkillUpgrade rows), and the level page, hidden meanwhile, that card's level, whose pill the server feeds it.
+        /// </summary>
+        [Fact]
+        public void TheUpgradePagesFollowTheCardPickedInTheList()
+        {
+            using (MainScreenSession session = MainScreenSession.AtLevel(2))
+            {
+                session.Server.Role(MainRole.Instance.name).pets.Add(new server::GameServer.Pet { uid = 2, petid = 102 });
+                LogInAgain();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Click("UIRoot/PanelCardInfo/Right/BtnAddExp");
+                const string Page = "UIRoot/PanelCardUpgrade/Pages/Container uplevel/";
+                Assert.Equal("LV:2", Label(Page + "Level"));
+                Click("UIRoot/PanelCardUpgrade/Tabs/Skill");
+                Click("UIRoot/PanelCardUpgrade/Scroll/Grid/CardGradeItem1");
+                Assert.Equal("技能四", Label("UIRoot/PanelCardUpgrade/Pages/Container skill/Skills/0/Name"));
+                Assert.Equal("技能七", Label("UIRoot/PanelCardUpgrade/Pages/Container skill/Skills/1/Name"));
+                Click("UIRoot/PanelCardUpgrade/Tabs/Level");
+                Assert.Equal("LV:1", Label(Page + "Level"));
+                Click(Page + "Items/Item0");
+                Until(() => CardMgr.Instance.getCard(102).Level == 2 && Label(Page + "Level") == "LV:2");
+            }
+        }
+
+        /// <summary>
         /// The wing from the mall's pieces: the card info's wing button opens the wing screen, which makes the wing of the
         /// three pieces; its add button wears it on the card, and its upgrade raises it for two iron ores and 100 gold.
         /// The server refuses the next level on a shortfall of gold, and the wing keeps its level.
