@@ -261,8 +261,8 @@ namespace UnityEngine
             if (obj.m_Destroyed) return;
             if (obj is GameObject go)
             {
-                foreach (Transform ch in go.transform.m_Children.ToArray()) DestroyNow(ch.gameObject);
                 foreach (Component c in go.m_Components.ToArray()) if (!(c is Transform)) DestroyNow(c);
+                foreach (Transform ch in go.transform.m_Children.ToArray()) DestroyNow(ch.gameObject);
                 Transform tr = go.transform;
                 if (tr.m_Parent != null) tr.m_Parent.m_Children.Remove(tr);
                 tr.m_Parent = null;

@@ -105,7 +105,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheMallCountsTheDaysPurchasesLeftOnlyForGoodsWithADailyLimit()
+        public void TheMallCountsTheDaysPurchasesLeftOnlyForGoodsWithADailyLimitAndQuitsOpen()
         {
             MainScreenSession.Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_shangcheng");
             // The server's counts of the day's purchases (its answer to the mall's ask) clear the count of goods with no limit.
@@ -113,6 +113,10 @@ namespace Game.Tests
             GoodsItem[] goods = Launcher.Commands.Find("UIRoot/MallUI").GetComponentsInChildren<GoodsItem>(true);
             Assert.Equal("今日可购买10次", Array.Find(goods, g => g.m_StoreId == 1).m_LabelTimes.text);
             Assert.Equal(string.Empty, Array.Find(goods, g => g.m_StoreId == 2).m_LabelTimes.text);
+            // Quitting with the mall open: its hide (PanelBase.OnDestroy, before its children's) reads its toggles.
+            int logStart = sLog.ToString().Length;
+            EngineLoop.Quit();
+            Assert.DoesNotContain("Exception", sLog.ToString().Substring(logStart));
         }
 
         [Fact]
