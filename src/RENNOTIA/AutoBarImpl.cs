@@ -97,7 +97,7 @@ namespace RENNOTIA
                 // not overlap.
                 tempPlayer.StopMove(true);
             }
-            CoreEntry.gGameMgr.AutoFight = m_AutoBtn.GetComponent<UIToggle>().value;
+            CoreEntry.gGameMgr.AutoFight = CoreEntry.gGameMgr.RecordAutoFight = m_AutoBtn.GetComponent<UIToggle>().value;
             // Assumes MainPlayer exists; the null check above does not cover this line.
             CoreEntry.gTeamMgr.MainPlayer.GetComponent<PlayerObject>().m_bUseAI = CoreEntry.gGameMgr.AutoFight;
             if (!CoreEntry.gGameMgr.AutoFight)

@@ -53,10 +53,31 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A challenge's war fight: once its intro is over, the auto button turns auto on if it is off; the other's team falls and the
+        /// won result's return goes back. Returns whether the fight started on auto (the intro's end goes back to the role's choice).
+        /// </summary>
+        private static bool WinTheWarsFight(TestGame g)
+        {
+            g.Until(() => CoreEntry.InFightScene && CoreEntry.gTeamMgr.playerList.Count > 0 && CoreEntry.gChallengeTeamMgr.playerList.Count > 0 && PvpPlayerDataSource.Instance.FightStart);
+            bool auto = CoreEntry.gGameMgr.AutoFight;
+            if (!auto) Click(g, "UI/UIRoot/PanelFightUI/PanelFightUI/Container AutoBtn/AutoBtn");
+            Assert.True(CoreEntry.gGameMgr.AutoFight);
+            foreach (GameObject go in CoreEntry.gChallengeTeamMgr.playerList.ToArray())
+            {
+                ActorBase a = go.GetComponent<ActorBase>();
+                a.OnDamage(a.curHp, 0, false, null);
+            }
+            g.Until(() => Active("UI/UIRoot/Balance/BalanceNoAward/Desc"));
+            Assert.Equal("挑战成功", Label("UI/UIRoot/Balance/BalanceNoAward/Desc"));
+            Click(g, "UI/UIRoot/Balance/BalanceNoAward/ButtonReturn");
+            return auto;
+        }
+
+        /// <summary>
         /// The role's guild signs up for city 1, held by another's guild; in the war's hours the map offers the fight, whose
         /// screen lists both sides; a touch on the other's member challenges it: the server enters the war's fight, won when the
         /// other's team falls; its result's return leads back to the fight screen with the points and the news; the next
-        /// challenge waits (refused), the wait cleared for yuanbao; the other's client quits; at the hours' end the war's end shows the win and the city is held, its last record naming the guild it was taken from.
+        /// challenge waits (refused), the wait cleared for yuanbao, its fight starts on the auto the role chose in the first (issue 31); the other's client quits; at the hours' end the war's end shows the win and the city is held, its last record naming the guild it was taken from.
         /// </summary>
         [Fact]
         public void GuildWarFightsInItsHoursAndEnds()
@@ -84,15 +105,8 @@ namespace Game.Tests
                     Assert.Equal(MainRole.Instance.name, Label(Fight + "My/GridMyCorps/" + MainRole.Instance.actorid + "/LabelName"));
 
                     Click(g, enemy);
-                    g.Until(() => CoreEntry.InFightScene && CoreEntry.gTeamMgr.playerList.Count > 0 && CoreEntry.gChallengeTeamMgr.playerList.Count > 0 && PvpPlayerDataSource.Instance.FightStart);
-                    foreach (GameObject go in CoreEntry.gChallengeTeamMgr.playerList.ToArray())
-                    {
-                        ActorBase a = go.GetComponent<ActorBase>();
-                        a.OnDamage(a.curHp, 0, false, null);
-                    }
-                    g.Until(() => Active("UI/UIRoot/Balance/BalanceNoAward/Desc"));
-                    Assert.Equal("挑战成功", Label("UI/UIRoot/Balance/BalanceNoAward/Desc"));
-                    Click(g, "UI/UIRoot/Balance/BalanceNoAward/ButtonReturn");
+                    // The fight starts on the role's own auto choice: none yet.
+                    Assert.False(WinTheWarsFight(g));
                     g.Until(() => !CoreEntry.InFightScene && Active(Fight + "My/LabelMyStars") && Label(Fight + "My/LabelMyStars") == "积分: 10");
                     Assert.Contains("战胜了" + holder + "军团的守城客赢得10积分", Launcher.Commands.Find(Fight + "Info/GridInfo").GetComponentInChildren<UILabel>().text);
 
@@ -101,6 +115,10 @@ namespace Game.Tests
                     g.Until(() => Active(Fight + "ButtonRefresh"));
                     Click(g, Fight + "ButtonRefresh");
                     g.Until(() => Label(Fight + "LabelFightTime") == "可挑战");
+                    // The next fight starts on the auto chosen in the last (a second win in a row: 20 points).
+                    Click(g, enemy);
+                    Assert.True(WinTheWarsFight(g));
+                    g.Until(() => !CoreEntry.InFightScene && Label(Fight + "My/LabelMyStars") == "积分: 30");
 
                     // The holder's client quits before the war's end, which the server's stand-in outlives.
                     DateTime seen = rival.lastSeen;
@@ -108,7 +126,7 @@ namespace Game.Tests
                     g.Until(() => rival.lastSeen != seen);
                     Clock(g, WarOver);
                     g.Until(() => Active("UIRoot/GuildWarCloseUI/WinEffect"));
-                    Assert.Equal("积分: 10", Label("UIRoot/GuildWarCloseUI/LabelSelfStars"));
+                    Assert.Equal("积分: 30", Label("UIRoot/GuildWarCloseUI/LabelSelfStars"));
                     Assert.Equal("军团: " + holder, Label("UIRoot/GuildWarCloseUI/LabelOtherName"));
                     Click(g, "UIRoot/GuildWarCloseUI");
                     g.Until(() => Active(Map + "Map/Texture/1/SpriteSelftCapture"));
