@@ -110,6 +110,29 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The promote page at the chain's last piece: the sword promoted twice for its iron (501, 505, then 509 黄金剑, of the
+        /// suit quality) shows the last piece's view, not a next one.
+        /// </summary>
+        [Fact]
+        public void ThePromotePageShowsTheChainsLastPieceAsTheLast()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                session.Server.Role(MainRole.Instance.name).items.Find(i => i.itemid == 302).count = 6;
+                LogInAgain();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Click("UIRoot/PanelCardInfo/Equipments/WujiangEquipBingshuContain(Clone)/Equip0");
+                Click("UIRoot/EquipMainPanel/Toggles/1Jinjie");
+                Click("UIRoot/EquipMainPanel/Sub/1/BtnJinjie");
+                Until(() => Label("UIRoot/EquipMainPanel/Sub/1/ItemNext/Name") == "黄金剑");
+                Click("UIRoot/EquipMainPanel/Sub/1/BtnJinjie");
+                Until(() => Launcher.Commands.Find("UIRoot/EquipMainPanel/Sub/1/Jinjie1") != null);
+                Assert.Equal("黄金剑", Label("UIRoot/EquipMainPanel/Sub/1/ItemMax/Name"));
+                Assert.Null(Launcher.Commands.Find("UIRoot/EquipMainPanel/Sub/1/Jinjie"));
+            }
+        }
+
+        /// <summary>
         /// The level page (the card info's BtnAddExp): the role's first exp pill asks the server, which takes it and
         /// levels the card up to the role's level 2; the next is refused by the page at the role's level; a pill the
         /// role has none of shows where to get it; the server refuses an item that is no exp pill.
