@@ -257,6 +257,14 @@ public class SimritiPanel : PanelBase
 	private void OnHideFinish(GameObject obj)
 	{
 		gameObject.SetActive (false);
+		// Opened as a screen (the battles' row 11) rather than over the card screen: back to the one before.
+		if (PanelName == PanelMgr.CurPanelName)
+			PanelMgr.ReturnPrePanel();
+	}
+
+	public override void OnReturnPrePanel(bool hasEffect)
+	{
+		OnClose(null);
 	}
 	
 	public void OnClose(GameObject obj)

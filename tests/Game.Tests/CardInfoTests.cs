@@ -79,8 +79,9 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The inheritance (the activities' HuoDongItem11, SimritiPanel, on the card chosen): the heir chosen (a card of the master's
-        /// quality) becomes what the master was, its level, star and team place, and the master what the heir was; the server keeps it.
+        /// The inheritance (the card screen's simritiBtn, SimritiPanel over it, on the card shown): the heir chosen (a card of the master's
+        /// quality) becomes what the master was, its level, star and team place, and the master what the heir was; the server keeps it;
+        /// the panel's return goes back to the card screen.
         /// </summary>
         [Fact]
         public void TheInheritanceGivesTheHeirWhatTheMasterWas()
@@ -93,9 +94,7 @@ namespace Game.Tests
                 role.petStars[1] = 2;
                 LogInAgain();
                 Click("UIRoot/PanelMainUI/Center/Role1");
-                MainPanelMgr.Instance.ShowPanel("HuoDong");
-                Frames(10);
-                Click("UIRoot/HuoDong/Scroll/Grid/HuoDongItem11");
+                Click("UIRoot/PanelCardInfo/Right/Gain/simritiBtn");
                 Click("UIRoot/SimritiPanel/ScaleContainer/PrenticBottom");
                 Until(() => Launcher.Commands.Find("UIRoot/SimritiChoosePanel/Bg/Scroll/Items/12") != null);
                 Click("UIRoot/SimritiChoosePanel/Bg/Scroll/Items/12");
@@ -106,6 +105,10 @@ namespace Game.Tests
                 Assert.Equal(1, CardMgr.Instance.getCard(101).Level);
                 Assert.Same(CardMgr.Instance.getCard(12), CardMgr.Instance.TeamDict[1][0]);
                 Assert.Equal(new[] { 12, 101 }, role.pets.ConvertAll(p => p.petid));
+                Click("UIRoot/SimritiPanel/ScaleContainer/BtnReturn");
+                Until(() => Launcher.Commands.Find("UIRoot/SimritiPanel") == null);
+                Assert.Equal("PanelCardInfo", MainPanelMgr.Instance.CurPanelName);
+                Assert.NotNull(Launcher.Commands.Find("UIRoot/PanelCardInfo/Right/BtnReturn"));
             }
         }
 

@@ -148,7 +148,7 @@ namespace Game.Tests
 
         /// <summary>
         /// The inheritance's heir slot opens the chooser of the role's cards of the master's quality, the master left out;
-        /// its cancel closes it and the inheritance is still refused without an heir.
+        /// its cancel closes it and the inheritance is still refused without an heir; the panel's return goes back to the battles' screen.
         /// </summary>
         [Fact]
         public void HeirChooserLeavesTheMasterOutAndTheInheritanceNeedsAnHeir()
@@ -174,6 +174,8 @@ namespace Game.Tests
                 Assert.False(Shown("UIRoot/SimritiChoosePanel/Bg/Toggles/1"));
                 Click(g, "UIRoot/SimritiPanel/ScaleContainer/BtnOk");
                 Assert.Equal("请选择武将", TipText());
+                Click(g, "UIRoot/SimritiPanel/ScaleContainer/BtnReturn");
+                g.Until(() => MainPanelMgr.Instance.CurPanelName == "HuoDong" && Shown("UIRoot/HuoDong/Scroll/Grid/HuoDongItem11"));
             }
         }
 
