@@ -68,8 +68,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// cReqDuoBaoTarget (130,4): sDuoBaoTarget (130,7), up to four that the piece may be taken from: the other
-        /// roles that hold it and are not under truce, then the robots nearest the role's level.
+        /// cReqDuoBaoTarget (130,4): sDuoBaoTarget (130,7), those that the piece may be taken from: up to four other
+        /// roles that hold it and are not under truce, then the robots, the nearest the role's level first (the weaker
+        /// ones too, which a stronger role sweeps).
         /// </summary>
         [Msg(130, 4)]
         private void OnDuoBaoTarget(Session s, Reader r)
@@ -88,7 +89,7 @@ namespace GameServer
             List<int> robots = new List<int>();
             for (int i = 1; i <= Robots.Length; i++) robots.Add(i);
             robots.Sort((x, y) => Math.Abs(Robots[x - 1][0] - s.actor.level).CompareTo(Math.Abs(Robots[y - 1][0] - s.actor.level)));
-            for (int i = 0; n < TargetsShown; i++, n++)
+            for (int i = 0; i < robots.Count; i++, n++)
                 w.I32(robots[i]).Str(RobotNames[robots[i] - 1]).U8(Robots[robots[i] - 1][0]).I32(Robots[robots[i] - 1][1]);
             Writer all = new Writer().U8(n);
             foreach (byte b in w.ToArray()) all.U8(b);
@@ -275,8 +276,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Combining a treasure (130,8): sDuoBaoComposeItem (130,11), result 1 when the role holds each of its pieces
-        /// (one of each is taken and the treasure given), else 0.
+        /// Combining a treasure (130,8): sDuoBaoComposeItem (130,11), result 0 when the role holds each of its pieces
+        /// (one of each is taken and the treasure given), else 1 (as DuoBaoUI, the hunt's screen, reads it).
         /// </summary>
         [Msg(130, 8)]
         private void OnDuoBaoComposeItem(Session s, Reader r)
@@ -297,7 +298,7 @@ namespace GameServer
                 foreach (Item it in held) TakeItem(s, it, 1);
                 GiveItem(s, baowu, 1);
             }
-            Send(s, 130, 11, new Writer().U8(ok ? 1 : 0).I32(baowu));
+            Send(s, 130, 11, new Writer().U8(ok ? 0 : 1).I32(baowu));
         }
     }
 }
