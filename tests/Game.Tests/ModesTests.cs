@@ -490,24 +490,28 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The treasure hunt lists the Duobao treasure with the pieces the role's bag holds of it (none for a new
-        /// role); combining without every piece is refused before any request (the slots keep their counts).
+        /// The treasure hunt (DuoBaoUI) opens on the first kind of treasure: its Duobao treasure with the pieces the role's
+        /// bag holds of it (none for a new role) and no compose without them; a kind's touch lists that kind's treasures.
         /// </summary>
         [Fact]
-        public void TreasureHuntShowsTheBagsPiecesAndRefusesToCombineWithoutThem()
+        public void TreasureHuntOpensOnTheFirstKindAndAKindsTouchListsItsTreasures()
         {
             using (TestGame g = Start(level: 10))
             {
+                const string hunt = "UIRoot/DuoBaoUI/";
                 MainPanelMgr.Instance.ShowPanel("HuoDong");
                 g.Frames(10);
                 Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem2");
-                Assert.Equal("IndianaPanel", MainPanelMgr.Instance.CurPanelName);
-                Assert.Equal("孙子兵法", Label("UIRoot/IndianaPanel/Scroll/Grid/IndianaViewItem/name"));
-                Assert.Equal("0/3", Label("UIRoot/IndianaPanel/Scroll/Grid/IndianaViewItem/Number"));
-                Assert.Null(Launcher.Commands.Find("UIRoot/IndianaPanel/Pieces/Piece3"));
-                Click(g, "UIRoot/IndianaPanel/HeCheng_Btn/BtnHeCheng");
-                Assert.Equal("0", Label("UIRoot/IndianaPanel/Pieces/Piece2/Label"));
-                Assert.Null(Launcher.Commands.Find("UIRoot/IndianaPanel/GetItemPanel"));
+                Assert.Equal("DuoBaoUI", MainPanelMgr.Instance.CurPanelName);
+                Assert.NotNull(Launcher.Commands.Find(hunt + "Container/Scroll/Grid/item1"));
+                Assert.EndsWith("孙子兵法", Label(hunt + "Container/ProductName"));
+                Assert.Equal("0", Label(hunt + "Container/Parts/1003/Number"));
+                Assert.Null(Launcher.Commands.Find(hunt + "Container/ButtonCompose"));
+                Click(g, hunt + "Types/1");
+                Assert.Null(Launcher.Commands.Find(hunt + "Container/Scroll/Grid/item1"));
+                Click(g, hunt + "Types/0");
+                Assert.NotNull(Launcher.Commands.Find(hunt + "Container/Scroll/Grid/item1"));
+                MainPanelMgr.Instance.GetPanel("DuoBaoUI").Hide(true);
             }
         }
 

@@ -7,8 +7,8 @@ using static Game.Tests.MainScreenSession;
 namespace Game.Tests
 {
     /// <summary>
-    /// The treasure hunt's snatches and truce and the beasts' rooms (issue 13), opened from the game's own
-    /// screens after a login against the game server's stand-in.
+    /// The treasure hunt's compose and truce (the battles screen's 夺宝 opens it, issue 30), its snatches and the beasts'
+    /// rooms (issue 13), opened from the game's own screens after a login against the game server's stand-in.
     /// </summary>
     [Collection("Engine")]
     public class TreasureHuntTests
@@ -27,101 +27,69 @@ namespace Game.Tests
             g.Frames(10);
         }
 
+        /// <summary>The battles screen's 夺宝 (Activity row 2) opens the hunt, DuoBaoUI.</summary>
         private static void OpenHunt(TestGame g)
         {
             MainPanelMgr.Instance.ShowPanel("HuoDong");
             g.Frames(10);
             Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem2");
-            Assert.Equal("IndianaPanel", MainPanelMgr.Instance.CurPanelName);
+            Assert.Equal("DuoBaoUI", MainPanelMgr.Instance.CurPanelName);
         }
 
         /// <summary>
-        /// A missing piece opens the hunt for it: the robots nearest the role's level, from the server; a snatch
-        /// costs 2 huoli and starts the fight, whose end the server settles: the first won fight misses the piece
-        /// (IndianaResult says so and goes back to the hunt), the second takes it into the bag (the robots' rate is
-        /// one in two) and goes back to the treasures; the result's OK waits for a card to be turned.
+        /// The hunt from the battles screen: each missing piece of the treasure is taken from the weaker robot (the sweep of
+        /// a role at Duobao5timesLvl), then the treasure is composed: the server takes the pieces and gives it, and the
+        /// screen shows it (no 合成失败).
         /// </summary>
         [Fact]
-        public void HuntListsTheServersTargetsAndAWonSnatchTakesThePieceAtItsRate()
+        public void HuntComposesTheTreasureOnceItsPiecesAreTaken()
         {
-            using (TestGame g = Start(level: 10))
+            using (TestGame g = Start(level: 30))
             {
+                const string sweep = "UIRoot/DuoBaoEnemyUI/SmallBG/Scroll/Grid/10/ButtonSweep";
                 OpenHunt(g);
-                Click(g, "UIRoot/IndianaPanel/Pieces/Piece0");
-                Assert.Equal("IndianaFight", MainPanelMgr.Instance.CurPanelName);
-                g.Until(() => Label("UIRoot/IndianaFight/Enemies/Enemy0/PlayerNameLabel") == "黑山贼");
-                Assert.Equal("白波军", Label("UIRoot/IndianaFight/Enemies/Enemy1/PlayerNameLabel"));
-                for (int round = 0; round < 2; round++)
+                foreach (int piece in new[] { 1001, 1002, 1003 })
                 {
-                    Click(g, "UIRoot/IndianaFight/Enemies/Enemy0/BtnQiangDuo");
-                    // The fight itself is not run here: its end reports a win, as the fight's managers do.
-                    NetLogicGame.Instance.sendReqDuoBaoFinish(1);
-                    g.Until(() => Launcher.Commands.Find("UIRoot/IndianaResult/Result2/YiHuoDeLabel") != null);
-                    Assert.Equal(round == 0 ? "没有获得碎片!" : "你获得了：", Label("UIRoot/IndianaResult/Result2/YiHuoDeLabel"));
-                    // OK before a card is turned asks for one; a turned card shows the server's award.
-                    Click(g, "UIRoot/IndianaResult/BtnOk");
-                    Assert.NotNull(Launcher.Commands.Find("UIRoot/IndianaResult/PanelTips"));
-                    g.Until(() => Launcher.Commands.Find("UIRoot/IndianaResult/Result2/card1") != null);
-                    Click(g, "UIRoot/IndianaResult/Result2/card1");
-                    g.Frames(60);
-                    Assert.Equal(round == 0 ? 302 : 301, Launcher.Commands.Find("UIRoot/IndianaResult/Result2/resultItem1").GetComponent<DropItemIcon>().ItemResID);
-                    Click(g, "UIRoot/IndianaResult/BtnOk");
-                    Assert.Equal(round == 0 ? "IndianaFight" : "IndianaPanel", MainPanelMgr.Instance.CurPanelName);
+                    Click(g, "UIRoot/DuoBaoUI/Container/Parts/" + piece);
+                    g.Until(() => Launcher.Commands.Find(sweep) != null);
+                    Click(g, sweep);
+                    g.Until(() => BagMgr.Instance.GetItemCountByItemID(piece) == 1 && Launcher.Commands.Find("UIRoot/DuoBaoSweepUI/SmallBG/ButtonFinish") != null);
+                    Click(g, "UIRoot/DuoBaoSweepUI/SmallBG/ButtonFinish");
                 }
-                g.Until(() => BagMgr.Instance.GetItemCountByItemID(1001) == 1);
-                Assert.Equal(96, MainRole.Instance.huoli);
-                // The hunt's listeners outlive this game's objects unless its panel is closed.
-                MainPanelMgr.Instance.GetPanel("IndianaFight").Hide(true);
+                Click(g, "UIRoot/DuoBaoUI/Container/ButtonCompose");
+                g.Until(() => Launcher.Commands.Find("UIRoot/DuoBaoBookInfo/SmallBG/Name") != null);
+                Assert.Null(TipText());
+                Assert.Equal(1, BagMgr.Instance.GetItemCountByItemID(1103));
+                Assert.Equal(0, BagMgr.Instance.GetItemCountByItemID(1001));
+                MainPanelMgr.Instance.HideDialog("DuoBaoBookInfo", true);
+                MainPanelMgr.Instance.GetPanel("DuoBaoUI").Hide(true);
                 BagMgr.Instance.ClearData();
             }
         }
 
-        /// <summary>A lost fight's result (IndianaResultFail) goes back to the hunt; without 2 huoli a snatch is refused before any request.</summary>
-        [Fact]
-        public void LostSnatchGoesBackToTheHuntAndOneWithoutHuoliIsRefused()
-        {
-            using (TestGame g = Start(level: 10))
-            {
-                OpenHunt(g);
-                Click(g, "UIRoot/IndianaPanel/Pieces/Piece1");
-                g.Until(() => Label("UIRoot/IndianaFight/Enemies/Enemy0/PlayerNameLabel") == "黑山贼");
-                Click(g, "UIRoot/IndianaFight/Enemies/Enemy0/BtnQiangDuo");
-                NetLogicGame.Instance.sendReqDuoBaoFinish(0);
-                g.Until(() => Launcher.Commands.Find("UIRoot/IndianaResultFail/BtnOk") != null);
-                Click(g, "UIRoot/IndianaResultFail/BtnOk");
-                Assert.Equal("IndianaFight", MainPanelMgr.Instance.CurPanelName);
-                Assert.Equal(0, BagMgr.Instance.GetItemCountByItemID(1002));
-                MainRole.Instance.huoli = 1;
-                Click(g, "UIRoot/IndianaFight/Enemies/Enemy0/BtnQiangDuo");
-                Assert.Equal("活力不足!", Label("UIRoot/TipsDialog/Content"));
-                Assert.Equal(1, MainRole.Instance.huoli);
-                Click(g, "UIRoot/IndianaFight/BtnClose");
-            }
-        }
-
         /// <summary>
-        /// The truce: without a token the buy page shows its price; buying takes the yuanbao and the server's truce
-        /// time counts down on the hunt; a token dearer than the yuanbao left opens the recharge instead.
+        /// The truce: a token's button buys it for its price and the server's truce time counts down on the hunt; a token
+        /// dearer than the yuanbao left opens the recharge instead.
         /// </summary>
         [Fact]
         public void TruceIsBoughtForItsPriceAndRefusedWithoutTheYuanbao()
         {
             using (TestGame g = Start(level: 10))
             {
-                const string truce = "UIRoot/IndianaPanel/MianZhanPanel/";
+                const string truce = "UIRoot/DuoBaoMianZhanUI/SmallBG/Grid/";
                 OpenHunt(g);
                 g.Until(() => MainRole.Instance.yuanbao == 50);
-                Click(g, "UIRoot/IndianaPanel/BtnMianZhan");
-                Click(g, truce + "Dlg/Items/0");
-                Assert.Equal("20", Label(truce + "Buy/Price"));
-                Click(g, truce + "Buy/BtnBuy");
+                Click(g, "UIRoot/DuoBaoUI/ButtonMianZhan");
+                g.Until(() => Launcher.Commands.Find(truce + "1/1") != null);
+                Assert.Equal("20", Label(truce + "1/Price"));
+                Click(g, truce + "1/1");
                 g.Until(() => MainRole.Instance.yuanbao == 30);
-                g.Until(() => Label("UIRoot/IndianaPanel/MainZhanTime").StartsWith("00:59:"));
-                Click(g, truce + "Buy/BtnClose");
-                Click(g, truce + "Dlg/Items/1");
-                Click(g, truce + "Buy/BtnBuy");
+                g.Until(() => Launcher.Commands.Find("UIRoot/DuoBaoUI/MianZhan/LeftTime") != null && Label("UIRoot/DuoBaoUI/MianZhan/LeftTime").StartsWith("00:59:"));
+                Click(g, truce + "2/2");
                 Assert.NotNull(Launcher.Commands.Find("UIRoot/TipsChongZhi"));
                 Assert.Equal(30, MainRole.Instance.yuanbao);
+                MainPanelMgr.Instance.HideAllDialog();
+                MainPanelMgr.Instance.GetPanel("DuoBaoUI").Hide(true);
             }
         }
 
