@@ -127,10 +127,10 @@ namespace Game.Tests
                 Click("UIRoot/PanelCardInfo/Equipments/WujiangEquipBingshuContain(Clone)/Equip0");
                 Click("UIRoot/EquipMainPanel/Toggles/1Jinjie");
                 Click("UIRoot/EquipMainPanel/Sub/1/BtnJinjie");
-                Until(() => Label("UIRoot/EquipMainPanel/Sub/1/ItemNext/Name") == "黄金剑");
+                Until(() => Label("UIRoot/EquipMainPanel/Sub/1/Jinjie/ItemNext/Name") == "黄金剑");
                 Click("UIRoot/EquipMainPanel/Sub/1/BtnJinjie");
                 Until(() => Launcher.Commands.Find("UIRoot/EquipMainPanel/Sub/1/Jinjie1") != null);
-                Assert.Equal("黄金剑", Label("UIRoot/EquipMainPanel/Sub/1/ItemMax/Name"));
+                Assert.Equal("黄金剑", Label("UIRoot/EquipMainPanel/Sub/1/Jinjie1/ItemMax/Name"));
                 Assert.Null(Launcher.Commands.Find("UIRoot/EquipMainPanel/Sub/1/Jinjie"));
             }
         }

@@ -502,16 +502,16 @@ namespace Game.Tests
             ulong sword = card.EquipArray[0], helmet = card.EquipArray[1];
             Click(Slots + "Equip0");
             Click("UIRoot/EquipMainPanel/Toggles/1Jinjie");
-            Assert.Equal("5/3", Label("UIRoot/EquipMainPanel/Sub/1/Metrial0/Number"));
+            Assert.Equal("5/3", Label("UIRoot/EquipMainPanel/Sub/1/Jinjie/Metrial0/Number"));
             int money = MainRole.Instance.money;
             Click("UIRoot/EquipMainPanel/Sub/1/BtnJinjie");
             // The old piece leaves the bag after the server's answer.
             Until(() => card.EquipArray[0] != sword && BagMgr.Instance.GetItemCountByItemID(302) == 2 && MainRole.Instance.money == money - 300 && BagMgr.Instance.GetItemByIndex(sword) == null);
             Assert.Equal(505, BagMgr.Instance.GetItemByIndex(card.EquipArray[0]).ItemID);
             Assert.Null(BagMgr.Instance.GetItemByIndex(sword));
-            Until(() => Label("UIRoot/EquipMainPanel/Sub/1/ItemNext/Name") == "黄金剑");
+            Until(() => Label("UIRoot/EquipMainPanel/Sub/1/Jinjie/ItemNext/Name") == "黄金剑");
             Click("UIRoot/EquipMainPanel/Equip/Icon1");
-            Assert.Equal("2/3", Label("UIRoot/EquipMainPanel/Sub/1/Metrial0/Number"));
+            Assert.Equal("2/3", Label("UIRoot/EquipMainPanel/Sub/1/Jinjie/Metrial0/Number"));
             Click("UIRoot/EquipMainPanel/Sub/1/BtnJinjie");
             Assert.Contains("材料不足", Launcher.Commands.Screen());
             // Past the page's own check, the server refuses the shortfall too.
