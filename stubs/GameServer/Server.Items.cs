@@ -31,6 +31,7 @@ namespace GameServer
         public List<Item> items;
         public Dictionary<int, int> storeBuys = new Dictionary<int, int>();
         public int normalFreeDraws;
+        public int chipExchanges;
         public bool middleFreeUsed;
         public int viplevel;
         public uint vipBags;
@@ -251,7 +252,39 @@ namespace GameServer
         private void SendLotteryData(Session s)
         {
             Writer w = new Writer().U8(s.actor.normalFreeDraws).U32(0).U32(0).U8(0).U32(s.actor.middleFreeUsed ? 86400u : 0u).U32(0);
-            Send(s, 43, 5, w.U8(0).I32(0).I32(0).U32(0).U8(0));
+            Send(s, 43, 5, w.U8(0).I32(0).I32(s.actor.chipExchanges).U32(0).U8(0));
+        }
+
+        /// <summary>
+        /// The common souls that a card's chip takes by the card's quality from 1 (the client's GlobalConfigure GeneralChipsCount),
+        /// the chips a day (its GeneralChipsExchangePerDay) and the cards' qualities (its Card table).
+        /// </summary>
+        private static readonly int[] ChipSoulCost = { 1, 1, 2, 3, 5 };
+        private const int ChipExchangesPerDay = 5;
+        private static readonly Dictionary<int, int> CardQuality = new Dictionary<int, int> { { 101, 2 }, { 102, 3 }, { 103, 4 } };
+
+        /// <summary>
+        /// cReqPointsExchange (43,2) card uid, count: that many of the card's chips for the common souls they take.
+        /// sPointsExchangeResult (43,2) result, souls left, chips today, chip id and count; refused: 1 souls short, 2 past
+        /// the day's chips, 3 a count below 1 or a card not the role's.
+        /// </summary>
+        [Msg(43, 2)]
+        private void OnPointsExchange(Session s, Reader r)
+        {
+            int uid = r.I32(), count = r.I32(), quality = 0;
+            Actor a = s.actor;
+            if (a == null) return;
+            Pet p = a.pets.Find(x => x.uid == uid);
+            Item souls = ItemsOf(a).Find(x => x.itemid == 802);
+            int cost = p != null && CardQuality.TryGetValue(p.petid, out quality) ? ChipSoulCost[quality - 1] * count : 0;
+            int result = quality == 0 || count < 1 ? 3 : a.chipExchanges + count > ChipExchangesPerDay ? 2 : souls == null || souls.count < cost ? 1 : 0;
+            if (result == 0)
+            {
+                TakeItem(s, souls, cost);
+                GiveItem(s, CardChip, count);
+                a.chipExchanges += count;
+            }
+            Send(s, 43, 2, new Writer().U8(result).I32(souls != null ? souls.count : 0).I32(a.chipExchanges).I32(CardChip).I32(result == 0 ? count : 0));
         }
 
         /// <summary>cReqLotteryData (43,4).</summary>

@@ -198,7 +198,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheDrawnCardChipsTurnIntoCommonSoulsOnceChosenAndConfirmedForTheCardThatFights()
+        public void TheDrawnCardChipsTurnIntoCommonSoulsOnceChosenAndConfirmedForTheCardThatFightsAndTheExchangeTurnsThemBack()
         {
             Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_zhaomu");
             Click("UIRoot/ChoukaPanel/1Middle");
@@ -219,6 +219,18 @@ namespace Game.Tests
             Until(() => Label("UIRoot/BSLianHuaPanel/ChipConvert/Souls") == "x1" && Launcher.Commands.Screen().Contains("获得1个通用将魂"));
             Assert.Equal("x1", Label("UIRoot/BSLianHuaPanel/ChipConvert/Souls"));
             Assert.Contains("获得1个通用将魂", Launcher.Commands.Screen());
+            // The recruiting screen's exchange takes the soul back for a chip of the card (quality 2: GeneralChipsCount[1], 1).
+            Click("UIRoot/CommonTopBar/Top/BtnReturn");
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_zhaomu");
+            Click("UIRoot/ChoukaPanel/DuiHuan");
+            Frames(10);
+            Assert.Equal("1/1", Label("UIRoot/ChoukaExchangePanel/ScaleContainer/HasCard/ChargeCount"));
+            Click("UIRoot/ChoukaExchangePanel/ScaleContainer/HasCard/BtnCharge");
+            Until(() => BagMgr.Instance.GetItemCountByItemID(801) == 1 && Launcher.Commands.Screen().Contains("恭喜你获得武将将魂"));
+            Assert.Equal("剩余次数:4/5", Label("UIRoot/ChoukaExchangePanel/ScaleContainer/CanChangeChipCount"));
+            // With no soul left it shows where the souls come from.
+            Click("UIRoot/ChoukaExchangePanel/ScaleContainer/HasCard/BtnCharge");
+            Assert.Equal("[138de3]通用将魂", Label("UIRoot/sourceWindow/ScaleContainer/Name"));
         }
 
         [Fact]
