@@ -156,6 +156,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheDiscountStoreSellsItsGoodsOnceADrawAndRefreshesFreeThenForYuanbao()
+        {
+            Open("RandomMallUI");
+            Until(() => MainScreenSession.Label("UIRoot/RandomMallUI/FreeCounts") == "免费: 3/3");
+            // The gem is dearer than the role's 50 yuanbao at any discount.
+            Click("UIRoot/RandomMallUI/Scroll/Grid/1401/BtnBuy");
+            Assert.Contains("你的元宝不足", Launcher.Commands.Screen());
+            Click("UIRoot/RandomMallUI/Scroll/Grid/301/BtnBuy");
+            Click("UIRoot/TipsDialog/Background/OKBtn");
+            Until(() => Count(301) == 8 && Launcher.Commands.Find("UIRoot/RandomMallUI/Scroll/Grid/301/Purchased") != null);
+            for (int i = 0; i < 3; i++) Click("UIRoot/RandomMallUI/BtnRefresh");
+            Until(() => MainScreenSession.Label("UIRoot/RandomMallUI/BtnRefresh/Label") == "20元宝 剩余1次");
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/RandomMallUI/Scroll/Grid/301/BtnBuy"));
+            Click("UIRoot/RandomMallUI/BtnRefresh");
+            Click("UIRoot/TipsDialog/Background/OKBtn");
+            Until(() => MainRole.Instance.yuanbao == 30 && MainScreenSession.Label("UIRoot/RandomMallUI/BtnRefresh/Label") == "剩余0次");
+            Click("UIRoot/RandomMallUI/BtnRefresh");
+            Assert.Contains("今日购买次数不足!", Launcher.Commands.Screen());
+        }
+
+        [Fact]
         public void ARechargePackageBuysNothingWhileTheStoreAnswersUnpaid()
         {
             MainPanelMgr.Instance.ShowDialog("RechargePanel");
