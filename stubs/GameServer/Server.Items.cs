@@ -44,7 +44,7 @@ namespace GameServer
     {
         private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8;
 
-        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1102 a lesser one, 1401 a gem, 801 a card's chips, 802 the common souls, 2001 a wing, 2002 its piece.</summary>
+        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1102 a lesser one, 1401 a gem, 801 a card's chips, 802 the common souls, 2001 a wing, 2002 its piece, 1601 a box.</summary>
         private static readonly Dictionary<int, ItemRow> ItemRows = new Dictionary<int, ItemRow>
         {
             { 301, new ItemRow { price = 10, tili = 10 } },
@@ -61,6 +61,7 @@ namespace GameServer
             { 802, new ItemRow { price = 5 } },
             { 2001, new ItemRow { price = 500 } },
             { 2002, new ItemRow { price = 10 } },
+            { 1601, new ItemRow { price = 10 } },
         };
 
         /// <summary>
@@ -75,6 +76,7 @@ namespace GameServer
             { 4, new[] { 1401, 10, PropJuntuanbi } },
             { 5, new[] { 2002, 10, PropYuanbao } },
             { 6, new[] { 192, 10, PropYuanbao } },
+            { 11, new[] { 1601, 20, PropYuanbao } },
         };
 
         /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened).</summary>
@@ -190,6 +192,11 @@ namespace GameServer
             if (it != null && ChipRecipes.ContainsKey(it.itemid))
             {
                 CombineChips(s, it, count);
+                return;
+            }
+            if (it != null && BoxItems.ContainsKey(it.itemid))
+            {
+                OpenBox(s, it, count);
                 return;
             }
             if (it == null || count < 1 || count > it.count || ItemRows[it.itemid].tili == 0)
@@ -441,6 +448,40 @@ namespace GameServer
             TakeItem(s, chip, recipe[0] * count);
             GiveItem(s, recipe[1], count);
             Send(s, 8, 10, new Writer().I32(itemid).U8(0).U8(1).I32(recipe[1]).I32(count));
+        }
+
+        /// <summary>A box: the item and count that opening one gives (the client's OpenBoxBroadcast shows it).</summary>
+        private static readonly Dictionary<int, int[]> BoxItems = new Dictionary<int, int[]> { { 1601, new[] { 1401, 1 } } };
+
+        /// <summary>The boxes opened, newest first, at most ten: role id, name, item id and count it gave.</summary>
+        private readonly List<object[]> mBoxOpens = new List<object[]>();
+
+        /// <summary>
+        /// cUseItem (8,8) of boxes, count: they open for what each holds. sUseItemResult (8,10) box id, result, what
+        /// they gave; refused (1) for more than the role has.
+        /// </summary>
+        private void OpenBox(Session s, Item box, int count)
+        {
+            int[] gives = BoxItems[box.itemid];
+            if (count < 1 || count > box.count)
+            {
+                Send(s, 8, 10, new Writer().I32(box.itemid).U8(1).U8(0));
+                return;
+            }
+            TakeItem(s, box, count);
+            GiveItem(s, gives[0], gives[1] * count);
+            mBoxOpens.Insert(0, new object[] { s.actor.id, s.actor.name, gives[0], gives[1] * count });
+            if (mBoxOpens.Count > 10) mBoxOpens.RemoveAt(10);
+            Send(s, 8, 10, new Writer().I32(box.itemid).U8(0).U8(1).I32(gives[0]).I32(gives[1] * count));
+        }
+
+        /// <summary>cReqGetLotteryMsgList (43,3): sLotteryMsgList (43,4), the boxes opened: role id, name, item id, count, type.</summary>
+        [Msg(43, 3)]
+        private void OnBoxOpens(Session s, Reader r)
+        {
+            Writer w = new Writer().U8(mBoxOpens.Count);
+            foreach (object[] o in mBoxOpens) w.I32((int)o[0]).Str((string)o[1]).U16((int)o[2]).U16((int)o[3]).U8(0);
+            Send(s, 43, 4, w);
         }
 
         /// <summary>The common souls (item 802, the client's GlobalConfigure commonsoul) that each card chip turns into (its CardTrans names the same).</summary>

@@ -156,6 +156,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMallsBoxPageBuysTheBoxNotHeldOpensItAndListsTheOpen()
+        {
+            Open("MallUI");
+            // The box page (tab 0) is up first, its page Store row 11's box.
+            Assert.Equal("拥有0件", MainScreenSession.Label("UIRoot/MallUI/Pages/0/BoxNum"));
+            Click("UIRoot/MallUI/Pages/0/BtnOpen10");
+            Assert.Contains("今日购买次数不足", Launcher.Commands.Screen());
+            Click("UIRoot/MallUI/Pages/0/BtnOpen");
+            Click("UIRoot/FastPurchaseTips/SmallBG/ButtonOK");
+            Until(() => Count(1401) == 3 && Count(1601) == 0 && MainRole.Instance.yuanbao == 30
+                && Launcher.Commands.Screen().Contains("LocateItem/CommonItem/Name  label=\"[00cd12]红宝石\""));
+            Until(() => Launcher.Commands.Find("UIRoot/ContinuousGetItemTips/SmallBG/ButtonOK") != null);
+            Click("UIRoot/ContinuousGetItemTips/SmallBG/ButtonOK");
+            Click("UIRoot/CommonTopBar/Top/BtnReturn");
+            Wait(20);
+            // The opens listed as the mall shows.
+            Open("MallUI");
+            Until(() => Launcher.Commands.Screen().Contains("Broadcast/BroadcastItem/Name  label=\"" + MainRole.Instance.name + "\""));
+        }
+
+        [Fact]
         public void TheDiscountStoreSellsItsGoodsOnceADrawAndRefreshesFreeThenForYuanbao()
         {
             Open("RandomMallUI");
