@@ -156,6 +156,48 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMallsBoxPageBuysTheBoxNotHeldOpensItAndListsTheOpen()
+        {
+            Open("MallUI");
+            // The box page (tab 0) is up first, its page Store row 11's box.
+            Assert.Equal("拥有0件", MainScreenSession.Label("UIRoot/MallUI/Pages/0/BoxNum"));
+            Click("UIRoot/MallUI/Pages/0/BtnOpen10");
+            Assert.Contains("今日购买次数不足", Launcher.Commands.Screen());
+            Click("UIRoot/MallUI/Pages/0/BtnOpen");
+            Click("UIRoot/FastPurchaseTips/SmallBG/ButtonOK");
+            Until(() => Count(1401) == 3 && Count(1601) == 0 && MainRole.Instance.yuanbao == 30
+                && Launcher.Commands.Screen().Contains("LocateItem/CommonItem/Name  label=\"[00cd12]红宝石\""));
+            Until(() => Launcher.Commands.Find("UIRoot/ContinuousGetItemTips/SmallBG/ButtonOK") != null);
+            Click("UIRoot/ContinuousGetItemTips/SmallBG/ButtonOK");
+            Click("UIRoot/CommonTopBar/Top/BtnReturn");
+            Wait(20);
+            // The opens listed as the mall shows.
+            Open("MallUI");
+            Until(() => Launcher.Commands.Screen().Contains("Broadcast/BroadcastItem/Name  label=\"" + MainRole.Instance.name + "\""));
+        }
+
+        [Fact]
+        public void TheDiscountStoreSellsItsGoodsOnceADrawAndRefreshesFreeThenForYuanbao()
+        {
+            Open("RandomMallUI");
+            Until(() => MainScreenSession.Label("UIRoot/RandomMallUI/FreeCounts") == "免费: 3/3");
+            // The gem is dearer than the role's 50 yuanbao at any discount.
+            Click("UIRoot/RandomMallUI/Scroll/Grid/1401/BtnBuy");
+            Assert.Contains("你的元宝不足", Launcher.Commands.Screen());
+            Click("UIRoot/RandomMallUI/Scroll/Grid/301/BtnBuy");
+            Click("UIRoot/TipsDialog/Background/OKBtn");
+            Until(() => Count(301) == 8 && Launcher.Commands.Find("UIRoot/RandomMallUI/Scroll/Grid/301/Purchased") != null);
+            for (int i = 0; i < 3; i++) Click("UIRoot/RandomMallUI/BtnRefresh");
+            Until(() => MainScreenSession.Label("UIRoot/RandomMallUI/BtnRefresh/Label") == "20元宝 剩余1次");
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/RandomMallUI/Scroll/Grid/301/BtnBuy"));
+            Click("UIRoot/RandomMallUI/BtnRefresh");
+            Click("UIRoot/TipsDialog/Background/OKBtn");
+            Until(() => MainRole.Instance.yuanbao == 30 && MainScreenSession.Label("UIRoot/RandomMallUI/BtnRefresh/Label") == "剩余0次");
+            Click("UIRoot/RandomMallUI/BtnRefresh");
+            Assert.Contains("今日购买次数不足!", Launcher.Commands.Screen());
+        }
+
+        [Fact]
         public void ARechargePackageBuysNothingWhileTheStoreAnswersUnpaid()
         {
             MainPanelMgr.Instance.ShowDialog("RechargePanel");
