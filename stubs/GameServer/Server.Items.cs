@@ -37,6 +37,8 @@ namespace GameServer
         /// <summary>Yuanbao recharged on each of the six days that the recharge-back returns; none is paid here.</summary>
         public int[] rechargedByDay = new int[6];
         public bool rechargeBackTaken;
+        /// <summary>The top bar's buys of stamina, huoli and gold made.</summary>
+        public int[] topBuys = new int[3];
     }
 
     public partial class Server
@@ -330,6 +332,95 @@ namespace GameServer
             }
             Send(s, 129, 23, new Writer().U8(ok ? 0 : 1));
         }
+        /// <summary>
+        /// The top bar's buys of stamina, huoli and gold a role may make by VIP level (the client's VIPEffect param1_0, param1_1,
+        /// param1_2), and the n-th buy's amount and yuanbao of each (BuyTili addtili, addtili_yuanbao, addhuoli, addhuoli_yuanbao,
+        /// addgold_0, addgold_yuanbao).
+        /// </summary>
+        private static readonly int[][] TopBuysByVip = { new[] { 2, 2, 2 }, new[] { 3, 3, 3 } };
+        private static readonly int[][] TopBuyRows = { new[] { 60, 10, 60, 10, 2000, 10 }, new[] { 60, 20, 60, 20, 2000, 20 }, new[] { 60, 40, 60, 40, 2000, 40 } };
+        private static readonly int[] TopBuyProps = { PropTili, PropHuoli, PropMoney };
+
+        /// <summary>The buys of a kind (0 stamina, 1 huoli, 2 gold) made: sBuyTiliTimes (129,7), sBuyHuoliTimes (129,9), sBuyGoldTimes (129,11).</summary>
+        private void SendTopBuys(Session s, int kind)
+        {
+            if (s.actor != null) Send(s, 129, 7 + 2 * kind, new Writer().U8(s.actor.topBuys[kind]));
+        }
+
+        /// <summary>cReqBuyTiliTimes (129,2).</summary>
+        [Msg(129, 2)]
+        private void OnTiliBuys(Session s, Reader r)
+        {
+            SendTopBuys(s, 0);
+        }
+
+        /// <summary>cReqBuyHuoliTimes (129,4).</summary>
+        [Msg(129, 4)]
+        private void OnHuoliBuys(Session s, Reader r)
+        {
+            SendTopBuys(s, 1);
+        }
+
+        /// <summary>cReqBuyGoldTimes (129,6).</summary>
+        [Msg(129, 6)]
+        private void OnGoldBuys(Session s, Reader r)
+        {
+            SendTopBuys(s, 2);
+        }
+
+        /// <summary>cReqBuyTiLi (129,3).</summary>
+        [Msg(129, 3)]
+        private void OnBuyTili(Session s, Reader r)
+        {
+            TopBuy(s, 0, r.U8());
+        }
+
+        /// <summary>cReqHuoLi (129,5).</summary>
+        [Msg(129, 5)]
+        private void OnBuyHuoli(Session s, Reader r)
+        {
+            TopBuy(s, 1, r.U8());
+        }
+
+        /// <summary>cReqBuyGold (129,7).</summary>
+        [Msg(129, 7)]
+        private void OnBuyGold(Session s, Reader r)
+        {
+            TopBuy(s, 2, r.U8());
+        }
+
+        /// <summary>
+        /// cReqBuyTiLi (129,3), cReqHuoLi (129,5), cReqBuyGold (129,7) count: the next count buys of the kind, for their rows'
+        /// yuanbao, give their amounts; none past the VIP level's buys or the rows, or when the yuanbao fall short. The buys
+        /// made, then sBuyTili (129,8), sBuyHuoli (129,10), sBuyGold (129,12): result (0, or 1 refused), the yuanbao paid, the
+        /// amount (gold: no crit).
+        /// </summary>
+        private void TopBuy(Session s, int kind, int count)
+        {
+            Actor a = s.actor;
+            if (a == null) return;
+            int done = a.topBuys[kind], paid = 0, got = 0;
+            bool ok = count > 0 && done + count <= Math.Min(TopBuysByVip[Math.Min(a.viplevel, TopBuysByVip.Length - 1)][kind], TopBuyRows.Length);
+            for (int i = done; ok && i < done + count; i++)
+            {
+                got += TopBuyRows[i][2 * kind];
+                paid += TopBuyRows[i][2 * kind + 1];
+            }
+            ok = ok && a.yuanbao >= paid;
+            if (ok)
+            {
+                a.topBuys[kind] += count;
+                a.yuanbao -= paid;
+                if (kind == 0) a.tili += got;
+                else if (kind == 1) a.huoli += got;
+                else a.money += got;
+                SendProps(s, PropYuanbao, a.yuanbao, TopBuyProps[kind], kind == 0 ? a.tili : kind == 1 ? a.huoli : a.money);
+            }
+            SendTopBuys(s, kind);
+            Writer w = new Writer().U8(ok ? 0 : 1).I32(ok ? paid : 0).I32(ok ? got : 0);
+            Send(s, 129, 8 + 2 * kind, kind == 2 ? w.U8(0) : w);
+        }
+
         /// <summary>cReqYuanbaoReturnInfo (48,20): sYuanbaoReturnInfo, whether it was taken and the six days' recharges.</summary>
         [Msg(48, 20)]
         private void OnRechargeBackInfo(Session s, Reader r)

@@ -532,10 +532,37 @@ namespace Game.Tests
             Assert.Equal("0/0", Label("UIRoot/DialogCardCollect/SmallBG/Slider/Label"));
             Click("UIRoot/DialogCardCollect/SmallBG/CallHero");
             Assert.Equal("你确定要招募武将(武将一)吗?", Label("UIRoot/TipsDialog/Content"));
+        }
 
-            // VIP 0 buys stamina twice a day.
-            TipsBuyMgr.Inistance.goTobuyTili();
-            Assert.Equal("剩余购买2次", Label("UIRoot/TipsMoneyBuy/Parents/TipsMoneyBuyDaoji/Content"));
+        /// <summary>
+        /// The top bar's buys for yuanbao, two of each a day at VIP 0, the n-th at BuyTili's n-th row: stamina (its dialog then
+        /// asks the second buy's price), gold in its own dialog, huoli as stamina.
+        /// </summary>
+        [Fact]
+        public void TheTopBarBuysStaminaGoldAndHuoli()
+        {
+            Enter("孙权");
+            const string daoji = "UIRoot/TipsMoneyBuy/Parents/TipsMoneyBuyDaoji/", gold = "UIRoot/TipsMoneyBuy/Parents/TipsMoneyBuyLianjin/";
+            int tili = MainRole.Instance.tili, huoli = MainRole.Instance.huoli, money = MainRole.Instance.money, yuanbao = MainRole.Instance.yuanbao;
+            Click("UIRoot/CommonTopBar/Top/TiLi/BtnAdd");
+            Assert.Equal("剩余购买2次", Label(daoji + "Content"));
+            Assert.EndsWith("体力丹", Label(daoji + "Name"));
+            Click(daoji + "OkBtn");
+            Until(() => Label(daoji + "Content") == "剩余购买1次" && MainRole.Instance.tili == tili + 60);
+            Assert.Equal("20", Label(daoji + "Yuanbao"));
+            Click(daoji + "CancelBtn");
+            Until(() => !MainPanelMgr.Instance.GetDialog("TipsMoneyBuy").IsShown);
+
+            Click("UIRoot/CommonTopBar/Top/" + money + "/BtnAdd");
+            Assert.Equal("2000", Label(gold + "Jinbi"));
+            Click(gold + "OkBtn");
+            Until(() => Label(gold + "BuyNumber") == "剩余购买1次" && MainRole.Instance.money == money + 2000);
+            Click(gold + "CancelBtn");
+            Until(() => !MainPanelMgr.Instance.GetDialog("TipsMoneyBuy").IsShown);
+
+            Click("UIRoot/CommonTopBar/Top/HuoLi/BtnAdd");
+            Click(daoji + "OkBtn");
+            Until(() => MainRole.Instance.huoli == huoli + 60 && MainRole.Instance.yuanbao == yuanbao - 30);
         }
     }
 }
