@@ -371,7 +371,8 @@ namespace GameServer
 
         /// <summary>
         /// cGodCardBoxOpen (48,23): 1, 10 or 50 boxes. While the boxes run and the role has their yuanbao, it pays them, each
-        /// box gives a point and an item drawn from the boxes' items to the bag; sRetGodCardBoxOpen (48,23): 0, else 1.
+        /// box gives a point and an item drawn from the boxes' items to the bag, as the box item (none) used: sUseItemResult
+        /// (8,10) the items; sRetGodCardBoxOpen (48,23): 0, else 1.
         /// </summary>
         [Msg(48, 23)]
         private void OnGodCardBoxOpen(Session s, Reader r)
@@ -387,12 +388,15 @@ namespace GameServer
             s.actor.yuanbao -= cost;
             s.actor.boxScore += num;
             SendProps(s, PropYuanbao, s.actor.yuanbao);
+            Writer got = new Writer().I32(0).U8(0).U8(num);
             for (int i = 0; i < num; i++)
             {
                 int pick = mRandom.Next(100);
                 int[] d = pick < BoxDraws[0][2] ? BoxDraws[0] : pick < BoxDraws[0][2] + BoxDraws[1][2] ? BoxDraws[1] : BoxDraws[2];
                 GiveItem(s, d[0], d[1]);
+                got.I32(d[0]).I32(d[1]);
             }
+            Send(s, 8, 10, got);
             Send(s, 48, 23, new Writer().U8(0));
         }
 

@@ -210,7 +210,7 @@ namespace Game.Tests
 
         /// <summary>
         /// The god card boxes of the server's schedule, from their main screen icon: the server's data (the boxes' yuanbao, the
-        /// point boxes, the ranking's awards); a box opened for its yuanbao gives a point and an item, the role enters the
+        /// point boxes, the ranking's awards); a box opened for its yuanbao gives a point and an item, shown, the role enters the
         /// ranking, and the first point box, now reached, gives its award once; the server refuses one not reached.
         /// </summary>
         [Fact]
@@ -227,6 +227,10 @@ namespace Game.Tests
             int items = System.Linq.Enumerable.Sum(ids, BagMgr.Instance.GetItemCountByItemID);
             Click(box + "/Open/Btn1");
             Until(() => Shows(box + "/Boxes/Points", "当前积分:  1") && Shows(box + "/Rank/MyRank", "我的排名:    1"));
+            // The box's item, shown as the server's use of the box gives it.
+            Until(() => Launcher.Commands.Find("UIRoot/BatchUseItemPanel/BtnReturn") != null);
+            Assert.Matches("体力丹|精铁|红宝石", Label("UIRoot/BatchUseItemPanel/Scroll/Grid/Item/Name"));
+            Click("UIRoot/BatchUseItemPanel/BtnReturn");
             Assert.Equal(yuanbao - 5, MainRole.Instance.yuanbao);
             Assert.True(System.Linq.Enumerable.Sum(ids, BagMgr.Instance.GetItemCountByItemID) > items);
             Until(() => Shows(box + "/Rank/Points", "积分:1"));

@@ -308,6 +308,7 @@ namespace Game.Tests
             Assert.EndsWith("体力丹", Label(grid + "/CommonItem/Name"));
             Assert.EndsWith("精铁", Label(grid + "/CommonItem[1]/Name"));
             Assert.EndsWith("红宝石", Label(grid + "/CommonItem[2]/Name"));
+            Assert.Null(Launcher.Commands.Find(grid + "/CommonItem[3]"));
             Touch("UIRoot/AcitiveBoxBrowerPanel/ScaleContainer/ReturnBtn");
             Assert.Null(Launcher.Commands.Find("UIRoot/AcitiveBoxBrowerPanel"));
         }
