@@ -47,8 +47,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The schedule: the login activity (13), the god card boxes (1), the recruiting stage (2), the fortune cat (3) and the lucky wheel (15) run the
-        /// server's first week;
+        /// The schedule: the login activity (13), the god card boxes (1), the recruiting stage (2), the fortune cat (3), the lucky wheel (15) and the
+        /// recharge back (10) run the server's first week;
         /// the single recharge activity (11) ran the week before it opened and is over.
         /// </summary>
         private List<ScheduledActivity> Schedule()
@@ -63,6 +63,7 @@ namespace GameServer
                     new ScheduledActivity { id = 4, type = 15, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
                     new ScheduledActivity { id = 5, type = 1, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
                     new ScheduledActivity { id = 6, type = 2, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
+                    new ScheduledActivity { id = 7, type = 10, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
                 };
             }
             return mSchedule;

@@ -269,13 +269,15 @@ namespace Game.Tests
             Assert.Contains("你的西域币不足", Launcher.Commands.Screen());
         }
 
+        /// <summary>The recharge back of the server's schedule opens from its main screen icon on its first day, its prize six days off.</summary>
         [Fact]
-        public void TheRechargeBackAsksForItsDaysAndClosesWhileNoRechargeBackActivityRuns()
+        public void TheRechargeBackOpensFromItsIconOnItsFirstDay()
         {
-            MainPanelMgr.Instance.ShowDialog("RechargeBackPanel");
-            Wait(30);
-            Assert.Contains("活动已经结束", Launcher.Commands.Screen());
-            Assert.Null(MainPanelMgr.Instance.GetDialog("RechargeBackPanel"));
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_rechargeback");
+            const string bg = "UIRoot/RechargeBackPanel/BG/";
+            Until(() => Launcher.Commands.Find(bg + "CurDay") != null && Launcher.Commands.Find(bg + "CurDay").GetComponent<UILabel>().text == "第1天");
+            Assert.Equal("6天", Launcher.Commands.Find(bg + "ReceiveDay").GetComponent<UILabel>().text);
+            Assert.False(Launcher.Commands.Find(bg + "BtnReceive").GetComponent<BoxCollider>().enabled);
         }
         [Fact]
         public void EachFeatureOpensFromItsMainScreenButton()
