@@ -47,8 +47,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The schedule: the login activity (13), the god card boxes (1), the recruiting stage (2), the fortune cat (3) and the lucky wheel (15) run the
-        /// server's first week;
+        /// The schedule: the login activity (13), the god card boxes (1), the recruiting stage (2), the fortune cat (3), the lucky wheel (15) and the
+        /// recharge back (10) run the server's first week;
         /// the single recharge activity (11) ran the week before it opened and is over.
         /// </summary>
         private List<ScheduledActivity> Schedule()
@@ -63,6 +63,7 @@ namespace GameServer
                     new ScheduledActivity { id = 4, type = 15, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
                     new ScheduledActivity { id = 5, type = 1, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
                     new ScheduledActivity { id = 6, type = 2, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
+                    new ScheduledActivity { id = 7, type = 10, start = mOpened.AddMinutes(-1), end = mOpened.AddDays(7) },
                 };
             }
             return mSchedule;
@@ -371,7 +372,8 @@ namespace GameServer
 
         /// <summary>
         /// cGodCardBoxOpen (48,23): 1, 10 or 50 boxes. While the boxes run and the role has their yuanbao, it pays them, each
-        /// box gives a point and an item drawn from the boxes' items to the bag; sRetGodCardBoxOpen (48,23): 0, else 1.
+        /// box gives a point and an item drawn from the boxes' items to the bag, as the box item (none) used: sUseItemResult
+        /// (8,10) the items; sRetGodCardBoxOpen (48,23): 0, else 1.
         /// </summary>
         [Msg(48, 23)]
         private void OnGodCardBoxOpen(Session s, Reader r)
@@ -387,12 +389,15 @@ namespace GameServer
             s.actor.yuanbao -= cost;
             s.actor.boxScore += num;
             SendProps(s, PropYuanbao, s.actor.yuanbao);
+            Writer got = new Writer().I32(0).U8(0).U8(num);
             for (int i = 0; i < num; i++)
             {
                 int pick = mRandom.Next(100);
                 int[] d = pick < BoxDraws[0][2] ? BoxDraws[0] : pick < BoxDraws[0][2] + BoxDraws[1][2] ? BoxDraws[1] : BoxDraws[2];
                 GiveItem(s, d[0], d[1]);
+                got.I32(d[0]).I32(d[1]);
             }
+            Send(s, 8, 10, got);
             Send(s, 48, 23, new Writer().U8(0));
         }
 
