@@ -474,6 +474,11 @@ namespace Game.Tests
         {
             BaseAttr card = CardMgr.Instance.CardList[0];
             ulong book = BagMgr.Instance.GetItemByItemID(1101).Index, lesser = BagMgr.Instance.GetItemByItemID(1102).Index;
+            // Slot 0 takes a kind the role has none of: the picker shows where its book (BSChooseItemID) comes from.
+            Click(Slots + "Bingshu0");
+            Assert.Equal("[138de3]青釭剑", Label("UIRoot/sourceWindow/ScaleContainer/Name"));
+            Click("UIRoot/sourceWindow/ScaleContainer/BtnClose");
+            Click("UIRoot/BSChangePanel/blackMast");
             Assert.Equal("WJBS_wpk", Sprite(Slots + "Bingshu1/Quality"));
             Click(Slots + "Bingshu1");
             Pick(book);
