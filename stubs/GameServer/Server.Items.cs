@@ -361,7 +361,8 @@ namespace GameServer
 
         /// <summary>
         /// cPetBingshuStrength (34,35) petuid, guid, count: sPetBingshuStrength (34,36) result, petuid, guid, old and
-        /// new level; each level takes its gold and material, refused (1) past the role's level or on a shortfall.
+        /// new level; each level takes its gold and material, as many of the count as fit (the client checks the first);
+        /// refused (1) when not one fits: past the role's level or on a shortfall.
         /// </summary>
         [Msg(34, 35)]
         private void OnBookStrength(Session s, Reader r)
@@ -369,21 +370,22 @@ namespace GameServer
             int petuid = r.U8();
             Item book = FindItem(s, U64(r));
             int count = r.U8();
-            int old = book != null ? book.level : 0;
+            int old = book != null ? book.level : 0, level = old;
             int gold = 0, material = 0;
-            for (int l = old; l < old + count && l < BookLevels.Length; l++)
-            {
-                gold += BookLevels[l][0];
-                material += BookLevels[l][2];
-            }
             Item stock = s.actor != null ? ItemsOf(s.actor).Find(x => x.itemid == BookLevels[0][1]) : null;
-            bool ok = book != null && book.itemid == 1101 && count > 0 && old + count <= Math.Min(s.actor.level, BookLevels.Length)
-                && s.actor.money >= gold && stock != null && stock.count >= material;
+            while (book != null && book.itemid == 1101 && level < old + count && level < Math.Min(s.actor.level, BookLevels.Length)
+                && s.actor.money >= gold + BookLevels[level][0] && stock != null && stock.count >= material + BookLevels[level][2])
+            {
+                gold += BookLevels[level][0];
+                material += BookLevels[level][2];
+                level++;
+            }
+            bool ok = level > old;
             if (ok)
             {
                 s.actor.money -= gold;
                 TakeItem(s, stock, material);
-                book.level += count;
+                book.level = level;
                 SendProps(s, PropMoney, s.actor.money);
             }
             Send(s, 34, 36, new Writer().U8(ok ? 0 : 1).U8(petuid).U64(book != null ? book.guid : 0).U8(old).U8(book != null ? book.level : 0));

@@ -500,6 +500,31 @@ namespace Game.Tests
             Assert.Equal(0, BagMgr.Instance.GetItemByIndex(book).ItemEquipAttr.mRoleID);
         }
 
+        /// <summary>
+        /// BSMainPanel's five strengthenings at the role's level 2: the server raises the worn book as many of the five levels
+        /// as fit (its two rows, from 0), then the page refuses the top; the suit page names the book's suit, the worn one lit.
+        /// </summary>
+        [Fact]
+        public void FiveStrengtheningsRaiseTheBookAsFarAsTheyFitAndTheSuitPageNamesItsSuit()
+        {
+            mSession.Server.Role(MainRole.Instance.name).level = MainRole.Instance.level = 2;
+            ItemDataInfo book = BagMgr.Instance.GetItemByItemID(1101);
+            Click(Slots + "Bingshu1");
+            Pick(book.Index);
+            Until(() => CardMgr.Instance.CardList[0].EquipArray[5] == book.Index);
+            Click(Slots + "Bingshu1");
+            Click("UIRoot/BSMainPanel/Toggles/00Strong");
+            Click("UIRoot/BSMainPanel/Sub/BSSubStrong/BtnStrong5");
+            Until(() => book.ItemEquipAttr.mLevel == 2 && MainRole.Instance.money == 700 && BagMgr.Instance.GetItemCountByItemID(302) == 1);
+            Click("UIRoot/BSMainPanel/Sub/BSSubStrong/BtnStrong5");
+            Assert.Equal("强化到顶级了", Label("UIRoot/Tips/Content"));
+            Click("UIRoot/BSMainPanel/Toggles/03Suit");
+            const string Suit = "UIRoot/BSMainPanel/Sub/BSSubSuit/HasItem/";
+            Assert.Equal("[777777]青釭剑", Label(Suit + "Suit/0"));
+            Assert.Equal("[138de3]孙子兵法", Label(Suit + "Suit/1"));
+            Assert.StartsWith("[777777]2件效果:   物攻 +50", Label(Suit + "Desc"));
+        }
+
         [Fact]
         public void ThePromotePageSwapsTheSwordForTheNextOneForItsIronAndRefusesTheHelmetWhenTheIronFallsShort()
         {
