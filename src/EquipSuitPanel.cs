@@ -100,6 +100,7 @@ public class EquipSuitPanel : PanelBase
     {
         // The top bar dialog opens 0.1 s after the panel is enabled rather than at once.
         Invoke("DelayShowTopBar", 0.1f);
+        StartTweenScale();
     }
     void OnDisable()
     {
