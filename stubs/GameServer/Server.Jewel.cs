@@ -1,4 +1,4 @@
-// Stand-in for the game server: what the role's cards wear (equipment, war books, gems: fifteen slots a card), the stone soul, and the gem requests (setting and taking off, decomposing, upgrading, the jewel guess).
+// Stand-in for the game server: what the role's cards wear (equipment, war books, gems: fifteen slots a card), two cards trading all they wear, the stone soul, and the gem requests (setting and taking off, decomposing, upgrading, the jewel guess).
 using System.Collections.Generic;
 
 namespace GameServer
@@ -93,6 +93,27 @@ namespace GameServer
                 w.U8(at[i][0]).U8(at[i][1]).U64(guids[i][0]).U64(guids[i][1]);
             }
             Send(s, 34, 27, w);
+        }
+
+        /// <summary>
+        /// cReqPetChangeItem (34,45) the two cards' ids: the two trade what they wear in their fifteen slots. sPetDataUpdate
+        /// (34,47) both cards, then sPetChangeItem (34,46) the ids and result; refused (1) unless both are cards of the role's, two.
+        /// </summary>
+        [Msg(34, 45)]
+        private void OnPetChangeItem(Session s, Reader r)
+        {
+            int master = r.I8(), pupil = r.I8();
+            Pet m = s.actor != null ? s.actor.pets.Find(x => x.petid == master) : null;
+            Pet p = s.actor != null ? s.actor.pets.Find(x => x.petid == pupil) : null;
+            bool ok = m != null && p != null && m != p;
+            if (ok)
+            {
+                ulong[] slots = EquipOf(s, m.uid);
+                s.actor.petEquips[m.uid] = EquipOf(s, p.uid);
+                s.actor.petEquips[p.uid] = slots;
+                Send(s, 34, 47, PetData(s, p, PetData(s, m, new Writer().U8(2))));
+            }
+            Send(s, 34, 46, new Writer().U8(master).U8(pupil).U8(ok ? 0 : 1));
         }
 
         /// <summary>A free gem of the role's: one that no card wears.</summary>

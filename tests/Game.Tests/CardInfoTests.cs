@@ -113,6 +113,34 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The equipment swap (the card screen's ButtonSwapEquip): refused by the dialog before a target is picked; with the
+        /// second card picked, the two cards trade what they wear and the server keeps it.
+        /// </summary>
+        [Fact]
+        public void TheEquipmentSwapTradesWhatTheTwoCardsWear()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+                role.pets.Add(new server::GameServer.Pet { uid = 2, petid = 102 });
+                LogInAgain();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                ulong sword = Card.EquipArray[0], other = CardMgr.Instance.getCard(102).EquipArray[0];
+                Click("UIRoot/PanelCardInfo/Equipments/ButtonSwapEquip");
+                Click("UIRoot/FastSwapEquipmentUI/小黄背景/ButtonSwap");
+                Assert.Equal("请选择目标武将", Label("UIRoot/Tips/Content"));
+                Click("UIRoot/FastSwapEquipmentUI/小黄背景/TargetContainer");
+                Click("UIRoot/SimritiChoosePanel/Bg/Scroll/Items/102");
+                Click("UIRoot/FastSwapEquipmentUI/小黄背景/ButtonSwap");
+                Until(() => CardMgr.Instance.getCard(102).EquipArray[0] == sword && Card.EquipArray[0] == other);
+                Until(() => Launcher.Commands.Find("UIRoot/FastSwapEquipmentUI") == null);
+                Assert.Equal("交换成功!", Label("UIRoot/Tips/Content"));
+                Assert.Equal(2, BagMgr.Instance.GetItemByIndex(sword).ItemEquipAttr.mRoleID);
+                Assert.Equal(sword, role.petEquips[2][0]);
+            }
+        }
+
+        /// <summary>
         /// The promote page at the chain's last piece: the sword promoted twice for its iron (501, 505, then 509 黄金剑, of the
         /// suit quality) shows the last piece's view, not a next one.
         /// </summary>
