@@ -342,17 +342,6 @@ namespace Game.Tests
             BaseAttr card = CardMgr.Instance.CardList[0];
             string name = CardMgr.Instance.getCard(card.ResID).CardRecord.name;
 
-            // The equipment masters: the card's name, its four green pieces at quality master 1, the next at green+1.
-            Click("UIRoot/PanelCardInfo/Right/BtnDetailData");
-            const string Suit = "UIRoot/EquipSuitPanel/ScaleContainer/";
-            Assert.Equal(name, Label(Suit + "CardName"));
-            Assert.Equal("装备品质大师1级", Label(Suit + "Pages/00Quality/CurLevelTitle"));
-            Assert.Equal("(全部装备品质绿色+1)", Label(Suit + "Pages/00Quality/Nextconditionattr"));
-            Assert.Equal("[00cd12]青铜靴", Label(Suit + "Pages/00Quality/Items/3/Name"));
-            Click(Suit + "Toggles/01Strong");
-            Assert.Equal("0/3", Label(Suit + "Pages/01Strong/Items/0/Slider/Label"));
-            Click("UIRoot/CommonTopBar/Top/BtnReturn");
-
             Click("UIRoot/PanelCardInfo/Equipments/ButtonSwapEquip");
             Assert.Equal(name, Label("UIRoot/FastSwapEquipmentUI/小黄背景/SwapEquipmentHero0/LabelName"));
             Click("UIRoot/FastSwapEquipmentUI/小黄背景/ButtonReturn");

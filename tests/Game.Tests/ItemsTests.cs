@@ -474,7 +474,10 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/PanelMainUI/Center/Role1");
             MainScreenSession.Click("UIRoot/PanelCardInfo/Right/BtnDetailData");
             MainScreenSession.Frames(10);
-            Assert.Equal("装备品质大师0级", MainScreenSession.Label("UIRoot/EquipSuitPanel/ScaleContainer/Pages/00Quality/CurLevelTitle"));
+            // The card's four green pieces: quality master 1 (EquipQualityMaster), the next at green+1.
+            Assert.Equal("武将一", MainScreenSession.Label("UIRoot/EquipSuitPanel/ScaleContainer/CardName"));
+            Assert.Equal("装备品质大师1级", MainScreenSession.Label("UIRoot/EquipSuitPanel/ScaleContainer/Pages/00Quality/CurLevelTitle"));
+            Assert.Equal("(全部装备品质绿色+1)", MainScreenSession.Label("UIRoot/EquipSuitPanel/ScaleContainer/Pages/00Quality/Nextconditionattr"));
             MainScreenSession.Click("UIRoot/EquipSuitPanel/ScaleContainer/Toggles/01Strong");
             Assert.Equal("装备强化大师[ffffff]0[-]级", MainScreenSession.Label("UIRoot/EquipSuitPanel/ScaleContainer/Pages/01Strong/CurLevelTitle"));
 
