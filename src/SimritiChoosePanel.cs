@@ -116,6 +116,7 @@ public class SimritiChoosePanel : PanelBase {
 	{
 		if(index < m_CacheItem.Count)
 		{
+			CommonTools.SetRenderActive(m_CacheItem[index].transform,true);
 			return m_CacheItem[index];
 		}
 		GameObject newObj = NGUITools.AddChild(m_ItemParent.gameObject, 

@@ -503,6 +503,7 @@ namespace RENNOTIA
 					playerAttr2.SetQingYuanHeroes(CardMgr.Instance.qinYanCardList);
 				}
 			}
+			CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_UI_CARD_INFO, null);
 		}
 
 		public void onEventBagUpdateItemCount(GameEvent ge, EventParameter paramter)

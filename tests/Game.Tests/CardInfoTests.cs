@@ -80,8 +80,8 @@ namespace Game.Tests
 
         /// <summary>
         /// The inheritance (the card screen's simritiBtn, SimritiPanel over it, on the card shown): the heir chosen (a card of the master's
-        /// quality) becomes what the master was, its level, star and team place, and the master what the heir was; the server keeps it;
-        /// the panel's return goes back to the card screen.
+        /// quality, 103 of 102's, listed again when the chooser opens again) becomes what the master was, its level, star and team place,
+        /// and the master what the heir was, as the card screen then shows; the server keeps it; the panel's return goes back to the card screen.
         /// </summary>
         [Fact]
         public void TheInheritanceGivesTheHeirWhatTheMasterWas()
@@ -89,22 +89,27 @@ namespace Game.Tests
             using (MainScreenSession session = new MainScreenSession())
             {
                 server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
-                role.pets.Add(new server::GameServer.Pet { uid = 2, petid = 12 });
+                role.pets[0].petid = 102;
+                role.pets.Add(new server::GameServer.Pet { uid = 2, petid = 103 });
                 role.petLevel[1] = 5;
                 role.petStars[1] = 2;
                 LogInAgain();
                 Click("UIRoot/PanelMainUI/Center/Role1");
                 Click("UIRoot/PanelCardInfo/Right/Gain/simritiBtn");
-                Click("UIRoot/SimritiPanel/ScaleContainer/PrenticBottom");
-                Until(() => Launcher.Commands.Find("UIRoot/SimritiChoosePanel/Bg/Scroll/Items/12") != null);
-                Click("UIRoot/SimritiChoosePanel/Bg/Scroll/Items/12");
+                for (int i = 0; i < 2; i++)
+                {
+                    Click("UIRoot/SimritiPanel/ScaleContainer/PrenticBottom");
+                    Until(() => Launcher.Commands.Find("UIRoot/SimritiChoosePanel/Bg/Scroll/Items/103") != null);
+                    if (i == 0) Click("UIRoot/SimritiChoosePanel/Bg/BtnCancel");
+                }
+                Click("UIRoot/SimritiChoosePanel/Bg/Scroll/Items/103");
                 Click("UIRoot/SimritiPanel/ScaleContainer/BtnOk");
-                Until(() => CardMgr.Instance.getCard(12).ServerID == 1);
-                Assert.Equal(5, CardMgr.Instance.getCard(12).Level);
-                Assert.Equal(2, CardMgr.Instance.getCard(12).StarLevel);
-                Assert.Equal(1, CardMgr.Instance.getCard(101).Level);
-                Assert.Same(CardMgr.Instance.getCard(12), CardMgr.Instance.TeamDict[1][0]);
-                Assert.Equal(new[] { 12, 101 }, role.pets.ConvertAll(p => p.petid));
+                Until(() => CardMgr.Instance.getCard(103).ServerID == 1 && Label("UIRoot/PanelCardInfo/Left/Level") == "Lv.1");
+                Assert.Equal(5, CardMgr.Instance.getCard(103).Level);
+                Assert.Equal(2, CardMgr.Instance.getCard(103).StarLevel);
+                Assert.Equal(1, CardMgr.Instance.getCard(102).Level);
+                Assert.Same(CardMgr.Instance.getCard(103), CardMgr.Instance.TeamDict[1][0]);
+                Assert.Equal(new[] { 103, 102 }, role.pets.ConvertAll(p => p.petid));
                 Click("UIRoot/SimritiPanel/ScaleContainer/BtnReturn");
                 Until(() => Launcher.Commands.Find("UIRoot/SimritiPanel") == null);
                 Assert.Equal("PanelCardInfo", MainPanelMgr.Instance.CurPanelName);
