@@ -384,6 +384,8 @@ namespace RENNOTIA
                 return;
             }
             ClearObj();
+            // A switched scene goes back to the player's auto choice (the arena's forced auto ends); the starts that set their own come after.
+            AutoFight = RecordAutoFight;
             // The stage's goals (TaskMgr) and stories (StoryTiggerMgr) listen from their first use; the goals set the
             // map of a mode that loads its scene itself (the mine's 808), whose points and team then come in.
             TaskMgr task = TaskMgr.Instance;

@@ -316,7 +316,10 @@ namespace Game.Tests
             Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.CurPanelName == "ArenaUI" && Launcher.Commands.Find(arena + "左边背景/下蓝条条/LabelCurrentRank") != null);
             MainScreenSession.Until(() => MainScreenSession.Label(arena + "左边背景/下蓝条条/LabelCurrentRank") == rank);
 
-            // Stage 1-1 fought after it: the fight panel, kept, shows the hero's skills again and not the arena's blood bars.
+            // Stage 1-1 fought after it: the fight panel, kept, shows the hero's skills again and not the arena's blood bars; the
+            // arena's forced auto gives way to the player's choice (none).
+            Assert.True(CoreEntry.gGameMgr.AutoFight);
+            CoreEntry.gGameMgr.RecordAutoFight = false;
             const string stage = "UIRoot/PanelChooseStage/Scroll/Grid/chapter(Clone)/Stages/stage001001", fight = "UI/UIRoot/PanelFightUI/PanelFightUI/";
             mSession.Home();
             MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/PanelMainUI/Items/RightRoot/RightRoot_icon_chuangguan") != null);
@@ -326,6 +329,7 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/PanelChooseStage/DialogStageDetail/BtnFight");
             Paced(() => CoreEntry.InFightScene && MainRole.Instance.mapid == 101 && Launcher.Commands.Find(fight + "SkillUI/Attack") != null);
             Assert.Null(Launcher.Commands.Find(fight + "PvpPlayerBloodMgr"));
+            Assert.False(CoreEntry.gGameMgr.AutoFight);
             GameMgr.QuitGame();
             Paced(() => !CoreEntry.InFightScene && MainPanelMgr.Instance.getCurPanelObj() != null);
         }
