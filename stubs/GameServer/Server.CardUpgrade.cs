@@ -129,11 +129,11 @@ namespace GameServer
             Pet p = PetOf(s, uid);
             int level = 0;
             if (p != null) s.actor.petWakeup.TryGetValue(uid, out level);
-            bool ok = p != null && level < WakeupPieces.Length && Holds(s.actor, CardPieceItem, WakeupPieces[level]);
+            bool ok = p != null && level < WakeupPieces.Length && Holds(s.actor, PiecesOf(p), WakeupPieces[level]);
             int old = level;
             if (ok)
             {
-                Take(s, CardPieceItem, WakeupPieces[level]);
+                Take(s, PiecesOf(p), WakeupPieces[level]);
                 s.actor.petWakeup[uid] = ++level;
                 if (level == 1) s.actor.petWakeupProps[uid] = Enumerable.Repeat(100, WakeupProps).ToArray();
             }

@@ -26,10 +26,18 @@ namespace GameServer
 
     public partial class Server
     {
-        /// <summary>The card pieces item (赵云将魂); a star costs ten pieces for each star the card has.</summary>
+        /// <summary>A card's pieces item (its Card row's fragmentId): 801 赵云将魂, 101's and the city's two, 803 and 804 102's and 103's;
+        /// a star costs ten pieces for each star the card has.</summary>
         private const int CardPieceItem = 801;
+        private static readonly Dictionary<int, int> CardPieceItems = new Dictionary<int, int> { { 102, 803 }, { 103, 804 } };
         private const int PiecesPerStar = 10;
         private const int MaxStar = 8;
+
+        private static int PiecesOf(Pet p)
+        {
+            return CardPieceItems.TryGetValue(p.petid, out int id) ? id : CardPieceItem;
+        }
+
         /// <summary>The five dragon balls (龙珠, one of each kind, quality 1) a new role starts with.</summary>
         private static readonly int[] StartDragonBalls = { 1501, 1502, 1503, 1504, 1505 };
         /// <summary>A dragon ball's next quality: item id, and the next one's id, material id, material count, gold.</summary>
@@ -88,7 +96,7 @@ namespace GameServer
             Pet p = s.actor != null ? s.actor.pets.Find(x => x.uid == uid) : null;
             int star;
             if (p == null || !s.actor.petStars.TryGetValue(uid, out star)) star = 1;
-            Item pieces = p != null ? ItemsOf(s.actor).Find(x => x.itemid == CardPieceItem) : null;
+            Item pieces = p != null ? ItemsOf(s.actor).Find(x => x.itemid == PiecesOf(p)) : null;
             int need = PiecesPerStar * star;
             bool ok = p != null && star < MaxStar && pieces != null && pieces.count >= need;
             int old = star;

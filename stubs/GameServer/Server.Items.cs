@@ -43,7 +43,7 @@ namespace GameServer
     {
         private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8;
 
-        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1102 a lesser one, 1401 a gem, 801 a card's chips, 802 the common souls, 2001 a wing, 2002 its piece.</summary>
+        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1102 a lesser one, 1401 a gem, 801, 803, 804 the cards' chips (101's, 102's, 103's), 802 the common souls, 2001 a wing, 2002 its piece.</summary>
         private static readonly Dictionary<int, ItemRow> ItemRows = new Dictionary<int, ItemRow>
         {
             { 301, new ItemRow { price = 10, tili = 10 } },
@@ -58,6 +58,8 @@ namespace GameServer
             { 191, new ItemRow { price = 10 } },
             { 801, new ItemRow { price = 5 } },
             { 802, new ItemRow { price = 5 } },
+            { 803, new ItemRow { price = 5 } },
+            { 804, new ItemRow { price = 5 } },
             { 2001, new ItemRow { price = 500 } },
             { 2002, new ItemRow { price = 10 } },
         };
@@ -74,6 +76,7 @@ namespace GameServer
             { 4, new[] { 1401, 10, PropJuntuanbi } },
             { 5, new[] { 2002, 10, PropYuanbao } },
             { 6, new[] { 192, 10, PropYuanbao } },
+            { 7, new[] { 804, 10, PropXiyubi } },
         };
 
         /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened).</summary>
@@ -411,7 +414,7 @@ namespace GameServer
         }
 
         /// <summary>The common souls (item 802, the client's GlobalConfigure commonsoul) that each card chip turns into (its CardTrans names the same).</summary>
-        private static readonly Dictionary<int, int> ChipSouls = new Dictionary<int, int> { { 801, 1 } };
+        private static readonly Dictionary<int, int> ChipSouls = new Dictionary<int, int> { { 801, 1 }, { 803, 1 }, { 804, 1 } };
 
         /// <summary>
         /// cChangeHunItems (34,41) count, chip id and count each: the role's card chips turn into common souls.

@@ -267,6 +267,13 @@ namespace Game.Tests
             for (int i = 0; i < 3; i++) Click("UIRoot/CommonPurchaseTips/BG/BtnAdd");
             Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
             Assert.Contains("你的西域币不足", Launcher.Commands.Screen());
+            // A card's pieces (103's, a card not had): the tip's close opens that card's collection.
+            Click("UIRoot/CommonMallUI/Scroll/Grid/7/BtnBuy");
+            Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
+            Until(() => Launcher.Commands.Find("UIRoot/GetItemTips/SmallBG/OKBtn") != null);
+            Click("UIRoot/GetItemTips/SmallBG/OKBtn");
+            Until(() => Launcher.Commands.Find("UIRoot/DialogCardCollect/SmallBG/CallHero") != null);
+            Assert.Equal(103, DialogCardCollect.CurSelAttr.ResID);
         }
 
         [Fact]
