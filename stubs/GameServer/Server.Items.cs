@@ -46,7 +46,7 @@ namespace GameServer
     {
         private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8;
 
-        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1102 a lesser one, 1401 a gem, 801 a card's chips, 802 the common souls, 2001 a wing, 2002 its piece, 1601 a box.</summary>
+        /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1102 a lesser one, 1401 a gem, 801, 803, 804 the cards' chips (101's, 102's, 103's), 802 the common souls, 2001 a wing, 2002 its piece, 1601 a box.</summary>
         private static readonly Dictionary<int, ItemRow> ItemRows = new Dictionary<int, ItemRow>
         {
             { 301, new ItemRow { price = 10, tili = 10 } },
@@ -61,6 +61,8 @@ namespace GameServer
             { 191, new ItemRow { price = 10 } },
             { 801, new ItemRow { price = 5 } },
             { 802, new ItemRow { price = 5 } },
+            { 803, new ItemRow { price = 5 } },
+            { 804, new ItemRow { price = 5 } },
             { 2001, new ItemRow { price = 500 } },
             { 2002, new ItemRow { price = 10 } },
             { 1601, new ItemRow { price = 10 } },
@@ -78,6 +80,7 @@ namespace GameServer
             { 4, new[] { 1401, 10, PropJuntuanbi } },
             { 5, new[] { 2002, 10, PropYuanbao } },
             { 6, new[] { 192, 10, PropYuanbao } },
+            { 7, new[] { 804, 10, PropXiyubi } },
             { 11, new[] { 1601, 20, PropYuanbao } },
         };
 
@@ -270,7 +273,7 @@ namespace GameServer
         /// </summary>
         private static readonly int[] ChipSoulCost = { 1, 1, 2, 3, 5 };
         private const int ChipExchangesPerDay = 5;
-        private static readonly Dictionary<int, int> CardQuality = new Dictionary<int, int> { { 101, 2 }, { 102, 3 }, { 103, 4 } };
+        private static readonly Dictionary<int, int> CardQuality = new Dictionary<int, int> { { 101, 2 }, { 102, 3 }, { 103, 3 } };
 
         /// <summary>
         /// cReqPointsExchange (43,2) card uid, count: that many of the card's chips for the common souls they take.
@@ -290,10 +293,10 @@ namespace GameServer
             if (result == 0)
             {
                 TakeItem(s, souls, cost);
-                GiveItem(s, CardChip, count);
+                GiveItem(s, PiecesOf(p), count);
                 a.chipExchanges += count;
             }
-            Send(s, 43, 2, new Writer().U8(result).I32(souls != null ? souls.count : 0).I32(a.chipExchanges).I32(CardChip).I32(result == 0 ? count : 0));
+            Send(s, 43, 2, new Writer().U8(result).I32(souls != null ? souls.count : 0).I32(a.chipExchanges).I32(p != null ? PiecesOf(p) : 0).I32(result == 0 ? count : 0));
         }
 
         /// <summary>cReqLotteryData (43,4).</summary>
@@ -578,7 +581,7 @@ namespace GameServer
         }
 
         /// <summary>The common souls (item 802, the client's GlobalConfigure commonsoul) that each card chip turns into (its CardTrans names the same).</summary>
-        private static readonly Dictionary<int, int> ChipSouls = new Dictionary<int, int> { { 801, 1 } };
+        private static readonly Dictionary<int, int> ChipSouls = new Dictionary<int, int> { { 801, 1 }, { 803, 1 }, { 804, 1 } };
 
         /// <summary>
         /// cChangeHunItems (34,41) count, chip id and count each: the role's card chips turn into common souls.
