@@ -1,5 +1,5 @@
-// Stand-in for the game server: the siege duel's fight: a match (142,50) that is allowed puts the role into the duel's
-// map, whose end (the stage's goals, 20,20) the result screen settles (142,51) with the win's awards.
+// Stand-in for the game server: the siege's fights: a match (142,50) that is allowed puts the role into the duel's or the
+// three against three's map, whose end (the stage's goals, 20,20) the result screen settles (142,51) with the win's awards.
 namespace GameServer
 {
     /// <summary>Whether the role's siege fight waits for its settling.</summary>
@@ -10,27 +10,30 @@ namespace GameServer
 
     public partial class Server
     {
-        /// <summary>The siege duel's map (the client's MapDesc row of function system 8).</summary>
-        private const int BattlefieldMap = 578;
+        /// <summary>The siege duel's map and the three against three's (the client's MapDesc rows of function system 8: SoloGongChengUI's and LolGongChengUI's; BattlefieldReady loads the map it is sent).</summary>
+        private const int BattlefieldMap = 578, Battlefield3v3Map = 579;
         /// <summary>A won siege fight's awards (the client's ExpChar GongChengWinItemID_0/_1 and their counts): item, count.</summary>
         private static readonly int[][] GongChengWinItems = { new[] { 302, 2 }, new[] { 301, 1 } };
 
-        /// <summary>An allowed match: the role enters the duel's map (sEnterScene 0,13), which the duel's screen loads once its challenge is pressed.</summary>
-        private void EnterBattlefield(Session s)
+        /// <summary>
+        /// An allowed match of a kind (1 the duel, 2 the battlefield's, 3 the siege's three against three): the role enters its map
+        /// (sEnterScene 0,13), which the match's screen loads once its challenge is pressed.
+        /// </summary>
+        private void EnterBattlefield(Session s, int kind)
         {
             s.actor.zhanchangPending = true;
-            EnterFightMap(s, BattlefieldMap);
+            EnterFightMap(s, kind == 1 ? BattlefieldMap : Battlefield3v3Map);
         }
 
         /// <summary>
-        /// cReqZhanchangFinish (142,51): the result screen's settling of the fight in the duel's map, once. Won when the
-        /// map's main goal was reported done (20,21); a win counts and gives GongChengWinItems. sZhanchangFinish (142,56):
+        /// cReqZhanchangFinish (142,51): the result screen's settling of the fight in the match's map, once. Won when
+        /// the map's main goal was reported done (20,21); a win counts and gives GongChengWinItems. sZhanchangFinish (142,56):
         /// win, the items, the siege points (none kept).
         /// </summary>
         [Msg(142, 51)]
         private void OnZhanchangFinish(Session s, Reader r)
         {
-            if (s.actor == null || !s.actor.zhanchangPending || s.actor.fubenMap != BattlefieldMap) return;
+            if (s.actor == null || !s.actor.zhanchangPending || s.actor.fubenMap != BattlefieldMap && s.actor.fubenMap != Battlefield3v3Map) return;
             r.U8();
             s.actor.zhanchangPending = false;
             bool win = (s.actor.fubenTargets & 1) != 0;

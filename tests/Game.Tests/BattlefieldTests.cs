@@ -130,6 +130,62 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The siege's three against three (GongChengUI's a3, LolGongChengUI): its challenge loads map 579 with the robot's three
+        /// cards; three kills (GlobalConfigure's victory_3V3) end it, the enemy's camp falls and the result shows the win's awards;
+        /// its return leaves for the siege battles, where the settled fight has taken one of the day's five.
+        /// </summary>
+        [Fact]
+        public void TheThreeAgainstThreesThreeKillsWinItAndTakeOneOfTheDaysFights()
+        {
+            using (TestGame g = Start(level: 60))
+            {
+                try
+                {
+                    MainPanelMgr.Instance.ShowPanel("GongChengUI");
+                    g.Until(() => Label("UIRoot/GongChengUI/LabelTimes") == "剩余全额奖励次数:5/5");
+                    Click(g, "UIRoot/GongChengUI/Scroll/Grid/a3");
+                    g.Until(() => Active("UIRoot/LolGongChengUI/Left/ButtonChallenge"));
+                    Click(g, "UIRoot/LolGongChengUI/Left/ButtonChallenge");
+                    g.Until(() => CoreEntry.InFightScene && MainRole.Instance.mapid == 579 && CoreEntry.gChallengeTeamMgr.playerList.Count > 0 && CoreEntry.gGameMgr.GetActorObjectByResID(9201) != null);
+                    Assert.Equal(3, CoreEntry.gChallengeTeamMgr.playerList.Count);
+                    foreach (GameObject go in CoreEntry.gChallengeTeamMgr.playerList.ToArray())
+                    {
+                        ActorBase enemy = go.GetComponent<ActorBase>();
+                        enemy.hitActorObject = CoreEntry.gTeamMgr.MainPlayer;
+                        enemy.OnDamage(enemy.curHp, 0, false, null);
+                    }
+                    g.Until(() => Active(Result + "Left/Score") && Active(Result + "Awards/1"));
+                    Assert.Equal("DZ_sl_word", Launcher.Commands.Find(Result + "Tag").GetComponent<UISprite>().spriteName);
+                    Assert.Equal("3", Label(Result + "Left/Score"));
+                    Click(g, Result + "ButtonReturn");
+                    g.Until(() => MainRole.Instance.mapid == 1 && MainPanelMgr.Instance.CurPanelName == "GongChengUI" && Label("UIRoot/GongChengUI/LabelTimes") == "剩余全额奖励次数:4/5");
+                }
+                finally
+                {
+                    PvpPlayerDataSource.Instance.GongChengType = PvpPlayerDataSource.GONGCHENG_TYPE.NORMAL;
+                    BagMgr.Instance.ClearData();
+                }
+            }
+        }
+
+        /// <summary>The battlefield's match (BattlefieldReady) challenged: it loads the map the server sent, the three against three's, with the robot's three cards facing the role's.</summary>
+        [Fact]
+        public void TheBattlefieldsChallengeLoadsTheThreeAgainstThreeWithTheRobotsThreeCards()
+        {
+            using (TestGame g = Start(level: 50))
+            {
+                MainPanelMgr.Instance.ShowPanel("BattlefieldUI");
+                g.Until(() => Label("UIRoot/BattlefieldUI/SmallBG/LabelTimes") == "剩余次数: 5");
+                Click(g, "UIRoot/BattlefieldUI/SmallBG/Grid/huodong id");
+                g.Until(() => Active("UIRoot/BattlefieldReady/Left/ButtonChallenge"));
+                Click(g, "UIRoot/BattlefieldReady/Left/ButtonChallenge");
+                g.Until(() => CoreEntry.InFightScene && MainRole.Instance.mapid == 579 && CoreEntry.gChallengeTeamMgr.playerList.Count > 0 && CoreEntry.gGameMgr.GetActorObjectByResID(9202) != null);
+                Assert.Equal(3, CoreEntry.gChallengeTeamMgr.playerList.Count);
+                Assert.Single(CoreEntry.gTeamMgr.playerList);
+            }
+        }
+
         private const string Balance = "UI/UIRoot/Balance/TeamBossBalanceUI/";
 
         /// <summary>
