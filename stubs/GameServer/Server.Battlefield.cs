@@ -17,17 +17,18 @@ namespace GameServer
 
         /// <summary>
         /// An allowed match of a kind (1 the duel, 2 the battlefield's, 3 the siege's three against three): the role enters its map
-        /// (sEnterScene 0,13), which the match's screen loads once its challenge is pressed.
+        /// (sEnterScene 0,13), which the match's screen loads once its challenge is pressed; until then (its load's 20,22) it is in the city.
         /// </summary>
         private void EnterBattlefield(Session s, int kind)
         {
             s.actor.zhanchangPending = true;
             EnterFightMap(s, kind == 1 ? BattlefieldMap : Battlefield3v3Map);
+            s.actor.outOfCity = false;
         }
 
         /// <summary>
-        /// cReqZhanchangFinish (142,51): the result screen's settling of the fight in the match's map, once. Won when
-        /// the map's main goal was reported done (20,21); a win counts and gives GongChengWinItems. sZhanchangFinish (142,56):
+        /// cReqZhanchangFinish (142,51): the result screen's settling of the fight in the match's map, once: it takes one of the
+        /// day's tries. Won when the map's main goal was reported done (20,21); a win counts and gives GongChengWinItems. sZhanchangFinish (142,56):
         /// win, the items, the siege points (none kept).
         /// </summary>
         [Msg(142, 51)]
@@ -36,6 +37,7 @@ namespace GameServer
             if (s.actor == null || !s.actor.zhanchangPending || s.actor.fubenMap != BattlefieldMap && s.actor.fubenMap != Battlefield3v3Map) return;
             r.U8();
             s.actor.zhanchangPending = false;
+            s.actor.zhanchangTimes++;
             bool win = (s.actor.fubenTargets & 1) != 0;
             int[][] items = win ? GongChengWinItems : new int[0][];
             if (win) s.actor.zhanchangVictory++;

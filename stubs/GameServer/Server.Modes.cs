@@ -138,7 +138,6 @@ namespace GameServer
             if (s.actor == null) return;
             int kind = r.U8();
             bool ok = s.actor.zhanchangTimes < 5;
-            if (ok) s.actor.zhanchangTimes++;
             Send(s, 142, 55, new Writer().U8(ok ? 0 : 1).I32(ok ? FindOpponent(s) : 0));
             if (ok) EnterBattlefield(s, kind);
         }

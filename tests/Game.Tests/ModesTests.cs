@@ -66,10 +66,11 @@ namespace Game.Tests
         /// <summary>
         /// The contests screen opens the battlefield, which shows the day's attempts that the server
         /// counts; its battle opens the match, which asks the server for an opponent (the first robot
-        /// while no other role plays).
+        /// while no other role plays) and sends its map. Left without a fight, the match took no attempt and
+        /// the role is still in the city: the beast hall's exit as it shows is not answered (a city entry would reload the screens).
         /// </summary>
         [Fact]
-        public void BattlefieldShowsTheServersCountAndItsMatchAsksForAnOpponent()
+        public void BattlefieldShowsTheServersCountAndItsMatchLeftTakesNoAttempt()
         {
             using (Game g = new Game(level: 10))
             {
@@ -78,12 +79,15 @@ namespace Game.Tests
                 Click(g, "UIRoot/PKPanel/Scroll/Grid/a2");
                 g.Until(() => Launcher.Commands.Find("UIRoot/BattlefieldUI/SmallBG/LabelTimes") != null && Label("UIRoot/BattlefieldUI/SmallBG/LabelTimes") == "剩余次数: 5");
                 Click(g, "UIRoot/BattlefieldUI/SmallBG/Grid/huodong id");
-                g.Until(() => Launcher.Commands.Find("UIRoot/BattlefieldReady/Right/LabelEnemyName") != null && Label("UIRoot/BattlefieldReady/Right/LabelEnemyName") == "等级:30 黄巾力士");
+                g.Until(() => Launcher.Commands.Find("UIRoot/BattlefieldReady/Right/LabelEnemyName") != null && Label("UIRoot/BattlefieldReady/Right/LabelEnemyName") == "等级:30 黄巾力士"
+                    && MainRole.Instance.mapid == 579);
                 MainPanelMgr.Instance.HideDialog("BattlefieldReady");
-                MainPanelMgr.Instance.ShowPanel("PKPanel");
-                g.Frames(5);
+                MainPanelMgr.Instance.ShowPanel("TeamBossPanel");
+                MsgData_sZhanchangData counts = WinningStreakMgr.Instance.m_ZhangChang;
                 MainPanelMgr.Instance.ShowPanel("BattlefieldUI");
-                g.Until(() => Label("UIRoot/BattlefieldUI/SmallBG/LabelTimes") == "剩余次数: 4");
+                g.Until(() => WinningStreakMgr.Instance.m_ZhangChang != counts);
+                Assert.Equal(579, MainRole.Instance.mapid);
+                Assert.Equal("剩余次数: 5", Label("UIRoot/BattlefieldUI/SmallBG/LabelTimes"));
             }
         }
 
