@@ -19,8 +19,8 @@ namespace GameServer
     {
         private const int PropLevel = 1;
 
-        /// <summary>The ExpChar rows, [level-1]: the exp the level takes to the next (level n 100*n; 0 at the top, level 30) and the tili reaching it gives.</summary>
-        private static readonly int[][] RoleLevels = Enumerable.Range(1, 30).Select(n => new[] { n < 30 ? 100 * n : 0, n > 1 ? 10 : 0 }).ToArray();
+        /// <summary>The ExpChar rows, [level-1]: the exp the level takes to the next (level n 100*n; 0 at the top, level 50) and the tili reaching it gives.</summary>
+        private static readonly int[][] RoleLevels = Enumerable.Range(1, 50).Select(n => new[] { n < 50 ? 100 * n : 0, n > 1 ? 10 : 0 }).ToArray();
 
         /// <summary>
         /// The role's exp fills its levels: while it holds its level's exp below the top it takes it and rises a level, whose

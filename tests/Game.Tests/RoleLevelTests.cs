@@ -37,6 +37,20 @@ namespace Game.Tests
             Frames(30);
         }
 
+        /// <summary>A role past level 30 (issue 38: ExpChar stopped there): at level 50, its rows' top, the top bar's head opens its info with its exp and stamina.</summary>
+        [Fact]
+        public void ALevel50RolesInfoShowsItsExp()
+        {
+            using (MainScreenSession.AtLevel(50))
+            {
+                Click("UIRoot/CommonTopBar/Top/Icon/HeadBG");
+                const string info = "UIRoot/GameOptions/SmallBG/Info/";
+                Assert.Equal("Lv.50", Label(info + "m_Level"));
+                Assert.Equal("0/0", Label(info + "m_ExpLabel"));
+                Assert.Equal("100/100", Label(info + "m_Tili"));
+            }
+        }
+
         /// <summary>
         /// A role 5 exp short of level 2 wins stage 1-1 (10 exp, 6 stamina): the result's level-up dialog shows 1 to 2 and the stamina
         /// before the level's 10, its OK closes it; the server keeps level 2, the 5 exp over and the stamina for the next login.
