@@ -81,8 +81,8 @@ public class BossOpenTimeInfoItem : MonoBehaviour {
 	public void setItem(GuildLevel cfg){
 		this.m_cfg = cfg;
 		// gul is the boss entry for the guild's current level, used to pick out the boss that is
-		// open now.
-		Configs.GuildLevel gul = CsvLoader.GetRecordGuildLevel (GuildDataMgr.Instance.GuildInfo.level);
+		// open now; a role in no guild has none.
+		Configs.GuildLevel gul = GuildDataMgr.Instance.GuildInfo == null ? null : CsvLoader.GetRecordGuildLevel (GuildDataMgr.Instance.GuildInfo.level);
 		m_bossIcon.spriteName = this.m_cfg.icon;
 		m_bossIcon.color = Color.white;
 		m_bossNameLabel.text = cfg.bossName;

@@ -362,6 +362,20 @@ namespace Game.Tests
             Assert.Null(MainPanelMgr.Instance.GetDialog("GirlDisplayUI"));
         }
 
+        /// <summary>The main screen's guild boss button shows a role in no guild the boss's open times, locked (issue 38: it read the guild's level).</summary>
+        [Fact]
+        public void TheGuildBossButtonShowsARoleInNoGuildTheBossTimes()
+        {
+            // GuildDataMgr keeps an earlier test's guild and boss (nothing of the game clears them): this role has none.
+            CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_GUILD_INFO, new EventParameter((MsgData)null));
+            GuildDataMgr.Instance.mDataBossInfo = null;
+            MainScreenSession.Click("UIRoot/PanelMainUI/Buttons/BtnGuildBoss");
+            const string item = "UIRoot/GuildBossPanel/OpenTime/Scroll/Grid/BossOpenTimeInfoItem/";
+            Assert.Equal("[0c860c]20:00-20:30[-][4d6574]  开启[-]", MainScreenSession.Label(item + "OpenTime"));
+            Assert.Equal("1级开启", MainScreenSession.Label(item + "OpenLevel"));
+            Assert.NotNull(Launcher.Commands.Find(item + "Lock"));
+        }
+
         /// <summary>
         /// A level gained in the role's property message opens the level-up dialog over the main
         /// screen, old and new level and the next feature to open; OK closes it once its
