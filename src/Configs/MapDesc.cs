@@ -19,11 +19,11 @@ namespace Configs
 	    /// </summary>
 	    COMMON = 0,    CREAM = 1,    ARENA = 2,    WANGZHEBAYE = 3,    SPECIAL = 4,    DAILY = 5,    RTARENA = 6,    NANMAN = 7,    BATTLEFIELD = 8,    TEAMBOSS = 9,    DUOBAO = 10,    BATTLESOLO = 11,    PLAYGROUND = 12,    WORLDBOSS = 13,    COMMONBATTLE = 14,    CONQUERTHEWORLD = 15,    GUILDBOSS = 16,    KUANGDONG = 17,    TREASURE = 18,    MO = 19,    LG = 20,    LR = 21,    GF = 22,    MO3 = 23,    RT3 = 24,
 	    /// <summary>
-	    /// The two below have no code among the ones above: COMPETE marks the duel map that
-	    /// CompeteMgr enters (810), TASK_INHOUSE the maps where, as on TREASURE maps, every goal
+	    /// COMPETE is the main city's code (PLAYGROUND), where CompeteMgr's duel is asked for;
+	    /// TASK_INHOUSE, with no code among the ones above, the maps where, as on TREASURE maps, every goal
 	    /// counts as done once all heroes have died.
 	    /// </summary>
-	    COMPETE = 25,    TASK_INHOUSE = 26,    }
+	    COMPETE = 12,    TASK_INHOUSE = 26,    }
 	    public enum MapSystemEnum : int
 	    {
 	    SNOWGROUND = 0,    GRASSGROUND = 1,    MUDGROUND = 2,    DESERTGROUND = 3,    INDOORGROUND = 4,    BOAT = 5,    }

@@ -89,6 +89,39 @@ namespace Game.Tests
         }
     }
 
+    /// <summary>The duel from a player's card (issue 38), in a city of its own: the fight leaves the city.</summary>
+    [Collection("Engine")]
+    public class CityDuelTests : IClassFixture<CitySession>
+    {
+        private const string Result = "UI/UIRoot/Balance/BalanceNoAward/";
+
+        public CityDuelTests(CitySession session)
+        {
+            session.Home();
+        }
+
+        /// <summary>
+        /// A plate's dialog's fight button asks for the role's view (26,5) from the city and enters the duel's map 810:
+        /// the role's team against the other's on their AI; its card's fall ends the duel (挑战成功), whose return goes back to the city.
+        /// </summary>
+        [Fact]
+        public void APlayersCardsFightButtonDuelsItsTeamToTheResult()
+        {
+            MainScreenSession.Until(() => Launcher.Commands.Find("UI/UIRoot/MainCity/PanelPlayerNames/PlayerHead") != null);
+            MainScreenSession.Click("UI/UIRoot/MainCity/PanelPlayerNames/PlayerHead/Touch");
+            MainScreenSession.Click("UIRoot/DialogViewPlayer/BtnFight");
+            MainScreenSession.Until(() => CoreEntry.InFightScene && CoreEntry.gChallengeTeamMgr.playerList.Count > 0);
+            Assert.Equal(PVP_TYPE.PVP_TYPE_COMPETE, CoreEntry.gGameMgr.PvpType);
+            ActorBase enemy = CoreEntry.gChallengeTeamMgr.playerList[0].GetComponent<ActorBase>();
+            enemy.hitActorObject = CoreEntry.gTeamMgr.MainPlayer;
+            enemy.OnDamage(enemy.curHp, 0, false, null);
+            MainScreenSession.Until(() => Launcher.Commands.Find(Result + "Desc") != null);
+            Assert.Equal("挑战成功", MainScreenSession.Label(Result + "Desc"));
+            MainScreenSession.Click(Result + "ButtonReturn");
+            MainScreenSession.Until(() => MainRole.Instance.mapid == 1 && MainPanelMgr.Instance.CurPanelName == "PanelMainUI");
+        }
+    }
+
     /// <summary>The main city's other roles, and the screens that only a button or a view argument opens.</summary>
     [Collection("Engine")]
     public class CityRolesAndTeamButtonsTests : IClassFixture<MainScreenSession>
