@@ -186,6 +186,19 @@ namespace Game.Tests
             Assert.Equal(1, result);
         }
 
+        /// <summary>A skill's icon opens its details: 技能二's burn (skillBuffEffect 8011's detailDesc, its fParam filled in); 技能三's text, no buff.</summary>
+        [Fact]
+        public void ASkillsIconShowsItsDetails()
+        {
+            Click("UIRoot/PanelCardInfo/Right/BtnSkillUpGrade");
+            Click(Pages + "Container skill/Skills/0/IconBG");
+            Assert.Equal("[aeccff]灼烧目标，每秒造成0.5倍攻击的伤害", Label("UIRoot/DialogSkillInfo/BG/AttachInfo/Desc"));
+            Click("UIRoot/DialogSkillInfo/BG/BtnClose");
+            Click(Pages + "Container skill/Skills/1/IconBG");
+            Assert.Equal("[00C800]8秒冷却\n[aeccff]对范围内敌人造成物理伤害", Label("UIRoot/DialogSkillInfo/BG/BaseDesc"));
+            Assert.Null(Launcher.Commands.Find("UIRoot/DialogSkillInfo/BG/AttachInfo"));
+        }
+
         /// <summary>
         /// The break button opens the break-through page with its costs (two iron ores, 200 gold); its button
         /// asks the server, which breaks the card through (quality 1 to 2) for them and shows the effect; that break is
