@@ -672,6 +672,7 @@ public class GirlSkillUI : PanelBase
 
     void OnReturnClick(GameObject obj)
     {
+        MainPanelMgr.Instance.HideDialog("GirlSkillUI", true);
         PanelMgr.ShowPanel("GirlSelectUI", true);
     }
 

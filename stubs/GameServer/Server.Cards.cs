@@ -146,7 +146,7 @@ namespace GameServer
         private void OnBeautyInfo(Session s, Reader r)
         {
             if (s.actor == null) return;
-            Writer w = new Writer().U16(s.actor.beautyLevel).U32((uint)s.actor.beautyExp).U16(0).U16(s.actor.beauties.Count);
+            Writer w = new Writer().U16(s.actor.beautyLevel).U32((uint)s.actor.beautyExp).U16(s.actor.beautySkill).U16(s.actor.beauties.Count);
             foreach (int id in s.actor.beauties) w.U32((uint)id);
             Send(s, 51, 1, w);
         }

@@ -1,5 +1,5 @@
 // Stand-in for the game server: the beauties' part (the beauties' state sent after a role enters, the favour that the
-// beauty's gifts raise and the beauties it wins, the outings: their start, list and prizes; robbing others' outings and
+// beauty's gifts raise and the beauties it wins, the beauty whose skill is used and the skill's rows, the outings: their start, list and prizes; robbing others' outings and
 // striking back), answered from the role's state kept here.
 using System;
 using System.Collections.Generic;
@@ -42,6 +42,8 @@ namespace GameServer
         /// <summary>The favour (好感) level and its exp; a new role is at level 1.</summary>
         public int beautyLevel = 1;
         public int beautyExp;
+        /// <summary>The beauties' skill index (HaremSkill id), 0 at first.</summary>
+        public int beautySkill;
         /// <summary>The beauties out on an outing now.</summary>
         public List<Journey> journeys = new List<Journey>();
         /// <summary>The outings of its robbing page, as last sent.</summary>
@@ -68,6 +70,9 @@ namespace GameServer
         };
         /// <summary>The beauty's gifts (GlobalConfigure HaremMaterial, HaremMaterialNum, HaremMaterialPrize): item (2 yuanbao), count, favour exp.</summary>
         private static readonly int[][] BeautyGifts = { new[] { 302, 1, 10 }, new[] { 301, 1, 20 }, new[] { 1401, 1, 50 }, new[] { 2, 10, 100 } };
+        /// <summary>The beauties' skill rows (HaremSkill, by id): the count of GlobalConfigure Heram's item the next index takes.</summary>
+        private static readonly int[] BeautySkillCosts = { 10, 10 };
+        private const int BeautySkillItem = 302;
         /// <summary>The favour levels (HaremExp): the exp each needs for the next; the last has no next.</summary>
         private static readonly int[] FavourExp = { 0, 100, 200, 300 };
         /// <summary>The beauty each favour level wins (Harem haremlevel: femeID); level 1's is won in the first chapter.</summary>
@@ -161,6 +166,29 @@ namespace GameServer
                 a.beauties.Add(id);
                 Send(s, 51, 9, new Writer().U16(id));
             }
+        }
+
+        /// <summary>cSelectBeauty (51,8) beauty: a beauty the role has becomes the one of its state (her skill in use), sBeautyStates (51,8); unanswered otherwise.</summary>
+        [Msg(51, 8)]
+        private void OnSelectBeauty(Session s, Reader r)
+        {
+            int beauty = r.I32();
+            if (s.actor == null || !s.actor.beauties.Contains(beauty)) return;
+            s.actor.beautyStateId = beauty;
+            SendBeautyStates(s);
+        }
+
+        /// <summary>
+        /// cBeautySkillUp (51,7): the skill index's next row for its cost of the item. sRetBeautySkillUp (51,7) 0, the new
+        /// index; unanswered at the last row or short of the item.
+        /// </summary>
+        [Msg(51, 7)]
+        private void OnBeautySkillUp(Session s, Reader r)
+        {
+            Actor a = s.actor;
+            if (a == null || a.beautySkill >= BeautySkillCosts.Length - 1 || !Holds(a, BeautySkillItem, BeautySkillCosts[a.beautySkill])) return;
+            Take(s, BeautySkillItem, BeautySkillCosts[a.beautySkill]);
+            Send(s, 51, 7, new Writer().U8(0).U16(++a.beautySkill));
         }
 
         /// <summary>cBeautyTravelInfo (51,10): sBeautyTravelList (51,11), the role's outings (a robbed one: its robber, the robbery's time and the robber's team).</summary>

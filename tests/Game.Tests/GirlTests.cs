@@ -115,6 +115,34 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// 貂蝉's skill (GirlSkillUI): short of 精铁 its upgrade shows where to get it; with ten the server takes them for the next
+        /// HaremSkill row; 启用技能 has the server put her skill in use (已启用); the return goes to the beauties' list, the dialog closed.
+        /// </summary>
+        [Fact]
+        public void ABeautysSkillIsRaisedAndPutInUse()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = WinFirstBeauty(session);
+                Click("UIRoot/GirlUI/ButtonContainer/ButtonSkill");
+                Click("UIRoot/GirlSkillUI/ButtonUpgrade");
+                Assert.NotNull(MainPanelMgr.Instance.GetDialog("sourceWindow"));
+                Click("UIRoot/sourceWindow/ScaleContainer/BtnClose");
+                role.items.Find(x => x.itemid == 302).count = 10;
+                BagMgr.Instance.ClearData();
+                NetLogicGame.Instance.sendQueryItems();
+                Until(() => BagMgr.Instance.GetItemCountByItemID(302) == 10);
+                Click("UIRoot/GirlSkillUI/ButtonUpgrade");
+                Until(() => GirlMgr.Instance.GirlInfo.skillindex == 1 && BagMgr.Instance.GetItemCountByItemID(302) == 0);
+                Click("UIRoot/GirlSkillUI/ButtonActive");
+                Until(() => Label("UIRoot/GirlSkillUI/ButtonActive/LabelButtonText") == "已启用");
+                Click("UIRoot/GirlSkillUI/ButtonReturn");
+                Assert.Equal("GirlSelectUI", MainPanelMgr.Instance.CurPanelName);
+                Assert.Null(MainPanelMgr.Instance.GetDialog("GirlSkillUI"));
+            }
+        }
+
+        /// <summary>
         /// The robbing page lists others' outings, robots where none: a robot's outing opens its robbery (owner, prize an
         /// hour, escort); its team sent, the server starts the take-love fight, taking one of the day's robberies; with
         /// none left it is refused and the team stays.
