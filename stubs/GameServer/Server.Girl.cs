@@ -117,7 +117,7 @@ namespace GameServer
         /// cBeautyUpgrade (51,2) opt, item, beauty: a gift (opt 0) of a beauty the role has takes the gift's count of the
         /// item (or the yuanbao and a yuanbao favour) and gives its favour exp; the recovery (opt 1, item 0) takes every whole
         /// count of each bag gift the role holds and gives their favour exp. A level reached wins its beauty
-        /// (sAddNewBeauty 51,9). sBeautyUpgradeResult (51,2) opt, item, level, exp, no awards. Not answered (nothing
+        /// (sAddNewBeauty 51,9); it does the beauties' daily task. sBeautyUpgradeResult (51,2) opt, item, level, exp, no awards. Not answered (nothing
         /// changes) for a beauty not won, an item that is no gift, a shortfall, or at the last level.
         /// </summary>
         [Msg(51, 2)]
@@ -161,6 +161,7 @@ namespace GameServer
                 if (BeautyOfLevel.TryGetValue(a.beautyLevel, out id) && !a.beauties.Contains(id)) won.Add(id);
             }
             Send(s, 51, 2, new Writer().U8(opt).U32((uint)itemid).U16(a.beautyLevel).U32((uint)a.beautyExp).U16(0));
+            DailyTaskDone(s, GirlTask);
             foreach (int id in won)
             {
                 a.beauties.Add(id);

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the social part (chat, mail, the daily tasks, their prizes and their activity points'
+// Stand-in for the game server: the social part (chat, mail, the daily tasks (a beauty's taken up), their prizes and their activity points'
 // chests), answered from the roles' state kept here.
 using System;
 using System.Collections.Generic;
@@ -33,10 +33,11 @@ namespace GameServer
         /// <summary>The guild this role is in; 0 none.</summary>
         public int guildid;
         public List<Mail> mails = new List<Mail>();
-        /// <summary>Daily tasks by id-1: done (flag) and award taken.</summary>
+        /// <summary>Daily tasks by id-1: done (flag), award taken and taken up (a beauty's task).</summary>
         public byte[] taskDone = new byte[DailyTaskCount];
         public byte[] taskAward = new byte[DailyTaskCount];
-        public const int DailyTaskCount = 5;
+        public byte[] taskTaken = new byte[DailyTaskCount];
+        public const int DailyTaskCount = 6;
         /// <summary>The activity points that the daily tasks' awards gave, and the chests taken (bit n: DailyTaskActive row n).</summary>
         public int huoyue;
         public uint huoyueChests;
@@ -53,8 +54,8 @@ namespace GameServer
         /// <summary>Context rows of the welcome mail (Resources/Config/Context.txt).</summary>
         private const string WelcomeSender = "9001", WelcomeTitle = "9002", WelcomeBody = "9003", PlainText = "9004";
         private const int MailPageSize = 10;
-        /// <summary>Daily tasks (Resources/Config/DailyTask.txt): 1 log in, 2 chat once, 3 to 5 the month cards (Server.MonthCard.cs).</summary>
-        private const int ChatTask = 2;
+        /// <summary>Daily tasks (Resources/Config/DailyTask.txt): 1 log in, 2 chat once, 3 to 5 the month cards (Server.MonthCard.cs), 6 the beauties' (a gift, Server.Girl.cs).</summary>
+        private const int ChatTask = 2, GirlTask = 6;
         private readonly List<Session> mInGame = new List<Session>();
         private int mNextMailId = 1;
         private readonly List<Guild> mGuilds = new List<Guild>();
@@ -129,11 +130,7 @@ namespace GameServer
             int msgnum = r.I8();
             string text = r.Str();
             if (s.actor == null || text.Length == 0) return;
-            if (s.actor.taskDone[ChatTask - 1] == 0)
-            {
-                s.actor.taskDone[ChatTask - 1] = 1;
-                Send(s, 129, 38, Bytes(new Writer(), s.actor.taskDone).U8(ChatTask).U8(1));
-            }
+            DailyTaskDone(s, ChatTask);
             foreach (Session o in mInGame.ToArray())
             {
                 try
@@ -247,7 +244,7 @@ namespace GameServer
             if (s.actor == null) return;
             Writer w = Bytes(new Writer(), s.actor.taskDone);
             Bytes(w, s.actor.taskAward);
-            Bytes(w, s.actor.taskDone);
+            Bytes(w, s.actor.taskTaken);
             Send(s, 129, 36, w.U32((uint)s.actor.huoyue).U32(s.actor.huoyueChests).U8(0));
         }
 
@@ -267,7 +264,29 @@ namespace GameServer
         }
 
         /// <summary>The daily tasks' prizes (Resources/Config/DailyTask.txt, by id from 1): gold, yuanbao, activity points.</summary>
-        private static readonly int[][] DailyTaskPrizes = { new[] { 1000, 0, 10 }, new[] { 500, 0, 10 }, new[] { 0, 100, 0 }, new[] { 0, 100, 0 }, new[] { 0, 100, 0 } };
+        private static readonly int[][] DailyTaskPrizes = { new[] { 1000, 0, 10 }, new[] { 500, 0, 10 }, new[] { 0, 100, 0 }, new[] { 0, 100, 0 }, new[] { 0, 100, 0 }, new[] { 2000, 0, 0 } };
+
+        /// <summary>A daily task done: sEveryDayActivityUpdate (129,38) done flags, the task, its count; once a day.</summary>
+        private void DailyTaskDone(Session s, int id)
+        {
+            if (s.actor.taskDone[id - 1] != 0) return;
+            s.actor.taskDone[id - 1] = 1;
+            Send(s, 129, 38, Bytes(new Writer(), s.actor.taskDone).U8(id).U8(1));
+        }
+
+        /// <summary>
+        /// cReqReceiveTask (129,64) task: a beauty's task taken up. sReceiveTaskResult (129,61) result, the tasks taken:
+        /// 0 taken, 2 no beauty's task, 3 taken before.
+        /// </summary>
+        [Msg(129, 64)]
+        private void OnReceiveTask(Session s, Reader r)
+        {
+            int id = r.U8();
+            if (s.actor == null) return;
+            int result = id != GirlTask ? 2 : s.actor.taskTaken[id - 1] != 0 ? 3 : 0;
+            if (result == 0) s.actor.taskTaken[id - 1] = 1;
+            Send(s, 129, 61, Bytes(new Writer().U8(result), s.actor.taskTaken));
+        }
 
         /// <summary>The activity chests (Resources/Config/DailyTaskActive.txt, by id from 1): the points each needs, its item and count.</summary>
         private static readonly int[][] HuoyueChests = { new[] { 20, 301, 1 }, new[] { 40, 302, 5 }, new[] { 60, 1401, 1 }, new[] { 80, 301, 2 } };

@@ -77,7 +77,8 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The favour: a gift of 精铁 takes one and gives its favour exp; the yuanbao favour takes ten yuanbao and the
+        /// The favour: a gift of 精铁 takes one and gives its favour exp, and does the beauties' task that her screen took up
+        /// (DailyTask 6), whose 领取奖励 takes its 2000 gold; the yuanbao favour takes ten yuanbao and the
         /// day's one favour, reaches favour level 2 and wins 小乔; a second yuanbao favour is refused, none being left; the
         /// recovery (option 1) gives every whole count of the bag's gifts at once.
         /// </summary>
@@ -91,6 +92,13 @@ namespace Game.Tests
                 Until(() => Label("UIRoot/GirlUI/Level/LabelExp") == "10/100");
                 Assert.Equal(iron - 1, BagMgr.Instance.GetItemCountByItemID(302));
                 Assert.Equal((iron - 1).ToString(), Label("UIRoot/GirlUI/ButtonContainer/ButtonGift0/Number"));
+                Until(() => Label("UIRoot/GirlUI/6/LabelTaskName") == "[00CD12]美人赠礼[FFE569](已完成)");
+                int money = MainRole.Instance.money;
+                Click("UIRoot/GirlUI/6");
+                Click("UIRoot/GirlTaskUI/小黄背景/ButtonOpt");
+                Until(() => MainRole.Instance.money == money + 2000 && Launcher.Commands.Find("UIRoot/GirlUI/0") != null);
+                Assert.Equal("今日任务已完成", Label("UIRoot/GirlUI/0/LabelTaskDesc"));
+                Click("UIRoot/GetItemTips/SmallBG/OKBtn");
 
                 Assert.Equal("剩余次数:1", Label("UIRoot/GirlUI/ButtonContainer/ButtonGift3/Award"));
                 Click("UIRoot/GirlUI/ButtonContainer/ButtonGift3");
