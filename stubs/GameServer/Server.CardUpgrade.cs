@@ -45,9 +45,12 @@ namespace GameServer
         /// n the material, its count and the gold that level n+1 takes ([3n-2 .. 3n]); past the last the wing is at its top.
         /// </summary>
         private static readonly int[] WingUps = { 2001, 302, 2, 100, 302, 3, 200 };
-        /// <summary>A wing's skill holes, the yuanbao a stone's skill redraw takes (GlobalConfigure wingskillyuanbao) and the skills drawn (Wingskill).</summary>
-        private const int WingHoles = 3, WingSkillYuanbao = 20;
-        private static readonly int[] WingSkills = { 1, 2, 3 };
+        /// <summary>
+        /// A wing's skill holes, the yuanbao a stone's skill redraw takes (GlobalConfigure wingskillyuanbao), the skill stone
+        /// (ItemDesc category 19, a new role's first, Server.Items.cs) and the skills drawn (SkillDesc).
+        /// </summary>
+        private const int WingHoles = 3, WingSkillYuanbao = 20, WingStone = 2101;
+        private static readonly int[] WingSkills = { 3201, 3202 };
         private const int RefreshGold = 100, RefreshItem = 301, RefreshItemCount = 1, RefreshMin = 50, RefreshMax = 100, WakeupProps = 27;
 
         private Pet PetOf(Session s, int uid)

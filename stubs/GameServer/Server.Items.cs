@@ -76,15 +76,15 @@ namespace GameServer
             { 6, new[] { 192, 10, PropYuanbao } },
         };
 
-        /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened).</summary>
-        private static readonly int[][] StartItems = { new[] { 301, 3, 1 }, new[] { 302, 5, 1 }, new[] { 501, 1, 1 }, new[] { 1101, 1, 0 }, new[] { 1401, 2, 1 }, new[] { 1102, 1, 1 } };
+        /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened); its wing stone has the first wing skill.</summary>
+        private static readonly int[][] StartItems = { new[] { 301, 3, 1 }, new[] { 302, 5, 1 }, new[] { 501, 1, 1 }, new[] { 1101, 1, 0 }, new[] { 1401, 2, 1 }, new[] { 1102, 1, 1 }, new[] { WingStone, 1, 1 } };
 
         private static List<Item> ItemsOf(Actor a)
         {
             if (a.items == null)
             {
                 a.items = new List<Item>();
-                foreach (int[] s in StartItems) a.items.Add(new Item { guid = a.nextItemGuid++, itemid = s[0], count = s[1], level = s[2] });
+                foreach (int[] s in StartItems) a.items.Add(new Item { guid = a.nextItemGuid++, itemid = s[0], count = s[1], level = s[2], refineExp = s[0] == WingStone ? WingSkills[0] : 0 });
             }
             return a.items;
         }

@@ -202,7 +202,8 @@ namespace Game.Tests
         /// <summary>
         /// The wing from the mall's pieces: the card info's wing button opens the wing screen, which makes the wing of the
         /// three pieces; its add button wears it on the card, and its upgrade raises it for two iron ores and 100 gold.
-        /// The server refuses the next level on a shortfall of gold, and the wing keeps its level.
+        /// The server refuses the next level on a shortfall of gold, and the wing keeps its level. The new role's skill stone set in
+        /// its first slot shows its skill on the wing's skill screen.
         /// </summary>
         [Fact]
         public void TheWingMadeOfTheMallsPiecesLevelsUpOnTheWingScreen()
@@ -249,6 +250,13 @@ namespace Game.Tests
                 CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_WING_UP, answer);
                 Assert.Equal(2, wing.ItemEquipAttr.mLevel);
                 Assert.Equal(ore - 2, BagMgr.Instance.GetItemCountByItemID(302));
+
+                Click("UIRoot/WingPanel/Skills/0");
+                Click("UIRoot/WingSkillStonePanel/BG/Scroll/Grid/WSSPItem/AddBtn");
+                Until(() => wing.ItemArray[0] == BagMgr.Instance.GetItemByItemID(2101).Index);
+                Frames(10);
+                Click("UIRoot/WingPanel/Skills/0");
+                Assert.Equal("疾风", Label("UIRoot/WingSkillPanel/Detail/Name"));
             }
         }
     }
