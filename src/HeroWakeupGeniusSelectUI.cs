@@ -78,6 +78,7 @@ public class HeroWakeupGeniusSelectUI : PanelBase {
     }
 
     void OnGoToClick(GameObject obj) {
+        MainPanelMgr.Instance.HideDialog("HeroWakeupGeniusSelectUI", true);
         MainPanelMgr.Instance.ShowPanel("WakeupMall", true);
         WakeupMall mall = MainPanelMgr.Instance.GetPanel("WakeupMall") as WakeupMall;
         // After buying in the shop, the main awakening panel is refreshed with this hero's data.

@@ -16,9 +16,10 @@ namespace RENNOTIA
             }
             if (!sItemMsgOn)
             {
-                // The bag, card, equipment, recharge-back and beauty messages update their managers through these.
+                // The bag, card (its wake-up stones' talents), equipment, recharge-back and beauty messages update their managers through these.
                 sItemMsgOn = true;
                 NetMsgClientWarpper.Instance.ResisterMsg();
+                HeroWakeupMgr.Instance.ResisterMsg();
                 RechargeBackMgr.Instance.RegisterNetMsg();
                 GirlMgr.Instance.ResisterMsg();
             }

@@ -27,6 +27,7 @@ namespace GameServer
         public int yuanbao = 50;
         public int tili = 100;
         public int xiyubi = 100;
+        public int gongxun = 100;
         public ulong nextItemGuid = 1;
         public List<Item> items;
         public Dictionary<int, int> storeBuys = new Dictionary<int, int>();
@@ -41,7 +42,7 @@ namespace GameServer
 
     public partial class Server
     {
-        private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8;
+        private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8, PropGongxun = 11;
 
         /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1102 a lesser one, 1401 a gem, 801 a card's chips, 802 the common souls, 2001 a wing, 2002 its piece.</summary>
         private static readonly Dictionary<int, ItemRow> ItemRows = new Dictionary<int, ItemRow>
@@ -64,7 +65,7 @@ namespace GameServer
 
         /// <summary>
         /// Store id: item id, price, and its money: yuanbao in the mall, xiyubi (the expedition's coin) in the
-        /// expedition shop, guild coins in the guild store (the client's Store table names the same).
+        /// expedition shop, guild coins in the guild store, gongxun in the wake-up shop (the client's Store table names the same).
         /// </summary>
         private static readonly Dictionary<int, int[]> StoreRows = new Dictionary<int, int[]>
         {
@@ -74,6 +75,7 @@ namespace GameServer
             { 4, new[] { 1401, 10, PropJuntuanbi } },
             { 5, new[] { 2002, 10, PropYuanbao } },
             { 6, new[] { 192, 10, PropYuanbao } },
+            { 701, new[] { 5001, 50, PropGongxun } },
         };
 
         /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened); its wing stone has the first wing skill.</summary>
@@ -112,7 +114,7 @@ namespace GameServer
         [AfterLogin]
         private void SendMoney(Session s)
         {
-            SendProps(s, PropMoney, s.actor.money, PropYuanbao, s.actor.yuanbao, PropXiyubi, s.actor.xiyubi, PropJuntuanbi, s.actor.juntuanbi);
+            SendProps(s, PropMoney, s.actor.money, PropYuanbao, s.actor.yuanbao, PropXiyubi, s.actor.xiyubi, PropJuntuanbi, s.actor.juntuanbi, PropGongxun, s.actor.gongxun);
         }
 
         /// <summary>cQueryItems (8,3): the bag, sInitBagItem (8,4).</summary>
@@ -237,11 +239,12 @@ namespace GameServer
             Send(s, 12, 2, new Writer().U8(ok ? 0 : 1).I32(mid).I32(count));
         }
 
-        /// <summary>The role's money of that property: yuanbao, guild coins or xiyubi.</summary>
+        /// <summary>The role's money of that property: yuanbao, guild coins, gongxun or xiyubi.</summary>
         private static ref int Purse(Actor a, int prop)
         {
             if (prop == PropYuanbao) return ref a.yuanbao;
             if (prop == PropJuntuanbi) return ref a.juntuanbi;
+            if (prop == PropGongxun) return ref a.gongxun;
             return ref a.xiyubi;
         }
 

@@ -79,6 +79,40 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A woken card's first talent slot, with no stone of its quality, leads to the wake-up shop (Store type 7), closing its
+        /// dialog; the server sells the stone for gongxun (a new role's 100; more refused: 你的功勋不足); back on the wake-up screen
+        /// the slot offers it and the server sets it: the talent 勇武 (Awakenskill) shows.
+        /// </summary>
+        [Fact]
+        public void AWakeupStoneBoughtForGongxunBecomesTheCardsTalent()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+                role.petWakeup[1] = 1;
+                role.petWakeupProps[1] = new int[27];
+                LogInAgain();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Click("UIRoot/PanelCardInfo/Right/BtnWakeUp");
+                Click("UIRoot/HeroWakeupUI/GridGenius/0");
+                Click("UIRoot/HeroWakeupGeniusSelectUI/小黄背景/ButtonGoTo");
+                Assert.Null(MainPanelMgr.Instance.GetDialog("HeroWakeupGeniusSelectUI"));
+                Click("UIRoot/WakeupMall/Scroll/Grid/701/BtnBuy");
+                Click("UIRoot/CommonPurchaseTips/BG/BtnMax");
+                Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
+                Assert.Equal("你的功勋不足", Label("UIRoot/Tips/Content"));
+                Click("UIRoot/WakeupMall/Scroll/Grid/701/BtnBuy");
+                Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
+                Until(() => BagMgr.Instance.GetItemCountByItemID(5001) == 1 && MainRole.Instance.gongxun == 50);
+                Click("UIRoot/CommonTopBar/Top/BtnReturn");
+                Until(() => MainPanelMgr.Instance.CurPanelName == "HeroWakeupUI");
+                Click("UIRoot/HeroWakeupUI/GridGenius/0");
+                Click("UIRoot/HeroWakeupGeniusSelectUI/小黄背景/GridGenius/5001");
+                Until(() => Label("UIRoot/HeroWakeupUI/GridGenius/0/LabelName") == "[1D6EFB]勇武");
+            }
+        }
+
+        /// <summary>
         /// The inheritance (the card screen's simritiBtn, SimritiPanel over it, on the card shown): the heir chosen (a card of the master's
         /// quality) becomes what the master was, its level, star and team place, and the master what the heir was; the server keeps it;
         /// the panel's return goes back to the card screen.

@@ -42,8 +42,8 @@ namespace Game.Tests
         {
             Assert.NotNull(RENNOTIA.HeroWakeupMgr.Instance);
 
-            Assert.Equal(50002, RENNOTIA.HeroWakeupMgr.GetItemByBuff(802));
-            Assert.Equal(801, RENNOTIA.HeroWakeupMgr.GetBuffByItem(50001));
+            Assert.Equal(5002, RENNOTIA.HeroWakeupMgr.GetItemByBuff(802));
+            Assert.Equal(801, RENNOTIA.HeroWakeupMgr.GetBuffByItem(5001));
             Assert.Equal(2, CsvMgr.Instance.loadFile("Awakenskill").Count);
         }
 
