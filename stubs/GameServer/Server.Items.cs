@@ -27,6 +27,7 @@ namespace GameServer
         public int yuanbao = 50;
         public int tili = 100;
         public int xiyubi = 100;
+        public int gongxun = 100;
         public ulong nextItemGuid = 1;
         public List<Item> items;
         public Dictionary<int, int> storeBuys = new Dictionary<int, int>();
@@ -44,7 +45,7 @@ namespace GameServer
 
     public partial class Server
     {
-        private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8;
+        private const int PropYuanbao = 3, PropMoney = 4, PropTili = 5, PropXiyubi = 8, PropGongxun = 11;
 
         /// <summary>Item id: its row. 301 stamina pill, 302 iron ore, 501..504 bronze sword, helmet, armour, boots, 1101 a war book, 1102 a lesser one, 1401 a gem, 801, 803, 804 the cards' chips (101's, 102's, 103's), 802 the common souls, 2001 a wing, 2002 its piece, 1601 a box.</summary>
         private static readonly Dictionary<int, ItemRow> ItemRows = new Dictionary<int, ItemRow>
@@ -70,7 +71,7 @@ namespace GameServer
 
         /// <summary>
         /// Store id: item id, price, and its money: yuanbao in the mall, xiyubi (the expedition's coin) in the
-        /// expedition shop, guild coins in the guild store (the client's Store table names the same).
+        /// expedition shop, guild coins in the guild store, gongxun in the wake-up shop (the client's Store table names the same).
         /// </summary>
         private static readonly Dictionary<int, int[]> StoreRows = new Dictionary<int, int[]>
         {
@@ -82,17 +83,18 @@ namespace GameServer
             { 6, new[] { 192, 10, PropYuanbao } },
             { 7, new[] { 804, 10, PropXiyubi } },
             { 11, new[] { 1601, 20, PropYuanbao } },
+            { 701, new[] { 5001, 50, PropGongxun } },
         };
 
-        /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened).</summary>
-        private static readonly int[][] StartItems = { new[] { 301, 3, 1 }, new[] { 302, 5, 1 }, new[] { 501, 1, 1 }, new[] { 1101, 1, 0 }, new[] { 1401, 2, 1 }, new[] { 1102, 1, 1 } };
+        /// <summary>What a new role starts with: item id, count, level (the war book not yet strengthened); its wing stone has the first wing skill.</summary>
+        private static readonly int[][] StartItems = { new[] { 301, 3, 1 }, new[] { 302, 5, 1 }, new[] { 501, 1, 1 }, new[] { 1101, 1, 0 }, new[] { 1401, 2, 1 }, new[] { 1102, 1, 1 }, new[] { WingStone, 1, 1 } };
 
         private static List<Item> ItemsOf(Actor a)
         {
             if (a.items == null)
             {
                 a.items = new List<Item>();
-                foreach (int[] s in StartItems) a.items.Add(new Item { guid = a.nextItemGuid++, itemid = s[0], count = s[1], level = s[2] });
+                foreach (int[] s in StartItems) a.items.Add(new Item { guid = a.nextItemGuid++, itemid = s[0], count = s[1], level = s[2], refineExp = s[0] == WingStone ? WingSkills[0] : 0 });
             }
             return a.items;
         }
@@ -120,7 +122,7 @@ namespace GameServer
         [AfterLogin]
         private void SendMoney(Session s)
         {
-            SendProps(s, PropMoney, s.actor.money, PropYuanbao, s.actor.yuanbao, PropXiyubi, s.actor.xiyubi, PropJuntuanbi, s.actor.juntuanbi);
+            SendProps(s, PropMoney, s.actor.money, PropYuanbao, s.actor.yuanbao, PropXiyubi, s.actor.xiyubi, PropJuntuanbi, s.actor.juntuanbi, PropGongxun, s.actor.gongxun);
         }
 
         /// <summary>cQueryItems (8,3): the bag, sInitBagItem (8,4).</summary>
@@ -250,11 +252,12 @@ namespace GameServer
             Send(s, 12, 2, new Writer().U8(ok ? 0 : 1).I32(mid).I32(count));
         }
 
-        /// <summary>The role's money of that property: yuanbao, guild coins or xiyubi.</summary>
+        /// <summary>The role's money of that property: yuanbao, guild coins, gongxun or xiyubi.</summary>
         private static ref int Purse(Actor a, int prop)
         {
             if (prop == PropYuanbao) return ref a.yuanbao;
             if (prop == PropJuntuanbi) return ref a.juntuanbi;
+            if (prop == PropGongxun) return ref a.gongxun;
             return ref a.xiyubi;
         }
 

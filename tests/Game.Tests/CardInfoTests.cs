@@ -79,6 +79,40 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A woken card's first talent slot, with no stone of its quality, leads to the wake-up shop (Store type 7), closing its
+        /// dialog; the server sells the stone for gongxun (a new role's 100; more refused: 你的功勋不足); back on the wake-up screen
+        /// the slot offers it and the server sets it: the talent 勇武 (Awakenskill) shows.
+        /// </summary>
+        [Fact]
+        public void AWakeupStoneBoughtForGongxunBecomesTheCardsTalent()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+                role.petWakeup[1] = 1;
+                role.petWakeupProps[1] = new int[27];
+                LogInAgain();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Click("UIRoot/PanelCardInfo/Right/BtnWakeUp");
+                Click("UIRoot/HeroWakeupUI/GridGenius/0");
+                Click("UIRoot/HeroWakeupGeniusSelectUI/小黄背景/ButtonGoTo");
+                Assert.Null(MainPanelMgr.Instance.GetDialog("HeroWakeupGeniusSelectUI"));
+                Click("UIRoot/WakeupMall/Scroll/Grid/701/BtnBuy");
+                Click("UIRoot/CommonPurchaseTips/BG/BtnMax");
+                Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
+                Assert.Equal("你的功勋不足", Label("UIRoot/Tips/Content"));
+                Click("UIRoot/WakeupMall/Scroll/Grid/701/BtnBuy");
+                Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
+                Until(() => BagMgr.Instance.GetItemCountByItemID(5001) == 1 && MainRole.Instance.gongxun == 50);
+                Click("UIRoot/CommonTopBar/Top/BtnReturn");
+                Until(() => MainPanelMgr.Instance.CurPanelName == "HeroWakeupUI");
+                Click("UIRoot/HeroWakeupUI/GridGenius/0");
+                Click("UIRoot/HeroWakeupGeniusSelectUI/小黄背景/GridGenius/5001");
+                Until(() => Label("UIRoot/HeroWakeupUI/GridGenius/0/LabelName") == "[1D6EFB]勇武");
+            }
+        }
+
+        /// <summary>
         /// The inheritance (the card screen's simritiBtn, SimritiPanel over it, on the card shown): the heir chosen (a card of the master's
         /// quality, 103 of 102's, listed again when the chooser opens again) becomes what the master was, its level, star and team place,
         /// and the master what the heir was, as the card screen then shows; the server keeps it; the panel's return goes back to the card screen.
@@ -235,7 +269,8 @@ namespace Game.Tests
         /// <summary>
         /// The wing from the mall's pieces: the card info's wing button opens the wing screen, which makes the wing of the
         /// three pieces; its add button wears it on the card, and its upgrade raises it for two iron ores and 100 gold.
-        /// The server refuses the next level on a shortfall of gold, and the wing keeps its level.
+        /// The server refuses the next level on a shortfall of gold, and the wing keeps its level. The new role's skill stone set in
+        /// its first slot shows its skill on the wing's skill screen.
         /// </summary>
         [Fact]
         public void TheWingMadeOfTheMallsPiecesLevelsUpOnTheWingScreen()
@@ -282,6 +317,13 @@ namespace Game.Tests
                 CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_WING_UP, answer);
                 Assert.Equal(2, wing.ItemEquipAttr.mLevel);
                 Assert.Equal(ore - 2, BagMgr.Instance.GetItemCountByItemID(302));
+
+                Click("UIRoot/WingPanel/Skills/0");
+                Click("UIRoot/WingSkillStonePanel/BG/Scroll/Grid/WSSPItem/AddBtn");
+                Until(() => wing.ItemArray[0] == BagMgr.Instance.GetItemByItemID(2101).Index);
+                Frames(10);
+                Click("UIRoot/WingPanel/Skills/0");
+                Assert.Equal("疾风", Label("UIRoot/WingSkillPanel/Detail/Name"));
             }
         }
     }

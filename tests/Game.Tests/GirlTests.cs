@@ -77,7 +77,8 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The favour: a gift of 精铁 takes one and gives its favour exp; the yuanbao favour takes ten yuanbao and the
+        /// The favour: a gift of 精铁 takes one and gives its favour exp, and does the beauties' task that her screen took up
+        /// (DailyTask 6), whose 领取奖励 takes its 2000 gold; the yuanbao favour takes ten yuanbao and the
         /// day's one favour, reaches favour level 2 and wins 小乔; a second yuanbao favour is refused, none being left; the
         /// recovery (option 1) gives every whole count of the bag's gifts at once.
         /// </summary>
@@ -91,6 +92,13 @@ namespace Game.Tests
                 Until(() => Label("UIRoot/GirlUI/Level/LabelExp") == "10/100");
                 Assert.Equal(iron - 1, BagMgr.Instance.GetItemCountByItemID(302));
                 Assert.Equal((iron - 1).ToString(), Label("UIRoot/GirlUI/ButtonContainer/ButtonGift0/Number"));
+                Until(() => Label("UIRoot/GirlUI/6/LabelTaskName") == "[00CD12]美人赠礼[FFE569](已完成)");
+                int money = MainRole.Instance.money;
+                Click("UIRoot/GirlUI/6");
+                Click("UIRoot/GirlTaskUI/小黄背景/ButtonOpt");
+                Until(() => MainRole.Instance.money == money + 2000 && Launcher.Commands.Find("UIRoot/GirlUI/0") != null);
+                Assert.Equal("今日任务已完成", Label("UIRoot/GirlUI/0/LabelTaskDesc"));
+                Click("UIRoot/GetItemTips/SmallBG/OKBtn");
 
                 Assert.Equal("剩余次数:1", Label("UIRoot/GirlUI/ButtonContainer/ButtonGift3/Award"));
                 Click("UIRoot/GirlUI/ButtonContainer/ButtonGift3");
@@ -111,6 +119,34 @@ namespace Game.Tests
                 Until(() => GirlMgr.Instance.GirlInfo.level == 3);
                 Assert.Equal(10u, GirlMgr.Instance.GirlInfo.exp);
                 Assert.Equal(0, BagMgr.Instance.GetItemCountByItemID(302) + BagMgr.Instance.GetItemCountByItemID(301) + BagMgr.Instance.GetItemCountByItemID(1401));
+            }
+        }
+
+        /// <summary>
+        /// 貂蝉's skill (GirlSkillUI): short of 精铁 its upgrade shows where to get it; with ten the server takes them for the next
+        /// HaremSkill row; 启用技能 has the server put her skill in use (已启用); the return goes to the beauties' list, the dialog closed.
+        /// </summary>
+        [Fact]
+        public void ABeautysSkillIsRaisedAndPutInUse()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = WinFirstBeauty(session);
+                Click("UIRoot/GirlUI/ButtonContainer/ButtonSkill");
+                Click("UIRoot/GirlSkillUI/ButtonUpgrade");
+                Assert.NotNull(MainPanelMgr.Instance.GetDialog("sourceWindow"));
+                Click("UIRoot/sourceWindow/ScaleContainer/BtnClose");
+                role.items.Find(x => x.itemid == 302).count = 10;
+                BagMgr.Instance.ClearData();
+                NetLogicGame.Instance.sendQueryItems();
+                Until(() => BagMgr.Instance.GetItemCountByItemID(302) == 10);
+                Click("UIRoot/GirlSkillUI/ButtonUpgrade");
+                Until(() => GirlMgr.Instance.GirlInfo.skillindex == 1 && BagMgr.Instance.GetItemCountByItemID(302) == 0);
+                Click("UIRoot/GirlSkillUI/ButtonActive");
+                Until(() => Label("UIRoot/GirlSkillUI/ButtonActive/LabelButtonText") == "已启用");
+                Click("UIRoot/GirlSkillUI/ButtonReturn");
+                Assert.Equal("GirlSelectUI", MainPanelMgr.Instance.CurPanelName);
+                Assert.Null(MainPanelMgr.Instance.GetDialog("GirlSkillUI"));
             }
         }
 
