@@ -34,7 +34,8 @@ namespace Game.Tests
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_GUILD_INFO, new EventParameter((MsgData)null));
             GuildDataMgr.Instance.mDataBossInfo = null;
             GuildDataMgr.Instance.mGuildBossAwardInfo = null;
-            // The boss's fight left the game on its fight page.
+            // The boss's fight left the game on its fight page, on auto.
+            CoreEntry.gGameMgr.AutoFight = CoreEntry.gGameMgr.RecordAutoFight = false;
             CoreEntry.SetGamePage(CoreEntry.GAME_PAGE.LOGIN);
             CoreEntry.netMgr.disconnect();
             EngineLoop.Quit();
@@ -197,6 +198,12 @@ namespace Game.Tests
             // The boss's scene comes up with the hero and the boss, whose blood is the server's.
             Until(() => CoreEntry.gGameMgr.GetBossActorBase() != null);
             Assert.Equal(500000, CoreEntry.gGameMgr.GetBossActorBase().curHp);
+            // On auto the boss fells the team: the challenge ends in its result, the hurt that the server counted.
+            Click("UI/UIRoot/PanelFightUI/PanelFightUI/Container AutoBtn/AutoBtn");
+            GameObject result = null;
+            Until(() => FrameManager.FM.QueryFrameWithName("Guild/GuildBosslResult", out result) && result.activeInHierarchy);
+            Assert.NotEqual(0u, mServer.Role("孙策").bossHurt);
+            Assert.Equal(mServer.Role("孙策").bossHurt.ToString(), result.transform.Find("ShangHai").GetComponent<UILabel>().text);
         }
     }
 
