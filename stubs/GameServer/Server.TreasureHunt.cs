@@ -148,7 +148,7 @@ namespace GameServer
         /// A snatch's end: the huoli and the day's points are taken and given; a win takes the piece at the rate of the
         /// target's kind (the chances add up, so a rate of 50 takes it every second win) and turns a card of FlipAwards,
         /// whose other two are shown unturned. sDuoBaoResult (130,8): win, 0 taken / 1 not, the piece, the target, exp,
-        /// gold, the card turned, the two others.
+        /// gold, the card turned, the two others; then the hunt's data with the day's points (130,9), which the points' panel reads.
         /// </summary>
         private void Snatch(Session s, int itemid, int target, bool win)
         {
@@ -190,6 +190,7 @@ namespace GameServer
                 w.U32((uint)other[0]).U32((uint)other[1]);
             }
             Send(s, 130, 8, w);
+            SendDuoBaoData(s);
         }
 
         /// <summary>cReqDuoBaoBattleList (130,11): sDuoBaoBattleList (130,13), the role's last ten snatches, the newest first.</summary>

@@ -348,7 +348,7 @@ namespace Game.Tests
         /// <summary>
         /// A team stronger than the robot (GlobalConfigure's power_* weigh its cards) at the VIP level of Duobao5timesVip is
         /// offered the sweep: without the huoli it is refused before any request; else five snatches without a fight,
-        /// answered by the server until the piece is taken (the second).
+        /// answered by the server until the piece is taken (the second), their day's points shown on the points' panel.
         /// </summary>
         [Fact]
         public void AStrongerTeamSweepsTheSnatchAndOneWithoutHuoliIsRefused()
@@ -370,6 +370,10 @@ namespace Game.Tests
                 Assert.Equal(96, MainRole.Instance.huoli);
                 Assert.False(CoreEntry.InFightScene);
                 MainPanelMgr.Instance.HideDialog("DuoBaoSweepUI", true);
+                // The server sends the day's points with each snatch: the points' panel shows the two's 100.
+                Click(g, "UIRoot/DuoBaoUI/ButtonJiFen");
+                Assert.Equal("100", Label("UIRoot/DuoBaoPointAwardPanel/ScaleContainer/LabelCurrPoint"));
+                MainPanelMgr.Instance.GetPanel("DuoBaoPointAwardPanel").Hide(true);
                 MainPanelMgr.Instance.GetPanel("DuoBaoUI").Hide(true);
                 BagMgr.Instance.ClearData();
             }
