@@ -178,14 +178,27 @@ namespace GameServer
             foreach (List<Session> queue in mDuelQueues.Values) queue.Remove(s);
         }
 
-        /// <summary>The KOF match's sign-up (20,13), answered as the duel's (142,48), the pair then entering its fight (Server.Realtime.cs); a cancel (20,14) leaves the queue.</summary>
-        private readonly List<Session> mKofQueue = new List<Session>();
+        /// <summary>
+        /// The match's sign-up (20,13) for a map, a queue a map, answered as the duel's (142,48): the KOF's pair then enters its
+        /// fight (Server.Realtime.cs), the team challenge's (TeamBossMatching's map, a role with cards sent to the beasts) its
+        /// beast's (Server.TeamBoss.cs); a cancel (20,14) leaves every queue.
+        /// </summary>
+        private readonly Dictionary<int, List<Session>> mKofQueues = new Dictionary<int, List<Session>>();
 
         [Msg(20, 13)]
-        private void OnKofSignUp(Session s, Reader r) { SignUp(s, mKofQueue, 48); }
+        private void OnKofSignUp(Session s, Reader r)
+        {
+            int map = r.I32();
+            if (map != KofMap && (s.actor == null || s.actor.teamBossJoins.Count == 0)) return;
+            if (!mKofQueues.ContainsKey(map)) mKofQueues[map] = new List<Session>();
+            SignUp(s, mKofQueues[map], 48);
+        }
 
         [Msg(20, 14)]
-        private void OnKofCancel(Session s, Reader r) { mKofQueue.Remove(s); }
+        private void OnKofCancel(Session s, Reader r)
+        {
+            foreach (List<Session> queue in mKofQueues.Values) queue.Remove(s);
+        }
 
         /// <summary>The real-time 1v1's counts (142,69): sRealTimePK1v1Data (142,71); open unless activity 204 is closed.</summary>
         [Msg(142, 69)]

@@ -28,10 +28,14 @@ namespace GameServer
         public int RealtimeSeconds = 90;
         private readonly Dictionary<Actor, RealtimeFight> mRealtimeFights = new Dictionary<Actor, RealtimeFight>();
 
-        /// <summary>A pair of a real-time queue (Server.Modes.cs, their target info sent): the KOF match's, or the duel's of the KOF's or the 3v3's map, enter their fight; the moba's its map's (Server.Moba.cs).</summary>
+        /// <summary>A pair of a real-time queue (Server.Modes.cs, their target info sent): the KOF match's, or the duel's of the KOF's or the 3v3's map, enter their fight; the moba's its map's (Server.Moba.cs); the team challenge's its beast's (Server.TeamBoss.cs).</summary>
         private void RealtimePaired(Session first, Session second, List<Session> queue)
         {
-            if (queue == mKofQueue) EnterRealtimeFight(first, second, KofMap);
+            foreach (KeyValuePair<int, List<Session>> kof in mKofQueues)
+            {
+                if (queue == kof.Value && kof.Key == KofMap) EnterRealtimeFight(first, second, KofMap);
+                else if (queue == kof.Value) TeamBossMatched(first, second, kof.Key);
+            }
             foreach (int map in new[] { KofMap, Kof3v3Map })
             {
                 if (mDuelQueues.TryGetValue(map, out List<Session> duel) && queue == duel) EnterRealtimeFight(first, second, map);

@@ -1,6 +1,6 @@
 // Stand-in for the game server: the beasts' team challenge: its day (the challenges used, whether it is open); the
 // beasts' rooms: the cards a role sends, the rooms of a beast's hall, creating, entering and leaving one; and the
-// beasts' fight: a room's start (20,43) puts its members into the beast's map, their hits (5,2) take the beast's blood,
+// beasts' fight: a room's start (20,43), or a pair of the team challenge's match, puts its members into the beast's map, their hits (5,2) take the beast's blood,
 // its fall ends the fight (142,60) with the awards by hurt.
 using System.Collections.Generic;
 
@@ -14,10 +14,11 @@ namespace GameServer
         public int teamBossTimes;
     }
 
-    /// <summary>A room of a beast's hall: its beast's map, its members, the host first.</summary>
+    /// <summary>A room of a beast's hall (or of a team challenge's match): its beast's map, its members, the host first.</summary>
     public class TeamBossRoom
     {
         public int id, map;
+        public bool matched;
         public List<Actor> members = new List<Actor>();
     }
 
@@ -175,15 +176,35 @@ namespace GameServer
         private const int TeamBossLastHitAward = 2;
         private readonly Dictionary<TeamBossRoom, TeamBossFight> mTeamBossFights = new Dictionary<TeamBossRoom, TeamBossFight>();
 
-        /// <summary>
-        /// cReqStartTeamBoss (20,43): the host of a room whose members all have a run left starts its fight: each member
-        /// enters the beast's map (sEnterScene 0,13), where the beast appears (sEntityAppear 0,2: its handle, creature, blood). Else no answer.
-        /// </summary>
+        /// <summary>cReqStartTeamBoss (20,43): the host of a room whose members all have a run left starts its fight. Else no answer.</summary>
         [Msg(20, 43)]
         private void OnTeamBossStart(Session s, Reader r)
         {
             TeamBossRoom room = s.actor != null ? RoomOf(s.actor) : null;
             if (room == null || room.members[0] != s.actor || mTeamBossFights.ContainsKey(room) || room.members.Exists(m => m.teamBossRuns < 1)) return;
+            StartTeamBoss(room);
+        }
+
+        /// <summary>
+        /// A pair of the team challenge's match (Server.Modes.cs) leaves its rooms for one of its own on the challenge's map, whose
+        /// fight starts at once; each hears the other appear there (sOtherActorAppear 0,4), as a KOF pair does.
+        /// </summary>
+        private void TeamBossMatched(Session first, Session second, int map)
+        {
+            LeaveTeamBossRoom(first.actor);
+            LeaveTeamBossRoom(second.actor);
+            TeamBossRoom room = new TeamBossRoom { id = mNextTeamBossRoom++, map = map, matched = true };
+            room.members.Add(first.actor);
+            room.members.Add(second.actor);
+            mTeamBossRooms[room.id] = room;
+            StartTeamBoss(room);
+            Send(first, 0, 4, new Writer().U64((ulong)second.actor.id).U32((uint)second.actor.id).F32(0).F32(0));
+            Send(second, 0, 4, new Writer().U64((ulong)first.actor.id).U32((uint)first.actor.id).F32(0).F32(0));
+        }
+
+        /// <summary>A room's fight: each member enters the beast's map (sEnterScene 0,13), where the beast appears (sEntityAppear 0,2: its handle, creature, blood).</summary>
+        private void StartTeamBoss(TeamBossRoom room)
+        {
             mTeamBossFights[room] = new TeamBossFight();
             foreach (Actor m in room.members)
             {
@@ -246,7 +267,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The beast fallen: each member uses a run and hears sTeamBossFinish (142,60): won, tier 0, its place by hurt,
+        /// The beast fallen: each member uses a run (a match's: one of the day's team challenges) and hears sTeamBossFinish (142,60): won, tier 0, its place by hurt,
         /// the first three's names, the last blow's, no extra; its place's Libao and the last blow's are given. The room closes.
         /// </summary>
         private void FinishTeamBoss(TeamBossRoom room, TeamBossFight fight)
@@ -257,7 +278,8 @@ namespace GameServer
             mTeamBossRooms.Remove(room.id);
             foreach (Actor m in room.members)
             {
-                m.teamBossRuns--;
+                if (room.matched) m.teamBossTimes++;
+                else m.teamBossRuns--;
                 Session o = Online(m);
                 if (o == null) continue;
                 int place = ranked.IndexOf(m);

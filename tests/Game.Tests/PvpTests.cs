@@ -433,7 +433,8 @@ namespace Game.Tests
 
         /// <summary>
         /// The contests' team fight (a14) opens the beast hall, which asks to leave any fight as it shows; the
-        /// role, in the main city, stays on it (the server sends no city to enter again), and its challenge opens the match.
+        /// role, in the main city, stays on it (the server sends no city to enter again), and its challenge opens the match,
+        /// which pairs the role with the next team challenger, not a KOF one, for the beast's fight.
         /// </summary>
         [Fact]
         public void TheBeastHallStaysOpenInTheCityAndItsChallengeOpensTheMatch()
@@ -445,6 +446,34 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/TeamBossPanel/BtnTiaoZhan");
             MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/TeamBossMatching/TeamBossPlayerInfo_0/PlayerNameLabel") != null);
             Assert.Equal(MainRole.Instance.name, MainScreenSession.Label("UIRoot/TeamBossMatching/TeamBossPlayerInfo_0/PlayerNameLabel"));
+
+            // With a card sent to the beasts, the start signs up for the challenge's map (450): a KOF sign-up does not meet it, the
+            // next challenger's does; the two enter the beast's map, whose fall the server counts: the fight is won.
+            NetLogicGame.Instance.sendTeamBossAdjustTeam(new System.Collections.Generic.List<uint> { (uint)CardMgr.Instance.CardList[0].ResID });
+            NetLogicGame.Instance.sendTeamBossInfo();
+            MainScreenSession.Until(() => MainRole.Instance.teambossTeam.Count == 1);
+            using (Socket kof = CityRolesAndTeamButtonsTests.EnterAnotherRole(mSession.Server.Port, "擂台客"))
+            using (Socket mate = CityRolesAndTeamButtonsTests.EnterAnotherRole(mSession.Server.Port, "同袍客"))
+            {
+                kof.Send(Writer.Packet(20, 13, new Writer().I32(440)));
+                MainScreenSession.Click("UIRoot/TeamBossMatching/BtnStart");
+                Launcher.Program.RunFramesPaced(30);
+                Assert.StartsWith("正在匹配", MainScreenSession.Label("UIRoot/TeamBossMatching/PanelTips/Countdown"));
+                mate.Send(Writer.Packet(34, 25, new Writer().U16(101)));
+                mate.Send(Writer.Packet(16, 8, new Writer().U8(1).I32(101)));
+                mate.Send(Writer.Packet(20, 13, new Writer().I32(450)));
+                Paced(() => CoreEntry.InFightScene && MainRole.Instance.mapid == 450 && CoreEntry.gGameMgr.GetActorObjectByResID(9101) != null);
+                ActorBase beast = CoreEntry.gGameMgr.GetActorObjectByResID(9101).GetComponent<ActorBase>();
+                beast.OnDamage(beast.curHp, 0, true, new BehitParam { damgageInfo = new DamageParam { attackActorBase = CoreEntry.gTeamMgr.MainPlayer.GetComponent<ActorBase>() } });
+                Paced(() => Launcher.Commands.Find("UI/UIRoot/Balance/TeamBossBalanceUI/ButtonReturn") != null);
+                Assert.Equal(1, mSession.Server.Role(MainRole.Instance.name).teamBossTimes);
+            }
+            MainScreenSession.Frames(10);
+            MainScreenSession.Click("UI/UIRoot/Balance/TeamBossBalanceUI/ButtonReturn");
+            Paced(() => MainRole.Instance.mapid == 1 && !CoreEntry.InFightScene);
+            // As the beasts' tests leave it: no fight's scene entry for a later room screen, no gifts in the bag.
+            TeamBossMgr.Instance.SimulatedClientMapId(0);
+            BagMgr.Instance.ClearData();
         }
 
         /// <summary>
