@@ -34,6 +34,7 @@ namespace GameServer
         {
             { 3002, new[] { 302, 0, 1, 2, 3 } }, { 3003, new[] { 302, 0, 1, 2, 3 } }, { 3006, new[] { 302, 3, 1, 2, 3 } },
             { 3004, new[] { 302, 0, 1, 2, 3 } }, { 3007, new[] { 302, 0, 1, 2, 3 } }, { 3005, new[] { 302, 0, 1, 2, 3 } }, { 3008, new[] { 302, 0, 1, 2, 3 } },
+            { 3009, new[] { 302, 3, 1, 2, 3 } }, { 3010, new[] { 302, 3, 1, 2, 3 } },
         };
         /// <summary>The break-throughs (the client's CardBreakthrough rows of job 1): material, count, second material, count, gold; level n+1 is [n-1].</summary>
         private static readonly int[][] Breaks = { new[] { 302, 2, 0, 0, 200 } };

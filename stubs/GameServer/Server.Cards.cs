@@ -163,8 +163,10 @@ namespace GameServer
         private static readonly Dictionary<int, int> ExpPills = new Dictionary<int, int> { { 1301, 100 }, { 1302, 300 } };
         /// <summary>The exp a card's level n takes to the next (the client's Expcard rows, level n 100*n): [n-1]; the last row's level is the top.</summary>
         private static readonly int[] CardLevelExp = Enumerable.Range(1, 50).Select(n => 100 * n).ToArray();
-        /// <summary>The cards' skills that go up, by their index 1..3 (the client's SkillComboDesc rows of buttons 2 to 4): [index-1].</summary>
+        /// <summary>The cards' skills that go up, by their index 1..3 (the client's SkillComboDesc rows of buttons 2 to 4 of the
+        /// card's creature): [index-1]; 101's and the city's, 102's and 103's of their own.</summary>
         private static readonly int[] BigSkills = { 3002, 3003, 3006 };
+        private static readonly Dictionary<int, int[]> CardBigSkills = new Dictionary<int, int[]> { { 102, new[] { 3004, 3007, 3009 } }, { 103, new[] { 3005, 3008, 3010 } } };
         /// <summary>A new role's exp pills: item id, count.</summary>
         private static readonly int[] StartExpPills = { 1301, 5 };
 
@@ -195,7 +197,7 @@ namespace GameServer
 
         private Writer PetSkillsAndStones(Session s, Pet p, Writer w)
         {
-            foreach (int skill in BigSkills) w.U16(Of(s.actor.petSkills, (p.uid, skill), 0));
+            foreach (int skill in CardBigSkills.TryGetValue(p.petid, out int[] own) ? own : BigSkills) w.U16(Of(s.actor.petSkills, (p.uid, skill), 0));
             int[] stones = s.actor.petStones.Where(x => x.Item1 == p.uid).Select(x => x.Item2).Concat(new int[4]).Take(4).ToArray();
             foreach (int stone in stones) w.U16(stone);
             return w;

@@ -180,6 +180,26 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// 103's star page (its buttons 2 to 4: 技能五, 技能八 and 技能十, which its third star opens) stars the card up for its
+        /// pieces (804); the server's answer shows the second star and the skill the next star opens.
+        /// </summary>
+        [Fact]
+        public void TheStarPageStarsUpACardOfItsOwnSkills()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+                role.pets[0].petid = 103;
+                role.items.Add(new server::GameServer.Item { guid = role.nextItemGuid++, itemid = 804, count = 50, level = 1 });
+                LogInAgain();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Click("UIRoot/PanelCardInfo/Right/BtnStarUpgrade");
+                Click("UIRoot/PanelCardUpgrade/Pages/Container  upstar/BtnUpStar");
+                Until(() => Card.StarLevel == 2 && Label("UIRoot/PanelCardUpgrade/Pages/Container  upstar/NextSkill") == "解锁技能 技能十");
+            }
+        }
+
+        /// <summary>
         /// The promote page at the chain's last piece: the sword promoted twice for its iron (501, 505, then 509 黄金剑, of the
         /// suit quality) shows the last piece's view, not a next one.
         /// </summary>
