@@ -51,6 +51,8 @@ namespace GameServer
         /// </summary>
         private const int WingHoles = 3, WingSkillYuanbao = 20, WingStone = 2101;
         private static readonly int[] WingSkills = { 3201, 3202 };
+        /// <summary>A talent's protect (the client's Awakendata row 1, the first hole's, where the stones of quality 3 go): item, count, gongxun.</summary>
+        private const int ProtectItem = 5001, ProtectItemCount = 1, ProtectGongxun = 50;
         private const int RefreshGold = 100, RefreshItem = 301, RefreshItemCount = 1, RefreshMin = 50, RefreshMax = 100, WakeupProps = 27;
 
         private Pet PetOf(Session s, int uid)
@@ -182,8 +184,9 @@ namespace GameServer
 
         /// <summary>
         /// cPetDoJuexing (34,43) petuid, stone item id, type: 1 sets a stone of the bag in the card's hole, 2 forgets a set
-        /// one (the stone is gone). sPetDoJuexing (34,44) petuid, stone, type; unanswered (the message has no result) for a
-        /// card not woken, a stone not held or not set, or another type.
+        /// one (the stone is gone), 3 protects it: the stone back in the bag for the hole's cost (Protect*). sPetDoJuexing
+        /// (34,44) petuid, stone, type; unanswered (the message has no result) for a card not woken, a stone not held or not
+        /// set, a protect short of its cost, or another type.
         /// </summary>
         [Msg(34, 43)]
         private void OnWakeupStone(Session s, Reader r)
@@ -191,6 +194,13 @@ namespace GameServer
             int uid = r.U8(), stone = r.I32(), type = r.U8();
             if (PetOf(s, uid) == null || !s.actor.petWakeup.ContainsKey(uid)) return;
             if (type == 1 && Holds(s.actor, stone, 1) && s.actor.petStones.Add((uid, stone))) Take(s, stone, 1);
+            else if (type == 3 && s.actor.gongxun >= ProtectGongxun && Holds(s.actor, ProtectItem, ProtectItemCount) && s.actor.petStones.Remove((uid, stone)))
+            {
+                Take(s, ProtectItem, ProtectItemCount);
+                s.actor.gongxun -= ProtectGongxun;
+                SendProps(s, PropGongxun, s.actor.gongxun);
+                GiveItem(s, stone, 1);
+            }
             else if (type != 2 || !s.actor.petStones.Remove((uid, stone))) return;
             Send(s, 34, 44, new Writer().U8(uid).U32((uint)stone).U8(type));
         }

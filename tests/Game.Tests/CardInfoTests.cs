@@ -113,6 +113,33 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A set talent's handle screen: its gongxun tile (6655) tips 功勋; its protect, for the hole's cost (Awakendata: a
+        /// stone and 50 gongxun), takes the stone out into the bag: the slot is open to learn again.
+        /// </summary>
+        [Fact]
+        public void AProtectedTalentsStoneGoesBackToTheBag()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+                role.petWakeup[1] = 1;
+                role.petWakeupProps[1] = new int[27];
+                role.petStones.Add((1, 5001));
+                role.items.Add(new server::GameServer.Item { guid = role.nextItemGuid++, itemid = 5001, count = 1, level = 1 });
+                LogInAgain();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Click("UIRoot/PanelCardInfo/Right/BtnWakeUp");
+                Click("UIRoot/HeroWakeupUI/GridGenius/0");
+                Click("UIRoot/HeroWakeupGeniusHandleUI/小黄背景/6655");
+                Assert.Equal("[EEEEEE]功勋", Label("UIRoot/ItemDetailDynamicTips/小黄背景/名字底/LabelName"));
+                Click("UIRoot/HeroWakeupGeniusHandleUI/小黄背景/ButtonProtect");
+                Until(() => Label("UIRoot/HeroWakeupUI/GridGenius/0/LabelDesc") == "[B1CAFF]点击学习" && MainRole.Instance.gongxun == 50);
+                Assert.Equal(1, BagMgr.Instance.GetItemCountByItemID(5001));
+                Assert.Empty(role.petStones);
+            }
+        }
+
+        /// <summary>
         /// The inheritance (the card screen's simritiBtn, SimritiPanel over it, on the card shown): the heir chosen (a card of the master's
         /// quality, 103 of 102's, listed again when the chooser opens again) becomes what the master was, its level, star and team place,
         /// and the master what the heir was, as the card screen then shows; the server keeps it; the panel's return goes back to the card screen.
