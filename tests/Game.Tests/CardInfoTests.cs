@@ -269,8 +269,9 @@ namespace Game.Tests
         /// <summary>
         /// The wing from the mall's pieces: the card info's wing button opens the wing screen, which makes the wing of the
         /// three pieces; its add button wears it on the card, and its upgrade raises it for two iron ores and 100 gold.
-        /// The server refuses the next level on a shortfall of gold, and the wing keeps its level. The new role's skill stone set in
-        /// its first slot shows its skill on the wing's skill screen.
+        /// The server refuses the next level on a shortfall of gold, and the wing keeps its level. The stone picker's More shows the
+        /// stones' source (GlobalConfigure wingskilldrop); the new role's skill stone set in its first slot shows its skill on the
+        /// wing's skill screen.
         /// </summary>
         [Fact]
         public void TheWingMadeOfTheMallsPiecesLevelsUpOnTheWingScreen()
@@ -319,6 +320,9 @@ namespace Game.Tests
                 Assert.Equal(ore - 2, BagMgr.Instance.GetItemCountByItemID(302));
 
                 Click("UIRoot/WingPanel/Skills/0");
+                Click("UIRoot/WingSkillStonePanel/BG/More");
+                Until(() => Launcher.Commands.Find("UIRoot/sourceWindow/ScaleContainer/Name") != null && Label("UIRoot/sourceWindow/ScaleContainer/Name") == "[138de3]神翼技能石");
+                Click("UIRoot/sourceWindow/ScaleContainer/BtnClose");
                 Click("UIRoot/WingSkillStonePanel/BG/Scroll/Grid/WSSPItem/AddBtn");
                 Until(() => wing.ItemArray[0] == BagMgr.Instance.GetItemByItemID(2101).Index);
                 Frames(10);
