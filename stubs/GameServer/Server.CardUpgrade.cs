@@ -216,8 +216,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// cReqPetWingSkill (34,47) type, wing guid, hole, stone guid: 1 sets a stone of the bag in an empty hole, 2 takes the
-        /// stone in the hole out. sPetWingSkill (34,49) type, wing guid, stone guid, hole; unanswered otherwise.
+        /// cReqPetWingSkill (34,47) type, wing guid, hole, stone guid: 1 sets a stone of the bag in an empty hole (a stone
+        /// already set there is answered as set), 2 takes the stone in the hole out. sPetWingSkill (34,49) type, wing guid, stone guid, hole; unanswered otherwise.
         /// </summary>
         [Msg(34, 47)]
         private void OnWingSkill(Session s, Reader r)
@@ -229,7 +229,7 @@ namespace GameServer
             ulong set = 0;
             bool has = s.actor != null && s.actor.wingStones.TryGetValue((wingGuid, hole), out set);
             if (wing == null || wing.itemid != WingUps[0] || stone == null || hole >= WingHoles) return;
-            if (type == 1 && !has && !s.actor.wingStones.ContainsValue(stoneGuid)) s.actor.wingStones[(wingGuid, hole)] = stoneGuid;
+            if (type == 1 && (has ? set == stoneGuid : !s.actor.wingStones.ContainsValue(stoneGuid))) s.actor.wingStones[(wingGuid, hole)] = stoneGuid;
             else if (type != 2 || !has || set != stoneGuid || !s.actor.wingStones.Remove((wingGuid, hole))) return;
             Send(s, 34, 49, new Writer().U8(type).U64(wingGuid).U64(stoneGuid).U8(hole));
         }

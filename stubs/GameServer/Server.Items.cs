@@ -105,10 +105,15 @@ namespace GameServer
             return lo | (ulong)(uint)r.I32() << 32;
         }
 
-        private static Writer ItemInfo(Writer w, Item it)
+        private static Writer ItemInfo(Writer w, Item it, Actor a = null)
         {
-            // guid, itemid, strong, level, quality, dura, duraMax, count, flag, time, deportid, skillcount
-            return w.U64(it.guid).U16(it.itemid).U8(it.strong).U8(it.level).U8(0).U16(it.refine).U32((uint)it.refineExp).U16(it.count).U8(0).U32(0).U8(0).U8(0);
+            // guid, itemid, strong, level, quality, dura, duraMax, count, flag, time, deportid, skillcount and a wing's
+            // stones by hole (the guid set in each of the role's wing's holes, 0 for an empty one: the client's ItemArray)
+            w.U64(it.guid).U16(it.itemid).U8(it.strong).U8(it.level).U8(0).U16(it.refine).U32((uint)it.refineExp).U16(it.count).U8(0).U32(0).U8(0);
+            if (a == null || it.itemid != WingUps[0]) return w.U8(0);
+            w.U8(WingHoles);
+            for (int hole = 0; hole < WingHoles; hole++) w.U64(a.wingStones.TryGetValue((it.guid, hole), out ulong stone) ? stone : 0);
+            return w;
         }
 
         private static void SendProps(Session s, params int[] idValue)
@@ -132,7 +137,7 @@ namespace GameServer
             if (s.actor == null) return;
             List<Item> items = ItemsOf(s.actor);
             Writer w = new Writer().U16(items.Count);
-            foreach (Item it in items) ItemInfo(w, it);
+            foreach (Item it in items) ItemInfo(w, it, s.actor);
             Send(s, 8, 4, w);
         }
 

@@ -330,6 +330,26 @@ namespace Game.Tests
                 Assert.Equal("疾风", Label("UIRoot/WingSkillPanel/Detail/Name"));
             }
         }
+
+        /// <summary>A stone the server keeps set in the first slot of the card's wing comes back with the next login's bag: the wing screen shows it set.</summary>
+        [Fact]
+        public void AWingsSetStoneStaysSetAfterTheNextLogin()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+                ulong wing = role.nextItemGuid++;
+                role.items.Add(new server::GameServer.Item { guid = wing, itemid = 2001, count = 1, level = 1 });
+                role.petEquips[Card.ServerID][14] = wing;
+                role.wingStones[(wing, 0)] = BagMgr.Instance.GetItemByItemID(2101).Index;
+
+                LogInAgain();
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Click("UIRoot/PanelCardInfo/Equipments/WingBtn");
+                Assert.NotNull(Launcher.Commands.Find("UIRoot/WingPanel/Skills/0/Icon"));
+            }
+        }
     }
 
     /// <summary>
