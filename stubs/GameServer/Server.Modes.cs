@@ -179,7 +179,7 @@ namespace GameServer
 
         /// <summary>
         /// The match's sign-up (20,13) for a map, a queue a map, answered as the duel's (142,48): the KOF's pair then enters its
-        /// fight (Server.Realtime.cs), the team challenge's (TeamBossMatching's map, a role with cards sent to the beasts) its
+        /// fight (Server.Realtime.cs), the team challenge's (TeamBossMatching's map, a role with cards sent to the beasts or a main team) its
         /// beast's (Server.TeamBoss.cs); a cancel (20,14) leaves every queue.
         /// </summary>
         private readonly Dictionary<int, List<Session>> mKofQueues = new Dictionary<int, List<Session>>();
@@ -188,7 +188,7 @@ namespace GameServer
         private void OnKofSignUp(Session s, Reader r)
         {
             int map = r.I32();
-            if (map != KofMap && (s.actor == null || s.actor.teamBossJoins.Count == 0)) return;
+            if (map != KofMap && (s.actor == null || s.actor.TeamBossCards().Count == 0)) return;
             if (!mKofQueues.ContainsKey(map)) mKofQueues[map] = new List<Session>();
             SignUp(s, mKofQueues[map], 48);
         }
@@ -284,9 +284,14 @@ namespace GameServer
         [Msg(20, 39)]
         private void OnTeamBossInfo(Session s, Reader r)
         {
-            if (s.actor == null) return;
-            Writer w = new Writer().U32((uint)s.actor.teamBossRuns).U8(s.actor.teamBossJoins.Count);
-            foreach (int card in s.actor.teamBossJoins) w.I32(card);
+            if (s.actor != null) SendTeamBossInfo(s, s.actor.teamBossJoins);
+        }
+
+        /// <summary>sGetTeamBossInfo (20,33) with the cards given as the ones sent (a team challenge's match sends the cards of its fight).</summary>
+        private void SendTeamBossInfo(Session s, List<int> cards)
+        {
+            Writer w = new Writer().U32((uint)s.actor.teamBossRuns).U8(cards.Count);
+            foreach (int card in cards) w.I32(card);
             w.U8(s.actor.teamBossFubenRuns.Length);
             foreach (int runs in s.actor.teamBossFubenRuns) w.I32(runs);
             Send(s, 20, 33, w.I32(s.actor.teamBossBought));

@@ -212,7 +212,7 @@ namespace GameServer
 
         /// <summary>
         /// cReqActorViewData (26,5): role id, kind; sActorViewActorData (26,7): the role's look and cards (a beauty's
-        /// robbery or strike back fights them), saved lineups (Server.League.cs) and the cards it sends to the beasts (a beasts' room shows them), with no equipment; kind 1 (the rankings' ask) gets the short data (26,8) instead.
+        /// robbery or strike back fights them), saved lineups (Server.League.cs) and its beasts' team (a beasts' room and fight show them), with no equipment; kind 1 (the rankings' ask) gets the short data (26,8) instead.
         /// </summary>
         [Msg(26, 5)]
         private void OnViewActor(Session s, Reader r)
@@ -222,8 +222,8 @@ namespace GameServer
             if (r.U8() == 1) { Send(s, 26, 8, ShortView(a)); return; }
             Writer w = new Writer().I32(a.id).U8(a.level).U8(0).U8(a.job).U8(a.sex).U8(1).U32(0).U32(0);
             for (int i = 0; i < 7; i++) w.U32(0);
-            ViewTeams(ViewPets(w.Str(a.name).Str(string.Empty).U8(0).U8(0), a).U8(0).U8(0).U32(0).U16(0).U32(0).U16(0), a).U8(a.teamBossJoins.Count);
-            foreach (int id in a.teamBossJoins) w.U32((uint)id);
+            ViewTeams(ViewPets(w.Str(a.name).Str(string.Empty).U8(0).U8(0), a).U8(0).U8(0).U32(0).U16(0).U32(0).U16(0), a).U8(a.TeamBossCards().Count);
+            foreach (int id in a.TeamBossCards()) w.U32((uint)id);
             Send(s, 26, 7, w);
         }
 

@@ -12,6 +12,15 @@ namespace GameServer
         public List<int> teamBossJoins = new List<int>();
         /// <summary>The team challenges of the day.</summary>
         public int teamBossTimes;
+
+        /// <summary>The cards of the role's team challenge: the cards it sent to the beasts, or, none sent, its main team's (team 1) in their places.</summary>
+        public List<int> TeamBossCards()
+        {
+            if (teamBossJoins.Count > 0) return teamBossJoins;
+            List<Pet> team = pets.FindAll(p => (p.teamlist & 0xFF) != 0);
+            team.Sort((x, y) => (x.teamlist & 0xFF).CompareTo(y.teamlist & 0xFF));
+            return team.ConvertAll(p => p.petid);
+        }
     }
 
     /// <summary>A room of a beast's hall (or of a team challenge's match): its beast's map, its members, the host first.</summary>
@@ -186,11 +195,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A pair of the team challenge's match (Server.Modes.cs) leaves its rooms for one of its own on the challenge's map, whose
-        /// fight starts at once; each hears the other appear there (sOtherActorAppear 0,4), as a KOF pair does.
+        /// A pair of the team challenge's match (Server.Modes.cs) hears its cards (sGetTeamBossInfo 20,33: the fight loads them), leaves its rooms
+        /// for one of its own on the challenge's map, whose fight starts at once; each hears the other appear there (sOtherActorAppear 0,4), as a KOF pair does.
         /// </summary>
         private void TeamBossMatched(Session first, Session second, int map)
         {
+            SendTeamBossInfo(first, first.actor.TeamBossCards());
+            SendTeamBossInfo(second, second.actor.TeamBossCards());
             LeaveTeamBossRoom(first.actor);
             LeaveTeamBossRoom(second.actor);
             TeamBossRoom room = new TeamBossRoom { id = mNextTeamBossRoom++, map = map, matched = true };
@@ -221,7 +232,7 @@ namespace GameServer
         /// <summary>
         /// cUseSkill (5,2): attacker handle, card, skill, place, the hit units (handle, card, hp, damage, kind, creature).
         /// In a beast's fight (out of one, a real-time fight's: Server.Realtime.cs) a member's hits on the beast take its blood, at none the fight is won; the hits its own cards
-        /// took tell which fell: once every member's cards sent have fallen it is lost.
+        /// took tell which fell: once every member's cards (TeamBossCards) have fallen it is lost.
         /// </summary>
         [Msg(5, 2)]
         private void OnUseSkill(Session s, Reader r)
@@ -254,9 +265,9 @@ namespace GameServer
                 fight.lastHit = s.actor;
             }
             if (fight.blood <= 0) FinishTeamBoss(room, fight);
-            else if (room.members.TrueForAll(m => m.teamBossJoins.TrueForAll(card => m.pets.Exists(p => p.petid == card && fight.fallen.Contains(p)))))
+            else if (room.members.TrueForAll(m => m.TeamBossCards().TrueForAll(card => m.pets.Exists(p => p.petid == card && fight.fallen.Contains(p)))))
             {
-                // Every member's cards sent have fallen: the fight is lost (sTeamBossFinish 0), no run is used.
+                // Every member's cards (TeamBossCards) have fallen: the fight is lost (sTeamBossFinish 0), no run is used.
                 mTeamBossFights.Remove(room);
                 foreach (Actor m in room.members)
                 {

@@ -96,10 +96,11 @@ namespace Game.Tests
         /// The beasts' challenges (as the team challenge's top bar return opens them; the contests' a14 opens the hall, which
         /// leaves any fuben, and the stand-in answers that from the city too) show the day's challenges from the server; one
         /// above the role's level is refused, another opens its team challenge with this role's card, whose start signs up
-        /// (the KOF match's sign-up, as the game's debug switch has it) and searches.
+        /// (the KOF match's sign-up, as the game's debug switch has it) and searches. Another new role signs up: neither has sent
+        /// cards to the beasts, the pair is matched and the fight loads the role's main team (issue 43).
         /// </summary>
         [Fact]
-        public void TeamChallengeListRefusesOneAboveTheRolesLevelAndAnotherSignsUp()
+        public void TeamChallengeListRefusesOneAboveTheRolesLevelAndAnotherSignsUpAndFightsWithTheMainTeam()
         {
             using (Session g = new Session(level: 10))
             {
@@ -114,6 +115,14 @@ namespace Game.Tests
                 Assert.Equal(MainRole.Instance.name, Label("UIRoot/TeamBossMatching/TeamBossPlayerInfo_0/PlayerNameLabel"));
                 Click(g, "UIRoot/TeamBossMatching/BtnStart");
                 Assert.Equal("正在匹配：0秒", Label("UIRoot/TeamBossMatching/PanelTips/Countdown"));
+                using (Socket other = CityRolesAndTeamButtonsTests.EnterAnotherRole(g.Server.Port, "神兽队友"))
+                {
+                    other.Send(Writer.Packet(34, 25, new Writer().U16(101)));
+                    other.Send(Writer.Packet(20, 13, new Writer().I32(450)));
+                    Assert.Equal((int)MainRole.Instance.actorid, BitConverter.ToInt32(KofFightTests.Receive(other, 142, 48), 9));
+                    KofFightTests.Paced(() => CoreEntry.InFightScene && MainRole.Instance.mapid == 450 && CoreEntry.gTeamMgr.playerList.Count > 0);
+                    Assert.Equal(Array.Find(CardMgr.Instance.CurTeam, c => c != null).ResID, CoreEntry.gTeamMgr.MainPlayer.GetComponent<ActorBase>().CardAttr.ResID);
+                }
             }
         }
 
