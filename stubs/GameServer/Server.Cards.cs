@@ -27,10 +27,10 @@ namespace GameServer
     public partial class Server
     {
         /// <summary>A card's pieces item (its Card row's fragmentId): 801 赵云将魂, 101's and the city's two, 803 and 804 102's and 103's;
-        /// a star costs ten pieces for each star the card has.</summary>
+        /// a star costs ten pieces for each star the card has, the card's making ten.</summary>
         private const int CardPieceItem = 801;
         private static readonly Dictionary<int, int> CardPieceItems = new Dictionary<int, int> { { 102, 803 }, { 103, 804 } };
-        private const int PiecesPerStar = 10;
+        private const int PiecesPerStar = 10, RecruitPieces = 10;
         private const int MaxStar = 8;
 
         private static int PiecesOf(Pet p)
@@ -109,9 +109,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// cPetGet (34,33) card id: the card made from its pieces, at its first star, which costs none (GlobalConfigure's
-        /// cardUpStar[0]; the stars after cost PiecesPerStar each star): sPetAdd (34,2) the new card, in no team, with its
-        /// four pieces. A card the role has already is not made again.
+        /// cPetGet (34,33) card id: the card made from its pieces, at its first star, which costs RecruitPieces of them
+        /// (GlobalConfigure's cardUpStar[0]; the stars after cost PiecesPerStar each star): sPetAdd (34,2) the new card, in
+        /// no team, with its four pieces. A card the role has already, or short of its pieces, is not made.
         /// </summary>
         [Msg(34, 33)]
         private void OnPetGet(Session s, Reader r)
@@ -119,6 +119,8 @@ namespace GameServer
             int petid = r.U8();
             if (s.actor == null || s.actor.pets.Exists(x => x.petid == petid)) return;
             Pet p = new Pet { uid = s.actor.pets.Count + 1, petid = petid };
+            if (!Holds(s.actor, PiecesOf(p), RecruitPieces)) return;
+            Take(s, PiecesOf(p), RecruitPieces);
             s.actor.pets.Add(p);
             Writer w = new Writer().U8(p.uid).U8(1).U16(p.petid).U8(1).U8(1).U8(0);
             for (int i = 0; i < 7; i++) w.U16(0);

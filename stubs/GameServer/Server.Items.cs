@@ -82,6 +82,7 @@ namespace GameServer
             { 5, new[] { 2002, 10, PropYuanbao } },
             { 6, new[] { 192, 10, PropYuanbao } },
             { 7, new[] { 804, 10, PropXiyubi } },
+            { 8, new[] { 803, 10, PropXiyubi } },
             { 11, new[] { 1601, 20, PropYuanbao } },
             { 701, new[] { 5001, 50, PropGongxun } },
         };

@@ -34,9 +34,12 @@ namespace Game.Tests
         private const string Team = "UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_wujiang";
         private const string FirstCard = "UIRoot/PanelCardTeam/Bottom/Scroll/Cards/CardTeamItem0";
 
+        private readonly MainScreenSession mSession;
+
         public CardTeamAndKitsTests(CardsSession session)
         {
-            session.Session.Home();
+            mSession = session.Session;
+            mSession.Home();
         }
 
         /// <summary>
@@ -100,7 +103,8 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A card the role has not, its pieces enough (可合成), is made at the confirm of its touch: the server adds it,
+        /// A card the role has not, its ten pieces (可合成) bought in the expedition shop for the role's xiyubi, is made at the
+        /// confirm of its touch for them: the server takes them and adds it,
         /// the award shows it with its bonds, and its card background goes back to the team screen, where the Launcher's
         /// drag puts it from the list on slot 2.
         /// </summary>
@@ -108,11 +112,22 @@ namespace Game.Tests
         public void AMadeCardIsDraggedFromTheListIntoTheTeam()
         {
             const string Cards = "UIRoot/PanelCardTeam/Bottom/Scroll/Cards/";
+            CommonMallUI.m_StoreType = 2;
+            MainPanelMgr.Instance.ShowPanel("CommonMallUI");
+            const string Buy = "UIRoot/CommonMallUI/Scroll/Grid/8/BtnBuy";
+            MainScreenSession.Until(() => Launcher.Commands.Find(Buy) != null && UIEventListener.Get(Launcher.Commands.Find(Buy)).onClick != null);
+            MainScreenSession.Click(Buy);
+            MainScreenSession.Click("UIRoot/CommonPurchaseTips/BG/BtnMax");
+            MainScreenSession.Click("UIRoot/CommonPurchaseTips/BG/BtnReduce");
+            MainScreenSession.Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
+            MainScreenSession.Until(() => BagMgr.Instance.GetItemCountByItemID(803) == 10);
+            mSession.Home();
             MainScreenSession.Click(Team);
             MainScreenSession.Click(Cards + ItemOf(102).name);
             MainScreenSession.Click("UIRoot/TipsDialog/Background/OKBtn");
             MainScreenSession.Until(() => MainPanelMgr.Instance.GetDialog("DialogJiBanNewCard") != null);
             PlayerAttr card = CardMgr.Instance.getCard(102);
+            Assert.Equal(0, BagMgr.Instance.GetItemCountByItemID(803));
             Assert.Equal("武将二", MainScreenSession.Label("UIRoot/choukaAwardPanel/Contain3d/cardNameBackground/Name"));
             MainScreenSession.Click("UIRoot/choukaAwardPanel/Contain3d/CardBackground");
             Assert.Equal("PanelCardTeam", MainPanelMgr.Instance.CurPanelName);

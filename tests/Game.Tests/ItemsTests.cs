@@ -309,12 +309,16 @@ namespace Game.Tests
             for (int i = 0; i < 3; i++) Click("UIRoot/CommonPurchaseTips/BG/BtnAdd");
             Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
             Assert.Contains("你的西域币不足", Launcher.Commands.Screen());
-            // A card's pieces (103's, a card not had): the tip's close opens that card's collection.
+            // A card's pieces (103's, a card not had), twenty a day: the ten its making takes; the tip's close opens that card's collection.
             Click("UIRoot/CommonMallUI/Scroll/Grid/7/BtnBuy");
+            Click("UIRoot/CommonPurchaseTips/BG/BtnMax");
+            Click("UIRoot/CommonPurchaseTips/BG/BtnReduce");
             Click("UIRoot/CommonPurchaseTips/BG/BtnBuy");
             Until(() => Launcher.Commands.Find("UIRoot/GetItemTips/SmallBG/OKBtn") != null);
+            Assert.Contains("Grid/7/Times  label=\"今日可购买10次\"", Launcher.Commands.Screen());
             Click("UIRoot/GetItemTips/SmallBG/OKBtn");
-            Until(() => Launcher.Commands.Find("UIRoot/DialogCardCollect/SmallBG/CallHero") != null);
+            Until(() => Launcher.Commands.Screen().Contains("DialogCardCollect/SmallBG/Slider/Label  label=\"10/10\""));
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/DialogCardCollect/SmallBG/CallHero"));
             Assert.Equal(103, DialogCardCollect.CurSelAttr.ResID);
         }
 

@@ -526,12 +526,11 @@ namespace Game.Tests
             Click("UIRoot/CommonPurchaseAndUseTips/SmallBG/AddBtn");
             Assert.Equal("2", Label("UIRoot/CommonPurchaseAndUseTips/SmallBG/BuyNumber"));
 
-            // A card the role lacks, from its pieces (item 801): no pieces are needed at its star, so it can be recruited.
+            // A card the role lacks, from its pieces (item 801): short of the ten its first star takes, it is only viewed, not recruited.
             DialogCardCollect.showPanel(801);
-            Until(() => Launcher.Commands.Find("UIRoot/DialogCardCollect/SmallBG/View") == null);
-            Assert.Equal("0/0", Label("UIRoot/DialogCardCollect/SmallBG/Slider/Label"));
-            Click("UIRoot/DialogCardCollect/SmallBG/CallHero");
-            Assert.Equal("你确定要招募武将(武将一)吗?", Label("UIRoot/TipsDialog/Content"));
+            Until(() => Launcher.Commands.Find("UIRoot/DialogCardCollect/SmallBG/CallHero") == null);
+            Assert.Equal("0/10", Label("UIRoot/DialogCardCollect/SmallBG/Slider/Label"));
+            Assert.NotNull(Launcher.Commands.Find("UIRoot/DialogCardCollect/SmallBG/View"));
         }
 
         /// <summary>
