@@ -424,6 +424,8 @@ namespace Game.Tests
                 GameObject login = Launcher.Commands.Find("UIRoot/LoginPanel");
                 if (login != null) UnityEngine.Object.Destroy(login);
                 Launcher.Program.RunFrames(1);
+                // The login screen empties the bag that an earlier game's role left; a stale stack added to this role's.
+                BagMgr.Instance.ClearData();
                 NetLogicLogin.Instance.host = "127.0.0.1";
                 NetLogicLogin.Instance.port = Server.Port;
                 NetLogicLogin.Instance.username = "s3" + Guid.NewGuid().ToString("N").Substring(0, 8);
