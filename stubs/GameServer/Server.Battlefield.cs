@@ -1,4 +1,4 @@
-// Stand-in for the game server: the siege's fights: a match (142,50) that is allowed puts the role into the duel's or the
+// Stand-in for the game server: the siege's fights: a match (142,50) puts the role into the duel's or the
 // three against three's map, whose end (the stage's goals, 20,20) the result screen settles (142,51) with the win's awards.
 namespace GameServer
 {
@@ -14,6 +14,9 @@ namespace GameServer
         private const int BattlefieldMap = 578, Battlefield3v3Map = 579;
         /// <summary>A won siege fight's awards (the client's ExpChar GongChengWinItemID_0/_1 and their counts): item, count.</summary>
         private static readonly int[][] GongChengWinItems = { new[] { 302, 2 }, new[] { 301, 1 } };
+        /// <summary>A won siege fight's award past the day's five full-reward ones (the client's GlobalConfigure siege): gold only, item 1 (ItemDesc's 铜钱), its count.</summary>
+        private static readonly int[][] GongChengGoldItems = { new[] { 1, 1000 } };
+        private const int GongChengFullRewardFights = 5;
 
         /// <summary>
         /// An allowed match of a kind (1 the duel, 2 the battlefield's, 3 the siege's three against three): the role enters its map
@@ -28,7 +31,8 @@ namespace GameServer
 
         /// <summary>
         /// cReqZhanchangFinish (142,51): the result screen's settling of the fight in the match's map, once: it takes one of the
-        /// day's tries. Won when the map's main goal was reported done (20,21); a win counts and gives GongChengWinItems. sZhanchangFinish (142,56):
+        /// day's tries. Won when the map's main goal was reported done (20,21); a win counts and gives GongChengWinItems, past the day's
+        /// five full-reward fights GongChengGoldItems. sZhanchangFinish (142,56):
         /// win, the items, the siege points (none kept).
         /// </summary>
         [Msg(142, 51)]
@@ -37,14 +41,22 @@ namespace GameServer
             if (s.actor == null || !s.actor.zhanchangPending || s.actor.fubenMap != BattlefieldMap && s.actor.fubenMap != Battlefield3v3Map) return;
             r.U8();
             s.actor.zhanchangPending = false;
-            s.actor.zhanchangTimes++;
+            bool full = s.actor.zhanchangTimes++ < GongChengFullRewardFights;
             bool win = (s.actor.fubenTargets & 1) != 0;
-            int[][] items = win ? GongChengWinItems : new int[0][];
+            int[][] items = !win ? new int[0][] : full ? GongChengWinItems : GongChengGoldItems;
             if (win) s.actor.zhanchangVictory++;
             Writer w = new Writer().U8(win ? 1 : 0).I32(items.Length);
             foreach (int[] it in items) w.I32(it[0]).I32(it[1]);
             Send(s, 142, 56, w.I32(0));
-            foreach (int[] it in items) GiveItem(s, it[0], it[1]);
+            foreach (int[] it in items)
+            {
+                if (it[0] == 1)
+                {
+                    s.actor.money += it[1];
+                    SendProps(s, PropMoney, s.actor.money);
+                }
+                else GiveItem(s, it[0], it[1]);
+            }
         }
     }
 }

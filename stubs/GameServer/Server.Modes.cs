@@ -131,15 +131,14 @@ namespace GameServer
             return 1;
         }
 
-        /// <summary>The siege's match of a kind (142,50): sZhanchangChallenge (142,55), refused (1) once the day's five are used; allowed, the kind's map is entered.</summary>
+        /// <summary>The siege's match of a kind (142,50): sZhanchangChallenge (142,55), matched (0) past the day's five full-reward fights too (the later ones settle with gold), the kind's map entered.</summary>
         [Msg(142, 50)]
         private void OnZhanchangChallenge(Session s, Reader r)
         {
             if (s.actor == null) return;
             int kind = r.U8();
-            bool ok = s.actor.zhanchangTimes < 5;
-            Send(s, 142, 55, new Writer().U8(ok ? 0 : 1).I32(ok ? FindOpponent(s) : 0));
-            if (ok) EnterBattlefield(s, kind);
+            Send(s, 142, 55, new Writer().U8(0).I32(FindOpponent(s)));
+            EnterBattlefield(s, kind);
         }
 
         /// <summary>The roles signed up for a real-time duel (142,53), waiting for an opponent: a queue a map.</summary>

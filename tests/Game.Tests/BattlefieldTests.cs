@@ -100,6 +100,32 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Past the day's five full-reward fights (issue 43) the duel is still matched and its win's result shows gold only, which the role gets.</summary>
+        [Fact]
+        public void TheSixthFightIsMatchedAndItsWinGivesGoldOnly()
+        {
+            using (TestGame g = Start(level: 50))
+            {
+                try
+                {
+                    g.Server.Role(MainRole.Instance.name).zhanchangTimes = 5;
+                    int money = MainRole.Instance.money;
+                    EnterTheDuel(g);
+                    ActorBase enemy = CoreEntry.gChallengeTeamMgr.playerList[0].GetComponent<ActorBase>();
+                    enemy.hitActorObject = CoreEntry.gTeamMgr.MainPlayer;
+                    enemy.OnDamage(enemy.curHp, 0, false, null);
+                    g.Until(() => Active(Result + "Awards/0") && MainRole.Instance.money == money + 1000);
+                    Assert.Equal(1, Launcher.Commands.Find(Result + "Awards/0").GetComponent<SimpleItem>().mItemId);
+                    Assert.False(Active(Result + "Awards/1"));
+                }
+                finally
+                {
+                    PvpPlayerDataSource.Instance.GongChengType = PvpPlayerDataSource.GONGCHENG_TYPE.NORMAL;
+                    BagMgr.Instance.ClearData();
+                }
+            }
+        }
+
         /// <summary>The role's card falls in the duel: the own camp falls after it, the result shows the loss and the server gives nothing.</summary>
         [Fact]
         public void TheDuelLostTakesTheOwnCampAndTheResultGivesNoAward()
