@@ -78,12 +78,14 @@ public class PlayGroundMgr : OnlineGameMgr
     }
 
     /// <summary>
-    /// Runs when the main-city loading finishes: the name panel is loaded first so it can be hidden
-    /// below, and other players are spawned one second later by DelayLoadPlayers.
+    /// Runs when the main-city loading finishes: the name panel is loaded (or shown again, as a fight's
+    /// end hides every frame) first so it can be hidden below, and other players are spawned one second
+    /// later by DelayLoadPlayers.
     /// </summary>
     private void OnLoadingEnd(GameEvent ge, EventParameter parameter)
     {
         GameObject nameObj = FrameManager.FM.LoadUIWithName("MainCity/PanelPlayerNames", FRAMESTRATA_T.FS_MIN, true, true);
+        nameObj.SetActive(true);
         CoreEntry.Helper.StartCoroutine(DelayLoadPlayers());
 
         // When the main UI panel is not yet loaded, the recorded main camera, the name panel and

@@ -28,25 +28,16 @@ namespace GameServer
         }
 
         /// <summary>sActorViewActorDataSimple (26,8): the role's id, name and cards, each as the card list (34,1) writes it.</summary>
-        private static Writer ShortView(Actor a)
+        private Writer ShortView(Actor a)
         {
             return ViewPets(new Writer().I32(a.id).Str(a.name), a);
         }
 
         /// <summary>The role's cards in a view (stPetData), each as the card list (34,1) writes it.</summary>
-        private static Writer ViewPets(Writer w, Actor a)
+        private Writer ViewPets(Writer w, Actor a)
         {
             w.U8(a.pets.Count);
-            foreach (Pet p in a.pets)
-            {
-                w.U8(p.uid).U8(1).U32(0).U16(p.petid).U8(1).I32(p.teamlist).U8(1).U8(0).U8(0).I32(100);
-                for (int i = 0; i < 12; i++) w.U16(0);
-                w.U32(0).U32(0);
-                for (int i = 0; i < 7; i++) w.U16(0);
-                a.petEquips.TryGetValue(p.uid, out ulong[] equips);
-                for (int i = 0; i < EquipSlots; i++) w.U64(equips != null ? equips[i] : 0);
-                w.U8(0);
-            }
+            foreach (Pet p in a.pets) PetData(new Session { actor = a }, p, w);
             return w;
         }
 

@@ -156,7 +156,11 @@ namespace GameServer
             Send(s, 20, 16, FubenResult(s.actor.fubenMap, 0));
         }
 
-        /// <summary>cExitFuben (20,10): back to the main city; a role in the city (a mode's screen sends it as it shows) is not sent there again.</summary>
+        /// <summary>
+        /// cExitFuben (20,10): back to the main city, whose roles it is told of again (sOtherActorAppear 0,4, as EnterCity tells
+        /// them: its client dropped them with the city; theirs still show it); a role in the city (a mode's screen sends it as it
+        /// shows) is not sent there again.
+        /// </summary>
         [Msg(20, 10)]
         private void OnExitFuben(Session s, Reader r)
         {
@@ -164,6 +168,7 @@ namespace GameServer
             s.actor.outOfCity = false;
             s.actor.fubenMap = 0;
             Send(s, 0, 13, new Writer().U16(MainCityMap).U16(MainCityMap).F32(0).F32(0));
+            foreach (Session o in mCity) if (o != s) Send(s, 0, 4, Appear(o.actor));
         }
 
         /// <summary>sSynFuBenResult: fbid, grade, use time, kills, deaths, the awards (none), the items given (item, count pairs).</summary>

@@ -19,6 +19,12 @@ namespace Game.Tests
         {
         }
 
+        /// <summary>The same city with both roles at level (the server's --level), their first cards with them.</summary>
+        protected CitySession(int level) : base(s => { server::GameServer.Server.StartLevel = level; EnterOther(s); })
+        {
+            server::GameServer.Server.StartLevel = 1;
+        }
+
         private static void EnterOther(server::GameServer.Server server)
         {
             // The game starts afresh: no connection an earlier test left (LoginTests makes its own) stays up,
@@ -89,20 +95,29 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The duel from a player's card (issue 38), in a city of its own: the fight leaves the city.</summary>
+    /// <summary>A city of level-20 roles.</summary>
+    public class City20Session : CitySession
+    {
+        public City20Session() : base(20)
+        {
+        }
+    }
+
+    /// <summary>The duel from a player's card (issue 38), in a city of its own at level 20: the fight leaves the city.</summary>
     [Collection("Engine")]
-    public class CityDuelTests : IClassFixture<CitySession>
+    public class CityDuelTests : IClassFixture<City20Session>
     {
         private const string Result = "UI/UIRoot/Balance/BalanceNoAward/";
 
-        public CityDuelTests(CitySession session)
+        public CityDuelTests(City20Session session)
         {
             session.Home();
         }
 
         /// <summary>
         /// A plate's dialog's fight button asks for the role's view (26,5) from the city and enters the duel's map 810:
-        /// the role's team against the other's on their AI; its card's fall ends the duel (挑战成功), whose return goes back to the city.
+        /// the role's team against the other's cards as they are (level 20) on their AI; its card's fall ends the duel (挑战成功), whose
+        /// return goes back to the city, where the other role stands again under its plate.
         /// </summary>
         [Fact]
         public void APlayersCardsFightButtonDuelsItsTeamToTheResult()
@@ -113,12 +128,14 @@ namespace Game.Tests
             MainScreenSession.Until(() => CoreEntry.InFightScene && CoreEntry.gChallengeTeamMgr.playerList.Count > 0);
             Assert.Equal(PVP_TYPE.PVP_TYPE_COMPETE, CoreEntry.gGameMgr.PvpType);
             ActorBase enemy = CoreEntry.gChallengeTeamMgr.playerList[0].GetComponent<ActorBase>();
+            Assert.Equal(20, enemy.CardAttr.Level);
             enemy.hitActorObject = CoreEntry.gTeamMgr.MainPlayer;
             enemy.OnDamage(enemy.curHp, 0, false, null);
             MainScreenSession.Until(() => Launcher.Commands.Find(Result + "Desc") != null);
             Assert.Equal("挑战成功", MainScreenSession.Label(Result + "Desc"));
             MainScreenSession.Click(Result + "ButtonReturn");
             MainScreenSession.Until(() => MainRole.Instance.mapid == 1 && MainPanelMgr.Instance.CurPanelName == "PanelMainUI");
+            MainScreenSession.Until(() => Launcher.Commands.Find("UI/UIRoot/MainCity/PanelPlayerNames/PlayerHead") != null);
         }
     }
 
