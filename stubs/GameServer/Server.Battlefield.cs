@@ -48,15 +48,7 @@ namespace GameServer
             Writer w = new Writer().U8(win ? 1 : 0).I32(items.Length);
             foreach (int[] it in items) w.I32(it[0]).I32(it[1]);
             Send(s, 142, 56, w.I32(0));
-            foreach (int[] it in items)
-            {
-                if (it[0] == 1)
-                {
-                    s.actor.money += it[1];
-                    SendProps(s, PropMoney, s.actor.money);
-                }
-                else GiveItem(s, it[0], it[1]);
-            }
+            foreach (int[] it in items) GiveItem(s, it[0], it[1]);
         }
     }
 }

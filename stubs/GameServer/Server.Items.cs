@@ -155,9 +155,15 @@ namespace GameServer
             Send(s, 8, 1, new Writer().U64(it.guid));
         }
 
-        /// <summary>Adds count of an item: to its stack (sItemCountChange), else a new one (sAddItem 8,2).</summary>
+        /// <summary>Adds count of an item: item 1 (ItemDesc's 铜钱) to the money, else to its stack (sItemCountChange), else a new one (sAddItem 8,2).</summary>
         private void GiveItem(Session s, int itemid, int count)
         {
+            if (itemid == 1)
+            {
+                s.actor.money += count;
+                SendProps(s, PropMoney, s.actor.money);
+                return;
+            }
             Item it = ItemsOf(s.actor).Find(x => x.itemid == itemid);
             if (it != null)
             {

@@ -249,12 +249,7 @@ namespace GameServer
                 if ((id != 0 && id != award[0]) || s.actor.duobaoJifen < award[1] || (s.actor.duobaoJifenTaken & bit) != 0) continue;
                 s.actor.duobaoJifenTaken |= bit;
                 given.Add(award[0]);
-                if (award[2] == 1)
-                {
-                    s.actor.money += award[3];
-                    SendProps(s, PropMoney, s.actor.money);
-                }
-                else GiveItem(s, award[2], award[3]);
+                GiveItem(s, award[2], award[3]);
             }
             Writer w = new Writer().I32(given.Count);
             foreach (int g in given) w.I32(g);

@@ -78,6 +78,15 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The role on the server, its first card woken (the wake-up's first level, its props unrolled).</summary>
+        private static server::GameServer.Actor WokenRole(MainScreenSession session)
+        {
+            server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+            role.petWakeup[1] = 1;
+            role.petWakeupProps[1] = new int[27];
+            return role;
+        }
+
         /// <summary>
         /// A woken card's first talent slot, with no stone of its quality, leads to the wake-up shop (Store type 7), closing its
         /// dialog; the server sells the stone for gongxun (a new role's 100; more refused: 你的功勋不足); back on the wake-up screen
@@ -88,9 +97,7 @@ namespace Game.Tests
         {
             using (MainScreenSession session = new MainScreenSession())
             {
-                server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
-                role.petWakeup[1] = 1;
-                role.petWakeupProps[1] = new int[27];
+                WokenRole(session);
                 LogInAgain();
                 Click("UIRoot/PanelMainUI/Center/Role1");
                 Click("UIRoot/PanelCardInfo/Right/BtnWakeUp");
@@ -121,9 +128,7 @@ namespace Game.Tests
         {
             using (MainScreenSession session = new MainScreenSession())
             {
-                server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
-                role.petWakeup[1] = 1;
-                role.petWakeupProps[1] = new int[27];
+                server::GameServer.Actor role = WokenRole(session);
                 role.petStones.Add((1, 5001));
                 role.items.Add(new server::GameServer.Item { guid = role.nextItemGuid++, itemid = 5001, count = 1, level = 1 });
                 LogInAgain();
