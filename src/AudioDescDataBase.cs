@@ -37,11 +37,12 @@ public class AudioDescDataBase : ScriptDataBase {
         if(this.mDataStringKeyGroup.Count > 0) {
             for(int i = 0; i < mDataStringKeyGroup.Count; ++i)
             {
-                // Rows are matched by position again, so with both key kinds each row enters mList
-                // twice.
+                // Rows are matched by position again; a row already added by the number keys
+                // does not enter mList a second time.
                 var instance = mDataGroup[i];
                 csvTable.mStringMap[this.mDataStringKeyGroup[i]] = instance;
-                csvTable.mList.Add(instance);
+                if(i >= this.mDataKeyGroup.Count)
+                    csvTable.mList.Add(instance);
             }            
         }
 	

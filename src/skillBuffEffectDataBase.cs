@@ -31,12 +31,13 @@ public class skillBuffEffectDataBase : ScriptDataBase {
 				lReturnTable.mList.Add(lData);
 			}
 		}
-		// When int and string keys are both present, mList contains each row twice.
+		// A row already added by the number keys does not enter mList a second time.
 		if(mDataStringKeyGroup.Count>0){
 			for(int i=0;i<mDataStringKeyGroup.Count;i++){
 				var lData = mDataGroup[i];
 				lReturnTable.mStringMap[mDataStringKeyGroup[i]] = lData;
-				lReturnTable.mList.Add(lData);
+				if(i>=mDataKeyGroup.Count)
+					lReturnTable.mList.Add(lData);
 			}
 		}
 

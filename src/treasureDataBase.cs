@@ -31,12 +31,13 @@ public class treasureDataBase : ScriptDataBase {
 				lReturnTable.mList.Add(lData);
 			}
 		}
-		// If int and string key lists are both filled, each row is added to mList twice.
+		// A row already added by the number keys does not enter mList a second time.
 		if(mDataStringKeyGroup.Count>0){
 			for(int i=0;i<mDataStringKeyGroup.Count;i++){
 				var lData = mDataGroup[i];
 				lReturnTable.mStringMap[mDataStringKeyGroup[i]] = lData;
-				lReturnTable.mList.Add(lData);
+				if(i>=mDataKeyGroup.Count)
+					lReturnTable.mList.Add(lData);
 			}
 		}
 

@@ -31,13 +31,13 @@ public class zhaocaijinbaoDataBase : ScriptDataBase {
 				lReturnTable.mList.Add(lData);
 			}
 		}
-		// Filling both int and string key lists puts each row into mList twice, so its count
-		// doubles.
+		// A row already added by the number keys does not enter mList a second time.
 		if(mDataStringKeyGroup.Count>0){
 			for(int i=0;i<mDataStringKeyGroup.Count;i++){
 				var lData = mDataGroup[i];
 				lReturnTable.mStringMap[mDataStringKeyGroup[i]] = lData;
-				lReturnTable.mList.Add(lData);
+				if(i>=mDataKeyGroup.Count)
+					lReturnTable.mList.Add(lData);
 			}
 		}
 
