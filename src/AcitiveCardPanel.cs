@@ -513,6 +513,11 @@ public class AcitiveCardPanel : PanelBase
         int scorcnt = OperationalActivityMgr.Instance.GetAcitiveBoxScor();
         // The last milestone's process is the full length of the bar; for example, a score of 20
         // against a final process of 40 fills it to 0.5.
+        if (mCfgCardItem.Count == 0)
+        {
+            loadRoleModel((int)mLeftPointSets.wujiangid, (int)mRightPointSets.wujiangid);
+            return;
+        }
         float maxprocess = (float) mCfgCardItem[mCfgCardItem.Count-1].process* 1.0f;
         mSlidrProcess.setValue(scorcnt / maxprocess);
 
