@@ -78,6 +78,7 @@ public class ArenaUI : PanelBase
 
 	void OnDisable()
 	{
+        CancelInvoke("OverTime");
 	}
 
     void OnDestroy()
@@ -94,6 +95,7 @@ public class ArenaUI : PanelBase
 	/// </summary>
 	public void DelayHideWaitDialog()
 	{
+		CancelInvoke ("OverTime");
 		Invoke ("HideWaitDialog",0.5f);
 	}
 	
