@@ -666,6 +666,7 @@ public class BSBagPanel : PanelBase
     public void OnTuPo()
     {
         ItemDataInfo info = BagMgr.Instance.GetItemByIndex(BSDataMgr.mOperatorIndex);
+        if (info == null) return;
 
         // The breakthrough table is keyed by item quality. Each star level needs one entry, so
         // once the star level reaches the entry count the item cannot break through any further.
