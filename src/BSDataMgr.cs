@@ -55,7 +55,9 @@ public class BSDataMgr
                 int mEquipIndex = 4;
                 do
                 {
-                    return !(pixattr.EquipArray[mEquipIndex] == 0);
+                    if (pixattr.EquipArray[mEquipIndex] != 0)
+                        return true;
+                    mEquipIndex++;
                 } while (mEquipIndex < 8);
             }
             return false;
