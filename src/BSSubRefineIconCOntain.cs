@@ -531,15 +531,19 @@ public class BSSubRefineIconCOntain : MonoBehaviour
     }
 
     /// <summary>
-    /// Never returns 0, even for equal categories; higher SmallCategory is pushed toward the front.
+    /// Returns 0 for equal categories; higher SmallCategory is pushed toward the front.
     /// </summary>
     public static int SortBySmallCategory(ItemDataInfo a, ItemDataInfo b)
     {
-        int result = -1;
+        int result = 0;
 
         if (b.SmallCategory > a.SmallCategory)
         {
             result = 1;
+        }
+        else if (a.SmallCategory > b.SmallCategory)
+        {
+            result = -1;
         }
         return result;
     }
