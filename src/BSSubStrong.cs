@@ -326,9 +326,9 @@ public class BSSubStrong : BaseBsSubPanel
             ItemDataInfo nextItem = BagMgr.copyTo(itemInfo);
             nextItem.ItemEquipAttr.mLevel += 1;
             BingshuUpDataInfo nextList = BingshuUpMgr.Instance.GetUpDataInfo(nextItem);
-            // Shows max level when the next level reaches the table row count; for example, with
-            // 30 rows, next level 30 counts as maxed.
-            if (nextList == null || nextItem.ItemEquipAttr.mLevel >= nMaxLeve)
+            // Shows max level when the next level exceeds the table row count; for example, with
+            // 30 rows, next level 31 counts as maxed.
+            if (nextList == null || nextItem.ItemEquipAttr.mLevel > nMaxLeve)
             {
                 mNextAttr.text = "[52a5da]已满级";
             }
