@@ -214,9 +214,10 @@ public class BSSubTupo : BaseBsSubPanel
         {
             ItemDataInfo item = lstBag[i];
 
-            // Only untouched, unequipped copies count: level 1, star 0, refine 0, role 0. This
-            // also leaves out the book being upgraded, unless it is itself untouched.
+            // Only untouched, unequipped copies count: level 1, star 0, refine 0, role 0. The
+            // book being upgraded is always left out.
             if (item.ItemID == itemid &&
+               item.Index != BSDataMgr.mOperatorIndex &&
                item.ItemEquipAttr.mLevel == 1 &&
                item.ItemEquipAttr.mStarLevel == 0 &&
                item.ItemEquipAttr.mRefineLevel == 0 &&
