@@ -159,6 +159,10 @@ public class BaGuaUI : PanelBase
         if (infoA.week[(int)RENNOTIA.MainRole.Instance.GetServerCurTime().DayOfWeek] == 1)
         {
             Configs.GlobalConfigure info = Configs.CsvLoader.GetRecordGlobalConfigure(1);
+            if (m_Data == null && infoA.id >= 12 && infoA.id <= 15)
+            {
+                return;
+            }
             // Ids 12 to 15 each have their own daily limit in GlobalConfigure record 1 and their
             // own used count in m_Data. Any other id skips the limit check and the label update.
             if (infoA.id == 12)
