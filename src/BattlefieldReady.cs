@@ -95,6 +95,8 @@ public class BattlefieldReady : PanelBase
         // run before then.
         Invoke("DelayShowTopBar", 0.1f);
         // Listeners are added before the request is sent so the reply cannot be missed.
+        m_EnterSceneGE = default(GameEvent);
+        m_EnterSceneParam = null;
         RegisterEvent();
         m_Matching = true;
         Invoke("MatchOverTime", 10.0f);
@@ -147,6 +149,10 @@ public class BattlefieldReady : PanelBase
     {
         // Kept so that onEnterScene can check the result code later.
         m_ChallengeResult = parameter.msgParameter as MsgData_sZhanchangChallenge;
+        if (null == m_ChallengeResult || 0 != m_ChallengeResult.result)
+        {
+            return;
+        }
         //获取对手数据
         m_LabelSearch.text = "获取对手详细数据";
         SendGetEnemyData();
@@ -308,7 +314,7 @@ public class BattlefieldReady : PanelBase
     {
         m_EnterSceneGE = ge;
         m_EnterSceneParam = parameter;
-        if (null == m_ChallengeResult)
+        if (null == m_ChallengeResult || null == parameter || null == parameter.msgParameter)
         {
             return;
         }
