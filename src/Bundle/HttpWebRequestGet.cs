@@ -69,6 +69,11 @@ namespace Bundle
                     Debug.LogError(ex.Message);
                     isSuccess = false;
                 }
+                catch (IOException ex)
+                {
+                    Debug.LogError(ex.Message);
+                    isSuccess = false;
+                }
                 if (mDownLoadTxtFileCallBack != null)
                 {
                     mDownLoadTxtFileCallBack(isSuccess, downLoadTxt);
