@@ -188,7 +188,7 @@ public class CUBreakThrough : CUPanelBase {
 	}
 
 	/// <summary>
-	/// The failure result is only logged; the panel still refreshes with the tupo level the server
+	/// The failure result is logged and skips the success feedback; the panel still refreshes with the tupo level the server
 	/// sent.
 	/// </summary>
 	private void OnNetCardTuPo(GameEvent ge, EventParameter parameter) {
@@ -199,6 +199,9 @@ public class CUBreakThrough : CUPanelBase {
 		BaseAttr attr = CardMgr.Instance.getCardByUID(msg.petuid);
 		attr.TuPoLevel = msg.newtupo;
 		OnRefreshData(attr);
+		if (msg.result != 0) {
+			return;
+		}
 
 		CoreEntry.gAudioMgr.PlayUISound(AUDIO_SOUND_COMMON_ID.ASCI_UI_WUJIANGTUPO);
 		
