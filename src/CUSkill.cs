@@ -39,6 +39,7 @@ public class CUSkill : CUPanelBase
         MsgData_sPetSkillUpgrade msg = parameter.msgParameter as MsgData_sPetSkillUpgrade;
         if (msg.result != 0) {
             LogMgr.UnityError("技能升级失败 result:" + msg.result);
+            return;
         }
 		
 		BaseAttr attr = CardMgr.Instance.getCardByUID(msg.petuid);
