@@ -121,8 +121,8 @@ public class CardRoleDrag : MonoBehaviour {
         AnimationClip curClip = mAnimator.GetClip(actionName);
         m_lastActionOverTime = curClip.length + Time.time;
 		mAnimator.CrossFade(actionName, 0.2f);
-        // Returns to "standby" after the action, even when mStandActionName holds another name.
-        mAnimator.CrossFadeQueued("standby");
+        // Returns to the stand action held in mStandActionName after the action.
+        mAnimator.CrossFadeQueued(mStandActionName);
 
 		
     }
@@ -148,7 +148,7 @@ public class CardRoleDrag : MonoBehaviour {
             mAnimationClips[clipCount++] = state.clip;
         }
 
-        if (findAction("standby"))
+        if (mAnimator.GetClip("standby") != null)
         {
            mStandActionName = "standby";
 
