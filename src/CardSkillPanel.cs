@@ -185,7 +185,7 @@ public class CardSkillPanel : MonoBehaviour
 		{
 			m_skillBaseDesc.text = string.Empty;
 			
-			int phyDamage = skillDesc.phyDmg + (int)(cardAttr.PAtk*skillDesc.phyAttackPercent);
+			int phyDamage = skillDesc.phyDmg + (int)(cardAttr.PAtk*skillDesc.phyAttackPercent) + skillDesc.magicDmg;
 			
 			float CD_CALC = Mathf.FloorToInt(skillDesc.CD/100f);
 			CD_CALC = CD_CALC/10;
