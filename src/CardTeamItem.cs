@@ -195,6 +195,7 @@ public class CardTeamItem : BaseDragChild
 			{
 				level.text = "[AECCFF]未获得";
 				CommonTools.SetRenderActive(m_CanComposeFlag.transform, false);
+				IsFragmentFull = false;
 				CommonTools.SetRenderActive(m_BlackMask.transform, true);
 			}
 
