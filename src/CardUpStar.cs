@@ -87,8 +87,8 @@ public class CardUpStar : MonoBehaviour
         // 关闭提示框.
         m_newPromptDialog.SetActive(false);
         // 获取武将数据.
-        string starID = attr.CardRecord.starAttr[attr.StarLevel - 1 - 1];
-        CardStarAttr preAttr = CsvLoader.GetRecordCardStarAttr(starID);
+        string starID = attr.StarLevel > 1 ? attr.CardRecord.starAttr[attr.StarLevel - 1 - 1] : null;
+        CardStarAttr preAttr = starID != null ? CsvLoader.GetRecordCardStarAttr(starID) : null;
         m_cardItem.CardAttr = attr;
 
         // The "+" gain labels start fully transparent and show only once something makes them
