@@ -268,6 +268,13 @@ public class ChatItemEx : MonoBehaviour
         string text2 = string.Empty;
         NGUIText.finalSize = uILabel.fontSize;
         NGUIText.dynamicFont = uILabel.trueTypeFont;
+        if (this.MaxLineWidth - this.positionX <= 0)
+        {
+            this.positionX = 12 + this.labelNameWidth;
+            this.positionY -= this.cellHeight;
+            this.back.height += this.cellHeight;
+            this.MultiLine = true;
+        }
         // Wrap width is the space left on the current line, so text continues after a preceding
         // emoticon or label.
         NGUIText.rectWidth = this.MaxLineWidth - this.positionX;
