@@ -280,6 +280,13 @@ public class ChatItemLiteEx : MonoBehaviour
         string text2 = string.Empty;
         NGUIText.finalSize = uILabel.fontSize;
         NGUIText.dynamicFont = uILabel.trueTypeFont;
+        if (this.positionX >= this.MaxLineWidth)
+        {
+            this.positionX = this.labelNameWidth;
+            this.positionY -= this.cellHeight;
+            this.back.height += this.cellHeight;
+            this.MultiLine = true;
+        }
         // Wraps to the room left on the current line, not the full width.
         NGUIText.rectWidth = this.MaxLineWidth - this.positionX;
         // Large limits stop WrapText from truncating the message.
