@@ -43,8 +43,8 @@ public class ChatPanel : PanelBase {
     ArrayList itemList1 = new ArrayList();//帮派
 
     /// <summary>
-    /// Once itemList holds this many items, the oldest item object is reused instead of creating a
-    /// new one.
+    /// Once itemList holds this many items, the oldest item is destroyed and a new one is made
+    /// from the message's prefab.
     /// </summary>
     public int MaxCount = 30;
 
@@ -290,12 +290,14 @@ public class ChatPanel : PanelBase {
             AddHistorys(strContent);
 
              GameObject obj = null;
-            // With MaxCount 30, the 31st message moves item 0 to the end of the list instead of
-            // instantiating a new one.
+            // With MaxCount 30, the 31st message destroys item 0 and instantiates a new one from
+            // the matching prefab.
             if (itemList.Count >= MaxCount)
             {
                 obj = (GameObject)itemList[0];
                 itemList.Remove(obj);
+                GameObject.Destroy(obj);
+                obj = GameObject.Instantiate(chatItem) as GameObject;
             }
             else
             {
