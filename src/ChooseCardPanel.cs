@@ -125,6 +125,7 @@ public class ChooseCardPanel:PanelBase
 		{
 			// Needs at least one tab, and selects the first.
 			mToggleList[0].GetComponent<UIToggle>().startsActive=true;
+			mToggleList[0].GetComponent<UIToggle>().value=true;
 			OnToggleBtn(mToggleList[0]);
 		}
 	}
