@@ -73,6 +73,7 @@ public class ConquerChapterPanel : PanelBase
     private void LoadData()
     {
         m_Grid = m_UICenterOnChild.GetComponent<UIGrid>();
+        ClearChapters();
         m_ConquerConfig = CsvMgr.Instance.loadFile("ConquerTheWorld");
 
         // Fills chapter and stage from progress; a negative chapter after the call is treated as
