@@ -20,6 +20,8 @@ public class ConquerMapItem : MonoBehaviour
     public void Init(Configs.ConquerTheWorld data , UIAtlas noramlAtlas , UIAtlas grayAtlas, int curConquerID ,System.Action<int> callBack = null)
     {
         M_Data = data;
+        if (M_Data == null)
+            return;
         if (M_Data.iD > curConquerID)
         {
             m_MapMask.transform.SetActiveEx(true);
