@@ -249,9 +249,9 @@ public class ConquerMapPanel : PanelBase
         }
 
         CommonTools.SetRenderActive(m_PreBtn, (m_CurPage > 0));
-        // Integer division means a trailing partial page (for example 30 chapters giving 2 pages)
-        // can never be reached.
-        CommonTools.SetRenderActive(m_NextBtn, (m_CurPage + 1 < (m_TotalConquers / 12)));
+        // The page count rounds up, so a trailing partial page (for example 30 chapters giving 3 pages)
+        // can be reached.
+        CommonTools.SetRenderActive(m_NextBtn, (m_CurPage + 1 < ((m_TotalConquers + 11) / 12)));
     }
     void OnClickMapItem(int conquerID)
     {
@@ -294,7 +294,10 @@ public class ConquerMapPanel : PanelBase
             }
         }
         
-        DataAnalyser.instance.Coin_Use("征战天下重置", DataEvent.DE_YUANBAO, cost.resetZhengZhanTianXia_yuanbao, MainRole.Instance.yuanbao - cost.resetZhengZhanTianXia_yuanbao);
+        if (cost != null)
+        {
+            DataAnalyser.instance.Coin_Use("征战天下重置", DataEvent.DE_YUANBAO, cost.resetZhengZhanTianXia_yuanbao, MainRole.Instance.yuanbao - cost.resetZhengZhanTianXia_yuanbao);
+        }
         ConnectStart();
         NetLogicGame.Instance.sendReqConquerReset();
     }
@@ -407,7 +410,7 @@ public class ConquerMapPanel : PanelBase
 
     public void OnNextpageClick()
     {
-        if ((m_CurPage + 1) >= (m_TotalConquers / 12))
+        if ((m_CurPage + 1) >= ((m_TotalConquers + 11) / 12))
         {
             return;
         }
