@@ -53,7 +53,7 @@ public class ConquerRankListPanel : PanelBase
 		CoreEntry.gEventMgr.AddListener(GameEvent.GE_RANK_NEW_RANK_DATA, OnRankDataUpdate);
 		TweenShowDialogAnim(m_BG, delegate
 		{
-			CommonTools.CleanUpChild(m_BtnClose.transform);
+			CommonTools.CleanUpChild(m_ItemRoot);
 			m_RankItems.Clear();
 			m_ScrollView.ResetPosition();
 			// Data is asked for only after the opening animation, so the reply cannot land on a
