@@ -169,6 +169,8 @@ public class ConquerResult : MonoBehaviour
     /// <param name="data"></param>
     public void InitItems(MsgData_sSynFuBenResult data)
     {
+        for (int i = 0; i < mDropItemList.Count; ++i)
+            Destroy(mDropItemList[i].gameObject);
         mDropItemList.Clear();
         int index = 0;
         // Gold is shown first as item resource 1, then each server item in order; each icon sits
