@@ -75,8 +75,9 @@ public class ConquerStageDetail : MonoBehaviour
 
     public void ShowStage(MapDesc map, int conquerID, int stageIndex)
     {
-        // Registered on every ShowStage and removed only in OnBtnClose, so showing it again
-        // without closing adds the listener twice.
+        // Registered on every ShowStage after removing any earlier registration, and removed in
+        // OnBtnClose, so the listener is held at most once.
+        CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_FUBEN_ON_ENTER_SCENE, onEventEnterFuben);
         CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_FUBEN_ON_ENTER_SCENE, onEventEnterFuben);
         StartTweenScaleShow(m_BG);
         // With a null map, the panel still animates in but its fields keep their previous values.
