@@ -90,7 +90,7 @@ public class ConquerTeamUI : PanelBase
     void TweenShowFinish()
     {
       bFirstShow = true;
-      StartCoroutine(ShowHero());
+      StartCoroutine("ShowHero");
     }
 
     void ShowTeam()
@@ -147,6 +147,7 @@ public class ConquerTeamUI : PanelBase
             }
 
             UnityEngine.GameObject item = GetItemByIndex(j);
+            CommonTools.SetRenderActive(item.transform, true);
             item.name = attr.ResID.ToString();
             ConquerTeamItem script = item.GetComponent<ConquerTeamItem>();
             script.InitData(attr, teamIndex < 3 && teamIndex < m_TeamIDs.Count, 2 < teamIndex && teamIndex < m_TeamIDs.Count, teamIndex + 1);
@@ -329,9 +330,10 @@ public class ConquerTeamUI : PanelBase
             return;
 
         m_CurType = type;
+        StopCoroutine("ShowHero");
         ClearItems();
 
-        StartCoroutine(ShowHero());
+        StartCoroutine("ShowHero");
     }
 
     /// <summary>
