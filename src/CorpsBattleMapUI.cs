@@ -554,7 +554,10 @@ public class CorpsBattleMapUI : PanelBase
 	/// </summary>
 	public override void OnReturnPrePanel(bool hasEffect)
 	{
-		m_CommonTopBar.playLeaveAnimation();
+		if (m_CommonTopBar != null)
+		{
+			m_CommonTopBar.playLeaveAnimation();
+		}
 		Invoke("DelayReturn", PanelMainUI.ANIM_TIME);		
 	}
 
