@@ -33,6 +33,16 @@ public class CreateGuildPanel : PanelBase
     public GameObject mGuizheContain;
     public UILabel mGuizheLabel;
     private List<createGuildItem> mCacheItem = new List<createGuildItem>();
+    private Coroutine mInitDataRoutine;
+
+    private void RestartInitData(GuildList value = null)
+    {
+        if (mInitDataRoutine != null)
+        {
+            StopCoroutine(mInitDataRoutine);
+        }
+        mInitDataRoutine = StartCoroutine(InitData(value));
+    }
     GameObject ChildItemTipsInstance;
 
     GameObject ChildItemTipsPrefab
@@ -236,10 +246,8 @@ public class CreateGuildPanel : PanelBase
         }
         CommonTools.CleanUpChild(this.mGrid.transform);
         this.mCacheItem.Clear();
-        // StopCoroutine with a new enumerator does not stop the running instance, so an earlier
-        // build can still be running beside this one.
-        StopCoroutine(InitData());
-        StartCoroutine(InitData(serachItems));
+        // Any earlier build still running is stopped before this one starts.
+        RestartInitData(serachItems);
     }
     void Awake()
     {
@@ -425,8 +433,7 @@ public class CreateGuildPanel : PanelBase
     }
     public void On_GUILD_LIST(GameEvent ge, EventParameter paramter)
     {
-        StopCoroutine(InitData());
-        StartCoroutine(InitData());
+        RestartInitData();
     }
     public void GuizheBtn()
     {
@@ -512,8 +519,7 @@ public class CreateGuildPanel : PanelBase
         String guildname = this.mGuildSearchNameInput.value;
         if (guildname.Equals(string.Empty))
         {
-            StopCoroutine(InitData());
-            StartCoroutine(InitData());
+            RestartInitData();
         }
         else
         {
@@ -546,8 +552,7 @@ public class CreateGuildPanel : PanelBase
         if (this.mSelectGuildLabel.text != "按军团等级")
         {
             this.mSelectGuildLabel.text = "按军团等级";
-            StopCoroutine(InitData());
-            StartCoroutine(InitData());
+            RestartInitData();
         }
         this.mSpriteselectGuidlcontain.SetActive(false);
     }
@@ -557,8 +562,7 @@ public class CreateGuildPanel : PanelBase
         if (this.mSelectGuildLabel.text != "按军团时间")
         {
             this.mSelectGuildLabel.text = "按军团时间";
-            StopCoroutine(InitData());
-            StartCoroutine(InitData());
+            RestartInitData();
         }
         this.mSpriteselectGuidlcontain.SetActive(false);
     }
@@ -578,8 +582,7 @@ public class CreateGuildPanel : PanelBase
     private void OnWindowShowFinish(GameObject obj)
     {
         mScrollView.gameObject.SetActive(true);
-        StopCoroutine(InitData());
-        StartCoroutine(InitData());
+        RestartInitData();
     }
 
 }
