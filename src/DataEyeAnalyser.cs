@@ -18,13 +18,13 @@ public class DataEyeAnalyser : IAnalyser
         DCAgent.getInstance().initWithAppIdAndChannelId(gameAppID, channelId);
     }
     /// <summary>
-    /// Only age and gender are recorded; the gender is fixed to male whatever is passed in. The
+    /// Only age and gender are recorded; the gender passed in is forwarded as given. The
     /// account, server and role name are not sent.
     /// </summary>
     public void CreateAccount(string accountId, string accountType, DAGender gender, int age, string serverId, string roleName)
     {
         DCAccount.setAge(age);
-        DCAccount.setGender(DCGender.DC_MALE);
+        DCAccount.setGender((DCGender)gender);
     }
 	/// <summary>
 	/// Only the account id reaches DataEye; the other parameters are not used.
