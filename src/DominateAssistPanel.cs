@@ -42,9 +42,9 @@ public class DominateAssistPanel : BaseActivitySinglePanel
         m_ActivityTime.text = string.Format("活动时间：{0}年{1}月{2}日至{3}年{4}月{5}日",
             openTime.Year, openTime.Month, openTime.Day,
             closeTime.Year, closeTime.Month, closeTime.Day);
-        // The day count is the whole length of the activity, from open to close, not the time left
-        // from now. Hours are left out, so 2 days 23 hours shows as 2.
-        TimeSpan ts = closeTime - openTime;
+        // The day count is the time left from the server's time until close. Hours are left out,
+        // so 2 days 23 hours shows as 2.
+        TimeSpan ts = closeTime - MainRole.Instance.GetServerCurTime();
         int leftDays = ts.Days;
         int leftHours = ts.Hours;
 
