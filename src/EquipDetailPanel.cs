@@ -42,7 +42,14 @@ public class EquipDetailPanel : MonoBehaviour
 
         // Old attribute rows are cleared first, so an empty slot shows no stale rows.
         m_gridCur.DestroyAll();
-        if (info != null)
+        mEquiItem.mIcon.gameObject.SetActive(info != null);
+        if (info == null)
+        {
+            mEquiItem.mName.text = string.Empty;
+            mEquiItem.mLevel.text = string.Empty;
+            m_StrongLevel.text = string.Empty;
+        }
+        else
         {
             ItemCommonFunc.SetIconBySplitName(ref mEquiItem.mIcon, info.ItemIcon);
             ItemCommonFunc.setQuartyByItemDataInfo(ref mEquiItem.mQuality, info);
