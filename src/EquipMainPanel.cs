@@ -76,7 +76,7 @@ public class EquipMainPanel : PanelBase
             {
                 UIToggle toggle = mToggles[i].GetComponent<UIToggle>();
                 Vector3 pos = m_SubPanels[i].transform.localPosition;
-                toggle.value = (pos.z == 100000);
+                toggle.value = (pos.z != 100000);
             }
             Tips.SetTipsText(string.Format("等级{0}级开放", UIConfig.LVL_Equip_Uprade), "OnToggleStateChange");
             return;
@@ -88,7 +88,7 @@ public class EquipMainPanel : PanelBase
             {
                 UIToggle toggle = mToggles[i].GetComponent<UIToggle>();
                 Vector3 pos = m_SubPanels[i].transform.localPosition;
-                toggle.value = (pos.z == 100000);
+                toggle.value = (pos.z != 100000);
             }
             Tips.SetTipsText(string.Format("等级{0}级开放", UIConfig.LVL_Equip_JinJie), "OnToggleStateChange");
             return;
@@ -100,7 +100,7 @@ public class EquipMainPanel : PanelBase
             {
                 UIToggle toggle = mToggles[i].GetComponent<UIToggle>();
                 Vector3 pos = m_SubPanels[i].transform.localPosition;
-                toggle.value = (pos.z == 100000);
+                toggle.value = (pos.z != 100000);
             }
             Tips.SetTipsText(string.Format("等级{0}级开放", UIConfig.LVL_Equip_QiangHua), "OnToggleStateChange");
             return;
