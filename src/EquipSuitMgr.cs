@@ -200,6 +200,8 @@ public class EquipSuitMgr
             }
             minAttrIndex = Mathf.Min(minAttrIndex, (int)(pItemDataInfo.ItemQuality));
         }
+        if (minAttrIndex == 10000)
+            minAttrIndex = 0;
         EquipQualityMaster[] cardArr = new EquipQualityMaster[2];
         List<EquipQualityMaster> pMasterDataInfoList = null;
         this.mQualityData.TryGetValue(cardJob, out pMasterDataInfoList);
@@ -304,6 +306,8 @@ public class EquipSuitMgr
             }
             minAttrIndex = Mathf.Min(minAttrIndex, pItemDataInfo.ItemEquipAttr.mStarLevel);
         }
+        if (minAttrIndex == 10000)
+            minAttrIndex = 0;
         EquipStrongMaster[] cardArr = new EquipStrongMaster[2];
         List<EquipStrongMaster> pMasterDataInfoList = null;
         this.mStrongData.TryGetValue(cardJob, out pMasterDataInfoList);
@@ -405,6 +409,8 @@ public class EquipSuitMgr
             }
             minAttrIndex = Mathf.Min(minAttrIndex, pItemDataInfo.ItemEquipAttr.mLevel);
         }
+        if (minAttrIndex == 10000)
+            minAttrIndex = 0;
         EquipUpMaster[] cardArr = new EquipUpMaster[2];
         List<EquipUpMaster> pMasterDataInfoList = null;
         this.mUpData.TryGetValue(cardJob, out pMasterDataInfoList);
