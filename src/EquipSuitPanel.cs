@@ -20,8 +20,9 @@ public class EquipSuitPanel : PanelBase
     public override void OnReturnPrePanel(bool hasEffect)
     {
         // m_CommonTopBar is only set by DelayShowTopBar, 0.1 s after enable, so returning sooner
-        // than that throws.
-        m_CommonTopBar.Hide(true);
+        // than that finds it null.
+        if (m_CommonTopBar != null)
+            m_CommonTopBar.Hide(true);
         if (!MainPanelMgr.Instance.ReturnPrePanel(true))
         {
             // Opens the card info panel when there is no earlier panel to go back to.
