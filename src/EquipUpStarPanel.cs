@@ -89,6 +89,10 @@ public class EquipUpStarPanel : MonoBehaviour
 
         //请求结束
         CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_UI_PANEL_CONNECT_SUCCESS, null);
+        if (msgId.result != 0)
+        {
+            return;
+        }
 
         //装备强化列特效
         string[] effects = new string[] { "Effect/ui/uf_qianghua/uf_qianghua" };
