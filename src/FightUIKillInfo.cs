@@ -430,7 +430,7 @@ public class FightUIKillInfo : MonoBehaviour
                     {
                         m_GodLikeBG.spriteName = "cir6";
                     }
-                    m_SpriteTip.spriteName = m_NumberStr[m_KillDetail[killerActor].StraightKills];
+                    m_SpriteTip.spriteName = m_NumberStr[Mathf.Min(m_KillDetail[killerActor].StraightKills, m_NumberStr.Length - 1)];
 
                     // 如果建塔的提示存在，就把它隐藏
                     if (m_LabelKillTowerTips.gameObject.activeInHierarchy)
