@@ -172,11 +172,12 @@ public class GetGirl : PanelBase {
 
 	private void HideDialog()
 	{
+		System.Action closeCallback = m_CloseCallback;
 		MainPanelMgr.Instance.HideDialog ("GetGirl", true);
 
-        if (m_CloseCallback != null)
+        if (closeCallback != null)
         {
-            m_CloseCallback();
+            closeCallback();
         }
 	}
 }
