@@ -27,6 +27,11 @@ public class GetRewardBtnCommon : MonoBehaviour
 		SetColliderActive(true);
 	}
 
+	void OnEnable()
+	{
+		SetColliderActive(true);
+	}
+
 	void SetColliderActive(bool flag)
 	{
 		if(mCollider != null)
