@@ -683,7 +683,7 @@ public class GirlMgr
 			return null;
 		}
 		
-		if(!dith.ContainsKey((int)m_GirlState.haremid))
+		if(m_GirlState == null || !dith.ContainsKey((int)m_GirlState.haremid))
 		{
 			//美人什么都没有
 			return null;
