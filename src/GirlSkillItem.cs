@@ -25,9 +25,9 @@ public class GirlSkillItem : MonoBehaviour
 
     public T FindComponentDeepSearch<T> (string name) where T : Component
     {
-        // Includes inactive children only if Unity does so by default, which it does not; it
+        // Includes inactive children; it
         // returns the first exact name match or null.
-        T[] ts = transform.GetComponentsInChildren<T>();
+        T[] ts = transform.GetComponentsInChildren<T>(true);
         for (int i = 0; i < ts.Length; ++i)
         {
             if (ts[i].name.CompareTo(name) == 0)
