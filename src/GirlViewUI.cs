@@ -37,9 +37,9 @@ public class GirlViewUI : PanelBase
 
     void DelayPlayGirlSound()
     {
-        // Random.Range with int bounds excludes the upper bound, so index 0 is never picked; a
-        // one-entry array always yields index 0 via Range(1,1).
-        int index = UnityEngine.Random.Range(1, desc.haremSound.Length);
+        // Random.Range with int bounds excludes the upper bound, so every valid index can be
+        // picked; a one-entry array always yields index 0 via Range(0,1).
+        int index = UnityEngine.Random.Range(0, desc.haremSound.Length);
         RENNOTIA.CoreEntry.gAudioMgr.PlayUISound(desc.haremSound[index]);
     }
 
