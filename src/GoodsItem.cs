@@ -178,7 +178,7 @@ public class GoodsItem : BaseDragChild
             return;
         }
         num2 = (int)RENNOTIA.MainRole.Instance.GetType().GetField(m_PropStr[recordStore.reqtype1]).GetValue(RENNOTIA.MainRole.Instance);
-        price = int.Parse(m_LabelPrice1.text);
+        price = int.Parse(m_LabelPrice1.text) * num;
         if (num2 < price)
         {
             if (storeId == 2)
