@@ -216,7 +216,7 @@ public class GuidMgr:MonoBehaviour
         }
         else
         {
-            name = use;
+            name = use ?? string.Empty;
         }
 
         // Any name containing "VIP", in any letter case, skips the tutorial.
@@ -1114,6 +1114,10 @@ public class GuidMgr:MonoBehaviour
         {
             case 6:
                 {
+                    if (mState.mStep == null)
+                    {
+                        break;
+                    }
                     if (mState.mStep.mGData.Wnd == "xxxxxxx")
                     {
                         MainPanelMgr.Instance.ShowDialog("GuideWujiang");
@@ -1411,6 +1415,10 @@ public class GuidMgr:MonoBehaviour
                     // level and the walk ends there.
                     exitGuidId++;
                     tmpGuide = Configs.CsvLoader.GetRecordGuide(exitGuidId);
+                    if (tmpGuide == null)
+                    {
+                        return;
+                    }
                     if (tmplevel != tmpGuide.Level)//过一个区
                     {
                         lGData = mData[tmpGuide.Level];
