@@ -682,9 +682,9 @@ public class GuildDataMgr
                 }
             }
         }
-        if (RENNOTIA.MainRole.Instance.actorid == data.actorid)
+        if (RENNOTIA.MainRole.Instance.actorid == data.actorid && mGuildInfo != null)
         {
-            // Reads mGuildInfo without a null check when the update concerns this player.
+            // Applies to mGuildInfo only once guild info has arrived; that message carries mygx itself.
             mGuildInfo.mygx = data.contribute;
         }
     }
