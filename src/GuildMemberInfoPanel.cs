@@ -180,6 +180,10 @@ public class GuildMemberInfoPanel : PanelBase
     {
         // 1：代表t1小，t2大，升序；0：代表t1等于t2；-1：代表t1大，t2小，降序 
         // 对应c#标准的int CompareTo( Object value )函数返回值：如果此实例小于value，则为负数；如果此实例等于value，则为零；如果此实例大于value，则为正数；  
+        if (t1.actorid == t2.actorid)
+        {
+            return 0;
+        }
         if (t1.actorid == MainRole.Instance.actorid)
         {
             return -1;
