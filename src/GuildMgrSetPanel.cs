@@ -106,10 +106,11 @@ public class GuildMgrSetPanel : PanelBase
     public void saveAction()
     {
         //保存
-        int level = System.Convert.ToInt32(mLevelInput.value);
-        int zhanli = System.Convert.ToInt32(mZhanliInput.value);
-        // Convert.ToInt32 throws on empty or non-numeric text before this check runs.
-        if (level < 0 || zhanli < 0)
+        int level;
+        int zhanli;
+        // Empty or non-numeric text is rejected by this check as well.
+        if (!int.TryParse(mLevelInput.value, out level) || !int.TryParse(mZhanliInput.value, out zhanli)
+            || level < 0 || zhanli < 0)
         {
             Tips.SetTipsText("战力或等级需设置大于0", "saveAction");
             return;
