@@ -17,6 +17,8 @@ public class HolidayGiftsPanel : BaseActivitySinglePanel
     public UILabel mDescription;
     public UILabel mSurplusTime;
 
+    private Coroutine m_ShowInfoCoroutine;
+
 
     void Awake()
     {
@@ -41,7 +43,8 @@ public class HolidayGiftsPanel : BaseActivitySinglePanel
 
     public void OnRetJieRiLogin(GameEvent ge, EventParameter parameter)
     {
-        StartCoroutine(ShowInfo());
+        if (m_ShowInfoCoroutine != null) StopCoroutine(m_ShowInfoCoroutine);
+        m_ShowInfoCoroutine = StartCoroutine(ShowInfo());
     }
 
     public void OnRetGetJieRiLoginReward(GameEvent ge, EventParameter parameter)
@@ -153,7 +156,8 @@ public class HolidayGiftsPanel : BaseActivitySinglePanel
 	{
 		base.Show ();
 		GetSurplusTime();
-		StartCoroutine(ShowInfo());
+		if (m_ShowInfoCoroutine != null) StopCoroutine(m_ShowInfoCoroutine);
+		m_ShowInfoCoroutine = StartCoroutine(ShowInfo());
 	}
 	
 	public override void Hide()
