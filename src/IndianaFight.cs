@@ -178,6 +178,10 @@ public class IndianaFight : PanelBase
                 {
                     // Real players' heroes are not in the local table, so one view request is sent
                     // and the loop stops; onViewActor fills the slots when the reply arrives.
+                    for (int k = j; k < 3; k++)
+                    {
+                        m_EnemyItem[i].m_HeroCard[k].SetActive(false);
+                    }
                     NetLogicGame.Instance.sendReqActorViewData((uint)data.items[i].actorid, 2);
                     break;
                 }
