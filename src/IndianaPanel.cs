@@ -309,13 +309,14 @@ public class IndianaPanel : PanelBase
             if (m_IndianaBagItem[RowNumber].gameObject.activeInHierarchy)
             {
                 UILabel itemCountLable = m_IndianaBagItem[RowNumber].transform.FindChild("Label").GetComponent<UILabel>();
-                if (itemCountLable.text != string.Empty)
+                if (itemCountLable.text == string.Empty)
                 {
-                    int count = System.Convert.ToInt32(itemCountLable.text);
-                    if (count <= 0)
-                    {
-                        return;
-                    }
+                    return;
+                }
+                int count = System.Convert.ToInt32(itemCountLable.text);
+                if (count <= 0)
+                {
+                    return;
                 }
             }
         }
@@ -514,7 +515,7 @@ public class IndianaPanel : PanelBase
             if (m_IndianaBagItem[RowNumber].gameObject.activeInHierarchy)
             {
                 UILabel itemCountLable = m_IndianaBagItem[RowNumber].transform.FindChild("Label").GetComponent<UILabel>();
-                int itemcount = System.Convert.ToInt32(itemCountLable.text);
+                int itemcount = itemCountLable.text == string.Empty ? 0 : System.Convert.ToInt32(itemCountLable.text);
                 // The first visible slot with no pieces ends the method, so the buttons stay
                 // disabled.
                 if (itemcount <= 0)
