@@ -69,6 +69,7 @@ public class JewelJingJieActiveUI : PanelBase
 		desc0.dmgResistRatePercent += desc1.dmgResistRatePercent;
 		desc0.pBouncePercent += desc1.pBouncePercent;
 		desc0.mBouncePercent += desc1.mBouncePercent;
+		desc0.suckPercent += desc1.suckPercent;
 		desc0.heal += desc1.heal;
 		desc0.evade += desc1.evade;
 		desc0.hit += desc1.hit;
