@@ -100,6 +100,10 @@ public class JinNangImpl : MonoBehaviour
             UIEventListener.Get( obj ).onPress = onItemPress;
 
         }
+        for ( int i = cardCount; i < this.transform.childCount; ++i )
+        {
+            this.transform.GetChild( i ).gameObject.SetActive( false );
+        }
     }
 
     private IEnumerator playLuncherCard( GameObject go )
