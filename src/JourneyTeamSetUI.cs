@@ -369,9 +369,8 @@ public class JourneyTeamSetUI : PanelBase
             UIEventListener.VoidDelegate clickCallback = null
             )
     {
-        // ResID is narrowed to a byte for the object name; ids above 255 wrap and would no longer
-        // match the int.Parse lookups.
-        byte _CardId = (byte)attr.ResID;
+        // ResID is kept as an int for the object name so it matches the int.Parse lookups.
+        int _CardId = (int)attr.ResID;
         GameObject obj = NGUITools.AddChild(gridObj,
             Bundle.AssetBundleLoadManager.Instance.Load("UI/Prefabs/TeamSet/TeamSetItem", typeof(GameObject), true) as GameObject);
         obj.name = _CardId.ToString();
