@@ -228,7 +228,7 @@ public class LeagueMainPanel : PanelBase
             Init();
         }
         ShowTime();
-        if (leftSeoncd > 0)
+        if (leftSeoncd > 0 && !IsInvoking("CountDownTime"))
         {
 
             Invoke("CountDownTime", 1);
