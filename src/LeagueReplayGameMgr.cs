@@ -296,12 +296,12 @@ public class LeagueReplayGameMgr : StandaloneGameMgr
     }
 
     /// <summary>
-    /// Starts m_MaxIndex at 0 even when pets[0] belongs to the losing team. The star comparison
-    /// then uses that entry as its base, so a winner with fewer stars than pets[0] is never chosen.
+    /// Starts m_MaxIndex at -1 and takes the first eligible winner as the base for the star
+    /// comparison, so only winning-team pets are ever chosen.
     /// </summary>
     private void CheckAutoFight()
     {
-        m_MaxIndex = 0;
+        m_MaxIndex = -1;
         for (int i = 0; i < m_FightInfo.count; i++)
         {
             if (m_FightInfo.pets[i].teamid != m_FightInfo.whowin)
@@ -319,7 +319,7 @@ public class LeagueReplayGameMgr : StandaloneGameMgr
                 m_MaxIndex = -1;
                 return;
             }
-            if (m_FightInfo.pets[i].star > m_FightInfo.pets[m_MaxIndex].star)
+            if (m_MaxIndex < 0 || m_FightInfo.pets[i].star > m_FightInfo.pets[m_MaxIndex].star)
             {
                 m_MaxIndex = i;
             }
