@@ -231,9 +231,16 @@ public class LeagueTeamPanel : PanelBase
         }
         else
         {
-            // Five requests are sent but only three replies are counted, so the cache is rewritten
-            // after the third reply.
-            snedTeamCnt = 3;
+            // Five requests are sent, but the server answers only a team that holds a card, so
+            // one reply is counted per non-empty team before the cache is rewritten.
+            snedTeamCnt = 0;
+            for (int i = 0; i < 5; i++)
+            {
+                if (m_TeamID[i] != 0)
+                {
+                    snedTeamCnt++;
+                }
+            }
 
             for (int i = 0; i < 5; i++)
             {
