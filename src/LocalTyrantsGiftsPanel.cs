@@ -18,6 +18,8 @@ public class LocalTyrantsGiftsPanel : BaseActivitySinglePanel
 
 	public UILabel m_activeserver;
 
+    private IEnumerator m_ShowRoutine;
+
     void Awake()
     {
         m_ScrollView = transform.FindChild("ScrollViewSignIn7").GetComponent<UIScrollView>();
@@ -162,7 +164,12 @@ public class LocalTyrantsGiftsPanel : BaseActivitySinglePanel
 	
 	public void RefshInfo()
 	{
-		StartCoroutine (ShowInfo ());
+		if (m_ShowRoutine != null)
+		{
+			StopCoroutine (m_ShowRoutine);
+		}
+		m_ShowRoutine = ShowInfo ();
+		StartCoroutine (m_ShowRoutine);
 	}
 
     public void OnGetVipPrize(GameEvent ge, EventParameter paramter)
@@ -189,7 +196,7 @@ public class LocalTyrantsGiftsPanel : BaseActivitySinglePanel
     public override void Show()
     {
         base.Show();
-        StartCoroutine(ShowInfo());
+        RefshInfo();
     }
 
     public override void Hide()
