@@ -264,7 +264,8 @@ public class LolGongChengUI : PanelBase
 		yield return new WaitForSeconds (1);
 		// Replays whatever enter-scene event was cached. If none arrived yet, the real event will
 		// call onEnterScene later.
-		onEnterScene (m_EnterSceneGE, m_EnterSceneParam);
+		if (m_EnterSceneParam != null)
+			onEnterScene (m_EnterSceneGE, m_EnterSceneParam);
 	}
 
 	/// <summary>
