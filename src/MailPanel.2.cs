@@ -71,15 +71,15 @@ public class MailReplyItem : MonoBehaviour
             return;
         }
 
-        // A reply goes to the stored sender id and name; a new mail passes id 0 and an empty name,
-        // and the recipient typed into m_Sender is not passed in either case.
+        // A reply goes to the stored sender id and name; a new mail passes id 0 and the recipient
+        // name typed into m_Sender.
         if (WriteMailType == WRITETYPE.REPLY)
         {
             NetLogicGame.Instance.sendPrivateMail(m_SenderID, m_SenderName, MainRole.Instance.name, m_Title.value, m_SendContext.value);
         }
         else
         {
-            NetLogicGame.Instance.sendPrivateMail(0, string.Empty, MainRole.Instance.name, m_Title.value, m_SendContext.value);
+            NetLogicGame.Instance.sendPrivateMail(0, m_Sender.value, MainRole.Instance.name, m_Title.value, m_SendContext.value);
         }
             
         // The success tip and the form reset happen right after the request is issued, without
