@@ -38,6 +38,7 @@ public class MailPanel : PanelBase
     private int CurrentSystemPage;
     private bool m_bGetNextPageToggle = false;
     private bool m_bWaitForMoreMails = false;
+    private int m_LastRequestType = 0;
     /// <summary>
     /// Static so that SetWriteMail can be called before the panel is enabled, letting OnEnable open
     /// straight on the write tab. OnHideFinish resets it to MAILBOX.
@@ -126,6 +127,7 @@ public class MailPanel : PanelBase
     {
         CurrentRequestPage = 1;
         CurrentSystemPage = 1;
+        m_LastRequestType = 0;
         MainPanelHintMgr.Instance.SendRequestMail();
         ConnectStart();
     }
@@ -277,6 +279,7 @@ public class MailPanel : PanelBase
         if ( m_bWaitForMoreMails )
             return ;
         m_bWaitForMoreMails = true;
+        m_LastRequestType = type;
         //拉邮件协议
         if (type == 0)
         {
@@ -298,7 +301,7 @@ public class MailPanel : PanelBase
     /// </summary>
     public void onRequestMail( GameEvent ge, EventParameter parameter)
     { 
-        if (CurrentRequestPage == 1)
+        if (CurrentRequestPage == 1 && m_LastRequestType == 0)
         {
             m_ScrollView.ResetPosition();
         }
@@ -322,7 +325,7 @@ public class MailPanel : PanelBase
 
         // On the first page, the top mailbox row is auto-selected unless the user is writing a
         // mail.
-        if(CurrentRequestPage==1 && m_CurType!=MAILTYPE.WRITE && m_MailListGrid.transform.childCount>0)
+        if(CurrentRequestPage==1 && m_LastRequestType == 0 && m_CurType!=MAILTYPE.WRITE && m_MailListGrid.transform.childCount>0)
         {
             GameObject go = m_MailListGrid.transform.GetChild(0).gameObject;
             go.GetComponent<UIToggle>().startsActive = true;
