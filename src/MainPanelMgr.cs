@@ -86,7 +86,7 @@ public class MainPanelMgr : PanelManager
     {
         // If Instance already created or found an object, that object is the one kept, and this
         // one is destroyed.
-        if (m_instance == null)
+        if (m_instance == null || m_instance == this)
         {
             m_instance = this;
         }
