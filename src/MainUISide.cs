@@ -90,6 +90,7 @@ public class MainUISide : MonoBehaviour
             btnItem.gameObject.name = gameObject.name + "_" + config.Icon;
             btnItem.Init(config, this);
             BtnItemGroup.Add(btnItem);
+            SortBtnItemGroup();
             MainUIUnlockItemData.Instance.AddOpendConfigData(config);          
             //刷新下布局
             UpdateBtnItemGroupPosition(null);
