@@ -145,7 +145,7 @@ public class MainUIUnlockItemData
                 bTemp = BaowuOperatingActivityMgr.Instance.GetOpenActive();
                 break;
             case MainUIButtonFunType.type_RechargeBack:  //充值回馈
-                bTemp = !RechargeBackMgr.Instance.IsShowMainUI();
+                bTemp = RechargeBackMgr.Instance.IsShowMainUI();
                 break;
             //运营活动
             case MainUIButtonFunType.type_AcitiveBox: //广告宝箱
