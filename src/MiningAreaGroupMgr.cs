@@ -197,6 +197,7 @@ public class MiningAreaGroupMgr : MonoBehaviour
         // Label reads like 2/5 for CurrentPage 2 of MaxPage 5.
         CommonTools.SetText(CurrentPageLabel, string.Format("当前矿区：{0}/{1}", CurrentPage, MaxPage));
         MoveItem(TargetMoveSize, data, showBtnIndex);
+        TargetMoveSize = MoveItemSize.Center;
     }
 
     /// <summary>
@@ -209,8 +210,8 @@ public class MiningAreaGroupMgr : MonoBehaviour
     {
         SetArmyLabel(newItemData);
         BaseMiningAreaPanel mItem = null;
-        // Center refreshes the visible panel without moving; TargetMoveSize is not reset here, so
-        // a later refresh repeats the last direction.
+        // Center refreshes the visible panel without moving; TargetMoveSize is not reset here, the
+        // caller sets it back to Center after each move.
         if (moveSize == MoveItemSize.Center)
         {
             mItem = CurrentActivePanelGroup[CurrentIndex];
