@@ -44,8 +44,7 @@ public class NanManUI : PanelBase
    }
 
     /// <summary>
-    /// Returns 1 only for times 0, or for times 1 with buytimes 1; any other combination, or no
-    /// data yet, gives 0.
+    /// Returns the attempts left, buytimes+1-times; none left, or no data yet, gives 0.
     /// </summary>
     public int GetRemainTime()
     {
@@ -54,13 +53,9 @@ public class NanManUI : PanelBase
         {
             return remain;
         }
-        if (m_Data.times == 0)
+        if (m_Data.buytimes + 1 > m_Data.times)
         {
-            remain = 1;
-        }
-        if (m_Data.times == 1 && m_Data.buytimes == 1)
-        {
-            remain = 1;
+            remain = m_Data.buytimes + 1 - m_Data.times;
         }
         return remain;
     }
