@@ -287,7 +287,7 @@ public class PanelCardInfo : PanelBase
         }
 
         mJinjieLabel.text = "进阶";
-        if (m_cardAttr == null)
+        if (!m_isInCardList)
         {
             mJinjieLabel.text = "招募";
             m_cardAttr = new PlayerAttr(mCardID);
