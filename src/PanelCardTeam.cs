@@ -787,6 +787,10 @@ public class PanelCardTeam : PanelBase
 		{
 			int index = go.GetComponent<CardTeamRoleCtrl>().m_index;
             
+			if(index==2&&!LockRoleMgr.LockRoleFubenPass())
+			{
+				return;
+			}
 			BaseAttr cardAttr = m_curDragCard.GetComponent<CardTeamItem>().CardAttr;
             this.addCard(cardAttr, index);
             Destroy(m_curDragCard);
