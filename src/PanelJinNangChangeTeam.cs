@@ -158,8 +158,11 @@ public class PanelJinNangChangeTeam : PanelBase
     }
     void loadDragonBall()
     {
-        // Only the list is cleared, not the grid. Each enable calls initScroll again and adds
-        // another set of rows to the grid.
+        // Rows from an earlier call are removed from the grid and the list before rebuilding.
+        for (int i = 0; i < m_TeamDragonBallBarList.Count; i++)
+        {
+            if (m_TeamDragonBallBarList[i] != null) NGUITools.Destroy(m_TeamDragonBallBarList[i].gameObject);
+        }
         m_TeamDragonBallBarList.Clear();
         UnityEngine.Object dragonBallPrefab = RENNOTIA.CoreEntry.gResLoader.Load(dragonBallPath);
         for (int i = 0; i < JinNangMgr.Instance.DragonBallList.Count; i++)
@@ -276,6 +279,11 @@ public class PanelJinNangChangeTeam : PanelBase
     {
         // Every kit in the table is listed, not only the ones the player owns.
         CsvTable file = CsvMgr.Instance.loadFile("JingNang");
+        for (int i = 0; i < m_TeamJinNangBar.Count; i++)
+        {
+            if (m_TeamJinNangBar[i] != null) NGUITools.Destroy(m_TeamJinNangBar[i].gameObject);
+        }
+        m_TeamJinNangBar.Clear();
         Object jinNangPrefab = RENNOTIA.CoreEntry.gResLoader.Load(jinNangPath);
         for (int i = 0; i < file.mList.Count; i++)
         {
@@ -284,7 +292,7 @@ public class PanelJinNangChangeTeam : PanelBase
             GameObject go = Instantiate(jinNangPrefab) as GameObject;
             go.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
             TeamJinNangBar jdi = go.GetComponent<TeamJinNangBar>();
-            // Never cleared, so each call adds another set of rows.
+            // Cleared above, so each call rebuilds the rows.
             m_TeamJinNangBar.Add(jdi);
             if (jdi == null || record == null)
             {
