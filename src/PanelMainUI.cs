@@ -161,7 +161,10 @@ public class PanelMainUI : PanelBase
                 lastTeam[i] = cardData;
 
                 if (cardData == null)
+                {
+                    cardRoleDrag[i].gameObject.SetActive(false);
                     continue;
+                }
 
                 if (cardData != null && roleParentArray[i] != null)
                 {
