@@ -15,11 +15,18 @@ public class PanelZhaoMuInfo : MonoBehaviour {
 	private string prefabPath = "UI/Prefabs/WangZheBaYe/scrollItem";
 
 	// Use this for initialization
-	void Start () {
+	void OnEnable () {
 	
-		// The list is built only once, in Start. News that arrives after the first activation is
-		// not shown when the dialog reopens.
+		// The list is rebuilt each time the dialog is enabled, so news that arrived while it was
+		// closed is shown when the dialog reopens.
 		m_PanelWangZhe = NGUITools.FindInParents<PanelWangZhe>(gameObject);
+
+		for (int i = m_grid.transform.childCount - 1; i >= 0; --i)
+		{
+			Transform child = m_grid.transform.GetChild(i);
+			child.parent = null;
+			Destroy(child.gameObject);
+		}
 
 		GameObject prefab = CoreEntry.gResLoader.Load(prefabPath) as GameObject;
 		// The grid cell size is taken from the item prefab's label size, so rows never overlap.
