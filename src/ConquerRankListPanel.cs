@@ -128,12 +128,12 @@ public class ConquerRankListPanel : PanelBase
 		}
 
 		int allCount = rankData.MaxCount;
-		// The drag hint shows only from 20 rows up while more exist on the server; its y is -100
-		// per row plus 30, against 110 per row for the rows.
+		// The drag hint shows only from 20 rows up while more exist on the server; its y is -110
+		// per row plus 30, the same 110 per row as the rows, so it sits below the last row.
 		if (m_RankItems.Count >= 20 && m_RankItems.Count < allCount) 
 		{
 			m_RankTips = (GameObject)NGUITools.AddChild(m_ItemRoot.gameObject, RankTipsGameObject);
-			m_RankTips.transform.localPosition = new Vector3(0, -100 * m_RankItems.Count + 30, 0);
+			m_RankTips.transform.localPosition = new Vector3(0, -110 * m_RankItems.Count + 30, 0);
 		}
 	}
 

@@ -118,7 +118,7 @@ public class PvpRankListPanel : PanelBase
         if (m_RankItems.Count >= 20 && m_RankItems.Count < maxCount)
         {
             m_RankTips = NGUITools.AddChild(m_ItemRoot.gameObject, RankTipsGameObject);
-            m_RankTips.transform.localPosition = new Vector3(0, -100 * m_RankItems.Count + 30, 0);
+            m_RankTips.transform.localPosition = new Vector3(0, -110 * m_RankItems.Count + 30, 0);
         }
     }
 
