@@ -17,6 +17,7 @@ namespace RENNOTIA
         public int nSkillID = 0;
 
 		private float fLastTime;
+		private float fLastSkillTime;
 		private float fLastUpdateTime = 0;
 		private float fUpdateIntervalTime = 3.0f;//3秒刷新选择
 
@@ -29,6 +30,7 @@ namespace RENNOTIA
         public void Init(ActorAgent _agent)
         {
 			fLastTime = Time.time;
+			fLastSkillTime = Time.time;
 			fLastUpdateTime = 0;
 
             agent = _agent;
@@ -71,10 +73,15 @@ namespace RENNOTIA
             fLastUpdateTime = Time.time;
             float fElapsed = Time.time - fLastTime;
             fLastTime = Time.time;
+            float fSkillElapsed = Time.time - fLastSkillTime;
+            fLastSkillTime = Time.time;
             for (int i = 0; i < eventlist.Count; i++)
             {
                 AIEventObj checkObj = eventlist[i];
-                checkObj.Update(fElapsed);
+                bool bSkillTrigger = checkObj.type == AIBehaviorDesc.AitypeEnum.BOOS_AI1 ||
+                    checkObj.type == AIBehaviorDesc.AitypeEnum.MONSTER_AI1 ||
+                    checkObj.behaviorObj is SkillBehavior;
+                checkObj.Update(bSkillTrigger ? fSkillElapsed : fElapsed);
             }
         }
 
