@@ -281,7 +281,7 @@ namespace RENNOTIA
             for (int i = 0; i < m_HateList.Count(); ++i)
             {
                 ActorBase singleActor = CoreEntry.gGameMgr.GetActorObject(m_HateList[i].m_nID);
-                if (singleActor == null || singleActor.IsInStealthState(OwnerActorBase))
+                if (singleActor == null || singleActor.IsDeath() || singleActor.IsInStealthState(OwnerActorBase))
                     continue;
                 if (singleActor.actorType == ActorType.AT_NON_ATTACK)
                     continue;
