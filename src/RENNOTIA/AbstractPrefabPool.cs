@@ -122,10 +122,15 @@ namespace RENNOTIA
 			OnHandleRecyclePrefab(prefab);
 		
 		
-			// When the free list is full the item is not kept, and nothing here destroys it.
+			// When the free list is full the item is not kept, and it is destroyed here.
 			if(_availableInstances.Count < AvailablePrefabCountMaximum)
 			{
                 _availableInstances.Add(prefab);
+			}
+			else
+			{
+				var component = prefab as Component;
+				UnityEngine.Object.Destroy(component != null ? (UnityEngine.Object)component.gameObject : prefab);
 			}
 		
 			// The count drops even for items that were not kept. A negative count is only logged;
