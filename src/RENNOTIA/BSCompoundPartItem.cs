@@ -43,6 +43,16 @@ namespace RENNOTIA
             if (index == 0) return;
 
             ItemDataInfo iteminfo = BagMgr.Instance.GetItemByIndex(index);
+            if (iteminfo == null)
+            {
+                mIcon.gameObject.SetActive(false);
+                mQuality.gameObject.SetActive(false);
+                if (mStart != null)
+                {
+                    mStart.gameObject.SetActive(false);
+                }
+                return;
+            }
             ItemCommonFunc.SetIconBySplitName(ref mIcon, iteminfo.ItemIcon);
             ItemCommonFunc.setQuartyByItemDataInfo(ref mQuality, iteminfo);
            
