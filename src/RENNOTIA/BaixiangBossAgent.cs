@@ -269,6 +269,10 @@ public class BaixiangBossAgent : ActorAgent
         {
             return behaviac.EBTStatus.BT_FAILURE;
         }
+        if (nSkillID == m_actorBase.actorCreatureInfo.SpecialSkillDescSkillID[0])
+        {
+            m_huiMieSkillDone++;
+        }
         return behaviac.EBTStatus.BT_SUCCESS;
 	}
 }
