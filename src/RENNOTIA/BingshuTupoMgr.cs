@@ -88,8 +88,8 @@ namespace RENNOTIA
 		{
 			int _star = item.ItemEquipAttr.mStarLevel;
 			float _value = 0;
-			// Gated on pAtk rather than mAtk, so an item with only mAtk gets no percent here.
-			if (item.ItemConfig.pAtk != 0 && (item.SmallCategory == 0 || item.SmallCategory == 2))
+			// Percent magic attack applies only to slots 0 and 2 with base mAtk.
+			if (item.ItemConfig.mAtk != 0 && (item.SmallCategory == 0 || item.SmallCategory == 2))
 			{
 				if(_star > 0 && _star <= mEquipDataInfo.Count)
 				{
