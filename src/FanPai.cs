@@ -41,7 +41,7 @@ public class FanPai : MonoBehaviour {
 			UIEventListener.Get(m_PaiItems[i].gameObject).onClick = OnCardClick;
 			/// 界面显示的时候，卡牌是背面的；
 
-			m_PaiItems[i].gameObject.transform.localRotation = new Quaternion(0,0,0,0);
+			m_PaiItems[i].gameObject.transform.localRotation = Quaternion.identity;
 
 		}
 

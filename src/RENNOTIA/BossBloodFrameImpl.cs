@@ -358,7 +358,8 @@ namespace RENNOTIA
             EventToUI.RegisterEvent("EU_BOSSBLOOD_SETVALUE", OnEvent);
             EventToUI.RegisterEvent("EU_BOSSBLOOD_QIJUE_SETVALUE", OnQIjueEvent);
             // Resets any leftover tilt from an interrupted shake.
-            m_bossBlood.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            m_bossBlood.transform.localRotation = Quaternion.identity;
+            Start();
         }
 
         //窗口关闭时
@@ -382,14 +383,14 @@ namespace RENNOTIA
         /// </summary>
         IEnumerator ShakeBlood()
         {
-            m_bossBlood.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            m_bossBlood.transform.localRotation = Quaternion.identity;
             float shakeTime = 0.1f;
             isShaking = true;
             mTweenRotation = TweenRotation.Begin(m_bossBlood, shakeTime,Quaternion.AngleAxis(3, new Vector3(0, 0, 1)));
             yield return new WaitForSeconds(shakeTime * 1.3f);
             mTweenRotation = TweenRotation.Begin(m_bossBlood, shakeTime,Quaternion.AngleAxis(0, new Vector3(0, 0, 1)));
             yield return new WaitForSeconds(shakeTime * 1.3f);
-            m_bossBlood.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            m_bossBlood.transform.localRotation = Quaternion.identity;
             isShaking = false;
         }
 
@@ -511,7 +512,7 @@ namespace RENNOTIA
             if(!isShaking)
             {
                 // Keeps the bar level whenever no shake is running.
-                m_bossBlood.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                m_bossBlood.transform.localRotation = Quaternion.identity;
             }
             
         }

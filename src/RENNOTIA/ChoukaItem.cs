@@ -54,9 +54,8 @@ namespace RENNOTIA
         {
             NcRotation rotation = gameObject.GetComponent<NcRotation>();
             GameObject.Destroy(rotation);
-            // An all-zero quaternion is used here as the reset rotation once the spin component is
-            // removed.
-            gameObject.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            // The rotation is reset to the identity once the spin component is removed.
+            gameObject.transform.localRotation = Quaternion.identity;
             mEffect1.SetActive(true);
 
             // The first effect plays for 0.6 seconds before Switcheffect replaces it.
