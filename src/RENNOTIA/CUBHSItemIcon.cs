@@ -35,8 +35,8 @@ namespace RENNOTIA
 
                 ItemDesc d = CsvLoader.GetRecordItemDesc(value);
                 itemName.text = d.itemName;
-                // The quality is capped at the colour table length; quality 0 would index -1.
-                int starNum = Mathf.Min(AttrViewUtil.colorStarLevel.Length, d.itemQuality);
+                // The quality is clamped to the colour table range; quality 0 or below uses the first colour.
+                int starNum = Mathf.Max(1, Mathf.Min(AttrViewUtil.colorStarLevel.Length, d.itemQuality));
                 itemName.color = NGUIMath.UIntToColor(AttrViewUtil.colorStarLevel[starNum - 1]);
                 ItemCommonFunc.SetIconBySplitName(ref itemIcon, d.itemIcon);
                 RefreshItemCountUI();

@@ -102,9 +102,9 @@ namespace RENNOTIA
                     return;
                 }
 				itemName.text = itemDesc.itemName;
-				// The index is capped at the colour table length. For example, quality 9 with 6
-				// colours uses entry 6. A quality of 0 or below would make the index negative.
-				int index = Mathf.Min(AttrViewUtil.colorStarLevel.Length, itemDesc.itemQuality);
+				// The index is clamped to the colour table range. For example, quality 9 with 6
+				// colours uses entry 6, and a quality of 0 or below uses the first colour.
+				int index = Mathf.Max(1, Mathf.Min(AttrViewUtil.colorStarLevel.Length, itemDesc.itemQuality));
 				itemName.color =  NGUIMath.UIntToColor(AttrViewUtil.colorStarLevel[index - 1]);
 				headFrame.spriteName = "" + itemDesc.itemQuality;
 				ItemCommonFunc.setQuartyByItemDesc(ref headFrame, itemDesc, "");
