@@ -344,7 +344,7 @@ namespace RENNOTIA
 
 			//切换UI显示
             if (CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_DUOBAO
-                || CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_YUANZHENG)
+                || CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_DUOBAO)
 			{
 				GameObject blood = GuidMgr.GetExeObj("PanelFightUI/PanelFightUI", "PvpPlayerBloodMgr");
 				if (blood != null)
