@@ -97,7 +97,7 @@ namespace RENNOTIA
         {
 			// Team boss request echoes that this player sends on channel 0 are not shown, and null
 			// is returned.
-			if (msg.cid == 0 && msg.aname.Equals(MainRole.Instance.name) && msg.msg.StartsWith("TeamBoss#OpendUI"))
+			if (msg.cid == 0 && msg.aname != null && msg.aname.Equals(MainRole.Instance.name) && msg.msg.StartsWith("TeamBoss#OpendUI"))
 			{
 				//屏蔽组队boss的请求聊天信息.
 				return null;
