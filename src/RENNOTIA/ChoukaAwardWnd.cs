@@ -480,7 +480,7 @@ namespace RENNOTIA
             // card, so it goes straight to the model view.
             MsgData_sLotteryResult mLottery1 = new MsgData_sLotteryResult();
             mLottery1.szItemList = new List<MsgData_stLotteryItem>();
-            mLottery1.count = (byte) cardID;
+            mLottery1.count = 1;
             mLottery1.ntype = 4;
             mLottery1.result = 0;
             MsgData_stLotteryItem item = new MsgData_stLotteryItem();
@@ -519,6 +519,10 @@ namespace RENNOTIA
             }
             mLotterList = data.szItemList;
             mChoukaType = data.ntype;
+            if (modelParent == null)
+            {
+                load3D(prefabPath3D);
+            }
             
             // Type 4 skips the item grid and enters the 3D view directly, with the camera placed
             // at its start position.
