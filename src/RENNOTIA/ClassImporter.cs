@@ -28,10 +28,11 @@ namespace RENNOTIA
         /// </summary>
         public void LoadClasses()
         {
-            // The default class loads first; entries in the extra list equal to it are skipped
+            // The default class, when set, loads first; entries in the extra list equal to it are skipped
             // here, and any other repeats add nothing because LoadAClass adds only missing
             // components.
-            LoadAClass(DefaultClass);
+            if (!string.IsNullOrEmpty(DefaultClass))
+                LoadAClass(DefaultClass);
             for (int i = 0; i < MoreImportClasses.Count; ++i)
             {
                 //与初始类名不想通
