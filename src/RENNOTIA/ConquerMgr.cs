@@ -185,6 +185,10 @@ namespace RENNOTIA
             for (int slot = 0; slot < CardIdList.Count; slot++)
             {
                 PlayerAttr card = CardMgr.Instance.getCard(CardIdList[slot]);
+                if (card == null)
+                {
+                    continue;
+                }
                 // Cards below level 20 are removed from the team; slot-- re-checks the entry that
                 // shifted into this slot.
                 if (card.Level < 20)
