@@ -176,6 +176,10 @@ namespace RENNOTIA
         }
         public void UpdateShowInfo()
         {
+            if (CorpsBattleMgr.Instance.BaseInfo == null)
+            {
+                return;
+            }
             mMyScor.text = CorpsBattleMgr.Instance.BaseInfo.score.ToString();
             // Fraction of the highest threshold. A score above it gives a value over 1.
             mSlidrProcess.setValue((long)CorpsBattleMgr.Instance.BaseInfo.score *1.0f/ maxProcess*1.0f);
