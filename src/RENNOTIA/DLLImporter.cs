@@ -125,6 +125,7 @@ public class DLLImporter : MonoBehaviour
 					{
 						outputText = "加载脚本资源失败";
 						OutputMessage(1f, outputText, progressCallBack);
+						yield break;
 					}
 					else
 					{
