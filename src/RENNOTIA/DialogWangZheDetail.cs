@@ -415,7 +415,7 @@ namespace RENNOTIA
             var pGlobalConfigure = CsvMgr.GetGlobalConfig();
             if (pGlobalConfigure != null)
             {
-                if (pGlobalConfigure.wzbyFreshCast > MainRole.Instance.yuanbao)
+                if (pGlobalConfigure.wzbyFreeNumber - m_refreshTimes <= 0 && pGlobalConfigure.wzbyFreshCast > MainRole.Instance.yuanbao)
                 {
                     TipsBuyMgr.Inistance.preGoChongzhiDialog();
                     return;
