@@ -36,8 +36,8 @@ namespace RENNOTIA
             }
              
             // Removing first keeps a second OnEnable from adding each handler twice.
-            // GE_UI_EQUIP_STRONG is added with onEventjinjie but removed with onEvenStrongGame, so
-            // that pair does not cancel out.
+            // GE_UI_EQUIP_STRONG is added and removed with onEventjinjie, so that pair cancels
+            // out.
             OnDisable();
             CoreEntry.gEventMgr.AddListener(GameEvent.GE_UI_EQUIP_UP, onEvenUPGame);
             CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_EQUIP_JINJIE, onEventjinjie);
@@ -51,7 +51,7 @@ namespace RENNOTIA
         void OnDisable()
         {
             CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_UI_EQUIP_UP, onEvenUPGame);
-            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_UI_EQUIP_STRONG, onEvenStrongGame);
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_UI_EQUIP_STRONG, onEventjinjie);
             CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_EQUIP_JINJIE, onEventjinjie);
             CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_MAINROLE_PROPERTY, onEvenUPGame);
         }
@@ -185,9 +185,12 @@ namespace RENNOTIA
             LogMgr.UnityLog("onUPTop");
 
             ItemDataInfo oldEquipInfo = null;
-            // oldEquipInfo is read below without a null check, so the selected slot must hold an
-            // item known to BagMgr.
+            // Nothing happens if the selected slot holds no item known to BagMgr.
             BagMgr.Instance.GetItemByIndex(beishu, out oldEquipInfo);
+            if (oldEquipInfo == null)
+            {
+                return;
+            }
 
             byte roleid = (byte)oldEquipInfo.ItemEquipAttr.mRoleID;
             byte equipindex = (byte)oldEquipInfo.SmallCategory;
