@@ -177,6 +177,10 @@ public class SubQualitySuitPanel : MonoBehaviour {
         {
             mNextproperty.text = desc1.MakeAttrString("[aeccff]", "[aeccff]");
         }
+        else
+        {
+            mNextproperty.text = "";
+        }
        
         // This lookup runs even when nextlevel is 0, so the map must hold key 0.
         mNextconditionattr.text = string.Format("(全部装备品质{0})", ItemConstNameMap.cQuartyeEquipDescMap[(sbyte)nextlevel]);
@@ -190,6 +194,8 @@ public class SubQualitySuitPanel : MonoBehaviour {
             // back on.
             mItems[i].mIcon.enabled = false;
             mItems[i].mQuality.enabled = false;
+            mItems[i].mName.text = "";
+            mItems[i].mQualityLabel.text = "";
             ulong index = card.EquipArray[i];
             ItemDataInfo tmpInfoByIndex = BagMgr.Instance.GetItemByIndex(index);
             if (tmpInfoByIndex == null)
@@ -291,6 +297,10 @@ public class SubStrongSuitPanel : MonoBehaviour {
         {
             mNextproperty.text = desc1.MakeAttrString("[aeccff]", "[00cd12]");
         }
+        else
+        {
+            mNextproperty.text = "";
+        }
 
         mNextconditionattr.text = string.Format("(全部装备强化{0}级)", nextlevel);
 
@@ -300,6 +310,8 @@ public class SubStrongSuitPanel : MonoBehaviour {
             mItems[i].mIndex = i;
             mItems[i].mIcon.enabled = false;
             mItems[i].mQuality.enabled = false;
+            mItems[i].mName.text = "";
+            mItems[i].mSliderLabel.text = "";
             ulong index = card.EquipArray[i];
             ItemDataInfo tmpInfoByIndex = BagMgr.Instance.GetItemByIndex(index);
             if (tmpInfoByIndex == null)
@@ -408,6 +420,10 @@ public class SubupSuitPanel : MonoBehaviour
         {
             mNextproperty.text = desc1.MakeAttrString("[aeccff]", "[00cd12]");
         }
+        else
+        {
+            mNextproperty.text = "";
+        }
 
         mNextconditionattr.text = string.Format("(全部装备升级{0}级)", nextlevel);
 
@@ -417,6 +433,8 @@ public class SubupSuitPanel : MonoBehaviour
             mItems[i].mIndex = i;
             mItems[i].mIcon.enabled = false;
             mItems[i].mQuality.enabled = false;
+            mItems[i].mName.text = "";
+            mItems[i].mSliderLabel.text = "";
             ulong index = card.EquipArray[i];
             ItemDataInfo tmpInfoByIndex = BagMgr.Instance.GetItemByIndex(index);
             if (tmpInfoByIndex == null)
