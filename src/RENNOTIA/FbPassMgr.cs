@@ -161,7 +161,8 @@ namespace RENNOTIA {
             int acccount = -3;
             foreach (var item in m_passDic) {
                 MapDesc test = CsvLoader.GetRecordMapDesc(item.Key);
-                // Unlike the other loops, this one does not skip ids that lack a map record.
+                // Like the other loops, this one skips ids that lack a map record.
+                if (test == null) continue;
                 if (test.functionSystem == 0 || test.functionSystem == 1) {
                     acccount += item.Value.starCount;
                 }
