@@ -265,10 +265,10 @@ namespace RENNOTIA
 
 
 
-            // A zero value returns after Create, leaving an active entry with its old or empty
-            // text. It still expires through Update.
+            // A zero value returns the entry taken by Create to the pool and shows nothing.
             if (bHasValue == true && val == 0)
             {
+                Delete(ent);
                 return;
             }
 
