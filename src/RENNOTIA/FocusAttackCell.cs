@@ -87,7 +87,7 @@ namespace RENNOTIA
             }
             else
             {
-                Invoke("CalculateDamage", fOrgInvokeTime);
+                Invoke("CalculateDamage", fMoveTime - fCurCalTime);
             }
         }
 
@@ -126,7 +126,7 @@ namespace RENNOTIA
                 UnityEngine.Vector3 _aimPos2 = _aimPos1 - m_transform.position;
                 _aimPos2 = _aimPos2 * 0.9f;
                 UnityEngine.Vector3 _aimPos3 = CoreEntry.gBaseTool.GetGroundPoint(m_transform.position + _aimPos2);
-                _aimPos = CoreEntry.gBaseTool.GetGroundPoint(_aimPos);
+                _aimPos = _aimPos3;
             }
             // A zero point is taken as no usable point, and the pull then centres on the caster.
             if (_aimPos.Equals(UnityEngine.Vector3.zero))
