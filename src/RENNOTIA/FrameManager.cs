@@ -199,13 +199,17 @@ namespace RENNOTIA
                 this.uiMain.transform.localPosition = new Vector3(0, 1000, 0);
             }
             // The UIRoot prefab is only instantiated when the "UI" object has no children, so an
-            // existing hierarchy is reused; in that case uiRoot itself is not assigned here.
+            // existing hierarchy is reused; in that case uiRoot is taken from its first child.
             if (uiMain.transform.childCount <= 0)
             {
                 GameObject objTemp = (GameObject)CoreEntry.gResLoader.Load("UI/Prefabs/UIRoot", typeof(GameObject));
                 this.uiRoot = NGUITools.AddChild(this.uiMain, objTemp);
                 this.uiRoot.transform.localPosition = new Vector3(0, 0, 0);
                 NGUITools.SetLayer(this.uiRoot, LayerMask.NameToLayer("UI"));
+            }
+            else
+            {
+                this.uiRoot = this.uiMain.transform.GetChild(0).gameObject;
             }
             
             // Keeps the whole UI tree alive across scene loads, so it is only torn down through
