@@ -302,7 +302,7 @@ using UnityEngine;
 
                                public bool IsFriend(uint actorId)
         {
-            for (int i = 0; i < m_FriendList.items.Count; i++)
+            for (int i = 0; i < FriendList.items.Count; i++)
             {
                 if (m_FriendList.items[i].actorid == actorId)
                 {
@@ -322,7 +322,7 @@ using UnityEngine;
             
             // The counts check comes first, so friends with canpickpresent set are ignored when
             // counts is 0 or less.
-            if (m_FriendList.counts > 0)
+            if (FriendList.counts > 0)
             {
                 for (int i = 0; i < m_FriendList.items.Count; i++)
                 {
