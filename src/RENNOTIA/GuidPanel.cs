@@ -654,7 +654,7 @@ public class GuidPanel : PanelBase
 
         gameObject.SetActive(false);
 
-		if (!go.gameObject.name.Contains("PBF_Background2") || !go.gameObject.name.Contains("BBF_Background"))
+		if (!go.gameObject.name.Contains("PBF_Background2") && !go.gameObject.name.Contains("BBF_Background"))
 		{
 			CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_Guide_Step_End, null);
 		}
