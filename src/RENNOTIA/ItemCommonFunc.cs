@@ -2350,10 +2350,11 @@ namespace RENNOTIA
             }
             if (selfItem.MDefPercent != 0)
             {
-                i++;
-                attrTemp += Localization.Get("Item_mDefPercent") + " : +";
+                attrTemp = Localization.Get("Item_mDefPercent") + " : +";
                 attrTemp += Decimal2Pt(selfItem.MDefPercent);
-                attrTemp += i % 2 > 0 ? "\t" : "\n";
+                attrTemp += "\n";
+                attrString[i % 2] += attrTemp;
+                i++;
             }
             if (selfItem.Speed != 0)
             {
