@@ -946,7 +946,7 @@ namespace RENNOTIA
 		public Configs.ItemDesc ItemConfig
 		{
 			get { return mItemConfig; }
-			set { mItemConfig = value; }
+			set { mItemConfig = value; if (value != null) { mItemID = value.itemID; } }
 		}
 
 		/// <summary>
