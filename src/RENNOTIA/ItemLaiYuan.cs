@@ -56,10 +56,7 @@ namespace RENNOTIA
 
             int sourceID = itemInfo.ItemConfig.sourceId;
 
-            if (itemsource == null)
-            {
-                itemsource = Configs.CsvLoader.GetRecordItemSource(sourceID);
-            }
+            itemsource = Configs.CsvLoader.GetRecordItemSource(sourceID);
 
             if (itemsource == null)
             {
@@ -83,6 +80,7 @@ namespace RENNOTIA
                 }
                 GameObject item = NGUITools.AddChild(mGrid, (GameObject)CoreEntry.gResLoader.Load("UI/Prefabs/itemLaiYuanGrid", typeof(GameObject)));
                 mListCache.Add(item);
+                bHaveLaiYuan = true;
                 sourceItem si = item.GetComponent<sourceItem>();
                 si.mItemOnClick = new sourceItem.ItemOnClickDelegate(OnItemClick);
                 // index is the entry's position in sourceType, and it is what OnItemClick
