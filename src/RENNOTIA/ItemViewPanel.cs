@@ -58,6 +58,7 @@ namespace RENNOTIA
                 ItemIcon.ItemCount = count;
                 ItemIcon.ItemResID = m_iItemID;
 
+                TextBox[0].Clear();
                 TextBox[0].Add(itemInfo.ItemConfig.description);
 
                 // The first ItemQuality slots are lit and the rest are dim. For example, quality 3
@@ -110,7 +111,7 @@ namespace RENNOTIA
                     bShowAttr = false;
                 }
 
-                if (!bShowAttr)
+                if (!bShowAttr && itemInfo.Category != 9)
                 {
                     WuPinLabel[1].gameObject.SetActive(false);
                     TextBox[1].gameObject.SetActive(false);
@@ -118,6 +119,11 @@ namespace RENNOTIA
                     // When the block is hidden, its height plus 24 of spacing is taken off the
                     // background.
                     gb1.height -= attrSprite.height + 24;
+                }
+                else
+                {
+                    WuPinLabel[1].gameObject.SetActive(true);
+                    TextBox[1].gameObject.SetActive(true);
                 }
 
                 BaoWuXX.SetActive(bShowAttr);
