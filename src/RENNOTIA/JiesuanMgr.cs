@@ -254,6 +254,12 @@ namespace RENNOTIA
 
         public void OnServerPushItemData(GameEvent ge, EventParameter paramter) //服务端推送结算数据
         {
+            CancelInvoke("SendFunBenFinshTiemOut");
+
+            if (CoreEntry.netMgr.Reconnect != null)
+            {
+                CoreEntry.netMgr.Reconnect.HideWaiting();
+            }
 
             // These maps return before the listener is removed, so they keep receiving result
             // pushes.
@@ -268,8 +274,7 @@ namespace RENNOTIA
             StandaloneGameMgr mgr = CoreEntry.GetCurrentStandaloneMgr();
             if (mgr != null)
             {
-                // A mode with its own result flow returns here with the 30-second timeout still
-                // pending.
+                // A mode with its own result flow returns here and shows its own result.
                 if (mgr.IsUsingDefaultJiesuanBehavior() == false)
                 {
                     return;
@@ -489,6 +494,7 @@ namespace RENNOTIA
             JiesuanMgr.Clear();
 
 
+            if (data != null)
             foreach (var item in data.item)
             {
                 if (item.itemid == 2)
