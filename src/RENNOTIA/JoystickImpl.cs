@@ -279,9 +279,8 @@ public class JoystickImpl : MonoBehaviour
            m_callbackStop();
        }
 
-       // This assumes MainPlayer exists; DoBeginTouch returned early without it, but this path
-       // does not check.
-       if ( CoreEntry.gGameMgr.AutoFight )
+       // DoBeginTouch returned early without MainPlayer, so this path checks for it as well.
+       if ( CoreEntry.gGameMgr.AutoFight && CoreEntry.gTeamMgr.MainPlayer != null )
        {
            CoreEntry.gTeamMgr.MainPlayer.GetComponent<PlayerObject>().m_bUseAI = true;
            PlayerObject player = CoreEntry.gTeamMgr.MainPlayer.GetComponent<PlayerObject>();
@@ -353,6 +352,10 @@ public class JoystickImpl : MonoBehaviour
         }
         vdiff.Normalize();
 
+        if (CoreEntry.gTeamMgr.MainPlayer == null)
+        {
+            return;
+        }
         PlayerObject  player = CoreEntry.gTeamMgr.MainPlayer.GetComponent<PlayerObject>();
         player.m_bAutoMove = false;
 
