@@ -177,8 +177,8 @@ namespace RENNOTIA
                                 teamMember.Actor = actor;
                             }
 
-                            // Assumes SpawnPlayer returned an object; a null object fails here.
-                            PlayerObject playerObj = teamMember.Obj.GetComponent<PlayerObject>();
+                            // SpawnPlayer may return no object; auto move is then skipped.
+                            PlayerObject playerObj = teamMember.Obj != null ? teamMember.Obj.GetComponent<PlayerObject>() : null;
                             if (playerObj != null)
                             {
                                 playerObj.m_bAutoMove = true;
