@@ -372,7 +372,7 @@ namespace RENNOTIA
                         if (ViewActorDataList[j].actorid == ActorAppearList[i].entityid)
                         {
                             ViewActorDataList.Remove(ViewActorDataList[j]);
-                            IsRemoteDisconnected = false;
+                            IsRemoteDisconnected = IsKofStart();
                             break;
                         }
                     }
@@ -408,8 +408,8 @@ namespace RENNOTIA
                     ViewActorDataList.Remove(viewActorData);
                 }
                 ViewActorDataList.Add(msg);
-                // IsRemoteDisconnected is never set true in this class. A reload of the remote
-                // hero from fresh view data happens only if something else sets it.
+                // IsRemoteDisconnected is set when the remote entity disappears during a fight.
+                // The remote hero is then reloaded from the fresh view data.
                 if (IsRemoteDisconnected)
                 {
                     MsgData_stPetData data = null;
