@@ -77,10 +77,9 @@ namespace RENNOTIA
 
                 // 将保存的卡牌设置到这个OnlineGamePlayer实例里面
                 BaseAttr cardAttr = null;
-                // Searches from slot i onward for the first non-null card, so gaps in CurTeam
-                // shift later heroes forward; two handles can end up with the same card if later
-                // slots are empty.
-                for (pos_index = i; pos_index < CardMgr.Instance.CurTeam.Length; pos_index++)
+                // Searches from the slot after the previous handle's card for the first non-null
+                // card, so gaps in CurTeam shift later heroes forward and each card is used once.
+                for (pos_index = (i == 0) ? 0 : pos_index + 1; pos_index < CardMgr.Instance.CurTeam.Length; pos_index++)
                 {
                     BaseAttr att = CardMgr.Instance.CurTeam[pos_index];
                     if (att != null)
@@ -122,8 +121,8 @@ namespace RENNOTIA
                         member.Actor = A_actor;
                     }
 
-                    // Reads member.Obj without a null check, so a failed spawn throws here.
-                    PlayerObject A_pc = member.Obj.GetComponent<PlayerObject>();
+                    // A failed spawn leaves member.Obj null and skips auto move.
+                    PlayerObject A_pc = (member.Obj != null) ? member.Obj.GetComponent<PlayerObject>() : null;
                     if (A_pc != null)
                     {
                         A_pc.m_bAutoMove = true;
@@ -275,10 +274,13 @@ namespace RENNOTIA
                                             }
                                         }
                                         obj_new.SetActive(true);
-                                        // Reads obj_un_loaded without a null check, so this throws
-                                        // when the player had no previous object.
-                                        BaseTool.SetPosition(obj_new.transform, obj_un_loaded.transform.position);
-                                        obj_new.transform.rotation = obj_un_loaded.transform.rotation;
+                                        // Takes the previous object's place and facing when there
+                                        // was one.
+                                        if (obj_un_loaded != null)
+                                        {
+                                            BaseTool.SetPosition(obj_new.transform, obj_un_loaded.transform.position);
+                                            obj_new.transform.rotation = obj_un_loaded.transform.rotation;
+                                        }
 
 
                                         player_other.Obj = obj_new;

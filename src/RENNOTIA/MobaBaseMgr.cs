@@ -874,9 +874,11 @@ namespace RENNOTIA
                                     }
                                     transTo.SetActive(true);
                                     // The new body takes over the old body's position and rotation
-                                    // so the switch does not jump.
-                                    BaseTool.SetPosition(transTo.transform, transerForm.transform.position);
-                                    transTo.transform.rotation = transerForm.transform.rotation;
+                                    // so the switch does not jump, when there was an old body.
+                                    if (transerForm != null) {
+                                        BaseTool.SetPosition(transTo.transform, transerForm.transform.position);
+                                        transTo.transform.rotation = transerForm.transform.rotation;
+                                    }
                                     onlineGamePlayer.Obj = transTo;
                                 } else {
                                     // 目前需要门客的刷新，需要添加血量刷新
