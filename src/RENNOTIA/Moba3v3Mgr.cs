@@ -237,7 +237,7 @@ namespace RENNOTIA
                             if (card_idx > -1)
                             {
                                 TeamMember member = player_other.FindTeamMemberByPetID(pet_info.petuid);
-                                if (member != null)
+                                if (member != null && member.Obj != null)
                                 {
                                     // The living hero differs from the shown one: hide the old
                                     // object and move the new one into its place and facing.

@@ -844,7 +844,7 @@ namespace RENNOTIA
                         int curIndex = GetCurrentLivingCardIndex(actorView, out mainPlayer, ref isInDyingState);
                         if (curIndex > -1) {
                             TeamMember member = onlineGamePlayer.FindTeamMemberByPetID(mainPlayer.petuid);
-                            if (member != null) {
+                            if (member != null && member.Obj != null) {
                                 // 进入当前玩家必须切换，注意切换角色，在Monster.cs脚本Do Entering-play中，需要更新
                                 if (member.Obj != onlineGamePlayer.Obj) {
                                     // 隐藏正在使用的玩家，换成频次最高的玩家
@@ -1407,8 +1407,9 @@ namespace RENNOTIA
         public override bool NeedWaitingRemotePlayer()
         {
             // A result that arrived during loading ends the wait and shows the result at once.
-            if (this.IsWinBeforeLoading) {
+            if (this.IsFinishedBeforeLoading) {
                 // 这个逻辑需要等剧情结束播放后再判断
+                this.IsFinishedBeforeLoading = false;
                 this.needWaitngRemotePlayer = false;
                 this.FinishWhenLoading();
             }
