@@ -133,7 +133,7 @@ namespace RENNOTIA
 
             mMaxHP = (int)(m_cardBase.baseMaxHP + mCardRecord.maxHPPara * cardUpGrade.maxHP * m_cardBase.attr);
             mPAtk = (int)(m_cardBase.basePAtk     + mCardRecord.basePAtkPara * cardUpGrade.pAtk * m_cardBase.attr);
-            mPDef = (int)(m_cardBase.baseMaxHP   + mCardRecord.basePDefPara * cardUpGrade.pDef * m_cardBase.attr);
+            mPDef = (int)(m_cardBase.basePDef   + mCardRecord.basePDefPara * cardUpGrade.pDef * m_cardBase.attr);
             mMAtk = (int)(m_cardBase.baseMAtk     + mCardRecord.baseMAtkPara * cardUpGrade.mAtk * m_cardBase.attr);
             mMDef = (int)(m_cardBase.baseMDef    + mCardRecord.baseMDefPara * cardUpGrade.mDef * m_cardBase.attr);
             mSpeed = (int)(m_cardBase.baseSpeed  + mCardRecord.baseSpeedPara * cardUpGrade.speed * m_cardBase.attr);
