@@ -124,7 +124,7 @@ public class MonsterBossAgent : ActorAgent
             }
         }
 
-        if (nSkillID != 0)
+        if (nSkillID == 0)
         {
             nSkillID = ToutuoBossChooseNonDefenceSkill();
         }
