@@ -48,6 +48,7 @@ namespace RENNOTIA
                 }
             }
 
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_DAMAGE_CHANGE, new EventMgr.EventFunction(EventFunction));
             CoreEntry.gEventMgr.AddListener(GameEvent.GE_DAMAGE_CHANGE, new EventMgr.EventFunction(EventFunction));
         }
 
@@ -59,6 +60,11 @@ namespace RENNOTIA
         void OnEnable()
         {
             InitMonsterTreasure();
+        }
+
+        void OnDisable()
+        {
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_DAMAGE_CHANGE, new EventMgr.EventFunction(EventFunction));
         }
 
         // Update is called once per frame
