@@ -45,9 +45,9 @@ namespace RENNOTIA
         public void sendSelectServer()
         { 
             MsgData_cSelectServer msg = new MsgData_cSelectServer();
-            // Both ids are sent as 1 whatever server the player picked in the login window.
-            msg.raw_serverid = 1;
-            msg.serverid = 1;
+            // Both ids are taken from the server the player picked in the login window.
+            msg.raw_serverid = LoginWndMgr.mSelServerId;
+            msg.serverid = LoginWndMgr.mSelServerId;
             LogMgr.UnityLog("sendSelectServer!");
             CoreEntry.netMgr.send(eNetNode.LoginServer, (uint)LoginMsgType.LM_SELECTSERVER, msg);
         }
