@@ -79,6 +79,11 @@ namespace RENNOTIA
             return writeUInt64(unchecked((UInt64)src));
         }
 
+        public BufErrorType writeInt64(Int64 src)
+        {
+            return writeUInt64(unchecked((UInt64)src));
+        }
+
         public BufErrorType writeFloat(float src)
         {
             BitConverter.GetBytes(src).CopyTo(beginPtr, pos);
