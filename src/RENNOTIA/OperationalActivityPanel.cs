@@ -532,8 +532,13 @@ namespace RENNOTIA
                 toggle.m_SpriteHint.gameObject.SetActive(false);
                 if (i == 0)
                 {
+                    bool wasActive = checkbox.value;
                     checkbox.startsActive = true;
                     checkbox.value = true;
+                    if (wasActive && toggle.m_Class != null)
+                    {
+                        OnToggleStateChange(toggle);
+                    }
                 }
                 toggle.m_LabelTitle.text = m_ArrMappingClassName[i].buttonName;
                 toggle.m_LabelTitle1.text = m_ArrMappingClassName[i].buttonName;
