@@ -178,8 +178,7 @@ namespace RENNOTIA
                 }
             }
 
-            // Only these pages are hidden here; the VIP, Baowu and assist pages are left as they
-            // are.
+            // Every page is hidden here, including the VIP, Baowu and assist pages.
             m_FoodPanel.Hide();
             m_SignInRecordPanel.Hide();
             m_SignInRecord7Panel.Hide();
@@ -191,6 +190,10 @@ namespace RENNOTIA
             m_RankPowerPanel.Hide();
             m_LocalTyrantsGiftsPanel.Hide();
             m_FullScaleWelfarePanel.Hide();
+            m_BaowuSuitPanel.Hide();
+            m_VIPWeekPanel.Hide();
+            m_VIPDayPanel.Hide();
+            m_DominateAssitPanel.Hide();
             // The feast reply is the trigger for building tabs and sending every other request, so
             // this must be the first request sent.
             NetLogicGame.Instance.sendReqFeastInfo();
