@@ -41,10 +41,10 @@ namespace RENNOTIA
 
         public UITexture m_BG;
         /// <summary>
-        /// Indexed directly by StageIndex. delayInit assigns indices 1 to 20, so any config id of
-        /// 15 or higher would fall outside this 15-slot array.
+        /// Indexed directly by StageIndex. delayInit assigns indices 1 to 20, so the array holds
+        /// 21 slots and every config id in that range fits.
         /// </summary>
-        private WangZheStageCtrl[] mStageArray = new WangZheStageCtrl[15];
+        private WangZheStageCtrl[] mStageArray = new WangZheStageCtrl[21];
         public GameObject m_StageParent;
         public int mDepth = 30;
         private MapDesc mCurEnterMap;
@@ -104,7 +104,7 @@ namespace RENNOTIA
         {
             base.Show(enable);
             // Show rebuilds the stage buttons on every call, and Start does the same once. Each
-            // build adds new prefab children without removing the earlier ones.
+            // build reuses the stage objects already created by an earlier build.
             RefreshData();
 
         }
@@ -327,7 +327,7 @@ namespace RENNOTIA
                 {
                     continue;
                 }
-                GameObject chapterPrefab = NGUITools.AddChild(m_StageParent, CoreEntry.gResLoader.Load(stagePrefabPath) as GameObject);
+                GameObject chapterPrefab = mStageArray[i] != null ? mStageArray[i].gameObject : NGUITools.AddChild(m_StageParent, CoreEntry.gResLoader.Load(stagePrefabPath) as GameObject);
                 WangZheStageCtrl WangZheStageCtrl = chapterPrefab.GetComponent<WangZheStageCtrl>();
                 WangZheStageCtrl.StageIndex = i;
                 WangZheStageCtrl.setMapDesc(map);
