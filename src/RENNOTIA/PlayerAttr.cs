@@ -342,7 +342,7 @@ namespace RENNOTIA
 			DmgRatePercent = Mathf.FloorToInt( m_cardBase.dmgRatePercent + mCardRecord.dmgRatePercentPara * cardLevel.dmgRatePercent * m_cardBase.attr );
 			DmgResistRatePercent = Mathf.FloorToInt( m_cardBase.dmgResistRatePercent + mCardRecord.dmgResistRatePercentPara * cardLevel.dmgResistRatePercent * m_cardBase.attr );
            
-			mAtkSpeed = Mathf.FloorToInt( m_cardBase.atkSpeed + mCardRecord.atkSpeedPercentPara * cardLevel.atkSpeed * m_cardBase.attr );
+			mAtkSpeed = Mathf.FloorToInt( m_cardBase.atkSpeed + mCardRecord.atkSpeedPara * cardLevel.atkSpeed * m_cardBase.attr );
 			mAtkSpeedPercent = Mathf.FloorToInt( m_cardBase.atkSpeedPercent + mCardRecord.atkSpeedPercentPara * cardLevel.atkSpeedPercent * m_cardBase.attr );
 
 
@@ -351,7 +351,7 @@ namespace RENNOTIA
 			mMBouncePercent = Mathf.FloorToInt( m_cardBase.mBouncePercent + mCardRecord.mBouncePercentPara * cardLevel.mBouncePercent * m_cardBase.attr );
             
 			m_heal = Mathf.FloorToInt(m_cardBase.heal + mCardRecord.healPara * cardLevel.heal * m_cardBase.attr);
-			m_evade = Mathf.FloorToInt(m_cardBase.evade + mCardRecord.evadeRecoverPara * cardLevel.evade * m_cardBase.attr);
+			m_evade = Mathf.FloorToInt(m_cardBase.evade + mCardRecord.evadePara * cardLevel.evade * m_cardBase.attr);
 			m_hit = Mathf.FloorToInt(m_cardBase.hit + mCardRecord.hitPara * cardLevel.hit * m_cardBase.attr);
 			m_evadeRecover = Mathf.FloorToInt(m_cardBase.evadeRecover + mCardRecord.evadeRecoverPara * cardLevel.evadeRecover * m_cardBase.attr);
 			
