@@ -110,9 +110,10 @@ namespace RENNOTIA
             {
                 mPlayer = value;
                 // A null player hides the frame by setting its alpha to zero. The cached
-                // PlayerHeath is left unchanged.
+                // PlayerHeath is cleared too.
                 if (mPlayer == null)
                 {
+                    m_playerHeath = null;
                     m_sprite.alpha = 0;
                     return;
                 }
