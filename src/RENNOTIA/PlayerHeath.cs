@@ -127,6 +127,7 @@ namespace RENNOTIA
                         // allows get a timed revive. A null game manager counts as allowed.
                         if (CoreEntry.IsMobaGamePlay())
                         {
+                            EventToUI.SetArg(UIEventArg.Arg1, 0f);
                             ActorBase loginActor = this.gameObject.GetComponent<ActorBase>();
                             if (loginActor != null && loginActor.m_bSummonMonster == false)
                             {
