@@ -400,6 +400,10 @@ namespace RENNOTIA
             }
             Object o = null;
             string key = GetLowPath(_fileName);
+            if (dependMap == null)
+            {
+                LoadDepends();
+            }
             // Scene bundles are stored as "<key>.unity.unity3d" and cached under "<key>.unity",
             // which matches the dependMap key format.
             string path = string.Format("{0}{1}{2}", getBoundlePath(), key, ".unity.unity3d");
@@ -569,7 +573,7 @@ namespace RENNOTIA
             }
             else {
                 LogMgr.UnityLog("Load Resource form Resource  " + path + "      abPath:" + dirPath + ".unity3d");
-                resource = Bundle.AssetBundleLoadManager.Instance.Load(string.Empty + path, typeof(GameObject),true);
+                resource = Bundle.AssetBundleLoadManager.Instance.Load(string.Empty + path, resType,true);
             }
 
             return resource;
@@ -620,8 +624,8 @@ namespace RENNOTIA
                     bundle = m_assetBundles[dirPath];
                     bundle.lastTime = Time.time + remainTime;
                 }
-                // The asset is loaded by the caller's original path, not by the lowercased one.
-                resource = bundle.bundle.Load(path);
+                // The asset is loaded by the name taken from after the last '_'.
+                resource = bundle.bundle.Load(dirName);
             }
             else
             {
