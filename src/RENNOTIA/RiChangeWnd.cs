@@ -102,7 +102,7 @@ namespace RENNOTIA
             }
             else if (maxmiss < 0)
             {
-                strMoney = string.Format("{0}", globalcon.richangfubenfirstrefreshyuanbao);
+                strMoney = string.Format("{0}", 0);
             }
 
             resCount.text = strMoney;
