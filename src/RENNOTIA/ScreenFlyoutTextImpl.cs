@@ -185,8 +185,7 @@ namespace RENNOTIA
         {
             float fNow = Time.realtimeSinceStartup;           
 
-            // Walks newest to oldest and stops at the first inactive label, so finished entries
-            // further back are never updated.
+            // Walks newest to oldest and skips inactive labels.
             int nSum = m_FlyoutTextList.Count;
             //用while替代for
             while (nSum > 0)
@@ -195,7 +194,7 @@ namespace RENNOTIA
                 FlyoutTextElement item = m_FlyoutTextList[nSum];
 
                 if (item.labelobj.activeSelf == false)
-                    break;
+                    continue;
                 float fRealOpenTime = fNow - item.fStartTime;         
                 
            
