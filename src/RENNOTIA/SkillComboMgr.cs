@@ -133,6 +133,7 @@ namespace RENNOTIA
                     }
                     break;
                 case GameEvent.GE_PLAYER_CASTSKILL_ENDURE_END:
+                    m_bCanCombo = true;
                     break;
             }
         }
