@@ -682,8 +682,8 @@ namespace RENNOTIA
             behitParam.displayType = DamageDisplayType.DDT_NORMAL;
 
             float HitRate = 1 + atkAttr.Hit - behitAttr.Evade;
-            HitRate = System.Math.Min(.34f, HitRate);
-            HitRate = System.Math.Max(1, HitRate);
+            HitRate = System.Math.Min(1, HitRate);
+            HitRate = System.Math.Max(.34f, HitRate);
 
             // A miss here simply returns, with no dodge heal and no floating text.
             if (UnityEngine.Random.value >= HitRate)
