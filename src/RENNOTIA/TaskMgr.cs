@@ -239,7 +239,7 @@ namespace RENNOTIA
                 if (mCurTasks[index].taskSectionId == (int)(task.TaskSectionIdEnum.KILLTIME))
                 {
                     nCurTimeTaskID = index;
-                }else if (mCurTasks[index].taskSectionId == (int)(task.TaskSectionIdEnum.HERONUM))
+                }else if (mCurTasks[index].taskSectionId == (int)(task.TaskSectionIdEnum.HEROHP))
                 {
                     nCurHeroHPID = index;
                 }
@@ -516,7 +516,7 @@ namespace RENNOTIA
                     taskId = getTaskType(task.TaskSectionIdEnum.KILLBOSS);
                     // Outside the treasure maps, if the main goal is KILLBOSS and already counts
                     // as finished, the death is not reported.
-                    if (taskId == 0 && GetTaskFinishStatus(0))
+                    if (taskId == 0 && GetFinishStatus(0))
                     {
                         return;
                     }
