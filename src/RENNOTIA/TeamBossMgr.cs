@@ -638,25 +638,25 @@ namespace RENNOTIA
                             if (finalAttackPlayer != null)
                             {
                                 finalAttackPlayer.DamageToBoss += msgData.items[0].damage;
-                            }
 
-                            string msg = string.Empty;
-                            // The local player's name comes from MainRole; for a remote attacker
-                            // the name comes from that player's view data.
-                            if (msgData.handle == MainRole.Instance.handle)
-                            {
-                                msg = MainRole.Instance.name;
-                            }
-                            else
-                            {
-                                MsgData_sActorViewActorData viewData = GameMgr.GetViewActorData(finalAttackPlayer.ActorID);
-                                msg = viewData.actorname;
-                            }
+                                string msg = string.Empty;
+                                // The local player's name comes from MainRole; for a remote attacker
+                                // the name comes from that player's view data.
+                                if (msgData.handle == MainRole.Instance.handle)
+                                {
+                                    msg = MainRole.Instance.name;
+                                }
+                                else
+                                {
+                                    MsgData_sActorViewActorData viewData = GameMgr.GetViewActorData(finalAttackPlayer.ActorID);
+                                    msg = viewData.actorname;
+                                }
 
-                            Debug.LogError("send damage : " + msg + finalAttackPlayer.DamageToBoss);
-                            EventToUI.SetArg(UIEventArg.Arg1, msg);
-                            EventToUI.SetArg(UIEventArg.Arg2, finalAttackPlayer.DamageToBoss);
-                            EventToUI.SendEvent("TEAMBOSS_DAMAGE");
+                                Debug.LogError("send damage : " + msg + finalAttackPlayer.DamageToBoss);
+                                EventToUI.SetArg(UIEventArg.Arg1, msg);
+                                EventToUI.SetArg(UIEventArg.Arg2, finalAttackPlayer.DamageToBoss);
+                                EventToUI.SendEvent("TEAMBOSS_DAMAGE");
+                            }
 
                             IActorObject attackerActorObject = damageMaker.GetComponent<IActorObject>();
                             if (attackerActorObject != null)
@@ -808,9 +808,8 @@ namespace RENNOTIA
                         }
                     }
 
-                    // The countdown is only started when index is above zero. A living member in
-                    // team slot 0 does not start it, so that case never reaches
-                    // DeathCountDownFinish.
+                    // Slot 0 holds the dead main hero here (changeMainPlayer makes playerList[0]
+                    // the main player), so only a living member in a later slot starts the countdown.
                     if (index > 0)
                     {
                         EventToUI.SetArg(UIEventArg.Arg1, index);
