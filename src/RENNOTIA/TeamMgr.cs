@@ -1118,8 +1118,9 @@ namespace RENNOTIA
                 }
 
                 // Clearing playerList makes the next spawned hero index 0, which the following
-                // lines and changeMainPlayer(0) depend on. ActorBaseList is not cleared here.
+                // lines and changeMainPlayer(0) depend on. ActorBaseList is cleared with it.
                 ClearPlayerList();
+                ActorBaseList.Clear();
 
                 // num is the slot after the dead hero, so the replacement is the next non-null
                 // card in CurTeam order. If the dead hero's creature is not found, num stays 0 and
