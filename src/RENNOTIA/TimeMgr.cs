@@ -25,9 +25,9 @@ namespace RENNOTIA
         /// <summary> 游戏时间的放缩比例 </summary>
         public float TimeScale
         {
-            // Returns the combined value, so writing back what was read compounds the factor: set
-            // 1, read 1.1.
-            get { return Time.timeScale; }
+            // Returns the requested value, so writing back what was read keeps the speed: set
+            // 1, read 1.
+            get { return m_timeScale; }
             // Applies requested × global to Unity, e.g. 2 × 1.1 gives Time.timeScale 2.2. A new
             // GlobalScale takes effect only on the next set.
             set
