@@ -64,9 +64,9 @@ namespace RENNOTIA
             tip.m_FinishTime = data.endtime;
             tip.m_CurTime = tip.m_IntervalTime;
             m_LoopTipList.Add(tip);
-            // Only the first queued notice starts the timer. Later ones join the loop that is
-            // already running. A fresh notice counts down a full interval before it repeats.
-            if (m_LoopTipList.Count == 1)
+            // Only a notice that arrives while no tick is scheduled starts the timer. Later ones join
+            // the loop that is already running. A fresh notice counts down a full interval before it repeats.
+            if (!IsInvoking("CheckLoopTip"))
             {
                 if (!CoreEntry.InFightScene && MainPanelMgr.Instance != null && !"LoginPanel".Equals(MainPanelMgr.Instance.CurPanelName))
                 {
