@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace RENNOTIA
 {
-    public class UIManager
+    public class UIManager : MonoBehaviour
     {
 
         void Awake()
