@@ -29,6 +29,7 @@ namespace RENNOTIA
         void OnExitFuBen(GameEvent e, EventParameter para)
         {
             m_lastFightID = -1;
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MONSTER_DEATH, OnMonsterDeath);
         }
         public int m_lastFightID;
 
@@ -45,6 +46,7 @@ namespace RENNOTIA
         {
             // The listener is registered before spawning, so it is already in place for any death
             // after the spawn.
+            CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MONSTER_DEATH, OnMonsterDeath);
             CoreEntry.gEventMgr.AddListener(GameEvent.GE_MONSTER_DEATH, OnMonsterDeath);
 
             SpawnActor();
