@@ -155,7 +155,7 @@ public class RandomGoodsItem : BaseDragChild
 		m_SpriteMoneyType.spriteName = RandomMallMgr.Instance.m_MoneyTypeIconStr[m_itemData.BuyInfo.costid - 1];
 		// Integer math truncates, e.g. price 500 at discount 80 gives 400; price 999 at 33 gives
 		// 329.
-		m_LabelPrice.text = ((m_itemData.BuyInfo.price * m_itemData.BuyInfo.discount) / 100).ToString();
+		m_LabelPrice.text = (m_itemData.BuyInfo.discount > 0 ? (m_itemData.BuyInfo.price * m_itemData.BuyInfo.discount) / 100 : m_itemData.BuyInfo.price).ToString();
     }
 
     public class GoodItemData
