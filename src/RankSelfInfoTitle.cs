@@ -56,11 +56,11 @@ public class RankSelfInfoTitle : MonoBehaviour
                     mForceLabel.SetText(string.Empty);
                     break;
                 }
-            // The guild label appears when either the guild id is set or guild info is present.
+            // The guild label appears when both the guild id is set and guild info is present.
             case RankType.mArmyGroupOffer:
                 {
                     // 如果还没有军团，那就用策划要求的格式是用他　
-                    if (MainRole.Instance.guildid != 0 || GuildDataMgr.Instance.GuildInfo != null)
+                    if (MainRole.Instance.guildid != 0 && GuildDataMgr.Instance.GuildInfo != null)
                         mRankLabel.SetText("我的军团:   " + GuildDataMgr.Instance.GuildInfo.guildname);
                     else
                         mRankLabel.SetText("我的军团:   未加入");
