@@ -70,7 +70,7 @@ public class RechargeBackMgr
     {
         // Activity 10 is looked up here; an id of -1 is treated as the activity not running.
         int rechargeBackActiveId = OperationalActivityMgr.Instance.GetAcitiveId(10);
-        return rechargeBackActiveId == -1;
+        return rechargeBackActiveId != -1;
     }
 
     public bool IsReceivedReward()
