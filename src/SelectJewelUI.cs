@@ -46,12 +46,12 @@ public class SelectJewelUI : PanelBase
     {
         //排序：品阶 > 等级
         List<ItemDataInfo> list = BagMgr.Instance.GetItemListByType( ITEMTYPE.ITEMTYPE_JEWEL );
-        // Bubble sort descending by quality, then a second pass by level. Bubble sort is stable,
-        // so the level pass keeps quality order only among gems of equal level; level decides the
+        // Bubble sort descending by level, then a second pass by quality. Bubble sort is stable,
+        // so the quality pass keeps level order only among gems of equal quality; quality decides the
         // final order first.
         for ( int n = list.Count; n > 0; n-- )
             for ( int i = 0; i < n - 1; i++ )
-                if ( list[i].ItemConfig.itemQuality < list[i+1].ItemConfig.itemQuality )
+                if ( list[i].ItemEquipAttr.mLevel < list[i+1].ItemEquipAttr.mLevel )
                 {
                     ItemDataInfo info = list[i];
                     list[i] = list[i+1];
@@ -59,7 +59,7 @@ public class SelectJewelUI : PanelBase
                 }
         for ( int n = list.Count; n > 0; n-- )
             for ( int i = 0; i < n - 1; i++ )
-                if ( list[i].ItemEquipAttr.mLevel < list[i  + 1].ItemEquipAttr.mLevel )
+                if ( list[i].ItemConfig.itemQuality < list[i  + 1].ItemConfig.itemQuality )
                 {
                     ItemDataInfo info = list[i];
                     list[i] = list[i + 1];
