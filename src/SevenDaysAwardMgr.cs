@@ -201,6 +201,10 @@ public class SevenDaysAwardMgr
 	/// </summary>
 	public bool ShowHintSpriteByDay(int day)
 	{
+		if (Instance.mSevernDayList == null)
+		{
+			return false;
+		}
 		bool flag = Instance.IsSevenDayEx();
 		if (flag)
 		{
