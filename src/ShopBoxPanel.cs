@@ -98,6 +98,8 @@ public class ShopBoxPanel : MonoBehaviour
         // A nonzero result returns here, so no further request is sent for this batch.
         if (sBuyItemResult.result != 0)
         {
+            ContinuousGetItemTips failTips = MainPanelMgr.Instance.ShowDialog("ContinuousGetItemTips", true) as ContinuousGetItemTips;
+            failTips.m_ButtonOK.gameObject.SetActive(true);
             return;
         }  
         m_CommonItems[0].m_LabelNumber.text = BagMgr.Instance.GetItemCountByItemID(1862).ToString();
