@@ -115,6 +115,31 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The chapter screen opened a second time holds each open chapter's page once.</summary>
+        [Fact]
+        public void TheChapterScreenOpenedAgainHoldsItsPageOnce()
+        {
+            using (TestGame g = Start())
+            {
+                try
+                {
+                    OpenMap(g);
+                    Click(g, Map + "Texture/0");
+                    g.Until(() => Launcher.Commands.Find(Chapter + "Scroll/Grid/1/Stages/1-7") != null);
+                    MainPanelMgr.Instance.ShowPanel("PanelMainUI");
+                    g.Frames(10);
+                    OpenMap(g);
+                    Click(g, Map + "Texture/0");
+                    g.Until(() => Launcher.Commands.Find(Chapter + "Scroll/Grid/1/Stages/1-7") != null);
+                    Assert.Equal(1, Launcher.Commands.Find(Chapter + "Scroll/Grid").transform.childCount);
+                }
+                finally
+                {
+                    End();
+                }
+            }
+        }
+
         /// <summary>
         /// The sweep goes to the server: with nothing passed it answers none; with the first chapter passed, a sweep before
         /// a reset is refused by the map, and after it the server sweeps the chapter's eight stages, gives their gold and

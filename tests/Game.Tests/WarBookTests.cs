@@ -90,6 +90,19 @@ namespace Game.Tests
             Assert.Equal(50, MainRole.Instance.yuanbao);
         }
 
+        /// <summary>A book one level below its table's last row shows that level next, not the top.</summary>
+        [Fact]
+        public void TheStrengthenPageShowsTheTablesLastLevelAsTheNext()
+        {
+            ItemDataInfo book = BagMgr.Instance.GetItemByItemID(1101);
+            WearAndOpen(book.Index);
+            Click("UIRoot/BSMainPanel/Toggles/00Strong");
+            Click("UIRoot/BSMainPanel/Sub/BSSubStrong/BtnStrong");
+            Until(() => book.ItemEquipAttr.mLevel == 1);
+            Frames(60);
+            Assert.StartsWith("下一等级 2/", Label("UIRoot/BSMainPanel/Sub/BSSubStrong/NextAttr"));
+        }
+
         /// <summary>The war books' break-through page, as the main screen's 宝物 opens it: the book's next star.</summary>
         private static void BreakThrough(ItemDataInfo book)
         {
