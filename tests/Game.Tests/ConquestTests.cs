@@ -140,6 +140,32 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The team screen, closed and opened again, lists the role's card again.</summary>
+        [Fact]
+        public void TheTeamScreenOpenedAgainListsTheCardAgain()
+        {
+            using (TestGame g = Start())
+            {
+                try
+                {
+                    OpenMap(g);
+                    Click(g, Map + "Texture/0");
+                    for (int i = 0; i < 2; i++)
+                    {
+                        g.Until(() => Launcher.Commands.Find(Chapter + "TeamPanel/TeamSet") != null);
+                        Click(g, Chapter + "TeamPanel/TeamSet");
+                        g.Until(() => Launcher.Commands.Find("UIRoot/ConquerTeamUI/BG/Items/" + Card) != null);
+                        Click(g, "UIRoot/ConquerTeamUI/BG/BtnCancel");
+                        g.Frames(30);
+                    }
+                }
+                finally
+                {
+                    End();
+                }
+            }
+        }
+
         /// <summary>
         /// The sweep goes to the server: with nothing passed it answers none; with the first chapter passed, a sweep before
         /// a reset is refused by the map, and after it the server sweeps the chapter's eight stages, gives their gold and
