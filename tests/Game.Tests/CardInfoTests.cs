@@ -402,6 +402,21 @@ namespace Game.Tests
                 Assert.NotNull(Launcher.Commands.Find("UIRoot/WingPanel/Skills/0/Icon"));
             }
         }
+
+        /// <summary>A card the role lacks (103, of item 804), viewed from its pieces' dialog, shows the card screen's recruit button, not its star-up.</summary>
+        [Fact]
+        public void ACardNotHadShowsTheRecruitButton()
+        {
+            using (new MainScreenSession())
+            {
+                DialogCardCollect.showPanel(804);
+                Until(() => Launcher.Commands.Find("UIRoot/DialogCardCollect/SmallBG/View") != null);
+                Click("UIRoot/DialogCardCollect/SmallBG/View");
+                Until(() => MainPanelMgr.Instance.CurPanelName == "PanelCardInfo");
+                Frames(10);
+                Assert.Equal("招募", Label("UIRoot/PanelCardInfo/Right/BtnUpStar/Label"));
+            }
+        }
     }
 
     /// <summary>

@@ -400,6 +400,26 @@ namespace Game.Tests
             Assert.Equal(applicant, GuildDataMgr.Instance.MemberInfo.memberinfo.Find(m => m.pos == 1).actorid);
         }
 
+        /// <summary>The leader's settings page, its level emptied, refuses the save with its tip.</summary>
+        [Fact]
+        public void TheGuildSettingsRefuseAnEmptiedLevelWithTheirTip()
+        {
+            Enter("刘表");
+            const string create = "UIRoot/CreateGuildPanel/ScaleContainer", set = "UIRoot/GuildMgrSetPanel/ScaleContainer";
+            MainPanelMgr.Instance.ShowDialog("CreateGuildPanel");
+            Frames(10);
+            Click(create + "/CreateBtn");
+            Type(create + "/Create/Name", "荆州");
+            Click(create + "/Create/OKBtn");
+            Until(() => Shows("UIRoot/GuildPanel/Info/Name", "荆州"));
+            Click("UIRoot/GuildPanel/Buttons/SettingBtn");
+            Until(() => Shows(set + "/Name", "荆州"));
+            Frames(5);
+            Launcher.Commands.Find(set + "/Level").GetComponent<UIInput>().value = string.Empty;
+            Click(set + "/SaveBtn");
+            Assert.Equal("战力或等级需设置大于0", Label("UIRoot/Tips/Content"));
+        }
+
         [Fact]
         public void TheWelfaresAchievementTabTakesADoneAwardOnceAndTheDaysBargainIsBought()
         {
