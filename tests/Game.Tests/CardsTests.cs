@@ -371,5 +371,25 @@ namespace Game.Tests
             Assert.Equal(1, result);
             Assert.Equal(ball, JinNangMgr.Instance.TeamList[1]);
         }
+
+        /// <summary>The kits' team opened a second time lists each kit and each dragon ball once, not the first opening's rows too.</summary>
+        [Fact]
+        public void TheKitsTeamOpenedAgainListsEachKitAndBallOnce()
+        {
+            const string Team = "UIRoot/PanelJinNangChangeTeam/";
+            mSession.Home();
+            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_wujiang");
+            Click("UIRoot/PanelCardTeam/Left/BtnJinNang");
+            Click("UIRoot/PanelJinNangUp/Tabs/JinNang");
+            Click("UIRoot/PanelJinNangUp/Left/BtnUpTeam");
+            Click(Team + "Team/Kit");
+            Until(() => Launcher.Commands.Find(Team + "Kits/Grid/TeamJinNangBar(Clone)") != null);
+            Click("UIRoot/CommonTopBar/Top/BtnReturn");
+            Click("UIRoot/PanelJinNangUp/Left/BtnUpTeam");
+            Click(Team + "Team/Kit");
+            Assert.Equal(CsvMgr.Instance.loadFile("JingNang").mList.Count, Launcher.Commands.Find(Team + "Kits/Grid").transform.childCount);
+            Click(Team + "Team/Ball0");
+            Assert.Equal(JinNangMgr.Instance.DragonBallList.Count, Launcher.Commands.Find(Team + "Balls/Grid").transform.childCount);
+        }
     }
 }

@@ -139,5 +139,31 @@ namespace Game.Tests
             Assert.Empty(role.wangzheChallenged);
             Assert.Equal(yuanbao, MainRole.Instance.yuanbao);
         }
+
+        /// <summary>The day's free refresh needs no yuanbao: a role with none gets it from the server, not the recharge prompt.</summary>
+        [Fact]
+        public void TheFreeRefreshIsDoneForARoleWithNoYuanbao()
+        {
+            server::GameServer.Actor role = mSession.Server.Role(MainRole.Instance.name);
+            role.wangzheRefreshes = 0;
+            int yuanbao = role.yuanbao;
+            role.yuanbao = 0;
+            MainRole.Instance.yuanbao = 0;
+            try
+            {
+                OpenContest(0);
+                role.wangzheChallenged.Add(101);
+                MainScreenSession.Click(Contest + "BtnRefresh");
+                Assert.Null(MainPanelMgr.Instance.GetDialog("TipsChongZhi"));
+                MainScreenSession.Until(() => role.wangzheRefreshes == 1);
+                Assert.Empty(role.wangzheChallenged);
+            }
+            finally
+            {
+                role.wangzheRefreshes = 0;
+                role.yuanbao = yuanbao;
+                MainRole.Instance.yuanbao = yuanbao;
+            }
+        }
     }
 }
