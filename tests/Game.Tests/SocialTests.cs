@@ -462,6 +462,20 @@ namespace Game.Tests
             Assert.DoesNotContain((ushort)10, OperationalActivityMgr.Instance.m_LevelPrizeList.level);
         }
 
+        /// <summary>The activities left by the top bar's return and opened again show their first page (the level gifts) again.</summary>
+        [Fact]
+        public void TheActivitiesOpenedAgainShowTheirFirstPage()
+        {
+            Enter("鲁肃");
+            const string rows = "UIRoot/OperationalActivityPanel/SignInLevelAwardPanel/Scroll/Grid/SignInLevelAwardItem";
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_huodong");
+            Until(() => Launcher.Commands.Find(rows) != null);
+            Click("UIRoot/CommonTopBar/Top/BtnReturn");
+            Until(() => Launcher.Commands.Find(rows) == null && Launcher.Commands.Find("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_huodong") != null);
+            Click("UIRoot/PanelMainUI/Items/UpRightRoot/UpRightRoot_icon_huodong");
+            Until(() => Launcher.Commands.Find(rows) != null);
+        }
+
         [Fact]
         public void TheFirstDaysWelfareIsTakenAndALaterDayIsNotYet()
         {
