@@ -168,6 +168,23 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The day's first refresh of the daily instance is free (GlobalConfigure's free refreshes): it shows no cost and goes through with no yuanbao.</summary>
+        [Fact]
+        public void DailyInstancesFirstRefreshIsFree()
+        {
+            using (Game g = new Game(level: 10))
+            {
+                MainPanelMgr.Instance.ShowPanel("HuoDong");
+                g.Frames(10);
+                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem3");
+                g.Until(() => Launcher.Commands.Find("UIRoot/richangPanel/Items/Item2/Name") != null && Label("UIRoot/richangPanel/TaskCount") == "3/3");
+                Assert.Equal("0", Label("UIRoot/richangPanel/BtnRefresh/ResCount"));
+                MainRole.Instance.yuanbao = 0;
+                Click(g, "UIRoot/richangPanel/BtnRefresh");
+                g.Until(() => g.Server.Role(MainRole.Instance.name).richangRefreshes == 1);
+            }
+        }
+
         /// <summary>
         /// The beasts' hall shows each Teamboss row with the runs the server counts; entering a
         /// beast above the role's level is refused.
