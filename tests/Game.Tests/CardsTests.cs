@@ -346,11 +346,7 @@ namespace Game.Tests
         public void TheKitsTeamTakesAKitAndADragonBallThroughTheServer()
         {
             const string Team = "UIRoot/PanelJinNangChangeTeam/";
-            mSession.Home();
-            Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_wujiang");
-            Click("UIRoot/PanelCardTeam/Left/BtnJinNang");
-            Click("UIRoot/PanelJinNangUp/Tabs/JinNang");
-            Click("UIRoot/PanelJinNangUp/Left/BtnUpTeam");
+            OpenKitsTeam();
             Click(Team + "Team/Kit");
             Click(Team + "Kits/Grid/TeamJinNangBar(Clone)");
             Until(() => JinNangMgr.Instance.TeamList[0] == 1);
@@ -372,16 +368,22 @@ namespace Game.Tests
             Assert.Equal(ball, JinNangMgr.Instance.TeamList[1]);
         }
 
-        /// <summary>The kits' team opened a second time lists each kit and each dragon ball once, not the first opening's rows too.</summary>
-        [Fact]
-        public void TheKitsTeamOpenedAgainListsEachKitAndBallOnce()
+        /// <summary>The kits' team from the main screen: the team, its kits' page, the team button.</summary>
+        private void OpenKitsTeam()
         {
-            const string Team = "UIRoot/PanelJinNangChangeTeam/";
             mSession.Home();
             Click("UIRoot/PanelMainUI/Items/BottomRightRoot/BottomRightRoot_icon_wujiang");
             Click("UIRoot/PanelCardTeam/Left/BtnJinNang");
             Click("UIRoot/PanelJinNangUp/Tabs/JinNang");
             Click("UIRoot/PanelJinNangUp/Left/BtnUpTeam");
+        }
+
+        /// <summary>The kits' team opened a second time lists each kit and each dragon ball once, not the first opening's rows too.</summary>
+        [Fact]
+        public void TheKitsTeamOpenedAgainListsEachKitAndBallOnce()
+        {
+            const string Team = "UIRoot/PanelJinNangChangeTeam/";
+            OpenKitsTeam();
             Click(Team + "Team/Kit");
             Until(() => Launcher.Commands.Find(Team + "Kits/Grid/TeamJinNangBar(Clone)") != null);
             Click("UIRoot/CommonTopBar/Top/BtnReturn");

@@ -115,34 +115,12 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>The chapter screen opened a second time holds each open chapter's page once.</summary>
+        /// <summary>
+        /// The chapter's team screen, closed and opened again, lists the role's card again; the chapter screen opened a
+        /// second time holds each open chapter's page once.
+        /// </summary>
         [Fact]
-        public void TheChapterScreenOpenedAgainHoldsItsPageOnce()
-        {
-            using (TestGame g = Start())
-            {
-                try
-                {
-                    OpenMap(g);
-                    Click(g, Map + "Texture/0");
-                    g.Until(() => Launcher.Commands.Find(Chapter + "Scroll/Grid/1/Stages/1-7") != null);
-                    MainPanelMgr.Instance.ShowPanel("PanelMainUI");
-                    g.Frames(10);
-                    OpenMap(g);
-                    Click(g, Map + "Texture/0");
-                    g.Until(() => Launcher.Commands.Find(Chapter + "Scroll/Grid/1/Stages/1-7") != null);
-                    Assert.Equal(1, Launcher.Commands.Find(Chapter + "Scroll/Grid").transform.childCount);
-                }
-                finally
-                {
-                    End();
-                }
-            }
-        }
-
-        /// <summary>The team screen, closed and opened again, lists the role's card again.</summary>
-        [Fact]
-        public void TheTeamScreenOpenedAgainListsTheCardAgain()
+        public void TheTeamAndChapterScreensOpenedAgainListTheirRowsOnce()
         {
             using (TestGame g = Start())
             {
@@ -158,6 +136,13 @@ namespace Game.Tests
                         Click(g, "UIRoot/ConquerTeamUI/BG/BtnCancel");
                         g.Frames(30);
                     }
+                    g.Until(() => Launcher.Commands.Find(Chapter + "Scroll/Grid/1/Stages/1-7") != null);
+                    MainPanelMgr.Instance.ShowPanel("PanelMainUI");
+                    g.Frames(10);
+                    OpenMap(g);
+                    Click(g, Map + "Texture/0");
+                    g.Until(() => Launcher.Commands.Find(Chapter + "Scroll/Grid/1/Stages/1-7") != null);
+                    Assert.Equal(1, Launcher.Commands.Find(Chapter + "Scroll/Grid").transform.childCount);
                 }
                 finally
                 {

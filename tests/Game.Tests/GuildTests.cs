@@ -285,6 +285,19 @@ namespace Game.Tests
         }
 
 
+        /// <summary>Makes a guild of that name from the create-guild panel and waits for its page.</summary>
+        private void CreateGuild(string guild)
+        {
+            const string create = "UIRoot/CreateGuildPanel/ScaleContainer";
+            MainPanelMgr.Instance.ShowDialog("CreateGuildPanel");
+            Frames(10);
+            Click(create + "/CreateBtn");
+            Type(create + "/Create/Name", guild);
+            Click(create + "/Create/OKBtn");
+            Until(() => Shows("UIRoot/GuildPanel/Info/Name", guild));
+        }
+
+
         private static bool Shows(string path, string text)
         {
             GameObject go = Launcher.Commands.Find(path);
@@ -306,13 +319,7 @@ namespace Game.Tests
         {
             Enter("袁绍");
             int leader = MainRole.Instance.actorid;
-            const string create = "UIRoot/CreateGuildPanel/ScaleContainer";
-            MainPanelMgr.Instance.ShowDialog("CreateGuildPanel");
-            Frames(10);
-            Click(create + "/CreateBtn");
-            Type(create + "/Create/Name", "河北");
-            Click(create + "/Create/OKBtn");
-            Until(() => Shows("UIRoot/GuildPanel/Info/Name", "河北"));
+            CreateGuild("河北");
             // The guild was made open to all; the leader's settings page makes applications wait for an officer's answer.
             Click("UIRoot/GuildPanel/Buttons/SettingBtn");
             Until(() => Shows("UIRoot/GuildMgrSetPanel/ScaleContainer/Name", "河北"));
@@ -326,7 +333,7 @@ namespace Game.Tests
 
             Enter("颜良");
             MainPanelMgr.Instance.ShowDialog("CreateGuildPanel");
-            const string row = create + "/List/Grid/CreateGuildItem0";
+            const string row = "UIRoot/CreateGuildPanel/ScaleContainer/List/Grid/CreateGuildItem0";
             Until(() => Shows(row + "/Name", "河北"));
             Click(row + "/CreateGuildItem0");
             Until(() => GuildDataMgr.Instance.InAppliyList(GuildDataMgr.Instance.GuildList.items[0].guildid));
@@ -405,13 +412,8 @@ namespace Game.Tests
         public void TheGuildSettingsRefuseAnEmptiedLevelWithTheirTip()
         {
             Enter("刘表");
-            const string create = "UIRoot/CreateGuildPanel/ScaleContainer", set = "UIRoot/GuildMgrSetPanel/ScaleContainer";
-            MainPanelMgr.Instance.ShowDialog("CreateGuildPanel");
-            Frames(10);
-            Click(create + "/CreateBtn");
-            Type(create + "/Create/Name", "荆州");
-            Click(create + "/Create/OKBtn");
-            Until(() => Shows("UIRoot/GuildPanel/Info/Name", "荆州"));
+            const string set = "UIRoot/GuildMgrSetPanel/ScaleContainer";
+            CreateGuild("荆州");
             Click("UIRoot/GuildPanel/Buttons/SettingBtn");
             Until(() => Shows(set + "/Name", "荆州"));
             Frames(5);

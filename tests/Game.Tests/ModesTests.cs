@@ -153,10 +153,7 @@ namespace Game.Tests
         {
             using (Game g = new Game(level: 10))
             {
-                MainPanelMgr.Instance.ShowPanel("HuoDong");
-                g.Frames(10);
-                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem3");
-                g.Until(() => Launcher.Commands.Find("UIRoot/richangPanel/Items/Item2/Name") != null && Label("UIRoot/richangPanel/TaskCount") == "3/3");
+                OpenDailyInstance(g);
                 Assert.Equal("西凉铁骑", Label("UIRoot/richangPanel/Items/Item1/Name"));
                 g.Server.Role(MainRole.Instance.name).richangTimes = 3;
                 MainPanelMgr.Instance.ShowPanel("HuoDong");
@@ -168,16 +165,22 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The daily instance from the activities, once it lists the server's challenges and the day's three takes.</summary>
+        private static void OpenDailyInstance(Game g)
+        {
+            MainPanelMgr.Instance.ShowPanel("HuoDong");
+            g.Frames(10);
+            Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem3");
+            g.Until(() => Launcher.Commands.Find("UIRoot/richangPanel/Items/Item2/Name") != null && Label("UIRoot/richangPanel/TaskCount") == "3/3");
+        }
+
         /// <summary>The day's first refresh of the daily instance is free (GlobalConfigure's free refreshes): it shows no cost and goes through with no yuanbao.</summary>
         [Fact]
         public void DailyInstancesFirstRefreshIsFree()
         {
             using (Game g = new Game(level: 10))
             {
-                MainPanelMgr.Instance.ShowPanel("HuoDong");
-                g.Frames(10);
-                Click(g, "UIRoot/HuoDong/Scroll/Grid/HuoDongItem3");
-                g.Until(() => Launcher.Commands.Find("UIRoot/richangPanel/Items/Item2/Name") != null && Label("UIRoot/richangPanel/TaskCount") == "3/3");
+                OpenDailyInstance(g);
                 Assert.Equal("0", Label("UIRoot/richangPanel/BtnRefresh/ResCount"));
                 MainRole.Instance.yuanbao = 0;
                 Click(g, "UIRoot/richangPanel/BtnRefresh");
