@@ -162,7 +162,7 @@ public class SingleMiningBtn : DoublePageDragTool
             {
                 // Matches either the role's guild id or the loaded guild info; zero ids never
                 // match.
-                IsSame = (MainRole.Instance.guildid == guildID || GuildDataMgr.Instance.GuildInfo.guildid == guildID);
+                IsSame = (MainRole.Instance.guildid == guildID || (GuildDataMgr.Instance.GuildInfo != null && GuildDataMgr.Instance.GuildInfo.guildid == guildID));
             }
         }
         return IsSame;
