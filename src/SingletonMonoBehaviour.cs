@@ -14,15 +14,15 @@ public abstract class SingletonMonoBehaviour<T> : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		if (instance == null)
+		if (instance == null || instance == this)
 		{
 			instance = this as T;
 			Init();
 		}
 		else
 		{
-			// A duplicate destroys its whole GameObject, so the first instance to wake keeps the
-			// slot, and Init runs only for that one.
+			// A duplicate destroys its whole GameObject, so the instance already held (or else the
+			// first to wake) keeps the slot, and Init runs only for that one.
 			Destroy(gameObject);
 		}
 	}
