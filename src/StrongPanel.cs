@@ -78,8 +78,9 @@ public class StrongPanel : PanelBase
     {
         yield return StartCoroutine(InitStrongInfo());
         // Throws if the table yields no system names, since index 0 is read unguarded. The first
-        // system name is loaded even when every entry in it is above the role's level.
-        yield return StartCoroutine(InitModuleInfo(m_TitleList[0]));
+        // system name with an entry at the role's level is loaded, matching the selected toggle.
+        string firstTitle = m_TitleList.Find(t => GetCountByTitle(t) > 0);
+        yield return StartCoroutine(InitModuleInfo(firstTitle ?? m_TitleList[0]));
     }
     /// <summary>
     /// Only moves pooled objects back under the cache root; the list keeps them for reuse.
