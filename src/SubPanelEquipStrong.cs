@@ -22,15 +22,14 @@ public class SubPanelEquipStrong : MonoBehaviour
 	private List<AwardFubenItem> mCacheItem = new List<AwardFubenItem> ();
 
 	/// <summary>
-	/// Orders grid children by the text after the "AwardFubenItem" prefix, compared as strings, so
-	/// "AwardFubenItem10" sorts before "AwardFubenItem2"; rows only keep the sorted order while
-	/// there are ten or fewer.
+	/// Orders grid children by the number after the "AwardFubenItem" prefix, so
+	/// "AwardFubenItem2" sorts before "AwardFubenItem10".
 	/// </summary>
 	public static int SortByName(Transform a, Transform b) 
 	{
 		AwardFubenItem ta = a.GetComponent <AwardFubenItem>();
 		AwardFubenItem tb = b.GetComponent <AwardFubenItem>();
-		int compare = ta.name.Replace("AwardFubenItem", string.Empty).CompareTo(tb.name.Replace("AwardFubenItem", string.Empty));
+		int compare = int.Parse(ta.name.Replace("AwardFubenItem", string.Empty)).CompareTo(int.Parse(tb.name.Replace("AwardFubenItem", string.Empty)));
 		return compare;
 	}
 

@@ -15,13 +15,13 @@ public class SubPanelMainFuben : MonoBehaviour
 	private List<AwardFubenItem> mCacheItem = new List<AwardFubenItem> ();
 	
 	/// <summary>
-	/// String comparison of the number suffix: "AwardFubenItem10" sorts before "AwardFubenItem2".
+	/// Numeric comparison of the number suffix: "AwardFubenItem2" sorts before "AwardFubenItem10".
 	/// </summary>
 	public static int SortByName(Transform a, Transform b) 
 	{
 		AwardFubenItem ta = a.GetComponent <AwardFubenItem>();
 		AwardFubenItem tb = b.GetComponent <AwardFubenItem>();
-		int compare = ta.name.Replace("AwardFubenItem", string.Empty).CompareTo(tb.name.Replace("AwardFubenItem", string.Empty));
+		int compare = int.Parse(ta.name.Replace("AwardFubenItem", string.Empty)).CompareTo(int.Parse(tb.name.Replace("AwardFubenItem", string.Empty)));
 		return compare;
 	}
 	
