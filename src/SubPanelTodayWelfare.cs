@@ -228,8 +228,8 @@ public class SubPanelTodayWelfare : MonoBehaviour
     {
         bool sevendayex = SevenDaysAwardMgr.Instance.IsSevenDayEx();
         if (sevendayex){
-            // Future-day labels contain "第", so this check blocks claims before the day arrives.
-            if (mDayBtnLabel.text.Equals("已领取")|| mDayBtnLabel.text.Contains("第"))
+            // Future-day labels read "时间未到", so this check blocks claims before the day arrives.
+            if (mDayBtnLabel.text.Equals("已领取")|| mDayBtnLabel.text.Contains("第") || mDayBtnLabel.text.Equals("时间未到"))
             {
                 return;
             }
