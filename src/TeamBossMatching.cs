@@ -356,7 +356,14 @@ public class TeamBossMatching : PanelBase
 
 	public void OnPanelTips()
 	{
-		NetLogicGame.Instance.sendReqCancelHeroToSignUp(signUpId);
+		if (!OnlineGameMgr.isDebug)
+		{
+			NetLogicGame.Instance.sendReqCancelTeamBossChallenge(signUpId);
+		}
+		else
+		{
+			NetLogicGame.Instance.sendReqCancelHeroToSignUp(signUpId);
+		}
 		msgViewActorData = null;
 		msgEnterScene = null;
 		msgTargetInfo = null;
