@@ -98,7 +98,7 @@ public class TeamListCtrl : MonoBehaviour {
 	/// </summary>
 	public void addCard(BaseAttr cardAttr, int index) {
 		for (int i = 0; i < 3; i++) {
-			BaseAttr temp = mCardAttrArray[i];
+			BaseAttr temp = mCurSelTeam[i];
 			if (temp != null && temp.ResID == cardAttr.ResID) {
 				mCardAttrArray[i] = null;
 				NetLogicGame.Instance.sendPetChangeTeam((byte)mCurSelTeam[i].ServerID, (byte)mCurSelTeamID, (byte)(i + 1), 0, 0);
