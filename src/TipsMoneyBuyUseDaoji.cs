@@ -110,6 +110,7 @@ public class TipsMoneyBuyUseDaoji : BaseUITransformShow
             return;
         }
 
+        bCanClick = false;
         Invoke("ResetClick", 0.2f);
 
         ItemDataInfo iteminfo = BagMgr.Instance.GetItemByItemID(mItemid);
