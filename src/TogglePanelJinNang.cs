@@ -197,12 +197,12 @@ public class TogglePanelJinNang : MonoBehaviour
 
       if (hasAllDragonBall)
       {
+      m_selJinNangItemLeft.gameObject.SetActive(true);
       m_selJinNangItemLeft.setJinNangData(tableRecord);
       }
       else
       {
-        // Once hidden, nothing in this class shows the left item again, even when a later
-        // selection has every orb.
+        // Hidden here; a later selection that has every orb shows the left item again.
         m_selJinNangItemLeft.gameObject.SetActive(false);
       }
     }
