@@ -107,6 +107,10 @@ public class ToggleZhuZhanLevelUP : CUPanelBase {
         LogMgr.UnityLog.Invoke("-------------------------  OnBtnUpStar ");
 
         MsgData_stSkillJoinAtkInfo skillOwn = ZhuZhanMgr.Instance.localZhuZhanData.getSkillData(m_curSkill.ID);
+        if (skillOwn == null)
+        {
+            return;
+        }
 
         SkillJoinAtkStar starUpRecord = ZhuZhanMgr.Instance.localZhuZhanData.findAtkStar(m_curSkill.ID, skillOwn.level, skillOwn.star + 1);
 
@@ -269,6 +273,13 @@ public class ToggleZhuZhanLevelUP : CUPanelBase {
             {
                 item.init(false, string.Empty);
             }
+            m_SkillJoinAtkStar = null;
+            m_SkillJoinAtkStarNext = null;
+            m_castStar.text = string.Empty;
+            m_labelBtnCast.text = string.Empty;
+            m_upPrompt.text = string.Empty;
+            m_uplevelParent.SetActive(false);
+            m_maxlevelParent.SetActive(false);
             return;
 
         }
@@ -429,10 +440,6 @@ public class ToggleZhuZhanLevelUP : CUPanelBase {
         if (record.dmgResistRatePercent > 0)
         {
             str += string.Format("\n伤害减免+{0:0.#}%  ", record.dmgResistRatePercent * 100);
-        }
-        if (record.dmgResistRatePercent > 0)
-        {
-            str += string.Format("\n攻击速度值+{0:0.#}%  ", record.dmgResistRatePercent * 100);
         }
         if (record.atkSpeed > 0)
         {
