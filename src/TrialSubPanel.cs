@@ -188,6 +188,7 @@ public class TrialSubPanel : OptionItem
                 m_Dipachers.Add(item);
             }
             childObj.transform.localPosition = new Vector3(0, -105 * i, 0);
+            childObj.transform.SetActiveEx(true);
             item.Init(notice, false, false);
         }
         // One extra row always follows the notices. It shows either the top-16 result (isin16 == 2
@@ -204,6 +205,7 @@ public class TrialSubPanel : OptionItem
             m_Dipachers.Add(item);
         }
         childObj.transform.localPosition = new Vector3(0, -105 * i, 0);
+        childObj.transform.SetActiveEx(true);
         if (data.isin16 != 0)
         {
             item.Init(null, true, data.isin16 == 2);
