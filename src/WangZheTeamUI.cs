@@ -142,7 +142,7 @@ public class WangZheTeamUI : PanelBase
 
     private void TweenShowFinish()
     {
-        StartCoroutine(ShowHero());
+        StartCoroutine("ShowHero");
     }
 
     private void ShowTeam()
@@ -198,6 +198,7 @@ public class WangZheTeamUI : PanelBase
             }
 
             GameObject obj = GetItemByIndex(j);
+            CommonTools.SetRenderActive(obj.transform, true);
             obj.name = attr.ResID.ToString();
             WangZheTeamItem script = obj.GetComponent<WangZheTeamItem>();
             script.InitData(attr, teamIndex < m_TeamData.m_TeamList.Count);
@@ -378,8 +379,9 @@ public class WangZheTeamUI : PanelBase
         m_CurType = sel;
         // Hides the old tiles before the filtered set is laid out again, so tiles past the new
         // count stay hidden.
+        StopCoroutine("ShowHero");
         ClearItems();
-        StartCoroutine(ShowHero());
+        StartCoroutine("ShowHero");
     }
 
     private void OnTeamSaveResult(GameEvent ge, EventParameter parameter)
