@@ -33,6 +33,7 @@ public class WorldbossRankPanel : PanelBase
     /// panels requesting the same rank type will not trigger redraws.
     /// </summary>
     bool IsUpdate = true;
+    Coroutine mShowRoutine;
 
     GameObject HurtRankChildPrefab
     {
@@ -90,6 +91,7 @@ public class WorldbossRankPanel : PanelBase
         WorldBossRankType mType = (WorldBossRankType)(int)obj;
         if (mType == WorldBossRankType.AwardRank)
         {
+            IsUpdate = false;
             Show(WorldBossRankType.AwardRank);
         }
         else
@@ -113,22 +115,23 @@ public class WorldbossRankPanel : PanelBase
     }
 
     /// <summary>
-    /// Both tab builders destroy mRankGroup first, but switching tabs quickly can leave two
-    /// coroutines adding rows at once.
+    /// Both tab builders destroy mRankGroup first, and any running builder is stopped before
+    /// a new one starts.
     /// </summary>
     void Show(WorldBossRankType type)
     {
+        if (mShowRoutine != null) StopCoroutine(mShowRoutine);
         switch (type)
         {
             case WorldBossRankType.AwardRank:
                 HurtRankBtn.mUiSprite.spriteName = "WJSZ_off_tab";
                 AwardRankBtn.mUiSprite.spriteName = "WJSZ_on_tab";
-                StartCoroutine(InitRankAwardItemGroupForTime());
+                mShowRoutine = StartCoroutine(InitRankAwardItemGroupForTime());
                 break;
             case WorldBossRankType.HurtRank:
                 HurtRankBtn.mUiSprite.spriteName = "WJSZ_on_tab";
                 AwardRankBtn.mUiSprite.spriteName = "WJSZ_off_tab";
-                StartCoroutine(InitRankChildItemGroupForTime());
+                mShowRoutine = StartCoroutine(InitRankChildItemGroupForTime());
                 break;
         }
     }
