@@ -139,10 +139,14 @@ public class WujiangEquipBingshuContain : MonoBehaviour {
             return;
         }
 
-        // The item is looked up through BSDataMgr.nSelIndex + 4, which is the war-book slot last
-        // opened by the player, and not through msgUnit.equipindex.
+        // The item is looked up through msgUnit.equipindex, the slot that changed.
         var cardInfo = BSDataMgr.GetSelPlayInfo();
-        var itemInfo = BagMgr.Instance.GetItemByIndex(cardInfo.EquipArray[BSDataMgr.nSelIndex + 4]);
+        var itemInfo = BagMgr.Instance.GetItemByIndex(cardInfo.EquipArray[msgUnit.equipindex]);
+        if (itemInfo == null)
+        {
+            Tips.SetTipsPowerChangeValue(fromValue, toValue);
+            return;
+        }
         List<suit> suitList = BingshuSuitMgr.Instance.getProperty(cardInfo);
         if (suitList != null)
         {
