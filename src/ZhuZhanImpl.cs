@@ -476,7 +476,7 @@ public class ZhuZhanImpl : MonoBehaviour
             for (int i = 0; i < CoreEntry.gTeamMgr.playerList.Count; i++)
             {
                 GameObject player = CoreEntry.gTeamMgr.playerList[i];
-                ActorBase ab = player.GetComponent<ActorBase>();
+                ActorBase ab = player != null ? player.GetComponent<ActorBase>() : null;
                 if (ab == null)
                 {
                     continue;
