@@ -11,6 +11,7 @@ public class ZhuZhanProgress : MonoBehaviour
     /// </summary>
     public void setProgress(float progress)
     {
+        m_progress = progress;
         m_progressTexture.height = (int)(m_height * progress);
     }
 
@@ -19,7 +20,6 @@ public class ZhuZhanProgress : MonoBehaviour
 	}
     void Start()
     {
-        m_progress = 0;
         m_height = GetComponent<UIWidget>().height;
         // Applies the initial progress after 0.2 seconds, once the original height has been read.
         Invoke("delayInit", 0.2f);
