@@ -122,6 +122,19 @@ namespace Game.Tests
             Assert.Equal("次数不足，提升VIP等级可以增加挑战次数!", LeagueAndGuildWarScreensTests.TipText());
         }
 
+        /// <summary>The team closed and opened again lists the state's card again (its tiles were hidden as it closed).</summary>
+        [Fact]
+        public void TheTeamOpenedAgainListsTheStatesCards()
+        {
+            OpenContest(0);
+            MainScreenSession.Click(Contest + "Bosses/Boss0/BtnFight");
+            MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/WangZheTeamUI/Bg/Items/101") != null);
+            MainScreenSession.Click("UIRoot/WangZheTeamUI/Bg/BtnCancel");
+            MainScreenSession.Click(Contest + "Bosses/Boss0/BtnFight");
+            MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/WangZheTeamUI/Bg/Items/101") != null);
+            MainScreenSession.Click("UIRoot/WangZheTeamUI/Bg/BtnCancel");
+        }
+
         /// <summary>
         /// The refresh (招贤纳士) draws the state's challengers anew, none beaten today: a beaten one is fightable again; the first a
         /// day is free (GlobalConfigure wzbyFreeNumber), the next costs wzbyFreshCast yuanbao.
