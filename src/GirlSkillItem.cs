@@ -25,8 +25,7 @@ public class GirlSkillItem : MonoBehaviour
 
     public T FindComponentDeepSearch<T> (string name) where T : Component
     {
-        // Includes inactive children; it
-        // returns the first exact name match or null.
+        // Includes inactive children, and returns the first exact name match or null.
         T[] ts = transform.GetComponentsInChildren<T>(true);
         for (int i = 0; i < ts.Length; ++i)
         {
