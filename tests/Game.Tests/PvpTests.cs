@@ -459,6 +459,8 @@ namespace Game.Tests
             MainScreenSession.Click("UIRoot/TeamBossPanel/BtnTiaoZhan");
             MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/TeamBossMatching/TeamBossPlayerInfo_0/PlayerNameLabel") != null);
             Assert.Equal(MainRole.Instance.name, MainScreenSession.Label("UIRoot/TeamBossMatching/TeamBossPlayerInfo_0/PlayerNameLabel"));
+            // The start reads the day's challenges, which come from the server after the match shows.
+            MainScreenSession.Until(() => MainScreenSession.Label("UIRoot/TeamBossMatching/Left_Times/Left_Times_Num") == "2/2");
 
             // With a card sent to the beasts, the start signs up for the challenge's map (450): a KOF sign-up does not meet it, the
             // next challenger's does; the two enter the beast's map, whose fall the server counts: the fight is won.
