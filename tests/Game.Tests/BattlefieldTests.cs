@@ -224,6 +224,8 @@ namespace Game.Tests
             g.Frames(10);
             Click(g, "UIRoot/PKPanel/Scroll/Grid/a3");
             g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossSelectUI/Info/GridBossInfo/0") != null);
+            // The enter button reads the day's runs, which the server's answer brings (and shows).
+            g.Until(() => Label("UIRoot/TeamBossSelectUI/Info/LabelTotalLeftTimes") == "今天剩余次数: 3");
             Click(g, "UIRoot/TeamBossSelectUI/Info/GridBossInfo/0");
             Click(g, "UIRoot/TeamBossSelectUI/ButtonEnter");
             Click(g, "UIRoot/TeamBossHallUI/Team/ButtonAdjust");
@@ -382,6 +384,8 @@ namespace Game.Tests
                     g.Frames(10);
                     Click(g, "UIRoot/PKPanel/Scroll/Grid/a3");
                     g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossSelectUI/Info/GridBossInfo/0") != null);
+                    // The enter button reads the day's runs, which the server's answer brings (and shows).
+                    g.Until(() => Label("UIRoot/TeamBossSelectUI/Info/LabelTotalLeftTimes") == "今天剩余次数: 3");
                     Click(g, "UIRoot/TeamBossSelectUI/Info/GridBossInfo/0");
                     Click(g, "UIRoot/TeamBossSelectUI/ButtonEnter");
                     Click(g, "UIRoot/TeamBossHallUI/Team/ButtonAdjust");

@@ -299,6 +299,7 @@ namespace Game.Tests
                     g.Until(() => Launcher.Commands.Find("UIRoot/ConquerTeamUI/BG/Items/102") != null);
                     Click(g, "UIRoot/ConquerTeamUI/BG/Items/102");
                     Click(g, "UIRoot/ConquerTeamUI/BG/BtnOK");
+                    g.Until(() => ConquerMgr.Instance.CardIdList.Count == 1);
                     Click(g, Chapter + "Scroll/Grid/1/Stages/1-0");
                     Click(g, Chapter + "StageDetail/BtnFight");
                     g.Until(() => CoreEntry.InFightScene && CoreEntry.GameStart && MainRole.Instance.mapid == 15001 && CoreEntry.gGameMgr.ActorBaseList.Count > 1);

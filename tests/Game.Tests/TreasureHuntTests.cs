@@ -52,6 +52,8 @@ namespace Game.Tests
                 {
                     Click(g, "UIRoot/DuoBaoUI/Container/Parts/" + piece);
                     g.Until(() => Launcher.Commands.Find(sweep) != null);
+                    // The target's row, built from the server's list, takes touches from its Start (the next frame) on.
+                    g.Until(() => Launcher.Commands.Find(sweep).GetComponent<UIEventListener>()?.onClick != null);
                     Click(g, sweep);
                     g.Until(() => BagMgr.Instance.GetItemCountByItemID(piece) == 1 && Launcher.Commands.Find("UIRoot/DuoBaoSweepUI/SmallBG/ButtonFinish") != null);
                     Click(g, "UIRoot/DuoBaoSweepUI/SmallBG/ButtonFinish");
@@ -204,6 +206,8 @@ namespace Game.Tests
             g.Frames(10);
             Click(g, "UIRoot/PKPanel/Scroll/Grid/a3");
             g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossSelectUI/Info/GridBossInfo/0") != null);
+            // The enter button reads the day's runs, which the server's answer brings (and shows).
+            g.Until(() => Label("UIRoot/TeamBossSelectUI/Info/LabelTotalLeftTimes") == "今天剩余次数: 3");
             Click(g, "UIRoot/TeamBossSelectUI/Info/GridBossInfo/0");
             Click(g, "UIRoot/TeamBossSelectUI/ButtonEnter");
             Assert.Equal("TeamBossHallUI", MainPanelMgr.Instance.CurPanelName);
@@ -271,6 +275,8 @@ namespace Game.Tests
         /// </summary>
         internal static string[] FightTheSnatch(TestGame g, bool win)
         {
+            // The target's row, built from the server's list, takes touches from its Start (the next frame) on.
+            g.Until(() => Launcher.Commands.Find(Enemy + "ButtonChallenge").GetComponent<UIEventListener>()?.onClick != null);
             Click(g, Enemy + "ButtonChallenge");
             g.Until(() => CoreEntry.InFightScene && MainRole.Instance.mapid == 6001 && CoreEntry.gChallengeTeamMgr.playerList.Count > 0);
             g.Until(() => PvpPlayerDataSource.Instance.FightStart);
@@ -357,6 +363,8 @@ namespace Game.Tests
             {
                 MainRole.Instance.viplevel = 3;
                 OpenTargets(g);
+                // The weaker target's row, built from the server's list, takes touches from its Start (the next frame) on.
+                g.Until(() => Launcher.Commands.Find(Weaker + "ButtonSweep").GetComponent<UIEventListener>()?.onClick != null);
                 Assert.Equal("抢夺", Label(Enemy + "ButtonChallenge/Label"));
                 Assert.False(Active(Enemy + "ButtonSweep"));
                 Assert.Equal("一键抢夺", Label(Weaker + "ButtonChallenge/Label"));
