@@ -180,9 +180,12 @@ namespace Game.Tests
         public void TheDiscountStoreSellsItsGoodsOnceADrawAndRefreshesFreeThenForYuanbao()
         {
             Open("RandomMallUI");
-            Until(() => MainScreenSession.Label("UIRoot/RandomMallUI/FreeCounts") == "免费: 3/3");
+            // The goods come with the server's answer to the store's ask.
+            const string Gem = "UIRoot/RandomMallUI/Scroll/Grid/1401/BtnBuy";
+            Until(() => MainScreenSession.Label("UIRoot/RandomMallUI/FreeCounts") == "免费: 3/3"
+                && Launcher.Commands.Find(Gem) != null && UIEventListener.Get(Launcher.Commands.Find(Gem)).onClick != null);
             // The gem is dearer than the role's 50 yuanbao at any discount.
-            Click("UIRoot/RandomMallUI/Scroll/Grid/1401/BtnBuy");
+            Click(Gem);
             Assert.Contains("你的元宝不足", Launcher.Commands.Screen());
             Click("UIRoot/RandomMallUI/Scroll/Grid/301/BtnBuy");
             Click("UIRoot/TipsDialog/Background/OKBtn");
@@ -257,7 +260,7 @@ namespace Game.Tests
         {
             Open("vipPanel");
             Click("UIRoot/vipPanel/Pack/BtnBuy");
-            Until(() => Count(301) == 5 && MainRole.Instance.yuanbao == 10);
+            Until(() => Count(301) == 5 && MainRole.Instance.yuanbao == 10 && RechargeMgr.Instance.ISVipBag(0));
             Assert.True(RechargeMgr.Instance.ISVipBag(0));
             // Its return goes back to the screen before it.
             Click("UIRoot/vipPanel/BtnReturn");

@@ -84,7 +84,8 @@ namespace Game.Tests
 
             // The sure win takes the opponent's yuanbao, gives the gem, and the next opponent comes once the guess has played out.
             MainScreenSession.Click(ui + "guessCenterContainer/guessStart/guessStartItem3");
-            MainScreenSession.Until(() => BagMgr.Instance.GetItemCountByItemID(1401) == gems + 1 && MainRole.Instance.yuanbao == 30);
+            MainScreenSession.Until(() => BagMgr.Instance.GetItemCountByItemID(1401) == gems + 1 && MainRole.Instance.yuanbao == 30
+                && Launcher.Commands.Find("UIRoot/JewelGuessProcessUI") != null);
             Assert.NotNull(Launcher.Commands.Find("UIRoot/JewelGuessProcessUI"));
             MainScreenSession.Until(() => Launcher.Commands.Find("UIRoot/JewelGuessProcessUI") == null);
             Assert.EndsWith("游侠", MainScreenSession.Label(ui + "joinerSelectContainer/nameLabel"));
