@@ -110,6 +110,8 @@ namespace Game.Tests
                     g.Until(() => !CoreEntry.InFightScene && Active(Fight + "My/LabelMyStars") && Label(Fight + "My/LabelMyStars") == "积分: 10");
                     Assert.Contains("战胜了" + holder + "军团的守城客赢得10积分", Launcher.Commands.Find(Fight + "Info/GridInfo").GetComponentInChildren<UILabel>().text);
 
+                    // Shown again after the fight, the screen lists the other side after the role's (whose points came).
+                    g.Until(() => Active(enemy));
                     Click(g, enemy);
                     g.Until(() => LeagueAndGuildWarScreensTests.TipText() == "挑战次数不足");
                     g.Until(() => Active(Fight + "ButtonRefresh"));
@@ -118,7 +120,7 @@ namespace Game.Tests
                     // The next fight starts on the auto chosen in the last (a second win in a row: 20 points).
                     Click(g, enemy);
                     Assert.True(WinTheWarsFight(g));
-                    g.Until(() => !CoreEntry.InFightScene && Label(Fight + "My/LabelMyStars") == "积分: 30");
+                    g.Until(() => !CoreEntry.InFightScene && Active(Fight + "My/LabelMyStars") && Label(Fight + "My/LabelMyStars") == "积分: 30");
 
                     // The holder's client quits before the war's end, which the server's stand-in outlives.
                     DateTime seen = rival.lastSeen;
@@ -169,8 +171,10 @@ namespace Game.Tests
                 Clock(g, WarOver);
                 g.Until(() => Active(Map + "ButtonAward") && Label(Map + "ButtonAward/LabelCountDown") == "当前可领取奖励");
                 Click(g, Map + "ButtonAward");
-                g.Until(() => Active(Map + "Map/Texture/1/SpriteSelftCapture") && !Active(Map + "ButtonAward"));
+                // The prize's tip comes with the award's answer and closes itself 2 s on, before the base info after it may come.
+                g.Until(() => Active("UIRoot/GetItemTips/SmallBG/Text"));
                 Assert.Equal("获得奖励", Label("UIRoot/GetItemTips/SmallBG/Text"));
+                g.Until(() => Active(Map + "Map/Texture/1/SpriteSelftCapture") && !Active(Map + "ButtonAward"));
                 Assert.Equal(before + 20, ore.count);
             }
         }

@@ -188,8 +188,15 @@ namespace Game.Tests
                 ServerClock(new DateTime(2026, 12, 12, 20, 5, 0));
                 MainPanelMgr.Instance.ShowPanel("PanelMainUI");
                 g.Frames(10);
+                // The screen asks again every 5 s while the call is up: an answer still to come would bring the call back after it is turned down.
+                int asked = 0, answered = 0;
+                EventMgr.EventFunction onAsk = (ge, p) => asked++, onAnswer = (ge, p) => answered++;
+                CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_LEAGUE_CHECKFIGHT, onAsk);
+                CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_LEAGUE_CHECKFIGHTRESULT, onAnswer);
                 LeagueAndGuildWarScreensTests.OpenLeague(g);
-                g.Until(() => Active(Dialog + "BtnClose"));
+                g.Until(() => Active(Dialog + "BtnClose") && answered == asked);
+                CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_LEAGUE_CHECKFIGHT, onAsk);
+                CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_LEAGUE_CHECKFIGHTRESULT, onAnswer);
                 LeagueAndGuildWarScreensTests.Click(g, Dialog + "BtnClose");
                 g.Frames(240);
                 Assert.False(Active(Dialog + "BtnOk"));
