@@ -220,14 +220,7 @@ namespace Game.Tests
         /// </summary>
         internal static void StartTheBeastsFight(TestGame g)
         {
-            MainPanelMgr.Instance.ShowPanel("PKPanel");
-            g.Frames(10);
-            Click(g, "UIRoot/PKPanel/Scroll/Grid/a3");
-            g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossSelectUI/Info/GridBossInfo/0") != null);
-            // The enter button reads the day's runs, which the server's answer brings (and shows).
-            g.Until(() => Label("UIRoot/TeamBossSelectUI/Info/LabelTotalLeftTimes") == "今天剩余次数: 3");
-            Click(g, "UIRoot/TeamBossSelectUI/Info/GridBossInfo/0");
-            Click(g, "UIRoot/TeamBossSelectUI/ButtonEnter");
+            TreasureHuntTests.OpenHall(g);
             Click(g, "UIRoot/TeamBossHallUI/Team/ButtonAdjust");
             string card = "UIRoot/TeamBossAdjustUI/SmallBG/Scroll/GridHeroes/" + CardMgr.Instance.CardList[0].ResID;
             g.Until(() => Launcher.Commands.Find(card) != null);
@@ -380,24 +373,7 @@ namespace Game.Tests
             {
                 try
                 {
-                    MainPanelMgr.Instance.ShowPanel("PKPanel");
-                    g.Frames(10);
-                    Click(g, "UIRoot/PKPanel/Scroll/Grid/a3");
-                    g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossSelectUI/Info/GridBossInfo/0") != null);
-                    // The enter button reads the day's runs, which the server's answer brings (and shows).
-                    g.Until(() => Label("UIRoot/TeamBossSelectUI/Info/LabelTotalLeftTimes") == "今天剩余次数: 3");
-                    Click(g, "UIRoot/TeamBossSelectUI/Info/GridBossInfo/0");
-                    Click(g, "UIRoot/TeamBossSelectUI/ButtonEnter");
-                    Click(g, "UIRoot/TeamBossHallUI/Team/ButtonAdjust");
-                    string card = "UIRoot/TeamBossAdjustUI/SmallBG/Scroll/GridHeroes/" + CardMgr.Instance.CardList[0].ResID;
-                    g.Until(() => Launcher.Commands.Find(card) != null);
-                    Click(g, card);
-                    Click(g, "UIRoot/TeamBossAdjustUI/SmallBG/ButtonOK");
-                    g.Until(() => Launcher.Commands.Find("UIRoot/TeamBossHallUI/Team/GridHeroes/TeamSetItemEx") != null);
-                    Click(g, "UIRoot/TeamBossHallUI/Rooms/ButtonCreate");
-                    g.Until(() => Active("UIRoot/TeamBossRoomUI/ButtonStart"));
-                    Click(g, "UIRoot/TeamBossRoomUI/ButtonStart");
-                    g.Until(() => CoreEntry.InFightScene && MainRole.Instance.mapid == 4201 && CoreEntry.gGameMgr.GetActorObjectByResID(9101) != null);
+                    SiegeDuelAndBeastsFightTests.StartTheBeastsFight(g);
                     Assert.Equal(0f, CoreEntry.gTeamMgr.MainPlayer.transform.position.y);
                     Click(g, Auto);
                     Fight(() => Active("UI/UIRoot/Balance/TeamBossBalanceUI/ButtonReturn") || Active("UI/UIRoot/StageResult/PanelResultFail/BtnOk"));

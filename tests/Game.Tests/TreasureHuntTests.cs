@@ -200,7 +200,7 @@ namespace Game.Tests
         }
 
         /// <summary>The contests' screen, the first beast, its hall.</summary>
-        private static void OpenHall(TestGame g)
+        internal static void OpenHall(TestGame g)
         {
             MainPanelMgr.Instance.ShowPanel("PKPanel");
             g.Frames(10);
