@@ -22,15 +22,15 @@ namespace behaviac
             DecoratorLoopUntil_bt_monster_Shixiang_node0 node0 = new DecoratorLoopUntil_bt_monster_Shixiang_node0();
             node0.SetClassNameString("DecoratorLoopUntil");
             node0.SetId(0);
-            bt.AddChild(((behaviac.Node)(node0)));
+            bt.AddChild(((behaviac.BehaviorNode)(node0)));
             Sequence node1 = new Sequence();
             node1.SetClassNameString("Sequence");
             node1.SetId(1);
-            node0.AddChild(((behaviac.Node)(node1)));
+            node0.AddChild(((behaviac.BehaviorNode)(node1)));
             Condition_bt_monster_Shixiang_node2 node2 = new Condition_bt_monster_Shixiang_node2();
             node2.SetClassNameString("Condition");
             node2.SetId(2);
-            node1.AddChild(((behaviac.Node)(node2)));
+            node1.AddChild(((behaviac.BehaviorNode)(node2)));
             // A parent's HasEvents is the OR of its own flag and its children's. Adding a child
             // without OR-ing its flag here leaves the ancestors unaware of that child's events.
             node1.SetHasEvents((node1.HasEvents() | node2.HasEvents()));
@@ -39,74 +39,74 @@ namespace behaviac
             DecoratorAlwaysSuccess_bt_monster_Shixiang_node3 node3 = new DecoratorAlwaysSuccess_bt_monster_Shixiang_node3();
             node3.SetClassNameString("DecoratorAlwaysSuccess");
             node3.SetId(3);
-            node1.AddChild(((behaviac.Node)(node3)));
+            node1.AddChild(((behaviac.BehaviorNode)(node3)));
             // The selector tries the skill sequence first. If any step of it fails, it falls back
             // to the idle sequence.
             Selector node4 = new Selector();
             node4.SetClassNameString("Selector");
             node4.SetId(4);
-            node3.AddChild(((behaviac.Node)(node4)));
+            node3.AddChild(((behaviac.BehaviorNode)(node4)));
             Sequence node5 = new Sequence();
             node5.SetClassNameString("Sequence");
             node5.SetId(5);
-            node4.AddChild(((behaviac.Node)(node5)));
+            node4.AddChild(((behaviac.BehaviorNode)(node5)));
             Action_bt_monster_Shixiang_node6 node6 = new Action_bt_monster_Shixiang_node6();
             node6.SetClassNameString("Action");
             node6.SetId(6);
-            node5.AddChild(((behaviac.Node)(node6)));
+            node5.AddChild(((behaviac.BehaviorNode)(node6)));
             node5.SetHasEvents((node5.HasEvents() | node6.HasEvents()));
             // The assignment sits after ReadyCastSkill, so a skill is chosen only once readying
             // succeeds. par_SkillID then holds that skill for the rest of the pass.
             Assignment_bt_monster_Shixiang_node7 node7 = new Assignment_bt_monster_Shixiang_node7();
             node7.SetClassNameString("Assignment");
             node7.SetId(7);
-            node5.AddChild(((behaviac.Node)(node7)));
+            node5.AddChild(((behaviac.BehaviorNode)(node7)));
             node5.SetHasEvents((node5.HasEvents() | node7.HasEvents()));
             Action_bt_monster_Shixiang_node8 node8 = new Action_bt_monster_Shixiang_node8();
             node8.SetClassNameString("Action");
             node8.SetId(8);
-            node5.AddChild(((behaviac.Node)(node8)));
+            node5.AddChild(((behaviac.BehaviorNode)(node8)));
             node5.SetHasEvents((node5.HasEvents() | node8.HasEvents()));
             Wait_bt_monster_Shixiang_node9 node9 = new Wait_bt_monster_Shixiang_node9();
             node9.SetClassNameString("Wait");
             node9.SetId(9);
-            node5.AddChild(((behaviac.Node)(node9)));
+            node5.AddChild(((behaviac.BehaviorNode)(node9)));
             node5.SetHasEvents((node5.HasEvents() | node9.HasEvents()));
             // CastSkill is passed -1, not par_SkillID. Only the completion check below reads the
             // chosen skill ID.
             Action_bt_monster_Shixiang_node10 node10 = new Action_bt_monster_Shixiang_node10();
             node10.SetClassNameString("Action");
             node10.SetId(10);
-            node5.AddChild(((behaviac.Node)(node10)));
+            node5.AddChild(((behaviac.BehaviorNode)(node10)));
             node5.SetHasEvents((node5.HasEvents() | node10.HasEvents()));
             // The sequence waits at this inner loop until IsCastSkillOver reports true for the
             // chosen skill.
             DecoratorLoopUntil_bt_monster_Shixiang_node11 node11 = new DecoratorLoopUntil_bt_monster_Shixiang_node11();
             node11.SetClassNameString("DecoratorLoopUntil");
             node11.SetId(11);
-            node5.AddChild(((behaviac.Node)(node11)));
+            node5.AddChild(((behaviac.BehaviorNode)(node11)));
             Condition_bt_monster_Shixiang_node12 node12 = new Condition_bt_monster_Shixiang_node12();
             node12.SetClassNameString("Condition");
             node12.SetId(12);
-            node11.AddChild(((behaviac.Node)(node12)));
+            node11.AddChild(((behaviac.BehaviorNode)(node12)));
             node11.SetHasEvents((node11.HasEvents() | node12.HasEvents()));
             node5.SetHasEvents((node5.HasEvents() | node11.HasEvents()));
             node4.SetHasEvents((node4.HasEvents() | node5.HasEvents()));
             Sequence node13 = new Sequence();
             node13.SetClassNameString("Sequence");
             node13.SetId(13);
-            node4.AddChild(((behaviac.Node)(node13)));
+            node4.AddChild(((behaviac.BehaviorNode)(node13)));
             Action_bt_monster_Shixiang_node14 node14 = new Action_bt_monster_Shixiang_node14();
             node14.SetClassNameString("Action");
             node14.SetId(14);
-            node13.AddChild(((behaviac.Node)(node14)));
+            node13.AddChild(((behaviac.BehaviorNode)(node14)));
             node13.SetHasEvents((node13.HasEvents() | node14.HasEvents()));
             // The Noop comes after ReadyToIdle, so this sequence ends only through the Noop's own
             // status.
             Noop node15 = new Noop();
             node15.SetClassNameString("Noop");
             node15.SetId(15);
-            node13.AddChild(((behaviac.Node)(node15)));
+            node13.AddChild(((behaviac.BehaviorNode)(node15)));
             node13.SetHasEvents((node13.HasEvents() | node15.HasEvents()));
             node4.SetHasEvents((node4.HasEvents() | node13.HasEvents()));
             node3.SetHasEvents((node3.HasEvents() | node4.HasEvents()));

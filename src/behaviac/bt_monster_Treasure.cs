@@ -21,74 +21,74 @@ namespace behaviac
             DecoratorLoopUntil_bt_monster_Treasure_node0 node0 = new DecoratorLoopUntil_bt_monster_Treasure_node0();
             node0.SetClassNameString("DecoratorLoopUntil");
             node0.SetId(0);
-            bt.AddChild(((behaviac.Node)(node0)));
+            bt.AddChild(((behaviac.BehaviorNode)(node0)));
             Sequence node1 = new Sequence();
             node1.SetClassNameString("Sequence");
             node1.SetId(1);
-            node0.AddChild(((behaviac.Node)(node1)));
+            node0.AddChild(((behaviac.BehaviorNode)(node1)));
             Condition_bt_monster_Treasure_node2 node2 = new Condition_bt_monster_Treasure_node2();
             node2.SetClassNameString("Condition");
             node2.SetId(2);
-            node1.AddChild(((behaviac.Node)(node2)));
+            node1.AddChild(((behaviac.BehaviorNode)(node2)));
             node1.SetHasEvents((node1.HasEvents() | node2.HasEvents()));
             DecoratorAlwaysSuccess_bt_monster_Treasure_node3 node3 = new DecoratorAlwaysSuccess_bt_monster_Treasure_node3();
             node3.SetClassNameString("DecoratorAlwaysSuccess");
             node3.SetId(3);
-            node1.AddChild(((behaviac.Node)(node3)));
+            node1.AddChild(((behaviac.BehaviorNode)(node3)));
             // The selector runs the flee sequence first. If NeedRun or any later step fails, it
             // falls back to standing and waiting.
             Selector node4 = new Selector();
             node4.SetClassNameString("Selector");
             node4.SetId(4);
-            node3.AddChild(((behaviac.Node)(node4)));
+            node3.AddChild(((behaviac.BehaviorNode)(node4)));
             Sequence node5 = new Sequence();
             node5.SetClassNameString("Sequence");
             node5.SetId(5);
-            node4.AddChild(((behaviac.Node)(node5)));
+            node4.AddChild(((behaviac.BehaviorNode)(node5)));
             Action_bt_monster_Treasure_node6 node6 = new Action_bt_monster_Treasure_node6();
             node6.SetClassNameString("Action");
             node6.SetId(6);
-            node5.AddChild(((behaviac.Node)(node6)));
+            node5.AddChild(((behaviac.BehaviorNode)(node6)));
             node5.SetHasEvents((node5.HasEvents() | node6.HasEvents()));
             // The destination is chosen only after NeedRun succeeds. Moving this assignment before
             // NeedRun would choose a destination on every pass.
             Assignment_bt_monster_Treasure_node7 node7 = new Assignment_bt_monster_Treasure_node7();
             node7.SetClassNameString("Assignment");
             node7.SetId(7);
-            node5.AddChild(((behaviac.Node)(node7)));
+            node5.AddChild(((behaviac.BehaviorNode)(node7)));
             node5.SetHasEvents((node5.HasEvents() | node7.HasEvents()));
             // UpdateMoveSpeed comes before MoveToDes, so the move starts with the speed it has
             // just set.
             Action_bt_monster_Treasure_node8 node8 = new Action_bt_monster_Treasure_node8();
             node8.SetClassNameString("Action");
             node8.SetId(8);
-            node5.AddChild(((behaviac.Node)(node8)));
+            node5.AddChild(((behaviac.BehaviorNode)(node8)));
             node5.SetHasEvents((node5.HasEvents() | node8.HasEvents()));
             Action_bt_monster_Treasure_node9 node9 = new Action_bt_monster_Treasure_node9();
             node9.SetClassNameString("Action");
             node9.SetId(9);
-            node5.AddChild(((behaviac.Node)(node9)));
+            node5.AddChild(((behaviac.BehaviorNode)(node9)));
             node5.SetHasEvents((node5.HasEvents() | node9.HasEvents()));
             // UpdateRestTime runs last, so it is reached only after MoveToDes succeeds.
             Action_bt_monster_Treasure_node10 node10 = new Action_bt_monster_Treasure_node10();
             node10.SetClassNameString("Action");
             node10.SetId(10);
-            node5.AddChild(((behaviac.Node)(node10)));
+            node5.AddChild(((behaviac.BehaviorNode)(node10)));
             node5.SetHasEvents((node5.HasEvents() | node10.HasEvents()));
             node4.SetHasEvents((node4.HasEvents() | node5.HasEvents()));
             Sequence node11 = new Sequence();
             node11.SetClassNameString("Sequence");
             node11.SetId(11);
-            node4.AddChild(((behaviac.Node)(node11)));
+            node4.AddChild(((behaviac.BehaviorNode)(node11)));
             Action_bt_monster_Treasure_node12 node12 = new Action_bt_monster_Treasure_node12();
             node12.SetClassNameString("Action");
             node12.SetId(12);
-            node11.AddChild(((behaviac.Node)(node12)));
+            node11.AddChild(((behaviac.BehaviorNode)(node12)));
             node11.SetHasEvents((node11.HasEvents() | node12.HasEvents()));
             Wait_bt_monster_Treasure_node13 node13 = new Wait_bt_monster_Treasure_node13();
             node13.SetClassNameString("Wait");
             node13.SetId(13);
-            node11.AddChild(((behaviac.Node)(node13)));
+            node11.AddChild(((behaviac.BehaviorNode)(node13)));
             node11.SetHasEvents((node11.HasEvents() | node13.HasEvents()));
             node4.SetHasEvents((node4.HasEvents() | node11.HasEvents()));
             node3.SetHasEvents((node3.HasEvents() | node4.HasEvents()));

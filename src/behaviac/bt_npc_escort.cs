@@ -16,57 +16,57 @@ namespace behaviac
             DecoratorLoopUntil_bt_npc_escort_node0 node0 = new DecoratorLoopUntil_bt_npc_escort_node0();
             node0.SetClassNameString("DecoratorLoopUntil");
             node0.SetId(0);
-            bt.AddChild(((behaviac.Node)(node0)));
+            bt.AddChild(((behaviac.BehaviorNode)(node0)));
             Sequence node1 = new Sequence();
             node1.SetClassNameString("Sequence");
             node1.SetId(1);
-            node0.AddChild(((behaviac.Node)(node1)));
+            node0.AddChild(((behaviac.BehaviorNode)(node1)));
             Condition_bt_npc_escort_node2 node2 = new Condition_bt_npc_escort_node2();
             node2.SetClassNameString("Condition");
             node2.SetId(2);
-            node1.AddChild(((behaviac.Node)(node2)));
+            node1.AddChild(((behaviac.BehaviorNode)(node2)));
             node1.SetHasEvents((node1.HasEvents() | node2.HasEvents()));
             DecoratorAlwaysSuccess_bt_npc_escort_node3 node3 = new DecoratorAlwaysSuccess_bt_npc_escort_node3();
             node3.SetClassNameString("DecoratorAlwaysSuccess");
             node3.SetId(3);
-            node1.AddChild(((behaviac.Node)(node3)));
+            node1.AddChild(((behaviac.BehaviorNode)(node3)));
             // NPCAutoMove is tried first. The Stand sequence runs only when it fails.
             Selector node4 = new Selector();
             node4.SetClassNameString("Selector");
             node4.SetId(4);
-            node3.AddChild(((behaviac.Node)(node4)));
+            node3.AddChild(((behaviac.BehaviorNode)(node4)));
             Sequence node5 = new Sequence();
             node5.SetClassNameString("Sequence");
             node5.SetId(5);
-            node4.AddChild(((behaviac.Node)(node5)));
+            node4.AddChild(((behaviac.BehaviorNode)(node5)));
             Action_bt_npc_escort_node21 node21 = new Action_bt_npc_escort_node21();
             node21.SetClassNameString("Action");
             node21.SetId(21);
-            node5.AddChild(((behaviac.Node)(node21)));
+            node5.AddChild(((behaviac.BehaviorNode)(node21)));
             node5.SetHasEvents((node5.HasEvents() | node21.HasEvents()));
             // The wait is reached only after NPCAutoMove succeeds. It holds 10 units on scaled
             // time before the next pass re-checks death.
             Wait_bt_npc_escort_node22 node22 = new Wait_bt_npc_escort_node22();
             node22.SetClassNameString("Wait");
             node22.SetId(22);
-            node5.AddChild(((behaviac.Node)(node22)));
+            node5.AddChild(((behaviac.BehaviorNode)(node22)));
             node5.SetHasEvents((node5.HasEvents() | node22.HasEvents()));
             node4.SetHasEvents((node4.HasEvents() | node5.HasEvents()));
             Sequence node6 = new Sequence();
             node6.SetClassNameString("Sequence");
             node6.SetId(6);
-            node4.AddChild(((behaviac.Node)(node6)));
+            node4.AddChild(((behaviac.BehaviorNode)(node6)));
             Action_bt_npc_escort_node10 node10 = new Action_bt_npc_escort_node10();
             node10.SetClassNameString("Action");
             node10.SetId(10);
-            node6.AddChild(((behaviac.Node)(node10)));
+            node6.AddChild(((behaviac.BehaviorNode)(node10)));
             node6.SetHasEvents((node6.HasEvents() | node10.HasEvents()));
             // The Noop comes after Stand, so the fallback branch ends only through the Noop's own
             // status.
             Noop node11 = new Noop();
             node11.SetClassNameString("Noop");
             node11.SetId(11);
-            node6.AddChild(((behaviac.Node)(node11)));
+            node6.AddChild(((behaviac.BehaviorNode)(node11)));
             node6.SetHasEvents((node6.HasEvents() | node11.HasEvents()));
             node4.SetHasEvents((node4.HasEvents() | node6.HasEvents()));
             node3.SetHasEvents((node3.HasEvents() | node4.HasEvents()));

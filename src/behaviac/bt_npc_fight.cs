@@ -18,108 +18,108 @@ namespace behaviac
             DecoratorLoopUntil_bt_npc_fight_node0 node0 = new DecoratorLoopUntil_bt_npc_fight_node0();
             node0.SetClassNameString("DecoratorLoopUntil");
             node0.SetId(0);
-            bt.AddChild(((behaviac.Node)(node0)));
+            bt.AddChild(((behaviac.BehaviorNode)(node0)));
             Sequence node1 = new Sequence();
             node1.SetClassNameString("Sequence");
             node1.SetId(1);
-            node0.AddChild(((behaviac.Node)(node1)));
+            node0.AddChild(((behaviac.BehaviorNode)(node1)));
             Condition_bt_npc_fight_node2 node2 = new Condition_bt_npc_fight_node2();
             node2.SetClassNameString("Condition");
             node2.SetId(2);
-            node1.AddChild(((behaviac.Node)(node2)));
+            node1.AddChild(((behaviac.BehaviorNode)(node2)));
             node1.SetHasEvents((node1.HasEvents() | node2.HasEvents()));
             DecoratorAlwaysSuccess_bt_npc_fight_node3 node3 = new DecoratorAlwaysSuccess_bt_npc_fight_node3();
             node3.SetClassNameString("DecoratorAlwaysSuccess");
             node3.SetId(3);
-            node1.AddChild(((behaviac.Node)(node3)));
+            node1.AddChild(((behaviac.BehaviorNode)(node3)));
             // Branch order matters here: fight, then auto-move, then stand. Each later branch runs
             // only if the earlier ones fail.
             Selector node4 = new Selector();
             node4.SetClassNameString("Selector");
             node4.SetId(4);
-            node3.AddChild(((behaviac.Node)(node4)));
+            node3.AddChild(((behaviac.BehaviorNode)(node4)));
             Sequence node5 = new Sequence();
             node5.SetClassNameString("Sequence");
             node5.SetId(5);
-            node4.AddChild(((behaviac.Node)(node5)));
+            node4.AddChild(((behaviac.BehaviorNode)(node5)));
             Action_bt_npc_fight_node7 node7 = new Action_bt_npc_fight_node7();
             node7.SetClassNameString("Action");
             node7.SetId(7);
-            node5.AddChild(((behaviac.Node)(node7)));
+            node5.AddChild(((behaviac.BehaviorNode)(node7)));
             node5.SetHasEvents((node5.HasEvents() | node7.HasEvents()));
             // The skill is chosen after CanAttack succeeds. The target, approach and cast steps
             // that follow all read this same par_SkillID.
             Assignment_bt_npc_fight_node18 node18 = new Assignment_bt_npc_fight_node18();
             node18.SetClassNameString("Assignment");
             node18.SetId(18);
-            node5.AddChild(((behaviac.Node)(node18)));
+            node5.AddChild(((behaviac.BehaviorNode)(node18)));
             node5.SetHasEvents((node5.HasEvents() | node18.HasEvents()));
             // The target is set before running to the attack position, because RunToAttackPos is
             // given the same skill ID.
             Action_bt_npc_fight_node12 node12 = new Action_bt_npc_fight_node12();
             node12.SetClassNameString("Action");
             node12.SetId(12);
-            node5.AddChild(((behaviac.Node)(node12)));
+            node5.AddChild(((behaviac.BehaviorNode)(node12)));
             node5.SetHasEvents((node5.HasEvents() | node12.HasEvents()));
             Action_bt_npc_fight_node15 node15 = new Action_bt_npc_fight_node15();
             node15.SetClassNameString("Action");
             node15.SetId(15);
-            node5.AddChild(((behaviac.Node)(node15)));
+            node5.AddChild(((behaviac.BehaviorNode)(node15)));
             node5.SetHasEvents((node5.HasEvents() | node15.HasEvents()));
             // This 10-unit wait on scaled time sits between reaching the attack position and
             // casting.
             Wait_bt_npc_fight_node13 node13 = new Wait_bt_npc_fight_node13();
             node13.SetClassNameString("Wait");
             node13.SetId(13);
-            node5.AddChild(((behaviac.Node)(node13)));
+            node5.AddChild(((behaviac.BehaviorNode)(node13)));
             node5.SetHasEvents((node5.HasEvents() | node13.HasEvents()));
             // Unlike the Shixiang tree, this cast is given the chosen skill ID rather than -1.
             Action_bt_npc_fight_node9 node9 = new Action_bt_npc_fight_node9();
             node9.SetClassNameString("Action");
             node9.SetId(9);
-            node5.AddChild(((behaviac.Node)(node9)));
+            node5.AddChild(((behaviac.BehaviorNode)(node9)));
             node5.SetHasEvents((node5.HasEvents() | node9.HasEvents()));
             // The sequence waits at this inner loop until IsCastSkillOver reports true for the
             // chosen skill.
             DecoratorLoopUntil_bt_npc_fight_node16 node16 = new DecoratorLoopUntil_bt_npc_fight_node16();
             node16.SetClassNameString("DecoratorLoopUntil");
             node16.SetId(16);
-            node5.AddChild(((behaviac.Node)(node16)));
+            node5.AddChild(((behaviac.BehaviorNode)(node16)));
             Condition_bt_npc_fight_node17 node17 = new Condition_bt_npc_fight_node17();
             node17.SetClassNameString("Condition");
             node17.SetId(17);
-            node16.AddChild(((behaviac.Node)(node17)));
+            node16.AddChild(((behaviac.BehaviorNode)(node17)));
             node16.SetHasEvents((node16.HasEvents() | node17.HasEvents()));
             node5.SetHasEvents((node5.HasEvents() | node16.HasEvents()));
             node4.SetHasEvents((node4.HasEvents() | node5.HasEvents()));
             Sequence node6 = new Sequence();
             node6.SetClassNameString("Sequence");
             node6.SetId(6);
-            node4.AddChild(((behaviac.Node)(node6)));
+            node4.AddChild(((behaviac.BehaviorNode)(node6)));
             Action_bt_npc_fight_node21 node21 = new Action_bt_npc_fight_node21();
             node21.SetClassNameString("Action");
             node21.SetId(21);
-            node6.AddChild(((behaviac.Node)(node21)));
+            node6.AddChild(((behaviac.BehaviorNode)(node21)));
             node6.SetHasEvents((node6.HasEvents() | node21.HasEvents()));
             Wait_bt_npc_fight_node22 node22 = new Wait_bt_npc_fight_node22();
             node22.SetClassNameString("Wait");
             node22.SetId(22);
-            node6.AddChild(((behaviac.Node)(node22)));
+            node6.AddChild(((behaviac.BehaviorNode)(node22)));
             node6.SetHasEvents((node6.HasEvents() | node22.HasEvents()));
             node4.SetHasEvents((node4.HasEvents() | node6.HasEvents()));
             Sequence node8 = new Sequence();
             node8.SetClassNameString("Sequence");
             node8.SetId(8);
-            node4.AddChild(((behaviac.Node)(node8)));
+            node4.AddChild(((behaviac.BehaviorNode)(node8)));
             Action_bt_npc_fight_node10 node10 = new Action_bt_npc_fight_node10();
             node10.SetClassNameString("Action");
             node10.SetId(10);
-            node8.AddChild(((behaviac.Node)(node10)));
+            node8.AddChild(((behaviac.BehaviorNode)(node10)));
             node8.SetHasEvents((node8.HasEvents() | node10.HasEvents()));
             Noop node11 = new Noop();
             node11.SetClassNameString("Noop");
             node11.SetId(11);
-            node8.AddChild(((behaviac.Node)(node11)));
+            node8.AddChild(((behaviac.BehaviorNode)(node11)));
             node8.SetHasEvents((node8.HasEvents() | node11.HasEvents()));
             node4.SetHasEvents((node4.HasEvents() | node8.HasEvents()));
             node3.SetHasEvents((node3.HasEvents() | node4.HasEvents()));

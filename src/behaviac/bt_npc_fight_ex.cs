@@ -15,11 +15,11 @@ namespace behaviac
             DecoratorLoopUntil_bt_npc_fight_ex_node0 node0 = new DecoratorLoopUntil_bt_npc_fight_ex_node0();
             node0.SetClassNameString("DecoratorLoopUntil");
             node0.SetId(0);
-            bt.AddChild(((behaviac.Node)(node0)));
+            bt.AddChild(((behaviac.BehaviorNode)(node0)));
             Noop node1 = new Noop();
             node1.SetClassNameString("Noop");
             node1.SetId(1);
-            node0.AddChild(((behaviac.Node)(node1)));
+            node0.AddChild(((behaviac.BehaviorNode)(node1)));
             node0.SetHasEvents((node0.HasEvents() | node1.HasEvents()));
             bt.SetHasEvents((bt.HasEvents() | node0.HasEvents()));
             return true;

@@ -16,9 +16,9 @@ namespace behaviac
     /// A node of a built tree. Every agent loads its own copy of a tree, so a node keeps its own run
     /// state: a node left running is resumed on the next tick, any other is entered afresh.
     /// </summary>
-    public class Node
+    public class BehaviorNode
     {
-        protected readonly List<Node> m_children = new List<Node>();
+        protected readonly List<BehaviorNode> m_children = new List<BehaviorNode>();
         private string m_className;
         private int m_id;
         private bool m_hasEvents;
@@ -44,7 +44,7 @@ namespace behaviac
             m_hasEvents = hasEvents;
         }
 
-        public void AddChild(Node child)
+        public void AddChild(BehaviorNode child)
         {
             m_children.Add(child);
         }
@@ -63,7 +63,7 @@ namespace behaviac
         internal void reset()
         {
             m_status = EBTStatus.BT_INVALID;
-            foreach (Node child in m_children)
+            foreach (BehaviorNode child in m_children)
             {
                 child.reset();
             }
@@ -80,7 +80,7 @@ namespace behaviac
     }
 
     /// <summary>The root of a built tree: its parameters and the one node below it.</summary>
-    public class BehaviorTree : Node
+    public class BehaviorTree : BehaviorNode
     {
         internal readonly List<string[]> m_pars = new List<string[]>();
         private string m_name;
@@ -103,7 +103,7 @@ namespace behaviac
     }
 
     /// <summary>Runs its children in order until one does not succeed; a running child is resumed on the next tick.</summary>
-    public class Sequence : Node
+    public class Sequence : BehaviorNode
     {
         private int m_activeChild;
 
@@ -127,7 +127,7 @@ namespace behaviac
     }
 
     /// <summary>Runs its children in order until one does not fail; a running child is resumed on the next tick.</summary>
-    public class Selector : Node
+    public class Selector : BehaviorNode
     {
         private int m_activeChild;
 
@@ -151,22 +151,22 @@ namespace behaviac
     }
 
     /// <summary>A leaf whose generated update_impl tests the agent.</summary>
-    public class Condition : Node
+    public class Condition : BehaviorNode
     {
     }
 
     /// <summary>A leaf whose generated update_impl calls a method of the agent and returns its status.</summary>
-    public class Action : Node
+    public class Action : BehaviorNode
     {
     }
 
     /// <summary>A leaf whose generated update_impl stores a value into the agent's tree variables.</summary>
-    public class Assignment : Node
+    public class Assignment : BehaviorNode
     {
     }
 
     /// <summary>Does nothing and succeeds.</summary>
-    public class Noop : Node
+    public class Noop : BehaviorNode
     {
     }
 
@@ -177,7 +177,7 @@ namespace behaviac
     /// (QuerySkillCDOverTime, in milliseconds) in the patrol tree, and 100 between the treasure
     /// monster's checks of its 5-10 second rest.
     /// </summary>
-    public class Wait : Node
+    public class Wait : BehaviorNode
     {
         protected bool m_ignoreTimeScale;
         private float m_start;
@@ -210,7 +210,7 @@ namespace behaviac
     /// child keeps the decorator running; without it, the status is rewritten on every tick, and a
     /// child left running is resumed the next time the decorator runs.
     /// </summary>
-    public class DecoratorNode : Node
+    public class DecoratorNode : BehaviorNode
     {
         protected bool m_bDecorateWhenChildEnds;
 
