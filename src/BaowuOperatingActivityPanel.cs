@@ -228,7 +228,7 @@ public class BaowuOperatingActivityPanel : BaseActivitySinglePanel
             point = recordinfo.point;
         }
         // Fill ratio. For example, 30 points of 100 needed gives 0.3.
-        mSlider.value = (float)point / (float)record.needpoint;
+        mSlider.value = point / (float)record.needpoint;
 
         //进度UI
         mLabelYuanbao.gameObject.SetActive(true);

@@ -64,7 +64,7 @@ public class BaseMiningAreaPanel : DoublePageDragTool
             //根据服务器数据显示
             var kdData = CurrentShowKuangdongDataGroup.FirstOrDefault(C => C.seatID == child.PosIndex);
             // Server entries match config rows by Id; an unmatched seat shows the default state.
-            var currData = data.items.FirstOrDefault(C => kdData != null && (long)C.index == kdData.Id);
+            var currData = data.items.FirstOrDefault(C => kdData != null && C.index == kdData.Id);
             if (currData != null)
             {
                 var kuangdongData = CsvLoader.GetRecordkuangdong((int)currData.index);

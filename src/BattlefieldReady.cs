@@ -167,7 +167,7 @@ public class BattlefieldReady : PanelBase
         if (m_ChallengeResult.targetActorId <= (csvRobot.mList.Count))
         {
             //机器人
-            Configs.robot robotDesc = Configs.CsvLoader.GetRecordrobot((int)m_ChallengeResult.targetActorId);
+            Configs.robot robotDesc = Configs.CsvLoader.GetRecordrobot(m_ChallengeResult.targetActorId);
 
             BattlefieldMgr.Instance.IsRealPlayer = false;
             BattlefieldMgr.Instance.RobotPlayerDesc = robotDesc;
@@ -248,7 +248,7 @@ public class BattlefieldReady : PanelBase
         {
             MsgData_stPetData petData = m_EnemyContext.pets[i];
 
-            Card cardDesc = CsvLoader.GetRecordCard((int)petData.petid);
+            Card cardDesc = CsvLoader.GetRecordCard(petData.petid);
             if (null == cardDesc)
             {
                 continue;

@@ -342,7 +342,7 @@ public class BingShuCheck
         if (tuPo_DataInfo != null && tuPo_DataInfo.mEquipDataInfo.Count > item.ItemEquipAttr.mStarLevel)
         {
             Configs.BingshuTupo baseData = null;
-            tuPo_DataInfo.mEquipDataInfo.TryGetValue((int)item.ItemEquipAttr.mStarLevel + 1, out baseData);
+            tuPo_DataInfo.mEquipDataInfo.TryGetValue(item.ItemEquipAttr.mStarLevel + 1, out baseData);
 
             int itemCount =  RENNOTIA.BagMgr.Instance.GetItemCountByItemID(baseData.itemid0);
             if (baseData.itemcnt0 > itemCount)

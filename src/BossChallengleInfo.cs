@@ -203,7 +203,7 @@ public class BossChallengleInfo : MonoBehaviour {
     {
 		// VIP gate is checked before the already-boosted check, so low VIP players see the VIP
 		// message.
-		if ((int)MainRole.Instance.viplevel < m_vipInspireLevel) {
+		if (MainRole.Instance.viplevel < m_vipInspireLevel) {
 			Tips.SetTipsText (string.Format("VIP{0}开启鼓舞", m_vipInspireLevel), "InspireBtn");
 			return;
 		}

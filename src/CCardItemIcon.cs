@@ -45,9 +45,9 @@ public class CCardItemIcon : MonoBehaviour
 
             // cardJob indexes both lists. If a list is too short, that sprite is left unchanged.
             if (mJobIcon.Count > mCardAttr.CardRecord.cardJob)
-                Job.spriteName = mJobIcon[(int)mCardAttr.CardRecord.cardJob];
+                Job.spriteName = mJobIcon[mCardAttr.CardRecord.cardJob];
             if (mattactjobj.Count > mCardAttr.CardRecord.cardJob)
-                attactjob.spriteName = mattactjobj[(int)mCardAttr.CardRecord.cardJob];
+                attactjob.spriteName = mattactjobj[mCardAttr.CardRecord.cardJob];
 
         }
     }

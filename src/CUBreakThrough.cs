@@ -133,7 +133,7 @@ public class CUBreakThrough : CUPanelBase {
 		needItem2.ItemCount = card.costNum2;
 
 		GlobalConfigure globalVar = CsvLoader.GetRecordGlobalConfigure(1);
-		int curCardItemID = (int)CardMgr.Instance.CurCardItemID;
+		int curCardItemID = CardMgr.Instance.CurCardItemID;
 		// When coins run short, the coin source window opens before the tip.
 		if (MainRole.Instance.money < card.costMoney) {
 			sourceWindow.ShowSourceItem((int)PlayerAssetsType.ASSETS_TYPE_COIN);

@@ -117,8 +117,8 @@ public class CardCommonItem : MonoBehaviour
             {
                 cardName.text = cardRecord.name;
                 // Camp and job must be keys of these maps, otherwise the lookup throws.
-                country.spriteName = campNameMap[(int)cardRecord.cardCamp];
-                job.spriteName = jobMap[(int)cardRecord.cardJob];
+                country.spriteName = campNameMap[cardRecord.cardCamp];
+                job.spriteName = jobMap[cardRecord.cardJob];
             }
         }
     }

@@ -131,7 +131,7 @@ public class CardGradeItem : MonoBehaviour {
             // 更新类型及颜色  
             CreatureDisplayDesc cdd = CsvLoader.GetRecordCreatureDisplayDesc(value.CardRecord.creatureID);
             ItemCommonFunc.SetIconBySplitName(ref headIcon, cdd.headIcon);
-            cardName.color = NGUIMath.UIntToColor(AttrViewUtil.colorStarLevel[(int)value.QualityTextIndex]);
+            cardName.color = NGUIMath.UIntToColor(AttrViewUtil.colorStarLevel[value.QualityTextIndex]);
 
 
             // InTeam is only updated when a team flag exists, because its setter calls SetActive

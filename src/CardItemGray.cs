@@ -94,8 +94,8 @@ public class CardItemGray : CardTeamItem
             if (cardName != null && cardRecord!=null)
             {   
                 cardName.text = cardRecord.name;
-                country.spriteName = AttrViewUtil.campNameMap[(int)cardRecord.cardCamp];
-                job.spriteName = AttrViewUtil.jobMap[(int)cardRecord.cardJob];  
+                country.spriteName = AttrViewUtil.campNameMap[cardRecord.cardCamp];
+                job.spriteName = AttrViewUtil.jobMap[cardRecord.cardJob];  
             }        
         }
     }

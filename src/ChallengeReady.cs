@@ -130,7 +130,7 @@ public class ChallengeReady : PanelBase
                 // robot's equip level and star 0.
                 PlayerAttr pa = new PlayerAttr(id);
                 pa.SetLevel(robotConf.cardlev[i]);
-                pa.SetStarLevel((int)robotConf.starlevel[i]);
+                pa.SetStarLevel(robotConf.starlevel[i]);
                 pa.setExp(1);
                 pa.setServerID(id);
 

@@ -147,13 +147,13 @@ public class ChatItemEx : MonoBehaviour
                 foreach (UILabel current in this.labelCur)
                 {
                     Vector3 localPosition = current.transform.localPosition;
-                    localPosition.x += (float)num;
+                    localPosition.x += num;
                     current.transform.localPosition = localPosition;
                 }
                 foreach (GameObject current2 in this.prefabCur)
                 {
                     Vector3 localPosition2 = current2.transform.localPosition;
-                    localPosition2.x += (float)num;
+                    localPosition2.x += num;
                     current2.transform.localPosition = localPosition2;
                 }
             }

@@ -13,7 +13,7 @@ public class CommonHeadIconShowByActorView : MonoBehaviour
 
     public void Show(MsgData_stPetData petData)
     {
-        Configs.Card recordCard = CsvLoader.GetRecordCard((int)petData.petid);
+        Configs.Card recordCard = CsvLoader.GetRecordCard(petData.petid);
         CreatureDisplayDesc Desc = CsvLoader.GetRecordCreatureDisplayDesc(recordCard.creatureID);
         ItemCommonFunc.SetIconBySplitName(ref HeadIconSprite, Desc.headIcon);
         // Quality sprites are named quality + 1; quality 2 shows sprite "3".

@@ -172,7 +172,7 @@ public class CommonPurchaseAndUseTips : PanelBase
                 CoreEntry.gAudioMgr.PlayUISound(300021);
 
                 // Each stamina item shows as 10 points, e.g. 3 items show "+30".
-                DataAnalyser.instance.Coin_Get("使用体力丹", DataEvent.DE_TILI, (long)item.itemcnt * 10, (float)item.itemcnt, (MainRole.Instance.tili));
+                DataAnalyser.instance.Coin_Get("使用体力丹", DataEvent.DE_TILI, (long)item.itemcnt * 10, item.itemcnt, (MainRole.Instance.tili));
 
                 Tips.SetTipsText(string.Format("体力 +{0}", item.itemcnt * 10), "tiliItemid");
 

@@ -166,16 +166,16 @@ public class CommonTeamAjustUI : PanelBase
         for (int i = 0; i < CardMgr.Instance.TeamDict[1].Length; i++)
         {
           if (CardMgr.Instance.TeamDict[1][i] != null)
-            NetLogicGame.Instance.sendPetChangeTeam((byte)CardMgr.Instance.TeamDict[1][i].ServerID, (byte)1,
-              (byte)(i + 1), (byte)0, (byte)0);
+            NetLogicGame.Instance.sendPetChangeTeam((byte)CardMgr.Instance.TeamDict[1][i].ServerID, 1,
+              (byte)(i + 1), 0, 0);
         }
 
         // then set to fight second
 
         for (int i = 0; i < preList.Count; i++)
         {
-          NetLogicGame.Instance.sendPetChangeTeam((byte)preList[i].ServerID, (byte)0, (byte)0,
-              (byte)1, (byte)(i + 1));
+          NetLogicGame.Instance.sendPetChangeTeam((byte)preList[i].ServerID, 0, 0,
+              1, (byte)(i + 1));
         }
       }
     }
@@ -442,16 +442,16 @@ public class CommonTeamAjustUI : PanelBase
         for (int i = 0; i < CardMgr.Instance.TeamDict[1].Length; i++)
         {
           if (CardMgr.Instance.TeamDict[1][i] != null)
-            NetLogicGame.Instance.sendPetChangeTeam((byte)CardMgr.Instance.TeamDict[1][i].ServerID, (byte)1,
-              (byte)(i + 1), (byte)0, (byte)0);
+            NetLogicGame.Instance.sendPetChangeTeam((byte)CardMgr.Instance.TeamDict[1][i].ServerID, 1,
+              (byte)(i + 1), 0, 0);
         }
 
         // then set to fight second
 
         for (int i = 0; i < preList.Count; i++)
         {
-          NetLogicGame.Instance.sendPetChangeTeam((byte)preList[i].ServerID, (byte)0, (byte)0,
-              (byte)1, (byte)(i + 1));
+          NetLogicGame.Instance.sendPetChangeTeam((byte)preList[i].ServerID, 0, 0,
+              1, (byte)(i + 1));
         }
       }
       else
@@ -475,8 +475,8 @@ public class CommonTeamAjustUI : PanelBase
 
         // fillCount stays -1 when every slot is full, and then the click sends nothing.
         if (fillCount > 0)
-          NetLogicGame.Instance.sendPetChangeTeam((byte)card.ServerID, (byte)0, (byte)0,
-              (byte)1, (byte)(fillCount));
+          NetLogicGame.Instance.sendPetChangeTeam((byte)card.ServerID, 0, 0,
+              1, (byte)(fillCount));
       }
     }
 

@@ -46,7 +46,7 @@ public class ConquerRankItem : BaseRankChild
 
 	private void UpdateActorData(GameEvent ge, EventParameter data)
 	{
-		if (m_PageData == null || (long)m_PageData.ID != data.intParameter)
+		if (m_PageData == null || m_PageData.ID != data.intParameter)
 		{
 			return;
 		}

@@ -392,7 +392,7 @@ public class ConquerRankPanel : PanelBase
 
 
         // Expects the actor data to be cached already by the time this event fires.
-        RENNOTIA.MsgData_sActorViewActorDataSimple actorData = RankData.Instance.mActorDataDic[(int)data.intParameter];
+        RENNOTIA.MsgData_sActorViewActorDataSimple actorData = RankData.Instance.mActorDataDic[data.intParameter];
         for (int j = 0; j < actorData.pets.Count; ++j)
         {
             Configs.Card cardData = Configs.CsvLoader.GetRecordCard(actorData.pets[j].petid);
@@ -491,12 +491,12 @@ public class ConquerRankPanel : PanelBase
             //数据分析
             if (itemData.itemid == 2)
             {
-                DataAnalyser.instance.Coin_Get("征战天下排名奖励", RENNOTIA.DataEvent.DE_YUANBAO, (long)itemData.itemcnt, 0, (long)RENNOTIA.MainRole.Instance.yuanbao);
+                DataAnalyser.instance.Coin_Get("征战天下排名奖励", RENNOTIA.DataEvent.DE_YUANBAO, itemData.itemcnt, 0, RENNOTIA.MainRole.Instance.yuanbao);
 
             }
             else if (itemData.itemid == 1)
             {
-                DataAnalyser.instance.Coin_Get("征战天下排名奖励", RENNOTIA.DataEvent.DE_GOLD, (long)itemData.itemcnt, 0, (long)RENNOTIA.MainRole.Instance.money);
+                DataAnalyser.instance.Coin_Get("征战天下排名奖励", RENNOTIA.DataEvent.DE_GOLD, itemData.itemcnt, 0, RENNOTIA.MainRole.Instance.money);
             }
         }
 

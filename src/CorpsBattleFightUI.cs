@@ -277,7 +277,7 @@ public class CorpsBattleFightUI : PanelBase
         m_LabelMyName.text = "军团: " + GuildDataMgr.Instance.GuildInfo.guildname;
         m_LabelMyStars.text = "积分: " + TempData.selfstar;
 
-        fightLeftTime = (float)TempData.cd;
+        fightLeftTime = TempData.cd;
 
         for (int i = 0; i < TempData.item.Count; ++i)
         {

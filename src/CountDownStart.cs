@@ -72,11 +72,11 @@ public class CountDownStart : MonoBehaviour
         CoreEntry.GameStart = true;
         // Auto-fight is on for arena and divine tree maps, and off for hero way or moba. Other
         // maps restore the player's recorded choice.
-        if (CoreEntry.gCurrentMapDesc.functionSystem == (int)FunctionSystem.FS_ARENA || CoreEntry.gCurrentMapDesc.functionSystem == (int)FunctionSystem.FS_DIVINE_TREE)
+        if (CoreEntry.gCurrentMapDesc.functionSystem == FunctionSystem.FS_ARENA || CoreEntry.gCurrentMapDesc.functionSystem == FunctionSystem.FS_DIVINE_TREE)
         {
             CoreEntry.gGameMgr.AutoFight = true;
         }
-        else if (CoreEntry.gCurrentMapDesc.functionSystem == (int)FunctionSystem.FS_HERO_WAY || CoreEntry.IsMobaGamePlay())
+        else if (CoreEntry.gCurrentMapDesc.functionSystem == FunctionSystem.FS_HERO_WAY || CoreEntry.IsMobaGamePlay())
         {
             CoreEntry.gGameMgr.AutoFight = false;
         }

@@ -548,7 +548,7 @@ public class DailyTaskPanel : PanelBase
         if (configData.yuanbao != 0)
         {
             receive.items.Add(this.GetAwardItem(2, configData.yuanbao));
-            DataAnalyser.instance.Coin_Get("日常任务", DataEvent.DE_YUANBAO, configData.yuanbao, (float)0, MainRole.Instance.yuanbao);
+            DataAnalyser.instance.Coin_Get("日常任务", DataEvent.DE_YUANBAO, configData.yuanbao, 0, MainRole.Instance.yuanbao);
         }
 
         if (configData.exp != 0)
@@ -598,13 +598,13 @@ public class DailyTaskPanel : PanelBase
         if (configData.gold != 0)
         {
             receive.items.Add(GetAwardItem(1, configData.gold));
-            DataAnalyser.instance.Coin_Get("成就任务", DataEvent.DE_GOLD, configData.gold, (float)0, MainRole.Instance.money);
+            DataAnalyser.instance.Coin_Get("成就任务", DataEvent.DE_GOLD, configData.gold, 0, MainRole.Instance.money);
         }
 
         if (configData.yuanbao != 0)
         {
             receive.items.Add(this.GetAwardItem(2, configData.yuanbao));
-            DataAnalyser.instance.Coin_Get("成就任务", DataEvent.DE_YUANBAO, configData.yuanbao, (float)0, MainRole.Instance.yuanbao);
+            DataAnalyser.instance.Coin_Get("成就任务", DataEvent.DE_YUANBAO, configData.yuanbao, 0, MainRole.Instance.yuanbao);
         }
 
         if (configData.exp != 0)

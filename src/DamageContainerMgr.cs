@@ -74,7 +74,7 @@ public class DamageContainerMgr : MonoBehaviour {
         // tick.
         totalTime--;
         nCurCalTime++;
-        int leftTimeTemp = (int)totalTime;
+        int leftTimeTemp = totalTime;
         // Split into minutes and seconds. For example, 95 gives 01:35.
         int sec = leftTimeTemp % 60;
         int min = leftTimeTemp / 60;

@@ -178,13 +178,13 @@ public class DayRechargePanel : BaseActivitySinglePanel {
                 if (itemTmp.itemid == 2)
                 {
                     // 添加钻石变化日志
-                    DataAnalyser.instance.Coin_Get("单笔充值奖励", DataEvent.DE_YUANBAO, (long)itemTmp.itemcnt, 0, (long)MainRole.Instance.yuanbao);
+                    DataAnalyser.instance.Coin_Get("单笔充值奖励", DataEvent.DE_YUANBAO, itemTmp.itemcnt, 0, MainRole.Instance.yuanbao);
                 }
                 else if (itemTmp.itemid == 1)
                 {
 
                     // 添加金币变化日志
-                    DataAnalyser.instance.Coin_Get("单笔充值奖励", DataEvent.DE_GOLD, (long)itemTmp.itemcnt, 0, (long)MainRole.Instance.money);
+                    DataAnalyser.instance.Coin_Get("单笔充值奖励", DataEvent.DE_GOLD, itemTmp.itemcnt, 0, MainRole.Instance.money);
                 }
             }
 

@@ -54,7 +54,7 @@ public class DuoBaoBookInfo : PanelBase
 		item.ItemConfig = itemDesc;
 		m_LabelAttr.text = ItemCommonFunc.MakeBingshuAttrString(item,"[5d7986]","[00ff36]");
 		m_LabelType.text = RENNOTIA.ItemConstNameMap.cBingshuNameMap[itemDesc.smallCategory];
-		m_LabelQuality.text = ItemCommonFunc.GetItemColorString(itemDesc.category, itemDesc.itemQuality) + QualityString[(int)itemDesc.itemQuality];
+		m_LabelQuality.text = ItemCommonFunc.GetItemColorString(itemDesc.category, itemDesc.itemQuality) + QualityString[itemDesc.itemQuality];
 
 		
 		// Null means the book has no set; the set labels are then left as they were.

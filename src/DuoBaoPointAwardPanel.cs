@@ -121,11 +121,11 @@ public class DuoBaoPointAwardPanel : PanelBase
             if (lists[i].itemid == (int)BagEnumPlayer.Item_Asset.yuanbao)
             {
                 // Gains are logged with the balance as it stands when the message comes in.
-                DataAnalyser.instance.Coin_Get("夺宝积分奖励", DataEvent.DE_YUANBAO, (long)lists[i].itemcnt, 0, RENNOTIA.MainRole.Instance.yuanbao);
+                DataAnalyser.instance.Coin_Get("夺宝积分奖励", DataEvent.DE_YUANBAO, lists[i].itemcnt, 0, RENNOTIA.MainRole.Instance.yuanbao);
             }
             else if (lists[i].itemid == (int)BagEnumPlayer.Item_Asset.money)
             {
-                DataAnalyser.instance.Coin_Get("夺宝积分奖励", DataEvent.DE_GOLD, (long)lists[i].itemcnt, 0, RENNOTIA.MainRole.Instance.money);
+                DataAnalyser.instance.Coin_Get("夺宝积分奖励", DataEvent.DE_GOLD, lists[i].itemcnt, 0, RENNOTIA.MainRole.Instance.money);
 
             }
         }

@@ -190,7 +190,7 @@ public class DuoBaoSweepUI : PanelBase
         m_LeftTimes--;
         GameObject box = NGUITools.AddChild(m_Grid.gameObject, (GameObject)CoreEntry.gResLoader.Load("UI/Prefabs/IndianaPanel/DuoBaoSweepItem", 0f, string.Empty, true));
         //扣除精力
-        DataAnalyser.instance.Coin_Use("夺宝", RENNOTIA.DataEvent.DE_JINLI, (long)mConsumeHuoli, (long)MainRole.Instance.huoli);
+        DataAnalyser.instance.Coin_Use("夺宝", RENNOTIA.DataEvent.DE_JINLI, mConsumeHuoli, MainRole.Instance.huoli);
         DuoBaoSweepItem item = box.GetComponent<DuoBaoSweepItem>();
         item.m_LabelTimes.text = ShowNum.ToString();
         ShowNum++;

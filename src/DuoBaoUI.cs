@@ -203,7 +203,7 @@ public class DuoBaoUI:PanelBase
             {
                 // smallCategory is used directly as an index, so m_TypeHints needs one slot for
                 // every category value in the table.
-                m_TypeHints[(int)tmpitemdesc.smallCategory].SetActive(true);
+                m_TypeHints[tmpitemdesc.smallCategory].SetActive(true);
             }
         }
         for (int i = 0; i < rlist_show.Count; ++i)

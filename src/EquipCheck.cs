@@ -318,7 +318,7 @@ public class EquipCheck
         }
 
         //消耗的金币
-        EquipUpDataInfo info = EquipUpMgr.Instance.mDataDic[(int)bdef.CardRecord.cardJob];
+        EquipUpDataInfo info = EquipUpMgr.Instance.mDataDic[bdef.CardRecord.cardJob];
         // The entry at level + 1 is used only when Count is at least level + 1.
         if (info.mEquipDataInfo.Count >= (item.ItemEquipAttr.mLevel + 1))
         {

@@ -135,22 +135,22 @@ public class GirlBeatBackUI : PanelBase
         // Slot ids of 0 mean an empty slot and are skipped.
         if (data.pos1 > 0)
         {
-            cardIds.Add((int)data.pos1);
+            cardIds.Add(data.pos1);
         }
         if (data.pos2 > 0)
         {
-            cardIds.Add((int)data.pos2);
+            cardIds.Add(data.pos2);
         }
         if (data.pos3 > 0)
         {
-            cardIds.Add((int)data.pos3);
+            cardIds.Add(data.pos3);
         }
 
         // Only the rival's pets placed in the three slots become cards; cards without a config or
         // display entry are skipped.
         for (int i = 0; i < actorData.pets.Count; i++)
         {
-            if (cardIds.Contains((int)actorData.pets[i].petid))
+            if (cardIds.Contains(actorData.pets[i].petid))
             {
                 MsgData_stPetData petData = actorData.pets[i];
 

@@ -61,7 +61,7 @@ public class GirlJourneyItem : Common_Base {
 		}
 		// Runs before the decrement, so the bar shows progress at the start of this tick. A zero
 		// m_TotalTime gives a NaN value here.
-		m_ProgessBar.value = (float)(m_TotalTime - m_LeftTime) / (float)m_TotalTime;
+		m_ProgessBar.value = (m_TotalTime - m_LeftTime) / (float)m_TotalTime;
 		// When it reaches zero, the arrival text replaces the countdown; a negative value set from
 		// outside also counts as arrived.
 		if (m_LeftTime > 0) {

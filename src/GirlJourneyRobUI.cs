@@ -143,10 +143,10 @@ public class GirlJourneyRobUI : PanelBase {
 			if (index < GirlMgr.Instance.RobData.Count) {
 				MsgData_StBeautyRobData data = GirlMgr.Instance.RobData[i];
                 // 小于3就是第一行  小于6就是第二行 小于9就是第三行
-				jourItem.m_JourneyRoadItem = m_RoadItems[i][(int)data.timetype];
+				jourItem.m_JourneyRoadItem = m_RoadItems[i][data.timetype];
 				jourItem.m_JourneyRoadItem.gameObject.SetActive (true);
 
-                jourItem.m_SpriteCityName.spriteName = GirlJourneyUI.gCityNameMaps[(int)data.timetype];
+                jourItem.m_SpriteCityName.spriteName = GirlJourneyUI.gCityNameMaps[data.timetype];
 				DateTime dtbase2010 = DateTime.Parse(DateTime.Now.ToString("2010-01-01 00:00:00"));
 				DateTime starttime = dtbase2010.AddSeconds (data.starttime);
 				Harem haremRecord = CsvLoader.GetRecordHarem ((int)data.beautyid);

@@ -203,7 +203,7 @@ public class GirlJourneyUI : PanelBase
             {
                 item.m_JourneyInfo.SetActive(true);
                 // timetype must be 4, 8 or 12, or this lookup throws.
-                item.m_JourneyRoadItem = m_RoadItems[i][(int)data.items[i].timetype];
+                item.m_JourneyRoadItem = m_RoadItems[i][data.items[i].timetype];
                 item.m_JourneyRoadItem.gameObject.SetActive(true);
 
                 Harem table = CsvLoader.GetRecordHarem((int)data.items[i].beautyid);
@@ -221,7 +221,7 @@ public class GirlJourneyUI : PanelBase
                     item.m_LabelInfo.text += (itemDesc.itemName + "X" + beautyTravelPrize.itemcnt[j] + "\n");
                 }
 
-                item.m_SpriteCityName.spriteName = gCityNameMaps[(int)data.items[i].timetype];
+                item.m_SpriteCityName.spriteName = gCityNameMaps[data.items[i].timetype];
 
                 DateTime now = DateTime.Now;
 

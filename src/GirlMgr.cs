@@ -397,15 +397,15 @@ public class GirlMgr
 				//没有被抢
 				if(t.pos1 != 0)
 				{
-					m_JourneyHeroIds.Add((int)t.pos1);
+					m_JourneyHeroIds.Add(t.pos1);
 				}
 				if(t.pos2 != 0)
 				{
-					m_JourneyHeroIds.Add((int)t.pos2);
+					m_JourneyHeroIds.Add(t.pos2);
 				}
 				if(t.pos3 != 0)
 				{
-					m_JourneyHeroIds.Add((int)t.pos3);
+					m_JourneyHeroIds.Add(t.pos3);
 				}
 			}
 		}
@@ -485,15 +485,15 @@ public class GirlMgr
 			{
 				if(t.pos1 > 0)
 				{
-					m_RobHeroIds.Add((int)t.pos1);
+					m_RobHeroIds.Add(t.pos1);
 				}
 				if(t.pos2 > 0)
 				{
-					m_RobHeroIds.Add((int)t.pos2);
+					m_RobHeroIds.Add(t.pos2);
 				}
 				if(t.pos3 > 0)
 				{
-					m_RobHeroIds.Add((int)t.pos3);
+					m_RobHeroIds.Add(t.pos3);
 				}
 			}
 		}
@@ -589,7 +589,7 @@ public class GirlMgr
 		m_NewGirlMsg = paramter.msgParameter as MsgData_sAddNewBeauty;
 		// count and beautyid grow together so they stay in step.
 		m_GirlInfo.count++;
-		m_GirlInfo.beautyid.Add((uint)m_NewGirlMsg.id);
+		m_GirlInfo.beautyid.Add(m_NewGirlMsg.id);
 
 		for(int i = 0; i < CardMgr.Instance.CardList.Count; ++i)
 		{

@@ -261,17 +261,17 @@ public class GirlRobStartUI : PanelBase
         // Positions holding 0 are empty slots and are skipped.
         if (data.pos1 > 0)
         {
-            cardIds.Add((int)data.pos1);
+            cardIds.Add(data.pos1);
         }
 
         if (data.pos2 > 0)
         {
-            cardIds.Add((int)data.pos2);
+            cardIds.Add(data.pos2);
         }
 
         if (data.pos3 > 0)
         {
-            cardIds.Add((int)data.pos3);
+            cardIds.Add(data.pos3);
         }
 
         //刷英雄
@@ -279,7 +279,7 @@ public class GirlRobStartUI : PanelBase
         {
             // Only pets placed in the three team positions are shown, in the order of the pets
             // list.
-            if (cardIds.Contains((int)actorData.pets[i].petid))
+            if (cardIds.Contains(actorData.pets[i].petid))
             {
                 MsgData_stPetData petData = actorData.pets[i];
                 Card cardDesc = CsvLoader.GetRecordCard(petData.petid);

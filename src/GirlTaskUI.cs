@@ -70,7 +70,7 @@ public class GirlTaskUI : PanelBase
         {
             GameObject goItem = NGUITools.AddChild(m_Grid.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/Item/SimpleItem", 0, string.Empty, true) as GameObject);
             SimpleItem item = goItem.GetComponent<SimpleItem>();
-            item.Init((int)desc.itemid, desc.itemcnt);
+            item.Init(desc.itemid, desc.itemcnt);
         }
 
         m_Grid.Reposition();

@@ -607,7 +607,7 @@ public class GirlUI : PanelBase
         }
         else
         {
-            exp = CsvLoader.GetRecordHaremExp((int)record.haremlevel);
+            exp = CsvLoader.GetRecordHaremExp(record.haremlevel);
             m_LabelName.text += string.Format("({0}开启)", exp.describe);
             m_TextureGirl.color = new Color(0 / 255f, 0 / 255f, 0 / 255f);
         }
@@ -675,7 +675,7 @@ public class GirlUI : PanelBase
             Configs.Harem girl = Configs.CsvLoader.GetRecordHarem(m_IdList[GirlMgr.Instance.GirlInfo.beautyid.Count]);
             if (girl != null)
             {
-                exp = Configs.CsvLoader.GetRecordHaremExp((int)girl.haremlevel);
+                exp = Configs.CsvLoader.GetRecordHaremExp(girl.haremlevel);
                 if (exp != null)
                 {
                     m_LabelNextGirl.text = exp.describe + "开启" + girl.name;
@@ -729,7 +729,7 @@ public class GirlUI : PanelBase
             lMsgData_sAwardItem.Add(item);
 
             // 用以统计（美人任务产出金币）
-            DataAnalyser.instance.Coin_Get("美人任务奖励", DataEvent.DE_GOLD, item.itemcnt, (float)0, MainRole.Instance.money);
+            DataAnalyser.instance.Coin_Get("美人任务奖励", DataEvent.DE_GOLD, item.itemcnt, 0, MainRole.Instance.money);
         }
         if (dt.yuanbao > 0)
         {
@@ -738,7 +738,7 @@ public class GirlUI : PanelBase
             item.itemcnt = dt.yuanbao;
             lMsgData_sAwardItem.Add(item);
 
-            DataAnalyser.instance.Coin_Get("美人任务奖励", DataEvent.DE_YUANBAO, item.itemcnt, (float)0, MainRole.Instance.yuanbao);
+            DataAnalyser.instance.Coin_Get("美人任务奖励", DataEvent.DE_YUANBAO, item.itemcnt, 0, MainRole.Instance.yuanbao);
         }
         if (dt.itemid > 0)
         {

@@ -326,7 +326,7 @@ public class GoodsItem : BaseDragChild
                 {
                     // The discount is shown in tenths of correctlyprice and rounded down: a price
                     // of 75 against a correctlyprice of 100 shows 7.
-                    m_DiscountLabel.text = string.Format("{0}折", Mathf.FloorToInt((float)price / (float)recordStore.correctlyprice * 10f));
+                    m_DiscountLabel.text = string.Format("{0}折", Mathf.FloorToInt(price / (float)recordStore.correctlyprice * 10f));
                     m_SpriteTag.gameObject.SetActive(value: true);
                     // Returning here keeps the discount tag visible. Every other path reaches the
                     // line below and hides it.

@@ -882,7 +882,7 @@ public class GuidMgr:MonoBehaviour
             return false;
         }
         //到这里,没有指引的情况下,大部分指引会删除了,而掉落指引可能还没删除
-        return !StoryTiggerMgr.Instance.IsContainStoryID((int)m_CrateDropGuidID);
+        return !StoryTiggerMgr.Instance.IsContainStoryID(m_CrateDropGuidID);
     }
 
     public void TriggerTaskCrateDrops()
@@ -1498,7 +1498,7 @@ public class GuidMgr:MonoBehaviour
         // afterwards.
         if (mState.mStep.mGData.id == m_CrateDropGuidID)
         {
-            if (!StoryTiggerMgr.Instance.IsContainStoryID((int)m_CrateDropGuidID))
+            if (!StoryTiggerMgr.Instance.IsContainStoryID(m_CrateDropGuidID))
             {
                 StoryTiggerMgr.Instance.addGuide((ushort)m_CrateDropGuidID);
             }

@@ -838,7 +838,7 @@ public class GuildDataMgr
         for (int i = 0; i < mDataBossInfo.items.Count; ++i)
         {
             MsgData_sGuildBossAwardInfo item = mDataBossInfo.items[i];
-            Configs.VIPEffect vipItem = Configs.CsvLoader.GetRecordVIPEffect((int)item.viplevel);
+            Configs.VIPEffect vipItem = Configs.CsvLoader.GetRecordVIPEffect(item.viplevel);
             if (vipItem == null)
             {
                 continue;
@@ -912,7 +912,7 @@ public class GuildDataMgr
         // Remaining boss fraction: server hp minus damage counted locally since the scene loaded,
         // over max hp. For example, hp 500000, damage 100000 and max 1000000 give 0.4. The value
         // is not clamped and can go below zero.
-        float p = ((long)mDataBossInfo.hp - DamageInt.Get()) / (float)BossMaxHp;
+        float p = (mDataBossInfo.hp - DamageInt.Get()) / (float)BossMaxHp;
         return p;
     }
     /// <summary>

@@ -283,7 +283,7 @@ public class GuildPanel : PanelBase {
 			// Progress is boom over the level's contribute value, e.g. 300/1200 gives 0.25. A
 			// contribute of 0 gives infinity or NaN rather than an exception, since this is float
 			// division.
-			msliderJunGong.setValue((float)GuildDataMgr.Instance.GuildInfo.boom * 1.0f / (float)record.contribute);
+			msliderJunGong.setValue(GuildDataMgr.Instance.GuildInfo.boom * 1.0f / record.contribute);
 			mLabelJunGongInformation.text = string.Format("{0}/{1}", GuildDataMgr.Instance.GuildInfo.boom, record.contribute);
 			// mypos 1 and 2 may edit the notice and review requests; 2 is the leader, according to
 			// OnBtnGuildExit.

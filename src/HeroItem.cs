@@ -30,7 +30,7 @@ public class HeroItem : MonoBehaviour
         int star = Mathf.Clamp(pTempData.quality, 1, 3);
         m_progress.SetCurValue(star);
 
-        var creature = CsvLoader.GetRecordCreatureDisplayDesc((int)pTempData.creatureID);
+        var creature = CsvLoader.GetRecordCreatureDisplayDesc(pTempData.creatureID);
         // If the creature or card record is missing, the method returns early, leaving the slot
         // half filled and the fight button unwired.
         if(creature == null)

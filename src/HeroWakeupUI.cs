@@ -232,7 +232,7 @@ public class HeroWakeupUI : PanelBase
     {
         // 名字相关显示
         m_LabelName.text = m_Attr.CardRecord.name;
-        m_SpriteCountry.spriteName = m_CountrySpriteName[(int)m_Attr.CardRecord.cardCamp];
+        m_SpriteCountry.spriteName = m_CountrySpriteName[m_Attr.CardRecord.cardCamp];
 
         m_Stars.CurValue = m_Attr.StarLevel;
         m_LabelZiZhi.text = string.Format("资质{0}", m_Attr.CardBase.attr * 100f);

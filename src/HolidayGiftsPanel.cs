@@ -105,7 +105,7 @@ public class HolidayGiftsPanel : BaseActivitySinglePanel
             script.mCallClick = CallClick;
             script.m_LabelDay.text = string.Format("{0}",tempRecord.decs);
             script.level = tempRecord.id;
-            script.AddItem((int)tempRecord.itemid, (int)tempRecord.count);
+            script.AddItem(tempRecord.itemid, tempRecord.count);
             script.m_NoFinish.SetActive(false);
             script.m_GetAward.SetActive(false);
             script.m_ButtonTake.gameObject.SetActive(false);

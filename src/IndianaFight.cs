@@ -126,7 +126,7 @@ public class IndianaFight : PanelBase
         // Only as many rows as both the message and the panel allow are filled; extra targets
         // beyond m_EnemyItem.Length are dropped, and rows past data.count keep their previous
         // contents.
-        int limit = Mathf.Min(m_EnemyItem.Length, (int)data.count);
+        int limit = Mathf.Min(m_EnemyItem.Length, data.count);
         for (int i = 0; i < limit; i++)
         {
             UILabel name = m_EnemyItem[i].transform.FindChild("PlayerNameLabel").GetComponent<UILabel>();

@@ -349,7 +349,7 @@ public class IndianaPanel : PanelBase
             BagItem tmpItemIcon = item.GetComponent<BagItem>();
             ItemCommonFunc.SetIconBySplitName(ref tmpItemIcon.icon, rec.itemIcon);
             // Quality sprites go up to 6, so higher qualities share sprite "6".
-            tmpItemIcon.Quarity.spriteName = Mathf.Min((int)rec.itemQuality, 6).ToString();
+            tmpItemIcon.Quarity.spriteName = Mathf.Min(rec.itemQuality, 6).ToString();
             t.gameObject.SetActive(true);
         }
 
@@ -465,7 +465,7 @@ public class IndianaPanel : PanelBase
                     int count = BagMgr.Instance.GetItemCountByItemID(itemid);
                     UILabel itemCountLable = m_IndianaBagItem[ii].transform.FindChild("Label").GetComponent<UILabel>();
                     itemCountLable.text = count.ToString();
-                    item.Quarity.spriteName = Mathf.Min((int)rec.itemQuality, 6).ToString();
+                    item.Quarity.spriteName = Mathf.Min(rec.itemQuality, 6).ToString();
                     if (count > 0)
                     {
                         Transform t = m_IndianaBagItem[ii].transform.FindChild("add");

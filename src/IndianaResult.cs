@@ -496,7 +496,7 @@ public class IndianaResult : PanelBase
 			mDropItemList.Add(component);
 			component.ItemCount = msgData_stFuBenAwardItem.count;
 			component.ItemResID = msgData_stFuBenAwardItem.itemid;
-			gameObject.transform.localPosition = new Vector3((float)i * vector.x - num, num2, 0f);
+			gameObject.transform.localPosition = new Vector3(i * vector.x - num, num2, 0f);
 		}
 	}
 

@@ -65,7 +65,7 @@ public class JewelDecomposeUI : PanelBase
             {
                 continue;
             }
-            if (qualityes.Contains((int)jewels[i].ItemConfig.itemQuality))
+            if (qualityes.Contains(jewels[i].ItemConfig.itemQuality))
             {
                 Configs.gem gem = JewelMgr.Instance.TryGetGemDesc(jewels[i].ItemConfig.itemID, jewels[i].ItemEquipAttr.mLevel);
                 // sum is only a preview of the currency the server will give.

@@ -67,11 +67,11 @@ public class JewelGuessAwardsUI : PanelBase
                     {
                         List<Configs.ItemDesc> lid = null;
 
-                        if (!m_jewelCollects.TryGetValue((int)idc.itemQuality, out lid))
+                        if (!m_jewelCollects.TryGetValue(idc.itemQuality, out lid))
                         {
                             lid = new List<Configs.ItemDesc>();
 
-                            m_jewelCollects[(int)idc.itemQuality] = lid;
+                            m_jewelCollects[idc.itemQuality] = lid;
                         }
 
                         lid.Add(idc);

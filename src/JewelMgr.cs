@@ -238,7 +238,7 @@ public class JewelMgr
             {
                 continue;
             }
-            equipedJewelList.Add((int)itemInfo.SmallCategory);
+            equipedJewelList.Add(itemInfo.SmallCategory);
         }
 
         // Only gems with mRoleID 0, which no hero wears, count. hasBetterGem is set when such a
@@ -253,7 +253,7 @@ public class JewelMgr
             }
 
             //有一个宝石位置没有宝石
-            if (!equipedJewelList.Contains((int)bagInfo.SmallCategory))
+            if (!equipedJewelList.Contains(bagInfo.SmallCategory))
             {
                 hasBetterGem = true;
                 break;

@@ -139,10 +139,10 @@ public class JewelUI : PanelBase
         for (int i = 0; i < m_Blanks.Length; i++)
         {
             ItemDataInfo info = BagMgr.Instance.GetItemByIndex(m_BaseAttr.EquipArray[(int)EQUIP_INDEX_TYPE.EQUIP_10 + i]);
-            if (info != null) worn.Add((int)info.SmallCategory);
+            if (info != null) worn.Add(info.SmallCategory);
         }
         // An open empty slot is hinted while the bag holds a free gem of a kind the card does not wear.
-        bool fits = FreeJewels().Exists(j => !worn.Contains((int)j.SmallCategory));
+        bool fits = FreeJewels().Exists(j => !worn.Contains(j.SmallCategory));
         for (int i = 0; i < m_Blanks.Length; i++)
         {
             JewelBlank blank = m_Blanks[i];

@@ -370,7 +370,7 @@ public class JourneyTeamSetUI : PanelBase
             )
     {
         // ResID is kept as an int for the object name so it matches the int.Parse lookups.
-        int _CardId = (int)attr.ResID;
+        int _CardId = attr.ResID;
         GameObject obj = NGUITools.AddChild(gridObj,
             Bundle.AssetBundleLoadManager.Instance.Load("UI/Prefabs/TeamSet/TeamSetItem", typeof(GameObject), true) as GameObject);
         obj.name = _CardId.ToString();

@@ -363,7 +363,7 @@ public class LeagueTeamSetUI : PanelBase
                 continue;
             }
 
-            if (m_CurType != HeroType.HT_ALL && (int)m_CurType != (int)attr.CardRecord.cardJob)
+            if (m_CurType != HeroType.HT_ALL && (int)m_CurType != attr.CardRecord.cardJob)
             {
                 continue;
             }

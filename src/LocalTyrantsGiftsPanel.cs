@@ -111,7 +111,7 @@ public class LocalTyrantsGiftsPanel : BaseActivitySinglePanel
 				}
 
                 // Item id 2 is used for every gift here, and the amount is the record's yuanbao.
-                vipGiftsItem item = script.AddItem(2, (int)tempRecord.yuanbao);
+                vipGiftsItem item = script.AddItem(2, tempRecord.yuanbao);
 				item.vipLevel=i;
 				item.vipIndex=tempRecord.viplevel;							
 				item.actorid=0;

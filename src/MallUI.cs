@@ -340,7 +340,7 @@ public class MallUI : PanelBase
 					{
 						// Discount in tenths, floored. For example, 72 against 120 gives 6.0,
 						// shown as 6折; 119 against 120 gives 9.
-						m_ItemsMap[id].m_DiscountLabel.text = $"{Mathf.FloorToInt((float)price / (float)recordStore.correctlyprice * 10f)}折";
+						m_ItemsMap[id].m_DiscountLabel.text = $"{Mathf.FloorToInt(price / (float)recordStore.correctlyprice * 10f)}折";
 						m_ItemsMap[id].m_SpriteTag.gameObject.SetActive(true);
 						// Skips the hide at the end of the loop so the tag stays shown.
 						continue;
@@ -401,7 +401,7 @@ public class MallUI : PanelBase
 				m_ItemsMap[buyMsg.mid].m_LabelPrice.text = price.ToString();
 				if (price < recordStore2.correctlyprice && recordStore2.correctlyprice != 0)
 				{
-					m_ItemsMap[buyMsg.mid].m_DiscountLabel.text = $"{Mathf.FloorToInt((float)price / (float)recordStore2.correctlyprice * 10f)}折";
+					m_ItemsMap[buyMsg.mid].m_DiscountLabel.text = $"{Mathf.FloorToInt(price / (float)recordStore2.correctlyprice * 10f)}折";
 					m_ItemsMap[buyMsg.mid].m_SpriteTag.gameObject.SetActive(true);
 				}
 				else
@@ -888,7 +888,7 @@ public class MallUI : PanelBase
 		ItemDataInfo itemFromItemDescConfig = BagMgr.GetItemFromItemDescConfig(recordStore.itemid);
 		if (itemFromItemDescConfig != null)
 		{
-			DataAnalyser.instance.OnEvent(DataEvent.ItemType[(int)itemFromItemDescConfig.Category], itemFromItemDescConfig.ItemName);
+			DataAnalyser.instance.OnEvent(DataEvent.ItemType[itemFromItemDescConfig.Category], itemFromItemDescConfig.ItemName);
 		}
 		// Category 14 goes to the jewel bag, and a margin of 5 slots under its limit is kept free.
 		if (itemFromItemDescConfig != null && itemFromItemDescConfig.Category == 14)

@@ -280,7 +280,7 @@ public class MiningAreaGroupMgr : MonoBehaviour
         ItemDetailDynamicTips mItemDetailTips = (ItemDetailDynamicTips)MainPanelMgr.Instance.ShowDialog("ItemDetailDynamicTips", true);
         if (mItemDetailTips != null)
         {
-            mItemDetailTips.SetDetail((int)mKuangdongRecord.ItemID[0]);
+            mItemDetailTips.SetDetail(mKuangdongRecord.ItemID[0]);
         }
     }
 

@@ -648,7 +648,7 @@ public class OperationalActivityMgr
                 bool isAward = false;
 
                 bool rankaward = Instance.GetRankAward();
-                int rank = Instance.GetSelfRank((int)MainRole.Instance.actorid);
+                int rank = Instance.GetSelfRank(MainRole.Instance.actorid);
                 // Rows starting at ranks 1 and 2 need that exact rank. The row starting at 3
                 // covers every rank from 3 down. Rank 0 (not listed) never matches.
                 if (tempRecord.start < 3 && tempRecord.start == rank)
@@ -1230,7 +1230,7 @@ public class OperationalActivityMgr
         this.m_DAFlag = data.flag;
         // finishcntlist is 1-based by the task's ntype, so ntype 1 updates index 0. It needs an
         // info message to have filled the list first.
-        Configs.DateTask task = Configs.CsvLoader.GetRecordDateTask((int)data.id);
+        Configs.DateTask task = Configs.CsvLoader.GetRecordDateTask(data.id);
         if (task != null)
         {
             this.m_DAFinishList[task.ntype-1] = data.finishcnt;
@@ -1326,7 +1326,7 @@ public class OperationalActivityMgr
     public int GetOpenServerDay()
     {
 
-        DateTime openServerData = MainRole.Instance.ServerRelativeTime.AddSeconds((double)MainRole.Instance.serveropentime);
+        DateTime openServerData = MainRole.Instance.ServerRelativeTime.AddSeconds(MainRole.Instance.serveropentime);
 
         // At exactly midnight the extra 86399 seconds stay within the same day, so the day rolls
         // over at midnight and not one second later.
@@ -2983,7 +2983,7 @@ public class OperationalActivityMgr
             }
             // Discount is in tenths of the price, floored. Example: cost 100 with discount 8 gives
             // floor(100 × 0.8) = 80.
-            int discount = Mathf.FloorToInt((float)cfg.costprice[i] * ((float)cfg.discount[i] / 10.0f));
+            int discount = Mathf.FloorToInt(cfg.costprice[i] * (cfg.discount[i] / 10.0f));
             if (Instance.GetTongYongItemGetAward(id, cfg.times[i]))
             {
                 continue;
@@ -3304,7 +3304,7 @@ public class OperationalActivityMgr
             }
 
             // Same tenths rule as the time-limited discount, e.g. 200 with 5 gives 100.
-            int discount = Mathf.FloorToInt((float)cfg.cost_price * ((float)cfg.discount / 10.0f));
+            int discount = Mathf.FloorToInt(cfg.cost_price * (cfg.discount / 10.0f));
             var getAward = Instance.GetJieRiItemGetAward(cfg.id, cfg.times);
 
             var isFlag = Instance.GetJieRiItemFlag(cfg.id, cfg.times, discount);
@@ -3467,9 +3467,9 @@ public class OperationalActivityMgr
             var tcfg = m_OnOffCfg.activityinfo[i];
             var scfg = new OActivityOnOffCfg();
             scfg.activityid =(int) tcfg.activityid;
-            scfg.starttime = MainRole.Instance.ServerRelativeTime.AddSeconds((double)tcfg.starttime);
-            scfg.endtime = MainRole.Instance.ServerRelativeTime.AddSeconds((double)tcfg.endtime);
-            scfg.showtime = MainRole.Instance.ServerRelativeTime.AddSeconds((double)tcfg.showtime);
+            scfg.starttime = MainRole.Instance.ServerRelativeTime.AddSeconds(tcfg.starttime);
+            scfg.endtime = MainRole.Instance.ServerRelativeTime.AddSeconds(tcfg.endtime);
+            scfg.showtime = MainRole.Instance.ServerRelativeTime.AddSeconds(tcfg.showtime);
 
             scfg.activitytype = tcfg.activitytype;
 

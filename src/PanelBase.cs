@@ -316,7 +316,7 @@ public class PanelBase : NGUI_Base
             if (_Activity_date.ActivityID == Activity_ID)
             {
                 // Result 0 means open; any other value goes to the failure handler.
-                if (_Activity_date.result == (byte)0)
+                if (_Activity_date.result == 0)
                 {
                     if (Activity_SuccessHandle != null)
                         Activity_SuccessHandle();

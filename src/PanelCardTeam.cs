@@ -263,7 +263,7 @@ public class PanelCardTeam : PanelBase
 		newPlayerAttr.setResID(msgPetAdd.petid);
 		newPlayerAttr.SetLevel(msgPetAdd.level);
 		newPlayerAttr.SetStarLevel(msgPetAdd.star);
-		newPlayerAttr.setExp((uint)0);
+		newPlayerAttr.setExp(0);
 
 		newPlayerAttr.setServerID(msgPetAdd.petuid);
 

@@ -312,7 +312,7 @@ public class PanelJinNangChangeTeam : PanelBase
         TeamJinNangBar jdi = itemObj.GetComponent<TeamJinNangBar>();
         LogMgr.UnityLog("OnClick_jinNang" + jdi.tableRecord.name);
         //type = 0表示捡起所有的 , id表示捡起指定索引id,无论大小，index表示要放下的位置。
-        NetLogicGame.Instance.sendUpdateJinNang((byte)0, 0, (byte)1, jdi.tableRecord.id);
+        NetLogicGame.Instance.sendUpdateJinNang(0, 0, 1, jdi.tableRecord.id);
     }
     public void OnBtnUpgrade()
     {

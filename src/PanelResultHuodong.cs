@@ -242,10 +242,10 @@ public class PanelResultHuodong : NGUI_Base
             UIEventListener.Get(itemObj).onPress = OnItemPress;
             icon.ItemCount = awardItem.count;
             icon.ItemResID = awardItem.itemid;
-            itemObj.transform.localPosition = new Vector3((float)index * itemSize.x + offsetX, posY, 0f);
+            itemObj.transform.localPosition = new Vector3(index * itemSize.x + offsetX, posY, 0f);
             index++;
         }
-        float totalWidth = itemSize.x * (float)JiesuanMgr.mItemList.Count;
+        float totalWidth = itemSize.x * JiesuanMgr.mItemList.Count;
         Vector3 localPosition = itemParent.gameObject.transform.localPosition;
         localPosition.x = (0f - totalWidth) / 2f;
         itemParent.gameObject.transform.localPosition = localPosition;

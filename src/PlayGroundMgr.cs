@@ -192,7 +192,7 @@ public class PlayGroundMgr : OnlineGameMgr
         ActorViewData.viplevel  = (byte)MainRole.Instance.viplevel;
         ActorViewData.actorname = MainRole.Instance.name;
         ActorViewData.guildname = guildName;
-        ActorViewData.actorid   = (int)MainRole.Instance.actorid;
+        ActorViewData.actorid   = MainRole.Instance.actorid;
         ActorViewData.level     = (byte)MainRole.Instance.level;
 
         PlayerNameImpl.Create(go,headText, 0f,ActorViewData);

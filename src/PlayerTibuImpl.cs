@@ -72,7 +72,7 @@ public class PlayerTibuImpl : MonoBehaviour
 
         // The fill is stored HP over card max. For example, 300 of 1200 gives 0.25. A MaxHP of 0
         // would produce an infinite or NaN fill.
-        float percentage = (float)RENNOTIA.ConquerMgr.Instance.TeamHPDict[teamcardId] / (float)_cardInfo.MaxHP;
+        float percentage = RENNOTIA.ConquerMgr.Instance.TeamHPDict[teamcardId] / (float)_cardInfo.MaxHP;
         m_BloodSlider.fillAmount = percentage;
 
         m_FrameIcon.spriteName = string.Format("cir{0}", _cardInfo.StarLevelView);

@@ -149,7 +149,7 @@ public class RandomGoodsItem : BaseDragChild
 		{
 			m_SpriteTag.gameObject.SetActive(true);
 			// Converts a percentage to the tenths label, e.g. 75 -> 7, floored.
-			m_DiscountLabel.text = string.Format("{0}折", Mathf.FloorToInt((float)m_itemData.BuyInfo.discount / (float)10));
+			m_DiscountLabel.text = string.Format("{0}折", Mathf.FloorToInt(m_itemData.BuyInfo.discount / (float)10));
 		}
 		m_LabelDesc.text = desc.description;
 		m_SpriteMoneyType.spriteName = RandomMallMgr.Instance.m_MoneyTypeIconStr[m_itemData.BuyInfo.costid - 1];

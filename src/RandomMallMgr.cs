@@ -29,9 +29,9 @@ public class RandomMallMgr
 		for (int n = 0; n < 6; n++)
 		{
 			MsgData_RandShopItem d = new MsgData_RandShopItem();
-			d.itemid = (uint)6200;
-			d.ncnt = (uint)5;
-			d.price = (uint)500;
+			d.itemid = 6200;
+			d.ncnt = 5;
+			d.price = 500;
 			d.costid = 1;
 			d.bttype = 1;
 			d.discount = 80;

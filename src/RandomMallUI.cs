@@ -121,7 +121,7 @@ public class RandomMallUI : PanelBase
 		CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_DISCOUNTSTORESBUYITEM, OnEventDiscountStoresBuyItem);
 		NetLogicGame.Instance.sendReqDiscountStoresRecoveryTime();
 		// Argument 0 only fetches the current list; 1 is a free refresh and 2 is a paid one.
-		NetLogicGame.Instance.sentReqGetRandShopInfo((byte)0);
+		NetLogicGame.Instance.sentReqGetRandShopInfo(0);
 		NetLogicGame.Instance.sendReqBuyDiscountStoresTimes();
 		CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_UI_PANEL_CONNECT_START, null);
 		RefshCounts();
@@ -234,7 +234,7 @@ public class RandomMallUI : PanelBase
 		if (leftfreetimes != 0)
 		{
 			m_bActiveRefsh = true;
-			NetLogicGame.Instance.sentReqGetRandShopInfo((byte)1); // 免费刷新
+			NetLogicGame.Instance.sentReqGetRandShopInfo(1); // 免费刷新
 		}
 		else
 		{
@@ -277,7 +277,7 @@ public class RandomMallUI : PanelBase
 	{
 		DataAnalyser.instance.Coin_Use("商城购买", DataEvent.DE_YUANBAO, this.useYuanbao, MainRole.Instance.yuanbao - useYuanbao);
 		m_bActiveRefsh = true;
-		NetLogicGame.Instance.sentReqGetRandShopInfo((byte)2); // 元宝刷新
+		NetLogicGame.Instance.sentReqGetRandShopInfo(2); // 元宝刷新
 	}
 	
 	public override string getPanelName()

@@ -107,7 +107,7 @@ public class RankData
             rankData.nMyRanking = data.nMyRanking;
         }
         // Duplicate replies for a page already stored are ignored, so rows are never added twice.
-        if (rankData.AddPageGroup.Contains((int)data.nPage))//已经存过则返回
+        if (rankData.AddPageGroup.Contains(data.nPage))//已经存过则返回
         {
             return;
         }
@@ -139,11 +139,11 @@ public class RankData
             mRankDataDic[RankType.mArmyGroupOffer] = rankData;
         }
 
-        if (rankData.AddPageGroup.Contains((int)pageData.page))//已经存过则返回
+        if (rankData.AddPageGroup.Contains(pageData.page))//已经存过则返回
         {
             return;
         }
-        rankData.AddPageGroup.Add((int)pageData.page);
+        rankData.AddPageGroup.Add(pageData.page);
 
 
         // Unlike AddRankeData, guild pages overwrite nMyRanking with every reply. The cast to

@@ -121,7 +121,7 @@ public class RankPowerPanel : BaseActivitySinglePanel
 
             bool bCanAward = false;
             bool bGetAward = OperationalActivityMgr.Instance.GetRankAward();
-            int selfrank = OperationalActivityMgr.Instance.GetSelfRank((int)MainRole.Instance.actorid);
+            int selfrank = OperationalActivityMgr.Instance.GetSelfRank(MainRole.Instance.actorid);
 
             if (tempRecord.start < 3 && tempRecord.start == selfrank)
             {

@@ -310,7 +310,7 @@ public class RealMoba1v1MatchUI : PanelBase
 	{
 		MsgData_sActivityIsOpen msgData_sActivityIsOpen = paramter.msgParameter as MsgData_sActivityIsOpen;
 		// Replies for other activities are ignored, but the listener is still removed below.
-		if (msgData_sActivityIsOpen != null && (int)msgData_sActivityIsOpen.ActivityID == Sp_Activity_ID)
+		if (msgData_sActivityIsOpen != null && msgData_sActivityIsOpen.ActivityID == Sp_Activity_ID)
 		{
 			// A result of 0 means the activity is open. Any other value is shown as "not open
 			// yet".
@@ -554,7 +554,7 @@ public class RealMoba1v1MatchUI : PanelBase
 		MsgData_sActorViewActorData msgData_sActorViewActorData = this.mobaInstance.FindViewActorData(view.actorid);
 		List<PlayerAttr> list = ChallengeTeamManager.InitRemoteRealPlayerAttrList(msgData_sActorViewActorData);
 		byte b = 0;
-		while ((int)b < 3)
+		while (b < 3)
 		{
 			if (msgData_sActorViewActorData != null)
 			{

@@ -219,7 +219,7 @@ public class RechargePanel : PanelBase
 			if (vipProgress != null)
 			{
 				// Fraction of the next level's price already recharged, e.g. 320 / 500 = 0.64.
-				vipProgress.value = (float)MainRole.Instance.totalrechargecount / (float)nextVipObj.price;
+				vipProgress.value = MainRole.Instance.totalrechargecount / (float)nextVipObj.price;
 			}
 		}
 

@@ -446,9 +446,9 @@ public class SelectMiningBtnDesPanel : MonoBehaviour
 
         if (mShowBtn.mData != null)
         {
-            MiningcrackData.Instance.mBeAtkTeam.Add((int)mShowBtn.mData.pos1);
-            MiningcrackData.Instance.mBeAtkTeam.Add((int)mShowBtn.mData.pos2);
-            MiningcrackData.Instance.mBeAtkTeam.Add((int)mShowBtn.mData.pos3);
+            MiningcrackData.Instance.mBeAtkTeam.Add(mShowBtn.mData.pos1);
+            MiningcrackData.Instance.mBeAtkTeam.Add(mShowBtn.mData.pos2);
+            MiningcrackData.Instance.mBeAtkTeam.Add(mShowBtn.mData.pos3);
         }
     }
 

@@ -194,7 +194,7 @@ public class SevenDaysAwardPanel : PanelBase
             res.itemid = 1;
             res.itemcnt = cfg.gold;
             result.items.Add(res);
-            DataAnalyser.instance.Coin_Get("成就任务奖励", DataEvent.DE_GOLD, res.itemcnt, 0, (long)MainRole.Instance.money);
+            DataAnalyser.instance.Coin_Get("成就任务奖励", DataEvent.DE_GOLD, res.itemcnt, 0, MainRole.Instance.money);
         }
         if (cfg.yuanbao != 0)
         {
@@ -202,7 +202,7 @@ public class SevenDaysAwardPanel : PanelBase
             res.itemid = 2;
             res.itemcnt = cfg.yuanbao;
             result.items.Add(res);
-            DataAnalyser.instance.Coin_Get("成就任务奖励", DataEvent.DE_YUANBAO, res.itemcnt, 0, (long)MainRole.Instance.yuanbao);
+            DataAnalyser.instance.Coin_Get("成就任务奖励", DataEvent.DE_YUANBAO, res.itemcnt, 0, MainRole.Instance.yuanbao);
         }
         if (cfg.exp != 0)
         {
@@ -259,11 +259,11 @@ public class SevenDaysAwardPanel : PanelBase
 
             if (res.itemid == 2)
             {
-                DataAnalyser.instance.Coin_Get("超值抢购", DataEvent.DE_YUANBAO, res.itemcnt, 0, (long)MainRole.Instance.yuanbao);
+                DataAnalyser.instance.Coin_Get("超值抢购", DataEvent.DE_YUANBAO, res.itemcnt, 0, MainRole.Instance.yuanbao);
             }
             else if(res.itemid == 1)
             {
-                DataAnalyser.instance.Coin_Get("超值抢购", DataEvent.DE_GOLD, res.itemcnt, 0, (long)MainRole.Instance.money);
+                DataAnalyser.instance.Coin_Get("超值抢购", DataEvent.DE_GOLD, res.itemcnt, 0, MainRole.Instance.money);
             }
 			
         }
@@ -306,12 +306,12 @@ public class SevenDaysAwardPanel : PanelBase
                     //           2是元宝，1是铜钱
                     if (res.itemid == 2)
                     {
-                        DataAnalyser.instance.Coin_Get("七天登陆奖励", DataEvent.DE_YUANBAO, res.itemcnt, 0, (long)MainRole.Instance.yuanbao);
+                        DataAnalyser.instance.Coin_Get("七天登陆奖励", DataEvent.DE_YUANBAO, res.itemcnt, 0, MainRole.Instance.yuanbao);
 
                     }
                     else if (res.itemid == 1)
                     {
-                        DataAnalyser.instance.Coin_Get("七天登陆奖励", DataEvent.DE_GOLD, res.itemcnt, 0, (long)MainRole.Instance.money);
+                        DataAnalyser.instance.Coin_Get("七天登陆奖励", DataEvent.DE_GOLD, res.itemcnt, 0, MainRole.Instance.money);
                     }
                 }
 
@@ -354,12 +354,12 @@ public class SevenDaysAwardPanel : PanelBase
                     //           2是元宝，1是铜钱
                     if (res.itemid == 2)
                     {
-                        DataAnalyser.instance.Coin_Get("七天充值奖励", DataEvent.DE_YUANBAO, res.itemcnt, 0, (long)MainRole.Instance.yuanbao);
+                        DataAnalyser.instance.Coin_Get("七天充值奖励", DataEvent.DE_YUANBAO, res.itemcnt, 0, MainRole.Instance.yuanbao);
 
                     }
                     else if (res.itemid == 1)
                     {
-                        DataAnalyser.instance.Coin_Get("七天充值奖励", DataEvent.DE_GOLD, res.itemcnt, 0, (long)MainRole.Instance.money);
+                        DataAnalyser.instance.Coin_Get("七天充值奖励", DataEvent.DE_GOLD, res.itemcnt, 0, MainRole.Instance.money);
                     }
                 }
                 GetItemTips.SetTipsItem(result.items, "获得物品", null);
@@ -417,11 +417,11 @@ public class SevenDaysAwardPanel : PanelBase
 
             if (res.itemid == 2)
             {
-                DataAnalyser.instance.Coin_Get("超值礼包", DataEvent.DE_YUANBAO, res.itemcnt, 0, (long)MainRole.Instance.yuanbao);
+                DataAnalyser.instance.Coin_Get("超值礼包", DataEvent.DE_YUANBAO, res.itemcnt, 0, MainRole.Instance.yuanbao);
             }
             else if (res.itemid == 1)
             {
-                DataAnalyser.instance.Coin_Get("超值礼包", DataEvent.DE_GOLD, res.itemcnt, 0, (long)MainRole.Instance.money);
+                DataAnalyser.instance.Coin_Get("超值礼包", DataEvent.DE_GOLD, res.itemcnt, 0, MainRole.Instance.money);
             }
 
         }
@@ -459,12 +459,12 @@ public class SevenDaysAwardPanel : PanelBase
                     //           2是元宝，1是铜钱
                     if (res.itemid == 2)
                     {
-                        DataAnalyser.instance.Coin_Get("七天登陆奖励", DataEvent.DE_YUANBAO, res.itemcnt, 0, (long)MainRole.Instance.yuanbao);
+                        DataAnalyser.instance.Coin_Get("七天登陆奖励", DataEvent.DE_YUANBAO, res.itemcnt, 0, MainRole.Instance.yuanbao);
 
                     }
                     else if (res.itemid == 1)
                     {
-                        DataAnalyser.instance.Coin_Get("七天登陆奖励", DataEvent.DE_GOLD, res.itemcnt, 0, (long)MainRole.Instance.money);
+                        DataAnalyser.instance.Coin_Get("七天登陆奖励", DataEvent.DE_GOLD, res.itemcnt, 0, MainRole.Instance.money);
                     }
                 }
 
@@ -502,12 +502,12 @@ public class SevenDaysAwardPanel : PanelBase
                     //           2是元宝，1是铜钱
                     if (res.itemid == 2)
                     {
-                        DataAnalyser.instance.Coin_Get("七天充值奖励", DataEvent.DE_YUANBAO, res.itemcnt, 0, (long)MainRole.Instance.yuanbao);
+                        DataAnalyser.instance.Coin_Get("七天充值奖励", DataEvent.DE_YUANBAO, res.itemcnt, 0, MainRole.Instance.yuanbao);
 
                     }
                     else if (res.itemid == 1)
                     {
-                        DataAnalyser.instance.Coin_Get("七天充值奖励", DataEvent.DE_GOLD, res.itemcnt, 0, (long)MainRole.Instance.money);
+                        DataAnalyser.instance.Coin_Get("七天充值奖励", DataEvent.DE_GOLD, res.itemcnt, 0, MainRole.Instance.money);
                     }
                 }
                 GetItemTips.SetTipsItem(result.items, "获得物品", null);

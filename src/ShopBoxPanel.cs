@@ -63,7 +63,7 @@ public class ShopBoxPanel : MonoBehaviour
         m_TextList.Clear();
         for (int i = 0; i < sBuyItemResult.msgList.Count; i++)
         {
-            Configs.ItemDesc itemDesc = Configs.CsvLoader.GetRecordItemDesc((int)sBuyItemResult.msgList[i].itemid);
+            Configs.ItemDesc itemDesc = Configs.CsvLoader.GetRecordItemDesc(sBuyItemResult.msgList[i].itemid);
             string content = itemDesc.itemName;
             string itemQualityColor = "[FFFFFF]";
             switch (itemDesc.itemQuality)

@@ -58,11 +58,11 @@ public class SimritiSelItem : MonoBehaviour
         {
             if (item.ItemEquipAttr.mRefineLevel != 0)
             {
-                mName.text = ItemCommonFunc.GetItemColorString((int)item.Category, item.ItemQuality) + item.ItemName + " +" + item.ItemEquipAttr.mRefineLevel;
+                mName.text = ItemCommonFunc.GetItemColorString(item.Category, item.ItemQuality) + item.ItemName + " +" + item.ItemEquipAttr.mRefineLevel;
             }
             else
             {
-                mName.text = ItemCommonFunc.GetItemColorString((int)item.Category, item.ItemQuality) + item.ItemName;
+                mName.text = ItemCommonFunc.GetItemColorString(item.Category, item.ItemQuality) + item.ItemName;
             }
 
         }

@@ -348,7 +348,7 @@ public class SoloMatchUI : PanelBase
 		MsgData_sActivityIsOpen msgData_sActivityIsOpen = paramter.msgParameter as MsgData_sActivityIsOpen;
 		// The matching flow starts only for a reply about the activity stored by RequireToEnter,
 		// and only when result is 0.
-		if (msgData_sActivityIsOpen != null && (int)msgData_sActivityIsOpen.ActivityID == SoloMatchUI.Sp_Activity_ID)
+		if (msgData_sActivityIsOpen != null && msgData_sActivityIsOpen.ActivityID == SoloMatchUI.Sp_Activity_ID)
 		{
 			if (msgData_sActivityIsOpen.result == 0)
 			{
@@ -570,7 +570,7 @@ public class SoloMatchUI : PanelBase
 						component.m_SpriteQuality.spriteName = baseAttr.StarLevelView.ToString();
 						ItemCommonFunc.SetIconBySplitName(ref component.m_SpriteIcon, baseAttr.CreatureDisplayDesc.headIcon);
 						component.m_SliderStar.MaxValue = 8;
-						component.m_SliderStar.CurValue = (int)baseAttr.StarLevel;
+						component.m_SliderStar.CurValue = baseAttr.StarLevel;
 						component.m_LabelName.text = baseAttr.CreatureDisplayDesc.name;
 						component.m_LabelLevel.text = baseAttr.Level.ToString();
 						component.m_LabelScore.gameObject.SetActive(false);
@@ -579,7 +579,7 @@ public class SoloMatchUI : PanelBase
 						component.m_LabelOrder.text = (j + 1).ToString();
 						// The awakening level is shown only at 8 stars or more, which is the
 						// slider's maximum.
-						component.m_LabelJuexingLevel.gameObject.SetActive((int)baseAttr.StarLevel >= 8);
+						component.m_LabelJuexingLevel.gameObject.SetActive(baseAttr.StarLevel >= 8);
 						component.m_LabelJuexingLevel.text = baseAttr.WakeupLevel.ToString();
 					}
 				}
@@ -608,7 +608,7 @@ public class SoloMatchUI : PanelBase
 				component.m_SpriteQuality.spriteName = baseAttr.StarLevelView.ToString();
 				ItemCommonFunc.SetIconBySplitName(ref component.m_SpriteIcon, baseAttr.CreatureDisplayDesc.headIcon);
 				component.m_SliderStar.MaxValue = 8;
-				component.m_SliderStar.CurValue = (int)baseAttr.StarLevel;
+				component.m_SliderStar.CurValue = baseAttr.StarLevel;
 				component.m_LabelName.text = baseAttr.CardRecord.name;
 				component.m_LabelLevel.text = baseAttr.Level.ToString();
 				num += baseAttr.PowerCount;
@@ -616,7 +616,7 @@ public class SoloMatchUI : PanelBase
 				component.m_LabelScoreDead.gameObject.SetActive(false);
 				component.m_LabelOrder.gameObject.SetActive(true);
 				component.m_LabelOrder.text = (i + 1).ToString();
-				component.m_LabelJuexingLevel.gameObject.SetActive((int)baseAttr.StarLevel >= 8);
+				component.m_LabelJuexingLevel.gameObject.SetActive(baseAttr.StarLevel >= 8);
 				component.m_LabelJuexingLevel.text = baseAttr.WakeupLevel.ToString();
 			}
 		}

@@ -119,7 +119,7 @@ public class SpringFestivalDiscountPanel : BaseActivitySinglePanel
             script.m_LabelDay.text = string.Empty;
             script.level = tempRecord.id;
             // Discount is stored in tenths: cost 300 with discount 8 gives floor(300 * 0.8) = 240.
-            int discount = Mathf.FloorToInt((float)tempRecord.cost_price * ((float)tempRecord.discount / 10));
+            int discount = Mathf.FloorToInt(tempRecord.cost_price * ((float)tempRecord.discount / 10));
             script.m_CurrPrice.text = discount.ToString();
             script.m_OldPrice.text = tempRecord.cost_price.ToString();
             script.m_currDiscount.text = tempRecord.discount.ToString() + "折";

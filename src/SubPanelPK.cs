@@ -663,7 +663,7 @@ public class SubPanelPK : Common_Base
                         byte[] teampos = NetLogicGame.Instance.getTeamPos(viewData.pets[j].teamlist);
                         if (teampos[0] > 0)
                         {
-                            ids.Add((int)viewData.pets[j].petid);
+                            ids.Add(viewData.pets[j].petid);
                         }
                     }
                 }

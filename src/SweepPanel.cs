@@ -189,7 +189,7 @@ public class SweepPanel : Common_Base
 			{
 				component.clipOffset = Clipoffset;
 				m_ScrollViewFight.transform.localPosition = ScrollPos;
-				m_ScrollViewFight.MoveRelative(new Vector3(0f, 96.5f + (float)num * m_GridFightItems.cellHeight));
+				m_ScrollViewFight.MoveRelative(new Vector3(0f, 96.5f + num * m_GridFightItems.cellHeight));
 				m_ScrollViewFight.RestrictWithinBounds(instant: true, m_ScrollViewFight.canMoveHorizontally, m_ScrollViewFight.canMoveVertically);
 				num++;
 			}
@@ -235,7 +235,7 @@ public class SweepPanel : Common_Base
 			{
 				panel.clipOffset = Clipoffset;
 				m_ScrollViewFight.transform.localPosition = ScrollPos;
-				m_ScrollViewFight.MoveRelative(new Vector3(0f, 96.5f + (float)num * m_GridFightItems.cellHeight));
+				m_ScrollViewFight.MoveRelative(new Vector3(0f, 96.5f + num * m_GridFightItems.cellHeight));
 				m_ScrollViewFight.RestrictWithinBounds(instant: true, m_ScrollViewFight.canMoveHorizontally, m_ScrollViewFight.canMoveVertically);
 				num++;
 			}
@@ -330,7 +330,7 @@ public class SweepPanel : Common_Base
 			UIPanel component = m_ScrollViewFight.GetComponent<UIPanel>();
 			component.clipOffset = Clipoffset;
 			m_ScrollViewFight.transform.localPosition = ScrollPos;
-			m_ScrollViewFight.MoveRelative(new Vector3(0f, (float)(childList.Length - 1) * m_GridFightItems.cellHeight));
+			m_ScrollViewFight.MoveRelative(new Vector3(0f, (childList.Length - 1) * m_GridFightItems.cellHeight));
 			m_ScrollViewFight.RestrictWithinBounds(instant: true, m_ScrollViewFight.canMoveHorizontally, m_ScrollViewFight.canMoveVertically);
 		}
 	}

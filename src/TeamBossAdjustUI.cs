@@ -108,7 +108,7 @@ public class TeamBossAdjustUI : PanelBase {
         m_GridTeam.DestroyAll();
         // Ids with no matching card, such as 0 padding, are skipped. Power sums only real cards.
         for (int i = 0; i < m_Info.tbjoins.Count; i++) {
-            RENNOTIA.BaseAttr item = RENNOTIA.CardMgr.Instance.getCard((int)m_Info.tbjoins[i]);
+            RENNOTIA.BaseAttr item = RENNOTIA.CardMgr.Instance.getCard(m_Info.tbjoins[i]);
             if (item == null)
                 continue;
 

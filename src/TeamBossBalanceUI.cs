@@ -91,7 +91,7 @@ public class TeamBossBalanceUI : PanelBase
         if (msg == null)
             return;
 
-        m_LabelAward.text = AwardLevelStr[(int)msg.ntype];
+        m_LabelAward.text = AwardLevelStr[msg.ntype];
 
         // The first Teamboss row whose mapId matches the hall's current map supplies all reward
         // ids. With no match, only the tier label gets set.

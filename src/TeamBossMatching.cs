@@ -269,7 +269,7 @@ public class TeamBossMatching : PanelBase
         Data = parameter.msgParameter as MsgData_sTeamBossData;
 
 		// 设置挑战信息
-		Left_Times_Num.text = TeamBossUIPanel.FormatChallengingTimes((int)Data.times);
+		Left_Times_Num.text = TeamBossUIPanel.FormatChallengingTimes(Data.times);
 	}
 
 	//--------聊天界面相关
@@ -303,7 +303,7 @@ public class TeamBossMatching : PanelBase
 
 	public void OnStartBtn()
 	{
-		if(TeamBossUIPanel.IsChallengingTimesOver((int)Data.times, true))
+		if(TeamBossUIPanel.IsChallengingTimesOver(Data.times, true))
 		{
 			return;
 		}

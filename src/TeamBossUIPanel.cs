@@ -84,7 +84,7 @@ public class TeamBossUIPanel : PanelBase
 	private void onGetData(GameEvent ge, EventParameter parameter)
 	{
 		m_Data = parameter.msgParameter as MsgData_sTeamBossData;
-		SetLabelText(LabelTimes, FormatChallengingTimes((int)m_Data.times));
+		SetLabelText(LabelTimes, FormatChallengingTimes(m_Data.times));
 	}
 
 	private void onGetDataForRedHint(GameEvent ge, EventParameter parameter)
@@ -119,7 +119,7 @@ public class TeamBossUIPanel : PanelBase
 
         // m_Data is null until the first server reply; when attempts are over, the tip is shown
         // and matching is not opened.
-        if (IsChallengingTimesOver((int)m_Data.times, true))
+        if (IsChallengingTimesOver(m_Data.times, true))
 		{
 			return;
 		}

@@ -19,7 +19,7 @@ public class TeamListCtrl : MonoBehaviour {
 		// The value is stored before the range check, so -1 (no slot selected) is kept as well.
 		set {
 			mCurIndex = value;
-			if (value >= 3 || (int)value < 0) {
+			if (value >= 3 || value < 0) {
 				return;
 			}
 		}
@@ -73,7 +73,7 @@ public class TeamListCtrl : MonoBehaviour {
 	/// Assumes TeamDict has an entry for teamID and that it holds at least three slots.
 	/// </summary>
 	public void loadTeam(int teamID) {
-		mCurSelTeam = CardMgr.Instance.TeamDict[(int)teamID];
+		mCurSelTeam = CardMgr.Instance.TeamDict[teamID];
 		mCurSelTeamID = teamID;
 		for (int i = 0; i < 3; i++) {
 			BaseAttr attr = mCurSelTeam[i];
@@ -105,14 +105,14 @@ public class TeamListCtrl : MonoBehaviour {
 				mCurSelTeam[i] = null;
 			}
 		}
-		mCurSelTeam[(int)mCurIndex] = cardAttr;
-		NetLogicGame.Instance.sendPetChangeTeam((byte)mCurSelTeam[(int)mCurIndex].ServerID, (byte)0, (byte)0, (byte)mCurSelTeamID, (byte)(mCurIndex + 1));
+		mCurSelTeam[mCurIndex] = cardAttr;
+		NetLogicGame.Instance.sendPetChangeTeam((byte)mCurSelTeam[mCurIndex].ServerID, 0, 0, (byte)mCurSelTeamID, (byte)(mCurIndex + 1));
 		CurIndex = -1;
 	}
 
 	public void onBtnPlayer(int index) {
 		LogMgr.UnityLog("   onBtnPlayer:" + index);
-		int selIndex = (int)index;
+		int selIndex = index;
 		BaseAttr mCardAttr = mCurSelTeam[selIndex];
 	}
 

@@ -154,7 +154,7 @@ public class ToggleZhuZhanLevelUP : CUPanelBase {
         // Refreshes the material name and icon from the next-star record.
         ItemDesc rdItem = CsvLoader.GetRecordItemDesc(showtips.itemid);
 
-        string strcolor = ItemCommonFunc.GetItemColorString((int)rdItem.category, rdItem.itemQuality);
+        string strcolor = ItemCommonFunc.GetItemColorString(rdItem.category, rdItem.itemQuality);
         ItemCommonFunc.SetIconBySplitName(ref m_itemIcon, rdItem.itemIcon);
         m_itemName.text = strcolor + rdItem.itemName;
         return;
@@ -217,9 +217,9 @@ public class ToggleZhuZhanLevelUP : CUPanelBase {
         {
             //升星失败 
             string strError = string.Empty;
-            if (starUpErrorMap.ContainsKey((int)data.result))
+            if (starUpErrorMap.ContainsKey(data.result))
             {
-                strError = starUpErrorMap[(int)data.result];
+                strError = starUpErrorMap[data.result];
             }
             Tips.SetTipsText("升星失败!  " + strError, string.Empty);
             return;
@@ -360,7 +360,7 @@ public class ToggleZhuZhanLevelUP : CUPanelBase {
 
         ItemDesc rdItem = CsvLoader.GetRecordItemDesc(ItemShow.itemid);
 
-        string strcolor = ItemCommonFunc.GetItemColorString((int)rdItem.category, rdItem.itemQuality);
+        string strcolor = ItemCommonFunc.GetItemColorString(rdItem.category, rdItem.itemQuality);
         ItemCommonFunc.SetIconBySplitName(ref m_itemIcon, rdItem.itemIcon);
         m_itemName.text = strcolor + rdItem.itemName;
 

@@ -77,7 +77,7 @@ public class UpgradePanel : MonoBehaviour
             mEquiItem.mStart.SetCurValue(item.ItemEquipAttr.mStarLevel);
 
 			//当前价格
-            RENNOTIA.EquipUpDataInfo config = RENNOTIA.EquipUpMgr.Instance.mDataDic[(int)baseData.CardRecord.cardJob];
+            RENNOTIA.EquipUpDataInfo config = RENNOTIA.EquipUpMgr.Instance.mDataDic[baseData.CardRecord.cardJob];
             // The table is read at level + 1; with Count == level + 1 it indexes at Count, so
             // valid indexing assumes the table has an entry at Count.
             if (config.mEquipDataInfo.Count >= (item.ItemEquipAttr.mLevel + 1))
@@ -169,7 +169,7 @@ public class UpgradePanel : MonoBehaviour
 		//当前价格
 		int curCardId = EquipDataMgr.Instance.CurCardItemID;
 		RENNOTIA.BaseAttr baseData = RENNOTIA.CardMgr.Instance.getCard(curCardId);
-		RENNOTIA.EquipUpDataInfo config = RENNOTIA.EquipUpMgr.Instance.mDataDic[(int)baseData.CardRecord.cardJob];
+		RENNOTIA.EquipUpDataInfo config = RENNOTIA.EquipUpMgr.Instance.mDataDic[baseData.CardRecord.cardJob];
 		if(config.mEquipDataInfo.Count >= (item.ItemEquipAttr.mLevel + 1))
 		{
 			m_LabelMoney.text = config.mEquipDataInfo[item.ItemEquipAttr.mLevel + 1].moneyConsumption.ToString();
@@ -285,7 +285,7 @@ public class UpgradePanel : MonoBehaviour
 			{
 				RENNOTIA.ItemDataInfo nowEquipInfo = null;
 				RENNOTIA.BagMgr.Instance.GetItemByIndex(lsDatas[i].itemguid, out nowEquipInfo);
-				RENNOTIA.EquipUpDataInfo equipUpDataInfo = RENNOTIA.EquipUpMgr.Instance.mDataDic[(int)baseData.CardRecord.cardJob];
+				RENNOTIA.EquipUpDataInfo equipUpDataInfo = RENNOTIA.EquipUpMgr.Instance.mDataDic[baseData.CardRecord.cardJob];
 				int maxlevel = equipUpDataInfo.mEquipDataInfo.Count;
 				// Stops an item at the player's level or at the table's last level.
 				if(lsDatas[i].newlevel == RENNOTIA.MainRole.Instance.level || lsDatas[i].newlevel == maxlevel) //跳过主角等级的
@@ -309,7 +309,7 @@ public class UpgradePanel : MonoBehaviour
             
 			RENNOTIA.ItemDataInfo tempItemInfo = null;
 			RENNOTIA.BagMgr.Instance.GetItemByIndex(maxItem.itemguid,out tempItemInfo);
-			RENNOTIA.EquipUpDataInfo mEquipUpDataInfo = RENNOTIA.EquipUpMgr.Instance.mDataDic[(int)baseData.CardRecord.cardJob];
+			RENNOTIA.EquipUpDataInfo mEquipUpDataInfo = RENNOTIA.EquipUpMgr.Instance.mDataDic[baseData.CardRecord.cardJob];
 			if(mEquipUpDataInfo.mEquipDataInfo.Count == maxItem.newlevel)
 				break;
 			money += mEquipUpDataInfo.mEquipDataInfo[maxItem.newlevel + 1].moneyConsumption;
@@ -411,7 +411,7 @@ public class UpgradePanel : MonoBehaviour
 		byte equipindex = (byte)item.SmallCategory;
 		
 		//得到经济消费
-        RENNOTIA.EquipUpDataInfo mEquipUpDataInfo = RENNOTIA.EquipUpMgr.Instance.mDataDic[(int)baseData.CardRecord.cardJob];
+        RENNOTIA.EquipUpDataInfo mEquipUpDataInfo = RENNOTIA.EquipUpMgr.Instance.mDataDic[baseData.CardRecord.cardJob];
 		int maxlevel = mEquipUpDataInfo.mEquipDataInfo.Count;
 		int curlevel = item.ItemEquipAttr.mLevel;
 		

@@ -36,7 +36,7 @@ public class VIPWeekItem : MonoBehaviour
 
         // Shown discount in tenths, floored: 80 of 100 gives floor(8.0) = 8. An original_price of
         // 0 leads to a division by zero in float.
-        m_DiscounLabel.text = string.Format("{0}折", Mathf.FloorToInt((float)data.discount_price / (float)data.original_price * 10));
+        m_DiscounLabel.text = string.Format("{0}折", Mathf.FloorToInt(data.discount_price / (float)data.original_price * 10));
         m_LibaoName.text = data.desc;
 
         // Slots follow m_ItemFrame, so itemid and itemcnt must have at least as many entries; id 0

@@ -546,7 +546,7 @@ public class WingPanel : PanelBase
         mChangs[0] = new RENNOTIA.MsgData_petEquipChangeUnit();
         // Sends the current role's slot 14 with a new guid of 0, which removes the wing.
         mChangs[0].petuid = (byte)mRole.ServerID;
-        mChangs[0].equipindex = (byte)14;
+        mChangs[0].equipindex = 14;
         mChangs[0].olditemguid = mRole.EquipArray[14];
         mChangs[0].newitemguid = 0;
         RENNOTIA.NetLogicGame.Instance.sendPetEquipChange(mChangs);

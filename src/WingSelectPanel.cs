@@ -99,7 +99,7 @@ public class WingSelectPanel : PanelBase
             RENNOTIA.MsgData_petEquipChangeUnit[] mChange = new RENNOTIA.MsgData_petEquipChangeUnit[1];
             mChange[0] = new RENNOTIA.MsgData_petEquipChangeUnit();
             mChange[0].petuid = (byte)item.ItemEquipAttr.mRoleID;
-            mChange[0].equipindex = (byte)14;
+            mChange[0].equipindex = 14;
             mChange[0].olditemguid = item.Index;
             mChange[0].newitemguid = 0;
             RENNOTIA.NetLogicGame.Instance.sendPetEquipChange(mChange);
@@ -108,7 +108,7 @@ public class WingSelectPanel : PanelBase
         RENNOTIA.MsgData_petEquipChangeUnit[] mChanges = new RENNOTIA.MsgData_petEquipChangeUnit[1];
         mChanges[0] = new RENNOTIA.MsgData_petEquipChangeUnit();
         mChanges[0].petuid = (byte)mRole.ServerID;
-        mChanges[0].equipindex = (byte)14;
+        mChanges[0].equipindex = 14;
         mChanges[0].olditemguid = mRole.EquipArray[14];
         mChanges[0].newitemguid = item.Index;
         RENNOTIA.NetLogicGame.Instance.sendPetEquipChange(mChanges);

@@ -324,11 +324,11 @@ public class WingSkillPanel : PanelBase
         if (globalConfig != null)
         {
             PlayerAttr attr = CardMgr.Instance.getCard(CardMgr.Instance.CurCardItemID);
-            int attack = (int)wingData.pAtk;
+            int attack = wingData.pAtk;
             // Cards of JOB_3 use magic attack; every other job uses physical attack.
             if (attr.CardRecord.cardJob == (byte)JOB_TYPE.JOB_3)
             {
-                attack = (int)wingData.mAtk;
+                attack = wingData.mAtk;
             }
             // 战斗力=基础血量值*武器战力系数+基础法术或物理攻击力*武器战力系数+（基础法术防御+基础物理防御值）*武器战力系数
             int newPower = Mathf.FloorToInt(wingData.maxHP * globalConfig.power_blood +

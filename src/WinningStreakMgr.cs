@@ -133,7 +133,7 @@ public class WinningStreakMgr
         // warfare; a grade above 0 counts as a win.
         MapDesc mapDesc = CsvLoader.GetRecordMapDesc(MainRole.Instance.mapid);
 
-        if (mapDesc.functionSystem == (int)GAME_SECNE_TYPE.GAME_SECNE_SIEGEWARFARE && msgData.award.grade > 0)
+        if (mapDesc.functionSystem == GAME_SECNE_TYPE.GAME_SECNE_SIEGEWARFARE && msgData.award.grade > 0)
         {
             Instance.GongChengWin = true;
         }

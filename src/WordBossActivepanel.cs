@@ -78,7 +78,7 @@ public class WordBossActivepanel : MonoBehaviour
         uint WorldBossLv = mNetData.level;
         // Decimal keeps the growth terms exact; e.g. level 5, hpgrowvalue1 1, hpgrowvalue2 0.1,
         // defaulthp 2 gives (1+0.4)*2*10000 = 28000.
-        long maxHp = (long)((1 + ((decimal)WorldBossLv - (decimal)WorldBossCSV.hpgrowvalue1) * (decimal)WorldBossCSV.hpgrowvalue2) * (decimal)WorldBossCSV.defaulthp * 10000);
+        long maxHp = (long)((1 + (WorldBossLv - (decimal)WorldBossCSV.hpgrowvalue1) * (decimal)WorldBossCSV.hpgrowvalue2) * WorldBossCSV.defaulthp * 10000);
 
         return maxHp;
     }

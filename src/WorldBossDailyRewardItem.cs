@@ -51,7 +51,7 @@ public class WorldBossDailyRewardItem : MonoBehaviour
 
         // The claim button only appears when the reward is unclaimed and current honor has reached
         // the required total, e.g. 120 honor against 100 required shows it.
-        GetButton.SetActive ( !isGeted && (long)mNetData.honor >= data.accruedhonor );
+        GetButton.SetActive ( !isGeted && mNetData.honor >= data.accruedhonor );
 
         HasGetTips.SetActive ( isGeted );
         

@@ -178,7 +178,7 @@ public class WorldBossDataMGr
 
             WbDailyReward data = C as WbDailyReward;
 
-            if ( MainRole.Instance.level >= data.level && !IsDailyTaskGeted ( data.id ) && (long) mNetData.honor >= data.accruedhonor )
+            if ( MainRole.Instance.level >= data.level && !IsDailyTaskGeted ( data.id ) && mNetData.honor >= data.accruedhonor )
             {
                 ret = true;
             }

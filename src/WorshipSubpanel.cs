@@ -105,11 +105,11 @@ public class WorshipSubPanel : OptionItem
                 award.Add(item);
                 if (item.itemid == 2)
                 {
-                    DataAnalyser.instance.Coin_Get("联赛膜拜", RENNOTIA.DataEvent.DE_YUANBAO, (long)item.itemcnt, 0, (long)MainRole.Instance.yuanbao);
+                    DataAnalyser.instance.Coin_Get("联赛膜拜", RENNOTIA.DataEvent.DE_YUANBAO, item.itemcnt, 0, MainRole.Instance.yuanbao);
                 }
                 else if (item.itemid == 1)
                 {
-                    DataAnalyser.instance.Coin_Get("联赛膜拜", RENNOTIA.DataEvent.DE_GOLD, (long)item.itemcnt, 0, (long)MainRole.Instance.money);
+                    DataAnalyser.instance.Coin_Get("联赛膜拜", RENNOTIA.DataEvent.DE_GOLD, item.itemcnt, 0, MainRole.Instance.money);
                 }
                 GetItemTips.SetTipsItem(award, "获得物品", null);
                 CoreEntry.gAudioMgr.PlayUISound(100061);
@@ -180,11 +180,11 @@ public class WorshipSubPanel : OptionItem
             award.Add(item);
             if (item.itemid == 2)
             {
-                DataAnalyser.instance.Coin_Get("联赛膜拜", RENNOTIA.DataEvent.DE_YUANBAO, (long)item.itemcnt, 0, (long)MainRole.Instance.yuanbao);
+                DataAnalyser.instance.Coin_Get("联赛膜拜", RENNOTIA.DataEvent.DE_YUANBAO, item.itemcnt, 0, MainRole.Instance.yuanbao);
             }
             else if (item.itemid == 1)
             {
-                DataAnalyser.instance.Coin_Get("联赛膜拜", RENNOTIA.DataEvent.DE_GOLD, (long)item.itemcnt, 0, (long)MainRole.Instance.money);
+                DataAnalyser.instance.Coin_Get("联赛膜拜", RENNOTIA.DataEvent.DE_GOLD, item.itemcnt, 0, MainRole.Instance.money);
             }
             GetItemTips.SetTipsItem(award, "获得物品", null);
             CoreEntry.gAudioMgr.PlayUISound(100061);

@@ -235,7 +235,7 @@ public class YuanZhengUI : PanelBase
         for (int i = 0; i < YuanZhengMgr.Instance.ViewActorData.pets.Count; i++)
         {
             MsgData_stPetData petData = YuanZhengMgr.Instance.ViewActorData.pets[i];
-            Card cardDesc = CsvLoader.GetRecordCard((int)petData.petid);
+            Card cardDesc = CsvLoader.GetRecordCard(petData.petid);
             if (cardDesc == null)
             {
 				continue;
@@ -320,7 +320,7 @@ public class YuanZhengUI : PanelBase
                 ItemDataInfo itemDataInfo = new ItemDataInfo();
                 itemDataInfo.CardJob = itemData.cardJob;
                 itemDataInfo.ItemID = equipId;
-                itemDataInfo.ItemConfig = CsvLoader.GetRecordItemDesc((int)equipId);
+                itemDataInfo.ItemConfig = CsvLoader.GetRecordItemDesc(equipId);
                 if (itemDataInfo.ItemConfig.category == 5)
                 {
                     itemDataInfo.ItemEquipAttr.mLevel = equipLv;
@@ -674,7 +674,7 @@ public class YuanZhengUI : PanelBase
             List<MsgData_sAwardItem> list = new List<MsgData_sAwardItem>();
             MsgData_sAwardItem item = new MsgData_sAwardItem();
             item.itemid = 1;
-            item.itemcnt = (int)msg.gold;
+            item.itemcnt = msg.gold;
             DataAnalyser.instance.Coin_Get("远征领奖", DataEvent.DE_GOLD, item.itemcnt, 0, MainRole.Instance.money);
             list.Add(item);
             item = new MsgData_sAwardItem();

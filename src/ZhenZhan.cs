@@ -541,13 +541,13 @@ public class ZhenZhan : PanelBase
 		{
 			MsgData_sEnterScene msg = (MsgData_sEnterScene)(parameter.msgParameter);
 
-			Configs.MapDesc mapDescConfig = Configs.CsvLoader.GetRecordMapDesc((int)msg.mapid);
+			Configs.MapDesc mapDescConfig = Configs.CsvLoader.GetRecordMapDesc(msg.mapid);
 			if (null != mapDescConfig)
 			{
 				StandaloneGameMgr SGM = CoreEntry.gStandaloneGameMgrHub.GetByFunctionSystem(mapDescConfig.functionSystem);
 				if (null != SGM)
 				{
-					SGM.MapId = (int)msg.mapid;
+					SGM.MapId = msg.mapid;
 					SGM.ReadyToStartGame();
 				}
 			}

@@ -176,7 +176,7 @@ public class ZhuZhanImpl : MonoBehaviour
             CoreEntry.gTeamMgr.Rage = skillDesc.rage;
         }
 
-        float v = (float)CoreEntry.gTeamMgr.Rage / (float)skillDesc.rage;
+        float v = CoreEntry.gTeamMgr.Rage / (float)skillDesc.rage;
         if (v >= 1)
         {
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_Guide_heji, null);

@@ -170,7 +170,7 @@ public class GongChengResult : PanelBase
 
 			// Type 0 is compared as a raw int; any type other than 0, SOLO and LOL sends no
 			// analytics event.
-			if ((int)PvpPlayerDataSource.Instance.GongChengType == 0)
+			if (PvpPlayerDataSource.Instance.GongChengType == 0)
 			{
 				DataAnalyser.instance.OnEvent("3V3攻城战结束", "失败");
 			}
@@ -188,7 +188,7 @@ public class GongChengResult : PanelBase
 			m_SpriteTag.spriteName = "DZ_sl_word";
 			NetLogicGame.Instance.sendReqZhanchangFinish(1);
 
-			if ((int)PvpPlayerDataSource.Instance.GongChengType == 0)
+			if (PvpPlayerDataSource.Instance.GongChengType == 0)
 			{
 				DataAnalyser.instance.OnEvent("3V3攻城战结束", "胜利");
 			}

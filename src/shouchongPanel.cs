@@ -207,11 +207,11 @@ public class shouchongPanel : PanelBase
 			// Item ids 2 and 1 are logged as yuanbao and gold gains.
 			if(itemData.itemid == 2)
 			{
-				DataAnalyser.instance.Coin_Get("首冲奖励", DataEvent.DE_YUANBAO, itemData.itemcnt, 0f, (long)MainRole.Instance.yuanbao);
+				DataAnalyser.instance.Coin_Get("首冲奖励", DataEvent.DE_YUANBAO, itemData.itemcnt, 0f, MainRole.Instance.yuanbao);
 			}
 			else if(itemData.itemid == 1)
 			{
-				DataAnalyser.instance.Coin_Get("首冲奖励", DataEvent.DE_GOLD, itemData.itemcnt, 0f, (long)MainRole.Instance.money);
+				DataAnalyser.instance.Coin_Get("首冲奖励", DataEvent.DE_GOLD, itemData.itemcnt, 0f, MainRole.Instance.money);
 			}
 		}
 		

@@ -70,7 +70,7 @@ namespace Bundle
             {
                 if (callBack != null)
                 {
-                    callBack("正在保存配置", (float)i / (float)dataGroup.Count);
+                    callBack("正在保存配置", i / (float)dataGroup.Count);
                 }
                 BundleDataConfig data = dataGroup[i];
                 // The encoded name is used as the element name, so it must be a valid XML name

@@ -26,7 +26,7 @@ namespace RENNOTIA
 
             // Owner's value plus fParam[0] percent of the giver's value plus fParam[1]. For
             // example, 100 + 200 * 10% + 5 = 125.
-            beforeValue = add  + (coefficient * ((float)effectDesc.fParam[0] * 0.01f) + (float)effectDesc.fParam[1]);
+            beforeValue = add  + (coefficient * (effectDesc.fParam[0] * 0.01f) + effectDesc.fParam[1]);
 
             SetAttribteValue(owner, changeTo, beforeValue);
 

@@ -150,11 +150,11 @@ namespace RENNOTIA
                 GetItemTips.SetTipsItem(awardItems, "你获得了" + ItemCommonFunc.GetItemColorString(itemDesc.category, itemDesc.itemQuality) + itemDesc.itemName);
                 if (itemDesc.itemID == (byte)COIN_TYPE.GOLD)
                 {
-                    DataAnalyser.instance.Coin_Get("竞技场兑换", DataEvent.DE_GOLD, (long)item.itemcnt, 0, (long)MainRole.Instance.money);
+                    DataAnalyser.instance.Coin_Get("竞技场兑换", DataEvent.DE_GOLD, item.itemcnt, 0, MainRole.Instance.money);
                 }
                 else if (itemDesc.itemID == (byte)COIN_TYPE.YUANBAO)
                 {
-                    DataAnalyser.instance.Coin_Get("竞技场兑换", DataEvent.DE_YUANBAO, (long)item.itemcnt, 0, (long)MainRole.Instance.yuanbao);
+                    DataAnalyser.instance.Coin_Get("竞技场兑换", DataEvent.DE_YUANBAO, item.itemcnt, 0, MainRole.Instance.yuanbao);
                 }
             }
         }

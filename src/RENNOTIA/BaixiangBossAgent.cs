@@ -176,7 +176,7 @@ public class BaixiangBossAgent : ActorAgent
         float curHpRatio = 1.0f;
         if (m_actorBase.maxHp > 0)
         {
-            curHpRatio = ((float)m_actorBase.curHp / (float)m_actorBase.maxHp);
+            curHpRatio = (m_actorBase.curHp / (float)m_actorBase.maxHp);
         }
         if (curHpRatio <= m_fStageChangeHp)
         {
@@ -196,7 +196,7 @@ public class BaixiangBossAgent : ActorAgent
                 float curHpRatio = 1.0f;
                 if (m_actorBase.maxHp > 0)
                 {
-                    curHpRatio = ((float)m_actorBase.curHp / (float)m_actorBase.maxHp);
+                    curHpRatio = (m_actorBase.curHp / (float)m_actorBase.maxHp);
                 }
                 if (m_huiMieSkillDone == 0 && curHpRatio <= m_fStageChangeHp)
                 {

@@ -75,7 +75,7 @@ namespace RENNOTIA
             // and cache slots follow the list index, not the count shown.
             for (int i = 0; m_Items != null && i < m_Items.Count; i++)
             {
-                ItemDesc tempItem = CsvLoader.GetRecordItemDesc((int)m_Items[i].itemid);
+                ItemDesc tempItem = CsvLoader.GetRecordItemDesc(m_Items[i].itemid);
                 if (tempItem == null)
                 {
                     Debug.Log("GetItemTips:存在无效的物品id " + m_Items[i].itemid);
@@ -150,7 +150,7 @@ namespace RENNOTIA
                 itemCotrol.m_WidgetEffect.color = ItemCommonFunc.GetWidgetColor(tempItem.itemQuality);
                 itemCotrol.m_WidgetEffect.gameObject.SetActive(true);
 
-                itemCotrol.m_Id = (int)m_Items[i].itemid;
+                itemCotrol.m_Id = m_Items[i].itemid;
                 itemCotrol.m_WidgetEffect.color = ItemCommonFunc.GetWidgetColor(tempItem.itemQuality);
             }
 

@@ -19,7 +19,7 @@ namespace RENNOTIA
 
         public void SetItem(ItemDataInfo item)
         {
-            mStart.SetCurValue((int)item.ItemEquipAttr.mStarLevel);
+            mStart.SetCurValue(item.ItemEquipAttr.mStarLevel);
             mTextList.Clear();
             mTextList.Add(item.MakeAttrString("[fce2b1]", "[00ff36]"));
         }

@@ -230,7 +230,7 @@ namespace RENNOTIA
 		public BingshuTupoDataInfo GetUpDataInfo(RENNOTIA.ItemDataInfo item)
 		{
 			BingshuTupoDataInfo _data_info = null;
-            mDataDic.TryGetValue((int)item.ItemQuality, out _data_info);
+            mDataDic.TryGetValue(item.ItemQuality, out _data_info);
 			return (_data_info);
 		}
 	}

@@ -147,7 +147,7 @@ namespace RENNOTIA
 		public BingshuUpDataInfo GetUpDataInfo(RENNOTIA.ItemDataInfo item)
 		{
 			BingshuUpDataInfo _data_info = null;
-			mDataDic.TryGetValue ((int)item.ItemQuality, out _data_info);
+			mDataDic.TryGetValue (item.ItemQuality, out _data_info);
 			return (_data_info);
 		}
 	}

@@ -30,7 +30,7 @@ public class BloodEvent : AIEventObj
 
         // Fires when health is at or below bloodper percent of max, or below the absolute
         // bloodvalue. Example: bloodper 30 with MaxHP 1000 fires at 300 or less.
-        if ((float)parent.owner.curHp / (float)parent.owner.CardAttr.MaxHP <= bloodper / 100.0f
+        if (parent.owner.curHp / (float)parent.owner.CardAttr.MaxHP <= bloodper / 100.0f
             || parent.owner.curHp < bloodvalue)
         {
             fCoolTime = desc.evCoolTime;

@@ -127,7 +127,7 @@ namespace RENNOTIA
                 damageParam.skillID = ownerBuff.skillID;
                 damageParam.attackActorBase = attacker;
                 damageParam.behitActorBase = owner;
-                CoreEntry.gSkillMgr.OnBuffDamage(damageParam, effectDesc.fParam[0], effectDesc.fParam[1], 0f, (sbyte)0);
+                CoreEntry.gSkillMgr.OnBuffDamage(damageParam, effectDesc.fParam[0], effectDesc.fParam[1], 0f, 0);
             }
         }
 

@@ -439,11 +439,11 @@ namespace RENNOTIA
 
             if (msg.ntype == 1)//1是使用 2是卸载
             {
-                card.WakeupBuffList[qualityMapIndex[(int)itemDes.itemQuality]] = (int)HeroWakeupMgr.GetBuffByItem((int)msg.itemid);
+                card.WakeupBuffList[qualityMapIndex[itemDes.itemQuality]] = HeroWakeupMgr.GetBuffByItem((int)msg.itemid);
             }
             else
             {
-                card.WakeupBuffList[qualityMapIndex[(int)itemDes.itemQuality]] = 0;
+                card.WakeupBuffList[qualityMapIndex[itemDes.itemQuality]] = 0;
             }
         }
         private void OnNetChangeTeam(GameEvent ge, EventParameter parameter)
@@ -452,12 +452,12 @@ namespace RENNOTIA
             LogMgr.UnityLog(string.Format("onPetChangeTeam result:{0} petuid:{1} oldteam:{2} oldteampos:{3} newteam:{4} newteampos:{5}",
                 msg.result, msg.petuid, msg.oldteam, msg.oldteampos, msg.newteam, msg.newteampos));
 
-            int oldTeamID = (int)msg.oldteam;
+            int oldTeamID = msg.oldteam;
             // Server positions are 1-based and 0 means "not in a team", so after the shift a
             // negative value means there is no slot to clear or fill. For example, oldteampos 0
             // gives -1, so nothing is cleared; newteampos 3 gives index 2.
             int oldTeamPos = msg.oldteampos - 1;
-            int newTeamID = (int)msg.newteam;
+            int newTeamID = msg.newteam;
             int newTeamPos = msg.newteampos - 1;
 
             PlayerAttr card = getCardByUID(msg.petuid);
@@ -701,14 +701,14 @@ namespace RENNOTIA
                     msg.inbornskill3
                 });
 
-                card.WakeupLevel = (int)msg.juexinglevel;
+                card.WakeupLevel = msg.juexinglevel;
                 card.WakeupPropPercentList = msg.juexingprop;
 
 
-                card.SetWakeupBuffList(new List<int> { (int)HeroWakeupMgr.GetBuffByItem(msg.acqskill1),
-                    (int)HeroWakeupMgr.GetBuffByItem(msg.acqskill2),
-                    (int)HeroWakeupMgr.GetBuffByItem(msg.acqskill3),
-                    (int)HeroWakeupMgr.GetBuffByItem(msg.acqskill4)  });
+                card.SetWakeupBuffList(new List<int> { HeroWakeupMgr.GetBuffByItem(msg.acqskill1),
+                    HeroWakeupMgr.GetBuffByItem(msg.acqskill2),
+                    HeroWakeupMgr.GetBuffByItem(msg.acqskill3),
+                    HeroWakeupMgr.GetBuffByItem(msg.acqskill4)  });
 
                 card.SetGirlInfo(GirlMgr.Instance.GirlInfo);
 

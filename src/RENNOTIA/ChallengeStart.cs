@@ -62,9 +62,9 @@ namespace RENNOTIA
         /// </summary>
         private static void OnFuBenLoadingEnd(GameEvent ge, EventParameter paramter)
         {
-            if (CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_ARENA
-                || CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_DUOBAO
-                || CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_YUANZHENG
+            if (CoreEntry.gCurrentMapDesc.functionSystem == FUNCTION_SYSTEM.FUNCTION_SYSTEM_ARENA
+                || CoreEntry.gCurrentMapDesc.functionSystem == FUNCTION_SYSTEM.FUNCTION_SYSTEM_DUOBAO
+                || CoreEntry.gCurrentMapDesc.functionSystem == FUNCTION_SYSTEM.FUNCTION_SYSTEM_YUANZHENG
                 || CoreEntry.gCurrentMapDesc.functionSystem == (ushort)Configs.MapDesc.FunctionSystemEnum.GF)
             {
                 EventToUI.SendEvent("EU_FIGHT_GO");
@@ -177,7 +177,7 @@ namespace RENNOTIA
 		        if(CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_ARENA 
 			        && PvpPlayerDataSource.Instance.ViewActorData.teams[(int)TEAM_TYPE.CHASION_ARENABATTLE_TEAM].power > 0)
 		        {
-			        TotalPower = (int)PvpPlayerDataSource.Instance.ViewActorData.teams[(int)TEAM_TYPE.CHASION_ARENABATTLE_TEAM].power;
+			        TotalPower = PvpPlayerDataSource.Instance.ViewActorData.teams[(int)TEAM_TYPE.CHASION_ARENABATTLE_TEAM].power;
 		        }
 	        }
 	        else
@@ -343,7 +343,7 @@ namespace RENNOTIA
 			FrameManager.FM.ShowUIByName("PanelFightUI/PanelFightUI");
 
 			//切换UI显示
-            if (CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_DUOBAO
+            if (CoreEntry.gCurrentMapDesc.functionSystem == FUNCTION_SYSTEM.FUNCTION_SYSTEM_DUOBAO
                 || CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_DUOBAO)
 			{
 				GameObject blood = GuidMgr.GetExeObj("PanelFightUI/PanelFightUI", "PvpPlayerBloodMgr");
@@ -382,7 +382,7 @@ namespace RENNOTIA
 
                 // The skip button appears only when our power exceeds the enemy's by more than
                 // 10%. For example, with an enemy at 1000, we need over 1100.
-                if (CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_DUOBAO
+                if (CoreEntry.gCurrentMapDesc.functionSystem == FUNCTION_SYSTEM.FUNCTION_SYSTEM_DUOBAO
                     && m_MyPower > m_EnemyPower * 1.1f)
                 {
 					GameObject go = GuidMgr.GetExeObj("PanelFightUI/PanelFightUI", "ButtonPassDuoBao");
@@ -391,8 +391,8 @@ namespace RENNOTIA
                 }
 			}
 			//切换UI显示
-            else if (CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_ARENA
-                || CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_YUANZHENG)
+            else if (CoreEntry.gCurrentMapDesc.functionSystem == FUNCTION_SYSTEM.FUNCTION_SYSTEM_ARENA
+                || CoreEntry.gCurrentMapDesc.functionSystem == FUNCTION_SYSTEM.FUNCTION_SYSTEM_YUANZHENG)
 			{
 				GameObject blood = GuidMgr.GetExeObj("PanelFightUI/PanelFightUI", "PvpPlayerBloodMgr");
 				if (blood != null)
@@ -452,14 +452,14 @@ namespace RENNOTIA
             CoreEntry.GameStart = true;
 
 			//挑战开始自动战斗，切换时恢复
-            if (CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_ARENA
-                || CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_YUANZHENG)
+            if (CoreEntry.gCurrentMapDesc.functionSystem == FUNCTION_SYSTEM.FUNCTION_SYSTEM_ARENA
+                || CoreEntry.gCurrentMapDesc.functionSystem == FUNCTION_SYSTEM.FUNCTION_SYSTEM_YUANZHENG)
             {
 				CoreEntry.gGameMgr.AutoFight = true;
             }
             //斗宝，破阵不用自动战斗
-            else if (CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_DUOBAO
-                || CoreEntry.gCurrentMapDesc.functionSystem == (ushort)FUNCTION_SYSTEM.FUNCTION_SYSTEM_BREAK_ARRAY)
+            else if (CoreEntry.gCurrentMapDesc.functionSystem == FUNCTION_SYSTEM.FUNCTION_SYSTEM_DUOBAO
+                || CoreEntry.gCurrentMapDesc.functionSystem == FUNCTION_SYSTEM.FUNCTION_SYSTEM_BREAK_ARRAY)
             {
 				CoreEntry.gGameMgr.AutoFight = false;
             }

@@ -445,7 +445,7 @@ namespace RENNOTIA
                     // For the MW mode the defending team is chosen by pet uid, truncated to int
                     // for the lookup, and a zero pet id never qualifies.
                     List<int> beAtkList = MiningcrackData.Instance.mBeAtkTeam;
-                    if (resId != 0 && beAtkList.Contains((int)m_RealPlayerDesc.pets[i].petuid))
+                    if (resId != 0 && beAtkList.Contains(m_RealPlayerDesc.pets[i].petuid))
                     {
                         m_HeroesList.Add(hero);
                     }
@@ -727,7 +727,7 @@ namespace RENNOTIA
                     int actorId = 0;
                     if (PvpPlayerDataSource.Instance.IsRealPlayer)
                     {
-                        actorId = (int)GirlMgr.Instance.ViewActorData.actorid;
+                        actorId = GirlMgr.Instance.ViewActorData.actorid;
                     }
                     else
                     {

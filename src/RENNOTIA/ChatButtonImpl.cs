@@ -61,7 +61,7 @@ namespace RENNOTIA
 
             // Scales the panel so the background height matches the UI root's active height. It
             // starts pushed left by half its scaled width.
-            float scale = ((float)nguiRoot.activeHeight / (float)_background.height);
+            float scale = (nguiRoot.activeHeight / (float)_background.height);
             _root.transform.localScale = new Vector3(scale, scale, 1);
             _root.transform.localPosition = new Vector3(-_background.width * scale / 2f , 0f,0f);
 

@@ -266,7 +266,7 @@ public class ChipPanel : PanelBase
                 Tips.SetTipsText("材料不足，合成失败", "OnHechengBtn");
                 return;
             }
-            NetLogicGame.Instance.sendUseItem(mShuipianItemDataInfo.Index, (int)mCurrentCanHechengNumber);
+            NetLogicGame.Instance.sendUseItem(mShuipianItemDataInfo.Index, mCurrentCanHechengNumber);
         }
         else
         {
@@ -283,7 +283,7 @@ public class ChipPanel : PanelBase
         {
             denominater = 1;
         }
-        mSlider.value = (float)mCurrentCanHechengNumber / (float)denominater;
+        mSlider.value = mCurrentCanHechengNumber / (float)denominater;
         int shuipianNum = BagMgr.Instance.GetItemCountByItemID(mShuipianItemDataInfo.ItemConfig.itemID);
         mShuipain.mNumber.text = string.Format("{0}/{1}", shuipianNum, mShuipainNeeditemCount * mCurrentCanHechengNumber);
         if (mShuipainNeeditemCount * mCurrentCanHechengNumber > shuipianNum)

@@ -51,9 +51,9 @@ namespace RENNOTIA
             TeamHPDict.Clear();
             for (int i = 0 ; i < members.cnt ; ++i)
             {
-                CardIdList.Add((int)members.items[i].petuid);
+                CardIdList.Add(members.items[i].petuid);
                 // Dictionary.Add throws if the server sends the same petuid twice.
-                TeamHPDict.Add((int)members.items[i].petuid, (int)members.items[i].hp);
+                TeamHPDict.Add(members.items[i].petuid, (int)members.items[i].hp);
             }
         }
 

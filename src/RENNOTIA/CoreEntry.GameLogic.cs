@@ -30,7 +30,7 @@ namespace RENNOTIA
             {
                 return null;
             }
-            return gOnlineGameMgrHub.GetByFunctionSystem((sbyte)desc.functionSystem);
+            return gOnlineGameMgrHub.GetByFunctionSystem(desc.functionSystem);
         }
 
         /// <summary>The standalone mode manager of the current map's function system; null when none.</summary>
@@ -41,7 +41,7 @@ namespace RENNOTIA
             {
                 return null;
             }
-            return gStandaloneGameMgrHub.GetByFunctionSystem((sbyte)desc.functionSystem);
+            return gStandaloneGameMgrHub.GetByFunctionSystem(desc.functionSystem);
         }
 
         /// <summary>The current map's mode manager, online first; null on a map that has none.</summary>

@@ -149,7 +149,7 @@ namespace RENNOTIA
             var box = itemtakeclick;
             // Sends a claim only when the score reaches the box threshold and the box's bit is not
             // yet set. Otherwise the popup just closes.
-            bool Wainshed = (long)CorpsBattleMgr.Instance.BaseInfo.score >= Configs.CsvLoader.GetRecordGuildFightReward(box.mIndex).Process;
+            bool Wainshed = CorpsBattleMgr.Instance.BaseInfo.score >= Configs.CsvLoader.GetRecordGuildFightReward(box.mIndex).Process;
             bool AWARD = ISAward((int)CorpsBattleMgr.Instance.BaseInfo.score_state,box.mIndex);
             if (Wainshed && !AWARD)
             {
@@ -185,7 +185,7 @@ namespace RENNOTIA
             mSlidrProcess.setValue((long)CorpsBattleMgr.Instance.BaseInfo.score *1.0f/ maxProcess*1.0f);
             for (int i = 0; i < mBoxItems.Length; i++)
             {
-                bool Isfinsh = (long)CorpsBattleMgr.Instance.BaseInfo.score >= Configs.CsvLoader.GetRecordGuildFightReward(mBoxItems[i].mIndex).Process;
+                bool Isfinsh = CorpsBattleMgr.Instance.BaseInfo.score >= Configs.CsvLoader.GetRecordGuildFightReward(mBoxItems[i].mIndex).Process;
                 bool Awarded =ISAward((int)CorpsBattleMgr.Instance.BaseInfo.score_state, mBoxItems[i].mIndex);
                 AwardBoxItem.EN_STATUS status = AwardBoxItem.EN_STATUS.EN_NO_FINISH;
                 if (!Isfinsh)

@@ -129,10 +129,10 @@ namespace RENNOTIA
             // The bar has four equal quarters, and quarter k fills between threshold k and
             // threshold k+1 (quarter 0 starts at 0). Example: thresholds 20/40/60/100 and huoyue
             // 50 give 1 + 1 + 0.5 + 0 = 2.5, so the bar is at 0.625.
-            float progress0 = (float)huoyue / pointActive1;
-            float progress1 = ((float)huoyue - (float)pointActive1) / ((float)pointActive2 -(float) pointActive1);
-            float progress2 = ((float)huoyue - (float)pointActive2) / ((float)pointActive3 - (float)pointActive2);
-            float progress3 = ((float)huoyue - (float)pointActive3) / ((float)pointActive4 - (float)pointActive3);
+            float progress0 = huoyue / pointActive1;
+            float progress1 = (huoyue - (float)pointActive1) / ((float)pointActive2 -(float) pointActive1);
+            float progress2 = (huoyue - (float)pointActive2) / ((float)pointActive3 - (float)pointActive2);
+            float progress3 = (huoyue - (float)pointActive3) / ((float)pointActive4 - (float)pointActive3);
 
             // Clamping each quarter to 0..1 keeps quarters not yet reached at 0 and stops activity
             // above the last threshold from overflowing the bar.

@@ -148,11 +148,11 @@ namespace RENNOTIA
 
             // Times is the number of attempts used; the attempts left shown in initData are
             // buyTimes + wzbyTimes - Times.
-            Times = (int)msg.times;
-            m_buyTimes = (int)msg.buytimes;
-            m_refreshTimes = (int)msg.refreshtimes;
+            Times = msg.times;
+            m_buyTimes = msg.buytimes;
+            m_refreshTimes = msg.refreshtimes;
 
-            var vipCfg = CsvLoader.GetRecordVIPEffect((int)MainRole.Instance.viplevel);
+            var vipCfg = CsvLoader.GetRecordVIPEffect(MainRole.Instance.viplevel);
 
 
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_UI_PANEL_CONNECT_SUCCESS, null);
@@ -190,9 +190,9 @@ namespace RENNOTIA
 
             foreach (MsgData_stWangzhebayeRefreshMsg refreshMsg in msg.msglist)
             {
-                var pWangzhebayeDesc = CsvLoader.GetRecordWangzhebaye((int)refreshMsg.stateid);
-                var pWangzhebayeChanllengeDesc = CsvLoader.GetRecordWangzhebayeChallenge((int)refreshMsg.challengeid);
-                var pCreatureDisplayDesc = CsvLoader.GetRecordCreatureDisplayDesc((int)pWangzhebayeChanllengeDesc.creatureID);
+                var pWangzhebayeDesc = CsvLoader.GetRecordWangzhebaye(refreshMsg.stateid);
+                var pWangzhebayeChanllengeDesc = CsvLoader.GetRecordWangzhebayeChallenge(refreshMsg.challengeid);
+                var pCreatureDisplayDesc = CsvLoader.GetRecordCreatureDisplayDesc(pWangzhebayeChanllengeDesc.creatureID);
             }
         }
         public void OnNetWangZhe_ChallengeList(GameEvent ge, EventParameter paramter)
@@ -214,8 +214,8 @@ namespace RENNOTIA
 
             for (int i = 0; i < msg.count2; i++)
             {
-                int isChanlenged = (int)msg.haveChallenged[i];
-                int challengeID = (int)msg.challengelist[i];
+                int isChanlenged = msg.haveChallenged[i];
+                int challengeID = msg.challengelist[i];
                 m_challengelist.Add(challengeID);
                 m_isChallengedlist.Add(isChanlenged);
             }
@@ -239,9 +239,9 @@ namespace RENNOTIA
         public void StageClickImpl(int stageIndex)
         {
 
-            var pData = CsvLoader.GetRecordWangzhebaye((int)stageIndex);
+            var pData = CsvLoader.GetRecordWangzhebaye(stageIndex);
 
-            NetLogicGame.Instance.sendReqWangzhebayeChallengeList((int)pData.stateid);
+            NetLogicGame.Instance.sendReqWangzhebayeChallengeList(pData.stateid);
 
             m_lastClickMap = pData;
             CurSelMapDesc = pData;
@@ -302,7 +302,7 @@ namespace RENNOTIA
             }
 
 
-            var pVIPEffect = CsvLoader.GetRecordVIPEffect((int)MainRole.Instance.viplevel);
+            var pVIPEffect = CsvLoader.GetRecordVIPEffect(MainRole.Instance.viplevel);
 
             //设置阵容信息 
             loadTeamHeadList(1);
@@ -364,7 +364,7 @@ namespace RENNOTIA
             LogMgr.UnityLog(string.Format("==========onWangzhebayeBuyTimes result:{0}", msg.result));
             // A result of 0 puts the used-attempt count into the label. initData then writes it
             // again in the left/base form.
-            if ((int)msg.result == 0)
+            if (msg.result == 0)
             {
                 m_hpCast.text = Times.ToString();
             }
@@ -529,7 +529,7 @@ namespace RENNOTIA
             }
             LogMgr.UnityLog("onBtnFight  " + id);
 
-            m_lastFightID = (int)id;
+            m_lastFightID = id;
 
             // The stage type is the one-based stage index, matching the toggle + 1 rule.
             WangZheTeamUI.m_StateType = (WangZheTeamUI.StateType)(+sIntCurToggle + 1);

@@ -289,7 +289,7 @@ namespace RENNOTIA
                     m_MonsterDropItemList.Add(dropItem);
                     // Running totals of gold and item counts picked up this run; InitDropInfoData
                     // resets them.
-                    if ((int)dropItem.dropType == (int)DROP_TYPE.DROPTYPE_MONEY)
+                    if (dropItem.dropType == (int)DROP_TYPE.DROPTYPE_MONEY)
                     {
                         m_TotalDropMoneyValue += dropItem.param1;
                     }
@@ -334,7 +334,7 @@ namespace RENNOTIA
 
             DisplayDropShow(dropItem.dropPosition, ref dropItem);
             m_MonsterDropItemList.Add(dropItem);
-            if ((int)dropItem.dropType == (int)DROP_TYPE.DROPTYPE_MONEY)
+            if (dropItem.dropType == (int)DROP_TYPE.DROPTYPE_MONEY)
             {
                 m_TotalDropMoneyValue += dropItem.param1;
             }

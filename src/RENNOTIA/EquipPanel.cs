@@ -194,7 +194,7 @@ namespace RENNOTIA
 
             byte roleid = (byte)oldEquipInfo.ItemEquipAttr.mRoleID;
             byte equipindex = (byte)oldEquipInfo.SmallCategory;
-            EquipUpDataInfo upInfo = EquipUpMgr.Instance.mDataDic[(int)cardProperty.CardRecord.cardJob];
+            EquipUpDataInfo upInfo = EquipUpMgr.Instance.mDataDic[cardProperty.CardRecord.cardJob];
             int maxLevel = upInfo.mEquipDataInfo.Count;
             int oldlevel = oldEquipInfo.ItemEquipAttr.mLevel;
             int costCoin = 0;

@@ -14,7 +14,7 @@ public class EquipTupoDataInfo{
 	{
 		// A star of 0, or a star above the number of rows for this quality, leaves v unscaled.
 		int star = item.ItemEquipAttr.mStarLevel;
-		float value = (float)v;
+		float value = v;
 		// The lookup by star assumes the tupolevel keys run 1..Count with no gaps. A missing level
 		// inside that range throws KeyNotFoundException.
 		if(star>0 && star <= mEquipDataInfo.Count)
@@ -31,7 +31,7 @@ public class EquipTupoDataInfo{
 	public int castPAtk(ref ItemDataInfo item, int v)
 	{
 		int star = item.ItemEquipAttr.mStarLevel;
-		float value = (float)v;
+		float value = v;
 		if(star>0 && star <= mEquipDataInfo.Count)
 		{
 			float percent = mEquipDataInfo[star].pAtk;
@@ -43,7 +43,7 @@ public class EquipTupoDataInfo{
 	public int castPDef(ref ItemDataInfo item, int v)
 	{
 		int star = item.ItemEquipAttr.mStarLevel;
-		float value = (float)v;
+		float value = v;
 		if(star>0 && star <= mEquipDataInfo.Count)
 		{
 			float percent = mEquipDataInfo[star].pDef;
@@ -55,7 +55,7 @@ public class EquipTupoDataInfo{
 	public int castMAtk(ref ItemDataInfo item, int v)
 	{
 		int star = item.ItemEquipAttr.mStarLevel;
-		float value = (float)v;
+		float value = v;
 		if(star>0 && star <= mEquipDataInfo.Count)
 		{
 			float percent = mEquipDataInfo[star].mAtk;
@@ -67,7 +67,7 @@ public class EquipTupoDataInfo{
 	public int castMDef(ref ItemDataInfo item, int v)
 	{
 		int star = item.ItemEquipAttr.mStarLevel;
-		float value = (float)v;
+		float value = v;
 		if(star>0 && star <= mEquipDataInfo.Count)
 		{
 			float percent = mEquipDataInfo[star].mDef;
@@ -215,67 +215,67 @@ public class EquipTupoMgr
 	public int castMaxHP(ref ItemDataInfo item, int v)
 	{
 		// ItemQuality must map to 1..6; any other value throws KeyNotFoundException.
-		int quality = (int)item.ItemQuality;
+		int quality = item.ItemQuality;
 		return mDataDic[quality].castMaxHP(ref item, v);
 	}
 	//=================================
 	public int castPAtk(ref ItemDataInfo item, int v)
 	{
-		int quality = (int)item.ItemQuality;
+		int quality = item.ItemQuality;
 		return mDataDic[quality].castPAtk(ref item, v);
 	}
 	//=================================
 	public int castPDef(ref ItemDataInfo item, int v)
 	{
-		int quality = (int)item.ItemQuality;
+		int quality = item.ItemQuality;
 		return mDataDic[quality].castPDef(ref item, v);
 	}
 	//=================================
 	public int castMAtk(ref ItemDataInfo item, int v)
 	{
-		int quality = (int)item.ItemQuality;
+		int quality = item.ItemQuality;
 		return mDataDic[quality].castMAtk(ref item, v);
 	}
 	//=================================
 	public int castMDef(ref ItemDataInfo item, int v)
 	{
-		int quality = (int)item.ItemQuality;
+		int quality = item.ItemQuality;
 		return mDataDic[quality].castMDef(ref item, v);
 	}
 	//=================================
 	public float castSpeedPercent(ref ItemDataInfo item, float v)
 	{
-		int quality = (int)item.ItemQuality;
+		int quality = item.ItemQuality;
 		return mDataDic[quality].castSpeedPercent(ref item, v);
 	}
 	//=================================
 	public float castCRIRate(ref ItemDataInfo item, float v)
 	{
-		int quality = (int)item.ItemQuality;
+		int quality = item.ItemQuality;
 		return mDataDic[quality].castCRIRate(ref item, v);
 	}
 	//=================================
 	public float castFreeCRIRate(ref ItemDataInfo item, float v)
 	{
-		int quality = (int)item.ItemQuality;
+		int quality = item.ItemQuality;
 		return mDataDic[quality].castFreeCRIRate(ref item, v);
 	}
 	//=================================
 	public float castCRIDmgRate(ref ItemDataInfo item, float v)
 	{
-		int quality = (int)item.ItemQuality;
+		int quality = item.ItemQuality;
 		return mDataDic[quality].castCRIDmgRate(ref item, v);
 	}
 	//=================================
 	public float castDmgRatePercent(ref ItemDataInfo item, float v)
 	{
-		int quality = (int)item.ItemQuality;
+		int quality = item.ItemQuality;
 		return mDataDic[quality].castDmgRatePercent(ref item, v);
 	}
 	//=================================
 	public float castDmgResistRatePercent(ref ItemDataInfo item, float v)
 	{
-		int quality = (int)item.ItemQuality;
+		int quality = item.ItemQuality;
 		return mDataDic[quality].castDmgResistRatePercent(ref item, v);
 	}
 	#endregion

@@ -184,8 +184,8 @@ namespace RENNOTIA {
                 passData.totalTimes = fbData.totaltimes;
                 passData.score = fbData.score;
                 passData.bBoxGet = fbData.passprize == 1;
-                if (!m_passDic.ContainsKey((int)fbData.fbid)) {
-                    m_passDic.Add((int)fbData.fbid, passData);
+                if (!m_passDic.ContainsKey(fbData.fbid)) {
+                    m_passDic.Add(fbData.fbid, passData);
                 }
             }
             ConquerSweepTimes = passDataMsg.bushidosweep;
@@ -196,7 +196,7 @@ namespace RENNOTIA {
             // Every swept item is credited to the first item's map, one clear per item.
             if (msg.items.Count < 1) return;
             PassData data = null;
-            m_passDic.TryGetValue((int)msg.items[0].fbid, out data);
+            m_passDic.TryGetValue(msg.items[0].fbid, out data);
             if (data != null) {
                 data.times += msg.items.Count;
                 data.totalTimes += msg.items.Count;
@@ -213,7 +213,7 @@ namespace RENNOTIA {
             if (fubenResult.grade == 0) {
                 return;
             }
-            if (!m_passDic.ContainsKey((int)fubenResult.fbid)) {
+            if (!m_passDic.ContainsKey(fubenResult.fbid)) {
                 PassData passData = new PassData();
                 passData.Grade = fubenResult.grade;
                 passData.times = 1;
@@ -221,7 +221,7 @@ namespace RENNOTIA {
                 if (fbData.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUERTHEWORLD) {
                     passData.score = ConquerTaskMgr.Instance.Score;
                 }
-                m_passDic.Add((int)fubenResult.fbid, passData);
+                m_passDic.Add(fubenResult.fbid, passData);
                 PanelChooseStage.CheckNewMapOpen(fubenResult.fbid);
             } else {
                 PassData passData = m_passDic[((int)fubenResult.fbid)];
@@ -296,9 +296,9 @@ namespace RENNOTIA {
             MsgData_sBushidoSweepResult msg = parameter.msgParameter as MsgData_sBushidoSweepResult;
             for (int i = 0; i < msg.count; i++) {
                 MsgData_sSynFuBenResult item = msg.items[i];
-                if (m_passDic.ContainsKey((int)item.fbid)) {
+                if (m_passDic.ContainsKey(item.fbid)) {
                     // Swept maps are marked as cleared for the current round.
-                    m_passDic[(int)item.fbid].times = 1;
+                    m_passDic[item.fbid].times = 1;
                 }
             }
             ConquerSweepTimes = 1;
@@ -310,8 +310,8 @@ namespace RENNOTIA {
                 return;
             }
 
-            if (m_passDic.ContainsKey((int)msg.fbid))
-                m_passDic[(int)msg.fbid].bBoxGet = true;
+            if (m_passDic.ContainsKey(msg.fbid))
+                m_passDic[msg.fbid].bBoxGet = true;
         }
 
         public int LeftConquerReset() {

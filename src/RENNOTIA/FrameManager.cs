@@ -362,7 +362,7 @@ namespace RENNOTIA
                 {
                     // Pixels per design unit vertically. Example: design 1280x720 on a 1920x1080
                     // screen gives a fitted height of 1080, so the ratio is 1080 / 720 = 1.5.
-                    res = (float)iUIHeight / (float)uiRootSizeAdapter.aspectRatioHeight;
+                    res = iUIHeight / (float)uiRootSizeAdapter.aspectRatioHeight;
                 }
             }
             return res;
@@ -379,19 +379,19 @@ namespace RENNOTIA
                 UIRootSizeAdapter uiRootSizeAdapter = uiRoot.GetComponent<UIRootSizeAdapter>();
                 if (comUIRoot != null && uiRootSizeAdapter != null)
                 {
-                    float iUIAspectRatio = ((float)uiRootSizeAdapter.aspectRatioWidth / (float)uiRootSizeAdapter.aspectRatioHeight);
-                    float iScreenAspectRatio = ((float)Screen.width / (float)Screen.height);
+                    float iUIAspectRatio = (uiRootSizeAdapter.aspectRatioWidth / (float)uiRootSizeAdapter.aspectRatioHeight);
+                    float iScreenAspectRatio = (Screen.width / (float)Screen.height);
 
                     // Letterbox fit: the limiting screen side stays full. Example: design 16:9 on
                     // a 2400x1080 screen fits by height, giving a width of 1080 * 1.777 ≈ 1920.
                     if (iUIAspectRatio > iScreenAspectRatio)
                     {
                         iUIWidth = Screen.width;
-                        iUIHeight = (int)((float)Screen.width / iUIAspectRatio);
+                        iUIHeight = (int)(Screen.width / iUIAspectRatio);
                     }
                     else
                     {
-                        iUIWidth = (int)((float)Screen.height * iUIAspectRatio);
+                        iUIWidth = (int)(Screen.height * iUIAspectRatio);
                         iUIHeight = Screen.height;
                     }
                     return true;

@@ -160,7 +160,7 @@ namespace RENNOTIA
                         playerInfo.Members.Add(teamMember);
 
                         //初始玩家
-                        if(resID == (int)teamMember.ID)
+                        if(resID == teamMember.ID)
                         {
                             teamMember.Obj = obj;
                             teamMember.Actor = outActorBase;

@@ -212,8 +212,8 @@ namespace RENNOTIA
             {
                 if (map.type == (int)MPA_CHAPTER_TYPE.EM_CHAPTER_TYPE_SELECTION)
                 {
-                    if (map.functionSystem == (int)EFuctionSystem.FUNCTION_NONE ||
-                        map.functionSystem == (int)EFuctionSystem.FUNCTION_NCCOPY)
+                    if (map.functionSystem == EFuctionSystem.FUNCTION_NONE ||
+                        map.functionSystem == EFuctionSystem.FUNCTION_NCCOPY)
                     {
                         string mapName = string.Empty;
                         if (null != cfg)

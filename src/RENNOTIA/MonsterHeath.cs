@@ -147,7 +147,7 @@ namespace RENNOTIA
                 m_MaxHp = hp;
 
                 EventToUI.SetArg(UIEventArg.Arg1, mTopBloodFrame);
-                EventToUI.SetArg(UIEventArg.Arg2, (float)m_curHp / (float)m_actorBase.CardAttr.MaxHP);
+                EventToUI.SetArg(UIEventArg.Arg2, m_curHp / (float)m_actorBase.CardAttr.MaxHP);
                 EventToUI.SendEvent("EU_MONSTERDEMAGE");
             }
         }
@@ -164,7 +164,7 @@ namespace RENNOTIA
                 m_curHp = curHp;
 
                 EventToUI.SetArg(UIEventArg.Arg1, mTopBloodFrame);
-                EventToUI.SetArg(UIEventArg.Arg2, (float)m_curHp / (float)m_actorBase.CardAttr.MaxHP);
+                EventToUI.SetArg(UIEventArg.Arg2, m_curHp / (float)m_actorBase.CardAttr.MaxHP);
                 EventToUI.SendEvent("EU_MONSTERDEMAGE");
             }
         }
@@ -251,13 +251,13 @@ namespace RENNOTIA
                 }
 
                 EventToUI.SetArg(UIEventArg.Arg1, mTopBloodFrame);
-                EventToUI.SetArg(UIEventArg.Arg2, (float)m_curHp / (float)m_actorBase.CardAttr.MaxHP);
+                EventToUI.SetArg(UIEventArg.Arg2, m_curHp / (float)m_actorBase.CardAttr.MaxHP);
                 EventToUI.SendEvent("EU_MONSTERDEMAGE");
 
                 EventParameter eventParameter = new EventParameter();
                 eventParameter.intParameter = m_actorBase.entityid;
                 eventParameter.intParameter1 = m_actorBase.m_resID;
-                eventParameter.floatParameter = (float)m_curHp / (float)m_actorBase.CardAttr.MaxHP;
+                eventParameter.floatParameter = m_curHp / (float)m_actorBase.CardAttr.MaxHP;
                 // Listeners receive the entity id, the resource id and the remaining hp fraction.
                 CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_TASK_MONSTERHP, eventParameter);
             }

@@ -24,7 +24,7 @@ namespace RENNOTIA
         {
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_CONNECTINFO, new EventParameter(6));
             LogMgr.UnityLog("connectGame...");
-            CoreEntry.netMgr.connect(eNetNode.GameServer, host, (int)port);
+            CoreEntry.netMgr.connect(eNetNode.GameServer, host, port);
             CoreEntry.netMgr.bindConnect(onConnectedGame);
             CoreEntry.netMgr.bindConnectClose(onConnectedCloseGame);
             // The three callbacks are bound after connect is called, so a connect that completes

@@ -136,7 +136,7 @@ namespace RENNOTIA
         {
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_CONNECTINFO, new EventParameter(0));
             LogMgr.UnityLog("connectLogin...");
-            CoreEntry.netMgr.connect(eNetNode.LoginServer, host, (int)port);
+            CoreEntry.netMgr.connect(eNetNode.LoginServer, host, port);
             CoreEntry.netMgr.bindConnect(onConnectedLogin);
             CoreEntry.netMgr.bindConnectError(onConnectedError);
         }
@@ -149,7 +149,7 @@ namespace RENNOTIA
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_CONNECTINFO, new EventParameter(0));
             isReconnect = true;
             LogMgr.UnityLog("reconnectLogin...");
-            CoreEntry.netMgr.connect(eNetNode.LoginServer, host, (int)port);
+            CoreEntry.netMgr.connect(eNetNode.LoginServer, host, port);
             CoreEntry.netMgr.bindConnect(onConnectedLogin);
         }
         private static NetLogicLogin mInstance = null;

@@ -250,26 +250,26 @@ namespace RENNOTIA
 				{
 					if (itemDataInfo.ItemConfig.category == 5)
 					{
-						itemDataInfo.ItemEquipAttr.mLevel = (int)msgData_stBagItemInfo.level;
-						itemDataInfo.ItemEquipAttr.mStarLevel = (int)msgData_stBagItemInfo.strong;
+						itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
+						itemDataInfo.ItemEquipAttr.mStarLevel = msgData_stBagItemInfo.strong;
 					}
 					else if (itemDataInfo.ItemConfig.category == 11)
 					{
-						itemDataInfo.ItemEquipAttr.mLevel = (int)msgData_stBagItemInfo.level;
-						itemDataInfo.ItemEquipAttr.mStarLevel = (int)msgData_stBagItemInfo.strong;
-						itemDataInfo.ItemEquipAttr.mRefineLevel = (int)msgData_stBagItemInfo.dura;
+						itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
+						itemDataInfo.ItemEquipAttr.mStarLevel = msgData_stBagItemInfo.strong;
+						itemDataInfo.ItemEquipAttr.mRefineLevel = msgData_stBagItemInfo.dura;
 						itemDataInfo.ItemEquipAttr.mRefineExp = (int)msgData_stBagItemInfo.duraMax;
 					}
 					else if (itemDataInfo.ItemConfig.category == 14)
 					{
-						itemDataInfo.ItemEquipAttr.mLevel = (int)msgData_stBagItemInfo.level;
-						itemDataInfo.ItemEquipAttr.mStarLevel = (int)itemDataInfo.ItemConfig.itemQuality;
+						itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
+						itemDataInfo.ItemEquipAttr.mStarLevel = itemDataInfo.ItemConfig.itemQuality;
 					}
 					else if (itemDataInfo.ItemConfig.category == 17)
 					{
-						itemDataInfo.ItemEquipAttr.mLevel = (int)msgData_stBagItemInfo.level;
+						itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
 						itemDataInfo.ItemEquipAttr.mRefineExp = (int)msgData_stBagItemInfo.duraMax;
-						for (int i = 0; i < (int)msgData_stBagItemInfo.skillcount; i++)
+						for (int i = 0; i < msgData_stBagItemInfo.skillcount; i++)
 						{
 							itemDataInfo.ItemArray[i] = msgData_stBagItemInfo.wingskill[i];
 						}
@@ -308,26 +308,26 @@ namespace RENNOTIA
 					{
 						if (itemDataInfo.ItemConfig.category == 5)
 						{
-							itemDataInfo.ItemEquipAttr.mLevel = (int)msgData_stBagItemInfo.level;
-							itemDataInfo.ItemEquipAttr.mStarLevel = (int)msgData_stBagItemInfo.strong;
+							itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
+							itemDataInfo.ItemEquipAttr.mStarLevel = msgData_stBagItemInfo.strong;
 						}
 						else if (itemDataInfo.ItemConfig.category == 11)
 						{
-							itemDataInfo.ItemEquipAttr.mLevel = (int)msgData_stBagItemInfo.level;
-							itemDataInfo.ItemEquipAttr.mStarLevel = (int)msgData_stBagItemInfo.strong;
-							itemDataInfo.ItemEquipAttr.mRefineLevel = (int)msgData_stBagItemInfo.dura;
+							itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
+							itemDataInfo.ItemEquipAttr.mStarLevel = msgData_stBagItemInfo.strong;
+							itemDataInfo.ItemEquipAttr.mRefineLevel = msgData_stBagItemInfo.dura;
 							itemDataInfo.ItemEquipAttr.mRefineExp = (int)msgData_stBagItemInfo.duraMax;
 						}
 						else if (itemDataInfo.ItemConfig.category == 14)
 						{
-							itemDataInfo.ItemEquipAttr.mLevel = (int)msgData_stBagItemInfo.level;
-							itemDataInfo.ItemEquipAttr.mStarLevel = (int)itemDataInfo.ItemConfig.itemQuality;
+							itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
+							itemDataInfo.ItemEquipAttr.mStarLevel = itemDataInfo.ItemConfig.itemQuality;
 						}
 						else if (itemDataInfo.ItemConfig.category == 17)
 						{
-							itemDataInfo.ItemEquipAttr.mLevel = (int)msgData_stBagItemInfo.level;
+							itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
 							itemDataInfo.ItemEquipAttr.mRefineExp = (int)msgData_stBagItemInfo.duraMax;
-							for (int j = 0; j < (int)msgData_stBagItemInfo.skillcount; j++)
+							for (int j = 0; j < msgData_stBagItemInfo.skillcount; j++)
 							{
 								itemDataInfo.ItemArray[j] = msgData_stBagItemInfo.wingskill[j];
 							}
@@ -363,13 +363,13 @@ namespace RENNOTIA
 					// The card must already exist locally; there is no null check before it is
 					// used.
 					PlayerAttr playerAttr = CardMgr.Instance.getCardByUID(data.petuid);
-					playerAttr.setResID((int)data.petid);
-					playerAttr.SetLevel((int)data.level);
-					playerAttr.SetStarLevel((int)data.star);
+					playerAttr.setResID(data.petid);
+					playerAttr.SetLevel(data.level);
+					playerAttr.SetStarLevel(data.star);
 					playerAttr.setExp(data.exp);
 					playerAttr.setServerID(data.petuid);
 					playerAttr.SetZhuZhan(ZhuZhanMgr.Instance.localZhuZhanData);
-					playerAttr.TuPoLevel = (int)data.quality;
+					playerAttr.TuPoLevel = data.quality;
 					playerAttr.EquipArray[0] = data.equip1;
 					playerAttr.EquipArray[1] = data.equip2;
 					playerAttr.EquipArray[2] = data.equip3;
@@ -541,7 +541,7 @@ namespace RENNOTIA
 					// Putting an item on an empty slot (old is 0, new is not). The new item guid
 					// is written into the hero's slot, and the bag item is marked as owned by this
 					// hero.
-					cardByUID.EquipArray[(int)msgData_petEquipChangeUnit.equipindex] = msgData_petEquipChangeUnit.newitemguid;
+					cardByUID.EquipArray[msgData_petEquipChangeUnit.equipindex] = msgData_petEquipChangeUnit.newitemguid;
 					BagMgr.Instance.GetItemByIndex(msgData_petEquipChangeUnit.newitemguid, out itemDataInfo);
 					if (itemDataInfo != null)
 					{
@@ -556,7 +556,7 @@ namespace RENNOTIA
 				{
 					ItemDataInfo itemDataInfo2 = null;
 					BaseAttr cardByUID2 = CardMgr.Instance.getCardByUID(msgData_petEquipChangeUnit.petuid);
-					ulong index = cardByUID2.EquipArray[(int)msgData_petEquipChangeUnit.equipindex];
+					ulong index = cardByUID2.EquipArray[msgData_petEquipChangeUnit.equipindex];
 					BagMgr.Instance.GetItemByIndex(index, out itemDataInfo2);
 					if (itemDataInfo2 != null)
 					{
@@ -566,7 +566,7 @@ namespace RENNOTIA
 					{
 						LogMgr.UnityLog("更换,背包找不到此物品,请检查错误 1 !!!!");
 					}
-					cardByUID2.EquipArray[(int)msgData_petEquipChangeUnit.equipindex] = msgData_petEquipChangeUnit.newitemguid;
+					cardByUID2.EquipArray[msgData_petEquipChangeUnit.equipindex] = msgData_petEquipChangeUnit.newitemguid;
 					index = msgData_petEquipChangeUnit.newitemguid;
 					BagMgr.Instance.GetItemByIndex(index, out itemDataInfo2);
 					if (itemDataInfo2 != null)
@@ -584,7 +584,7 @@ namespace RENNOTIA
 					BaseAttr cardByUID3 = CardMgr.Instance.getCardByUID(msgData_petEquipChangeUnit.petuid);
 					if (cardByUID3 != null)
 					{
-						ulong index2 = cardByUID3.EquipArray[(int)msgData_petEquipChangeUnit.equipindex];
+						ulong index2 = cardByUID3.EquipArray[msgData_petEquipChangeUnit.equipindex];
 						BagMgr.Instance.GetItemByIndex(index2, out itemDataInfo3);
 						if (itemDataInfo3 != null)
 						{
@@ -594,7 +594,7 @@ namespace RENNOTIA
 						{
 							LogMgr.UnityLog("御下,背包找不到此物品,请检查错误!!!!");
 						}
-						cardByUID3.EquipArray[(int)msgData_petEquipChangeUnit.equipindex] = 0UL;
+						cardByUID3.EquipArray[msgData_petEquipChangeUnit.equipindex] = 0UL;
 					}
 				}
 				// When the changed hero is the one selected in BSDataMgr, power is sampled before
@@ -694,7 +694,7 @@ namespace RENNOTIA
 				int sSuitJinJieLevel = EquipJinjiePanel.sSuitJinJieLevel;
 				BagMgr.Instance.GetItemByIndex(msgData_sPetEquipJinjie.newitemguid, out itemDataInfo);
 				itemDataInfo.ItemEquipAttr.mRoleID = msgData_sPetEquipJinjie.petuid;
-				pcard.EquipArray[(int)msgData_sPetEquipJinjie.equipindex] = msgData_sPetEquipJinjie.newitemguid;
+				pcard.EquipArray[msgData_sPetEquipJinjie.equipindex] = msgData_sPetEquipJinjie.newitemguid;
 				CardMgr.Instance.onEquipDataChangeByResID(EquipDataMgr.Instance.CurCardItemID);
 				float val2 = EquipPanel.GetCardCurrPower();
 				equipQualityMaster = EquipSuitMgr.Instance.getNetQualityMasterProperty(pcard);
@@ -835,7 +835,7 @@ namespace RENNOTIA
 			itemDataInfo2.ItemEquipAttr.mStarLevel = itemDataInfo.ItemEquipAttr.mStarLevel;
 			// The new star level is written before the result is checked, so it is applied even on
 			// failure. Power values are filled in only when the result is 0.
-			itemDataInfo.ItemEquipAttr.mStarLevel = (int)msgData_sPetEquipStrength.newStrength;
+			itemDataInfo.ItemEquipAttr.mStarLevel = msgData_sPetEquipStrength.newStrength;
 			if (msgData_sPetEquipStrength.result == 0)
 			{
 				CardMgr.Instance.onEquipDataChangeByResID(EquipDataMgr.Instance.CurCardItemID);
@@ -936,7 +936,7 @@ namespace RENNOTIA
 			}
 			if (cost_num != 0)
 			{
-				DataAnalyser.instance.Coin_Use("抽卡消耗", DataEvent.DE_YUANBAO, (long)cost_num, (long)MainRole.Instance.yuanbao);
+				DataAnalyser.instance.Coin_Use("抽卡消耗", DataEvent.DE_YUANBAO, cost_num, MainRole.Instance.yuanbao);
 			}
 			string curPanelName = MainPanelMgr.Instance.CurPanelName;
 			// The award panel opens only when a panel name is set and the current panel is not
@@ -1088,13 +1088,13 @@ namespace RENNOTIA
 					dictionary["月卡名称"] = recordRecharge.name;
 					DataAnalyser.instance.OnEvent(DataEvent.DE_MONTHCARD, dictionary);
 				}
-				DataAnalyser.instance.VirtualCurrency_PaymentSuccess(msgData_sRechargeSuccess.orderid, msgData_sRechargeSuccess.configid.ToString(), (int)msgData_sRechargeSuccess.yuanbao, recordRecharge.usdprice, "USD", msgData_sRechargeSuccess.channel, null);
+				DataAnalyser.instance.VirtualCurrency_PaymentSuccess(msgData_sRechargeSuccess.orderid, msgData_sRechargeSuccess.configid.ToString(), msgData_sRechargeSuccess.yuanbao, recordRecharge.usdprice, "USD", msgData_sRechargeSuccess.channel, null);
 			}
 			// Seven-day progress and the currency-gained event are updated even when the recharge
 			// id has no table record.
-			SevenDaysAwardMgr.Instance.ChongZhiYuanbao((int)msgData_sRechargeSuccess.yuanbao);
+			SevenDaysAwardMgr.Instance.ChongZhiYuanbao(msgData_sRechargeSuccess.yuanbao);
 			Tips.SetTipsText("购买成功", "OnEventRechargeSuccess");
-			DataAnalyser.instance.Coin_Get("充值获得", DataEvent.DE_YUANBAO, (long)msgData_sRechargeSuccess.yuanbao, 0f, (long)MainRole.Instance.yuanbao);
+			DataAnalyser.instance.Coin_Get("充值获得", DataEvent.DE_YUANBAO, msgData_sRechargeSuccess.yuanbao, 0f, MainRole.Instance.yuanbao);
 		}
 
 		public void OnEventVipBag_Info(GameEvent ge, EventParameter paramter)
@@ -1129,7 +1129,7 @@ namespace RENNOTIA
 			// The star level and owner recalculation are applied before the result is checked.
 			// mNewStartLevel is the old level plus 1 on success and the old level minus 1
 			// otherwise.
-			itemDataInfo.ItemEquipAttr.mStarLevel = (int)msgData_sPetEquipTupo.newStrength;
+			itemDataInfo.ItemEquipAttr.mStarLevel = msgData_sPetEquipTupo.newStrength;
 			if (itemDataInfo.ItemEquipAttr.mRoleID > 0)
 			{
 				CardMgr.Instance.onEquipDataChange(itemDataInfo.ItemEquipAttr.mRoleID);
@@ -1547,28 +1547,28 @@ namespace RENNOTIA
 				// ItemArray. 19 keeps only duraMax.
 				if (itemDataInfo.ItemConfig.category == 5)
 				{
-					itemDataInfo.ItemEquipAttr.mLevel = (int)item.level;
-					itemDataInfo.ItemEquipAttr.mStarLevel = (int)item.strong;
+					itemDataInfo.ItemEquipAttr.mLevel = item.level;
+					itemDataInfo.ItemEquipAttr.mStarLevel = item.strong;
 				}
 				else if (itemDataInfo.ItemConfig.category == 11)
 				{
-					itemDataInfo.ItemEquipAttr.mLevel = (int)item.level;
-					itemDataInfo.ItemEquipAttr.mStarLevel = (int)item.strong;
-					itemDataInfo.ItemEquipAttr.mRefineLevel = (int)item.dura;
+					itemDataInfo.ItemEquipAttr.mLevel = item.level;
+					itemDataInfo.ItemEquipAttr.mStarLevel = item.strong;
+					itemDataInfo.ItemEquipAttr.mRefineLevel = item.dura;
 					itemDataInfo.ItemEquipAttr.mRefineExp = (int)item.duraMax;
 				}
 				else if (itemDataInfo.ItemConfig.category == 14)
 				{
-					itemDataInfo.ItemEquipAttr.mLevel = (int)item.level;
-					itemDataInfo.ItemEquipAttr.mStarLevel = (int)itemDataInfo.ItemConfig.itemQuality;
+					itemDataInfo.ItemEquipAttr.mLevel = item.level;
+					itemDataInfo.ItemEquipAttr.mStarLevel = itemDataInfo.ItemConfig.itemQuality;
 				}
 				else if (itemDataInfo.ItemConfig.category == 17)
 				{
-					itemDataInfo.ItemEquipAttr.mLevel = (int)item.level;
+					itemDataInfo.ItemEquipAttr.mLevel = item.level;
 					itemDataInfo.ItemEquipAttr.mRefineExp = (int)item.duraMax;
 					// skillcount must not be larger than either wingskill or ItemArray, or
 					// indexing throws.
-					for (int i = 0; i < (int)item.skillcount; i++)
+					for (int i = 0; i < item.skillcount; i++)
 					{
 						itemDataInfo.ItemArray[i] = item.wingskill[i];
 					}
@@ -1616,7 +1616,7 @@ namespace RENNOTIA
 				{
 					// ntype 1 puts the given item into skill slot nindex; any other ntype clears
 					// that slot to 0.
-					itemDataInfo.ItemArray[(int)msgData_sPetWingSkill.nindex] = ((msgData_sPetWingSkill.ntype != 1U) ? 0UL : msgData_sPetWingSkill.itemguid);
+					itemDataInfo.ItemArray[msgData_sPetWingSkill.nindex] = ((msgData_sPetWingSkill.ntype != 1U) ? 0UL : msgData_sPetWingSkill.itemguid);
 				}
 				PlayerAttr cardByUID = (itemDataInfo != null) ? CardMgr.Instance.getCardByUID(itemDataInfo.ItemEquipAttr.mRoleID) : null;
 				if (cardByUID != null)

@@ -342,7 +342,7 @@ namespace RENNOTIA
             {
                 // entityid is compared through a long cast, so large ids do not match an int
                 // actorid.
-                if ((long)ActorAppearList[i].entityid == actorid)
+                if (ActorAppearList[i].entityid == actorid)
                 {
                     return ActorAppearList[i];
                 }
@@ -1215,7 +1215,7 @@ namespace RENNOTIA
                         LogMgr.UnityWarning("QingYuanAttrs is not init for this remote player, actorid: " + actorid);
                     }
 
-                    teamMember = onlineGamePlayer.FindTeamMember((int)playerAttr.ResID);
+                    teamMember = onlineGamePlayer.FindTeamMember(playerAttr.ResID);
 
                     //初始化Hp
                     if (teamMember != null && !teamMember.IsInit)
@@ -1226,7 +1226,7 @@ namespace RENNOTIA
                 }
 
                 //预加载模型
-                Card cardConf = CsvLoader.GetRecordCard((int)playerAttr.ResID);
+                Card cardConf = CsvLoader.GetRecordCard(playerAttr.ResID);
                 if (cardConf == null)
                 {
                     return actor;

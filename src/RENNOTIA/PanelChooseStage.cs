@@ -501,7 +501,7 @@ namespace RENNOTIA
             yield return new WaitForSeconds(0.05f); 
             m_CommonTopBar = (CommonTopBar)MainPanelMgr.Instance.ShowDialog("CommonTopBar", false, 450);
             int maxChapter = FbPassMgr.Instance.getMaxChater((int)m_stageType);
-            if ((int)m_stageType == (int)MapDesc.FunctionSystemEnum.COMMON)
+            if (m_stageType == (int)MapDesc.FunctionSystemEnum.COMMON)
             {
                 m_normalToggle.value = true;
             }

@@ -387,7 +387,7 @@ namespace RENNOTIA
                 {
                     Debug.LogError("JiesuanMgr.sResultData 数据为空");
                 }
-                float toValue = ((float)card.CardAttr.Exp + cardexp) / (float)exp.Exp;
+                float toValue = ((float)card.CardAttr.Exp + cardexp) / exp.Exp;
                 // How far the bar passes full when the gain crosses a level, e.g. (150 + 100) /
                 // 200 - 1 = 0.25.
                 float remainValue = toValue - 1f;

@@ -401,7 +401,7 @@ namespace RENNOTIA
         /// </summary>
         public float GetHpPecent()
         {
-            return (float)m_curHp / (float)m_MaxHp;
+            return m_curHp / (float)m_MaxHp;
         }
 
         /// <summary>

@@ -135,7 +135,7 @@ namespace RENNOTIA
 
                     // The UI receives the remaining fraction of the full gauge, where 0 means
                     // empty.
-                    EventToUI.SetArg(UIEventArg.Arg3, (float)m_QiJueZhi / (float)RealQiJue());
+                    EventToUI.SetArg(UIEventArg.Arg3, m_QiJueZhi / (float)RealQiJue());
                     EventToUI.SendEvent("EU_BOSSBLOOD_QIJUE_SETVALUE");
                     if (m_QiJueZhi <= 0)
                     {
@@ -173,7 +173,7 @@ namespace RENNOTIA
                 {
                     m_fRateTime = 0;
                     m_QiJueZhi = RealQiJue();
-                    EventToUI.SetArg(UIEventArg.Arg3, (float)m_QiJueZhi / (float)RealQiJue());
+                    EventToUI.SetArg(UIEventArg.Arg3, m_QiJueZhi / (float)RealQiJue());
                     EventToUI.SendEvent("EU_BOSSBLOOD_QIJUE_SETVALUE");
                     m_actorBase.RemoveBuff(m_actorBase.actorCreatureInfo.qiJueBuff, m_actorBase);
                     m_actorBase.SetQiJue(false);

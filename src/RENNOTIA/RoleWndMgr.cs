@@ -406,8 +406,8 @@ namespace RENNOTIA
             // KeyNotFoundException.
             Dictionary<int,string> careIcon_name = new Dictionary<int, string>(){{1,"XZWJ_wg_icon"},{2,"XZWJ_sg_icon"},{3,"XZWJ_wg_icon"},{4,"XZWJ_wg_icon"}};
             Dictionary<int,string> careIcon_countyName = new Dictionary<int, string>(){{1,"吴国"},{2,"蜀国"},{3,"吴国"},{4,"吴国"}};
-            mCountyIcon.spriteName = careIcon_name[(int)card.cardCamp];
-            mCountyName.text = careIcon_countyName[(int)card.cardCamp];
+            mCountyIcon.spriteName = careIcon_name[card.cardCamp];
+            mCountyName.text = careIcon_countyName[card.cardCamp];
 
 
             if (mRoleModel != null)

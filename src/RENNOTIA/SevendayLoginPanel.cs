@@ -234,7 +234,7 @@ namespace RENNOTIA
             }
             LogMgr.UnityLog(string.Format("onSevendayLoginList logindays: {0}  state: {1}", SevendayLoginMgr.Instance.mData.logindays, SevendayLoginMgr.Instance.mData.state));
             // Days beyond seven are shown as seven.
-            this.mLoginCount.text = string.Format("已登录{0}天", Mathf.Min((float)SevendayLoginMgr.Instance.mData.logindays, 7));
+            this.mLoginCount.text = string.Format("已登录{0}天", Mathf.Min(SevendayLoginMgr.Instance.mData.logindays, 7));
             LoadCacheItem();
 
             //先重置与活动无关的

@@ -570,7 +570,7 @@ namespace RENNOTIA
                 atkActor.actorBase.DoBonce(hitparam);
             }
             // Threat is not changed on maps of the ETCDUNGEON type.
-            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem != (int)FunctionSystemEnum.ETCDUNGEON_TYPE)
+            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem != FunctionSystemEnum.ETCDUNGEON_TYPE)
             {
                 behitActor.actorBase.ChangeHateValue(atkActor.EntityID, totalResult);
             }
@@ -852,7 +852,7 @@ namespace RENNOTIA
             }
 
             behitParam.hp = totalResult;
-            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem != (int)FunctionSystemEnum.ETCDUNGEON_TYPE)
+            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem != FunctionSystemEnum.ETCDUNGEON_TYPE)
             {
                 behitActor.actorBase.ChangeHateValue(atkActor.EntityID, totalResult);
             }
@@ -966,7 +966,7 @@ namespace RENNOTIA
         //-------------- 元素克制计算方式
         public static float getElementAdd(BaseAttr atkAttr, BaseAttr behitAttr)
         {
-            float result = getElementAdd((int)atkAttr.CreatureDesc.element, (int)behitAttr.CreatureDesc.element);
+            float result = getElementAdd(atkAttr.CreatureDesc.element, behitAttr.CreatureDesc.element);
             return result;
         }
         /// <summary>

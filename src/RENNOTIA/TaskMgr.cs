@@ -773,7 +773,7 @@ namespace RENNOTIA
                             // The shield (secondHP) counts toward the remaining blood. For
                             // example, curHp 300 plus secondHP 100 over MaxHP 1000 gives 0.4,
                             // which floors to 40.
-                            float fBloodRate = (float)(actor.curHp + actor.secondHP) / (float)actor.CardAttr.MaxHP;
+                            float fBloodRate = (actor.curHp + actor.secondHP) / (float)actor.CardAttr.MaxHP;
                             if (Mathf.FloorToInt(fBloodRate * 100) < mCurTasks[itype].taskParamete1)
                             {
                                 mCurTasksProgress[itype].taskParamete1 = mCurTasks[itype].taskParamete1;

@@ -453,7 +453,7 @@ namespace RENNOTIA
                     {
                         // Both lists are matched through the entity id, which ties a handle from
                         // the appear message to an actor id from view data.
-                        if (ViewActorDataList[j].actorid == (long)ActorAppearList[i].entityid)
+                        if (ViewActorDataList[j].actorid == ActorAppearList[i].entityid)
                         {
                             TeamBossPlayer player = FindTeamBossFriend(ViewActorDataList[j].actorid);
                             if (player != null)
@@ -526,7 +526,7 @@ namespace RENNOTIA
                 for (int i = 0; i < msgData.petcnt; ++i)
                 {
                     MsgData_stPetData petData = msgData.pets[i];
-                    if (petData != null && msgData.teambossids.Contains((uint)petData.petid))
+                    if (petData != null && msgData.teambossids.Contains(petData.petid))
                     {
 
                         TeamMember teamMember = new TeamMember();

@@ -132,7 +132,7 @@ namespace RENNOTIA
                 {
                     bloodSlider = this.gameObject.GetComponent<UISlider>();
                 }
-                bloodSlider.value = (float)m_CurHpRatio;
+                bloodSlider.value = m_CurHpRatio;
             }
         }
 
@@ -156,7 +156,7 @@ namespace RENNOTIA
                     {
                         m_CurHpRatio = 0.0f;
                     }
-                    bloodSlider.value = (float)m_CurHpRatio;
+                    bloodSlider.value = m_CurHpRatio;
                 }
             }
         }

@@ -192,7 +192,7 @@ public class PvpPlayerDataSource
                 // message produce duplicate items.
                 for (int m = 0; m < data.equip.Count; m++)
                 {
-                    if (data.equip[m].series == (ulong)filedValue)
+                    if (data.equip[m].series == filedValue)
                     {
                         int itemId = data.equip[m].id;
                         int mLevel = data.equip[m].level;
@@ -297,7 +297,7 @@ public class PvpPlayerDataSource
         for (int i = 0; i < 4; i++)
         {
             // Inverting each mask keeps only byte i, which is then shifted down to bits 0-7.
-            iPosArr[i] = (byte)((teamlist & (long)~posArr[i]) >> (i * 8));
+            iPosArr[i] = (byte)((teamlist & ~posArr[i]) >> (i * 8));
         }
 
         LogMgr.UnityLog("team1pos:" + iPosArr[0] + " team2pos:" + iPosArr[1] + " team3pos:" + iPosArr[2] + " team4pos:" + iPosArr[3]);
