@@ -12,7 +12,7 @@ using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests
 {
-    /// <summary>The siege duel's fight and its result, and the beasts' fight (issue 13), against the game server's stand-in.</summary>
+    /// <summary>The siege duel's fight and its result, and the beasts' fight, against the game server's stand-in.</summary>
     [Collection("Engine")]
     public class SiegeDuelAndBeastsFightTests
     {
@@ -100,7 +100,7 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>Past the day's five full-reward fights (issue 43) the duel is still matched and its win's result shows gold only, which the role gets.</summary>
+        /// <summary>Past the day's five full-reward fights the duel is still matched and its win's result shows gold only, which the role gets.</summary>
         [Fact]
         public void TheSixthFightIsMatchedAndItsWinGivesGoldOnly()
         {
@@ -285,7 +285,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The siege duel and the beasts' fight played to their end on the fight screen's auto button (issue 13).</summary>
+    /// <summary>The siege duel and the beasts' fight played to their end on the fight screen's auto button.</summary>
     [Collection("Engine")]
     public class AutoFightsAndWarPowerTests
     {

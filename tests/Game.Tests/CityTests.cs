@@ -103,7 +103,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The duel from a player's card (issue 38), in a city of its own at level 20: the fight leaves the city.</summary>
+    /// <summary>The duel from a player's card, in a city of its own at level 20: the fight leaves the city.</summary>
     [Collection("Engine")]
     public class CityDuelTests : IClassFixture<City20Session>
     {

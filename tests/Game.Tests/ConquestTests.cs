@@ -7,7 +7,7 @@ using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests
 {
-    /// <summary>The conquest's chapter map, its stages' challenge and the sweep (issue 13), against the game server's stand-in.</summary>
+    /// <summary>The conquest's chapter map, its stages' challenge and the sweep, against the game server's stand-in.</summary>
     [Collection("Engine")]
     public class ConquestChapterTests
     {
@@ -203,7 +203,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The royal-city war's map and the conquest's map (issue 13), opened from the battles screen after a login against the game server's stand-in.</summary>
+    /// <summary>The royal-city war's map and the conquest's map, opened from the battles screen after a login against the game server's stand-in.</summary>
     [Collection("Engine")]
     public class RoyalCityAndConquestMapTests
     {
@@ -283,7 +283,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The conquest's ranking screens (ConquerRankPanel, ConquerRankListPanel, ConquerRankNextReward; issue 13) against the game server's stand-in.</summary>
+    /// <summary>The conquest's ranking screens (ConquerRankPanel, ConquerRankListPanel, ConquerRankNextReward) against the game server's stand-in.</summary>
     [Collection("Engine")]
     public class ConquestRankingTests
     {

@@ -114,7 +114,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The start errors on the way to the main screen, and the expedition's and the mine's fights (issue 13), against the game server's stand-in.</summary>
+    /// <summary>The start errors on the way to the main screen, and the expedition's and the mine's fights, against the game server's stand-in.</summary>
     [Collection("Engine")]
     public class CityReloadTests
     {

@@ -7,7 +7,7 @@ using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests
 {
-    /// <summary>The fights of the expedition and the mine and their ends, and the conquest's requests (issue 13), against the game server's stand-in.</summary>
+    /// <summary>The fights of the expedition and the mine and their ends, and the conquest's requests, against the game server's stand-in.</summary>
     [Collection("Engine")]
     public class ExpeditionMineAndConquestFightsTests
     {
@@ -335,7 +335,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The expedition's reroll, prize and reset, and the mine's detail, team, challenge and claim (issue 13), against the game server's stand-in.</summary>
+    /// <summary>The expedition's reroll, prize and reset, and the mine's detail, team, challenge and claim, against the game server's stand-in.</summary>
     [Collection("Engine")]
     public class ExpeditionAndMinePagesTests
     {

@@ -10,7 +10,7 @@ using Writer = server::GameServer.Writer;
 
 namespace Game.Tests
 {
-    /// <summary>The guild war's battle (issue 13): its schedule (Activity 20 and 21), the fight screen, a challenge's fight, the war's end.</summary>
+    /// <summary>The guild war's battle: its schedule (Activity 20 and 21), the fight screen, a challenge's fight, the war's end.</summary>
     [Collection("Engine")]
     public class GuildWarFightTests
     {
@@ -77,7 +77,7 @@ namespace Game.Tests
         /// The role's guild signs up for city 1, held by another's guild; in the war's hours the map offers the fight, whose
         /// screen lists both sides; a touch on the other's member challenges it: the server enters the war's fight, won when the
         /// other's team falls; its result's return leads back to the fight screen with the points and the news; the next
-        /// challenge waits (refused), the wait cleared for yuanbao, its fight starts on the auto the role chose in the first (issue 31); the other's client quits; at the hours' end the war's end shows the win and the city is held, its last record naming the guild it was taken from.
+        /// challenge waits (refused), the wait cleared for yuanbao, its fight starts on the auto the role chose in the first; the other's client quits; at the hours' end the war's end shows the win and the city is held, its last record naming the guild it was taken from.
         /// </summary>
         [Fact]
         public void GuildWarFightsInItsHoursAndEnds()

@@ -7,7 +7,7 @@ using TestGame = Game.Tests.ModesTests.Game;
 
 namespace Game.Tests
 {
-    /// <summary>The barbarian invasion's fight (issue 13), played through the game's code against the server's stand-in.</summary>
+    /// <summary>The barbarian invasion's fight, played through the game's code against the server's stand-in.</summary>
     [Collection("Engine")]
     public class InvasionTests : System.IDisposable
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The kings' contest's fight (issue 13), from the main screen's battles button.</summary>
+    /// <summary>The kings' contest's fight, from the main screen's battles button.</summary>
     [Collection("Engine")]
     public class KingsContestTests : IClassFixture<MainScreenSession>, IDisposable
     {

@@ -11,7 +11,7 @@ using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests
 {
-    /// <summary>The league's finals (issue 13): the last sixteen drawn by the server from the roles signed up, their rooms and teams.</summary>
+    /// <summary>The league's finals: the last sixteen drawn by the server from the roles signed up, their rooms and teams.</summary>
     [Collection("Engine")]
     public class LeagueDrawTests
     {
@@ -112,7 +112,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The league's finals (issue 13): the call to a room's fight, the fight and its result, the later rounds' board, the champion and its worship, the guess.</summary>
+    /// <summary>The league's finals: the call to a room's fight, the fight and its result, the later rounds' board, the champion and its worship, the guess.</summary>
     [Collection("Engine")]
     public class LeagueFinalsTests
     {
@@ -268,7 +268,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The league's rest (issue 13): the later rooms on the finals' board, and a finals fight's replay.</summary>
+    /// <summary>The league's rest: the later rooms on the finals' board, and a finals fight's replay.</summary>
     [Collection("Engine")]
     public class LeagueRoomsAndReplayTests
     {

@@ -7,7 +7,7 @@ using static Game.Tests.MainScreenSession;
 namespace Game.Tests
 {
     /// <summary>
-    /// The guild war's, the league's and the battlefield's inner screens (issue 13), each opened from its mode's first
+    /// The guild war's, the league's and the battlefield's inner screens, each opened from its mode's first
     /// screen as the game opens it, against the game server's stand-in.
     /// </summary>
     [Collection("Engine")]

@@ -362,7 +362,7 @@ namespace Game.Tests
             Assert.Null(MainPanelMgr.Instance.GetDialog("GirlDisplayUI"));
         }
 
-        /// <summary>The main screen's guild boss button shows a role in no guild the boss's open times, locked (issue 38: it read the guild's level).</summary>
+        /// <summary>The main screen's guild boss button shows a role in no guild the boss's open times, locked.</summary>
         [Fact]
         public void TheGuildBossButtonShowsARoleInNoGuildTheBossTimes()
         {

@@ -9,7 +9,7 @@ using static Game.Tests.MainScreenSession;
 
 namespace Game.Tests
 {
-    /// <summary>The mine battle (issue 13), opened from the contests screen after a login against the game server's stand-in.</summary>
+    /// <summary>The mine battle, opened from the contests screen after a login against the game server's stand-in.</summary>
     [Collection("Engine")]
     public class MineTests
     {

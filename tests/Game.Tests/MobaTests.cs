@@ -8,7 +8,7 @@ using Writer = server::GameServer.Writer;
 
 namespace Game.Tests
 {
-    /// <summary>The real-time moba (issue 25): a pair fights on its map with each camp's tower, until a tower falls.</summary>
+    /// <summary>The real-time moba: a pair fights on its map with each camp's tower, until a tower falls.</summary>
     [Collection("Engine")]
     public class MobaTests : IClassFixture<MainScreenSession>
     {

@@ -11,7 +11,7 @@ using static Game.Tests.MainScreenSession;
 namespace Game.Tests
 {
     /// <summary>
-    /// The stages and game modes (issue 13): each mode's first screen opened as the game opens it,
+    /// The stages and game modes: each mode's first screen opened as the game opens it,
     /// after a login against the game server's stand-in, and its buttons pressed.
     /// </summary>
     [Collection("Engine")]
@@ -489,7 +489,7 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// The stages and game modes (issue 13): the treasure hunt, the kings' contest and the guild
+    /// The stages and game modes: the treasure hunt, the kings' contest and the guild
     /// battle, each opened as the game opens it after a login against the game server's stand-in.
     /// </summary>
     [Collection("Engine")]

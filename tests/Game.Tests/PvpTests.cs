@@ -11,7 +11,7 @@ using static Game.Tests.MainScreenSession;
 namespace Game.Tests
 {
     /// <summary>
-    /// The PvP modes' inner screens (issue 13): the arena's point and rank awards, the duel ranking's prizes and
+    /// The PvP modes' inner screens: the arena's point and rank awards, the duel ranking's prizes and
     /// whole list, the beasts' team challenge, opened from their modes' first screens against the server's stand-in.
     /// </summary>
     [Collection("Engine")]
@@ -97,7 +97,7 @@ namespace Game.Tests
         /// leaves any fuben, and the stand-in answers that from the city too) show the day's challenges from the server; one
         /// above the role's level is refused, another opens its team challenge with this role's card, whose start signs up
         /// (the KOF match's sign-up, as the game's debug switch has it) and searches. Another new role signs up: neither has sent
-        /// cards to the beasts, the pair is matched and the fight loads the role's main team (issue 43).
+        /// cards to the beasts, the pair is matched and the fight loads the role's main team.
         /// </summary>
         [Fact]
         public void TeamChallengeListRefusesOneAboveTheRolesLevelAndAnotherSignsUpAndFightsWithTheMainTeam()
@@ -264,7 +264,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The final audit of the stages and modes (issue 13) from the Launcher: what it found, each through the main screen's own button.</summary>
+    /// <summary>The stages and modes from the Launcher, each through the main screen's own button.</summary>
     [Collection("Engine")]
     public class ArenaFightAndKofPairingTests : IClassFixture<MainScreenSession>, IDisposable
     {
@@ -375,7 +375,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The audit of the stages and modes (issue 13): the modes that no other test went through, each from the main screen's own button.</summary>
+    /// <summary>The stages and modes: the modes that no other test went through, each from the main screen's own button.</summary>
     [Collection("Engine")]
     public class KofMatchAndChallengeFightsTests : IClassFixture<MainScreenSession>, IDisposable
     {

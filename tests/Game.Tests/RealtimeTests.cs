@@ -8,7 +8,7 @@ using Writer = server::GameServer.Writer;
 
 namespace Game.Tests
 {
-    /// <summary>The real-time fights (issue 13): the KOF's fight against another role's client, which the server relays.</summary>
+    /// <summary>The real-time fights: the KOF's fight against another role's client, which the server relays.</summary>
     [Collection("Engine")]
     public class KofFightTests : IClassFixture<MainScreenSession>
     {
@@ -141,7 +141,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The real-time 3v3 (issue 13), in a game of its own: its screen opens at level 30.</summary>
+    /// <summary>The real-time 3v3, in a game of its own: its screen opens at level 30.</summary>
     [Collection("Engine")]
     public class ThreeAgainstThreeFightTests
     {
@@ -183,7 +183,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The real-time fight's moves and casts (issue 13): what the role's hero does reaches the other side, and the other's move moves its avatar.</summary>
+    /// <summary>The real-time fight's moves and casts: what the role's hero does reaches the other side, and the other's move moves its avatar.</summary>
     [Collection("Engine")]
     public class KofMovesTests : IClassFixture<MainScreenSession>
     {

@@ -37,7 +37,7 @@ namespace Game.Tests
             Frames(30);
         }
 
-        /// <summary>A role past level 30 (issue 38: ExpChar stopped there): at level 50, its rows' top, the top bar's head opens its info with its exp and stamina.</summary>
+        /// <summary>A role past level 30: at level 50, its rows' top, the top bar's head opens its info with its exp and stamina.</summary>
         [Fact]
         public void ALevel50RolesInfoShowsItsExp()
         {

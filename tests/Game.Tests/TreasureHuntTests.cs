@@ -7,8 +7,8 @@ using static Game.Tests.MainScreenSession;
 namespace Game.Tests
 {
     /// <summary>
-    /// The treasure hunt's compose and truce (the battles screen's 夺宝 opens it, issue 30), its snatches and the beasts'
-    /// rooms (issue 13), opened from the game's own screens after a login against the game server's stand-in.
+    /// The treasure hunt's compose and truce (the battles screen's 夺宝 opens it), its snatches and the beasts'
+    /// rooms, opened from the game's own screens after a login against the game server's stand-in.
     /// </summary>
     [Collection("Engine")]
     public class TreasureHuntTests
@@ -231,7 +231,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The treasure hunt's snatch fights, their result and the sweep (issue 13), against the game server's stand-in.</summary>
+    /// <summary>The treasure hunt's snatch fights, their result and the sweep, against the game server's stand-in.</summary>
     [Collection("Engine")]
     public class SnatchFightTests
     {

@@ -7,7 +7,7 @@ using TestGame = Game.Tests.ModesTests.Game;
 
 namespace Game.Tests
 {
-    /// <summary>The eight trigrams' trials' fights (issue 13), played through the game's code against the server's stand-in.</summary>
+    /// <summary>The eight trigrams' trials' fights, played through the game's code against the server's stand-in.</summary>
     [Collection("Engine")]
     public class TrigramTests
     {
