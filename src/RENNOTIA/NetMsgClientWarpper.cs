@@ -614,8 +614,8 @@ namespace RENNOTIA
 				}
 			}
 			CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_UI_EQUIP_CHANGE, paramter);
-			int num;
-			int num2;
+			int firstSlot;
+			int lastSlot;
 			string key;
 			string format;
 			// Analytics for equip changes use only the first unit's slot index. Slots 8 to 13
@@ -623,8 +623,8 @@ namespace RENNOTIA
 			// analytics event.
 			if (msgData_sPetEquipChange.items[0].equipindex > 7)
 			{
-				num = 8;
-				num2 = 13;
+				firstSlot = 8;
+				lastSlot = 13;
 				key = DataEvent.DE_PET_BINGSHU_USE;
 				format = "上阵武将宝石{0}id";
 			}
@@ -634,8 +634,8 @@ namespace RENNOTIA
 				{
 					return;
 				}
-				num = 4;
-				num2 = 7;
+				firstSlot = 4;
+				lastSlot = 7;
 				key = DataEvent.DE_PET_BAOSHI_USE;
 				format = "上阵武将宝物{0}id";
 			}
@@ -643,34 +643,34 @@ namespace RENNOTIA
 			dictionary["actorId"] = MainRole.Instance.actorid.ToString();
 			BaseAttr[] defaultTeam = CardMgr.Instance.GetDefaultTeam();
 			int j = 0;
-			int num3 = 0;
-			// num3 keeps counting across every team member, so the keys are numbered in sequence
+			int keyCount = 0;
+			// keyCount keeps counting across every team member, so the keys are numbered in sequence
 			// over the whole team. For example, two heroes with four slots each in range 4..7
 			// produce keys 1 to 8. An empty team position (null) adds no keys.
 			while (j < defaultTeam.Length)
 			{
 				if (defaultTeam[j] != null)
 				{
-					int num4 = num;
+					int slot = firstSlot;
 					// The loop is bounded by both the array length and the upper slot index, so a
 					// shorter EquipArray never reads past its end.
-					while (num4 < defaultTeam[j].EquipArray.Length && num4 <= num2)
+					while (slot < defaultTeam[j].EquipArray.Length && slot <= lastSlot)
 					{
-						ulong index3 = defaultTeam[j].EquipArray[num4];
+						ulong itemGuid = defaultTeam[j].EquipArray[slot];
 						ItemDataInfo itemDataInfo4 = null;
-						BagMgr.Instance.GetItemByIndex(index3, out itemDataInfo4);
+						BagMgr.Instance.GetItemByIndex(itemGuid, out itemDataInfo4);
 						if (itemDataInfo4 != null)
 						{
-							dictionary[string.Format(format, num3 + 1)] = itemDataInfo4.ItemID.ToString();
+							dictionary[string.Format(format, keyCount + 1)] = itemDataInfo4.ItemID.ToString();
 						}
 						else
 						{
 							// A slot with no item in the bag still gets a key, with "0" as its
 							// value, so the key numbering stays continuous.
-							dictionary[string.Format(format, num3 + 1)] = "0";
+							dictionary[string.Format(format, keyCount + 1)] = "0";
 						}
-						num4++;
-						num3++;
+						slot++;
+						keyCount++;
 					}
 				}
 				j++;
@@ -687,7 +687,7 @@ namespace RENNOTIA
 			// succeeded.
 			if (msgData_sPetEquipJinjie.result == 0)
 			{
-				float val = EquipPanel.GetCardCurrPower();
+				float oldPower = EquipPanel.GetCardCurrPower();
 				ItemDataInfo itemDataInfo = null;
 				PlayerAttr pcard = CardMgr.Instance.getCardByUID(msgData_sPetEquipJinjie.petuid);
 				EquipQualityMaster equipQualityMaster = null;
@@ -696,7 +696,7 @@ namespace RENNOTIA
 				itemDataInfo.ItemEquipAttr.mRoleID = msgData_sPetEquipJinjie.petuid;
 				pcard.EquipArray[msgData_sPetEquipJinjie.equipindex] = msgData_sPetEquipJinjie.newitemguid;
 				CardMgr.Instance.onEquipDataChangeByResID(EquipDataMgr.Instance.CurCardItemID);
-				float val2 = EquipPanel.GetCardCurrPower();
+				float newPower = EquipPanel.GetCardCurrPower();
 				equipQualityMaster = EquipSuitMgr.Instance.getNetQualityMasterProperty(pcard);
 				// intParameter is set to 1 when the hero's quality-master level differs from the
 				// level stored in EquipJinjiePanel before this step, which tells the UI to
@@ -705,8 +705,8 @@ namespace RENNOTIA
 				{
 					paramter.intParameter = 1;
 				}
-				paramter.intParameter1 = Mathf.RoundToInt(val);
-				paramter.intParameter2 = Mathf.RoundToInt(val2);
+				paramter.intParameter1 = Mathf.RoundToInt(oldPower);
+				paramter.intParameter2 = Mathf.RoundToInt(newPower);
 				CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_UI_EQUIP_Jinjie, paramter);
 			}
 			else
@@ -725,16 +725,16 @@ namespace RENNOTIA
 			}
 			// Power is sampled before the levels are applied and again after the recalculation.
 			// The UI receives both, as intParameter1 (old) and intParameter2 (new).
-			float val = EquipPanel.GetCardCurrPower();
+			float oldPower = EquipPanel.GetCardCurrPower();
 			int curCardItemID = EquipDataMgr.Instance.CurCardItemID;
 			BaseAttr card = CardMgr.Instance.getCard(curCardItemID);
 			EquipUpMaster netUpMasterProperty = EquipSuitMgr.Instance.getNetUpMasterProperty((PlayerAttr)card);
 			// The up-master level is recorded before the change so that any change in level can be
 			// detected afterwards and flagged with intParameter = 1.
-			int num = 0;
+			int oldMasterLevel = 0;
 			if (netUpMasterProperty != null)
 			{
-				num = netUpMasterProperty.masterlevel;
+				oldMasterLevel = netUpMasterProperty.masterlevel;
 			}
 			for (int i = 0; i < msgData_sPetEquipUpLevel.items.Count; i++)
 			{
@@ -749,15 +749,15 @@ namespace RENNOTIA
 				itemDataInfo.ItemEquipAttr.mLevel = msgData_petEquipUpLevelUnit.newlevel;
 			}
 			CardMgr.Instance.onEquipDataChangeByResID(EquipDataMgr.Instance.CurCardItemID);
-			float val2 = EquipPanel.GetCardCurrPower();
+			float newPower = EquipPanel.GetCardCurrPower();
 			netUpMasterProperty = EquipSuitMgr.Instance.getNetUpMasterProperty((PlayerAttr)card);
-			if (netUpMasterProperty != null && num != netUpMasterProperty.masterlevel)
+			if (netUpMasterProperty != null && oldMasterLevel != netUpMasterProperty.masterlevel)
 			{
 				paramter.intParameter = 1;
 			}
 			CoreEntry.gAudioMgr.PlayUISound(100044, null);
-			paramter.intParameter1 = Mathf.RoundToInt(val);
-			paramter.intParameter2 = Mathf.RoundToInt(val2);
+			paramter.intParameter1 = Mathf.RoundToInt(oldPower);
+			paramter.intParameter2 = Mathf.RoundToInt(newPower);
 			CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_UI_EQUIP_UP, paramter);
 		}
 
@@ -774,10 +774,10 @@ namespace RENNOTIA
 			int curCardItemID = EquipDataMgr.Instance.CurCardItemID;
 			BaseAttr card = CardMgr.Instance.getCard(curCardItemID);
 			EquipUpMaster netUpMasterProperty = EquipSuitMgr.Instance.getNetUpMasterProperty((PlayerAttr)card);
-			int num = 0;
+			int oldMasterLevel = 0;
 			if (netUpMasterProperty != null)
 			{
-				num = netUpMasterProperty.masterlevel;
+				oldMasterLevel = netUpMasterProperty.masterlevel;
 			}
 			for (int i = 0; i < msgData_sPetEquipUpLevel.items.Count; i++)
 			{
@@ -800,13 +800,13 @@ namespace RENNOTIA
 					itemDataInfo.ItemEquipAttr.mLevel = msgData_petEquipUpLevelUnit.newlevel;
 				}
 			}
-			float val = EquipPanel.GetCardCurrPower();
+			float oldPower = EquipPanel.GetCardCurrPower();
 			CardMgr.Instance.onEquipDataChangeByResID(EquipDataMgr.Instance.CurCardItemID);
-			float val2 = EquipPanel.GetCardCurrPower();
-			paramter.intParameter1 = Mathf.RoundToInt(val);
-			paramter.intParameter2 = Mathf.RoundToInt(val2);
+			float newPower = EquipPanel.GetCardCurrPower();
+			paramter.intParameter1 = Mathf.RoundToInt(oldPower);
+			paramter.intParameter2 = Mathf.RoundToInt(newPower);
 			netUpMasterProperty = EquipSuitMgr.Instance.getNetUpMasterProperty((PlayerAttr)card);
-			if (netUpMasterProperty != null && num != netUpMasterProperty.masterlevel)
+			if (netUpMasterProperty != null && oldMasterLevel != netUpMasterProperty.masterlevel)
 			{
 				paramter.intParameter = 1;
 			}
@@ -817,14 +817,14 @@ namespace RENNOTIA
 		public void onEventEquipStrong(GameEvent ge, EventParameter paramter)
 		{
 			MsgData_sPetEquipStrength msgData_sPetEquipStrength = paramter.msgParameter as MsgData_sPetEquipStrength;
-			float val = EquipPanel.GetCardCurrPower();
+			float oldPower = EquipPanel.GetCardCurrPower();
 			int curCardItemID = EquipDataMgr.Instance.CurCardItemID;
 			BaseAttr card = CardMgr.Instance.getCard(curCardItemID);
 			EquipStrongMaster netStrongMasterProperty = EquipSuitMgr.Instance.getNetStrongMasterProperty((PlayerAttr)card);
-			int num = 0;
+			int oldMasterLevel = 0;
 			if (netStrongMasterProperty != null)
 			{
-				num = netStrongMasterProperty.masterlevel;
+				oldMasterLevel = netStrongMasterProperty.masterlevel;
 			}
 			ItemDataInfo itemDataInfo = null;
 			BagMgr.Instance.GetItemByIndex(msgData_sPetEquipStrength.itemguid, out itemDataInfo);
@@ -839,12 +839,12 @@ namespace RENNOTIA
 			if (msgData_sPetEquipStrength.result == 0)
 			{
 				CardMgr.Instance.onEquipDataChangeByResID(EquipDataMgr.Instance.CurCardItemID);
-				float val2 = EquipPanel.GetCardCurrPower();
-				paramter.intParameter1 = Mathf.RoundToInt(val);
-				paramter.intParameter2 = Mathf.RoundToInt(val2);
+				float newPower = EquipPanel.GetCardCurrPower();
+				paramter.intParameter1 = Mathf.RoundToInt(oldPower);
+				paramter.intParameter2 = Mathf.RoundToInt(newPower);
 			}
 			netStrongMasterProperty = EquipSuitMgr.Instance.getNetStrongMasterProperty((PlayerAttr)card);
-			if (netStrongMasterProperty != null && num != netStrongMasterProperty.masterlevel)
+			if (netStrongMasterProperty != null && oldMasterLevel != netStrongMasterProperty.masterlevel)
 			{
 				paramter.intParameter = 1;
 			}
@@ -1244,24 +1244,23 @@ namespace RENNOTIA
 			string text = string.Empty;
 			if (tip.name.Equals("chouka1") || tip.name.Equals("chouka10") || tip.name.Equals("FirstLottery"))
 			{
-				string text2 = tip.content;
+				string content = tip.content;
 				// Templates hold '$' placeholders that are filled in order, one per ReplaceFirst
 				// call. The order of the calls below must match the order of the placeholders in
 				// the template.
-				text2 = NetMsgClientWarpper.ReplaceFirst(text2, "\\$", data.param1);
-				string text3 = data.param2;
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param1);
 				// param2 is a '+'-separated list of card ids. An id that fails to parse becomes 0
 				// and goes through the same lookup. A card that is not found is logged and left
 				// out, with no comma added for it.
-				string[] array = text3.Split(new char[]
+				string[] cardIds = data.param2.Split(new char[]
 				{
 					'+'
 				});
-				string text4 = string.Empty;
-				for (int i = 0; i < array.Length; i++)
+				string cardNames = string.Empty;
+				for (int i = 0; i < cardIds.Length; i++)
 				{
 					int id = 0;
-					int.TryParse(array[i], out id);
+					int.TryParse(cardIds[i], out id);
 					Card recordCard = CsvLoader.GetRecordCard(id);
 					if (recordCard == null)
 					{
@@ -1271,45 +1270,44 @@ namespace RENNOTIA
 					{
 						// The color table is indexed by quality minus 1, so quality must be 1 or
 						// higher.
-						text4 = text4 + AttrViewUtil.strColorStarLevel[recordCard.quality - 1] + recordCard.name + "[-]";
-						if (i != array.Length - 1)
+						cardNames = cardNames + AttrViewUtil.strColorStarLevel[recordCard.quality - 1] + recordCard.name + "[-]";
+						if (i != cardIds.Length - 1)
 						{
-							text4 += ",";
+							cardNames += ",";
 						}
 					}
 				}
-				text2 = NetMsgClientWarpper.ReplaceFirst(text2, "\\$", text4);
-				text = text2;
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", cardNames);
+				text = content;
 			}
 			else if (tip.name.Equals("baoxiang"))
 			{
-				string text5 = tip.content;
-				text5 = NetMsgClientWarpper.ReplaceFirst(text5, "\\$", data.param1);
-				string text6 = data.param2;
-				string[] array2 = text6.Split(new char[]
+				string content = tip.content;
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param1);
+				string[] itemIds = data.param2.Split(new char[]
 				{
 					'+'
 				});
-				string text7 = string.Empty;
-				for (int j = 0; j < array2.Length; j++)
+				string itemNames = string.Empty;
+				for (int j = 0; j < itemIds.Length; j++)
 				{
 					// Unlike the recruit branch, an item that is not found here still gets a comma
 					// separator. int.Parse throws on an entry that is not a number.
-					ItemDataInfo itemFromItemDescConfig = BagMgr.GetItemFromItemDescConfig(int.Parse(array2[j]));
+					ItemDataInfo itemFromItemDescConfig = BagMgr.GetItemFromItemDescConfig(int.Parse(itemIds[j]));
 					if (itemFromItemDescConfig != null)
 					{
-						text7 = text7 + ItemCommonFunc.GetItemColorString(itemFromItemDescConfig.Category, itemFromItemDescConfig.ItemQuality) + itemFromItemDescConfig.ItemName + "[-]";
+						itemNames = itemNames + ItemCommonFunc.GetItemColorString(itemFromItemDescConfig.Category, itemFromItemDescConfig.ItemQuality) + itemFromItemDescConfig.ItemName + "[-]";
 					}
-					if (j != array2.Length - 1)
+					if (j != itemIds.Length - 1)
 					{
-						text7 += ",";
+						itemNames += ",";
 					}
 				}
-				text5 = NetMsgClientWarpper.ReplaceFirst(text5, "\\$", text7);
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", itemNames);
 				// The fourth placeholder gets the raw param2 list again, after the colored names
 				// have filled the third.
-				text5 = NetMsgClientWarpper.ReplaceFirst(text5, "\\$", data.param2);
-				text = text5;
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param2);
+				text = content;
 			}
 			else if (tip.name.Equals("Tip"))
 			{
@@ -1320,123 +1318,121 @@ namespace RENNOTIA
 			}
 			else if (tip.name.Equals("Warrior"))
 			{
-				string text8 = tip.content;
-				text8 = NetMsgClientWarpper.ReplaceFirst(text8, "\\$", data.param1);
-				text8 = NetMsgClientWarpper.ReplaceFirst(text8, "\\$", data.param2);
-				string text9 = data.param3;
-				string[] array3 = text9.Split(new char[]
+				string content = tip.content;
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param1);
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param2);
+				string[] cardIds = data.param3.Split(new char[]
 				{
 					'+'
 				});
-				string text10 = string.Empty;
-				for (int k = 0; k < array3.Length; k++)
+				string cardNames = string.Empty;
+				for (int k = 0; k < cardIds.Length; k++)
 				{
-					Card recordCard2 = CsvLoader.GetRecordCard(int.Parse(array3[k]));
-					text10 = text10 + AttrViewUtil.strColorStarLevel[recordCard2.quality - 1] + recordCard2.name + "[-]";
-					if (k != array3.Length - 1)
+					Card recordCard = CsvLoader.GetRecordCard(int.Parse(cardIds[k]));
+					cardNames = cardNames + AttrViewUtil.strColorStarLevel[recordCard.quality - 1] + recordCard.name + "[-]";
+					if (k != cardIds.Length - 1)
 					{
-						text10 += ",";
+						cardNames += ",";
 					}
 				}
-				text8 = NetMsgClientWarpper.ReplaceFirst(text8, "\\$", text10);
-				text = text8;
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", cardNames);
+				text = content;
 			}
 			else if (tip.name.Equals("WarriorStar"))
 			{
-				string text11 = tip.content;
-				text11 = NetMsgClientWarpper.ReplaceFirst(text11, "\\$", data.param1);
-				string text12 = data.param2;
-				string[] array4 = text12.Split(new char[]
+				string content = tip.content;
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param1);
+				string[] cardIds = data.param2.Split(new char[]
 				{
 					'+'
 				});
-				string text13 = string.Empty;
-				for (int l = 0; l < array4.Length; l++)
+				string cardNames = string.Empty;
+				for (int l = 0; l < cardIds.Length; l++)
 				{
-					Card recordCard3 = CsvLoader.GetRecordCard(int.Parse(array4[l]));
-					if (recordCard3 != null)
+					Card recordCard = CsvLoader.GetRecordCard(int.Parse(cardIds[l]));
+					if (recordCard != null)
 					{
-						text13 = text13 + AttrViewUtil.strColorStarLevel[recordCard3.quality - 1] + recordCard3.name + "[-]";
+						cardNames = cardNames + AttrViewUtil.strColorStarLevel[recordCard.quality - 1] + recordCard.name + "[-]";
 					}
-					if (l != array4.Length - 1)
+					if (l != cardIds.Length - 1)
 					{
-						text13 += ",";
+						cardNames += ",";
 					}
 				}
-				text11 = NetMsgClientWarpper.ReplaceFirst(text11, "\\$", text13);
-				text11 = NetMsgClientWarpper.ReplaceFirst(text11, "\\$", data.param3);
-				text = text11;
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", cardNames);
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param3);
+				text = content;
 			}
 			else if (tip.name.Equals("kuangdong"))
 			{
-				string text14 = tip.content;
-				text14 = NetMsgClientWarpper.ReplaceFirst(text14, "\\$", data.param1);
-				text14 = NetMsgClientWarpper.ReplaceFirst(text14, "\\$", data.param2);
-				text14 = NetMsgClientWarpper.ReplaceFirst(text14, "\\$", data.param3);
-				text14 = NetMsgClientWarpper.ReplaceFirst(text14, "\\$", data.param4);
-				text14 = NetMsgClientWarpper.ReplaceFirst(text14, "\\$", data.param5);
+				string content = tip.content;
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param1);
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param2);
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param3);
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param4);
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param5);
 				// After filling, the text is split on '#'. With exactly 5 parts, parts 0 and 1 are
 				// dropped when param1 is empty, and part 3 is dropped when param3 is empty. Any
 				// other part count leaves the filled text unchanged.
-				string[] array5 = text14.Split(new char[]
+				string[] parts = content.Split(new char[]
 				{
 					'#'
 				});
-				if (array5.Length == 5)
+				if (parts.Length == 5)
 				{
-					text14 = string.Empty;
+					content = string.Empty;
 					if (string.IsNullOrEmpty(data.param1))
 					{
-						text14 += array5[2];
+						content += parts[2];
 					}
 					else
 					{
-						text14 += array5[0];
-						text14 += array5[1];
-						text14 += array5[2];
+						content += parts[0];
+						content += parts[1];
+						content += parts[2];
 					}
 					if (string.IsNullOrEmpty(data.param3))
 					{
-						text14 += array5[4];
+						content += parts[4];
 					}
 					else
 					{
-						text14 += array5[3];
-						text14 += array5[4];
+						content += parts[3];
+						content += parts[4];
 					}
 				}
-				text = text14;
+				text = content;
 			}
 			else
 			{
 				// Default template: each non-empty parameter fills the next '$' in order, so an
 				// empty parameter moves the later values one placeholder earlier.
-				string text15 = tip.content;
+				string content = tip.content;
 				if (!string.IsNullOrEmpty(data.param1))
 				{
-					text15 = NetMsgClientWarpper.ReplaceFirst(text15, "\\$", data.param1);
+					content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param1);
 				}
 				if (!string.IsNullOrEmpty(data.param2))
 				{
-					text15 = NetMsgClientWarpper.ReplaceFirst(text15, "\\$", data.param2);
+					content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param2);
 				}
 				if (!string.IsNullOrEmpty(data.param3))
 				{
-					text15 = NetMsgClientWarpper.ReplaceFirst(text15, "\\$", data.param3);
+					content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param3);
 				}
 				if (!string.IsNullOrEmpty(data.param4))
 				{
-					text15 = NetMsgClientWarpper.ReplaceFirst(text15, "\\$", data.param4);
+					content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param4);
 				}
 				if (!string.IsNullOrEmpty(data.param5))
 				{
-					text15 = NetMsgClientWarpper.ReplaceFirst(text15, "\\$", data.param5);
+					content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param5);
 				}
 				if (!string.IsNullOrEmpty(data.param6))
 				{
-					text15 = NetMsgClientWarpper.ReplaceFirst(text15, "\\$", data.param6);
+					content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param6);
 				}
-				text = text15;
+				text = content;
 			}
 			// param3 of the tip record controls where the message goes: 2 sends it to chat only,
 			// any other positive value sends it to both the scroll bar and chat, and 0 or below
@@ -1461,32 +1457,32 @@ namespace RENNOTIA
 		public void CommonProcess(tipmsg tip, MsgData_sSendTipmsg data)
 		{
 			string text = string.Empty;
-			string text2 = tip.content;
+			string content = tip.content;
 			if (!string.IsNullOrEmpty(data.param1))
 			{
-				text2 = NetMsgClientWarpper.ReplaceFirst(text2, "\\$", data.param1);
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param1);
 			}
 			if (!string.IsNullOrEmpty(data.param2))
 			{
-				text2 = NetMsgClientWarpper.ReplaceFirst(text2, "\\$", data.param2);
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param2);
 			}
 			if (!string.IsNullOrEmpty(data.param3))
 			{
-				text2 = NetMsgClientWarpper.ReplaceFirst(text2, "\\$", data.param3);
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param3);
 			}
 			if (!string.IsNullOrEmpty(data.param4))
 			{
-				text2 = NetMsgClientWarpper.ReplaceFirst(text2, "\\$", data.param4);
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param4);
 			}
 			if (!string.IsNullOrEmpty(data.param5))
 			{
-				text2 = NetMsgClientWarpper.ReplaceFirst(text2, "\\$", data.param5);
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param5);
 			}
 			if (!string.IsNullOrEmpty(data.param6))
 			{
-				text2 = NetMsgClientWarpper.ReplaceFirst(text2, "\\$", data.param6);
+				content = NetMsgClientWarpper.ReplaceFirst(content, "\\$", data.param6);
 			}
-			text = text2;
+			text = content;
 			if (!string.IsNullOrEmpty(text))
 			{
 				Tips.SetTipsText(text, tip.name);
