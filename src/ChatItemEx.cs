@@ -126,10 +126,10 @@ public class ChatItemEx : MonoBehaviour
         }
         while (this.prefabCur.Count > 0)
         {
-            GameObject gameObject = this.prefabCur[0];
-            this.prefabCur.Remove(gameObject);
-            this.prefabCeches.Add(gameObject);
-            gameObject.SetActive(false);
+            GameObject item = this.prefabCur[0];
+            this.prefabCur.Remove(item);
+            this.prefabCeches.Add(item);
+            item.SetActive(false);
         }
     }
 
@@ -141,20 +141,20 @@ public class ChatItemEx : MonoBehaviour
     {
         if (this.itemPivot == UIWidget.Pivot.Right && !this.MultiLine)
         {
-            int num = this.MaxLineWidth - this.positionX;
-            if (num > 0)
+            int dx = this.MaxLineWidth - this.positionX;
+            if (dx > 0)
             {
-                foreach (UILabel current in this.labelCur)
+                foreach (UILabel label in this.labelCur)
                 {
-                    Vector3 localPosition = current.transform.localPosition;
-                    localPosition.x += num;
-                    current.transform.localPosition = localPosition;
+                    Vector3 localPosition = label.transform.localPosition;
+                    localPosition.x += dx;
+                    label.transform.localPosition = localPosition;
                 }
-                foreach (GameObject current2 in this.prefabCur)
+                foreach (GameObject prefab in this.prefabCur)
                 {
-                    Vector3 localPosition2 = current2.transform.localPosition;
-                    localPosition2.x += num;
-                    current2.transform.localPosition = localPosition2;
+                    Vector3 localPosition = prefab.transform.localPosition;
+                    localPosition.x += dx;
+                    prefab.transform.localPosition = localPosition;
                 }
             }
         }
@@ -183,9 +183,9 @@ public class ChatItemEx : MonoBehaviour
             return;
         }
         int startIndex = 0;
-        int num = 0;
+        int endIndex = 0;
         string item;
-        string text = value;
+        string rest = value;
 
         // Emoticon tokens look like [em=N] with one or two digits.
         string exp = @"\[em\=\d{1,2}\]";
@@ -199,11 +199,11 @@ public class ChatItemEx : MonoBehaviour
                 string val = match.Value;
                 // Searches the remaining text, so a repeated emoticon matches its next occurrence
                 // after the ones already cut off.
-                startIndex = text.IndexOf(val);
-                num = startIndex + val.Length;
+                startIndex = rest.IndexOf(val);
+                endIndex = startIndex + val.Length;
                 if (startIndex > -1)
                 {
-                    item = text.Substring(0, startIndex);
+                    item = rest.Substring(0, startIndex);
                     if (!string.IsNullOrEmpty(item))
                     {
                         list.Add(new ChatItemEx.LabelType(item, ChatItemEx.InfoType.Text));
@@ -212,18 +212,18 @@ public class ChatItemEx : MonoBehaviour
                     {
                         list.Add(new ChatItemEx.LabelType(val, ChatItemEx.InfoType.Face));
                     }
-                    text = text.Substring(num);
+                    rest = rest.Substring(endIndex);
                 }
             }
             // Whatever follows the last emoticon becomes a trailing text token.
-            if (!string.IsNullOrEmpty(text))
+            if (!string.IsNullOrEmpty(rest))
             {
-                list.Add(new LabelType(text, InfoType.Text));
+                list.Add(new LabelType(rest, InfoType.Text));
             }
         }
         else
         {
-            list.Add(new LabelType(text, InfoType.Text));
+            list.Add(new LabelType(rest, InfoType.Text));
         }
     }
 
@@ -250,24 +250,24 @@ public class ChatItemEx : MonoBehaviour
     /// </summary>
     private void CreateTextLabel(string value)
     {
-        UILabel uILabel;
+        UILabel label;
         if (this.labelCaches.Count > 0)
         {
-            uILabel = this.labelCaches[0];
-            this.labelCaches.Remove(uILabel);
-            uILabel.gameObject.SetActive(true);
+            label = this.labelCaches[0];
+            this.labelCaches.Remove(label);
+            label.gameObject.SetActive(true);
         }
         else
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(this.LabelPrefab) as GameObject;
-            gameObject.transform.parent = base.transform;
-            uILabel = gameObject.GetComponent<UILabel>();
-            gameObject.transform.localScale = Vector3.one;
+            GameObject labelObject = UnityEngine.Object.Instantiate(this.LabelPrefab) as GameObject;
+            labelObject.transform.parent = base.transform;
+            label = labelObject.GetComponent<UILabel>();
+            labelObject.transform.localScale = Vector3.one;
         }
-        string text = string.Empty;
-        string text2 = string.Empty;
-        NGUIText.finalSize = uILabel.fontSize;
-        NGUIText.dynamicFont = uILabel.trueTypeFont;
+        string wrapped = string.Empty;
+        string firstLine = string.Empty;
+        NGUIText.finalSize = label.fontSize;
+        NGUIText.dynamicFont = label.trueTypeFont;
         if (this.MaxLineWidth - this.positionX <= 0)
         {
             this.positionX = 12 + this.labelNameWidth;
@@ -282,23 +282,23 @@ public class ChatItemEx : MonoBehaviour
         // line breaks.
         NGUIText.maxLines = 10000;
         NGUIText.rectHeight = 10000;
-        NGUIText.WrapText(value, out text);
+        NGUIText.WrapText(value, out wrapped);
 
-        int num = text.IndexOf("\n");
-        if (num > -1)
+        int lineBreak = wrapped.IndexOf("\n");
+        if (lineBreak > -1)
         {
-            text2 = text.Substring(0, num);
+            firstLine = wrapped.Substring(0, lineBreak);
         }
         else
         {
-            text2 = text;
+            firstLine = wrapped;
         }
-        uILabel.text = this.infoColor + text2 + "[-]";
-        uILabel.gameObject.transform.localPosition = new Vector3((float)this.positionX, (float)this.positionY, 0f);
-        this.positionX += uILabel.width;
-        this.labelCur.Add(uILabel);
-        text = text.Remove(0, text2.Length);
-        if (text.Length > 0)
+        label.text = this.infoColor + firstLine + "[-]";
+        label.gameObject.transform.localPosition = new Vector3((float)this.positionX, (float)this.positionY, 0f);
+        this.positionX += label.width;
+        this.labelCur.Add(label);
+        wrapped = wrapped.Remove(0, firstLine.Length);
+        if (wrapped.Length > 0)
         {
             // Continuation lines start 12 units in plus the name width, which Reset sets to zero.
             this.positionX = 12 + this.labelNameWidth;
@@ -306,8 +306,8 @@ public class ChatItemEx : MonoBehaviour
             this.back.height += this.cellHeight;
             // The remaining newlines are dropped so the recursive call rewraps the rest against
             // the new line's width.
-            text = text.Replace("\n", string.Empty);
-            this.CreateTextLabel(text);
+            wrapped = wrapped.Replace("\n", string.Empty);
+            this.CreateTextLabel(wrapped);
             this.MultiLine = true;
         }
     }
@@ -316,39 +316,39 @@ public class ChatItemEx : MonoBehaviour
     {
         // Only emoticon names listed in Prefabs become sprites; unknown ones are shown as plain
         // text.
-        int num = this.Prefabs.IndexOf(value);
-        if (num > -1)
+        int faceIndex = this.Prefabs.IndexOf(value);
+        if (faceIndex > -1)
         {
-            GameObject gameObject;
+            GameObject face;
             if (this.prefabCeches.Count > 0)
             {
-                gameObject = this.prefabCeches[0];
-                this.prefabCeches.Remove(gameObject);
-                gameObject.SetActive(true);
+                face = this.prefabCeches[0];
+                this.prefabCeches.Remove(face);
+                face.SetActive(true);
             }
             else
             {
-                gameObject = (UnityEngine.Object.Instantiate(this.FacePrefab) as GameObject);
-                gameObject.transform.parent = base.gameObject.transform;
-                gameObject.transform.localScale = this.FacePrefab.transform.localScale;
+                face = (UnityEngine.Object.Instantiate(this.FacePrefab) as GameObject);
+                face.transform.parent = base.gameObject.transform;
+                face.transform.localScale = this.FacePrefab.transform.localScale;
             }
-            UISprite component = gameObject.GetComponent<UISprite>();
-            component.spriteName = value;
-            UIWidget component2 = gameObject.GetComponent<UIWidget>();
+            UISprite sprite = face.GetComponent<UISprite>();
+            sprite.spriteName = value;
+            UIWidget widget = face.GetComponent<UIWidget>();
             // Top-left pivot makes the sprite's position its top-left corner, matching how labels
             // are placed by x and y.
-            component2.pivot = UIWidget.Pivot.TopLeft;
+            widget.pivot = UIWidget.Pivot.TopLeft;
             // An emoticon that would pass MaxLineWidth moves whole to the next line.
-            if (this.MaxLineWidth < this.positionX + component2.width)
+            if (this.MaxLineWidth < this.positionX + widget.width)
             {
                 this.positionX = 12 + this.labelNameWidth;
                 this.positionY -= this.cellHeight;
                this. back.height += this.cellHeight;
                 this.MultiLine = true;
             }
-            gameObject.transform.localPosition = new Vector3((float)this.positionX, (float)this.positionY, 0f);
-            this.positionX += component2.width;
-            this.prefabCur.Add(gameObject);
+            face.transform.localPosition = new Vector3((float)this.positionX, (float)this.positionY, 0f);
+            this.positionX += widget.width;
+            this.prefabCur.Add(face);
         }
         else
         {

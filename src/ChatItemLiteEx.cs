@@ -196,9 +196,9 @@ public class ChatItemLiteEx : MonoBehaviour
             return;
         }
         int startIndex = 0;
-        int num = 0;
+        int endIndex = 0;
         string item;
-        string text = value;
+        string rest = value;
 
         // Emoticon tokens look like [em=N] with one or two digits.
         string exp = @"\[em\=\d{1,2}\]";
@@ -212,11 +212,11 @@ public class ChatItemLiteEx : MonoBehaviour
                 string val = match.Value;
                 // Looks in the text left after earlier cuts, so repeated emoticons resolve in
                 // order.
-                startIndex = text.IndexOf(val);
-                num = startIndex + val.Length;
+                startIndex = rest.IndexOf(val);
+                endIndex = startIndex + val.Length;
                 if (startIndex > -1)
                 {
-                    item = text.Substring(0, startIndex);
+                    item = rest.Substring(0, startIndex);
                     if (!string.IsNullOrEmpty(item))
                     {
                         list.Add(new ChatItemLiteEx.LabelType(item, ChatItemLiteEx.InfoType.Text));
@@ -225,17 +225,17 @@ public class ChatItemLiteEx : MonoBehaviour
                     {
                         list.Add(new ChatItemLiteEx.LabelType(val, ChatItemLiteEx.InfoType.Face));
                     }
-                    text = text.Substring(num);
+                    rest = rest.Substring(endIndex);
                 }
             }
-            if (!string.IsNullOrEmpty(text))
+            if (!string.IsNullOrEmpty(rest))
             {
-                list.Add(new LabelType(text, InfoType.Text));
+                list.Add(new LabelType(rest, InfoType.Text));
             }
         }
         else
         {
-            list.Add(new LabelType(text, InfoType.Text));
+            list.Add(new LabelType(rest, InfoType.Text));
         }
     }
 
@@ -262,24 +262,24 @@ public class ChatItemLiteEx : MonoBehaviour
     /// </summary>
     private void CreateTextLabel(string value)
     {
-        UILabel uILabel;
+        UILabel label;
         if (this.labelCaches.Count > 0)
         {
-            uILabel = this.labelCaches[0];
-            this.labelCaches.Remove(uILabel);
-            uILabel.gameObject.SetActive(true);
+            label = this.labelCaches[0];
+            this.labelCaches.Remove(label);
+            label.gameObject.SetActive(true);
         }
         else
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(this.LabelPrefab) as GameObject;
-            gameObject.transform.parent = base.transform;
-            uILabel = gameObject.GetComponent<UILabel>();
-            gameObject.transform.localScale = Vector3.one;
+            GameObject labelObject = UnityEngine.Object.Instantiate(this.LabelPrefab) as GameObject;
+            labelObject.transform.parent = base.transform;
+            label = labelObject.GetComponent<UILabel>();
+            labelObject.transform.localScale = Vector3.one;
         }
-        string text = string.Empty;
-        string text2 = string.Empty;
-        NGUIText.finalSize = uILabel.fontSize;
-        NGUIText.dynamicFont = uILabel.trueTypeFont;
+        string wrapped = string.Empty;
+        string firstLine = string.Empty;
+        NGUIText.finalSize = label.fontSize;
+        NGUIText.dynamicFont = label.trueTypeFont;
         if (this.positionX >= this.MaxLineWidth)
         {
             this.positionX = this.labelNameWidth;
@@ -292,23 +292,23 @@ public class ChatItemLiteEx : MonoBehaviour
         // Large limits stop WrapText from truncating the message.
         NGUIText.maxLines = 10000;
         NGUIText.rectHeight = 10000;
-        NGUIText.WrapText(value, out text);
+        NGUIText.WrapText(value, out wrapped);
 
-        int num = text.IndexOf("\n");
-        if (num > -1)
+        int lineBreak = wrapped.IndexOf("\n");
+        if (lineBreak > -1)
         {
-            text2 = text.Substring(0, num);
+            firstLine = wrapped.Substring(0, lineBreak);
         }
         else
         {
-            text2 = text;
+            firstLine = wrapped;
         }
-        uILabel.text = this.infoColor + text2 + "[-]";
-        uILabel.gameObject.transform.localPosition = new Vector3((float)this.positionX, (float)this.positionY, 0f);
-        this.positionX += uILabel.width;
-        this.labelCur.Add(uILabel);
-        text = text.Remove(0, text2.Length);
-        if (text.Length > 0)
+        label.text = this.infoColor + firstLine + "[-]";
+        label.gameObject.transform.localPosition = new Vector3((float)this.positionX, (float)this.positionY, 0f);
+        this.positionX += label.width;
+        this.labelCur.Add(label);
+        wrapped = wrapped.Remove(0, firstLine.Length);
+        if (wrapped.Length > 0)
         {
             // Text continuation lines start at the name width without the 12-unit indent used for
             // emoticon wraps below.
@@ -316,8 +316,8 @@ public class ChatItemLiteEx : MonoBehaviour
             this.positionY -= this.cellHeight;
             this.back.height += this.cellHeight;
             // Remaining line breaks are removed so the next call rewraps against a full line.
-            text = text.Replace("\n", string.Empty);
-            this.CreateTextLabel(text);
+            wrapped = wrapped.Replace("\n", string.Empty);
+            this.CreateTextLabel(wrapped);
             this.MultiLine = true;
         }
     }
@@ -325,37 +325,37 @@ public class ChatItemLiteEx : MonoBehaviour
     private void CreateFace(string value)
     {
         // Names not in Prefabs fall back to being shown as text.
-        int num = this.Prefabs.IndexOf(value);
-        if (num > -1)
+        int faceIndex = this.Prefabs.IndexOf(value);
+        if (faceIndex > -1)
         {
-            GameObject gameObject;
+            GameObject face;
             if (this.prefabCeches.Count > 0)
             {
-                gameObject = this.prefabCeches[0];
-                this.prefabCeches.Remove(gameObject);
-                gameObject.SetActive(true);
+                face = this.prefabCeches[0];
+                this.prefabCeches.Remove(face);
+                face.SetActive(true);
             }
             else
             {
-                gameObject = (UnityEngine.Object.Instantiate(this.FacePrefab) as GameObject);
-                gameObject.transform.parent = base.gameObject.transform;
-                gameObject.transform.localScale = this.FacePrefab.transform.localScale;
+                face = (UnityEngine.Object.Instantiate(this.FacePrefab) as GameObject);
+                face.transform.parent = base.gameObject.transform;
+                face.transform.localScale = this.FacePrefab.transform.localScale;
             }
-            UISprite component = gameObject.GetComponent<UISprite>();
-            component.spriteName = value;
-            UIWidget component2 = gameObject.GetComponent<UIWidget>();
-            component2.pivot = UIWidget.Pivot.TopLeft;
+            UISprite sprite = face.GetComponent<UISprite>();
+            sprite.spriteName = value;
+            UIWidget widget = face.GetComponent<UIWidget>();
+            widget.pivot = UIWidget.Pivot.TopLeft;
             // Emoticons are never split; one that overflows starts a new line.
-            if (this.MaxLineWidth < this.positionX + component2.width)
+            if (this.MaxLineWidth < this.positionX + widget.width)
             {
                 this.positionX = 12 + this.labelNameWidth;
                 this.positionY -= this.cellHeight;
                 this.back.height += this.cellHeight;
                 this.MultiLine = true;
             }
-            gameObject.transform.localPosition = new Vector3((float)this.positionX, (float)this.positionY, 0f);
-            this.positionX += component2.width;
-            this.prefabCur.Add(gameObject);
+            face.transform.localPosition = new Vector3((float)this.positionX, (float)this.positionY, 0f);
+            this.positionX += widget.width;
+            this.prefabCur.Add(face);
         }
         else
         {
