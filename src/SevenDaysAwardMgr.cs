@@ -178,16 +178,16 @@ public class SevenDaysAwardMgr
 	/// </summary>
 	public bool IsInHudongDay()
 	{
-		int num = 0;
+		int today = 0;
 		if (Instance.mSevernDayList != null)
 		{
-			num = Instance.mSevernDayList.today;
+			today = Instance.mSevernDayList.today;
 		}
 		else
 		{
 			return false;
 		}
-		if (CsvMgr.GetGlobalConfig().sevendayTimeout - num - 1 < 0)
+		if (CsvMgr.GetGlobalConfig().sevendayTimeout - today - 1 < 0)
 		{
 			return false;
 		}
@@ -205,8 +205,7 @@ public class SevenDaysAwardMgr
 		{
 			return false;
 		}
-		bool flag = Instance.IsSevenDayEx();
-		if (flag)
+		if (Instance.IsSevenDayEx())
 		{
 			Configs.SevenDayEx recordSevenDayEx = Configs.CsvLoader.GetRecordSevenDayEx(GetCurrSevenDayEx(day));
 			if (recordSevenDayEx == null)
@@ -223,15 +222,15 @@ public class SevenDaysAwardMgr
 			{
 				if (i == 0)
 				{
-					int num = 0;
+					int recharged = 0;
 					// A day with no recorded recharge entry counts as 0 recharged.
 					if (Instance.mSevernDayListEx.dailyrechange.Count > day - 1)
 					{
-						num = (int)Instance.mSevernDayListEx.dailyrechange[day - 1];
+						recharged = (int)Instance.mSevernDayListEx.dailyrechange[day - 1];
 					}
 					// Nothing is pending once the login reward is claimed and the pay reward is
 					// either claimed or not yet reachable because the recharge is below paycnt.
-					if (Instance.GetDayAwardEx(day - 1) && (Instance.GetPayAwardEx(day - 1) || num < recordSevenDayEx.paycnt))
+					if (Instance.GetDayAwardEx(day - 1) && (Instance.GetPayAwardEx(day - 1) || recharged < recordSevenDayEx.paycnt))
 					{
 						continue;
 					}
@@ -296,21 +295,21 @@ public class SevenDaysAwardMgr
 					}
 					// This stays true only when the loop breaks on an achievement that is reached
 					// but not yet claimed. An empty list also leaves it true.
-					bool flag2 = true;
+					bool hasUnclaimed = true;
 					for (int k = 0; k < showActivityAchieveList.Count; k++)
 					{
 						bool award = AchieveMgr.Instance.GetAward(showActivityAchieveList[k].id);
-						bool flag3 = AchieveMgr.Instance.GetFlag(showActivityAchieveList[k].id);
-						if (!award && flag3)
+						bool reached = AchieveMgr.Instance.GetFlag(showActivityAchieveList[k].id);
+						if (!award && reached)
 						{
 							break;
 						}
 						if (k == showActivityAchieveList.Count - 1)
 						{
-							flag2 = false;
+							hasUnclaimed = false;
 						}
 					}
-					if (!flag2)
+					if (!hasUnclaimed)
 					{
 						continue;
 					}
@@ -322,21 +321,21 @@ public class SevenDaysAwardMgr
 					{
 						continue;
 					}
-					bool flag4 = true;
+					bool hasUnclaimed = true;
 					for (int l = 0; l < showActivityAchieveList2.Count; l++)
 					{
-						bool award2 = AchieveMgr.Instance.GetAward(showActivityAchieveList2[l].id);
-						bool flag5 = AchieveMgr.Instance.GetFlag(showActivityAchieveList2[l].id);
-						if (!award2 && flag5)
+						bool award = AchieveMgr.Instance.GetAward(showActivityAchieveList2[l].id);
+						bool reached = AchieveMgr.Instance.GetFlag(showActivityAchieveList2[l].id);
+						if (!award && reached)
 						{
 							break;
 						}
 						if (l == showActivityAchieveList2.Count - 1)
 						{
-							flag4 = false;
+							hasUnclaimed = false;
 						}
 					}
-					if (!flag4)
+					if (!hasUnclaimed)
 					{
 						continue;
 					}
@@ -372,8 +371,7 @@ public class SevenDaysAwardMgr
 		{
 			return false;
 		}
-		bool flag = Instance.IsSevenDayEx();
-		if (flag)
+		if (Instance.IsSevenDayEx())
 		{
 			for (int i = 0; i < 7; i++)
 			{
@@ -392,12 +390,12 @@ public class SevenDaysAwardMgr
 				{
 					if (j == 0)
 					{
-						int num = 0;
+						int recharged = 0;
 						if (Instance.mSevernDayListEx.dailyrechange.Count > i)
 						{
-							num = (int)Instance.mSevernDayListEx.dailyrechange[i];
+							recharged = (int)Instance.mSevernDayListEx.dailyrechange[i];
 						}
-						if (Instance.GetDayAwardEx(i) && (Instance.GetPayAwardEx(i) || num < recordSevenDayEx.paycnt))
+						if (Instance.GetDayAwardEx(i) && (Instance.GetPayAwardEx(i) || recharged < recordSevenDayEx.paycnt))
 						{
 							continue;
 						}
@@ -418,12 +416,11 @@ public class SevenDaysAwardMgr
 							{
 								continue;
 							}
-							Configs.SevenDayEx sevenDayEx = recordSevenDayEx;
-							if (sevenDayEx.buyviplimit > MainRole.Instance.viplevel)
+							if (recordSevenDayEx.buyviplimit > MainRole.Instance.viplevel)
 							{
 								break;
 							}
-							if (sevenDayEx.buyprice > MainRole.Instance.yuanbao)
+							if (recordSevenDayEx.buyprice > MainRole.Instance.yuanbao)
 							{
 								break;
 							}
@@ -461,21 +458,21 @@ public class SevenDaysAwardMgr
 						{
 							continue;
 						}
-						bool flag2 = true;
+						bool hasUnclaimed = true;
 						for (int m = 0; m < showActivityAchieveList.Count; m++)
 						{
 							bool award = AchieveMgr.Instance.GetAward(showActivityAchieveList[m].id);
-							bool flag3 = AchieveMgr.Instance.GetFlag(showActivityAchieveList[m].id);
-							if (!award && flag3)
+							bool reached = AchieveMgr.Instance.GetFlag(showActivityAchieveList[m].id);
+							if (!award && reached)
 							{
 								break;
 							}
 							if (m == showActivityAchieveList.Count - 1)
 							{
-								flag2 = false;
+								hasUnclaimed = false;
 							}
 						}
-						if (!flag2)
+						if (!hasUnclaimed)
 						{
 							continue;
 						}
@@ -487,21 +484,21 @@ public class SevenDaysAwardMgr
 						{
 							continue;
 						}
-						bool flag4 = true;
+						bool hasUnclaimed = true;
 						for (int n = 0; n < showActivityAchieveList2.Count; n++)
 						{
-							bool award2 = AchieveMgr.Instance.GetAward(showActivityAchieveList2[n].id);
-							bool flag5 = AchieveMgr.Instance.GetFlag(showActivityAchieveList2[n].id);
-							if (!award2 && flag5)
+							bool award = AchieveMgr.Instance.GetAward(showActivityAchieveList2[n].id);
+							bool reached = AchieveMgr.Instance.GetFlag(showActivityAchieveList2[n].id);
+							if (!award && reached)
 							{
 								break;
 							}
 							if (n == showActivityAchieveList2.Count - 1)
 							{
-								flag4 = false;
+								hasUnclaimed = false;
 							}
 						}
-						if (!flag4)
+						if (!hasUnclaimed)
 						{
 							continue;
 						}
