@@ -478,25 +478,24 @@ public class IndianaResult : PanelBase
 	{
 		mDropItemList.Clear();
 		GameObject original = (GameObject)CoreEntry.gResLoader.Load(itemPrefabPath, typeof(GameObject), 0f, string.Empty);
-		Vector2 vector = (Vector2)original.GetComponent<BoxCollider>().size;
-		float num = vector.x * 0.5f;
-		float num2 = 0f;
-		vector.x += 20f;
+		Vector2 cellSize = (Vector2)original.GetComponent<BoxCollider>().size;
+		float offsetX = cellSize.x * 0.5f;
+		float y = 0f;
+		cellSize.x += 20f;
 		int i = 0;
 		for (int count = mItemList.Count; i < count; i++)
 		{
-			int index = i;
-			MsgData_stFuBenAwardItem msgData_stFuBenAwardItem = mItemList[index];
-			GameObject gameObject = NGUITools.AddChild(itemParent.gameObject, (GameObject)CoreEntry.gResLoader.Load(itemPrefabPath, 0f, string.Empty, true));
+			MsgData_stFuBenAwardItem msgData_stFuBenAwardItem = mItemList[i];
+			GameObject iconObject = NGUITools.AddChild(itemParent.gameObject, (GameObject)CoreEntry.gResLoader.Load(itemPrefabPath, 0f, string.Empty, true));
 			// Each icon gets its own block of 4 depth steps so its widgets do not overlap the next
 			// icon's.
-			NGUITools.AdjustDepth(gameObject, i * 4);
-			DropItemIcon component = gameObject.GetComponent<DropItemIcon>();
-			gameObject.SetActive(false);
-			mDropItemList.Add(component);
-			component.ItemCount = msgData_stFuBenAwardItem.count;
-			component.ItemResID = msgData_stFuBenAwardItem.itemid;
-			gameObject.transform.localPosition = new Vector3(i * vector.x - num, num2, 0f);
+			NGUITools.AdjustDepth(iconObject, i * 4);
+			DropItemIcon icon = iconObject.GetComponent<DropItemIcon>();
+			iconObject.SetActive(false);
+			mDropItemList.Add(icon);
+			icon.ItemCount = msgData_stFuBenAwardItem.count;
+			icon.ItemResID = msgData_stFuBenAwardItem.itemid;
+			iconObject.transform.localPosition = new Vector3(i * cellSize.x - offsetX, y, 0f);
 		}
 	}
 
