@@ -35,7 +35,7 @@ public class JewelJingJieUI : PanelBase
 			this.m_LabelJewelLevels[i].text = string.Empty;
 			this.m_GridAttrs[i].DestroyAll();
 		}
-		int num = 0;
+		int totalLevel = 0;
 		// Only items of category 14 count toward the total level, e.g. gems at levels 3 and 5 give
 		// 8.
 		for (int j = 0; j < attr.AllEquipInfo.Count; j++)
@@ -43,10 +43,10 @@ public class JewelJingJieUI : PanelBase
 			RENNOTIA.ItemDataInfo itemDataInfo = attr.AllEquipInfo[j];
 			if (itemDataInfo.ItemConfig != null && itemDataInfo.ItemConfig.category == 14)
 			{
-				num += itemDataInfo.ItemEquipAttr.mLevel;
+				totalLevel += itemDataInfo.ItemEquipAttr.mLevel;
 			}
 		}
-		this.m_LabelTotalLevel.text = "当前宝石总等级:" + num + "级";
+		this.m_LabelTotalLevel.text = "当前宝石总等级:" + totalLevel + "级";
 		CsvTable csvTable = CsvMgr.Instance.loadFile("gemsuit");
 		List<Configs.gemsuit> suitDesc = JewelMgr.Instance.GetSuitDesc(attr.AllEquipInfo);
 		Configs.gemsuit gemsuit = new Configs.gemsuit();
@@ -63,9 +63,9 @@ public class JewelJingJieUI : PanelBase
 			List<string> list = JewelMgr.Instance.AnalyzeAttrStr(gemsuit2, true);
 			for (int l = 0; l < list.Count; l++)
 			{
-				GameObject gameObject = this.AddObjToGrid("UI/Prefabs/Jewel/JewelAttrItem", this.m_GridAttrs[1]);
-				UILabel component = gameObject.GetComponent<UILabel>();
-				component.text = list[l];
+				GameObject attrItem = this.AddObjToGrid("UI/Prefabs/Jewel/JewelAttrItem", this.m_GridAttrs[1]);
+				UILabel attrLabel = attrItem.GetComponent<UILabel>();
+				attrLabel.text = list[l];
 			}
 			this.m_LabelLevels[1].text = "下级宝石境界: " + gemsuit2.id + "级";
 			this.m_LabelJewelLevels[1].text = string.Format("[98BFCE](需要宝石总等级[D11D22]{0}[98BFCE]级)", gemsuit2.totallevel);
@@ -77,9 +77,9 @@ public class JewelJingJieUI : PanelBase
 			List<string> list = JewelMgr.Instance.AnalyzeAttrStr(gemsuit, false);
 			for (int m = 0; m < list.Count; m++)
 			{
-				GameObject gameObject2 = this.AddObjToGrid("UI/Prefabs/Jewel/JewelAttrItem", this.m_GridAttrs[0]);
-				UILabel component2 = gameObject2.GetComponent<UILabel>();
-				component2.text = list[m];
+				GameObject attrItem = this.AddObjToGrid("UI/Prefabs/Jewel/JewelAttrItem", this.m_GridAttrs[0]);
+				UILabel attrLabel = attrItem.GetComponent<UILabel>();
+				attrLabel.text = list[m];
 			}
 			// Row index suitDesc.Count is the next tier, assuming active tiers are the leading
 			// table rows; at the last tier slot 1 stays empty.
@@ -92,15 +92,15 @@ public class JewelJingJieUI : PanelBase
 				list = JewelMgr.Instance.AnalyzeAttrStr(gemsuit, true);
 				for (int n = 0; n < list.Count; n++)
 				{
-					GameObject gameObject3 = this.AddObjToGrid("UI/Prefabs/Jewel/JewelAttrItem", this.m_GridAttrs[1]);
-					UILabel component3 = gameObject3.GetComponent<UILabel>();
-					component3.text = list[n];
+					GameObject attrItem = this.AddObjToGrid("UI/Prefabs/Jewel/JewelAttrItem", this.m_GridAttrs[1]);
+					UILabel attrLabel = attrItem.GetComponent<UILabel>();
+					attrLabel.text = list[n];
 				}
 			}
 		}
-		for (int num2 = 0; num2 < 2; num2++)
+		for (int i = 0; i < 2; i++)
 		{
-			this.m_GridAttrs[num2].Reposition();
+			this.m_GridAttrs[i].Reposition();
 		}
 	}
 
