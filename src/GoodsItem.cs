@@ -164,8 +164,8 @@ public class GoodsItem : BaseDragChild
         // The currency balance is read by reflection: reqtype picks a field name on MainRole, so
         // reqtype must be 0–7 and the named field must exist and hold an int, or the lookup or
         // cast throws.
-        int num2 = (int)RENNOTIA.MainRole.Instance.GetType().GetField(m_PropStr[recordStore.reqtype]).GetValue(RENNOTIA.MainRole.Instance);
-        if (num2 < price)
+        int balance = (int)RENNOTIA.MainRole.Instance.GetType().GetField(m_PropStr[recordStore.reqtype]).GetValue(RENNOTIA.MainRole.Instance);
+        if (balance < price)
         {
             if (storeId == 2)
             {
@@ -177,9 +177,9 @@ public class GoodsItem : BaseDragChild
             }
             return;
         }
-        num2 = (int)RENNOTIA.MainRole.Instance.GetType().GetField(m_PropStr[recordStore.reqtype1]).GetValue(RENNOTIA.MainRole.Instance);
+        balance = (int)RENNOTIA.MainRole.Instance.GetType().GetField(m_PropStr[recordStore.reqtype1]).GetValue(RENNOTIA.MainRole.Instance);
         price = int.Parse(m_LabelPrice1.text) * num;
-        if (num2 < price)
+        if (balance < price)
         {
             if (storeId == 2)
             {
