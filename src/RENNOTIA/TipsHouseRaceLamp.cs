@@ -61,25 +61,25 @@ namespace RENNOTIA
                 return;
             }
 
-            TipsText text2 = new TipsText();
-            text2.MCWPostion = new Vector3(mContain.width / 2, 0f);
-            text2.TipsLabel = (GameObject)Object.Instantiate(mTipsLabel);
+            TipsText tip = new TipsText();
+            tip.MCWPostion = new Vector3(mContain.width / 2, 0f);
+            tip.TipsLabel = (GameObject)Object.Instantiate(mTipsLabel);
             // This is only logged. A null label would still fail on the next line.
-            if (text2.TipsLabel == null)
+            if (tip.TipsLabel == null)
             {
                 LogMgr.UnityError("Drop label load failed!");
             }
-            text2.TipsLabel.transform.parent = mContain.transform;
-            text2.TipsLabel.transform.localScale = new Vector3(1f, 1f, 1f);
+            tip.TipsLabel.transform.parent = mContain.transform;
+            tip.TipsLabel.transform.localScale = new Vector3(1f, 1f, 1f);
             // counter numbers only newly created labels, so names stay unique among them.
-            text2.TipsLabel.name = counter.ToString();
-            text2.TipsLabel.transform.localPosition = text2.MCWPostion;
-            NGUITools.SetLayer(text2.TipsLabel, mContain.gameObject.layer);
+            tip.TipsLabel.name = counter.ToString();
+            tip.TipsLabel.transform.localPosition = tip.MCWPostion;
+            NGUITools.SetLayer(tip.TipsLabel, mContain.gameObject.layer);
 
-            UILabel content = text2.TipsLabel.GetComponent<UILabel>();
+            UILabel content = tip.TipsLabel.GetComponent<UILabel>();
             content.text = text;
 
-            m_TipsTextList.Add(text2);
+            m_TipsTextList.Add(tip);
             counter++;
             if (m_TipsTextList.Count == 1)
             {
