@@ -26,10 +26,10 @@ public class IntSwith {
 	{
 		RandomValue = UnityEngine.Random.Range(9 , 9999);
 		int a =  mValue + RandomValue;
-		bool flag1 = a % MOD == 0;
+		bool isEven = a % MOD == 0;
 		// The sign flip keeps the parity of a, which lets Get undo it. Example: 6+10=16 is even,
 		// so -16 is stored, and Get returns 16-10=6.
-		TempValue =   a * (flag1 ? -1 : 1) ;// (真的值+随机数)的基础上 在随机做乘以-1      TempValue 等于随机数(正负都有可能)
+		TempValue =   a * (isEven ? -1 : 1) ;// (真的值+随机数)的基础上 在随机做乘以-1      TempValue 等于随机数(正负都有可能)
 	}
 
 	public int Get()
@@ -38,8 +38,8 @@ public class IntSwith {
 		// A default-constructed instance reads as 0.
 		if (TempValue !=0 || RandomValue !=0)
 		{
-			bool flag2 = TempValue % 2 == 0;
-			a = TempValue * (flag2 ? -1 : 1) - RandomValue;
+			bool isEven = TempValue % 2 == 0;
+			a = TempValue * (isEven ? -1 : 1) - RandomValue;
 		}
 		return a;
 	}
