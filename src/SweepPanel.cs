@@ -99,8 +99,8 @@ public class SweepPanel : Common_Base
 		// The scroll view's starting clip offset and position are stored once here. Every scroll
 		// step resets to them and then moves by an absolute offset, so steps never accumulate.
 		m_ButtonClose = base.transform.FindChild("小背景/ButtonReturn").GetComponent<UIButton>();
-		UIPanel component = m_ScrollViewFight.GetComponent<UIPanel>();
-		Clipoffset = component.clipOffset;
+		UIPanel panel = m_ScrollViewFight.GetComponent<UIPanel>();
+		Clipoffset = panel.clipOffset;
 		ScrollPos = m_ScrollViewFight.transform.localPosition;
 	}
 
@@ -174,11 +174,11 @@ public class SweepPanel : Common_Base
 		{
 			StopCoroutine(m_SweepPtr);
 		}
-		UIPanel component = m_ScrollViewFight.GetComponent<UIPanel>();
-		component.clipOffset = Clipoffset;
+		UIPanel panel = m_ScrollViewFight.GetComponent<UIPanel>();
+		panel.clipOffset = Clipoffset;
 		m_ScrollViewFight.transform.localPosition = ScrollPos;
 		m_ScrollViewFight.MoveRelative(new Vector3(0f, 0f));
-		int num = 0;
+		int scrolledRows = 0;
 		for (int i = 0; i < m_ItemList.Count; i++)
 		{
 			m_ItemList[i].SetActive(true);
@@ -187,11 +187,11 @@ public class SweepPanel : Common_Base
 			// matches where Sweeping would end.
 			if (i > 1)
 			{
-				component.clipOffset = Clipoffset;
+				panel.clipOffset = Clipoffset;
 				m_ScrollViewFight.transform.localPosition = ScrollPos;
-				m_ScrollViewFight.MoveRelative(new Vector3(0f, 96.5f + num * m_GridFightItems.cellHeight));
+				m_ScrollViewFight.MoveRelative(new Vector3(0f, 96.5f + scrolledRows * m_GridFightItems.cellHeight));
 				m_ScrollViewFight.RestrictWithinBounds(instant: true, m_ScrollViewFight.canMoveHorizontally, m_ScrollViewFight.canMoveVertically);
-				num++;
+				scrolledRows++;
 			}
 		}
 		RENNOTIA.CoreEntry.gAudioMgr.PlayUISound(100043, null);
@@ -227,7 +227,7 @@ public class SweepPanel : Common_Base
 		m_ScrollViewFight.transform.localPosition = ScrollPos;
 		m_ScrollViewFight.MoveRelative(new Vector3(0f, 0f));
 		yield return new WaitForSeconds(0.5f);
-		int num = 0;
+		int scrolledRows = 0;
 		for (int i = 0; i < m_ItemList.Count; i++)
 		{
 			m_ItemList[i].SetActive(true);
@@ -235,9 +235,9 @@ public class SweepPanel : Common_Base
 			{
 				panel.clipOffset = Clipoffset;
 				m_ScrollViewFight.transform.localPosition = ScrollPos;
-				m_ScrollViewFight.MoveRelative(new Vector3(0f, 96.5f + num * m_GridFightItems.cellHeight));
+				m_ScrollViewFight.MoveRelative(new Vector3(0f, 96.5f + scrolledRows * m_GridFightItems.cellHeight));
 				m_ScrollViewFight.RestrictWithinBounds(instant: true, m_ScrollViewFight.canMoveHorizontally, m_ScrollViewFight.canMoveVertically);
-				num++;
+				scrolledRows++;
 			}
 			RENNOTIA.CoreEntry.gAudioMgr.PlayUISound(300029, null);
 			yield return new WaitForSeconds(0.5f);
@@ -252,16 +252,16 @@ public class SweepPanel : Common_Base
 
 	public void AddData(RENNOTIA.MsgData_sSynFuBenResult data)
 	{
-		GameObject original = (GameObject)RENNOTIA.CoreEntry.gResLoader.Load("UI/Prefabs/StagePanel/StageSweepBlankItem", typeof(GameObject), 0f, string.Empty);
-		GameObject original2 = (GameObject)RENNOTIA.CoreEntry.gResLoader.Load("UI/Prefabs/StagePanel/SweepAwardItem", typeof(GameObject), 0f, string.Empty);
+		GameObject blankPrefab = (GameObject)RENNOTIA.CoreEntry.gResLoader.Load("UI/Prefabs/StagePanel/StageSweepBlankItem", typeof(GameObject), 0f, string.Empty);
+		GameObject awardPrefab = (GameObject)RENNOTIA.CoreEntry.gResLoader.Load("UI/Prefabs/StagePanel/SweepAwardItem", typeof(GameObject), 0f, string.Empty);
 		// The loaded prefab is hidden, so each copy starts inactive until Sweeping or
 		// ImmediatelyFinish reveals it.
-		original2.SetActive(false);
-		GameObject gameObject = NGUITools.AddChild(m_GridFightItems.gameObject, original);
-		GameObject gameObject2 = NGUITools.AddChild(gameObject, original2);
-		m_ItemList.Add(gameObject2);
-		SweepAwardItem component = gameObject2.GetComponent<SweepAwardItem>();
-		component.ShowData(data, m_Times);
+		awardPrefab.SetActive(false);
+		GameObject blank = NGUITools.AddChild(m_GridFightItems.gameObject, blankPrefab);
+		GameObject row = NGUITools.AddChild(blank, awardPrefab);
+		m_ItemList.Add(row);
+		SweepAwardItem awardItem = row.GetComponent<SweepAwardItem>();
+		awardItem.ShowData(data, m_Times);
 		m_Times++;
 		// The last category-3 item wins. Sweep items are checked after regular items, so they take
 		// precedence.
@@ -277,7 +277,7 @@ public class SweepPanel : Common_Base
 		for (int j = 0; j < data.sweepitem.Count; j++)
 		{
 			RENNOTIA.MsgData_stFuBenAwardItem msgData_stFuBenAwardItem = data.sweepitem[j];
-			bool flag = false;
+			bool found = false;
 			for (int k = 0; k < m_ExtraAwardItems.Count; k++)
 			{
 				if (m_ExtraAwardItems[k].itemid == msgData_stFuBenAwardItem.itemid)
@@ -285,17 +285,17 @@ public class SweepPanel : Common_Base
 					// The first entry for an item id is the message object itself, so later counts
 					// are added onto it.
 					m_ExtraAwardItems[k].count += msgData_stFuBenAwardItem.count;
-					flag = true;
+					found = true;
 				}
 			}
-			if (!flag)
+			if (!found)
 			{
 				m_ExtraAwardItems.Add(msgData_stFuBenAwardItem);
 			}
-			Configs.ItemDesc recordItemDesc2 = Configs.CsvLoader.GetRecordItemDesc(data.sweepitem[j].itemid);
-			if (recordItemDesc2 != null && recordItemDesc2.category == 3)
+			Configs.ItemDesc recordItemDesc = Configs.CsvLoader.GetRecordItemDesc(data.sweepitem[j].itemid);
+			if (recordItemDesc != null && recordItemDesc.category == 3)
 			{
-				itemDesc = recordItemDesc2;
+				itemDesc = recordItemDesc;
 			}
 		}
 		if (itemDesc != null)
@@ -310,14 +310,14 @@ public class SweepPanel : Common_Base
 
 	public void FinishSweep()
 	{
-		GameObject original = (GameObject)RENNOTIA.CoreEntry.gResLoader.Load("UI/Prefabs/StagePanel/StageSweepBlankItem", typeof(GameObject), 0f, string.Empty);
-		GameObject original2 = (GameObject)RENNOTIA.CoreEntry.gResLoader.Load("UI/Prefabs/StagePanel/ExtraAwardItem", typeof(GameObject), 0f, string.Empty);
-		original2.SetActive(false);
-		GameObject gameObject = NGUITools.AddChild(m_GridFightItems.gameObject, original);
-		GameObject gameObject2 = NGUITools.AddChild(gameObject, original2);
-		m_ItemList.Add(gameObject2);
-		ExtraAwardItem component = gameObject2.GetComponent<ExtraAwardItem>();
-		component.ShowData(m_ExtraAwardItems);
+		GameObject blankPrefab = (GameObject)RENNOTIA.CoreEntry.gResLoader.Load("UI/Prefabs/StagePanel/StageSweepBlankItem", typeof(GameObject), 0f, string.Empty);
+		GameObject extraPrefab = (GameObject)RENNOTIA.CoreEntry.gResLoader.Load("UI/Prefabs/StagePanel/ExtraAwardItem", typeof(GameObject), 0f, string.Empty);
+		extraPrefab.SetActive(false);
+		GameObject blank = NGUITools.AddChild(m_GridFightItems.gameObject, blankPrefab);
+		GameObject row = NGUITools.AddChild(blank, extraPrefab);
+		m_ItemList.Add(row);
+		ExtraAwardItem extraItem = row.GetComponent<ExtraAwardItem>();
+		extraItem.ShowData(m_ExtraAwardItems);
 	}
 
 	private void OnGridReposition()
@@ -327,8 +327,8 @@ public class SweepPanel : Common_Base
 		// 4 * cellHeight.
 		if (childList != null && childList.Length > 2)
 		{
-			UIPanel component = m_ScrollViewFight.GetComponent<UIPanel>();
-			component.clipOffset = Clipoffset;
+			UIPanel panel = m_ScrollViewFight.GetComponent<UIPanel>();
+			panel.clipOffset = Clipoffset;
 			m_ScrollViewFight.transform.localPosition = ScrollPos;
 			m_ScrollViewFight.MoveRelative(new Vector3(0f, (childList.Length - 1) * m_GridFightItems.cellHeight));
 			m_ScrollViewFight.RestrictWithinBounds(instant: true, m_ScrollViewFight.canMoveHorizontally, m_ScrollViewFight.canMoveVertically);
