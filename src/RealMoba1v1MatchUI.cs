@@ -98,12 +98,12 @@ public class RealMoba1v1MatchUI : PanelBase
 	/// </summary>
 	public static string FormatChallengingTimes(int times)
 	{
-		int num = 4 - times;
-		if (num < 0)
+		int timesLeft = 4 - times;
+		if (timesLeft < 0)
 		{
-			num = 0;
+			timesLeft = 0;
 		}
-		return num + "/" + 4;
+		return timesLeft + "/" + 4;
 	}
 
 	/// <summary>
@@ -154,12 +154,12 @@ public class RealMoba1v1MatchUI : PanelBase
 			List<MsgData_cCheckProp> list = new List<MsgData_cCheckProp>();
 			// Team slot 1 is sent. Empty (null) slots are skipped, so the list can hold fewer
 			// entries than the array, or none.
-			BaseAttr[] array = CardMgr.Instance.TeamDict[1];
-			for (int i = 0; i < array.Length; i++)
+			BaseAttr[] team = CardMgr.Instance.TeamDict[1];
+			for (int i = 0; i < team.Length; i++)
 			{
-				if (array[i] != null)
+				if (team[i] != null)
 				{
-					BaseAttr baseAttr = array[i];
+					BaseAttr baseAttr = team[i];
 					MsgData_cCheckProp msgData_cCheckProp = new MsgData_cCheckProp();
 					// ResID is cast to ushort, so only its low 16 bits are sent.
 					msgData_cCheckProp.petid = (ushort)baseAttr.ResID;
@@ -422,10 +422,10 @@ public class RealMoba1v1MatchUI : PanelBase
 		MsgData_sActorViewActorData msgData_sActorViewActorData = paramter.msgParameter as MsgData_sActorViewActorData;
 		if (this.mobaInstance != null)
 		{
-			int num = this.mobaInstance.FindRemotePlayerActorId(0);
-			if (num != 0)
+			int remoteActorId = this.mobaInstance.FindRemotePlayerActorId(0);
+			if (remoteActorId != 0)
 			{
-				this.msgViewActorData = this.mobaInstance.FindViewActorData(num);
+				this.msgViewActorData = this.mobaInstance.FindViewActorData(remoteActorId);
 			}
 		}
 	}
@@ -435,10 +435,10 @@ public class RealMoba1v1MatchUI : PanelBase
 		this.msgEnterScene = (paramter.msgParameter as MsgData_sEnterScene);
 		if (this.mobaInstance != null)
 		{
-			int num = this.mobaInstance.FindRemotePlayerActorId(0);
-			if (num != 0)
+			int remoteActorId = this.mobaInstance.FindRemotePlayerActorId(0);
+			if (remoteActorId != 0)
 			{
-				this.msgViewActorData = this.mobaInstance.FindViewActorData(num);
+				this.msgViewActorData = this.mobaInstance.FindViewActorData(remoteActorId);
 			}
 		}
 	}
@@ -448,10 +448,10 @@ public class RealMoba1v1MatchUI : PanelBase
 		this.msgTargetInfo = (paramter.msgParameter as MsgData_sRealTimePK1v1TargetInfo);
 		if (this.mobaInstance != null)
 		{
-			int num = this.mobaInstance.FindRemotePlayerActorId(0);
-			if (num != 0)
+			int remoteActorId = this.mobaInstance.FindRemotePlayerActorId(0);
+			if (remoteActorId != 0)
 			{
-				this.msgViewActorData = this.mobaInstance.FindViewActorData(num);
+				this.msgViewActorData = this.mobaInstance.FindViewActorData(remoteActorId);
 			}
 		}
 	}
@@ -512,16 +512,16 @@ public class RealMoba1v1MatchUI : PanelBase
 			}
 			if (!this.bReadyEnterGame)
 			{
-				float num = Time.time - this.PiPeiTime;
+				float elapsed = Time.time - this.PiPeiTime;
 				// The label shows the elapsed time rounded to whole seconds, for example
 				// "正在匹配:12秒" at 12.4 s. It is only written while the label is visible.
-				if (this.PiPeiTimeLast < num - 1f && this.m_LabelSearch.gameObject.activeInHierarchy && !this.bReadyEnterGame)
+				if (this.PiPeiTimeLast < elapsed - 1f && this.m_LabelSearch.gameObject.activeInHierarchy && !this.bReadyEnterGame)
 				{
-					this.m_LabelSearch.text = "正在匹配:" + Convert.ToInt32(num) + "秒";
+					this.m_LabelSearch.text = "正在匹配:" + Convert.ToInt32(elapsed) + "秒";
 				}
 				// After 30 seconds with no match, the search is dropped locally and the sign-up is
 				// cancelled on the server.
-				if (num > 30f)
+				if (elapsed > 30f)
 				{
 					this.bStartSearching = false;
 					Tips.SetTipsText("匹配失败", string.Empty);
@@ -564,22 +564,22 @@ public class RealMoba1v1MatchUI : PanelBase
 					BaseAttr playerAttr = this.mobaInstance.GetPlayerAttr(list, msgData_sActorViewActorData, b);
 					if (playerAttr != null)
 					{
-						GameObject gameObject = NGUITools.AddChild(this.m_GridEnemy.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/Battlefield/MatchBattleItemEnemy", typeof(GameObject), 0f, string.Empty) as GameObject);
-						MatchBattleItem component = gameObject.GetComponent<MatchBattleItem>();
-						component.m_SpriteQuality.spriteName = playerAttr.StarLevelView.ToString();
-						ItemCommonFunc.SetIconBySplitName(ref component.m_SpriteIcon, playerAttr.CreatureDisplayDesc.headIcon);
-						component.m_SliderStar.MaxValue = 8;
-						component.m_SliderStar.CurValue = playerAttr.StarLevel;
-						component.m_LabelName.text = playerAttr.CreatureDisplayDesc.name;
-						component.m_LabelLevel.text = playerAttr.Level.ToString();
-						component.m_LabelScore.gameObject.SetActive(false);
-						component.m_LabelScoreDead.gameObject.SetActive(false);
-						component.m_LabelOrder.gameObject.SetActive(true);
-						component.m_LabelOrder.text = (b + 1).ToString();
+						GameObject itemObject = NGUITools.AddChild(this.m_GridEnemy.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/Battlefield/MatchBattleItemEnemy", typeof(GameObject), 0f, string.Empty) as GameObject);
+						MatchBattleItem battleItem = itemObject.GetComponent<MatchBattleItem>();
+						battleItem.m_SpriteQuality.spriteName = playerAttr.StarLevelView.ToString();
+						ItemCommonFunc.SetIconBySplitName(ref battleItem.m_SpriteIcon, playerAttr.CreatureDisplayDesc.headIcon);
+						battleItem.m_SliderStar.MaxValue = 8;
+						battleItem.m_SliderStar.CurValue = playerAttr.StarLevel;
+						battleItem.m_LabelName.text = playerAttr.CreatureDisplayDesc.name;
+						battleItem.m_LabelLevel.text = playerAttr.Level.ToString();
+						battleItem.m_LabelScore.gameObject.SetActive(false);
+						battleItem.m_LabelScoreDead.gameObject.SetActive(false);
+						battleItem.m_LabelOrder.gameObject.SetActive(true);
+						battleItem.m_LabelOrder.text = (b + 1).ToString();
 						// The awakening label is shown only at 8 stars, the top of the star
 						// slider.
-						component.m_LabelJuexingLevel.gameObject.SetActive(playerAttr.StarLevel >= 8);
-						component.m_LabelJuexingLevel.text = playerAttr.WakeupLevel.ToString();
+						battleItem.m_LabelJuexingLevel.gameObject.SetActive(playerAttr.StarLevel >= 8);
+						battleItem.m_LabelJuexingLevel.text = playerAttr.WakeupLevel.ToString();
 					}
 					break;
 				}
@@ -605,33 +605,33 @@ public class RealMoba1v1MatchUI : PanelBase
 		});
 		// Old cards are destroyed first because this runs again each time the adjust panel closes.
 		this.m_GridTeam.DestroyAll();
-		BaseAttr[] array = CardMgr.Instance.TeamDict[1];
-		int num = 0;
-		for (int i = 0; i < array.Length; i++)
+		BaseAttr[] team = CardMgr.Instance.TeamDict[1];
+		int totalPower = 0;
+		for (int i = 0; i < team.Length; i++)
 		{
-			BaseAttr baseAttr = array[i];
+			BaseAttr baseAttr = team[i];
 			if (baseAttr != null)
 			{
-				GameObject gameObject = NGUITools.AddChild(this.m_GridTeam.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/Battlefield/MatchBattleItemMine", typeof(GameObject), 0f, string.Empty) as GameObject);
-				MatchBattleItem component = gameObject.GetComponent<MatchBattleItem>();
-				component.m_SpriteQuality.spriteName = baseAttr.StarLevelView.ToString();
-				ItemCommonFunc.SetIconBySplitName(ref component.m_SpriteIcon, baseAttr.CreatureDisplayDesc.headIcon);
-				component.m_SliderStar.MaxValue = 8;
-				component.m_SliderStar.CurValue = baseAttr.StarLevel;
-				component.m_LabelName.text = baseAttr.CardRecord.name;
-				component.m_LabelLevel.text = baseAttr.Level.ToString();
-				num += baseAttr.PowerCount;
-				component.m_LabelScore.gameObject.SetActive(false);
-				component.m_LabelScoreDead.gameObject.SetActive(false);
-				component.m_LabelOrder.gameObject.SetActive(true);
-				component.m_LabelOrder.text = (i + 1).ToString();
-				component.m_LabelJuexingLevel.gameObject.SetActive(baseAttr.StarLevel >= 8);
-				component.m_LabelJuexingLevel.text = baseAttr.WakeupLevel.ToString();
+				GameObject itemObject = NGUITools.AddChild(this.m_GridTeam.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/Battlefield/MatchBattleItemMine", typeof(GameObject), 0f, string.Empty) as GameObject);
+				MatchBattleItem battleItem = itemObject.GetComponent<MatchBattleItem>();
+				battleItem.m_SpriteQuality.spriteName = baseAttr.StarLevelView.ToString();
+				ItemCommonFunc.SetIconBySplitName(ref battleItem.m_SpriteIcon, baseAttr.CreatureDisplayDesc.headIcon);
+				battleItem.m_SliderStar.MaxValue = 8;
+				battleItem.m_SliderStar.CurValue = baseAttr.StarLevel;
+				battleItem.m_LabelName.text = baseAttr.CardRecord.name;
+				battleItem.m_LabelLevel.text = baseAttr.Level.ToString();
+				totalPower += baseAttr.PowerCount;
+				battleItem.m_LabelScore.gameObject.SetActive(false);
+				battleItem.m_LabelScoreDead.gameObject.SetActive(false);
+				battleItem.m_LabelOrder.gameObject.SetActive(true);
+				battleItem.m_LabelOrder.text = (i + 1).ToString();
+				battleItem.m_LabelJuexingLevel.gameObject.SetActive(baseAttr.StarLevel >= 8);
+				battleItem.m_LabelJuexingLevel.text = baseAttr.WakeupLevel.ToString();
 				break;
 			}
 		}
 		this.m_GridTeam.Reposition();
-		this.m_LabelMyPower.text = num.ToString();
+		this.m_LabelMyPower.text = totalPower.ToString();
 	}
 
 	/// <summary>
