@@ -138,12 +138,12 @@ public class SoloMatchUI : PanelBase
 	/// </summary>
 	public static string FormatChallengingTimes(int times)
 	{
-		int num = 5 - times;
-		if (num < 0)
+		int timesLeft = 5 - times;
+		if (timesLeft < 0)
 		{
-			num = 0;
+			timesLeft = 0;
 		}
-		return num + "/" + 5.ToString();
+		return timesLeft + "/" + 5.ToString();
 	}
 	
 	/// <summary>
@@ -194,12 +194,12 @@ public class SoloMatchUI : PanelBase
 			// One entry is sent for each occupied slot of team 1. Empty slots are skipped, so the
 			// list can be shorter than the array.
 			List<MsgData_cCheckProp> list = new List<MsgData_cCheckProp>();
-			BaseAttr[] array = CardMgr.Instance.TeamDict[1];
-			for (int i = 0; i < array.Length; i++)
+			BaseAttr[] team = CardMgr.Instance.TeamDict[1];
+			for (int i = 0; i < team.Length; i++)
 			{
-				if (array[i] != null)
+				if (team[i] != null)
 				{
-					BaseAttr baseAttr = array[i];
+					BaseAttr baseAttr = team[i];
 					MsgData_cCheckProp msgData_cCheckProp = new MsgData_cCheckProp();
 					msgData_cCheckProp.petid = (ushort)baseAttr.ResID;
 					msgData_cCheckProp.props = new List<MsgData_cCheckPropItem>();
@@ -516,19 +516,19 @@ public class SoloMatchUI : PanelBase
 			{
 				// Seconds since matching started. PiPeiTime is reset when the search begins and
 				// when Reset runs.
-				float num = Time.time - this.PiPeiTime;
+				float elapsed = Time.time - this.PiPeiTime;
 				// PiPeiTimeLast stays 0, so once more than one second has passed the label is
 				// rewritten every frame.
-				if (this.PiPeiTimeLast < num - 1f && this.m_LabelSearch.gameObject.activeInHierarchy && !this.bReadyEnterGame)
+				if (this.PiPeiTimeLast < elapsed - 1f && this.m_LabelSearch.gameObject.activeInHierarchy && !this.bReadyEnterGame)
 				{
 					// Convert.ToInt32 rounds to the nearest whole number, with halves going to the
 					// even one. For example, 2.6 s shows "3" and 2.5 s shows "2".
-					this.m_LabelSearch.text = "正在匹配:" + Convert.ToInt32(num) + "秒";
+					this.m_LabelSearch.text = "正在匹配:" + Convert.ToInt32(elapsed) + "秒";
 				}
 				// Gives up after 30 s. For example, a search started at Time.time 100 is cancelled
 				// on the first frame after 130. Reset clears bStartSearching again and restores
 				// the buttons before the server is told to cancel.
-				if (num > 30f)
+				if (elapsed > 30f)
 				{
 					this.bStartSearching = false;
 					Tips.SetTipsText("匹配失败", string.Empty);
@@ -565,22 +565,22 @@ public class SoloMatchUI : PanelBase
 					BaseAttr baseAttr = KofMgr.Instance.GetPlayerAttr(teamAttr, msgData_sActorViewActorData, (byte)j);
 					if (baseAttr != null)
 					{
-						GameObject gameObject = NGUITools.AddChild(this.m_GridEnemy.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/Battlefield/MatchBattleItemEnemy", typeof(GameObject), 0f, string.Empty) as GameObject);
-						MatchBattleItem component = gameObject.GetComponent<MatchBattleItem>();
-						component.m_SpriteQuality.spriteName = baseAttr.StarLevelView.ToString();
-						ItemCommonFunc.SetIconBySplitName(ref component.m_SpriteIcon, baseAttr.CreatureDisplayDesc.headIcon);
-						component.m_SliderStar.MaxValue = 8;
-						component.m_SliderStar.CurValue = baseAttr.StarLevel;
-						component.m_LabelName.text = baseAttr.CreatureDisplayDesc.name;
-						component.m_LabelLevel.text = baseAttr.Level.ToString();
-						component.m_LabelScore.gameObject.SetActive(false);
-						component.m_LabelScoreDead.gameObject.SetActive(false);
-						component.m_LabelOrder.gameObject.SetActive(true);
-						component.m_LabelOrder.text = (j + 1).ToString();
+						GameObject itemObject = NGUITools.AddChild(this.m_GridEnemy.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/Battlefield/MatchBattleItemEnemy", typeof(GameObject), 0f, string.Empty) as GameObject);
+						MatchBattleItem battleItem = itemObject.GetComponent<MatchBattleItem>();
+						battleItem.m_SpriteQuality.spriteName = baseAttr.StarLevelView.ToString();
+						ItemCommonFunc.SetIconBySplitName(ref battleItem.m_SpriteIcon, baseAttr.CreatureDisplayDesc.headIcon);
+						battleItem.m_SliderStar.MaxValue = 8;
+						battleItem.m_SliderStar.CurValue = baseAttr.StarLevel;
+						battleItem.m_LabelName.text = baseAttr.CreatureDisplayDesc.name;
+						battleItem.m_LabelLevel.text = baseAttr.Level.ToString();
+						battleItem.m_LabelScore.gameObject.SetActive(false);
+						battleItem.m_LabelScoreDead.gameObject.SetActive(false);
+						battleItem.m_LabelOrder.gameObject.SetActive(true);
+						battleItem.m_LabelOrder.text = (j + 1).ToString();
 						// The awakening level is shown only at 8 stars or more, which is the
 						// slider's maximum.
-						component.m_LabelJuexingLevel.gameObject.SetActive(baseAttr.StarLevel >= 8);
-						component.m_LabelJuexingLevel.text = baseAttr.WakeupLevel.ToString();
+						battleItem.m_LabelJuexingLevel.gameObject.SetActive(baseAttr.StarLevel >= 8);
+						battleItem.m_LabelJuexingLevel.text = baseAttr.WakeupLevel.ToString();
 					}
 				}
 			}
@@ -596,32 +596,32 @@ public class SoloMatchUI : PanelBase
 		// Team power is the sum of PowerCount over the occupied slots of team 1.
 		this.m_LabelMyName.text = "Lv." + MainRole.Instance.level + " " + MainRole.Instance.name;
 		this.m_GridTeam.DestroyAll();
-		BaseAttr[] array = CardMgr.Instance.TeamDict[1];
-		int num = 0;
-		for (int i = 0; i < array.Length; i++)
+		BaseAttr[] team = CardMgr.Instance.TeamDict[1];
+		int totalPower = 0;
+		for (int i = 0; i < team.Length; i++)
 		{
-			BaseAttr baseAttr = array[i];
+			BaseAttr baseAttr = team[i];
 			if (baseAttr != null)
 			{
-				GameObject gameObject = NGUITools.AddChild(this.m_GridTeam.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/Battlefield/MatchBattleItemMine", typeof(GameObject), 0f, string.Empty) as GameObject);
-				MatchBattleItem component = gameObject.GetComponent<MatchBattleItem>();
-				component.m_SpriteQuality.spriteName = baseAttr.StarLevelView.ToString();
-				ItemCommonFunc.SetIconBySplitName(ref component.m_SpriteIcon, baseAttr.CreatureDisplayDesc.headIcon);
-				component.m_SliderStar.MaxValue = 8;
-				component.m_SliderStar.CurValue = baseAttr.StarLevel;
-				component.m_LabelName.text = baseAttr.CardRecord.name;
-				component.m_LabelLevel.text = baseAttr.Level.ToString();
-				num += baseAttr.PowerCount;
-				component.m_LabelScore.gameObject.SetActive(false);
-				component.m_LabelScoreDead.gameObject.SetActive(false);
-				component.m_LabelOrder.gameObject.SetActive(true);
-				component.m_LabelOrder.text = (i + 1).ToString();
-				component.m_LabelJuexingLevel.gameObject.SetActive(baseAttr.StarLevel >= 8);
-				component.m_LabelJuexingLevel.text = baseAttr.WakeupLevel.ToString();
+				GameObject itemObject = NGUITools.AddChild(this.m_GridTeam.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/Battlefield/MatchBattleItemMine", typeof(GameObject), 0f, string.Empty) as GameObject);
+				MatchBattleItem battleItem = itemObject.GetComponent<MatchBattleItem>();
+				battleItem.m_SpriteQuality.spriteName = baseAttr.StarLevelView.ToString();
+				ItemCommonFunc.SetIconBySplitName(ref battleItem.m_SpriteIcon, baseAttr.CreatureDisplayDesc.headIcon);
+				battleItem.m_SliderStar.MaxValue = 8;
+				battleItem.m_SliderStar.CurValue = baseAttr.StarLevel;
+				battleItem.m_LabelName.text = baseAttr.CardRecord.name;
+				battleItem.m_LabelLevel.text = baseAttr.Level.ToString();
+				totalPower += baseAttr.PowerCount;
+				battleItem.m_LabelScore.gameObject.SetActive(false);
+				battleItem.m_LabelScoreDead.gameObject.SetActive(false);
+				battleItem.m_LabelOrder.gameObject.SetActive(true);
+				battleItem.m_LabelOrder.text = (i + 1).ToString();
+				battleItem.m_LabelJuexingLevel.gameObject.SetActive(baseAttr.StarLevel >= 8);
+				battleItem.m_LabelJuexingLevel.text = baseAttr.WakeupLevel.ToString();
 			}
 		}
 		this.m_GridTeam.Reposition();
-		this.m_LabelMyPower.text = Convert.ToString(num);
+		this.m_LabelMyPower.text = Convert.ToString(totalPower);
 	}
 	
 	/// <summary>
