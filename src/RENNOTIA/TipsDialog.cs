@@ -99,20 +99,20 @@ namespace RENNOTIA
                 FrameManager.FM.LoadUIWithName("Tips/TipsDialog", FRAMESTRATA_T.FS_MEDIUM, true, false);
                 if (FrameManager.FM.QueryFrameWithName("Tips/TipsDialog", out result))
                 {
-                    TipsDialog component = result.GetComponent<TipsDialog>();
+                    TipsDialog dialog = result.GetComponent<TipsDialog>();
                     // The frame manager path may hand back an instance that was never initialised,
                     // so the button lookups are done once on first use.
-                    if (component.BtnLabel[0] == null)
+                    if (dialog.BtnLabel[0] == null)
                     {
-                        component.Init();
+                        dialog.Init();
                     }
-                    component.SetTipsTextTwoText(text, text1);
-                    component.SetBtnText("确定", "取消");
+                    dialog.SetTipsTextTwoText(text, text1);
+                    dialog.SetBtnText("确定", "取消");
                     FrameManager.FM.ShowUIByName("Tips/TipsDialog");
                     // Callbacks are set after the panel is shown, so a click during the same frame
                     // would still see the previous callbacks.
-                    component.SetDelegateOK(clickOK);
-                    component.SetDelegateCancel(clickCancel);
+                    dialog.SetDelegateOK(clickOK);
+                    dialog.SetDelegateCancel(clickCancel);
                 }
             }
             else
@@ -137,17 +137,17 @@ namespace RENNOTIA
                 FrameManager.FM.LoadUIWithName("Tips/TipsDialog", FRAMESTRATA_T.FS_FULLSCREEN_DIALOG, true, false);
                 if (FrameManager.FM.QueryFrameWithName("Tips/TipsDialog", out result))
                 {
-                    TipsDialog component = result.GetComponent<TipsDialog>();
-                    if (component.BtnLabel[0] == null)
+                    TipsDialog dialog = result.GetComponent<TipsDialog>();
+                    if (dialog.BtnLabel[0] == null)
                     {
-                        component.Init();
+                        dialog.Init();
                     }
-                    component.SetTipText(text);
-                    component.SetBtnText(textOK, textCancel);
+                    dialog.SetTipText(text);
+                    dialog.SetBtnText(textOK, textCancel);
                     FrameManager.FM.ShowUIByName("Tips/TipsDialog");
-                    component.SetDelegateOK(clickOK);
-                    component.SetDelegateCancel(clickCancel);
-                    return component;
+                    dialog.SetDelegateOK(clickOK);
+                    dialog.SetDelegateCancel(clickCancel);
+                    return dialog;
                 }
             }
             else
@@ -175,16 +175,16 @@ namespace RENNOTIA
                 FrameManager.FM.LoadUIWithName("Tips/TipsDialog", FRAMESTRATA_T.FS_MEDIUM, true, false);
                 if (FrameManager.FM.QueryFrameWithName("Tips/TipsDialog", out result))
                 {
-                    TipsDialog component = result.GetComponent<TipsDialog>();
-                    if (component.BtnLabel[0] == null)
+                    TipsDialog dialog = result.GetComponent<TipsDialog>();
+                    if (dialog.BtnLabel[0] == null)
                     {
-                        component.Init();
+                        dialog.Init();
                     }
-                    component.SetTipText(text);
-                    component.SetSingleText(buttonText);
+                    dialog.SetTipText(text);
+                    dialog.SetSingleText(buttonText);
                     FrameManager.FM.ShowUIByName("Tips/TipsDialog");
-                    component.SetDelegateMiddle(clickMiddle);
-                    return component;
+                    dialog.SetDelegateMiddle(clickMiddle);
+                    return dialog;
                 }
             }
             else
@@ -213,20 +213,20 @@ namespace RENNOTIA
             // Awake and OnEnable wait until it is switched on below. The asset itself stays
             // inactive afterwards.
             NGUITools.SetActive(prefab, false);
-            GameObject gameObject = NGUITools.AddChild(root, prefab);
-            gameObject.transform.localScale = prefab.transform.localScale;
-            NGUITools.SetActive(gameObject, true);
-            result = gameObject;
+            GameObject copy = NGUITools.AddChild(root, prefab);
+            copy.transform.localScale = prefab.transform.localScale;
+            NGUITools.SetActive(copy, true);
+            result = copy;
 
-            TipsDialog component = result.GetComponent<TipsDialog>();
-            if (component.BtnLabel[0] == null)
+            TipsDialog dialog = result.GetComponent<TipsDialog>();
+            if (dialog.BtnLabel[0] == null)
             {
-                component.Init();
+                dialog.Init();
             }
-            component.SetTipText(text);
-            component.SetSingleText(buttonText);
-            component.SetDelegateMiddle(clickMiddle);
-            return component;
+            dialog.SetTipText(text);
+            dialog.SetSingleText(buttonText);
+            dialog.SetDelegateMiddle(clickMiddle);
+            return dialog;
         }
 
         private void Awake()
@@ -246,9 +246,9 @@ namespace RENNOTIA
 
         public void resetDepth()
         {
-            UIPanel component = base.gameObject.GetComponent<UIPanel>();
+            UIPanel panel = base.gameObject.GetComponent<UIPanel>();
             // Fixed depth to push the panel above other NGUI panels.
-            component.depth = 110000;
+            panel.depth = 110000;
         }
 
         /// <summary>
@@ -258,17 +258,17 @@ namespace RENNOTIA
         public override void Init()
         {
             base.Init();
-            Transform transform = base.transform.FindChild("Background").FindChild("OKBtn");
-            this.BtnSprite[0] = transform.FindChild("Sprite").gameObject;
-            this.BtnLabel[0] = transform.FindChild("Label").GetComponent<UILabel>();
+            Transform okBtn = base.transform.FindChild("Background").FindChild("OKBtn");
+            this.BtnSprite[0] = okBtn.FindChild("Sprite").gameObject;
+            this.BtnLabel[0] = okBtn.FindChild("Label").GetComponent<UILabel>();
             this.Buttons[0] = this.BtnSprite[0].transform.parent.gameObject;
-            Transform transform2 = base.transform.FindChild("Background").FindChild("CancelBtn");
-            this.BtnSprite[1] = transform2.FindChild("Sprite").gameObject;
-            this.BtnLabel[1] = transform2.FindChild("Label").GetComponent<UILabel>();
+            Transform cancelBtn = base.transform.FindChild("Background").FindChild("CancelBtn");
+            this.BtnSprite[1] = cancelBtn.FindChild("Sprite").gameObject;
+            this.BtnLabel[1] = cancelBtn.FindChild("Label").GetComponent<UILabel>();
             this.Buttons[1] = this.BtnSprite[1].transform.parent.gameObject;
-            Transform transform3 = base.transform.FindChild("Background").FindChild("MiddleBtn");
-            this.BtnSprite[2] = transform3.FindChild("Sprite").gameObject;
-            this.BtnLabel[2] = transform3.FindChild("Label").GetComponent<UILabel>();
+            Transform middleBtn = base.transform.FindChild("Background").FindChild("MiddleBtn");
+            this.BtnSprite[2] = middleBtn.FindChild("Sprite").gameObject;
+            this.BtnLabel[2] = middleBtn.FindChild("Label").GetComponent<UILabel>();
             this.Buttons[2] = this.BtnSprite[2].transform.parent.gameObject;
         }
 
