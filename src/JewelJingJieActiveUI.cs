@@ -103,9 +103,9 @@ public class JewelJingJieActiveUI : PanelBase
 			List<string> list = JewelMgr.Instance.AnalyzeAttrStr(gemsuit2, true);
 			for (int j = 0; j < list.Count; j++)
 			{
-				GameObject gameObject = this.AddObjToGrid("UI/Prefabs/Jewel/JewelAttrItem", this.m_GridAttrs);
-				UILabel component = gameObject.GetComponent<UILabel>();
-				component.text = list[j];
+				GameObject attrItem = this.AddObjToGrid("UI/Prefabs/Jewel/JewelAttrItem", this.m_GridAttrs);
+				UILabel attrLabel = attrItem.GetComponent<UILabel>();
+				attrLabel.text = list[j];
 			}
 			this.m_LabelLevels.text = "下级宝石境界: " + gemsuit2.id + "级";
 			this.m_LabelJewelLevels.text = string.Format("[98BFCE](需要宝石总等级[D11D22]{0}[98BFCE]级)", gemsuit2.totallevel);
@@ -117,9 +117,9 @@ public class JewelJingJieActiveUI : PanelBase
 			List<string> list = JewelMgr.Instance.AnalyzeAttrStr(gemsuit, false);
 			for (int k = 0; k < list.Count; k++)
 			{
-				GameObject gameObject2 = this.AddObjToGrid("UI/Prefabs/Jewel/JewelAttrItem", this.m_GridAttrs);
-				UILabel component2 = gameObject2.GetComponent<UILabel>();
-				component2.text = list[k];
+				GameObject attrItem = this.AddObjToGrid("UI/Prefabs/Jewel/JewelAttrItem", this.m_GridAttrs);
+				UILabel attrLabel = attrItem.GetComponent<UILabel>();
+				attrLabel.text = list[k];
 			}
 		}
 		// Reposition after all rows are added so the grid lays out the final child set.
