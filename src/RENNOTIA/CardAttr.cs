@@ -91,9 +91,9 @@ namespace RENNOTIA
 		public static bool ISMainUIHint()
 		{
 			// The team is copied into a new list before it is iterated.
-			List<BaseAttr> obj = new List<BaseAttr>(CardMgr.Instance.GetDefaultTeam());
+			List<BaseAttr> team = new List<BaseAttr>(CardMgr.Instance.GetDefaultTeam());
 			bool result = false;
-			foreach (BaseAttr current in obj)
+			foreach (BaseAttr current in team)
 			{
 				if (current == null)
 				{
@@ -601,12 +601,12 @@ namespace RENNOTIA
 				string name = this.CardRecord.name;
 				if (StarLevel > 0 && StarLevel < CardMgr.MAX_STAR_LEVEL)
 				{
-					int num = 0;
+					int fragmentsNeeded = 0;
 					for (int i = 0; i < StarLevel; i++)
 					{
-						num += configure.cardUpStar[i];
+						fragmentsNeeded += configure.cardUpStar[i];
 					}
-					return this.m_fragmentCount >= num;
+					return this.m_fragmentCount >= fragmentsNeeded;
 				}
 				return false;
 			}
@@ -648,8 +648,7 @@ namespace RENNOTIA
 		{
 			get
 			{
-				int num = Mathf.Min((int)this.CardRecord.quality, 5) + 1;
-				return num;
+				return Mathf.Min((int)this.CardRecord.quality, 5) + 1;
 			}
 		}
 		/// <summary>
