@@ -69,57 +69,57 @@ using Configs;
                                         /// </summary>
                                         public int castMaxHP(ref ItemDataInfo item)
         {
-            int num = 0;
+            int value = 0;
             EquipUpDataInfo upDataInfo = GetUpDataInfo(item);
             if (upDataInfo != null)
             {
-                num = upDataInfo.castMaxHP(ref item);
+                value = upDataInfo.castMaxHP(ref item);
             }
-            return num;
+            return value;
         }
 
                                         public int castPAtk(ref ItemDataInfo item)
         {
-            int num = 0;
+            int value = 0;
             EquipUpDataInfo upDataInfo = GetUpDataInfo(item);
             if (upDataInfo != null)
             {
-                num = upDataInfo.castPAtk(ref item);
+                value = upDataInfo.castPAtk(ref item);
             }
-            return num;
+            return value;
         }
 
                                         public int castPDef(ref ItemDataInfo item)
         {
-            int num = 0;
+            int value = 0;
             EquipUpDataInfo upDataInfo = GetUpDataInfo(item);
             if (upDataInfo != null)
             {
-                num = upDataInfo.castPDef(ref item);
+                value = upDataInfo.castPDef(ref item);
             }
-            return num;
+            return value;
         }
 
                                         public int castMAtk(ref ItemDataInfo item)
         {
-            int num = 0;
+            int value = 0;
             EquipUpDataInfo upDataInfo = GetUpDataInfo(item);
             if (upDataInfo != null)
             {
-                num = upDataInfo.castMAtk(ref item);
+                value = upDataInfo.castMAtk(ref item);
             }
-            return num;
+            return value;
         }
 
                                         public int castMDef(ref ItemDataInfo item)
         {
-            int num = 0;
+            int value = 0;
             EquipUpDataInfo upDataInfo = GetUpDataInfo(item);
             if (upDataInfo != null)
             {
-                num = upDataInfo.castMDef(ref item);
+                value = upDataInfo.castMDef(ref item);
             }
-            return num;
+            return value;
         }
 
                                         public EquipUpDataInfo GetUpDataInfo(ItemDataInfo item)
