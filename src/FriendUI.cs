@@ -185,29 +185,29 @@ public class FriendUI : PanelBase
 
 	private FriendItem AddItemToGrid(GameObject grid, MsgData_sActorViewActorData viewData)
 	{
-		GameObject gameObject = NGUITools.AddChild(grid, CoreEntry.gResLoader.Load("UI/Prefabs/Mail/FriendItem", typeof(GameObject), 0f, string.Empty) as GameObject);
-		FriendItem component = gameObject.GetComponent<FriendItem>();
+		GameObject itemObject = NGUITools.AddChild(grid, CoreEntry.gResLoader.Load("UI/Prefabs/Mail/FriendItem", typeof(GameObject), 0f, string.Empty) as GameObject);
+		FriendItem friendItem = itemObject.GetComponent<FriendItem>();
 		if (viewData.sex == 0)
 		{
-			component.m_SpriteIcon.spriteName = "ZY_tx2";
+			friendItem.m_SpriteIcon.spriteName = "ZY_tx2";
 		}
 		else
 		{
-			component.m_SpriteIcon.spriteName = "ZY_tx1";
+			friendItem.m_SpriteIcon.spriteName = "ZY_tx1";
 		}
-		component.m_LabelLevel.text = "LV " + viewData.level;
-		component.m_LabelName.text = viewData.actorname;
-		component.m_LabelPower.text = "战力:" + viewData.attackpower;
+		friendItem.m_LabelLevel.text = "LV " + viewData.level;
+		friendItem.m_LabelName.text = viewData.actorname;
+		friendItem.m_LabelPower.text = "战力:" + viewData.attackpower;
 		if (viewData.guildname == string.Empty)
 		{
-			component.m_LabelArmyGroup.text = "未加入军团";
+			friendItem.m_LabelArmyGroup.text = "未加入军团";
 		}
 		else
 		{
-			component.m_LabelArmyGroup.text = "军团:" + viewData.guildname;
+			friendItem.m_LabelArmyGroup.text = "军团:" + viewData.guildname;
 		}
-		component.m_LabelVip.text = "VIP" + viewData.viplevel;
-		return component;
+		friendItem.m_LabelVip.text = "VIP" + viewData.viplevel;
+		return friendItem;
 	}
 
 	private void UpdateItem(FriendItem script, MsgData_sActorViewActorData viewData)
@@ -239,10 +239,10 @@ public class FriendUI : PanelBase
 	/// </summary>
 	private void OnToggleClick(GameObject obj)
 	{
-		int num = int.Parse(obj.name);
+		int tabIndex = int.Parse(obj.name);
 		for (int i = 0; i < m_BottomBars.Length; i++)
 		{
-			if (i == num)
+			if (i == tabIndex)
 			{
 				m_BottomBars[i].SetActive(true);
 			}
