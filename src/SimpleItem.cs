@@ -43,10 +43,10 @@ public class SimpleItem : MonoBehaviour
 			// so hiding it must go the same way.
 			if (CoreEntry.InFightScene)
 			{
-				GameObject gameObject = FrameManager.FM.LoadUIWithName("Tips/ItemTips", FRAMESTRATA_T.FS_FULLSCREEN, true, true);
+				GameObject tipsObject = FrameManager.FM.LoadUIWithName("Tips/ItemTips", FRAMESTRATA_T.FS_FULLSCREEN, true, true);
 				FrameManager.FM.ShowUIByName("Tips/ItemTips");
-				ItemTips component = gameObject.GetComponent<ItemTips>();
-				component.SetDetail(new Vector3(m_SpriteIcon.gameObject.transform.position.x, m_SpriteIcon.gameObject.transform.position.y, m_SpriteIcon.gameObject.transform.position.z), mItemId);
+				ItemTips itemTips = tipsObject.GetComponent<ItemTips>();
+				itemTips.SetDetail(new Vector3(m_SpriteIcon.gameObject.transform.position.x, m_SpriteIcon.gameObject.transform.position.y, m_SpriteIcon.gameObject.transform.position.z), mItemId);
 			}
 			else
 			{
