@@ -142,8 +142,8 @@ public class HeroWakeupUI : PanelBase
     {
         UnityEngine.Object go = CoreEntry.gResLoader.Load("UI/Prefabs/CardUpgrade/UI3D", true) as GameObject;
         NGUITools.SetActive(go as GameObject, true);
-        GameObject gameObject = GameObject.Find("UIRoot3D");
-        this.mPanel3D = NGUITools.AddChild(gameObject, (go as GameObject)); 
+        GameObject uiRoot3d = GameObject.Find("UIRoot3D");
+        this.mPanel3D = NGUITools.AddChild(uiRoot3d, (go as GameObject)); 
         // The 3D root is scaled by 300 so the model fits the UI root's units. Awake calls this
         // once, and the later FindChild("roleParent1") relies on it having run.
         this.mPanel3D.transform.localScale *= 300f;

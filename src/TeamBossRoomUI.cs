@@ -37,11 +37,11 @@ public class TeamBossRoomUI : PanelBase
         m_ButtonStart = FindComponentDeepSearch<Transform>("ButtonStart").gameObject;
         m_ButtonInviteFriend = FindComponentDeepSearch<Transform>("ButtonInviteFriend").gameObject;
         m_ButtonWorldInvit = FindComponentDeepSearch<Transform>("ButtonWorldInvit").gameObject;
-        GameObject gameObject = mPanelMgr.UIRoot3d;
+        GameObject uiRoot3d = mPanelMgr.UIRoot3d;
 
         // The shared 3D panel is looked up by its instantiated name first, so reopening the room
         // reuses it instead of adding a second copy under the 3D root.
-        Transform tran = gameObject.transform.FindChild(prefabPath3DObjName);
+        Transform tran = uiRoot3d.transform.FindChild(prefabPath3DObjName);
         if (tran != null)
         {
             mPanel3D = tran.gameObject;
@@ -51,7 +51,7 @@ public class TeamBossRoomUI : PanelBase
         {
             GameObject obj = CoreEntry.gResLoader.Load(prefabPath3D, 0, string.Empty, true) as GameObject;
             NGUITools.SetActive(obj, true);
-            mPanel3D = NGUITools.AddChild(gameObject, obj);
+            mPanel3D = NGUITools.AddChild(uiRoot3d, obj);
             // Scaled up 300 times to fit the UI root's units. This only runs when the panel is
             // created, so a reused panel keeps its earlier scale.
             mPanel3D.transform.localScale *= 300;
