@@ -34,11 +34,11 @@ public class CountDownStart : MonoBehaviour
     {
         if (string.Compare(EventToUI.sEvent, "EU_COUNT_DOWN") == 0)
         {
-            GameObject gameObject = null;
+            GameObject frame = null;
             // Nothing happens if the countdown frame is not present.
-            if (FrameManager.FM.QueryFrameWithName("fightCountDown/CountDownStart", out gameObject))
+            if (FrameManager.FM.QueryFrameWithName("fightCountDown/CountDownStart", out frame))
             {
-                CountDownStart countDownStart = gameObject.GetComponent<CountDownStart>();
+                CountDownStart countDownStart = frame.GetComponent<CountDownStart>();
                 countDownStart.TweenStart();
             }
         }

@@ -53,10 +53,10 @@ namespace RENNOTIA
             // With no time set, the frame hides itself at once instead of counting.
             if (mFixedTime > 0)
             {
-                Transform transform = gameObject.transform.Find("TimeLabel");
-                if (transform)
+                Transform timeLabelNode = gameObject.transform.Find("TimeLabel");
+                if (timeLabelNode)
                 {
-                    mTimeLabel = transform.gameObject.GetComponentInChildren<UILabel>();
+                    mTimeLabel = timeLabelNode.gameObject.GetComponentInChildren<UILabel>();
                 }
                 else
                 {
