@@ -210,32 +210,32 @@ namespace RENNOTIA
             {
                 BaseAttr attr = CardMgr.Instance.CardList[CardIndexList[i]];
                 GameObject item = NGUITools.AddChild(m_GridHeroes.gameObject, CoreEntry.gResLoader.Load("UI/Prefabs/HeroExpPanel/HeroExpItem", typeof(GameObject)) as GameObject);
-                HeroExpItem component = item.GetComponent<HeroExpItem>();
-                component.m_Card.SpriteHint.gameObject.SetActive(false);
-                component.m_Card.cardName.text = attr.CreatureDesc.RoleName;
-                ItemCommonFunc.SetIconBySplitName(ref component.m_Card.headIcon, attr.CreatureDisplayDesc.headIcon);
-                component.m_Card.headFrame.spriteName = "level_" + attr.StarLevelView;
-                component.m_Card.slider.CurValue = attr.StarLevel;
-                component.m_Card.level.text = "Lv." + attr.Level.ToString();
-                component.m_Card.teamFlag.SetActive(false);
-                component.m_Card.highLight.SetActive(false);
+                HeroExpItem heroItem = item.GetComponent<HeroExpItem>();
+                heroItem.m_Card.SpriteHint.gameObject.SetActive(false);
+                heroItem.m_Card.cardName.text = attr.CreatureDesc.RoleName;
+                ItemCommonFunc.SetIconBySplitName(ref heroItem.m_Card.headIcon, attr.CreatureDisplayDesc.headIcon);
+                heroItem.m_Card.headFrame.spriteName = "level_" + attr.StarLevelView;
+                heroItem.m_Card.slider.CurValue = attr.StarLevel;
+                heroItem.m_Card.level.text = "Lv." + attr.Level.ToString();
+                heroItem.m_Card.teamFlag.SetActive(false);
+                heroItem.m_Card.highLight.SetActive(false);
 
 
-                ItemCommonFunc.SetIconBySplitName(ref component.m_SpriteIcon, attr.CreatureDisplayDesc.headIcon);
-                component.m_SpriteQuality.spriteName = attr.StarLevelView.ToString();
-                component.m_LabelName.text = ItemCommonFunc.GetItemColorString(8, attr.StarLevel+1) + attr.CreatureDesc.RoleName;
-                component.m_LabelLevel.text = "Lv. " + attr.Level.ToString();
+                ItemCommonFunc.SetIconBySplitName(ref heroItem.m_SpriteIcon, attr.CreatureDisplayDesc.headIcon);
+                heroItem.m_SpriteQuality.spriteName = attr.StarLevelView.ToString();
+                heroItem.m_LabelName.text = ItemCommonFunc.GetItemColorString(8, attr.StarLevel+1) + attr.CreatureDesc.RoleName;
+                heroItem.m_LabelLevel.text = "Lv. " + attr.Level.ToString();
                 Expcard cardattr = CsvLoader.GetRecordExpcard(attr.Level);
-                component.m_SliderExp.CurValue = (int)attr.Exp;
-                component.m_SliderExp.MaxValue = cardattr.Exp;
+                heroItem.m_SliderExp.CurValue = (int)attr.Exp;
+                heroItem.m_SliderExp.MaxValue = cardattr.Exp;
 
-                component.m_SliderStar.MaxValue = 8;
-                component.m_SliderStar.CurValue = attr.StarLevel;
+                heroItem.m_SliderStar.MaxValue = 8;
+                heroItem.m_SliderStar.CurValue = attr.StarLevel;
 
-                component.m_BaseAttr = attr;
+                heroItem.m_BaseAttr = attr;
                 // m_Index is the row position, and m_CardIndex is the position in CardList.
-                component.m_Index = i;
-                component.m_CardIndex = CardIndexList[i];
+                heroItem.m_Index = i;
+                heroItem.m_CardIndex = CardIndexList[i];
                 UIEventListener.Get(item).onClick = OnItemClick;
                 UIEventListener.Get(item).onPress = OnItemPress;
             }
