@@ -100,7 +100,7 @@ using Configs;
 
 
             // Category 8 takes its quality frame sprite straight from the quality number.
-            if (itemdesc.category == 8)
+            if (itemdesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
             {
                 awardItem.m_SpriteQuality.spriteName = itemdesc.itemQuality.ToString();
             }

@@ -104,7 +104,7 @@ public class ArenaRankAwardItem : BaseDragChild
         }
         // Category 8 items use the raw quality number as the frame sprite name instead of the
         // shared quality helper.
-        if (desc.category == 8)
+        if (desc.category == (int)RENNOTIA.ITEMTYPE.ITEMTYPE_CARDCHIP)
         {
             item.m_SpriteQuality.spriteName = desc.itemQuality.ToString();
         }

@@ -94,7 +94,7 @@ public class BossAwardBrowerPanel : PanelBase
 
             // Quality frames only show above quality 3; category 8 uses the square frame, others
             // the round one.
-            common.m_TextureQuality.gameObject.SetActive(itemdesc.category != 8 && itemdesc.itemQuality > 3);
+            common.m_TextureQuality.gameObject.SetActive(itemdesc.category != (int)ITEMTYPE.ITEMTYPE_CARDCHIP && itemdesc.itemQuality > 3);
             common.m_TextureQualityfang.gameObject.SetActive(!common.m_TextureQuality.gameObject.activeSelf && itemdesc.itemQuality > 3);
             // The colour map is indexed only for qualities 1 to 6.
             if (itemdesc.itemQuality >= 1 && itemdesc.itemQuality <= 6)
@@ -102,7 +102,7 @@ public class BossAwardBrowerPanel : PanelBase
                 common.m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemdesc.itemQuality];
                 common.m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemdesc.itemQuality];
             }
-            if (itemdesc.category == 8)
+            if (itemdesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
             {
                 // For category 8 the quality sprite name is the quality number itself.
                 common.m_SpriteQuality.spriteName = itemdesc.itemQuality.ToString();

@@ -145,12 +145,12 @@ public class ChallengeReady : PanelBase
                     useItem.ItemID = itemId;
                     useItem.ItemConfig = CsvLoader.GetRecordItemDesc(itemId);
 
-                    if (useItem.ItemConfig.category == 5)
+                    if (useItem.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
                     {
                         useItem.ItemEquipAttr.mLevel = lv;
                         useItem.ItemEquipAttr.mStarLevel = starLv;
                     }
-                    else if (useItem.ItemConfig.category == 11)
+                    else if (useItem.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
                     {
                         useItem.ItemEquipAttr.mLevel = lv;
                         useItem.ItemEquipAttr.mStarLevel = starLv;

@@ -247,7 +247,7 @@ public class ChapterBoxPanel : MonoBehaviour {
                 Debug.Log("GetItemTips:存在无效的物品id " + msAwardItem.itemid);
                 continue;
             }
-            if (item.category == 8) {
+            if (item.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP) {
                 cardItemID = msAwardItem.itemid;
             } 
         }

@@ -41,7 +41,7 @@ public class ConquerSweepItem : MonoBehaviour
             ItemCommonFunc.SetIconBySplitName(ref item.m_SpriteIcon, itemtDesc.itemIcon);
             // Category 8 items take their quality sprite straight from itemQuality instead of the
             // shared quality helper.
-            if (itemtDesc.category == 8)
+            if (itemtDesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
             {
                 item.m_SpriteQuality.spriteName = itemtDesc.itemQuality.ToString();
             }

@@ -60,7 +60,7 @@ public class DayRechargeItem : MonoBehaviour
 
         // Category 8 takes its frame sprite straight from the quality number, and every other
         // category goes through the shared helper.
-        if (desc.category == 8)
+        if (desc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
         {
             item.m_SpriteQuality.spriteName = desc.itemQuality.ToString();
         }

@@ -229,11 +229,11 @@ public class DuoBaoSweepUI : PanelBase
         ItemCommonFunc.SetIconBySplitName(ref item.m_SpriteIcon, iDesc.itemIcon);
 
         //Category 8是装备要单独处理
-        if (iDesc.category != 8)
+        if (iDesc.category != (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
         {
             item.m_LabelName.text = ItemCommonFunc.GetItemColorString(iDesc.category, iDesc.itemQuality) + iDesc.itemName + "\n x" + m.getitem.itemcnt.ToString();
             ItemCommonFunc.SetIconBySplitName(ref item.m_SpriteIcon, iDesc.itemIcon);
-            if (iDesc.category != 8)
+            if (iDesc.category != (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
             {
                 item.m_SpriteQuality.spriteName = "cir" + iDesc.itemQuality;
                 ItemCommonFunc.setQuartyByItemDesc(ref item.m_SpriteQuality, iDesc, string.Empty);

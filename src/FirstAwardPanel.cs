@@ -71,7 +71,7 @@ public class FirstAwardPanel : PanelBase
                 continue;
             Configs.ItemDesc itemDesc = Configs.CsvLoader.GetRecordItemDesc(m_MapDescNum.firstitem[m_CurIndex]);
             // Category 8 items get the progress slider instead of a plain count.
-            if(itemDesc.category == 8)
+            if(itemDesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
             {
                 CommonTools.SetRenderActive(m_OtherTransform, false);
                 CommonTools.SetRenderActive(m_FragementTransform, true);

@@ -41,7 +41,7 @@ public class ItemDetailTips : PanelBase
         RENNOTIA.ItemCommonFunc.SetIconBySplitName(ref m_SpriteIcon, desc.itemIcon);
 
         m_SpriteQuality.spriteName = desc.itemQuality.ToString();
-        m_SpritePiece.gameObject.SetActive(desc.category == 8);
+        m_SpritePiece.gameObject.SetActive(desc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP);
 
         string nameColorStr = ItemCommonFunc.GetItemColorString(desc.category, desc.itemQuality);
         m_LabelName.text = nameColorStr + desc.itemName;

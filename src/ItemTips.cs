@@ -81,7 +81,7 @@ public class ItemTips : PanelBase
 		m_SpriteQuality.spriteName = desc.itemQuality.ToString();
         if (SuiPian != null)
         {
-            SuiPian.gameObject.SetActive(desc.category == 8);
+            SuiPian.gameObject.SetActive(desc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP);
         }
 
 		string nameColorStr = ItemCommonFunc.GetItemColorString(desc.category, desc.itemQuality);

@@ -63,7 +63,7 @@ public class JewelGuessAwardsUI : PanelBase
 
                 if (null != idc)
                 {
-                    if (idc.category == 14)
+                    if (idc.category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
                     {
                         List<Configs.ItemDesc> lid = null;
 

@@ -88,7 +88,7 @@ public class JewelMgr
             {
                 continue;
             }
-            if (info.ItemConfig.category == 14)
+            if (info.ItemConfig.category == (int)RENNOTIA.ITEMTYPE.ITEMTYPE_JEWEL)
             {
                 sum += info.ItemEquipAttr.mLevel;
             }

@@ -43,7 +43,7 @@ public class LimitTimeDiscountItem : MonoBehaviour {
         script.m_SpriteHit.gameObject.SetActive(false);
         script.m_LabelNumber.color = Color.white;
         // Category 8 items show the chip marker and use the raw quality number as the sprite name.
-        script.m_SpirteChip.gameObject.SetActive(desc.category == 8);
+        script.m_SpirteChip.gameObject.SetActive(desc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP);
         script.m_TextureQuality.gameObject.SetActive(false); 
         script.m_TextureQualityfang.gameObject.SetActive(true); 
         // The colour map is only indexed for qualities 1 to 6. Other values keep the prefab
@@ -53,7 +53,7 @@ public class LimitTimeDiscountItem : MonoBehaviour {
             script.m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[desc.itemQuality];
             script.m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[desc.itemQuality];
         }
-        if (desc.category == 8)
+        if (desc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
         {
             script.m_SpriteQuality.spriteName = desc.itemQuality.ToString();
         }

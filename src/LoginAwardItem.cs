@@ -36,7 +36,7 @@ public class LoginAwardItem : MonoBehaviour {
 			tempScript.m_LabelNumber.color = Color.white;
 			// Category 8 items show the chip mark and take their quality sprite straight from the
 			// quality number.
-			tempScript.m_SpirteChip.gameObject.SetActive(itemDesc.category == 8);
+			tempScript.m_SpirteChip.gameObject.SetActive(itemDesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP);
 			tempScript.m_TextureQuality.gameObject.SetActive(false);
 			tempScript.m_TextureQualityfang.gameObject.SetActive(true);
 			// The colour map is only indexed for qualities 1 to 6; other values keep the prefab's
@@ -47,7 +47,7 @@ public class LoginAwardItem : MonoBehaviour {
 				tempScript.m_TextureQualityfang.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
 			}
 
-			if (itemDesc.category == 8)
+			if (itemDesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
 			{
 				tempScript.m_SpriteQuality.spriteName = itemDesc.itemQuality.ToString();
 			}

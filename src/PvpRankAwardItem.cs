@@ -75,7 +75,7 @@ public class PvpRankAwardItem : BaseDragChild
             comItem.m_TextureQuality.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
             comItem.m_TextureQualityfang.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
         }
-        if (itemDesc.category == 8)
+        if (itemDesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
         {
             comItem.m_SpriteQuality.spriteName = itemDesc.itemQuality.ToString();
         }

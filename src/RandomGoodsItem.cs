@@ -128,7 +128,7 @@ public class RandomGoodsItem : BaseDragChild
 			m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[desc.itemQuality];
 			m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[desc.itemQuality];
 		}
-		if (desc.category == 8)
+		if (desc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
 		{
 			ItemCommonFunc.setQuartyByItemDesc(ref m_SpriteQuality, desc);
 		}

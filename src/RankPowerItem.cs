@@ -44,7 +44,7 @@ public class RankPowerItem : MonoBehaviour
         script.m_LabelNumber.text = num.ToString();
         script.m_SpriteHit.gameObject.SetActive(false);
         script.m_LabelNumber.color = Color.white;
-        script.m_SpirteChip.gameObject.SetActive(itemDesc.category == 8);
+        script.m_SpirteChip.gameObject.SetActive(itemDesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP);
         script.m_TextureQuality.gameObject.SetActive(false);
         script.m_TextureQualityfang.gameObject.SetActive(true);
         // The colour map is only indexed for qualities 1 to 6; other qualities keep the prefab's

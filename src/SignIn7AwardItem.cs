@@ -40,7 +40,7 @@ public class SignIn7AwardItem : MonoBehaviour
         }
         // Category 8 items take their quality sprite straight from the quality number; other items
         // go through the shared quality helper.
-        if (itemDesc.category == 8)
+        if (itemDesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
         {
             script.m_SpriteQuality.spriteName = itemDesc.itemQuality.ToString();
         }

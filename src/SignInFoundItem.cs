@@ -43,7 +43,7 @@ public class SignInFoundItem : MonoBehaviour
             script.m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
             script.m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
         }
-        if (itemDesc.category == 8)
+        if (itemDesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
         {
             script.m_SpriteQuality.spriteName = itemDesc.itemQuality.ToString();
         }

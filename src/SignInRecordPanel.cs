@@ -82,7 +82,7 @@ public class SignInRecordPanel : BaseActivitySinglePanel
             Configs.ItemDesc itemDesc = Configs.CsvLoader.GetRecordItemDesc(tempRecord.itemid);
             ItemCommonFunc.SetIconBySplitName(ref script.m_BagItem.icon, itemDesc.itemIcon);
             script.m_BagItem.m_LabelNumber.text = tempRecord.itemcnt.ToString();
-            script.m_BagItem.chipSprite.gameObject.SetActive(itemDesc.category == 8);
+            script.m_BagItem.chipSprite.gameObject.SetActive(itemDesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP);
             script.m_BagItem.m_TextureQualityfang.gameObject.SetActive(itemDesc.itemQuality > 3);
             // The colour map is indexed only for qualities 1 to 6. Other values keep the colour
             // left by the cell's previous use.
@@ -91,7 +91,7 @@ public class SignInRecordPanel : BaseActivitySinglePanel
                 script.m_BagItem.m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
                 script.m_BagItem.m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
             }
-            if (itemDesc.category == 8)
+            if (itemDesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
             {
                 script.m_BagItem.Quarity.spriteName = itemDesc.itemQuality.ToString();
             }

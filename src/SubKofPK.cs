@@ -92,12 +92,12 @@ public class SubKofPK : MonoBehaviour
                     tItemInfo.ItemConfig = Configs.CsvLoader.GetRecordItemDesc(tItemInfo.ItemID);
                     // Category 5 takes both level and star level; category 11 takes only the star
                     // level; other categories keep defaults.
-                    if (tItemInfo.ItemConfig.category == 5)
+                    if (tItemInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
                     {
                         tItemInfo.ItemEquipAttr.mLevel = EquipLevel;
                         tItemInfo.ItemEquipAttr.mStarLevel = ForceLevel;
                     }
-                    else if (tItemInfo.ItemConfig.category == 11)
+                    else if (tItemInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
                     {
                         tItemInfo.ItemEquipAttr.mStarLevel = ForceLevel;
                     }

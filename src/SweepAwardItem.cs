@@ -42,7 +42,7 @@ public class SweepAwardItem : MonoBehaviour
             SweepGoodsItem ctrl = item.GetComponent<SweepGoodsItem>();
             ItemCommonFunc.SetIconBySplitName(ref ctrl.m_SpriteIcon, dataItem.itemIcon);
             // For category 8, the item quality value is used directly as the sprite name.
-            if (dataItem.category == 8)
+            if (dataItem.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
             {
                 ctrl.m_SpriteQuality.spriteName = dataItem.itemQuality.ToString();
             }
@@ -50,7 +50,7 @@ public class SweepAwardItem : MonoBehaviour
             {
                 ItemCommonFunc.setQuartyByItemDesc(ref ctrl.m_SpriteQuality, dataItem, string.Empty);
             }
-            if (dataItem.category == 8)
+            if (dataItem.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
                 ctrl.m_SpriteQuality.spriteName = dataItem.itemQuality.ToString();
             ctrl.m_LabelNumber.text = resultData.item[i].count.ToString();
             ctrl.m_Id = resultData.item[i].itemid;

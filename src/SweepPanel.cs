@@ -269,7 +269,7 @@ public class SweepPanel : Common_Base
 		for (int i = 0; i < data.item.Count; i++)
 		{
 			Configs.ItemDesc recordItemDesc = Configs.CsvLoader.GetRecordItemDesc(data.item[i].itemid);
-			if (recordItemDesc != null && recordItemDesc.category == 3)
+			if (recordItemDesc != null && recordItemDesc.category == (int)RENNOTIA.ITEMTYPE.ITEMTYPE_METRAIAL)
 			{
 				itemDesc = recordItemDesc;
 			}
@@ -293,7 +293,7 @@ public class SweepPanel : Common_Base
 				m_ExtraAwardItems.Add(msgData_stFuBenAwardItem);
 			}
 			Configs.ItemDesc recordItemDesc = Configs.CsvLoader.GetRecordItemDesc(data.sweepitem[j].itemid);
-			if (recordItemDesc != null && recordItemDesc.category == 3)
+			if (recordItemDesc != null && recordItemDesc.category == (int)RENNOTIA.ITEMTYPE.ITEMTYPE_METRAIAL)
 			{
 				itemDesc = recordItemDesc;
 			}

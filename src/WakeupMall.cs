@@ -238,7 +238,7 @@ public class WakeupMall : PanelBase
         cardItemID = 0;
         // Category 8 items are cards, so closing the reward pop-up then opens the card collection
         // panel for that card.
-        if (dbtmp.category == 8)
+        if (dbtmp.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
             cardItemID = awardItem.itemid;//卡牌类型
         GetItemTips.SetTipsItem(awardItems, "你获得了" + ItemCommonFunc.GetItemColorString(dbtmp.category, dbtmp.itemQuality) + dbtmp.itemName, OnTipsClose);
         //------------------统计----------------------

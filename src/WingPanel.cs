@@ -251,7 +251,7 @@ public class WingPanel : PanelBase
 
                 // Category 6 items are currencies: sub 1 counts coins and sub 2 counts yuanbao,
                 // instead of the bag count.
-                if (mMaterial.category == 6)
+                if (mMaterial.category == (int)RENNOTIA.ITEMTYPE.ITEMTYPE_COIN)
                 {
                     if (mMaterial.smallCategory == 1)
                     {
@@ -576,7 +576,7 @@ public class WingPanel : PanelBase
         //碎片是否足够
         Configs.ItemDesc mMaterial = Configs.CsvLoader.GetRecordItemDesc(mCurFashion.item1);
         int mMaterialNum = RENNOTIA.BagMgr.Instance.GetItemCountByItemID(mCurFashion.item1);
-        if (mMaterial.category == 6)
+        if (mMaterial.category == (int)RENNOTIA.ITEMTYPE.ITEMTYPE_COIN)
         {
             if (mMaterial.smallCategory == 1)
             {

@@ -173,7 +173,7 @@ public class YuanZhengMallUI : PanelBase
         // Reset on every purchase so closing the tip only opens card collection for a card item
         // just bought.
         cardItemID = 0;
-        if (itemData.category == 8) // 8是卡牌卡
+        if (itemData.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP) // 8是卡牌卡
         {
             cardItemID = awardItem.itemid;
         }

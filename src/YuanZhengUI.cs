@@ -321,12 +321,12 @@ public class YuanZhengUI : PanelBase
                 itemDataInfo.CardJob = itemData.cardJob;
                 itemDataInfo.ItemID = equipId;
                 itemDataInfo.ItemConfig = CsvLoader.GetRecordItemDesc(equipId);
-                if (itemDataInfo.ItemConfig.category == 5)
+                if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
                 {
                     itemDataInfo.ItemEquipAttr.mLevel = equipLv;
                     itemDataInfo.ItemEquipAttr.mStarLevel = equipStars;
                 }
-                else if (itemDataInfo.ItemConfig.category == 11)
+                else if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
                 {
                     itemDataInfo.ItemEquipAttr.mLevel = equipLv;
                     itemDataInfo.ItemEquipAttr.mStarLevel = equipStars;

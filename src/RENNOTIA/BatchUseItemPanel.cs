@@ -106,7 +106,7 @@ namespace RENNOTIA
 
                 ItemCommonFunc.SetIconBySplitName(ref itemCotrol.m_SpriteIcon, tempItem.itemIcon);
 
-                if (tempItem.category == 8)
+                if (tempItem.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
                 {
                     ItemCommonFunc.setQuartyByItemDesc(ref itemCotrol.m_SpriteQuality, tempItem);
                 }

@@ -247,18 +247,18 @@ namespace RENNOTIA
                                     // Category 5 keeps level and star, category 11 also keeps the
                                     // durability value as refine level, category 14 keeps only
                                     // level; any other category is added with default attributes.
-                                    if (item.ItemConfig.category == 5)
+                                    if (item.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
                                     { //Equip
                                         item.ItemEquipAttr.mLevel = level;
                                         item.ItemEquipAttr.mStarLevel = star;
                                     }
-                                    else if (item.ItemConfig.category == 11)
+                                    else if (item.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
                                     { //dress
                                         item.ItemEquipAttr.mLevel = level;//dress promote
                                         item.ItemEquipAttr.mStarLevel = star;//dress evolution
                                         item.ItemEquipAttr.mRefineLevel = dura;
                                     }
-                                    else if (item.ItemConfig.category == 14)
+                                    else if (item.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
                                     { //card
                                         item.ItemEquipAttr.mLevel = level;
                                     }
@@ -516,12 +516,12 @@ namespace RENNOTIA
                     item.ItemConfig = Configs.CsvLoader.GetRecordItemDesc(itemID);
                     if (item.ItemConfig != null)
                     {
-                        if (item.ItemConfig.category == 5)
+                        if (item.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
                         { //Equip
                             item.ItemEquipAttr.mLevel = lvl;
                             item.ItemEquipAttr.mStarLevel = rLvl;
                         }
-                        else if (item.ItemConfig.category == 11)
+                        else if (item.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
                         { //dress
                             item.ItemEquipAttr.mLevel = lvl;//dress promote
                             item.ItemEquipAttr.mStarLevel = rLvl;//dress evolution

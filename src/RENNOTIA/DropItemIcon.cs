@@ -112,7 +112,7 @@ namespace RENNOTIA
                 if (SuiPian != null)
                 {
                     // Category 8 shows the SuiPian overlay.
-                    SuiPian.gameObject.SetActive(itemDesc.category == 8);
+                    SuiPian.gameObject.SetActive(itemDesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP);
                 }
            }
         }

@@ -179,7 +179,7 @@ namespace RENNOTIA
                 CommonItem item = GetItem();
                 ItemCommonFunc.SetIconBySplitName(ref item.m_SpriteIcon, desc.itemIcon);
 
-                if (desc.category == 8)
+                if (desc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
                     ItemCommonFunc.setQuartyByItemDesc(ref item.m_SpriteQuality, desc, string.Empty);
                 else
                     ItemCommonFunc.setQuartyByItemDesc(ref item.m_SpriteQuality, desc, string.Empty);
@@ -187,7 +187,7 @@ namespace RENNOTIA
                 item.m_SpriteHit.gameObject.SetActive(false);
                 item.m_LabelNumber.text = m_Items[i].itemcnt.ToString();
                 item.m_LabelName.text = ItemCommonFunc.GetItemColorString(desc.category, desc.itemQuality) + desc.itemName;
-                item.m_SpirteChip.gameObject.SetActive(desc.category == 8);
+                item.m_SpirteChip.gameObject.SetActive(desc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP);
                 item.m_Id = m_Items[i].itemid;
 
                 // Only quality above 2 shows the glow effect.
