@@ -168,9 +168,8 @@ public class GongChengResult : PanelBase
 			m_SpriteTag.spriteName = "DZ_sb_word";
 			NetLogicGame.Instance.sendReqZhanchangFinish(0);
 
-			// Type 0 is compared as a raw int; any type other than 0, SOLO and LOL sends no
-			// analytics event.
-			if (PvpPlayerDataSource.Instance.GongChengType == 0)
+			// Any type other than NORMAL, SOLO and LOL sends no analytics event.
+			if (PvpPlayerDataSource.Instance.GongChengType == PvpPlayerDataSource.GONGCHENG_TYPE.NORMAL)
 			{
 				DataAnalyser.instance.OnEvent("3V3攻城战结束", "失败");
 			}
@@ -188,7 +187,7 @@ public class GongChengResult : PanelBase
 			m_SpriteTag.spriteName = "DZ_sl_word";
 			NetLogicGame.Instance.sendReqZhanchangFinish(1);
 
-			if (PvpPlayerDataSource.Instance.GongChengType == 0)
+			if (PvpPlayerDataSource.Instance.GongChengType == PvpPlayerDataSource.GONGCHENG_TYPE.NORMAL)
 			{
 				DataAnalyser.instance.OnEvent("3V3攻城战结束", "胜利");
 			}
