@@ -301,7 +301,7 @@ public class SelectMiningBtnDesPanel : MonoBehaviour
             // this exact mine.
             string tmpStr = string.Format("{0}_{1}_{2}",(int)mShowBtn.mParent.mParent.AreaLevel,mShowBtn.mParent.mParent.CurrentPage, mShowBtn.PosIndex);
             string s = string.Format("JunTuan#OpendUI#MinecrackPanel#{0}#[u][25ea00]{1}[-]请求攻击矿洞!!![/u]       [u](点击跳转)[/u]", tmpStr, MainRole.Instance.name);
-            NetLogicGame.Instance.sendChat(s, 3, 0, 0);
+            NetLogicGame.Instance.sendChat(s, (int)CHAT_TYPE.CHAT_TYPE_JUNTUAN, 0, 0);
             ChatPanel.g_MarkIndex = 1;
             ChatPanel page = MainPanelMgr.Instance.ShowDialog("ChatPanel", true, 0) as ChatPanel;
         }

@@ -90,7 +90,7 @@ public class TeamBossRoomUI : PanelBase
         string value = string.Format("{0}_{1}", TeamBossHallUI.RoomId, TeamBossHallUI.MapId);
         string content = string.Format("TeamBoss#OpendUI#TeamBossRoomUI#{0}#[u][25ea00]{1}[-]组队boss等你来战![/u]    [u](点击跳转)[/u]", value, string.Empty);
         Tips.SetTipsText("发送成功");
-        NetLogicGame.Instance.sendChat(content, 10, 0, 0);
+        NetLogicGame.Instance.sendChat(content, EnumChatType.ECT_WORLD, 0, 0);
     }
 
 	/// <summary>

@@ -97,7 +97,7 @@ namespace RENNOTIA
         {
 			// Team boss request echoes that this player sends on channel 0 are not shown, and null
 			// is returned.
-			if (msg.cid == 0 && msg.aname != null && msg.aname.Equals(MainRole.Instance.name) && msg.msg.StartsWith("TeamBoss#OpendUI"))
+			if (msg.cid == (int)CHAT_TYPE.CHAT_TYPE_PRIVATE && msg.aname != null && msg.aname.Equals(MainRole.Instance.name) && msg.msg.StartsWith("TeamBoss#OpendUI"))
 			{
 				//屏蔽组队boss的请求聊天信息.
 				return null;
@@ -129,7 +129,7 @@ namespace RENNOTIA
                     itemPath = "UI/Prefabs/Mail/ChatItemOther";
                 }
             }
-            if (msg.cid == 11)
+            if (msg.cid == (int)CHAT_TYPE.CHAT_TYPE_SYSTEM)
             {
                 itemPath = "UI/Prefabs/Mail/ChatLabelSystem";
             }
@@ -140,7 +140,7 @@ namespace RENNOTIA
             string personColor = "[e7eae0]";
 
             GameObject sendChatItem = NGUITools.AddChild(table.gameObject, CoreEntry.gResLoader.Load(itemPath, 0f, string.Empty, true) as GameObject);
-            if (msg.cid != 11 && sendChatItem != null && msg.aname != null)
+            if (msg.cid != (int)CHAT_TYPE.CHAT_TYPE_SYSTEM && sendChatItem != null && msg.aname != null)
             {
                 sendChatItem.name = msg.aname;
 
@@ -185,15 +185,15 @@ namespace RENNOTIA
                     }
                 }
 
-                if (msg.cid == 10)
+                if (msg.cid == (int)CHAT_TYPE.CHAT_TYPE_PUBLIC)
                 {
                     chatItem.m_ItemEx.infoColor = levelColor;
                 }
-                else if (msg.cid == 3)
+                else if (msg.cid == (int)CHAT_TYPE.CHAT_TYPE_JUNTUAN)
                 {
                     chatItem.m_ItemEx.infoColor = unionColor;
                 }
-                else if (msg.cid == 0)
+                else if (msg.cid == (int)CHAT_TYPE.CHAT_TYPE_PRIVATE)
                 {
                     chatItem.m_ItemEx.infoColor = personColor;
                 }
@@ -213,7 +213,7 @@ namespace RENNOTIA
                     }
                 }
             }
-            else if (msg.cid == 11)
+            else if (msg.cid == (int)CHAT_TYPE.CHAT_TYPE_SYSTEM)
             {
                 // System line: colour tag, then the time as [HH:mm], then the [系统] tag, then the
                 // text.
