@@ -80,7 +80,7 @@ public class ArenaConfirmTips : PanelBase
         else
         {
             // Asks the server for the actor's view data, then polls for the reply below.
-            RENNOTIA.NetLogicGame.Instance.sendReqActorViewData((uint)actorId, 2);
+            RENNOTIA.NetLogicGame.Instance.sendReqActorViewData((uint)actorId, RENNOTIA.eActorViewActorDataReqType.OnClickLook);
 
             // Checks every 0.1 s and stops without building anything if the panel is hidden before
             // the reply arrives.

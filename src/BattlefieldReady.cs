@@ -218,7 +218,7 @@ public class BattlefieldReady : PanelBase
         else
         {
             // Real player: the details arrive later through GE_MSG_VIEWACTOR in onGetEnemyContext.
-            NetLogicGame.Instance.sendReqActorViewData((uint)m_ChallengeResult.targetActorId, 2);
+            NetLogicGame.Instance.sendReqActorViewData((uint)m_ChallengeResult.targetActorId, eActorViewActorDataReqType.OnClickLook);
         }
         
     }

@@ -32,7 +32,7 @@ public class CompeteMgr : GameMgr
     //比武的入口函数
     public void RequestCompete(int actorId)
     {
-        NetLogicGame.Instance.sendReqActorViewData((uint)actorId, 2);
+        NetLogicGame.Instance.sendReqActorViewData((uint)actorId, eActorViewActorDataReqType.OnClickLook);
         CoreEntry.Helper.StartCoroutine(WaitForMsg(actorId));
     }
 

@@ -370,7 +370,7 @@ public class CorpsBattleFightUI : PanelBase
 
             m_TargetId = (int)TempData.taractorid;
 
-            NetLogicGame.Instance.sendReqActorViewData(TempData.taractorid, 2);
+            NetLogicGame.Instance.sendReqActorViewData(TempData.taractorid, eActorViewActorDataReqType.OnClickLook);
         }
         else if (TempData.result == 1)
         {

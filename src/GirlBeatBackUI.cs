@@ -83,7 +83,7 @@ public class GirlBeatBackUI : PanelBase
         //投入时间 
         System.DateTime starttime = System.DateTime.Parse(System.DateTime.Now.ToString("2010-01-01 00:00:00")).AddSeconds(data.starttime);
         // Request is sent first; FillData polls for the reply.
-        NetLogicGame.Instance.sendReqActorViewData(data.robactorid, 2);
+        NetLogicGame.Instance.sendReqActorViewData(data.robactorid, eActorViewActorDataReqType.OnClickLook);
         StartCoroutine(FillData(data));
 
         System.TimeSpan sp = curTime.Subtract(starttime);

@@ -204,7 +204,7 @@ public class GirlRobStartUI : PanelBase
         else
         {
             // A real player needs view data from the server; FillData polls until it arrives.
-            NetLogicGame.Instance.sendReqActorViewData(data.actorid, 2);
+            NetLogicGame.Instance.sendReqActorViewData(data.actorid, eActorViewActorDataReqType.OnClickLook);
             StartCoroutine(FillData(data));
         }
 

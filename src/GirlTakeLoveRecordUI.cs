@@ -78,7 +78,7 @@ public class GirlTakeLoveRecordUI : PanelBase
     {
         //开始
         uint actorid = uint.Parse(obj.name);
-        NetLogicGame.Instance.sendReqActorViewData(actorid, 2);
+        NetLogicGame.Instance.sendReqActorViewData(actorid, eActorViewActorDataReqType.OnClickLook);
     }
 
     void onGetActorContext(GameEvent ge, EventParameter parameter)

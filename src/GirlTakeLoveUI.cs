@@ -94,7 +94,7 @@ public class GirlTakeLoveUI : PanelBase
         {
             // View data for every listed actor is requested at once; ShowList then waits for each
             // reply in list order.
-            NetLogicGame.Instance.sendReqActorViewData(data.actorid[i], 2);
+            NetLogicGame.Instance.sendReqActorViewData(data.actorid[i], eActorViewActorDataReqType.OnClickLook);
         }
 
         // A newer list stops the previous build so two coroutines never fill the grid together.

@@ -294,7 +294,7 @@ public class GuildMemberInfoPanel : PanelBase
 
     void OnCompeteClick(GameObject obj)
     {
-        NetLogicGame.Instance.sendReqActorViewData(uint.Parse(obj.name), 2);
+        NetLogicGame.Instance.sendReqActorViewData(uint.Parse(obj.name), eActorViewActorDataReqType.OnClickLook);
     }
 
     public void OperateMaskBtn(GameObject obj)

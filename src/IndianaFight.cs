@@ -182,7 +182,7 @@ public class IndianaFight : PanelBase
                     {
                         m_EnemyItem[i].m_HeroCard[k].SetActive(false);
                     }
-                    NetLogicGame.Instance.sendReqActorViewData((uint)data.items[i].actorid, 2);
+                    NetLogicGame.Instance.sendReqActorViewData((uint)data.items[i].actorid, eActorViewActorDataReqType.OnClickLook);
                     break;
                 }
             }

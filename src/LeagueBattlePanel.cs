@@ -169,8 +169,8 @@ public class LeagueBattlePanel : PanelBase
 		LeagueMgr.Intance.ActorID1 = actorid1;
 		LeagueMgr.Intance.ActorID2 = actorid2;
         cnt = 2;
-        NetLogicGame.Instance.sendReqActorViewData((uint)actorid1, 2);
-        NetLogicGame.Instance.sendReqActorViewData((uint)actorid2, 2);
+        NetLogicGame.Instance.sendReqActorViewData((uint)actorid1, eActorViewActorDataReqType.OnClickLook);
+        NetLogicGame.Instance.sendReqActorViewData((uint)actorid2, eActorViewActorDataReqType.OnClickLook);
         ConnectStart();
     }
     int cnt = 0;

@@ -72,7 +72,7 @@ public class LeagueEnemyTeam :PanelBase
 		ConnectStart();
 		// The reply comes as GE_MSG_VIEWACTOR; if none arrives within the 10 second Invoke,
 		// ConnectTimeOut closes this panel.
-		NetLogicGame.Instance.sendReqActorViewData((uint)ActorID,2) ;
+		NetLogicGame.Instance.sendReqActorViewData((uint)ActorID,eActorViewActorDataReqType.OnClickLook) ;
 	}
 
 	void GE_MSG_VIEWACTOR( GameEvent ge , EventParameter parameter)

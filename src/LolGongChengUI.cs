@@ -235,7 +235,7 @@ public class LolGongChengUI : PanelBase
 		}
 		else
 		{
-			NetLogicGame.Instance.sendReqActorViewData ((uint)m_ChallengeResult.targetActorId, 2);
+			NetLogicGame.Instance.sendReqActorViewData ((uint)m_ChallengeResult.targetActorId, eActorViewActorDataReqType.OnClickLook);
 		}
 	}
 

@@ -157,7 +157,7 @@ public class SelectMiningBtnDesPanel : MonoBehaviour
     }
     private void GetRoleData(uint actorID)
     {
-        NetLogicGame.Instance.sendReqActorViewData(actorID, 2);
+        NetLogicGame.Instance.sendReqActorViewData(actorID, eActorViewActorDataReqType.OnClickLook);
     }
     private void GetRoleViewDataCallBack(GameEvent ge, EventParameter eventParam)
     {

@@ -180,7 +180,7 @@ public class SubPanelPK : Common_Base
         else
         {
             ArenaMgr.Instance.m_bChallengPlayer = true;
-            NetLogicGame.Instance.sendReqActorViewData((uint)data.actorid, 2);
+            NetLogicGame.Instance.sendReqActorViewData((uint)data.actorid, eActorViewActorDataReqType.OnClickLook);
         }
 
         // Both ranks are stored before the result comes back so the result screen can compare
@@ -571,7 +571,7 @@ public class SubPanelPK : Common_Base
             CsvTable file = CsvMgr.Instance.loadFile("robot");
             if (actor.actorid > file.mList.Count)
             {
-                NetLogicGame.Instance.sendReqActorViewData((uint)actor.actorid, 2);
+                NetLogicGame.Instance.sendReqActorViewData((uint)actor.actorid, eActorViewActorDataReqType.OnClickLook);
             }
         }
 

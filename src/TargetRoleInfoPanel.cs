@@ -91,7 +91,7 @@ public class TargetRoleInfoPanel : BaseUITransformShow
         bool isRobot = IsRobot((int)actor.ID);
         if (!isRobot)
         {
-            NetLogicGame.Instance.sendReqActorViewData((uint)TempActorID, 2);
+            NetLogicGame.Instance.sendReqActorViewData((uint)TempActorID, eActorViewActorDataReqType.OnClickLook);
         }
         else
         {

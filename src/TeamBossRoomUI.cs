@@ -179,7 +179,7 @@ public class TeamBossRoomUI : PanelBase
         if (EnterRoomInitData != null) {
             m_ButtonStart.SetActive(false);
             for (int i = 0; i < EnterRoomInitData.tbjoins.Count; i++) {
-                NetLogicGame.Instance.sendReqActorViewData ((uint)EnterRoomInitData.tbjoins [i], 2);
+                NetLogicGame.Instance.sendReqActorViewData ((uint)EnterRoomInitData.tbjoins [i], eActorViewActorDataReqType.OnClickLook);
                 StartCoroutine (OtherStartEnterRoom (EnterRoomInitData.tbjoins [i]));
             }
         }else{
@@ -191,7 +191,7 @@ public class TeamBossRoomUI : PanelBase
     void OtherEnterRoom(GameEvent ge, EventParameter paramter){
         
         MsgData_sOtherEnterRoom msg = paramter.msgParameter as MsgData_sOtherEnterRoom;
-        NetLogicGame.Instance.sendReqActorViewData ((uint)msg.nActorid, 2);
+        NetLogicGame.Instance.sendReqActorViewData ((uint)msg.nActorid, eActorViewActorDataReqType.OnClickLook);
         StartCoroutine(OtherStartEnterRoom(msg.nActorid));
     }
 

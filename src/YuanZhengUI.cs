@@ -403,7 +403,7 @@ public class YuanZhengUI : PanelBase
         // robot ids run from 1 to the row count with no gaps.
         if (actorId > mTable.mList.Count)
         {//真实玩家数据
-            NetLogicGame.Instance.sendReqActorViewData((uint)actorId, 2);
+            NetLogicGame.Instance.sendReqActorViewData((uint)actorId, eActorViewActorDataReqType.OnClickLook);
             YuanZhengMgr.Instance.IsRealPlayer = true;
             // Polls until the view reply is cached, and stops if the panel is hidden so the
             // coroutine ends.

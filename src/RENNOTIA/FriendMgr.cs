@@ -201,12 +201,12 @@ using UnityEngine;
             for (int i = 0; i < m_FriendList.items.Count; i++)
             {
                 // The view replies arrive later through onGetActorContext and fill ViewDict.
-                NetLogicGame.Instance.sendReqActorViewData(m_FriendList.items[i].actorid, 2);
+                NetLogicGame.Instance.sendReqActorViewData(m_FriendList.items[i].actorid, eActorViewActorDataReqType.OnClickLook);
             }
 
             for (int i = 0; i < m_FriendList.ivts.Count; i++)
             {
-                NetLogicGame.Instance.sendReqActorViewData(m_FriendList.ivts[i].actorid, 2);
+                NetLogicGame.Instance.sendReqActorViewData(m_FriendList.ivts[i].actorid, eActorViewActorDataReqType.OnClickLook);
             }
 
             FriendUI ui = GameObject.FindObjectOfType(typeof(FriendUI)) as FriendUI;
@@ -237,7 +237,7 @@ using UnityEngine;
             m_RecommendList = parameter.msgParameter as MsgData_sFriendRecommendList;
             for (int i = 0; i < m_RecommendList.items.Count; i++)
             {
-                NetLogicGame.Instance.sendReqActorViewData(m_RecommendList.items[i].actorid, 2);
+                NetLogicGame.Instance.sendReqActorViewData(m_RecommendList.items[i].actorid, eActorViewActorDataReqType.OnClickLook);
             }
 
             FriendUI ui = GameObject.FindObjectOfType(typeof(FriendUI)) as FriendUI;

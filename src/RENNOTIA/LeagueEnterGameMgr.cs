@@ -380,7 +380,7 @@ namespace RENNOTIA
         {
             // Cleared so WaitForMsg cannot accept data left over from an earlier request.
             m_AcotorData = null;
-            NetLogicGame.Instance.sendReqActorViewData((uint)m_ActorID, 2);
+            NetLogicGame.Instance.sendReqActorViewData((uint)m_ActorID, eActorViewActorDataReqType.OnClickLook);
             CoreEntry.Helper.StartCoroutine(WaitForMsg());
         }
 

@@ -384,7 +384,7 @@ namespace RENNOTIA
             AddToActorAppearList(data);
             // Each appearance is followed by a request for that actor's view data, which
             // LoadPlayerOther needs before it can spawn.
-            NetLogicGame.Instance.sendReqActorViewData(data.entityid, 2);
+            NetLogicGame.Instance.sendReqActorViewData(data.entityid, eActorViewActorDataReqType.OnClickLook);
         }
 
         #endregion
