@@ -200,7 +200,7 @@ public class BalanceNoAward : MonoBehaviour
     public static void onLeagueFinish(GameEvent ge, EventParameter parameter)
     {
         // Only function systems 20 and 21 show this panel. Any other map ignores the event.
-        if (CoreEntry.gGameMgr.CurMapDesc.functionSystem != 20 && CoreEntry.gGameMgr.CurMapDesc.functionSystem != 21)
+        if (CoreEntry.gGameMgr.CurMapDesc.functionSystem != (int)Configs.MapDesc.FunctionSystemEnum.LG && CoreEntry.gGameMgr.CurMapDesc.functionSystem != (int)Configs.MapDesc.FunctionSystemEnum.LR)
             return;
 
         BalanceNoAward panel = ShowPanel();
@@ -211,7 +211,7 @@ public class BalanceNoAward : MonoBehaviour
 
         // System 21 always shows the win effect with a neutral "battle ended" text and skips the
         // round tally.
-        if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 21)
+        if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)Configs.MapDesc.FunctionSystemEnum.LR)
         {
             panel.DelayShowDesc();
             panel.m_FailedEffect.SetActive(false);

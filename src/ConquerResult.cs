@@ -46,7 +46,7 @@ public class ConquerResult : MonoBehaviour
         MapDesc mapDesc = CsvLoader.GetRecordMapDesc(RENNOTIA.MainRole.Instance.mapid);
         // Only maps whose functionSystem is 15 belong to this mode; results for any other map are
         // ignored here.
-        if (mapDesc == null || mapDesc.functionSystem != 15)
+        if (mapDesc == null || mapDesc.functionSystem != (int)MapDesc.FunctionSystemEnum.CONQUERTHEWORLD)
             return;
         RENNOTIA.MsgData_sSynFuBenResultAndLevelChange data = paramter.msgParameter as RENNOTIA.MsgData_sSynFuBenResultAndLevelChange;
         // A nonzero grade counts as a win; zero is a failure and shows no rewards, score or

@@ -398,7 +398,7 @@ public class CorpsBattleFightUI : PanelBase
         // Reacts only to scenes whose map config has functionSystem 22, and only once per accepted
         // challenge. The flag is cleared before entering so a repeated scene event cannot start a
         // second coroutine.
-        if (map.functionSystem != 22) return;
+        if (map.functionSystem != (int)Configs.MapDesc.FunctionSystemEnum.GF) return;
         if (!m_CanEnterFuben) return;
         m_CanEnterFuben = false;
 

@@ -483,7 +483,7 @@ public class FightUIKillInfo : MonoBehaviour
 
         //如果是1V1, 则使用1V1的获胜击杀数
         if (PvpPlayerDataSource.Instance.GongChengType == PvpPlayerDataSource.GONGCHENG_TYPE.SOLO ||
-            CoreEntry.gCurrentMapDesc.functionSystem == 19)
+            CoreEntry.gCurrentMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.MO)
         {
             nKelCount = CsvMgr.GetGlobalConfig().victory_1V1 - 1;
         }

@@ -127,7 +127,7 @@ public class GirlTakeLoveRecordUI : PanelBase
         Configs.MapDesc map = Configs.CsvLoader.GetRecordMapDesc(scene.mapid);
         // Only maps whose functionSystem is 2 start this duel; any other scene uses up the flag
         // and does nothing.
-        if (map.functionSystem != 2)
+        if (map.functionSystem != (int)Configs.MapDesc.FunctionSystemEnum.ARENA)
         {
             return;
         }

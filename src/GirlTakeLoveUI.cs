@@ -212,7 +212,7 @@ public class GirlTakeLoveUI : PanelBase
         m_CanEnterFuben = false;
 
         Configs.MapDesc map = Configs.CsvLoader.GetRecordMapDesc(scene.mapid);
-        if (map.functionSystem != 2)
+        if (map.functionSystem != (int)Configs.MapDesc.FunctionSystemEnum.ARENA)
         {
             return;
         }

@@ -1203,7 +1203,7 @@ public class GuidMgr:MonoBehaviour
         {
             return;
         }
-        if (mapDesc.functionSystem != 0)
+        if (mapDesc.functionSystem != (int)MapDesc.FunctionSystemEnum.COMMON)
         {
             return;
         }

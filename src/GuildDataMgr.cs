@@ -754,7 +754,7 @@ public class GuildDataMgr
         Configs.MapDesc roleItem = Configs.CsvLoader.GetRecordMapDesc(MainRole.Instance.mapid);
         // Only maps whose functionSystem is 16 take the boss hp from the cached server state;
         // other maps return here.
-        if (roleItem.functionSystem != 16)
+        if (roleItem.functionSystem != (int)Configs.MapDesc.FunctionSystemEnum.GUILDBOSS)
             return;
         ActorBase actorBase = CoreEntry.gGameMgr.GetBossActorBase();
         if (actorBase != null)

@@ -341,7 +341,7 @@ public class JourneyTeamSetUI : PanelBase
         // 获得场景名字。
         Configs.MapDesc stcm = Configs.CsvLoader.GetRecordMapDesc(_sEnterScene.mapid);
         // Only maps with functionSystem 2 are treated as this fight.
-        if (stcm.functionSystem != 2) { return; }
+        if (stcm.functionSystem != (int)Configs.MapDesc.FunctionSystemEnum.ARENA) { return; }
         PvpPlayerDataSource.Instance.FightStart = false;
         RENNOTIA.CoreEntry.GameStart = false;
         RENNOTIA.CoreEntry.SetGamePage(RENNOTIA.CoreEntry.GAME_PAGE.GAME);

@@ -22,7 +22,7 @@ public class LeagueStart : MonoBehaviour
     static void OnFuBenLoadingEnd(GameEvent ge, EventParameter paramter)
     {
         // Only maps whose functionSystem is 20 or 21 trigger the league intro after loading.
-        if (CoreEntry.gCurrentMapDesc.functionSystem == 20 || CoreEntry.gCurrentMapDesc.functionSystem == 21)
+        if (CoreEntry.gCurrentMapDesc.functionSystem == (int)Configs.MapDesc.FunctionSystemEnum.LG || CoreEntry.gCurrentMapDesc.functionSystem == (int)Configs.MapDesc.FunctionSystemEnum.LR)
         {
 			EventToUI.SendEvent("EU_LEAGUE_GO");
         }

@@ -59,7 +59,7 @@ public class MinecrackResult : MonoBehaviour
         var mMap = Configs.CsvLoader.GetRecordMapDesc(MainRole.Instance.mapid);
 
         // Acts only when the current map's function type is 17; any other map ignores the result.
-        if (mMap == null || mMap.functionSystem != 17) return;
+        if (mMap == null || mMap.functionSystem != (int)MapDesc.FunctionSystemEnum.KUANGDONG) return;
 
         m_IsWin = resultData.result == 0;
 

@@ -107,7 +107,7 @@ public class WorldBossDataMGr
         MapDesc mapDesc = CsvLoader.GetRecordMapDesc ( MainRole.Instance.mapid );
 
         // Only maps whose functionSystem is 13 get the stored boss health applied.
-        if ( mapDesc.functionSystem != 13 )
+        if ( mapDesc.functionSystem != (int)MapDesc.FunctionSystemEnum.WORLDBOSS )
             return;
 
         ActorBase actor = CoreEntry.gGameMgr.GetBossActorBase ();

@@ -263,7 +263,7 @@ namespace RENNOTIA
             {
                 // Only maps whose functionSystem is 2 are arena maps. When the map row is missing,
                 // the check is skipped, but mapDesc.sceneName below then throws.
-                if (mapDesc.functionSystem != 2)
+                if (mapDesc.functionSystem != (int)MapDesc.FunctionSystemEnum.ARENA)
                 {
                     return;
                 }

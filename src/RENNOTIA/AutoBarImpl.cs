@@ -75,7 +75,7 @@ namespace RENNOTIA
             Configs.MapDesc mapDesc = Configs.CsvLoader.GetRecordMapDesc(mapid);
             // Auto fight stays locked on uncleared normal maps whose id is below the configured
             // unlock id, unless the guide is skipped.
-            if (!FbPassMgr.Instance.IsPass(mapid) && mapDesc.functionSystem == 0 && mapid < CsvMgr.GetGlobalConfig().fightauto && !GuidMgr.SkipGuide)
+            if (!FbPassMgr.Instance.IsPass(mapid) && mapDesc.functionSystem == (int)Configs.MapDesc.FunctionSystemEnum.COMMON && mapid < CsvMgr.GetGlobalConfig().fightauto && !GuidMgr.SkipGuide)
             {
                 Tips.SetTipsText("第一章第三关开启", "AutoBtnClick");
                 // The click has already flipped the toggle, so it is switched back when refused.

@@ -85,7 +85,7 @@ namespace RENNOTIA
             SpawnPlayer[] spPos = CoreEntry.gGameDBMgr.GetSpawnChallengePlayerPos();
             // In this solo mode only one fighter is spawned: the real player's pet with the lowest
             // nonzero seat, or else the first hero. Seats start from 99 so any real seat is lower.
-            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 8 && PvpPlayerDataSource.Instance.GongChengType == PvpPlayerDataSource.GONGCHENG_TYPE.SOLO)
+            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)Configs.MapDesc.FunctionSystemEnum.BATTLEFIELD && PvpPlayerDataSource.Instance.GongChengType == PvpPlayerDataSource.GONGCHENG_TYPE.SOLO)
             {
                 int minSeat = 99;
                 int minSeatResId = 0;
@@ -114,7 +114,7 @@ namespace RENNOTIA
                     bool bSpawn = SpawnPlayer(m_HeroesList[0].m_Attr.ResID, spPos[0].pos, spPos[0].angle, out player);
                 }
             }
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 17 && PvpPlayerDataSource.Instance.GongChengType == PvpPlayerDataSource.GONGCHENG_TYPE.MW)
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)Configs.MapDesc.FunctionSystemEnum.KUANGDONG && PvpPlayerDataSource.Instance.GongChengType == PvpPlayerDataSource.GONGCHENG_TYPE.MW)
             {
                 int heroCount = m_HeroesList.Count;
                 for (int i = 0; i < heroCount; ++i)
@@ -133,7 +133,7 @@ namespace RENNOTIA
                     }
                 }
             }
-            else if (CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_ARENA || CoreEntry.gGameMgr.CurMapDesc.functionSystem == 8
+            else if (CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_ARENA || CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)Configs.MapDesc.FunctionSystemEnum.BATTLEFIELD
                 || CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_DUOBAO || CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_TAKE_LOVE
                 || CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_COMPETE || CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_GUILDWAR)
             {
@@ -765,14 +765,14 @@ namespace RENNOTIA
                     YuanZhengMgr.Instance.CalculateResult(true);
                 }
             }
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 8)
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)Configs.MapDesc.FunctionSystemEnum.BATTLEFIELD)
             {
                 CoreEntry.gGameMgr.SendJiaoyanData();
                 EventParameter parameter = new EventParameter();
                 parameter.objParameter = m_actorBase;
                 CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_BATTLE_KILLED, parameter);
             }
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 17)
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)Configs.MapDesc.FunctionSystemEnum.KUANGDONG)
             {
                 if (IsAllDeath())
                 {
@@ -801,7 +801,7 @@ namespace RENNOTIA
         {
             this.CancelInvoke("Win");
 
-            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 17)
+            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)Configs.MapDesc.FunctionSystemEnum.KUANGDONG)
             {
                 NetLogicGame.Instance.SendKuangDongFinish(true);
             }
@@ -861,7 +861,7 @@ namespace RENNOTIA
             {
 
             }
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 17)
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)Configs.MapDesc.FunctionSystemEnum.KUANGDONG)
             {
                 NetLogicGame.Instance.SendKuangDongFinish(true);
             }

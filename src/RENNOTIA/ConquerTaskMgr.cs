@@ -64,7 +64,7 @@ namespace RENNOTIA
         {
             // Scoring and reporting only run on maps whose functionSystem is 15. Other maps return
             // with Score and TimeScore unchanged.
-            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem != 15)
+            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem != (int)Configs.MapDesc.FunctionSystemEnum.CONQUERTHEWORLD)
                 return;
             m_TimeScore = 10000;
             // Reaching m_WinTime or beyond scores zero. This test also runs before the division,

@@ -114,7 +114,7 @@ public class ExitWindowImpl : MonoBehaviour
         {
             Configs.MapDesc md = Configs.CsvLoader.GetRecordMapDesc(mapId);
             // md comes straight from the loader with no null check.
-            if (md.functionSystem == 0 && md.chapter == 1)
+            if (md.functionSystem == (int)Configs.MapDesc.FunctionSystemEnum.COMMON && md.chapter == 1)
             {
                 CoreEntry.gTimeMgr.TimeScale = 1;
                 Tips.SetTipsText("第二章才可以退出关卡", "ButtonOnClick");

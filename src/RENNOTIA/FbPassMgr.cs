@@ -163,7 +163,7 @@ namespace RENNOTIA {
                 MapDesc test = CsvLoader.GetRecordMapDesc(item.Key);
                 // Like the other loops, this one skips ids that lack a map record.
                 if (test == null) continue;
-                if (test.functionSystem == 0 || test.functionSystem == 1) {
+                if (test.functionSystem == (int)MapDesc.FunctionSystemEnum.COMMON || test.functionSystem == (int)MapDesc.FunctionSystemEnum.CREAM) {
                     acccount += item.Value.starCount;
                 }
             }

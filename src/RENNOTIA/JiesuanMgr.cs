@@ -226,7 +226,7 @@ namespace RENNOTIA
 
                     MapDesc mapDesc = CsvLoader.GetRecordMapDesc(MainRole.Instance.mapid);
 
-                    if (mapDesc != null && mapDesc.clientChapter == 1 && mapDesc.functionSystem == 0 && !FbPassMgr.Instance.IsPass(MainRole.Instance.mapid))
+                    if (mapDesc != null && mapDesc.clientChapter == 1 && mapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.COMMON && !FbPassMgr.Instance.IsPass(MainRole.Instance.mapid))
                     {
                         if (CoreEntry.InFightScene)
                         {
@@ -263,7 +263,7 @@ namespace RENNOTIA
 
             // These maps return before the listener is removed, so they keep receiving result
             // pushes.
-            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 9 || CoreEntry.gGameMgr.CurMapDesc.functionSystem == 2 || CoreEntry.gCurrentMapDesc.functionSystem == 22)// 日常活动副本
+            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.TEAMBOSS || CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.ARENA || CoreEntry.gCurrentMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.GF)// 日常活动副本
             {
                 return;
             }
@@ -316,13 +316,13 @@ namespace RENNOTIA
                 return;
             }
             //世界BOSS
-            if (mapDesc.functionSystem == 7)
+            if (mapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.NANMAN)
             {
                 return;
             }
 
             //世界BOSS
-            if (mapDesc.functionSystem == 13)
+            if (mapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.WORLDBOSS)
             {
 
                 GameObject bossResultObj = FrameManager.FM.LoadUIWithName("WordBoss/WorldBosslResult", FRAMESTRATA_T.FS_DIALOG, true, false);
@@ -334,7 +334,7 @@ namespace RENNOTIA
             }
 
             //帮会BOSS
-            if (mapDesc.functionSystem == 16)
+            if (mapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.GUILDBOSS)
             {
                 GameObject guildBossResultObj = FrameManager.FM.LoadUIWithName("Guild/GuildBosslResult", FRAMESTRATA_T.FS_DIALOG, true, false);
                 FrameManager.FM.ShowUIByName("Guild/GuildBosslResult");
@@ -345,7 +345,7 @@ namespace RENNOTIA
             }
 
             //攻城
-            if (mapDesc.functionSystem == 8)
+            if (mapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.BATTLEFIELD)
             {
                 FrameManager.FM.HideAllUIExceptFrame("Battlefield/GongChengResult");
 
@@ -355,7 +355,7 @@ namespace RENNOTIA
             }
 
             //过关斩将
-            if (mapDesc.functionSystem == 15)
+            if (mapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUERTHEWORLD)
             {
                 return;
             }
@@ -401,7 +401,7 @@ namespace RENNOTIA
                 string resultPanal = "StageResult/PanelResult1";
                 // Maps with functionSystem 3 or 5 use the activity result panel; all others use
                 // PanelResult1.
-                if (mapDesc.functionSystem == 5 || mapDesc.functionSystem == 3)
+                if (mapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.DAILY || mapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.WANGZHEBAYE)
                 {
                     resultPanal = "StageResult/PanelResultHuodong";
                 }
@@ -421,7 +421,7 @@ namespace RENNOTIA
                 {
                     // Energy use is reported only for functionSystem 0 and 1, using the map's
                     // energyCost.
-                    if (mapDesc.functionSystem == 0 || mapDesc.functionSystem == 1)
+                    if (mapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.COMMON || mapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.CREAM)
                     {
                         DataAnalyser.instance.Coin_Use("手动闯关", DataEvent.DE_TILI, mapDesc.energyCost, MainRole.Instance.tili);
                     }
@@ -455,11 +455,11 @@ namespace RENNOTIA
             // Only functionSystem 3 and 5 send the pass event; other maps return without sending
             // it.
             string funName = "";
-            if (mapDesc.functionSystem == 3)
+            if (mapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.WANGZHEBAYE)
             {
                 funName = "王者霸业挑战";
             }
-            else if (mapDesc.functionSystem == 5)
+            else if (mapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.DAILY)
             {
                 _dict["类型"] = mapDesc.chapterName;
                 funName = "日常活动";

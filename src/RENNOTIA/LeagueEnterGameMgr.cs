@@ -219,7 +219,7 @@ namespace RENNOTIA
 
         public void ShowEnemyPower()
         {
-            LeagueGameMgr gamemgr = (LeagueGameMgr)CoreEntry.gStandaloneGameMgrHub.GetByFunctionSystem(20);
+            LeagueGameMgr gamemgr = (LeagueGameMgr)CoreEntry.gStandaloneGameMgrHub.GetByFunctionSystem(GameFunctionSystem.League);
             int power = 0;
             for (int i = 0; i < gamemgr.ActorBaseList.Count; i++)
             {
@@ -393,14 +393,14 @@ namespace RENNOTIA
         {
             while (m_AcotorData == null || m_AcotorData.actorid != m_ActorID)
             {
-                if (CoreEntry.gCurrentMapDesc.functionSystem != 12)//离开了当前场景
+                if (CoreEntry.gCurrentMapDesc.functionSystem != (int)MapDesc.FunctionSystemEnum.PLAYGROUND)//离开了当前场景
                 {
                     yield break;
                 }
                 yield return new UnityEngine.WaitForSeconds(0.1f);
             }
 
-            if (CoreEntry.gCurrentMapDesc.functionSystem != 12)//离开了当前场景
+            if (CoreEntry.gCurrentMapDesc.functionSystem != (int)MapDesc.FunctionSystemEnum.PLAYGROUND)//离开了当前场景
             {
                 yield break;
             }

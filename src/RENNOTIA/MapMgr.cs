@@ -70,7 +70,7 @@ namespace RENNOTIA
             {
                 // Null check first, so a missing current map counts as the main city.
                 return null == CoreEntry.gCurrentMapDesc || 
-                    CoreEntry.gCurrentMapDesc.functionSystem == 12;
+                    CoreEntry.gCurrentMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.PLAYGROUND;
             }
             set
             {

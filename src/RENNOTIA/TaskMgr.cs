@@ -294,7 +294,7 @@ namespace RENNOTIA
             MapDesc inst = CsvLoader.GetRecordMapDesc(MainRole.Instance.mapid);
             // inst is dereferenced without a null check. Moba levels and maps with functionSystem
             // 7 get no timer after the story ends.
-            if (CoreEntry.IsMobaGamePlay() || inst.functionSystem == 7)
+            if (CoreEntry.IsMobaGamePlay() || inst.functionSystem == (int)MapDesc.FunctionSystemEnum.NANMAN)
             {
                 return;
             }
@@ -1110,7 +1110,7 @@ namespace RENNOTIA
         public void StopTaskTime(GameEvent ge, EventParameter paramter)
         {
             // Only maps whose functionSystem is 0 or 1 let this event stop the timer.
-            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 0 || CoreEntry.gGameMgr.CurMapDesc.functionSystem == 1)
+            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.COMMON || CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.CREAM)
             {
                 StopCalculateTime();
             }

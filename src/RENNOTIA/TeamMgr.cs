@@ -257,7 +257,7 @@ namespace RENNOTIA
                         }
                     }
                 }
-                else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 15 )
+                else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUERTHEWORLD )
                 {
                     if (ConquerMgr.Instance.TeamHPDict.ContainsKey(baseObj.CardAttr.ResID))
                     {
@@ -413,7 +413,7 @@ namespace RENNOTIA
                     CoreEntry.gObjPoolMgr.PushToPool(pa.CreatureDesc.ID);
                 }
             }
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 15 )
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUERTHEWORLD )
             {
                 for (int i = 0; i < ConquerMgr.Instance.CardIdList.Count; i++)
                 {
@@ -431,7 +431,7 @@ namespace RENNOTIA
                     CoreEntry.gObjPoolMgr.PushToPool(pa.CreatureDesc.ID);
                 }
             }
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 3)
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.WANGZHEBAYE)
             {
                 TeamData teamdata = MainRole.Instance.GetTeamByType(CoreEntry.WangZheMgr.LastTeamType);
                 for (int i = 0; i < teamdata.m_TeamList.Count; i++)
@@ -446,7 +446,7 @@ namespace RENNOTIA
                     CoreEntry.gObjPoolMgr.PushToPool(pa.CreatureDesc.ID);
                 }
             }
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 20)
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.LG)
             {
                 // League finals use five team types in a row and only the first member of each is
                 // pooled; id 0 marks an empty team.
@@ -467,7 +467,7 @@ namespace RENNOTIA
                     CoreEntry.gObjPoolMgr.PushToPool(pa.CreatureDesc.ID);
                 }
             }
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 21)
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.LR)
             {
             }
             else if (CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_TAKE_LOVE)
@@ -533,7 +533,7 @@ namespace RENNOTIA
                 ActorBase p_Ab = null;
                 onlineGameMgr.OnLoadPlayer(this, a, out obj, out p_Ab);
             } 
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 8 &&
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.BATTLEFIELD &&
                 PvpPlayerDataSource.Instance.GongChengType == PvpPlayerDataSource.GONGCHENG_TYPE.SOLO
                 )
             {
@@ -593,7 +593,7 @@ namespace RENNOTIA
                     notsucceed = SpawnPlayer(id, a[i].pos, a[i].angle, out obj);
                 }
             }
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 15 )
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUERTHEWORLD )
             {
                 int j = 0;
                 // At most three living heroes go on the field; j counts only heroes actually
@@ -616,7 +616,7 @@ namespace RENNOTIA
                     j++;
                 }
             }
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 3)
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.WANGZHEBAYE)
             {
                 TeamData teamdata = MainRole.Instance.GetTeamByType( CoreEntry.WangZheMgr.LastTeamType);
                 for (int i = 0; i < teamdata.m_TeamList.Count; i++)
@@ -630,7 +630,7 @@ namespace RENNOTIA
                     notsucceed = SpawnPlayer(id, a[i].pos, a[i].angle, out obj);
                 }
             }
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 20)
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.LG)
             {
                 TeamData teamdata = MainRole.Instance.GetTeamByType(TeamType.TEAM_LEAGUE_FINALS_1);
 				LeagueEnterGameMgr.Instance.Round = 0;
@@ -936,7 +936,7 @@ namespace RENNOTIA
         /// </summary>
         public void OnSummonClick(GameObject obj)
         {
-            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem != 8)
+            if (CoreEntry.gGameMgr.CurMapDesc.functionSystem != (int)MapDesc.FunctionSystemEnum.BATTLEFIELD)
             {
                 return;
             }
@@ -1065,7 +1065,7 @@ namespace RENNOTIA
 					CorpsBattleMgr.Instance.CalculateResult(1);
 				}
 			}
-            else if( CoreEntry.gGameMgr.CurMapDesc.functionSystem == 17 )
+            else if( CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.KUANGDONG )
             {
                 //矿洞
                 if (CoreEntry.gTeamMgr.IsAllDeath())
@@ -1110,7 +1110,7 @@ namespace RENNOTIA
                     NetLogicGame.Instance.sendReqDuoBaoFinish(0);
                 }
             }
-            else if(CoreEntry.gGameMgr.CurMapDesc.functionSystem == 7) //战队副本
+            else if(CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.NANMAN) //战队副本
             {
                 if (MainPlayer != m_actorBase.gameObject)
                 {
@@ -1191,7 +1191,7 @@ namespace RENNOTIA
                 }
                 
             }
-            else if( CoreEntry.gGameMgr.CurMapDesc.functionSystem == 8)
+            else if( CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.BATTLEFIELD)
             {
                 //通知战役地图集结令按钮检查
                 EventParameter parm = new EventParameter();
@@ -1199,7 +1199,7 @@ namespace RENNOTIA
 
                 CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_BATTLE_KILLED, parm);
             }
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 15 )
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.CONQUERTHEWORLD )
             {
                 // Only indices 3 and up are searched for a reserve; this matches LoadPlayer, which
                 // spawns at most three living heroes for functionSystem 15. A reserve counts as
@@ -1253,7 +1253,7 @@ namespace RENNOTIA
                 EventToUI.SendEvent("EU_CONQUERTEAMCHANGE");
                 
             }
-			else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 20)//联赛
+			else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.LG)//联赛
 			{
 				// Only a hero still on this team records its round info, so deaths outside the
 				// team are ignored.
@@ -1269,7 +1269,7 @@ namespace RENNOTIA
 
 				AutoChangeMainPlayer(m_actorBase);
 			}
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 21)
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.LR)
 			{
 				return;
 			}
@@ -1306,7 +1306,7 @@ namespace RENNOTIA
             else if (CoreEntry.gGameMgr.PvpType == PVP_TYPE.PVP_TYPE_GUILDWAR)
             {
             }
-            else if ( CoreEntry.gGameMgr.CurMapDesc.functionSystem == 17 )
+            else if ( CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.KUANGDONG )
             {
                 if (CoreEntry.gTeamMgr.IsAllDeath())
                 {
@@ -1335,7 +1335,7 @@ namespace RENNOTIA
                     NetLogicGame.Instance.sendReqDuoBaoFinish(0);
                 }
             }
-            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == 3)
+            else if (CoreEntry.gGameMgr.CurMapDesc.functionSystem == (int)MapDesc.FunctionSystemEnum.WANGZHEBAYE)
             {
                 if (IsAllDeath())
                 {

@@ -221,7 +221,7 @@ namespace RENNOTIA
                 return;
             // Only maps whose functionSystem is 2 start an expedition battle. This handler ignores
             // other scene entries.
-            if (curMapDesc.functionSystem != 2)
+            if (curMapDesc.functionSystem != (int)Configs.MapDesc.FunctionSystemEnum.ARENA)
             {
                 return;
             }
