@@ -18,11 +18,11 @@ public class StoryBehavior : AIBehaviorObj
 
         // aitype 3 raises the NPC blood story event and 4 the field one, both carrying beParInt[0]
         // and [1]. Other types raise nothing.
-        if (eventObj.desc.aitype == 3)
+        if (eventObj.desc.aitype == (int)AIBehaviorDesc.AitypeEnum.BLOOD)
         {
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_STORY_TIGGER_NpcBlood, parameter);
         }
-        else if (eventObj.desc.aitype == 4)
+        else if (eventObj.desc.aitype == (int)AIBehaviorDesc.AitypeEnum.DIS)
         {
             CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_STORY_TIGGER_NpcField, parameter);
         }
