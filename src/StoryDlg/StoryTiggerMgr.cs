@@ -205,7 +205,7 @@ namespace StoryDlg
             {
                 // A non-repeating trigger on a map already passed skips the dialogue but still
                 // raises the story end event, so the fight flow that waits for it continues.
-                if (tigger.mRepeat == 0 && FbPassMgr.Instance.IsPass(mapid))
+                if (tigger.mRepeat == (int)Configs.StoryTigger.MRepeatEnum.ONCE && FbPassMgr.Instance.IsPass(mapid))
                 {
                     CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_TASK_Story_end, null); //只需要处理这个事件
                     return;
@@ -226,7 +226,7 @@ namespace StoryDlg
             // at once so the waiting code is not left blocked.
             if (TaskMgr.Instance.GetTaskVectory() && tigger != null)
             {
-                if (tigger.mRepeat == 0 && FbPassMgr.Instance.IsPass(mapid))
+                if (tigger.mRepeat == (int)Configs.StoryTigger.MRepeatEnum.ONCE && FbPassMgr.Instance.IsPass(mapid))
                 {
                     CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_STORY_TIGGER_FightAfter_CallBack, null); //只需要处理这个事件
                     return;
@@ -265,7 +265,7 @@ namespace StoryDlg
                 }
                 else {
 
-                    if (tigger.mRepeat == 0 && FbPassMgr.Instance.IsPass(MainRole.Instance.mapid))
+                    if (tigger.mRepeat == (int)Configs.StoryTigger.MRepeatEnum.ONCE && FbPassMgr.Instance.IsPass(MainRole.Instance.mapid))
                         return;
                     TriggerStory(tigger.mStoryID, tigger);
                 }
@@ -299,7 +299,7 @@ namespace StoryDlg
                     // Here the camera's boss entry runs before the repeat check, so it still
                     // happens even when the dialogue is skipped.
                     CoreEntry.gCameraMgr.OnBossEnter(paramter.intParameter2);
-                    if (tigger.mRepeat == 0 && FbPassMgr.Instance.IsPass(MainRole.Instance.mapid))
+                    if (tigger.mRepeat == (int)Configs.StoryTigger.MRepeatEnum.ONCE && FbPassMgr.Instance.IsPass(MainRole.Instance.mapid))
                         return;
                     TriggerStory(tigger.mStoryID, tigger);
                 }
@@ -311,7 +311,7 @@ namespace StoryDlg
         /// </summary>
         public void CameraTriggerStory(Configs.StoryTigger tigger)
         {
-            if (tigger.mRepeat == 0 && FbPassMgr.Instance.IsPass(MainRole.Instance.mapid)) {
+            if (tigger.mRepeat == (int)Configs.StoryTigger.MRepeatEnum.ONCE && FbPassMgr.Instance.IsPass(MainRole.Instance.mapid)) {
                 moveToPlayer();
                 return;
             }
@@ -325,7 +325,7 @@ namespace StoryDlg
             mTigger = tigger;
             if (tigger != null)
             {
-                if (tigger.mRepeat == 0 && FbPassMgr.Instance.IsPass(MainRole.Instance.mapid))
+                if (tigger.mRepeat == (int)Configs.StoryTigger.MRepeatEnum.ONCE && FbPassMgr.Instance.IsPass(MainRole.Instance.mapid))
                     return;
                 TriggerStory(tigger.mStoryID, tigger);
             }
