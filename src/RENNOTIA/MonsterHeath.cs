@@ -215,11 +215,11 @@ namespace RENNOTIA
                         Configs.SkillDesc desc = CsvLoader.GetRecordSkillDesc(behitParam.damgageInfo.skillID);
                         // Arg3 is 0 when the creature type and skill attribute are both 0, and 1
                         // when both are 1; otherwise it is 2. Missing creature data also gives 2.
-                        if (creatureDesc.type == 0 && desc != null && desc.skillAttrib == 0)
+                        if (creatureDesc.type == (int)CreatureDescNum.TypeEnum.PHYRESIST && desc != null && desc.skillAttrib == (int)SkillDesc.SkillAttribEnum.PHYDMG)
                         {
                             EventToUI.SetArg(UIEventArg.Arg3, 0);
                         }
-                        else if (creatureDesc.type == 1 && desc != null && desc.skillAttrib == 1)
+                        else if (creatureDesc.type == (int)CreatureDescNum.TypeEnum.MAGRESIST && desc != null && desc.skillAttrib == (int)SkillDesc.SkillAttribEnum.MAGDMG)
                         {
                             EventToUI.SetArg(UIEventArg.Arg3, 1);
                         }
