@@ -3686,7 +3686,7 @@ public class OperationalActivityMgr
             }
 
         }
-        else if (cfg.openType == 3)//时间点
+        else if (cfg.openType == (int)EnActivityOpenType.UNIFIED)//时间点
         {
             desc = "活动已结束";
             int type = 0;
@@ -3846,7 +3846,7 @@ public class OperationalActivityMgr
             {
                 continue;
             }
-            if (cfg.openType != 3)
+            if (cfg.openType != (int)EnActivityOpenType.UNIFIED)
             {
                 continue;
             }
