@@ -112,7 +112,7 @@ public class CorpsBattleBidUI : PanelBase
     private void OnBidClick(GameObject obj)
     {
         // Position 0 is refused as lacking permission to bid.
-        if(GuildDataMgr.Instance.GuildInfo.mypos == 0)
+        if(GuildDataMgr.Instance.GuildInfo.mypos == (int)GuildDataMgr.Guild_Pos.guild_general)
         {
             Tips.SetTipsText("你的权限不足", "OnBidClick");
             return;

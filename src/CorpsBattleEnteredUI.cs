@@ -207,7 +207,7 @@ public class CorpsBattleEnteredUI : PanelBase
     private void OnEnteredClick(GameObject obj)
     {
         // Position 0 lacks permission to sign up or bid.
-        if(GuildDataMgr.Instance.GuildInfo.mypos == 0)
+        if(GuildDataMgr.Instance.GuildInfo.mypos == (int)GuildDataMgr.Guild_Pos.guild_general)
         {
             Tips.SetTipsText("你的权限不足", "OnEnteredClick");
             return;

@@ -587,11 +587,11 @@ public class GuildDataMgr
                 // run on every member, so the loop does not stop early.
                 if (mMemberData.memberinfo[i].actorid == data.newleader)
                 {
-                    mMemberData.memberinfo[i].pos = 2;
+                    mMemberData.memberinfo[i].pos = (byte)Guild_Pos.Guild_mast;
                 }
                 if (mMemberData.memberinfo[i].actorid == data.oldleader)
                 {
-                    mMemberData.memberinfo[i].pos = 0;
+                    mMemberData.memberinfo[i].pos = (byte)Guild_Pos.guild_general;
                 }
             }
         }
@@ -1023,7 +1023,7 @@ public class GuildDataMgr
     }
 
     /// <summary>
-    /// Position values used in memberinfo.pos; the leader-change handler writes 2 and 0 directly.
+    /// Position values of memberinfo.pos and GuildInfo.mypos.
     /// </summary>
     public enum Guild_Pos
     {

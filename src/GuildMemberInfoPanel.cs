@@ -270,8 +270,8 @@ public class GuildMemberInfoPanel : PanelBase
 
             // pos 2 is leader, 1 is vice leader, anything else shows as member.
             kk.mName.text = msg.memberinfo[ij].actorname + "  [00deff]" +
-            (msg.memberinfo[ij].pos == 2 ? "团长" :
-            (msg.memberinfo[ij].pos == 1 ? "副团长" : "成员"));
+            (msg.memberinfo[ij].pos == (int)GuildDataMgr.Guild_Pos.Guild_mast ? "团长" :
+            (msg.memberinfo[ij].pos == (int)GuildDataMgr.Guild_Pos.Guild_vicemast ? "副团长" : "成员"));
 
             kk.mName.color = (msg.memberinfo[ij].online == 1 ?
                          Color.green : Color.gray);
@@ -340,12 +340,12 @@ public class GuildMemberInfoPanel : PanelBase
 
         // The leader can act on anyone except themselves; a vice leader may only step down or kick
         // non-leaders.
-        if (GuildDataMgr.Instance.GuildInfo.mypos == 2)
+        if (GuildDataMgr.Instance.GuildInfo.mypos == (int)GuildDataMgr.Guild_Pos.Guild_mast)
         {
 
             if (mCurActorid != MainRole.Instance.actorid)
             {
-                if (otherPos == 1)
+                if (otherPos == (int)GuildDataMgr.Guild_Pos.Guild_vicemast)
                 {
                     opDic.Add(3, "移交军团长");
                     opDic.Add(4, "卸任副团长");
@@ -359,13 +359,13 @@ public class GuildMemberInfoPanel : PanelBase
             }
 
         }
-        else if (GuildDataMgr.Instance.GuildInfo.mypos == 1)
+        else if (GuildDataMgr.Instance.GuildInfo.mypos == (int)GuildDataMgr.Guild_Pos.Guild_vicemast)
         {
             if (mCurActorid == MainRole.Instance.actorid)
             {
                 opDic.Add(4, "卸任副团长");
             }
-            else if (otherPos != 2)
+            else if (otherPos != (int)GuildDataMgr.Guild_Pos.Guild_mast)
             {
                 opDic.Add(6, "踢出成员");
             }
@@ -432,7 +432,7 @@ public class GuildMemberInfoPanel : PanelBase
         else if (obj.name.Equals("2"))
         {
             //退出军团
-            if (GuildDataMgr.Instance.GuildInfo.mypos != 2)
+            if (GuildDataMgr.Instance.GuildInfo.mypos != (int)GuildDataMgr.Guild_Pos.Guild_mast)
             {
                 TipsDialog.SetTipsText("离开军团会有一个小时的惩罚\n时间,你确定要离开军团吗?",
                             leftGuild, null);
@@ -451,7 +451,7 @@ public class GuildMemberInfoPanel : PanelBase
         else if (obj.name.Equals("4"))
         {
             //卸任副团长
-            NetLogicGame.Instance.sendGuildChangePos(mCurActorid, 0);// 0-成员，1-副团长
+            NetLogicGame.Instance.sendGuildChangePos(mCurActorid, (byte)GuildDataMgr.Guild_Pos.guild_general);// 0-成员，1-副团长
         }
         else if (obj.name.Equals("5"))
         {
@@ -467,7 +467,7 @@ public class GuildMemberInfoPanel : PanelBase
                            GuildDataMgr.Instance.MemberInfo.memberinfo.Count; i++)
                 {
                     if (GuildDataMgr.Instance.MemberInfo.memberinfo[i].pos
-                        == 1)
+                        == (int)GuildDataMgr.Guild_Pos.Guild_vicemast)
                     {
                         countNum++;
                     }
@@ -480,7 +480,7 @@ public class GuildMemberInfoPanel : PanelBase
                 return;
             }
 
-            NetLogicGame.Instance.sendGuildChangePos(mCurActorid, 1);// 0-成员，1-副团长
+            NetLogicGame.Instance.sendGuildChangePos(mCurActorid, (byte)GuildDataMgr.Guild_Pos.Guild_vicemast);// 0-成员，1-副团长
         }
         else if (obj.name.Equals("6"))
         {

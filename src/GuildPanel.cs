@@ -287,9 +287,9 @@ public class GuildPanel : PanelBase {
 			mLabelJunGongInformation.text = string.Format("{0}/{1}", GuildDataMgr.Instance.GuildInfo.boom, record.contribute);
 			// mypos 1 and 2 may edit the notice and review requests; 2 is the leader, according to
 			// OnBtnGuildExit.
-			mSaveGongGaoBtn.SetActive (mypos == 2 || mypos == 1);
-			mGonggaoInfo.GetComponent<BoxCollider> ().enabled = mypos == 2 || mypos == 1;
-			mBtnApply.SetActive (mypos == 2 || mypos == 1);
+			mSaveGongGaoBtn.SetActive (mypos == (int)GuildDataMgr.Guild_Pos.Guild_mast || mypos == (int)GuildDataMgr.Guild_Pos.Guild_vicemast);
+			mGonggaoInfo.GetComponent<BoxCollider> ().enabled = mypos == (int)GuildDataMgr.Guild_Pos.Guild_mast || mypos == (int)GuildDataMgr.Guild_Pos.Guild_vicemast;
+			mBtnApply.SetActive (mypos == (int)GuildDataMgr.Guild_Pos.Guild_mast || mypos == (int)GuildDataMgr.Guild_Pos.Guild_vicemast);
 			// Exit and setting depend on the line above, so this order must stay: members see
 			// Exit, and officers and the leader see Setting.
 			mBtnGuildExit.SetActive (!mSaveGongGaoBtn.activeSelf);
@@ -333,7 +333,7 @@ public class GuildPanel : PanelBase {
 
 	public void OnBtnGuildExit() {
 		// The leader (mypos 2) cannot leave until leadership is handed to someone else.
-		if (GuildDataMgr.Instance.GuildInfo.mypos != 2)//不是军团长 直接退出 军团长退出时需要转交给其他人
+		if (GuildDataMgr.Instance.GuildInfo.mypos != (int)GuildDataMgr.Guild_Pos.Guild_mast)//不是军团长 直接退出 军团长退出时需要转交给其他人
 		{
             TipsDialog.SetTipsText("离开军团会有一个小时的惩罚\n时间,你确定要离开军团吗?",  leftGuild, null);
 		} else {
