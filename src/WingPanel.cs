@@ -330,7 +330,7 @@ public class WingPanel : PanelBase
             RENNOTIA.PlayerAttr mRole = RENNOTIA.CardMgr.Instance.getCard(RENNOTIA.CardMgr.Instance.CurCardItemID);
             int mAtt = mCurFashion.pAtk;
             // Job 3 is rated on magic attack; every other job uses physical attack.
-            if (mRole.CardRecord.cardJob == 3)
+            if (mRole.CardRecord.cardJob == (int)RENNOTIA.JOB_TYPE.JOB_3)
             {
                 mAtt = mCurFashion.mAtk;
             }

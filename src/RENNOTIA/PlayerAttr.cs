@@ -59,7 +59,7 @@ namespace RENNOTIA
 			if( CardRecord.id == 12)
 			{
 				int mainAttr = mPAtk;
-				if( mCardRecord.cardJob == 3)
+				if( mCardRecord.cardJob == (int)JOB_TYPE.JOB_3)
 				{	mainAttr = mMAtk;
 				}
 				
@@ -834,7 +834,7 @@ namespace RENNOTIA
 			// The job 3 card scores power from magic attack, and every other job scores it from
 			// physical attack.
 			int mainAttr = mPAtk;
-			if( mCardRecord.cardJob == 3)
+			if( mCardRecord.cardJob == (int)JOB_TYPE.JOB_3)
 			{	mainAttr = mMAtk;
 			}
 			
