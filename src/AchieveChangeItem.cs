@@ -51,7 +51,7 @@ public class AchieveChangeItem : MonoBehaviour
         commonitem.m_SpirteChip.gameObject.SetActive(Itemdesc.category == (int)RENNOTIA.ItemConstNameMap.ITEM_CATEGORY.CATEGORY_CHIP);
         commonitem.m_TextureQuality.gameObject.SetActive(false);
         commonitem.m_TextureQualityfang.gameObject.SetActive(true);
-        if (Itemdesc.itemQuality >= 1 && Itemdesc.itemQuality <= (int)RENNOTIA.MsgData_Item.Item_Quality.QUALITY_MAX)
+        if (Itemdesc.itemQuality >= (int)RENNOTIA.MsgData_Item.Item_Quality.QUALITY_WHITE && Itemdesc.itemQuality <= (int)RENNOTIA.MsgData_Item.Item_Quality.QUALITY_MAX)
         {
             commonitem.m_TextureQuality.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[Itemdesc.itemQuality];
             commonitem.m_TextureQualityfang.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[Itemdesc.itemQuality];

@@ -91,7 +91,7 @@ public class AcitiveBoxBrowerPanel : PanelBase
             commonitem.m_TextureQuality.gameObject.SetActive(false);
             // The square quality frame is shown only for quality above blue.
             commonitem.m_TextureQualityfang.gameObject.SetActive(Itemdesc.itemQuality > (int)RENNOTIA.ITEM_COMMON_QUALITY.BLUE);
-            if (Itemdesc.itemQuality >= 1 && Itemdesc.itemQuality <= (int)RENNOTIA.MsgData_Item.Item_Quality.QUALITY_MAX)
+            if (Itemdesc.itemQuality >= (int)RENNOTIA.MsgData_Item.Item_Quality.QUALITY_WHITE && Itemdesc.itemQuality <= (int)RENNOTIA.MsgData_Item.Item_Quality.QUALITY_MAX)
             {
                 commonitem.m_TextureQuality.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[Itemdesc.itemQuality];
                 commonitem.m_TextureQualityfang.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[Itemdesc.itemQuality];

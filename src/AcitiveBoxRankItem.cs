@@ -91,7 +91,7 @@ using Configs;
             awardItem.m_TextureQualityfang.gameObject.SetActive(false);
             // Quality colours are set only for qualities 1 to 6, the range indexed into the colour
             // map.
-            if (itemdesc.itemQuality >= 1 && itemdesc.itemQuality <= 6)
+            if (itemdesc.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && itemdesc.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)
             {
                     awardItem.m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemdesc.itemQuality];
                     awardItem.m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemdesc.itemQuality];

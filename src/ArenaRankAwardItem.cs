@@ -97,7 +97,7 @@ public class ArenaRankAwardItem : BaseDragChild
         item.m_TextureQualityfang.gameObject.SetActive(false);
         // The colour map is only indexed for qualities 1 to 6; other qualities keep the prefab
         // colour.
-        if ((desc.itemQuality >= 1) && (desc.itemQuality <= 6))
+        if ((desc.itemQuality >= (int)RENNOTIA.MsgData_Item.Item_Quality.QUALITY_WHITE) && (desc.itemQuality <= (int)RENNOTIA.MsgData_Item.Item_Quality.QUALITY_MAX))
         {
             item.m_TextureQuality.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[desc.itemQuality];
             item.m_TextureQualityfang.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[desc.itemQuality];

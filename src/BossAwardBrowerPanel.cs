@@ -97,7 +97,7 @@ public class BossAwardBrowerPanel : PanelBase
             common.m_TextureQuality.gameObject.SetActive(itemdesc.category != (int)ITEMTYPE.ITEMTYPE_CARDCHIP && itemdesc.itemQuality > 3);
             common.m_TextureQualityfang.gameObject.SetActive(!common.m_TextureQuality.gameObject.activeSelf && itemdesc.itemQuality > 3);
             // The colour map is indexed only for qualities 1 to 6.
-            if (itemdesc.itemQuality >= 1 && itemdesc.itemQuality <= 6)
+            if (itemdesc.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && itemdesc.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)
             {
                 common.m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemdesc.itemQuality];
                 common.m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemdesc.itemQuality];

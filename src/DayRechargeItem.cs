@@ -51,7 +51,7 @@ public class DayRechargeItem : MonoBehaviour
 
 
         //设置品质颜色
-        if (desc.itemQuality >= 1 && desc.itemQuality <= 6)
+        if (desc.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && desc.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)
         {
             item.m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[desc.itemQuality];
             item.m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[desc.itemQuality];

@@ -121,7 +121,7 @@ public class DuoBaoPointAwardItem : BaseDragChild
 
         // The colour map is only read for qualities 1 to 6; any other quality keeps the default
         // colour.
-        if (itemDesc.itemQuality >= 1 && itemDesc.itemQuality <= 6)
+        if (itemDesc.itemQuality >= (int)RENNOTIA.MsgData_Item.Item_Quality.QUALITY_WHITE && itemDesc.itemQuality <= (int)RENNOTIA.MsgData_Item.Item_Quality.QUALITY_MAX)
         {
             proItemTemp.m_TextureQuality.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
             proItemTemp.m_TextureQualityfang.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];

@@ -48,7 +48,7 @@ public class LimitTimeDiscountItem : MonoBehaviour {
         script.m_TextureQualityfang.gameObject.SetActive(true); 
         // The colour map is only indexed for qualities 1 to 6. Other values keep the prefab
         // colour.
-        if (desc.itemQuality >= 1 && desc.itemQuality <= 6)
+        if (desc.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && desc.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)
         {
             script.m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[desc.itemQuality];
             script.m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[desc.itemQuality];

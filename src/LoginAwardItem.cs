@@ -41,7 +41,7 @@ public class LoginAwardItem : MonoBehaviour {
 			tempScript.m_TextureQualityfang.gameObject.SetActive(true);
 			// The colour map is only indexed for qualities 1 to 6; other values keep the prefab's
 			// default colour.
-			if(itemDesc.itemQuality<=6 && itemDesc.itemQuality>=1)
+			if(itemDesc.itemQuality<=(int)MsgData_Item.Item_Quality.QUALITY_MAX && itemDesc.itemQuality>=(int)MsgData_Item.Item_Quality.QUALITY_WHITE)
 			{
 				tempScript.m_TextureQuality.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
 				tempScript.m_TextureQualityfang.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];

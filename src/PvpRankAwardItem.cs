@@ -70,7 +70,7 @@ public class PvpRankAwardItem : BaseDragChild
         comItem.m_TextureQuality.gameObject.SetActive(false);
         comItem.m_TextureQualityfang.gameObject.SetActive(false);
         // Colours apply only for qualities 1 to 6; other values keep the prefab colour.
-        if (itemDesc.itemQuality >= 1 && itemDesc.itemQuality <= 6)
+        if (itemDesc.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && itemDesc.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)
         {
             comItem.m_TextureQuality.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
             comItem.m_TextureQualityfang.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];

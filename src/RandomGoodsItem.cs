@@ -123,7 +123,7 @@ public class RandomGoodsItem : BaseDragChild
 		m_TextureQualityfang.gameObject.SetActive(desc.itemQuality > 3);
 		// The colour map is indexed only for qualities 1 through 6, so other values keep the
 		// previous colour.
-		if (desc.itemQuality >= 1 && desc.itemQuality <= 6)
+		if (desc.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && desc.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)
 		{
 			m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[desc.itemQuality];
 			m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[desc.itemQuality];

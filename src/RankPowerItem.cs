@@ -49,7 +49,7 @@ public class RankPowerItem : MonoBehaviour
         script.m_TextureQualityfang.gameObject.SetActive(true);
         // The colour map is only indexed for qualities 1 to 6; other qualities keep the prefab's
         // default colour.
-        if (itemDesc.itemQuality >= 1 && itemDesc.itemQuality <= 6)
+        if (itemDesc.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && itemDesc.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)
         {
             script.m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
             script.m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];

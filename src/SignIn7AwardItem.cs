@@ -33,7 +33,7 @@ public class SignIn7AwardItem : MonoBehaviour
         script.m_SpriteHit.gameObject.SetActive(false);
         script.m_TextureQuality.gameObject.SetActive(false);
         script.m_TextureQualityfang.gameObject.SetActive(true);
-        if (itemDesc.itemQuality >= 1 && itemDesc.itemQuality <= 6)
+        if (itemDesc.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && itemDesc.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)
         {
             script.m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
             script.m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];

@@ -38,7 +38,7 @@ public class SignInFoundItem : MonoBehaviour
         script.m_TextureQuality.gameObject.SetActive(false);
         script.m_TextureQualityfang.gameObject.SetActive(true);
         // Only qualities 1 to 6 have a colour entry; others keep the prefab colour.
-        if (itemDesc.itemQuality >= 1 && itemDesc.itemQuality <= 6)
+        if (itemDesc.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && itemDesc.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)
         {
             script.m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
             script.m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];

@@ -41,7 +41,7 @@ public class SignInRechargeItem : MonoBehaviour {
 		commonItem.m_TextureQuality.gameObject.SetActive(false);
 		commonItem.m_TextureQualityfang.gameObject.SetActive(true);
 		// Quality colors are applied only for 1 to 6. Other values keep the prefab's default tint.
-		if (record.itemQuality >= 1 && record.itemQuality <= 6)
+		if (record.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && record.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)
 		{
 			commonItem.m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[record.itemQuality];
 			commonItem.m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[record.itemQuality];

@@ -86,7 +86,7 @@ public class SignInRecordPanel : BaseActivitySinglePanel
             script.m_BagItem.m_TextureQualityfang.gameObject.SetActive(itemDesc.itemQuality > 3);
             // The colour map is indexed only for qualities 1 to 6. Other values keep the colour
             // left by the cell's previous use.
-            if (itemDesc.itemQuality >= 1 && itemDesc.itemQuality <= 6)
+            if (itemDesc.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && itemDesc.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)
             {
                 script.m_BagItem.m_TextureQuality.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
                 script.m_BagItem.m_TextureQualityfang.color = ItemConstNameMap.cQuartyCommonNameColorMap[itemDesc.itemQuality];
