@@ -94,8 +94,8 @@ public class BossAwardBrowerPanel : PanelBase
 
             // Quality frames only show above quality 3; category 8 uses the square frame, others
             // the round one.
-            common.m_TextureQuality.gameObject.SetActive(itemdesc.category != (int)ITEMTYPE.ITEMTYPE_CARDCHIP && itemdesc.itemQuality > 3);
-            common.m_TextureQualityfang.gameObject.SetActive(!common.m_TextureQuality.gameObject.activeSelf && itemdesc.itemQuality > 3);
+            common.m_TextureQuality.gameObject.SetActive(itemdesc.category != (int)ITEMTYPE.ITEMTYPE_CARDCHIP && itemdesc.itemQuality > (int)ITEM_COMMON_QUALITY.BLUE);
+            common.m_TextureQualityfang.gameObject.SetActive(!common.m_TextureQuality.gameObject.activeSelf && itemdesc.itemQuality > (int)ITEM_COMMON_QUALITY.BLUE);
             // The colour map is indexed only for qualities 1 to 6.
             if (itemdesc.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && itemdesc.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)
             {

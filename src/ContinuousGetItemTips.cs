@@ -145,7 +145,7 @@ public class ContinuousGetItemTips : PanelBase
         cItem.m_WidgetEffect.color = RENNOTIA.ItemCommonFunc.GetWidgetColor(rItem.itemQuality);
 
         // Quality 1 items get no glow effect.
-        if (rItem.itemQuality != 1)
+        if (rItem.itemQuality != (int)ITEM_COMMON_QUALITY.WHITE)
         {
             cItem.m_WidgetEffect.gameObject.SetActive(true);
         }

@@ -230,7 +230,7 @@ public class MallUI : PanelBase
 			ItemCommonFunc.setQuartyByItemDataInfo(ref script.m_SpriteQuality, BagMgr.GetItemFromItemDescConfig(storeDesc.itemid));
 			ItemCommonFunc.SetMoneyType(ref script.m_SpriteMoneyType, MoneyType.MT_GOLD);
 			script.m_LabelDesc.text = itemDesc.description;
-			if (itemDesc.itemQuality > 3)
+			if (itemDesc.itemQuality > (int)ITEM_COMMON_QUALITY.BLUE)
 			{
 				script.m_TextureQualityfang.gameObject.SetActive(true);
 				script.m_TextureQualityfang.color = m_ColorArr[itemDesc.itemQuality];

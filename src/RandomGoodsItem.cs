@@ -120,7 +120,7 @@ public class RandomGoodsItem : BaseDragChild
 		ItemCommonFunc.SetIconBySplitName(ref m_SpriteIcon, desc.itemIcon);
 		m_TextureQuality.gameObject.SetActive(false);
 		// The square quality frame appears only above quality 3.
-		m_TextureQualityfang.gameObject.SetActive(desc.itemQuality > 3);
+		m_TextureQualityfang.gameObject.SetActive(desc.itemQuality > (int)ITEM_COMMON_QUALITY.BLUE);
 		// The colour map is indexed only for qualities 1 through 6, so other values keep the
 		// previous colour.
 		if (desc.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && desc.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)

@@ -83,7 +83,7 @@ public class SignInRecordPanel : BaseActivitySinglePanel
             ItemCommonFunc.SetIconBySplitName(ref script.m_BagItem.icon, itemDesc.itemIcon);
             script.m_BagItem.m_LabelNumber.text = tempRecord.itemcnt.ToString();
             script.m_BagItem.chipSprite.gameObject.SetActive(itemDesc.category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP);
-            script.m_BagItem.m_TextureQualityfang.gameObject.SetActive(itemDesc.itemQuality > 3);
+            script.m_BagItem.m_TextureQualityfang.gameObject.SetActive(itemDesc.itemQuality > (int)ITEM_COMMON_QUALITY.BLUE);
             // The colour map is indexed only for qualities 1 to 6. Other values keep the colour
             // left by the cell's previous use.
             if (itemDesc.itemQuality >= (int)MsgData_Item.Item_Quality.QUALITY_WHITE && itemDesc.itemQuality <= (int)MsgData_Item.Item_Quality.QUALITY_MAX)

@@ -191,7 +191,7 @@ namespace RENNOTIA
                 item.m_Id = m_Items[i].itemid;
 
                 // Only quality above 2 shows the glow effect.
-                item.m_WidgetEffect.gameObject.SetActive(desc.itemQuality > 2);
+                item.m_WidgetEffect.gameObject.SetActive(desc.itemQuality > (int)ITEM_COMMON_QUALITY.GREEN);
                 item.m_WidgetEffect.color = ItemCommonFunc.GetWidgetColor(desc.itemQuality);
 
             }
