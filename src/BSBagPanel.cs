@@ -498,7 +498,7 @@ public class BSBagPanel : PanelBase
             ItemDataInfo info = itemList[i];
             // SmallCategory 4 is always left out, so only categories 0 to 3 appear, which matches
             // the four type toggles and hints.
-            if (info.SmallCategory == 4) continue;
+            if (info.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_EXP) continue;
             if (info.SmallCategory != type) continue;
 
             newItemList.Add(info);

@@ -638,7 +638,7 @@ public class BSLianHuaPanel : PanelBase
             ItemDataInfo item = items[i];
             // Skips books of subtype 4, books equipped on a hero, and untouched books (level 1
             // with no refine or stars), since refining those would return nothing.
-            if (item.SmallCategory == 4)
+            if (item.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_EXP)
             {
                 continue;
             }

@@ -277,7 +277,7 @@ public class BingShuCheck
                 continue;
             }
             // Books above quality 3 are kept back unless their SmallCategory is 4.
-            if (itemInfo.ItemQuality > 3  && itemInfo.SmallCategory !=  4)
+            if (itemInfo.ItemQuality > 3  && itemInfo.SmallCategory !=  (int)RENNOTIA.ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_EXP)
             {
                 continue;
             }
@@ -407,7 +407,7 @@ public class BingShuCheck
             for (int i = 0; i < itemList.Count; i++)
             {
                 RENNOTIA.ItemDataInfo itemInfo = itemList[i];
-                if (itemInfo.SmallCategory == 4)
+                if (itemInfo.SmallCategory == (int)RENNOTIA.ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_EXP)
                 {
                     continue;
                 }
@@ -415,19 +415,19 @@ public class BingShuCheck
                 {
                     continue;
                 }
-                if ((num == 4) && (itemInfo.SmallCategory != 0))
+                if ((num == 4) && (itemInfo.SmallCategory != (int)RENNOTIA.ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_WEAPON))
                 {
                     continue;
                 }
-                if ((num == 6) && (itemInfo.SmallCategory != 2))
+                if ((num == 6) && (itemInfo.SmallCategory != (int)RENNOTIA.ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_FIGURE))
                 {
                     continue;
                 }
-                if ((num == 5) && (itemInfo.SmallCategory != 1))
+                if ((num == 5) && (itemInfo.SmallCategory != (int)RENNOTIA.ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_CLOTHES))
                 {
                     continue;
                 }
-                if ((num == 7) && (itemInfo.SmallCategory != 3))
+                if ((num == 7) && (itemInfo.SmallCategory != (int)RENNOTIA.ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_COLUMNBOOK))
                 {
                     continue;
                 }
@@ -440,7 +440,7 @@ public class BingShuCheck
             for (int i = 0; i < itemList.Count; i++)
             {
                 RENNOTIA.ItemDataInfo itemInfo = itemList[i];
-                if (itemInfo.SmallCategory == 4)
+                if (itemInfo.SmallCategory == (int)RENNOTIA.ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_EXP)
                 {
                     continue;
                 }

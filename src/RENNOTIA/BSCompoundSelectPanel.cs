@@ -120,7 +120,7 @@ namespace RENNOTIA
             {
                 ItemDataInfo itemInfo = cItemData[i];
 
-                if (itemInfo.SmallCategory == 4)
+                if (itemInfo.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_EXP)
                 {
                     continue;
                 }

@@ -35,7 +35,7 @@ namespace RENNOTIA
 			int _star = item.ItemEquipAttr.mStarLevel;
 			float _value = 0;
 			// Percent HP applies only to slots 1 and 3 and only when the item has base maxHP.
-			if (item.ItemConfig.maxHP != 0 && (item.SmallCategory == 1 || item.SmallCategory == 3))
+			if (item.ItemConfig.maxHP != 0 && (item.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_CLOTHES || item.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_COLUMNBOOK))
 			{
 				if(_star > 0 && _star <= mEquipDataInfo.Count)
 				{
@@ -62,7 +62,7 @@ namespace RENNOTIA
 			int _star = item.ItemEquipAttr.mStarLevel;
 			float _value = 0;
 			// Percent attack applies only to slots 0 and 2 with base pAtk.
-			if (item.ItemConfig.pAtk != 0 && (item.SmallCategory == 0 || item.SmallCategory == 2))
+			if (item.ItemConfig.pAtk != 0 && (item.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_WEAPON || item.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_FIGURE))
 			{
 				if(_star > 0 && _star <= mEquipDataInfo.Count)
 				{
@@ -89,7 +89,7 @@ namespace RENNOTIA
 			int _star = item.ItemEquipAttr.mStarLevel;
 			float _value = 0;
 			// Percent magic attack applies only to slots 0 and 2 with base mAtk.
-			if (item.ItemConfig.mAtk != 0 && (item.SmallCategory == 0 || item.SmallCategory == 2))
+			if (item.ItemConfig.mAtk != 0 && (item.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_WEAPON || item.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_FIGURE))
 			{
 				if(_star > 0 && _star <= mEquipDataInfo.Count)
 				{

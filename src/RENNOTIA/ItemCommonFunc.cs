@@ -365,7 +365,7 @@ namespace RENNOTIA
             {
                 // Same category split as the other builders: the HP percent row shows for small
                 // categories 1 and 3 only.
-                if (selfItem.SmallCategory == 1 || selfItem.SmallCategory == 3)
+                if (selfItem.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_CLOTHES || selfItem.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_COLUMNBOOK)
                 {
                     attrString += attrColor;
                     attrString += Localization.Get("Item_maxHpPercent");
@@ -378,7 +378,7 @@ namespace RENNOTIA
             if (selfItem.ItemConfig.pAtk != 0)
             {
                 // The attack percent row shows for small categories 0 and 2 only.
-                if (selfItem.SmallCategory == 0 || selfItem.SmallCategory == 2)
+                if (selfItem.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_WEAPON || selfItem.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_FIGURE)
                 {
                     attrString += attrColor;
                     attrString += Localization.Get("Item_attackPercent");
@@ -418,7 +418,7 @@ namespace RENNOTIA
             }
             if (selfItem.ItemConfig.maxHP != 0)
             {
-                if (selfItem.SmallCategory == 1 || selfItem.SmallCategory == 3)
+                if (selfItem.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_CLOTHES || selfItem.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_COLUMNBOOK)
                 {
                     attrString += attrColor;
                     attrString += Localization.Get("Item_maxHpPercent");
@@ -430,7 +430,7 @@ namespace RENNOTIA
             }
             if (selfItem.ItemConfig.pAtk != 0)
             {
-                if (selfItem.SmallCategory == 0 || selfItem.SmallCategory == 2)
+                if (selfItem.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_WEAPON || selfItem.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_FIGURE)
                 {
                     attrString += attrColor;
                     attrString += Localization.Get("Item_attackPercent");
@@ -842,7 +842,7 @@ namespace RENNOTIA
             // below is only for categories 0 and 2.
             if (selfItem.ItemConfig.maxHP != 0 && selfItem.MaxHpPercent != 0)
             {
-                if (selfItem.SmallCategory == 1 || selfItem.SmallCategory == 3)
+                if (selfItem.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_CLOTHES || selfItem.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_COLUMNBOOK)
                 {
                     attrString += attrColor;
                     attrString += Localization.Get("Item_maxHpPercent");
@@ -854,7 +854,7 @@ namespace RENNOTIA
             }
             if (selfItem.ItemConfig.pAtk != 0 && selfItem.PAtkPercent != 0)
             {
-                if (selfItem.SmallCategory == 0 || selfItem.SmallCategory == 2)
+                if (selfItem.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_WEAPON || selfItem.SmallCategory == (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_FIGURE)
                 {
                     attrString += attrColor;
                     attrString += Localization.Get("Item_attackPercent");
