@@ -77,7 +77,7 @@ public class BagSellWindow : MonoBehaviour
 
          
         
-        if (m_ItemDataInfo.Category == 8)
+        if (m_ItemDataInfo.Category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
         {
             ItemCommonFunc.setQuartyByItemDataInfo(ref m_SpriteQuality, m_ItemDataInfo);
         }

@@ -137,7 +137,7 @@ public class BingshuSuitMgr
         Dictionary<int, int> _suit_type = new Dictionary<int, int>();
         for (int i = 0; i < eqdInfo.AllEquipInfo.Count; i++)
         {
-            if (eqdInfo.AllEquipInfo[i].Category == 11)
+            if (eqdInfo.AllEquipInfo[i].Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
             {
                 if (_suit_type.ContainsKey(eqdInfo.AllEquipInfo[i].ItemConfig.suitid))
                 {
@@ -176,7 +176,7 @@ public class BingshuSuitMgr
         Dictionary<int, int> _suit_type = new Dictionary<int, int>();
         for (int i = 0; i < eqdInfo.AllEquipInfo.Count; i++)
         {
-            if (eqdInfo.AllEquipInfo[i].Category == 11)
+            if (eqdInfo.AllEquipInfo[i].Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
             {
                 if (_suit_type.ContainsKey(eqdInfo.AllEquipInfo[i].ItemConfig.suitid))
                 {
@@ -216,7 +216,7 @@ public class BingshuSuitMgr
         int count = 1;
         for (int i = 0; i < eqdInfo.AllEquipInfo.Count; ++i)
         {
-            if (eqdInfo.AllEquipInfo[i].Category == 11 && eqdInfo.AllEquipInfo[i].ItemConfig.suitid == item.ItemConfig.suitid
+            if (eqdInfo.AllEquipInfo[i].Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU && eqdInfo.AllEquipInfo[i].ItemConfig.suitid == item.ItemConfig.suitid
                 && eqdInfo.AllEquipInfo[i].Index != item.Index)
             {
                 count++;

@@ -318,7 +318,7 @@ public class CommonPurchaseTips : PanelBase
 
 		// Category 14 items go to the jewel bag, and the buy is refused when it would come within
 		// 5 slots of the jewel bag limit.
-		if(item != null && item.Category  == 14)
+		if(item != null && item.Category  == (int)RENNOTIA.ITEMTYPE.ITEMTYPE_JEWEL)
 		{
 			Dictionary<RENNOTIA.BAG_TYPE, int> bagItemsCount = RENNOTIA.BagMgr.Instance.GetBagItemsCount();
 			if (bagItemsCount[RENNOTIA.BAG_TYPE.JEWEL] + num > CsvMgr.GetGlobalConfig().BagCountLimitJewel- 5)

@@ -140,7 +140,7 @@ public class EquipSuitMgr
             ItemDataInfo pItemDataInfo = alllist[i];
             if (pItemDataInfo == null)
                 continue;
-            if (pItemDataInfo.Category != 5)//补丁。加载的时候使用
+            if (pItemDataInfo.Category != (int)ITEMTYPE.ITEMTYPE_EQUIP)//补丁。加载的时候使用
             {
                 continue;
             }
@@ -194,7 +194,7 @@ public class EquipSuitMgr
             ItemDataInfo pItemDataInfo = alllist[i];
             if (pItemDataInfo == null)
                 continue;
-            if (pItemDataInfo.Category != 5)//补丁。加载的时候使用
+            if (pItemDataInfo.Category != (int)ITEMTYPE.ITEMTYPE_EQUIP)//补丁。加载的时候使用
             {
                 continue;
             }
@@ -250,7 +250,7 @@ public class EquipSuitMgr
             ItemDataInfo pItemDataInfo = alllist[i];
             if (pItemDataInfo == null)
                 continue;
-            if (pItemDataInfo.Category != 5)//补丁。加载的时候使用
+            if (pItemDataInfo.Category != (int)ITEMTYPE.ITEMTYPE_EQUIP)//补丁。加载的时候使用
             {
                 continue;
             }
@@ -300,7 +300,7 @@ public class EquipSuitMgr
             ItemDataInfo pItemDataInfo = alllist[i];
             if (pItemDataInfo == null)
                 continue;
-            if (pItemDataInfo.Category != 5)//补丁。加载的时候使用
+            if (pItemDataInfo.Category != (int)ITEMTYPE.ITEMTYPE_EQUIP)//补丁。加载的时候使用
             {
                 continue;
             }
@@ -354,7 +354,7 @@ public class EquipSuitMgr
             ItemDataInfo pItemDataInfo = alllist[i];
             if (pItemDataInfo == null)
                 continue;
-            if (pItemDataInfo.Category != 5)//补丁。加载的时候使用
+            if (pItemDataInfo.Category != (int)ITEMTYPE.ITEMTYPE_EQUIP)//补丁。加载的时候使用
             {
                 continue;
             }
@@ -403,7 +403,7 @@ public class EquipSuitMgr
             ItemDataInfo pItemDataInfo = alllist[i];
             if (pItemDataInfo == null)
                 continue;
-            if (pItemDataInfo.Category != 5)//补丁。加载的时候使用
+            if (pItemDataInfo.Category != (int)ITEMTYPE.ITEMTYPE_EQUIP)//补丁。加载的时候使用
             {
                 continue;
             }

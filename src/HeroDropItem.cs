@@ -42,7 +42,7 @@ public class HeroDropItem : MonoBehaviour {
         //3.物品立绘
         ItemCommonFunc.SetIconBySplitName(ref m_icon, info.ItemIcon);
         // The chip marker shows only for items of category 8.
-        m_chip.gameObject.SetActive(info.Category == 8);
+        m_chip.gameObject.SetActive(info.Category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP);
     }
 
 }

@@ -891,7 +891,7 @@ public class MallUI : PanelBase
 			DataAnalyser.instance.OnEvent(DataEvent.ItemType[itemFromItemDescConfig.Category], itemFromItemDescConfig.ItemName);
 		}
 		// Category 14 goes to the jewel bag, and a margin of 5 slots under its limit is kept free.
-		if (itemFromItemDescConfig != null && itemFromItemDescConfig.Category == 14)
+		if (itemFromItemDescConfig != null && itemFromItemDescConfig.Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 		{
 			Dictionary<BAG_TYPE, int> bagItemsCount = BagMgr.Instance.GetBagItemsCount();
 			if (bagItemsCount[BAG_TYPE.JEWEL] + num > CsvMgr.GetGlobalConfig().BagCountLimitJewel - 5)

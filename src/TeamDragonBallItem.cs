@@ -37,7 +37,7 @@ public class TeamDragonBallItem : MonoBehaviour
         ItemDataInfo nowItem = BagMgr.GetItemFromItemDescConfig(m_itemRecord.itemID);
         // Opens the item view only for items of category 3, small category 1; other items ignore
         // the click.
-        if(nowItem!=null && nowItem.Category == 3 &&nowItem.SmallCategory == 1 )
+        if(nowItem!=null && nowItem.Category == (int)ITEMTYPE.ITEMTYPE_METRAIAL &&nowItem.SmallCategory == 1 )
         {
             ChipPanel.ShowItem(m_itemRecord.itemID);
         }else

@@ -250,7 +250,7 @@ public class UpgradePanel : MonoBehaviour
         for (int i = 0; i < lsInfos.Count; i++)
         {
             // Category 5 entries are the ones treated as worn equipment here.
-            if (lsInfos[i].Category == 5)
+            if (lsInfos[i].Category == (int)RENNOTIA.ITEMTYPE.ITEMTYPE_EQUIP)
             {
                 RENNOTIA.MsgData_petEquipUpLevelUnit temp = new RENNOTIA.MsgData_petEquipUpLevelUnit();
                 // petuid is reused as a done flag during planning: 1 means this item takes no more

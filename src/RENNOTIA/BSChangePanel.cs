@@ -366,7 +366,7 @@ namespace RENNOTIA
 
             // Stops if the item is not category 11 or its sub-category does not match the selected
             // slot; no request is sent.
-            if (selBaginfo.Category != 11 || selBaginfo.SmallCategory != BSDataMgr.nSelIndex)
+            if (selBaginfo.Category != (int)ITEMTYPE.ITEMTYPE_BINGSHU || selBaginfo.SmallCategory != BSDataMgr.nSelIndex)
             {
                 Debug.LogError(string.Format("装备孔错误 {0}", selBaginfo.ItemName));
                 return;

@@ -322,13 +322,13 @@ public class BagFrameImpl : PanelBase
             return;
         }
         //道具大类：白银材料类小类的code=1    黄金?(武器，防具等    code=3)
-        else if (item.Category == 12 && (item.SmallCategory == 1 || item.SmallCategory == 3))
+        else if (item.Category == (int)ITEMTYPE.ITEMTYPE_PROPS && (item.SmallCategory == 1 || item.SmallCategory == 3))
         {
             sourceWindow.ShowSourceItem(item.ItemID);
             return;
         }
         //道具大类：消耗品类，小类 4 
-        else if (item.Category == 12 && item.SmallCategory == 4)
+        else if (item.Category == (int)ITEMTYPE.ITEMTYPE_PROPS && item.SmallCategory == 4)
         {
             UseItem(item);
         }
@@ -339,7 +339,7 @@ public class BagFrameImpl : PanelBase
             return;
         }
         //小类是道具
-        else if (item.Category == 12)
+        else if (item.Category == (int)ITEMTYPE.ITEMTYPE_PROPS)
         {
             UseItem(item);
         }
@@ -435,7 +435,7 @@ public class BagFrameImpl : PanelBase
             ChipPanel.ShowItem(setting.param[1]);
             return;
         }
-        if (item != null && item.Category == 17)
+        if (item != null && item.Category == (int)ITEMTYPE.ITEMTYPE_WING)
         {
             // Category 17 items have six slots in ItemArray. Any non-zero slot blocks the sale.
             for (int i = 0; i < 6; i++)
@@ -461,7 +461,7 @@ public class BagFrameImpl : PanelBase
         // checked beforehand.
         BagMgr.Instance.GetItemByIndex(index, out item);
 
-        if (item.Category == 8)
+        if (item.Category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
         {
             CommonTools.SetRenderActive(mChipSprite.gameObject.transform, true);
             ItemCommonFunc.setQuartyByItemDataInfo(ref mQuarity, item);
@@ -482,7 +482,7 @@ public class BagFrameImpl : PanelBase
 
         mTipsAttr.Clear();
 
-        if (item.Category == 19)
+        if (item.Category == (int)ITEMTYPE.ITEMTYPE_WING_STONE)
         {
             Configs.SkillDesc data2 = CsvLoader.GetRecordSkillDesc(item.ItemEquipAttr.mRefineExp);
             if (data2 != null)
@@ -521,11 +521,11 @@ public class BagFrameImpl : PanelBase
         //默认按钮文本为详情
         m_LabelTipsOpt.text = "详情";
         //道具大类：白银材料类小类的code=1
-        if (item.Category == 12 && item.SmallCategory == 1)
+        if (item.Category == (int)ITEMTYPE.ITEMTYPE_PROPS && item.SmallCategory == 1)
         {
             m_LabelTipsOpt.text = "详情";
         }
-        else if (item.Category == 12)
+        else if (item.Category == (int)ITEMTYPE.ITEMTYPE_PROPS)
         {
             m_LabelTipsOpt.text = "使用";
         }
@@ -633,11 +633,11 @@ public class BagFrameImpl : PanelBase
             //移除正在穿戴的神翼
             for (int i = 0; i < list.Count; i++)
             {
-                if (list[i].ItemEquipAttr.mRoleID != 0 && list[i].Category == 17)
+                if (list[i].ItemEquipAttr.mRoleID != 0 && list[i].Category == (int)ITEMTYPE.ITEMTYPE_WING)
                 {
                     list.RemoveAt(i);
                     i--;
-                }else if( list[i].Category == 19 )
+                }else if( list[i].Category == (int)ITEMTYPE.ITEMTYPE_WING_STONE )
                 {
                     // A category 19 item is hidden when its Index appears in any of the six
                     // ItemArray slots of a wing, that is, when it is mounted.
@@ -859,7 +859,7 @@ public class BagItemDynamic : BaseDragChild
 
         // Category 8 items also show the chip overlay. The quality frame is set the same way in
         // both branches.
-        if (info.Category == 8)
+        if (info.Category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
         {
             chipSprite.gameObject.SetActive(true);
             ItemCommonFunc.setQuartyByItemDataInfo(ref Quarity, info);

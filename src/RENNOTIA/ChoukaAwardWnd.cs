@@ -800,7 +800,7 @@ namespace RENNOTIA
                 choukaItem.mName.text = ItemCommonFunc.GetItemColorString(mdata.Category, mCard.quality + 1) + mCard.name;
             }
 
-            choukaItem.mCard.gameObject.SetActive(mdata.Category == 8);
+            choukaItem.mCard.gameObject.SetActive(mdata.Category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP);
             // Stays false until this item's move tween finishes, and the buttons wait on it.
             mBEffectTimeEnd = false;
             EventDelegate.Add(tp.onFinished, tweePositionFinish);

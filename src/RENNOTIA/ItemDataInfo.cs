@@ -158,20 +158,20 @@ namespace RENNOTIA
 					int value = itemdata.ItemConfig.maxHP;
 					// Category 11 adds upgrade, strengthen and breakthrough bonuses to the base
 					// value; category 5 adds only upgrade and strengthen bonuses.
-					if (Category == 11)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						value += BingshuUpMgr.Instance.castMaxHP(ref itemdata);
 						value += BingshuStrongMgr.Instance.castMaxHP(ref itemdata);
 						value += BingshuTupoMgr.Instance.castMaxHP(ref itemdata);
 						return value;
 					}
-					else if (Category == 5)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
 					{
 						value += EquipUpMgr.Instance.castMaxHP(ref itemdata);
 						value += EquipStrongMgr.Instance.castMaxHP(ref itemdata);
 						return value;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						// Reset so the item table's base HP does not leak into a gem's value.
 						value = 0;
@@ -200,13 +200,13 @@ namespace RENNOTIA
 					ItemDataInfo itemData = this;
 					// Percent stats only gain a breakthrough bonus for category 11; category 5
 					// uses the table value.
-					if (Category == 11)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						float Percent = itemData.mItemConfig.maxHpPercent;
 						Percent += BingshuTupoMgr.Instance.castmaxHpPercent(ref itemData);
 						return Percent;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float Percent = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -230,20 +230,20 @@ namespace RENNOTIA
 				{
 					ItemDataInfo itemData = this;
 					int value = itemData.mItemConfig.pAtk;
-					if (Category == 11)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						value += BingshuUpMgr.Instance.castPAtk(ref itemData);
 						value += BingshuStrongMgr.Instance.castPAtk(ref itemData);
 						value += BingshuTupoMgr.Instance.castPAtk(ref itemData);
 						return value;
 					}
-					else if (Category == 5)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
 					{
 						value += EquipUpMgr.Instance.castPAtk(ref itemData);
 						value += EquipStrongMgr.Instance.castPAtk(ref itemData);
 						return value;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						value = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -266,13 +266,13 @@ namespace RENNOTIA
 				if (mItemConfig != null)
 				{
 					ItemDataInfo itemData = this;
-					if (Category == 11)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						float Percent = itemData.mItemConfig.pAtkPercent;
 						Percent += BingshuTupoMgr.Instance.castpAtkPercent(ref itemData);
 						return Percent;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float Percent = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -297,18 +297,18 @@ namespace RENNOTIA
 					ItemDataInfo itemData = this;
 					// Category 11 gets no bonuses on physical defence, unlike its attack and HP
 					// stats.
-					if (Category == 11)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						return mItemConfig.pDef;
 					}
-					else if (Category == 5)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
 					{
 						int value = itemData.mItemConfig.pDef;
 						value += EquipUpMgr.Instance.castPDef(ref itemData);
 						value += EquipStrongMgr.Instance.castPDef(ref itemData);
 						return value;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						int value = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -331,7 +331,7 @@ namespace RENNOTIA
 				if (mItemConfig != null)
 				{
 					// This stat has no bonus path; only gems read a different table.
-					if (Category == 14)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float Percent = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -355,20 +355,20 @@ namespace RENNOTIA
 				{
 					ItemDataInfo itemData = this;
 					int value = itemData.mItemConfig.mAtk;
-					if (Category == 11)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						value += BingshuUpMgr.Instance.castMAtk(ref itemData);
 						value += BingshuStrongMgr.Instance.castMAtk(ref itemData);
 						value += BingshuTupoMgr.Instance.castMAtk(ref itemData);
 						return value;
 					}
-					else if (Category == 5)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
 					{
 						value += EquipUpMgr.Instance.castMAtk(ref itemData);
 						value += EquipStrongMgr.Instance.castMAtk(ref itemData);
 						return value;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						value = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -391,13 +391,13 @@ namespace RENNOTIA
 				if (mItemConfig != null)
 				{
 					ItemDataInfo itemData = this;
-					if (itemData.Category == 11)
+					if (itemData.Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						float Percent = itemData.mItemConfig.maTkPercent;
 						Percent += BingshuTupoMgr.Instance.castmaTkPercent(ref itemData);
 						return Percent;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float Percent = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -422,18 +422,18 @@ namespace RENNOTIA
 					ItemDataInfo itemData = this;
 					// As with physical defence, category 11 returns the table magic defence
 					// unchanged.
-					if (Category == 11)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						return mItemConfig.mDef;
 					}
-					else if (Category == 5)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
 					{
 						int value = itemData.mItemConfig.mDef;
 						value += EquipUpMgr.Instance.castMDef(ref itemData);
 						value += EquipStrongMgr.Instance.castMDef(ref itemData);
 						return value;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						int value = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -455,7 +455,7 @@ namespace RENNOTIA
 			{
 				if (mItemConfig != null)
 				{
-					if (Category == 14)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float Percent = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -477,7 +477,7 @@ namespace RENNOTIA
 			{
 				if (mItemConfig != null)
 				{
-					if (Category == 14)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						int value = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -500,7 +500,7 @@ namespace RENNOTIA
 				if (mItemConfig != null)
 				{
 					
-					if (Category == 14)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float Percent = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -525,19 +525,19 @@ namespace RENNOTIA
 					ItemDataInfo itemData = this;
 					// Crit rate gets only the strengthen bonus, for both category 11 and category
 					// 5.
-					if (Category == 11)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						float value = itemData.mItemConfig.cRIRate;
 						value += BingshuStrongMgr.Instance.castcRIRate(ref itemData);
 						return value;
 					}
-					else if (Category == 5)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
 					{
 						float value = itemData.mItemConfig.cRIRate;
 						value += EquipStrongMgr.Instance.castcRIRate(ref itemData);
 						return value;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float CRIRate = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -560,19 +560,19 @@ namespace RENNOTIA
 				if (mItemConfig != null)
 				{
 					ItemDataInfo itemData = this;
-					if (Category == 11)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						float value = itemData.mItemConfig.freeCRIRate;
 						value += BingshuStrongMgr.Instance.castfreeCRIRate(ref itemData);
 						return value;
 					}
-					else if (Category == 5)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
 					{
 						float value = itemData.mItemConfig.freeCRIRate;
 						value += EquipStrongMgr.Instance.castfreeCRIRate(ref itemData);
 						return value;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float FreeCRIRate = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -597,13 +597,13 @@ namespace RENNOTIA
 					ItemDataInfo itemData = this;
 					// Crit damage gets a strengthen bonus only for category 11; category 5 falls
 					// through to the table value.
-					if (Category == 11)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						float value = itemData.mItemConfig.cRIDmgRate;
 						value += BingshuStrongMgr.Instance.castcRIDmgRate(ref itemData);
 						return value;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float CRIDmgRate = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -625,7 +625,7 @@ namespace RENNOTIA
 			{
 				if (mItemConfig != null)
 				{
-					if (Category == 14)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float Percent = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -647,7 +647,7 @@ namespace RENNOTIA
 			{
 				if (mItemConfig != null)
 				{
-					if (Category == 14)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float Percent = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -669,7 +669,7 @@ namespace RENNOTIA
 			{
 				if (mItemConfig != null)
 				{
-					if (Category == 14)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						int value = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -691,7 +691,7 @@ namespace RENNOTIA
 			{
 				if (mItemConfig != null)
 				{
-					if (Category == 14)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float Percent = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -713,7 +713,7 @@ namespace RENNOTIA
 			{
 				if (mItemConfig != null)
 				{
-					if (Category == 14)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float Percent = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -735,7 +735,7 @@ namespace RENNOTIA
 			{
 				if (mItemConfig != null)
 				{
-					if (Category == 14)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float Percent = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -757,7 +757,7 @@ namespace RENNOTIA
 			{
 				if (mItemConfig != null)
 				{
-					if (Category == 14)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float Percent = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -779,7 +779,7 @@ namespace RENNOTIA
 			{
 				if (mItemConfig != null)
 				{
-					if (Category == 14)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float Heal = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -802,19 +802,19 @@ namespace RENNOTIA
 				if (mItemConfig != null)
 				{
 					ItemDataInfo itemData = this;
-					if (itemData.Category == 11)
+					if (itemData.Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						float value = itemData.mItemConfig.hit;
 						value += BingshuStrongMgr.Instance.casthit(ref itemData);
 						return value;
 					}
-					else if (Category == 5)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
 					{
 						float value = itemData.mItemConfig.hit;
 						value += EquipStrongMgr.Instance.casthit(ref itemData);
 						return value;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float hit = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -837,19 +837,19 @@ namespace RENNOTIA
 				if (mItemConfig != null)
 				{
 					ItemDataInfo itemData = this;
-					if (itemData.Category == 11)
+					if (itemData.Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						float value = itemData.mItemConfig.evade;
 						value += BingshuStrongMgr.Instance.castevade(ref itemData);
 						return value;
 					}
-					else if (Category == 5)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
 					{
 						float value = itemData.mItemConfig.evade;
 						value += EquipStrongMgr.Instance.castevade(ref itemData);
 						return value;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float evade = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -873,13 +873,13 @@ namespace RENNOTIA
 				{
 					ItemDataInfo itemData = this;
 					// Evade recovery gets a strengthen bonus only for category 11.
-					if (itemData.Category == 11)
+					if (itemData.Category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						float value = itemData.mItemConfig.evadeRecover;
 						value += BingshuStrongMgr.Instance.castevadeRecover(ref itemData);
 						return value;
 					}
-					else if (Category == 14)
+					else if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float evadeRecover = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);
@@ -901,7 +901,7 @@ namespace RENNOTIA
 			{
 				if (mItemConfig != null)
 				{
-					if (Category == 14)
+					if (Category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						float ignore = 0;
 						Configs.gem desc = JewelMgr.Instance.TryGetGemDesc(this.mItemID, this.mEquipAtrr.mLevel);

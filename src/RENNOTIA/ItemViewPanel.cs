@@ -87,13 +87,13 @@ namespace RENNOTIA
 
                 // Category 5 shows attributes and category 9 shows the compose count. Every other
                 // category hides the attribute block.
-                if (itemInfo.Category == 5)
+                if (itemInfo.Category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
                 {
                     TextBox[1].Clear();
                     TextBox[1].Add(itemInfo.MakeAttrString(string.Empty, string.Empty));
                     bShowAttr = true;
                 }
-                else if (itemInfo.Category == 9)
+                else if (itemInfo.Category == (int)ITEMTYPE.ITEMTYPE_EQUIP_CHIP)
                 {
                     string text = count.ToString();
                     Configs.EquipCompose compose = Configs.CsvLoader.GetRecordEquipCompose(itemInfo.ItemID);
@@ -111,7 +111,7 @@ namespace RENNOTIA
                     bShowAttr = false;
                 }
 
-                if (!bShowAttr && itemInfo.Category != 9)
+                if (!bShowAttr && itemInfo.Category != (int)ITEMTYPE.ITEMTYPE_EQUIP_CHIP)
                 {
                     WuPinLabel[1].gameObject.SetActive(false);
                     TextBox[1].gameObject.SetActive(false);

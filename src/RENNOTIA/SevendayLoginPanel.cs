@@ -286,7 +286,7 @@ namespace RENNOTIA
                     if (data.class_type == 1)
                     {
                         ItemDataInfo item = BagMgr.GetItemFromItemDescConfig(2);
-                        if (item.Category == 8)
+                        if (item.Category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
                         {
                             ItemCommonFunc.setQuartyByItemDataInfo(ref control.mQuality, item);
                         }
@@ -304,7 +304,7 @@ namespace RENNOTIA
                         Card CardInfo = CsvLoader.GetRecordCard(cardId);
                         ItemDataInfo item = BagMgr.GetItemFromItemDescConfig((int)(CardInfo.fragmentId));
 
-                        if (item.Category == 8)
+                        if (item.Category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
                         {
                             ItemCommonFunc.setQuartyByItemDataInfo(ref control.mQuality, item);
                         }
@@ -319,7 +319,7 @@ namespace RENNOTIA
                     else
                     {
                         ItemDataInfo item = BagMgr.GetItemFromItemDescConfig(data.class_type);
-                        if (item.Category == 8)
+                        if (item.Category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
                         {
                             ItemCommonFunc.setQuartyByItemDataInfo(ref control.mQuality, item);
                         }

@@ -27,7 +27,7 @@ namespace RENNOTIA
             ItemDataInfo item = BagMgr.GetItemFromItemDescConfig(mItemId);
             // Category 3, small category 1 items open the chip panel; everything else, including
             // unknown ids, opens the source window.
-            if (item != null && item.Category == 3
+            if (item != null && item.Category == (int)ITEMTYPE.ITEMTYPE_METRAIAL
                 && item.SmallCategory == 1)
             {
                 ChipPanel.ShowItem(mItemId);

@@ -143,7 +143,7 @@ namespace RENNOTIA
                 ItemCommonFunc.SetIconBySplitName(ref mIcon, m_ItemDataInfo.ItemIcon);
             // Category 8 uses the quality number itself as the sprite name, for example quality 3
             // gives sprite "3".
-            if(m_ItemDataInfo.Category == 8)
+            if(m_ItemDataInfo.Category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP)
             {
                 mQuality.spriteName = m_ItemDataInfo.ItemQuality.ToString();
             }
