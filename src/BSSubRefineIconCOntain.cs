@@ -263,7 +263,7 @@ public class BSSubRefineIconCOntain : MonoBehaviour
                 BagMgr.Instance.GetItemByIndex(BingShuDataGroup[i].Index, out tempItemData);
                 // Mirrors the quality rule of GetCanComposeBingshuBlueQuality so auto-fill never
                 // picks high-quality materials that manual selection still allows.
-                if (tempItemData.ItemQuality > 3 && tempItemData.SmallCategory != (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_EXP)
+                if (tempItemData.ItemQuality > (int)ITEM_COMMON_QUALITY.BLUE && tempItemData.SmallCategory != (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_EXP)
                 {
                     continue;
                 }
@@ -559,7 +559,7 @@ public class BSSubRefineIconCOntain : MonoBehaviour
             // Only fresh materials qualify: level 1, no refine level, no refine exp and no stars.
             // Items worn by a role (mRoleID non-zero) and the item being refined are excluded.
             if (tempItemData.ItemEquipAttr.mLevel != 1 || tempItemData.ItemEquipAttr.mRefineLevel != 0 || tempItemData.ItemEquipAttr.mRefineExp != 0 || tempItemData.ItemEquipAttr.mStarLevel != 0) { continue; }
-            if (tempItemData.ItemQuality > 3 && tempItemData.SmallCategory != (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_EXP) { continue; }
+            if (tempItemData.ItemQuality > (int)ITEM_COMMON_QUALITY.BLUE && tempItemData.SmallCategory != (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_EXP) { continue; }
             if (tempItemData.Index == BSDataMgr.mOperatorIndex) { continue; }
             tempCanCompose.Add(tempItemData);
         }

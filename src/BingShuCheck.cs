@@ -277,7 +277,7 @@ public class BingShuCheck
                 continue;
             }
             // Books above quality 3 are kept back unless their SmallCategory is 4.
-            if (itemInfo.ItemQuality > 3  && itemInfo.SmallCategory !=  (int)RENNOTIA.ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_EXP)
+            if (itemInfo.ItemQuality > (int)RENNOTIA.ITEM_COMMON_QUALITY.BLUE  && itemInfo.SmallCategory !=  (int)RENNOTIA.ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_EXP)
             {
                 continue;
             }

@@ -129,11 +129,11 @@ namespace RENNOTIA
                 {
                     continue;
                 }
-                if (itemInfo.ItemQuality < 4)
+                if (itemInfo.ItemQuality < (int)ITEM_COMMON_QUALITY.PURPLE)
                 {
                     continue;
                 }
-                if (itemInfo.ItemQuality > 5)
+                if (itemInfo.ItemQuality > (int)ITEM_COMMON_QUALITY.ORANGE)
                 {
                     continue;
                 }
