@@ -122,7 +122,7 @@ public class CorpsBattleFightUI : PanelBase
         // Seconds from now until the war closes, using server time. Example: a close time of 21:30
         // is 77400 s; at 21:00:00 (75600 s) that leaves 1800 s. If the close time has already
         // passed, the value is 0.
-        Configs.Activity tempActivity = Configs.CsvLoader.GetRecordActivity(21);
+        Configs.Activity tempActivity = Configs.CsvLoader.GetRecordActivity((int)ActivityRealmEnum.REALM_GUILD_ATTACK);
         DateTime tempNow = MainRole.Instance.GetServerCurTime();
         double time2 = tempNow.TimeOfDay.TotalSeconds;
         int endHour = tempActivity.closeHour[0];

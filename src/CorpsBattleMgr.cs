@@ -116,8 +116,8 @@ public class CorpsBattleMgr
 
     public static GUILDSBATTLE_SLOT GetGuildBattleState()
     {
-        Activity guildSignActivity = CsvLoader.GetRecordActivity(20);
-        Activity guildWarActivity = CsvLoader.GetRecordActivity(21);
+        Activity guildSignActivity = CsvLoader.GetRecordActivity((int)ActivityRealmEnum.REALM_GUILD_ENTER);
+        Activity guildWarActivity = CsvLoader.GetRecordActivity((int)ActivityRealmEnum.REALM_GUILD_ATTACK);
         DateTime dateTime = MainRole.Instance.GetServerCurTime();
         // 报名时间，公会报名时间在人员报名时间之前一天
         if (guildSignActivity.week[(int)dateTime.DayOfWeek] == 1)
@@ -163,7 +163,7 @@ public class CorpsBattleMgr
     public static double GetNextBattleTimeSeconds()
     {
         DateTime dateTime = MainRole.Instance.GetServerCurTime();
-        Activity guildWarActivity = CsvLoader.GetRecordActivity(21);
+        Activity guildWarActivity = CsvLoader.GetRecordActivity((int)ActivityRealmEnum.REALM_GUILD_ATTACK);
         int addDays = 0;
         int nextWeek = (int)dateTime.DayOfWeek;
 
