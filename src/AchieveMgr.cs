@@ -352,7 +352,7 @@ public class AchieveMgr
 
         // Event 3 means a dungeon has been cleared and is checked directly, not through the
         // counters.
-        if (cfg.eventid == 3)
+        if (cfg.eventid == (int)ACHIEVEMENT_TYPE.AT_DROP_EQUIP)
         {
             if (FbPassMgr.Instance.IsPass(cfg.param1))
             {
@@ -393,7 +393,7 @@ public class AchieveMgr
 
         bool ret = false;
 
-        if (cfg.eventid == 3)
+        if (cfg.eventid == (int)ACHIEVEMENT_TYPE.AT_DROP_EQUIP)
         {
             if (FbPassMgr.Instance.IsPass(cfg.param1))
             {
