@@ -549,7 +549,7 @@ public class AcitiveCardPanel : PanelBase
             mCardItem[i].mProcess = pro;
             mCardItem[i].mChipNumberLabel.text = body.count.ToString();
             // The chip marker appears only for items in category 8.
-            mCardItem[i].mSpriteChip.gameObject.SetActive(itm2.Category == 8);
+            mCardItem[i].mSpriteChip.gameObject.SetActive(itm2.Category == (int)ITEMTYPE.ITEMTYPE_CARDCHIP);
 
 
             

@@ -255,12 +255,12 @@ public class GoodsItem : BaseDragChild
         m_TextureQuality.gameObject.SetActive(false);
         m_TextureQualityfang.gameObject.SetActive(true);   
         // Qualities outside 1–6 have no entry here and leave both quality tints unchanged.
-        if (recordItemDesc.itemQuality >= 1 && recordItemDesc.itemQuality <= 6)
+        if (recordItemDesc.itemQuality >= (int)RENNOTIA.MsgData_Item.Item_Quality.QUALITY_WHITE && recordItemDesc.itemQuality <= (int)RENNOTIA.MsgData_Item.Item_Quality.QUALITY_MAX)
         {
             m_TextureQuality.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[recordItemDesc.itemQuality];
             m_TextureQualityfang.color = RENNOTIA.ItemConstNameMap.cQuartyCommonNameColorMap[recordItemDesc.itemQuality];
         }
-        if (recordItemDesc.category == 8 || recordStore.storetype == 7)
+        if (recordItemDesc.category == (int)RENNOTIA.ITEMTYPE.ITEMTYPE_CARDCHIP || recordStore.storetype == 7)
         {
             RENNOTIA.ItemCommonFunc.setQuartyByItemDataInfo(ref m_SpriteQuality, RENNOTIA.BagMgr.GetItemFromItemDescConfig(recordStore.itemid));
         }

@@ -41,7 +41,7 @@ public class JewelJingJieUI : PanelBase
 		for (int j = 0; j < attr.AllEquipInfo.Count; j++)
 		{
 			RENNOTIA.ItemDataInfo itemDataInfo = attr.AllEquipInfo[j];
-			if (itemDataInfo.ItemConfig != null && itemDataInfo.ItemConfig.category == 14)
+			if (itemDataInfo.ItemConfig != null && itemDataInfo.ItemConfig.category == (int)RENNOTIA.ITEMTYPE.ITEMTYPE_JEWEL)
 			{
 				totalLevel += itemDataInfo.ItemEquipAttr.mLevel;
 			}

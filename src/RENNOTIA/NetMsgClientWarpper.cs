@@ -248,24 +248,24 @@ namespace RENNOTIA
 				}
 				if (itemDataInfo.ItemConfig != null)
 				{
-					if (itemDataInfo.ItemConfig.category == 5)
+					if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
 					{
 						itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
 						itemDataInfo.ItemEquipAttr.mStarLevel = msgData_stBagItemInfo.strong;
 					}
-					else if (itemDataInfo.ItemConfig.category == 11)
+					else if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 					{
 						itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
 						itemDataInfo.ItemEquipAttr.mStarLevel = msgData_stBagItemInfo.strong;
 						itemDataInfo.ItemEquipAttr.mRefineLevel = msgData_stBagItemInfo.dura;
 						itemDataInfo.ItemEquipAttr.mRefineExp = (int)msgData_stBagItemInfo.duraMax;
 					}
-					else if (itemDataInfo.ItemConfig.category == 14)
+					else if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 					{
 						itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
 						itemDataInfo.ItemEquipAttr.mStarLevel = itemDataInfo.ItemConfig.itemQuality;
 					}
-					else if (itemDataInfo.ItemConfig.category == 17)
+					else if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_WING)
 					{
 						itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
 						itemDataInfo.ItemEquipAttr.mRefineExp = (int)msgData_stBagItemInfo.duraMax;
@@ -274,7 +274,7 @@ namespace RENNOTIA
 							itemDataInfo.ItemArray[i] = msgData_stBagItemInfo.wingskill[i];
 						}
 					}
-					else if (itemDataInfo.ItemConfig.category == 19)
+					else if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_WING_STONE)
 					{
 						itemDataInfo.ItemEquipAttr.mRefineExp = (int)msgData_stBagItemInfo.duraMax;
 					}
@@ -306,24 +306,24 @@ namespace RENNOTIA
 					}
 					if (itemDataInfo.ItemConfig != null)
 					{
-						if (itemDataInfo.ItemConfig.category == 5)
+						if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
 						{
 							itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
 							itemDataInfo.ItemEquipAttr.mStarLevel = msgData_stBagItemInfo.strong;
 						}
-						else if (itemDataInfo.ItemConfig.category == 11)
+						else if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 						{
 							itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
 							itemDataInfo.ItemEquipAttr.mStarLevel = msgData_stBagItemInfo.strong;
 							itemDataInfo.ItemEquipAttr.mRefineLevel = msgData_stBagItemInfo.dura;
 							itemDataInfo.ItemEquipAttr.mRefineExp = (int)msgData_stBagItemInfo.duraMax;
 						}
-						else if (itemDataInfo.ItemConfig.category == 14)
+						else if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 						{
 							itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
 							itemDataInfo.ItemEquipAttr.mStarLevel = itemDataInfo.ItemConfig.itemQuality;
 						}
-						else if (itemDataInfo.ItemConfig.category == 17)
+						else if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_WING)
 						{
 							itemDataInfo.ItemEquipAttr.mLevel = msgData_stBagItemInfo.level;
 							itemDataInfo.ItemEquipAttr.mRefineExp = (int)msgData_stBagItemInfo.duraMax;
@@ -332,7 +332,7 @@ namespace RENNOTIA
 								itemDataInfo.ItemArray[j] = msgData_stBagItemInfo.wingskill[j];
 							}
 						}
-						else if (itemDataInfo.ItemConfig.category == 19)
+						else if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_WING_STONE)
 						{
 							itemDataInfo.ItemEquipAttr.mRefineExp = (int)msgData_stBagItemInfo.duraMax;
 						}
@@ -972,7 +972,7 @@ namespace RENNOTIA
 			MsgData_sSendChat msgData_sSendChat = new MsgData_sSendChat();
 			// A private message is turned into a regular chat record with channel 0 and vip 0. The
 			// receiver name is added to the extended record so the chat code can show it.
-			msgData_sSendChat.cid = 0;
+			msgData_sSendChat.cid = (int)CHAT_TYPE.CHAT_TYPE_PRIVATE;
 			msgData_sSendChat.aname = msgData_sPrivateChat.senderName;
 			msgData_sSendChat.msg = msgData_sPrivateChat.msg;
 			msgData_sSendChat.sex = msgData_sPrivateChat.sex;
@@ -1445,7 +1445,7 @@ namespace RENNOTIA
 			{
 				MsgData_sSendChat msgData_sSendChat = new MsgData_sSendChat();
 				// The broadcast goes into chat as a system message on channel 11 with vip 0.
-				msgData_sSendChat.cid = 11;
+				msgData_sSendChat.cid = (int)CHAT_TYPE.CHAT_TYPE_SYSTEM;
 				msgData_sSendChat.msg = text;
 				msgData_sSendChat.vip = 0;
 				CoreEntry.gEventMgr.TriggerEvent(GameEvent.GE_MSG_SYSTEM_CHAT, new EventParameter(msgData_sSendChat));
@@ -1541,24 +1541,24 @@ namespace RENNOTIA
 				// level and exp in dura and duraMax. 14 takes its star level from the table
 				// quality instead of from the server. 17 copies skillcount wing skill entries into
 				// ItemArray. 19 keeps only duraMax.
-				if (itemDataInfo.ItemConfig.category == 5)
+				if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_EQUIP)
 				{
 					itemDataInfo.ItemEquipAttr.mLevel = item.level;
 					itemDataInfo.ItemEquipAttr.mStarLevel = item.strong;
 				}
-				else if (itemDataInfo.ItemConfig.category == 11)
+				else if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_BINGSHU)
 				{
 					itemDataInfo.ItemEquipAttr.mLevel = item.level;
 					itemDataInfo.ItemEquipAttr.mStarLevel = item.strong;
 					itemDataInfo.ItemEquipAttr.mRefineLevel = item.dura;
 					itemDataInfo.ItemEquipAttr.mRefineExp = (int)item.duraMax;
 				}
-				else if (itemDataInfo.ItemConfig.category == 14)
+				else if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_JEWEL)
 				{
 					itemDataInfo.ItemEquipAttr.mLevel = item.level;
 					itemDataInfo.ItemEquipAttr.mStarLevel = itemDataInfo.ItemConfig.itemQuality;
 				}
-				else if (itemDataInfo.ItemConfig.category == 17)
+				else if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_WING)
 				{
 					itemDataInfo.ItemEquipAttr.mLevel = item.level;
 					itemDataInfo.ItemEquipAttr.mRefineExp = (int)item.duraMax;
@@ -1569,7 +1569,7 @@ namespace RENNOTIA
 						itemDataInfo.ItemArray[i] = item.wingskill[i];
 					}
 				}
-				else if (itemDataInfo.ItemConfig.category == 19)
+				else if (itemDataInfo.ItemConfig.category == (int)ITEMTYPE.ITEMTYPE_WING_STONE)
 				{
 					itemDataInfo.ItemEquipAttr.mRefineExp = (int)item.duraMax;
 				}
