@@ -273,7 +273,7 @@ public partial class NetLogicGame
 	}
 
 	// 请求玩家数据
-	public void sendReqActorViewData(UInt32 actorid, byte type = 2)
+	public void sendReqActorViewData(UInt32 actorid, byte type = eActorViewActorDataReqType.OnClickLook)
 	{
 		LogMgr.UnityLog(string.Format("sendReqActorView actorid:{0} type:{1}", actorid, type));
 		MsgData_cReqActorViewData msg = new MsgData_cReqActorViewData();
