@@ -8,8 +8,8 @@ namespace RENNOTIA
     /// </summary>
     public enum E_SKILL_ATTRIB
     {
-        E_SKILL_ATTRIB_GRAND = SkillDesc.SkillAttribEnum.PHYDMG,
-        E_SKILL_ATTRIB_WATER = SkillDesc.SkillAttribEnum.MAGDMG,
-        E_SKILL_ATTRIB_END_BEAUTY = SkillDesc.SkillAttribEnum.ALL,
+        E_SKILL_ATTRIB_GRAND = (int)SkillDesc.SkillAttribEnum.PHYDMG,
+        E_SKILL_ATTRIB_WATER = (int)SkillDesc.SkillAttribEnum.MAGDMG,
+        E_SKILL_ATTRIB_END_BEAUTY = (int)SkillDesc.SkillAttribEnum.ALL,
     }
 }

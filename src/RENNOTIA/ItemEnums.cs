@@ -36,46 +36,46 @@ namespace RENNOTIA
     /// </summary>
     public enum ITEM_CATEGORY
     {
-        ITEM_CATEGORY_EQUIP = ITEMTYPE.ITEMTYPE_EQUIP,
-        CHIP = ITEMTYPE.ITEMTYPE_CARDCHIP,
-        ITEM_CATEGORY_TREASURE = ITEMTYPE.ITEMTYPE_BINGSHU,
-        ITEM_CATEGORY_BAOWA = ITEMTYPE.ITEMTYPE_JEWEL,
+        ITEM_CATEGORY_EQUIP = (int)ITEMTYPE.ITEMTYPE_EQUIP,
+        CHIP = (int)ITEMTYPE.ITEMTYPE_CARDCHIP,
+        ITEM_CATEGORY_TREASURE = (int)ITEMTYPE.ITEMTYPE_BINGSHU,
+        ITEM_CATEGORY_BAOWA = (int)ITEMTYPE.ITEMTYPE_JEWEL,
     }
 
     public enum ItemCategory
     {
-        ItemCategory_EQUIP = ITEMTYPE.ITEMTYPE_EQUIP,
-        ITEM_CLASS_CRACK = ITEMTYPE.ITEMTYPE_CARDCHIP,
+        ItemCategory_EQUIP = (int)ITEMTYPE.ITEMTYPE_EQUIP,
+        ITEM_CLASS_CRACK = (int)ITEMTYPE.ITEMTYPE_CARDCHIP,
     }
 
     public enum itemCategory
     {
-        itemCategory_Exchange = ITEMTYPE.ITEMTYPE_COIN,
-        itemCategory_Exp = ITEMTYPE.ITEMTYPE_EXP,
-        itemCategory_Equipment = ITEMTYPE.ITEMTYPE_BINGSHU,
-        itemCategory_Jewel = ITEMTYPE.ITEMTYPE_JEWEL,
+        itemCategory_Exchange = (int)ITEMTYPE.ITEMTYPE_COIN,
+        itemCategory_Exp = (int)ITEMTYPE.ITEMTYPE_EXP,
+        itemCategory_Equipment = (int)ITEMTYPE.ITEMTYPE_BINGSHU,
+        itemCategory_Jewel = (int)ITEMTYPE.ITEMTYPE_JEWEL,
     }
 
     public enum Item_type
     {
-        IT_HEROCARD = ITEMTYPE.ITEMTYPE_SOUL,
+        IT_HEROCARD = (int)ITEMTYPE.ITEMTYPE_SOUL,
     }
 
     public enum CatagoryType
     {
-        EF_CATAGORY_EQUIP_CHIP = ITEMTYPE.ITEMTYPE_EQUIP_CHIP,
+        EF_CATAGORY_EQUIP_CHIP = (int)ITEMTYPE.ITEMTYPE_EQUIP_CHIP,
     }
 
     public enum EItemType
     {
-        MATERIAL = ITEMTYPE.ITEMTYPE_METRAIAL,
-        DEBRIS = ITEMTYPE.ITEMTYPE_CARDCHIP,
+        MATERIAL = (int)ITEMTYPE.ITEMTYPE_METRAIAL,
+        DEBRIS = (int)ITEMTYPE.ITEMTYPE_CARDCHIP,
     }
 
     public enum ResourceItemType
     {
-        EQUIP = ITEMTYPE.ITEMTYPE_EQUIP,
-        BAOSHI = ITEMTYPE.ITEMTYPE_JEWEL,
+        EQUIP = (int)ITEMTYPE.ITEMTYPE_EQUIP,
+        BAOSHI = (int)ITEMTYPE.ITEMTYPE_JEWEL,
     }
 
     /// <summary>
@@ -145,16 +145,16 @@ namespace RENNOTIA
 
     public enum ResourceItemQuality
     {
-        GREEN = ITEM_COMMON_QUALITY.GREEN,
-        BLUE = ITEM_COMMON_QUALITY.BLUE,
-        PURPLE = ITEM_COMMON_QUALITY.PURPLE,
-        ORANGE = ITEM_COMMON_QUALITY.ORANGE,
-        RED = ITEM_COMMON_QUALITY.RED,
+        GREEN = (int)ITEM_COMMON_QUALITY.GREEN,
+        BLUE = (int)ITEM_COMMON_QUALITY.BLUE,
+        PURPLE = (int)ITEM_COMMON_QUALITY.PURPLE,
+        ORANGE = (int)ITEM_COMMON_QUALITY.ORANGE,
+        RED = (int)ITEM_COMMON_QUALITY.RED,
     }
 
     public enum QualityEnum
     {
-        ORANGE = ITEM_COMMON_QUALITY.ORANGE,
+        ORANGE = (int)ITEM_COMMON_QUALITY.ORANGE,
     }
 
     /// <summary>
@@ -198,10 +198,10 @@ namespace RENNOTIA
 
     public enum BingShuSmallType
     {
-        FUSHOU = ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_WEAPON,
-        ZHEXUE = ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_CLOTHES,
-        JINGANG = ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_FIGURE,
-        BINGSHU = ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_COLUMNBOOK,
+        FUSHOU = (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_WEAPON,
+        ZHEXUE = (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_CLOTHES,
+        JINGANG = (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_FIGURE,
+        BINGSHU = (int)ITEMTYPE_SUB_BINGSHU.ITEMTYPE_SUB_BINGSHU_COLUMNBOOK,
     }
 
     /// <summary>
@@ -256,7 +256,7 @@ namespace RENNOTIA
 
     public enum JOB_TYPE
     {
-        JOB_3 = CARDJOB.SOLDIER_SHEJI,
+        JOB_3 = (int)CARDJOB.SOLDIER_SHEJI,
     }
 
     /// <summary>
@@ -264,17 +264,17 @@ namespace RENNOTIA
     /// </summary>
     public enum CampType
     {
-        CAMPTYPE_WEI = CardCamp.CAMP_WEI,
-        CAMPTYPE_SHU = CardCamp.CAMP_SHU,
-        CAMPTYPE_WU = CardCamp.CAMP_WU,
-        CAMPTYPE_QUN = CardCamp.CAMP_QUN,
+        CAMPTYPE_WEI = (int)CardCamp.CAMP_WEI,
+        CAMPTYPE_SHU = (int)CardCamp.CAMP_SHU,
+        CAMPTYPE_WU = (int)CardCamp.CAMP_WU,
+        CAMPTYPE_QUN = (int)CardCamp.CAMP_QUN,
     }
     /// <summary>
     /// Currency items (货币) count as resource items.
     /// </summary>
     public enum EnumItemCategory
     {
-        EIC_RESOURCE = ITEMTYPE.ITEMTYPE_COIN,
+        EIC_RESOURCE = (int)ITEMTYPE.ITEMTYPE_COIN,
     }
 
     public class BagDefine

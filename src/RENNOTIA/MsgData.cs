@@ -11,7 +11,7 @@ namespace RENNOTIA
         /// </summary>
         public enum FuBenFuncSystem
         {
-            FB_NanMan_Sys = Configs.MapDesc.FunctionSystemEnum.NANMAN,
+            FB_NanMan_Sys = (int)Configs.MapDesc.FunctionSystemEnum.NANMAN,
         }
 
         public virtual byte[] pack()
