@@ -154,6 +154,7 @@ public class RoleSelectionMgr : MonoBehaviour
                 GameObject.DestroyObject(this.mRoleGO);
                 this.mRoleGO = null;
             }
+            this.mRoleGO = (GameObject)GameObject.Instantiate(CoreEntry.gResLoader.LoadResource(this.mRoleList[mCurSelectRoleIndex].mRoleResPath));
 
             if (this.mRoleGO != null)
             {
