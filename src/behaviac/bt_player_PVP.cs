@@ -270,6 +270,13 @@ namespace behaviac
 				node1.SetId(1);
 				node0.AddChild(node1);
 				{
+					// The alive check comes before the wrapper that always succeeds, so a dead
+					// agent ends the pass without running any action.
+					Condition_bt_player_PVP_node2 node2 = new Condition_bt_player_PVP_node2();
+					node2.SetClassNameString("Condition");
+					node2.SetId(2);
+					node1.AddChild(node2);
+					node1.SetHasEvents(node1.HasEvents() | node2.HasEvents());
 					DecoratorAlwaysSuccess_bt_player_PVP_node3 node3 = new DecoratorAlwaysSuccess_bt_player_PVP_node3();
 					node3.SetClassNameString("DecoratorAlwaysSuccess");
 					node3.SetId(3);
@@ -402,14 +409,6 @@ namespace behaviac
 						node3.SetHasEvents(node3.HasEvents() | node4.HasEvents());
 					}
 					node1.SetHasEvents(node1.HasEvents() | node3.HasEvents());
-					// The alive check is the last child of the sequence, after the wrapper that
-					// always succeeds. As a result, the actions still run once on a pass in which
-					// the agent is dead, and only the pass result reflects the death.
-					Condition_bt_player_PVP_node2 node2 = new Condition_bt_player_PVP_node2();
-					node2.SetClassNameString("Condition");
-					node2.SetId(2);
-					node1.AddChild(node2);
-					node1.SetHasEvents(node1.HasEvents() | node2.HasEvents());
 				}
 				node0.SetHasEvents(node0.HasEvents() | node1.HasEvents());
 			}

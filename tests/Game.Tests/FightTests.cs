@@ -268,6 +268,36 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// A hero played by the PVP tree (PlayerPvpAgent, as a challenged team's) acts no more once
+        /// it has fallen: away from where it started, it neither heads home nor turns there.
+        /// </summary>
+        [Fact]
+        public void AFallenHerosPvpTreeRunsNoAction()
+        {
+            string data = StartStage();
+            try
+            {
+                GameObject heroObj;
+                Assert.True(CoreEntry.gTeamMgr.SpawnPlayer(101, new Vector3(0, 0, 0.01f), Vector3.zero, out heroObj));
+                heroObj.GetComponent<PlayerObject>().InitPlayerPVPAgent();
+                PlayerPvpAgent agent = heroObj.GetComponent<PlayerPvpAgent>();
+                EngineLoop.RunFrame();
+                BaseTool.SetPosition(heroObj.transform, new Vector3(5, 0, 0));
+                Quaternion facing = heroObj.transform.rotation;
+                ActorBase hero = heroObj.GetComponent<ActorBase>();
+                hero.OnDamage(hero.curHp, 0, false, null);
+                Assert.True(hero.IsDeath());
+                RunSeconds(1);
+                Assert.False(agent.m_bGoHome);
+                Assert.Equal(facing, heroObj.transform.rotation);
+            }
+            finally
+            {
+                EndStage(data);
+            }
+        }
+
         /// <summary>A hit takes the shield (secondHP) first; healing stops at full health; hp never falls below 0.</summary>
         [Fact]
         public void DamageTakesTheShieldFirstAndHealingStopsAtFullHealth()
