@@ -21,6 +21,11 @@ namespace RENNOTIA
             EventToUI.RegisterEvent("UE_SHOW_MONEY_TIPS_TEXT", OnEvent);
             EventToUI.RegisterEvent("UE_HIDE_MONEY_TIPS_TEXT", OnEvent);
         }
+        void OnDestroy()
+        {
+            EventToUI.UnRegisterEvent("UE_SHOW_MONEY_TIPS_TEXT", OnEvent);
+            EventToUI.UnRegisterEvent("UE_HIDE_MONEY_TIPS_TEXT", OnEvent);
+        }
         public void OnEvent()
         {
             if (EventToUI.sEvent.CompareTo("UE_SHOW_MONEY_TIPS_TEXT") == 0)
