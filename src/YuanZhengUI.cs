@@ -335,6 +335,10 @@ public class YuanZhengUI : PanelBase
             }
             attr.setAllEquipInfo(itemInfoList);
             qingYuanAttrs.Add(attr);
+            attr.SetLevel(mRobot.cardlev[i]);
+            attr.SetStarLevel(mRobot.starlevel[i]);
+            attr.setExp(1);
+            attr.setServerID(mRobot.cardId[i]);
 
             m_RoleTopInfo[i].gameObject.SetActive(true);
             m_RoleTopInfo[i].m_Stars.CurValue = mRobot.starlevel[i];
@@ -351,13 +355,6 @@ public class YuanZhengUI : PanelBase
             {
                 m_RoleTopInfo[i].m_SliderHealth.CurValue = attr.MaxHP;
             }
-
-            // Level and stars are applied after MaxHP has been read for the health bar, so the
-            // bar's maximum comes from the attributes before they are set.
-            attr.SetLevel(mRobot.cardlev[i]);
-            attr.SetStarLevel(mRobot.starlevel[i]);
-            attr.setExp(1);
-            attr.setServerID(mRobot.cardId[i]);
 
             loadRoleModel(roleParentArray[i], attr, i);
             power += attr.GetPower();

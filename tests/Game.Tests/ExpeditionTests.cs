@@ -127,6 +127,22 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The robot's health bars on the expedition's screen are those of its heroes at their level and stars, full, as the challenge's enemy list shows them.</summary>
+        [Fact]
+        public void TheExpeditionsRobotHealthBarsAreOfItsHeroesLevelAndStars()
+        {
+            using (TestGame g = Start(level: 20))
+            {
+                OpenExpedition(g);
+                UISliderEx bar = Launcher.Commands.Find(Expedition + "Enemy/TopInfo1/Health").GetComponent<UISliderEx>();
+                Click(g, Expedition + "Right/ButtonChallenge");
+                g.Until(() => Launcher.Commands.Find(Ready + "GridEnemy/101/Health") != null);
+                int max = Launcher.Commands.Find(Ready + "GridEnemy/101/Health").GetComponent<UISliderEx>().MaxValue;
+                Assert.Equal(max, bar.MaxValue);
+                Assert.Equal(max, bar.CurValue);
+            }
+        }
+
         /// <summary>A fallen team loses the expedition's fight: the fail result, and the stage is not passed.</summary>
         [Fact]
         public void AFallenTeamLosesTheExpeditionsFight()
