@@ -9,13 +9,8 @@ public class ArenaRankUI : PanelBase
 
     void OnEnable()
     {
-        // Built once in Start, so reopening the dialog shows the rank list as it was first built.
-        StartTweenScaleShow(m_SmallBG, OnShowFinish);
-    }
-
-    void Start()
-    {
         UpdateRankList();
+        StartTweenScaleShow(m_SmallBG, OnShowFinish);
     }
 
     void OnShowFinish(GameObject obj)
