@@ -45,9 +45,9 @@ public class BossAwardRankItem : BaseDragChild
         AwardFanPaiItem fanpaiItem = cardObj.GetComponent<AwardFanPaiItem>();
         // Turns 0.3 s, then turns back for 0.3 s; the shield is hidden 0.15 s into the return so
         // the face shows mid-turn.
-        TweenRotation.Begin(cardObj, 0.3f, Quaternion.LookRotation(new Vector3(0f, 0f, 1f)));
-        yield return new WaitForSeconds(0.3f);
         TweenRotation.Begin(cardObj, 0.3f, Quaternion.LookRotation(new Vector3(0f, 0f, -1f)));
+        yield return new WaitForSeconds(0.3f);
+        TweenRotation.Begin(cardObj, 0.3f, Quaternion.LookRotation(new Vector3(0f, 0f, 1f)));
         yield return new WaitForSeconds(0.15f);
         fanpaiItem.m_spriteShield.gameObject.SetActive(false);
     }
