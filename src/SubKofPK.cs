@@ -245,6 +245,8 @@ public class SubKofPK : MonoBehaviour
         kRobot.cardId = tempConfig.cardId;
         kRobot.starlevel = tempConfig.starlevel;
         kRobot.cardlev = tempConfig.cardlev;
+        PvpPlayerDataSource.Instance.RobotPlayerDesc = kRobot;
+        PvpPlayerDataSource.Instance.IsRealPlayer = false;
 
         MsgData_sEnterScene tEnterData = new MsgData_sEnterScene();
         // Map 2 and scene 2 are the arena scene used for practice fights.
