@@ -262,14 +262,12 @@ public class CUUplevel : CUPanelBase
     {
         RENNOTIA.MsgData_sPetUseExpItem upData = paramter.msgParameter as RENNOTIA.MsgData_sPetUseExpItem;
 
-        // A non-zero result leaves m_ExpSeverResult false, so clicks stay blocked until Hide or
-        // Show resets it.
+        // Any reply ends the request in flight, so the next click is taken even after a refusal.
+        m_ExpSeverResult = true;
         if (0 != upData.result)
         {
             return;
         }
-
-        m_ExpSeverResult = true;
 
         RENNOTIA.ItemDataInfo pItemData = RENNOTIA.BagMgr.Instance.GetItemByItemID(upData.itemid);
         Configs.ItemExp pItemExpRecord = Configs.CsvLoader.GetRecordItemExp(upData.itemid);

@@ -293,6 +293,35 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A pill the server refuses (no longer in the role's bag there) leaves the level page taking the next one: once the
+        /// server has the pill again, the page's next touch feeds it to the card.
+        /// </summary>
+        [Fact]
+        public void TheLevelPageTakesAPillAfterTheServerRefusedOne()
+        {
+            using (MainScreenSession session = new MainScreenSession())
+            {
+                server::GameServer.Actor role = session.Server.Role(MainRole.Instance.name);
+                role.level = MainRole.Instance.level = 2;
+                server::GameServer.Item pill = role.items.Find(x => x.itemid == 1301);
+                role.items.Remove(pill);
+                int result = -1;
+                EventMgr.EventFunction answer = (ge, p) => result = ((MsgData_sPetUseExpItem)p.msgParameter).result;
+                CoreEntry.gEventMgr.AddListener(GameEvent.GE_MSG_USEEXPITEM, answer);
+                Click("UIRoot/PanelMainUI/Center/Role1");
+                Click("UIRoot/PanelCardInfo/Right/BtnAddExp");
+                const string Page = "UIRoot/PanelCardUpgrade/Pages/Container uplevel/";
+                Click(Page + "Items/Item0");
+                Until(() => result >= 0);
+                CoreEntry.gEventMgr.RemoveListener(GameEvent.GE_MSG_USEEXPITEM, answer);
+                Assert.Equal(1, result);
+                role.items.Add(pill);
+                Click(Page + "Items/Item0");
+                Until(() => Card.Level == 2 && BagMgr.Instance.GetItemCountByItemID(1301) == 4);
+            }
+        }
+
+        /// <summary>
         /// The upgrade screen's pages follow the card picked in its list: the skill page shows the second card's skills
         /// (their SkillUpgrade rows), and the level page, hidden meanwhile, that card's level, whose pill the server feeds it.
         /// </summary>
