@@ -371,8 +371,8 @@ public class GirlSkillUI : PanelBase
                 CoreEntry.gAudioMgr.PlayUISound(100052);
                 Invoke("ShowPowerChange", 0.5f);
             }
-            RefreshData();
         }
+        RefreshData();
     }
 
     void ShowLevelUpLabelEffect()
